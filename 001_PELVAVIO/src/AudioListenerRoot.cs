@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AudioListenerRoot : MonoBehaviour
+{
+    public void OnDestroy()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Values follow declaration order: X 0, Y 1, Z 2.
+/// </summary>
+public enum Axis
+{
+    X,
+    Y,
+    Z
+}

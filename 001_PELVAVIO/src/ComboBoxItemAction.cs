@@ -1,0 +1,4 @@
+/// <summary>
+/// Delegate for handling comboboxitem actions (i.e. in BeforeOpenCallback lambda expression). 
+/// </summary>
+public delegate void ComboBoxItemAction();

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedGameData;
+using UnityEngine;
+using Generic = PELVAVIO.Shared.vLatest.Generic;
+
+public class QuestDialogHandler : MonoBehaviour
+{
+    private PlayerSharedGameData m_player;
+    private List<int> m_questIds = new List<int>();
+
+    public void RegisterOnPlayer(PlayerSharedGameData player)
+    {
+        m_player = player; 
+        // Removing first keeps a repeat registration from adding the handler twice.
+        m_player.QuestLog.QuestChanged -= OnQuestsChanges;
+        m_player.QuestLog.QuestChanged += OnQuestsChanges;
+
+        // Snapshots the existing quests so they are not later treated as newly spawned.
+        RefreshCurrentQuestIds();
+    }
+
+    public void DeregisterFromPlayer()
+    {
+        // Guards against OnDestroy running before any player was registered.
+        if (m_player != null)
+        {
+            m_player.QuestLog.QuestChanged -= OnQuestsChanges;
+        }
+    }
+
+    private void OnDestroy()
+    {
+        DeregisterFromPlayer();
+    }
+
+    private void RefreshCurrentQuestIds()
+    {
+        m_questIds.Clear();
+
+        foreach ( QuestSharedGameData quest in m_player.QuestLog.Quests) 
+        { 
+            m_questIds.Add(quest.Data.UniqueId); 
+        }
+    }
+
+    private void OnQuestsChanges(QuestStatusType statusType, QuestSharedGameData quest, List<TaskSharedDataObject> taskType)
+    {
+        if (statusType == QuestStatusType.Finished)
+        {
+            // The Finished dialog is queued on every Finished event, with no check against the
+            // snapshot.
+            if (quest.BalancingData.DialogTriggers.ContainsKey(Generic.DialogTrigger.Quest_Finished)) 
+            {
+                DebugLog.Log(GetType(), "Registered quest finished dialog");
+                m_player.RegisterDialog(Generic.DialogTrigger.Quest_Finished, quest.BalancingData.DialogTriggers[Generic.DialogTrigger.Quest_Finished]);
+            }
+        }
+
+        if (statusType == QuestStatusType.Active 
+            || statusType == QuestStatusType.Claimed)
+        {
+            // A quest counts as spawned only if its id was absent from the last snapshot.
+            if (m_questIds.Contains(quest.Data.UniqueId) == false)
+            {
+                if (quest.BalancingData.DialogTriggers.ContainsKey(Generic.DialogTrigger.Quest_Spawned))
+                {
+                    DebugLog.Log(GetType(), "Registered quest spawn dialog");
+                    m_player.RegisterDialog(Generic.DialogTrigger.Quest_Spawned, quest.BalancingData.DialogTriggers[Generic.DialogTrigger.Quest_Spawned]);
+                }
+            }
+        }
+
+        // Refreshing after both checks means the snapshot still holds the state before this change
+        // while they run.
+        RefreshCurrentQuestIds();
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Original is 0 and therefore the default scale mode.
+/// </summary>
+public enum VisualEffectScale
+{
+    Original,
+    Target,
+    Custom
+}

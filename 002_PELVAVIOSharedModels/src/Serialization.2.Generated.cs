@@ -1,0 +1,955 @@
+using System;
+using ProtoBuf;
+using ProtoBuf.Meta;
+
+namespace PELVAVIO.Shared.Models
+{
+    /// <summary>
+    /// Static Serializer for PELVAVIO Protobuf Models.
+    /// </summary>
+    public sealed partial class Serialization : TypeModel
+    {
+        /// <summary>
+        /// Decodes a skill kind from its wire code. Only the codes 0 to 3 are accepted; negative
+        /// codes and anything above 3 fall through to the enum error.
+        /// </summary>
+        private static PELVAVIO.Shared.vLatest.BalancingData.SkillTypes Read(PELVAVIO.Shared.vLatest.BalancingData.SkillTypes value, ProtoReader reader)
+        {
+            // This default is only a placeholder. Every accepted code overwrites it, and an
+            // unknown code raises the enum error before the return, so the placeholder is never
+            // handed back for bad input.
+            PELVAVIO.Shared.vLatest.BalancingData.SkillTypes result = default(PELVAVIO.Shared.vLatest.BalancingData.SkillTypes);
+            // Only the value is read here. The field header must already have been consumed by the
+            // caller, so the reader knows which wire type to decode.
+            int num = reader.ReadInt32();
+            if (num != 0)
+            {
+                if (num != 1)
+                {
+                    if (num != 2)
+                    {
+                        if (num != 3)
+                        {
+                            // protobuf-net throws here, so an unknown code stops the read instead
+                            // of quietly becoming the placeholder.
+                            reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.SkillTypes), num);
+                        }
+                        else
+                        {
+                            result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.EM_SPECIAL_AURA_ATTRIBUTE_EFFECT;
+                        }
+                    }
+                    else
+                    {
+                        result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.RM_AURA_ATTRIBUTE_EFFECT;
+                    }
+                }
+                else
+                {
+                    result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.EM_ATTRIBUTE_EFFECT;
+                }
+            }
+            else
+            {
+                result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.RM_ATTRIBUTE_EFFECT;
+            }
+
+            return result;
+        }
+
+
+        /// <summary>
+        /// Encodes a requirement kind as a fixed wire code. The code comes from this chain, not
+        /// from the enum's own number, so renumbering the C# enum leaves the wire format unchanged.
+        /// Any pair changed here must also be changed in the matching Read.
+        /// </summary>
+        private static void Write(PELVAVIO.Shared.vLatest.Generic.RequirementType value, ProtoWriter dest)
+        {
+            // The field header is written before the value is checked. For an unlisted value, tag
+            // 1 (byte 0x08) is already in the output when the error is raised, and the destination
+            // is left mid-field.
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+            // The tests run in order and the first match wins. If two enum members ever share an
+            // underlying number, both compare equal, and the earlier entry in this chain decides
+            // the wire code.
+            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DATABASE_DEFINED)
+            {
+                // NONE is sent as 2, not 1. Read accepts 2 for NONE and rejects 1, so the two must
+                // keep this gap.
+                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NONE)
+                {
+                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.COMPLETE_MISSION)
+                    {
+                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.REACH_LEVEL)
+                        {
+                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.RECEIVE_LOOT_REQUEST)
+                            {
+                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DISCOVER_ENTITY)
+                                {
+                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.VISIT_SECTOR)
+                                    {
+                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.COLLECT_RESOURCES)
+                                        {
+                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.COLLECT_ITEMS)
+                                            {
+                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_RESOURCES)
+                                                {
+                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_ITEMS)
+                                                    {
+                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_ITEM)
+                                                        {
+                                                            // DEPOSIT_RESOURCES is sent as 13 and DEPOSIT_ITEM
+                                                            // as 15. No member is written as 14, and Read
+                                                            // rejects 14.
+                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_RESOURCES)
+                                                            {
+                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_ITEM)
+                                                                {
+                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_ANY_ITEMS)
+                                                                    {
+                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFaction)
+                                                                        {
+                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotAtWar)
+                                                                            {
+                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotEnemyOf)
+                                                                                {
+                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotNeutralTo)
+                                                                                    {
+                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasCompletedSector)
+                                                                                        {
+                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CollectItem)
+                                                                                            {
+                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CollectResource)
+                                                                                                {
+                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.REPAIR_ITEMS)
+                                                                                                    {
+                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainRequirement)
+                                                                                                        {
+                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainLevelRequirement)
+                                                                                                            {
+                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainSkillRequirement)
+                                                                                                                {
+                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerAdmiralLevelRequirement)
+                                                                                                                    {
+                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerAdmiralSkillRequirement)
+                                                                                                                        {
+                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CargoFreeCapacity)
+                                                                                                                            {
+                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ClientStoredEntry)
+                                                                                                                                {
+                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ReputationWithFaction)
+                                                                                                                                    {
+                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotReputationWithFaction)
+                                                                                                                                        {
+                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasClearedXnaLevel)
+                                                                                                                                            {
+                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasChosenAlliance)
+                                                                                                                                                {
+                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasVotedFor)
+                                                                                                                                                    {
+                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFoundAllianceDevice)
+                                                                                                                                                        {
+                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.PilotXOrbitalNecessaryEntryTypeReq)
+                                                                                                                                                            {
+                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForCraftOperation)
+                                                                                                                                                                {
+                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForChimeraEglomerationOperation)
+                                                                                                                                                                    {
+                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForChimeraAlliance)
+                                                                                                                                                                        {
+                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationEnter)
+                                                                                                                                                                            {
+                                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationInProgress)
+                                                                                                                                                                                {
+                                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationHas)
+                                                                                                                                                                                    {
+                                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingWeaponsReq)
+                                                                                                                                                                                        {
+                                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingResourcesReq)
+                                                                                                                                                                                            {
+                                                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingSystemReq)
+                                                                                                                                                                                                {
+                                                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationHasSystem)
+                                                                                                                                                                                                    {
+                                                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationFailedEventReq)
+                                                                                                                                                                                                        {
+                                                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ItemFactor)
+                                                                                                                                                                                                            {
+                                                                                                                                                                                                                // ItemFactorMax jumps to 500. The codes 51 to 499
+                                                                                                                                                                                                                // are never written, and Read rejects them.
+                                                                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ItemFactorMax)
+                                                                                                                                                                                                                {
+                                                                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CUSTOM)
+                                                                                                                                                                                                                    {
+                                                                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasMail)
+                                                                                                                                                                                                                        {
+                                                                                                                                                                                                                            // DATABASE_REQUIREMENT uses 510, so 503 to 509 stay
+                                                                                                                                                                                                                            // unused on both sides. Codes up to 127 take one
+                                                                                                                                                                                                                            // varint byte; 500 and above take two. For example,
+                                                                                                                                                                                                                            // 50 goes out as 08 32, while 510 goes out as 08 FE
+                                                                                                                                                                                                                            // 03 (510 = 3 × 128 + 126).
+                                                                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DATABASE_REQUIREMENT)
+                                                                                                                                                                                                                            {
+                                                                                                                                                                                                                                // Reached for any value outside the chain, including
+                                                                                                                                                                                                                                // an int cast to the enum that names no member.
+                                                                                                                                                                                                                                // protobuf-net throws here, after the header has
+                                                                                                                                                                                                                                // already been written.
+                                                                                                                                                                                                                                ProtoWriter.ThrowEnumException(dest, value);
+                                                                                                                                                                                                                            }
+                                                                                                                                                                                                                            else ProtoWriter.WriteInt32(510, dest);
+                                                                                                                                                                                                                        }
+                                                                                                                                                                                                                        else ProtoWriter.WriteInt32(502, dest);
+                                                                                                                                                                                                                    }
+                                                                                                                                                                                                                    else ProtoWriter.WriteInt32(501, dest);
+                                                                                                                                                                                                                }
+                                                                                                                                                                                                                else ProtoWriter.WriteInt32(500, dest);
+                                                                                                                                                                                                            }
+                                                                                                                                                                                                            else ProtoWriter.WriteInt32(50, dest);
+                                                                                                                                                                                                        }
+                                                                                                                                                                                                        else ProtoWriter.WriteInt32(49, dest);
+                                                                                                                                                                                                    }
+                                                                                                                                                                                                    else ProtoWriter.WriteInt32(48, dest);
+                                                                                                                                                                                                }
+                                                                                                                                                                                                else ProtoWriter.WriteInt32(47, dest);
+                                                                                                                                                                                            }
+                                                                                                                                                                                            else ProtoWriter.WriteInt32(46, dest);
+                                                                                                                                                                                        }
+                                                                                                                                                                                        else ProtoWriter.WriteInt32(45, dest);
+                                                                                                                                                                                    }
+                                                                                                                                                                                    else ProtoWriter.WriteInt32(44, dest);
+                                                                                                                                                                                }
+                                                                                                                                                                                else ProtoWriter.WriteInt32(43, dest);
+                                                                                                                                                                            }
+                                                                                                                                                                            else ProtoWriter.WriteInt32(42, dest);
+                                                                                                                                                                        }
+                                                                                                                                                                        else ProtoWriter.WriteInt32(41, dest);
+                                                                                                                                                                    }
+                                                                                                                                                                    else ProtoWriter.WriteInt32(40, dest);
+                                                                                                                                                                }
+                                                                                                                                                                else ProtoWriter.WriteInt32(39, dest);
+                                                                                                                                                            }
+                                                                                                                                                            else ProtoWriter.WriteInt32(38, dest);
+                                                                                                                                                        }
+                                                                                                                                                        else ProtoWriter.WriteInt32(37, dest);
+                                                                                                                                                    }
+                                                                                                                                                    else ProtoWriter.WriteInt32(36, dest);
+                                                                                                                                                }
+                                                                                                                                                else ProtoWriter.WriteInt32(35, dest);
+                                                                                                                                            }
+                                                                                                                                            else ProtoWriter.WriteInt32(34, dest);
+                                                                                                                                        }
+                                                                                                                                        else ProtoWriter.WriteInt32(33, dest);
+                                                                                                                                    }
+                                                                                                                                    else ProtoWriter.WriteInt32(32, dest);
+                                                                                                                                }
+                                                                                                                                else ProtoWriter.WriteInt32(31, dest);
+                                                                                                                            }
+                                                                                                                            else ProtoWriter.WriteInt32(30, dest);
+                                                                                                                        }
+                                                                                                                        else ProtoWriter.WriteInt32(29, dest);
+                                                                                                                    }
+                                                                                                                    else ProtoWriter.WriteInt32(28, dest);
+                                                                                                                }
+                                                                                                                else ProtoWriter.WriteInt32(27, dest);
+                                                                                                            }
+                                                                                                            else ProtoWriter.WriteInt32(26, dest);
+                                                                                                        }
+                                                                                                        else ProtoWriter.WriteInt32(25, dest);
+                                                                                                    }
+                                                                                                    else ProtoWriter.WriteInt32(24, dest);
+                                                                                                }
+                                                                                                else ProtoWriter.WriteInt32(23, dest);
+                                                                                            }
+                                                                                            else ProtoWriter.WriteInt32(22, dest);
+                                                                                        }
+                                                                                        else ProtoWriter.WriteInt32(21, dest);
+                                                                                    }
+                                                                                    else ProtoWriter.WriteInt32(20, dest);
+                                                                                }
+                                                                                else ProtoWriter.WriteInt32(19, dest);
+                                                                            }
+                                                                            else ProtoWriter.WriteInt32(18, dest);
+                                                                        }
+                                                                        else ProtoWriter.WriteInt32(17, dest);
+                                                                    }
+                                                                    else ProtoWriter.WriteInt32(16, dest);
+                                                                }
+                                                                else ProtoWriter.WriteInt32(15, dest);
+                                                            }
+                                                            else ProtoWriter.WriteInt32(13, dest);
+                                                        }
+                                                        else ProtoWriter.WriteInt32(12, dest);
+                                                    }
+                                                    else ProtoWriter.WriteInt32(11, dest);
+                                                }
+                                                else ProtoWriter.WriteInt32(10, dest);
+                                            }
+                                            else ProtoWriter.WriteInt32(9, dest);
+                                        }
+                                        else ProtoWriter.WriteInt32(8, dest);
+                                    }
+                                    else ProtoWriter.WriteInt32(7, dest);
+                                }
+                                else ProtoWriter.WriteInt32(6, dest);
+                            }
+                            else ProtoWriter.WriteInt32(5, dest);
+                        }
+                        else ProtoWriter.WriteInt32(4, dest);
+                    }
+                    else ProtoWriter.WriteInt32(3, dest);
+                }
+                else ProtoWriter.WriteInt32(2, dest);
+            }
+            else ProtoWriter.WriteInt32(0, dest);
+        }
+
+        /// <summary>
+        /// Decodes a requirement kind. It accepts exactly the codes that Write produces: 0, 2 to
+        /// 13, 15 to 50, 500, 501, 502 and 510. Every other code, including 1, 14 and negatives,
+        /// raises the enum error.
+        /// </summary>
+        private static PELVAVIO.Shared.vLatest.Generic.RequirementType Read(PELVAVIO.Shared.vLatest.Generic.RequirementType value, ProtoReader reader)
+        {
+            // This placeholder is overwritten on every accepted code and is never returned for a
+            // rejected one.
+            PELVAVIO.Shared.vLatest.Generic.RequirementType result = default(PELVAVIO.Shared.vLatest.Generic.RequirementType);
+            // The caller has already consumed the field header; only the varint value is read
+            // here.
+            int num = reader.ReadInt32();
+            // Code 0 maps to DATABASE_DEFINED, which mirrors the first test in Write.
+            if (num != 0)
+            {
+                // 1 is skipped on purpose, so that 2 maps to NONE as Write sends it. Adding a case
+                // for 1 would accept a code that Write never emits.
+                if (num != 2)
+                {
+                    if (num != 3)
+                    {
+                        if (num != 4)
+                        {
+                            if (num != 5)
+                            {
+                                if (num != 6)
+                                {
+                                    if (num != 7)
+                                    {
+                                        if (num != 8)
+                                        {
+                                            if (num != 9)
+                                            {
+                                                if (num != 10)
+                                                {
+                                                    if (num != 11)
+                                                    {
+                                                        if (num != 12)
+                                                        {
+                                                            if (num != 13)
+                                                            {
+                                                                // 14 is skipped, so 13 and 15 map to
+                                                                // DEPOSIT_RESOURCES and DEPOSIT_ITEM, as in Write.
+                                                                if (num != 15)
+                                                                {
+                                                                    if (num != 16)
+                                                                    {
+                                                                        if (num != 17)
+                                                                        {
+                                                                            if (num != 18)
+                                                                            {
+                                                                                if (num != 19)
+                                                                                {
+                                                                                    if (num != 20)
+                                                                                    {
+                                                                                        if (num != 21)
+                                                                                        {
+                                                                                            if (num != 22)
+                                                                                            {
+                                                                                                if (num != 23)
+                                                                                                {
+                                                                                                    if (num != 24)
+                                                                                                    {
+                                                                                                        if (num != 25)
+                                                                                                        {
+                                                                                                            if (num != 26)
+                                                                                                            {
+                                                                                                                if (num != 27)
+                                                                                                                {
+                                                                                                                    if (num != 28)
+                                                                                                                    {
+                                                                                                                        if (num != 29)
+                                                                                                                        {
+                                                                                                                            if (num != 30)
+                                                                                                                            {
+                                                                                                                                if (num != 31)
+                                                                                                                                {
+                                                                                                                                    if (num != 32)
+                                                                                                                                    {
+                                                                                                                                        if (num != 33)
+                                                                                                                                        {
+                                                                                                                                            if (num != 34)
+                                                                                                                                            {
+                                                                                                                                                if (num != 35)
+                                                                                                                                                {
+                                                                                                                                                    if (num != 36)
+                                                                                                                                                    {
+                                                                                                                                                        if (num != 37)
+                                                                                                                                                        {
+                                                                                                                                                            if (num != 38)
+                                                                                                                                                            {
+                                                                                                                                                                if (num != 39)
+                                                                                                                                                                {
+                                                                                                                                                                    if (num != 40)
+                                                                                                                                                                    {
+                                                                                                                                                                        if (num != 41)
+                                                                                                                                                                        {
+                                                                                                                                                                            if (num != 42)
+                                                                                                                                                                            {
+                                                                                                                                                                                if (num != 43)
+                                                                                                                                                                                {
+                                                                                                                                                                                    if (num != 44)
+                                                                                                                                                                                    {
+                                                                                                                                                                                        if (num != 45)
+                                                                                                                                                                                        {
+                                                                                                                                                                                            if (num != 46)
+                                                                                                                                                                                            {
+                                                                                                                                                                                                if (num != 47)
+                                                                                                                                                                                                {
+                                                                                                                                                                                                    if (num != 48)
+                                                                                                                                                                                                    {
+                                                                                                                                                                                                        if (num != 49)
+                                                                                                                                                                                                        {
+                                                                                                                                                                                                            if (num != 50)
+                                                                                                                                                                                                            {
+                                                                                                                                                                                                                // After 50 the next accepted code is 500. A code in
+                                                                                                                                                                                                                // between reaches the enum error.
+                                                                                                                                                                                                                if (num != 500)
+                                                                                                                                                                                                                {
+                                                                                                                                                                                                                    if (num != 501)
+                                                                                                                                                                                                                    {
+                                                                                                                                                                                                                        if (num != 502)
+                                                                                                                                                                                                                        {
+                                                                                                                                                                                                                            // 510 is the highest accepted code. It must stay
+                                                                                                                                                                                                                            // paired with DATABASE_REQUIREMENT in Write.
+                                                                                                                                                                                                                            if (num != 510)
+                                                                                                                                                                                                                            {
+                                                                                                                                                                                                                                // protobuf-net throws here with the enum type and
+                                                                                                                                                                                                                                // the offending number. The read does not continue
+                                                                                                                                                                                                                                // past an unknown requirement code.
+                                                                                                                                                                                                                                reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.RequirementType), num);
+                                                                                                                                                                                                                            }
+                                                                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DATABASE_REQUIREMENT;
+                                                                                                                                                                                                                        }
+                                                                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasMail;
+                                                                                                                                                                                                                    }
+                                                                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CUSTOM;
+                                                                                                                                                                                                                }
+                                                                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.ItemFactorMax;
+                                                                                                                                                                                                            }
+                                                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.ItemFactor;
+                                                                                                                                                                                                        }
+                                                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationFailedEventReq;
+                                                                                                                                                                                                    }
+                                                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationHasSystem;
+                                                                                                                                                                                                }
+                                                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingSystemReq;
+                                                                                                                                                                                            }
+                                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingResourcesReq;
+                                                                                                                                                                                        }
+                                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingWeaponsReq;
+                                                                                                                                                                                    }
+                                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationHas;
+                                                                                                                                                                                }
+                                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationInProgress;
+                                                                                                                                                                            }
+                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationEnter;
+                                                                                                                                                                        }
+                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForChimeraAlliance;
+                                                                                                                                                                    }
+                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForChimeraEglomerationOperation;
+                                                                                                                                                                }
+                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForCraftOperation;
+                                                                                                                                                            }
+                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.PilotXOrbitalNecessaryEntryTypeReq;
+                                                                                                                                                        }
+                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFoundAllianceDevice;
+                                                                                                                                                    }
+                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasVotedFor;
+                                                                                                                                                }
+                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasChosenAlliance;
+                                                                                                                                            }
+                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasClearedXnaLevel;
+                                                                                                                                        }
+                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotReputationWithFaction;
+                                                                                                                                    }
+                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.ReputationWithFaction;
+                                                                                                                                }
+                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.ClientStoredEntry;
+                                                                                                                            }
+                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CargoFreeCapacity;
+                                                                                                                        }
+                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerAdmiralSkillRequirement;
+                                                                                                                    }
+                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerAdmiralLevelRequirement;
+                                                                                                                }
+                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainSkillRequirement;
+                                                                                                            }
+                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainLevelRequirement;
+                                                                                                        }
+                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainRequirement;
+                                                                                                    }
+                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.REPAIR_ITEMS;
+                                                                                                }
+                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CollectResource;
+                                                                                            }
+                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CollectItem;
+                                                                                        }
+                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasCompletedSector;
+                                                                                    }
+                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotNeutralTo;
+                                                                                }
+                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotEnemyOf;
+                                                                            }
+                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotAtWar;
+                                                                        }
+                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFaction;
+                                                                    }
+                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_ANY_ITEMS;
+                                                                }
+                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_ITEM;
+                                                            }
+                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_RESOURCES;
+                                                        }
+                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_ITEM;
+                                                    }
+                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_ITEMS;
+                                                }
+                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_RESOURCES;
+                                            }
+                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.COLLECT_ITEMS;
+                                        }
+                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.COLLECT_RESOURCES;
+                                    }
+                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.VISIT_SECTOR;
+                                }
+                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DISCOVER_ENTITY;
+                            }
+                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.RECEIVE_LOOT_REQUEST;
+                        }
+                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.REACH_LEVEL;
+                    }
+                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.COMPLETE_MISSION;
+                }
+                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NONE;
+            }
+            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DATABASE_DEFINED;
+
+            // Only reached with a code that was matched above.
+            return result;
+        }
+
+
+        /// <summary>
+        /// Encodes a wave kind as the codes 0 to 7, in the order listed. The pairs must match the
+        /// WaveType Read below.
+        /// </summary>
+        private static void Write(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType value, ProtoWriter dest)
+        {
+            // The header for field 1 with varint wire type is written first. Every code here fits
+            // in one byte, so a value takes two bytes in total, e.g. Rejoin is 08 07.
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+            if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.ExpiringWave)
+            {
+                if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.APriory)
+                {
+                    if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Trigger)
+                    {
+                        if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Scripted)
+                        {
+                            if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.AfterWave)
+                            {
+                                if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.AbandonedResource)
+                                {
+                                    if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.CapturableResource)
+                                    {
+                                        if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Rejoin)
+                                        {
+                                            // Raised after the header has been written, for any
+                                            // value outside the eight listed.
+                                            ProtoWriter.ThrowEnumException(dest, value);
+                                        }
+                                        else ProtoWriter.WriteInt32(7, dest);
+                                    }
+                                    else ProtoWriter.WriteInt32(6, dest);
+                                }
+                                else ProtoWriter.WriteInt32(5, dest);
+                            }
+                            else ProtoWriter.WriteInt32(4, dest);
+                        }
+                        else ProtoWriter.WriteInt32(3, dest);
+                    }
+                    else ProtoWriter.WriteInt32(2, dest);
+                }
+                else ProtoWriter.WriteInt32(1, dest);
+            }
+            else ProtoWriter.WriteInt32(0, dest);
+        }
+
+        /// <summary>
+        /// Decodes a wave kind. Codes 0 to 7 are accepted; anything else, including negatives,
+        /// raises the enum error.
+        /// </summary>
+        private static PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType Read(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType value, ProtoReader reader)
+        {
+            // This placeholder is replaced on every accepted code and never returned for a
+            // rejected one.
+            PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType result = default(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType);
+            // The field header has already been consumed by the caller.
+            int num = reader.ReadInt32();
+            if (num != 0)
+            {
+                if (num != 1)
+                {
+                    if (num != 2)
+                    {
+                        if (num != 3)
+                        {
+                            if (num != 4)
+                            {
+                                if (num != 5)
+                                {
+                                    if (num != 6)
+                                    {
+                                        if (num != 7)
+                                        {
+                                            // protobuf-net throws here, so an unknown wave code
+                                            // ends the read.
+                                            reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType), num);
+                                        }
+                                        else
+                                        {
+                                            result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Rejoin;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.CapturableResource;
+                                    }
+                                }
+                                else
+                                {
+                                    result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.AbandonedResource;
+                                }
+                            }
+                            else
+                            {
+                                result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.AfterWave;
+                            }
+                        }
+                        else
+                        {
+                            result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Scripted;
+                        }
+                    }
+                    else
+                    {
+                        result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Trigger;
+                    }
+                }
+                else
+                {
+                    result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.APriory;
+                }
+            }
+            else
+            {
+                result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.ExpiringWave;
+            }
+
+            return result;
+        }
+
+
+        /// <summary>
+        /// Encodes a loot drop trigger as 0, 1 or 2. The pairs must match the trigger Read below.
+        /// </summary>
+        private static void Write(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger value, ProtoWriter dest)
+        {
+            // The header goes out before the check. An unlisted value leaves the header written
+            // when the error is raised.
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+            if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Death)
+            {
+                if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Capture)
+                {
+                    if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Exploration)
+                    {
+                        // Raised for any value other than Death, Capture or Exploration.
+                        ProtoWriter.ThrowEnumException(dest, value);
+                    }
+                    else ProtoWriter.WriteInt32(2, dest);
+                }
+                else ProtoWriter.WriteInt32(1, dest);
+            }
+            else ProtoWriter.WriteInt32(0, dest);
+        }
+
+        /// <summary>
+        /// Decodes a loot drop trigger. Only 0, 1 and 2 are accepted.
+        /// </summary>
+        private static PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger Read(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger value, ProtoReader reader)
+        {
+            // This placeholder is overwritten on every accepted code.
+            PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger result = default(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger);
+            int num = reader.ReadInt32();
+            if (num != 0)
+            {
+                if (num != 1)
+                {
+                    if (num != 2)
+                    {
+                        // protobuf-net throws here for any other code.
+                        reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger), num);
+                    }
+                    else
+                    {
+                        result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Exploration;
+                    }
+                }
+                else
+                {
+                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Capture;
+                }
+            }
+            else
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Death;
+            }
+
+            return result;
+        }
+
+
+        /// <summary>
+        /// Encodes a loot table modification as 0, 1 or 2. The pairs must match the modification
+        /// Read below.
+        /// </summary>
+        private static void Write(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType value, ProtoWriter dest)
+        {
+            // The header is written before the value is validated.
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+            if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Add)
+            {
+                if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Replace)
+                {
+                    if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Remove)
+                    {
+                        // Raised for any value other than Add, Replace or Remove, after the header
+                        // is already out.
+                        ProtoWriter.ThrowEnumException(dest, value);
+                    }
+                    else ProtoWriter.WriteInt32(2, dest);
+                }
+                else ProtoWriter.WriteInt32(1, dest);
+            }
+            else ProtoWriter.WriteInt32(0, dest);
+        }
+
+        /// <summary>
+        /// Decodes a loot table modification. Only 0, 1 and 2 are accepted.
+        /// </summary>
+        private static PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType Read(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType value, ProtoReader reader)
+        {
+            // This placeholder is overwritten on every accepted code.
+            PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType result = default(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType);
+            int num = reader.ReadInt32();
+            if (num != 0)
+            {
+                if (num != 1)
+                {
+                    if (num != 2)
+                    {
+                        // protobuf-net throws here for any other code.
+                        reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType), num);
+                    }
+                    else
+                    {
+                        result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Remove;
+                    }
+                }
+                else
+                {
+                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Replace;
+                }
+            }
+            else
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Add;
+            }
+
+            return result;
+        }
+
+
+        /// <summary>
+        /// Encodes a loot content kind as 0 or 1. The equality tests here give the same mapping as
+        /// the inequality chains elsewhere.
+        /// </summary>
+        private static void Write(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType value, ProtoWriter dest)
+        {
+            // The header goes out before the value is checked, so an unlisted value leaves it
+            // written when the error is raised.
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+            // Resource is sent as 0 and Item as 1; Read depends on exactly this pairing.
+            if (value == PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Resource)
+            {
+                ProtoWriter.WriteInt32(0, dest);
+            }
+            else if (value == PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Item)
+            {
+                ProtoWriter.WriteInt32(1, dest);
+            }
+            else ProtoWriter.ThrowEnumException(dest, value);
+        }
+
+        /// <summary>
+        /// Decodes a loot content kind. Only 0 and 1 are accepted.
+        /// </summary>
+        private static PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType Read(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType value, ProtoReader reader)
+        {
+            // This placeholder is overwritten on every accepted code.
+            PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType result = default(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType);
+            int num = reader.ReadInt32();
+            if (num != 0)
+            {
+                if (num != 1)
+                {
+                    // protobuf-net throws here for any code other than 0 or 1.
+                    reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType), num);
+                }
+                else
+                {
+                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Item;
+                }
+            }
+            else
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Resource;
+            }
+
+            return result;
+        }
+
+
+        /// <summary>
+        /// Encodes a loot feedback kind as the codes 0 to 4, in the order listed. The pairs must
+        /// match the feedback Read below.
+        /// </summary>
+        private static void Write(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType value, ProtoWriter dest)
+        {
+            // The header is written before the check.
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+            if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DefaultDropChanceIncreased)
+            {
+                if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DefaultDropChanceDecreased)
+                {
+                    if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DropChanceHighlighted)
+                    {
+                        if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.TurnSilvyState)
+                        {
+                            if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.TurnSilvyCharacter)
+                            {
+                                // Raised for any value outside the five listed, after the header
+                                // is already out.
+                                ProtoWriter.ThrowEnumException(dest, value);
+                            }
+                            else ProtoWriter.WriteInt32(4, dest);
+                        }
+                        else ProtoWriter.WriteInt32(3, dest);
+                    }
+                    else ProtoWriter.WriteInt32(2, dest);
+                }
+                else ProtoWriter.WriteInt32(1, dest);
+            }
+            else ProtoWriter.WriteInt32(0, dest);
+        }
+
+        /// <summary>
+        /// Decodes a loot feedback kind. Only 0 to 4 are accepted.
+        /// </summary>
+        private static PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType Read(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType value, ProtoReader reader)
+        {
+            // This placeholder is overwritten on every accepted code.
+            PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType result = default(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType);
+            int num = reader.ReadInt32();
+            if (num != 0)
+            {
+                if (num != 1)
+                {
+                    if (num != 2)
+                    {
+                        if (num != 3)
+                        {
+                            if (num != 4)
+                            {
+                                // protobuf-net throws here for any other code.
+                                reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType), num);
+                            }
+                            else
+                            {
+                                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.TurnSilvyCharacter;
+                            }
+                        }
+                        else
+                        {
+                            result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.TurnSilvyState;
+                        }
+                    }
+                    else
+                    {
+                        result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DropChanceHighlighted;
+                    }
+                }
+                else
+                {
+                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DefaultDropChanceDecreased;
+                }
+            }
+            else
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DefaultDropChanceIncreased;
+            }
+
+            return result;
+        }
+
+
+        /// <summary>
+        /// Encodes an effect zone trigger as the codes 0 to 3, in the order listed. Whatever
+        /// decodes this must use the same four pairs.
+        /// </summary>
+        private static void Write(PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers value, ProtoWriter dest)
+        {
+            // The header for field 1 with varint wire type goes out first. Each code fits in one
+            // byte, e.g. On_Combat_Change is 08 03.
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+            if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.Sector_Enter)
+            {
+                if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.Sector_Exit)
+                {
+                    if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.Time_Period)
+                    {
+                        if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.On_Combat_Change)
+                        {
+                            // Raised for any value other than the four listed, after the header
+                            // has been written.
+                            ProtoWriter.ThrowEnumException(dest, value);
+                        }
+                        else ProtoWriter.WriteInt32(3, dest);
+                    }
+                    else ProtoWriter.WriteInt32(2, dest);
+                }
+                else ProtoWriter.WriteInt32(1, dest);
+            }
+            else ProtoWriter.WriteInt32(0, dest);
+        }
+    }
+}

@@ -1,0 +1,813 @@
+using ProtoBuf.Meta;
+
+namespace PELVAVIO.Shared.Models
+{
+    public sealed partial class Serialization : TypeModel
+    {
+        /// <summary>
+        /// Fields are written in ascending number order, from 1 to 5. Fields equal to their default
+        /// are left out, so an all-default object encodes to zero bytes.
+        /// </summary>
+        private static void Write(global::PELVAVIO.Shared.vLatest.Generic.LootDropResult obj, ProtoBuf.ProtoWriter writer)
+        {
+            // Only the exact type is accepted. A derived instance would lose its extra members
+            // without any sign, so protobuf-net's unexpected-subtype error is raised instead.
+            if (obj.GetType() != typeof(global::PELVAVIO.Shared.vLatest.Generic.LootDropResult))
+            {
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PELVAVIO.Shared.vLatest.Generic.LootDropResult), obj.GetType());
+            }
+            {
+                var value = obj.NameId;
+                if (value != null)
+                {
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, writer);
+                    ProtoBuf.ProtoWriter.WriteString(value, writer);
+                }
+            }
+            {
+                var value = obj.Value;
+                // A zero int is omitted. Reading it back gives 0 only because the property starts
+                // at 0, so a constructor that sets another default would not survive the round
+                // trip.
+                if (value != (int)0)
+                {
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
+                    ProtoBuf.ProtoWriter.WriteInt32(value, writer);
+                }
+            }
+            {
+                var value = obj.Level;
+                if (value != (int)0)
+                {
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
+                    ProtoBuf.ProtoWriter.WriteInt32(value, writer);
+                }
+            }
+            {
+                var value = obj.Content;
+                if (value != null)
+                {
+                    var list = value;
+                    // Items are written in enumeration order, and reading appends them in that
+                    // same order. A null item would fail at GetType inside the nested Write, so
+                    // the list must not contain nulls.
+                    using (var enumerator = list.GetEnumerator())
+                    {
+                        while (enumerator.MoveNext())
+                        {
+                            var item = enumerator.Current;
+                            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, writer);
+                            // Each nested entry is written length-delimited under field 4.
+                            // StartSubItem and EndSubItem have to bracket exactly one Write call
+                            // so that the length prefix is correct.
+                            var token = ProtoBuf.ProtoWriter.StartSubItem(item, writer);
+                            // This is a recursive call. A loot result that contains itself,
+                            // directly or indirectly, would recurse without end.
+                            Write(item, writer);
+                            ProtoBuf.ProtoWriter.EndSubItem(token, writer);
+                        }
+                    }
+                }
+            }
+            {
+                // The override is a single enum value and not a list, so only one source can be
+                // recorded.
+                var value = obj.OverrideEquipmentSource;
+                // The zero member is never written. A reader that finds no field 5 therefore
+                // leaves the default in place, so this default must stay the member mapped to 0 or
+                // the round trip changes the value.
+                if (value != global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.UseAllOccupiedEquipmentSlots)
+                {
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
+                    var enumVal = value;
+                    switch (enumVal)
+                    {
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.UseAllOccupiedEquipmentSlots:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.WeaponMain1:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.WeaponMain2:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Shield:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Armor:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)4, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.HeadGear:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)5, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Arkanum:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)6, writer);
+                            break;
+                        default:
+                            // An enum value outside the listed members fails here after the field
+                            // header has already been written, so the writer is left partly
+                            // written and the output cannot be used.
+                            ProtoBuf.ProtoWriter.ThrowEnumException(writer, enumVal);
+                            break;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Field order on the wire does not matter here. When a scalar appears more than once, the
+        /// last value wins, while list items accumulate.
+        /// </summary>
+        private static global::PELVAVIO.Shared.vLatest.Generic.LootDropResult Read(global::PELVAVIO.Shared.vLatest.Generic.LootDropResult obj, ProtoBuf.ProtoReader reader)
+        {
+            // This holds the last decoded enum value for the whole read. If field 5 never appears,
+            // the property is not assigned and keeps whatever value the object already had, which
+            // for a newly created object is its constructor default.
+            global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource source = default(global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource);
+            int field;
+            // ReadFieldHeader returns 0 at the end of the current message or sub-item. That is
+            // what stops this loop for nested entries as well as for the top level.
+            while ((field = reader.ReadFieldHeader()) > 0)
+                switch (field)
+                {
+                    case 1:
+                        {
+                            // The object is created lazily in every branch and also after the
+                            // loop. That way even an empty message yields an instance, and
+                            // NoteObject registers it with the reader before any content is read.
+                            if (obj == null)
+                            {
+                                var created = new global::PELVAVIO.Shared.vLatest.Generic.LootDropResult();
+                                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                                obj = created;
+                            }
+                            {
+                                // A null string leaves NameId unchanged instead of clearing it.
+                                var value = reader.ReadString();
+                                if (value != null)
+                                    obj.NameId = value;
+                            }
+                            break;
+                        }
+                    // A missing field 2 leaves Value at the object's own default, because 0 is
+                    // never written.
+                    case 2:
+                        {
+                            if (obj == null)
+                            {
+                                var created = new global::PELVAVIO.Shared.vLatest.Generic.LootDropResult();
+                                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                                obj = created;
+                            }
+                            // The varint is read as Int32, matching WriteInt32 on the writer.
+                            var value = reader.ReadInt32();
+                            { obj.Value = value; }
+                            break;
+                        }
+                    case 3:
+                        {
+                            if (obj == null)
+                            {
+                                var created = new global::PELVAVIO.Shared.vLatest.Generic.LootDropResult();
+                                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                                obj = created;
+                            }
+                            var value = reader.ReadInt32();
+                            { obj.Level = value; }
+                            break;
+                        }
+                    case 4:
+                        {
+                            if (obj == null)
+                            {
+                                var created = new global::PELVAVIO.Shared.vLatest.Generic.LootDropResult();
+                                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                                obj = created;
+                            }
+                            var list = obj.Content;
+                            var original = list;
+                            if (list == null)
+                            {
+                                list = new global::System.Collections.Generic.List<global::PELVAVIO.Shared.vLatest.Generic.LootDropResult>();
+                            }
+                            // The field number is captured so the loop below can keep taking
+                            // consecutive repeats of the same field as further list items without
+                            // going back through the outer switch.
+                            var fieldNumber = reader.FieldNumber;
+                            do
+                            {
+                                var target = list;
+                                ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                                // Each nested entry is read with a null target, so it always
+                                // becomes a fresh object and never reuses an existing list
+                                // element. Read calls itself here, so nesting depth follows the
+                                // depth of the data.
+                                var item = Read(null, reader);
+                                ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                                // The item is added even when its sub-message was empty, in which
+                                // case it is a default instance.
+                                target.Add(item);
+                            }
+                            while (reader.TryReadFieldHeader(fieldNumber));
+                            // The list is handed back to the object only when a new one had to be
+                            // made. When the object already held a list, items were appended to it
+                            // in place, so setting it again is skipped. A field that appears more
+                            // than once in the stream therefore adds to the existing items and
+                            // does not replace them.
+                            original = list == original ? null : list;
+                            if (original != null)
+                                obj.Content = original;
+                            break;
+                        }
+                    case 5:
+                        {
+                            if (obj == null)
+                            {
+                                var created = new global::PELVAVIO.Shared.vLatest.Generic.LootDropResult();
+                                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                                obj = created;
+                            }
+                            // The raw value is read as Int32. That matches the WriteInt32 calls in
+                            // Write, so negative values would take ten bytes as varints.
+                            int raw = reader.ReadInt32();
+                            switch (raw)
+                            {
+                                case (int)0:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.UseAllOccupiedEquipmentSlots;
+                                    break;
+                                case (int)1:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.WeaponMain1;
+                                    break;
+                                case (int)2:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.WeaponMain2;
+                                    break;
+                                case (int)3:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Shield;
+                                    break;
+                                case (int)4:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Armor;
+                                    break;
+                                case (int)5:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.HeadGear;
+                                    break;
+                                case (int)6:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Arkanum;
+                                    break;
+                                default:
+                                    // An unknown wire value throws instead of falling back to a
+                                    // default. Data written by code that knows more members than
+                                    // this reader cannot be loaded until matching cases are added.
+                                    reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource), raw);
+                                    break;
+                            }
+                            // Only members listed in the switch ever reach the property. Any other
+                            // value has already thrown.
+                            var value = source;
+                            {
+                                obj.OverrideEquipmentSource = value;
+                            }
+                            break;
+                        }
+                    default:
+                        {
+                            if (obj == null)
+                            {
+                                var created = new global::PELVAVIO.Shared.vLatest.Generic.LootDropResult();
+                                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                                obj = created;
+                            }
+                            // Unknown field numbers are skipped rather than rejected. Data
+                            // containing fields that this reader does not know still loads, but
+                            // those fields are dropped.
+                            reader.SkipField();
+                            break;
+                        }
+                }
+            // This covers an empty message, such as a zero-length sub-item. The caller then still
+            // receives a non-null object instead of null.
+            if (obj == null)
+            {
+                var created = new global::PELVAVIO.Shared.vLatest.Generic.LootDropResult();
+                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                obj = created;
+            }
+            return obj;
+        }
+
+        /// <summary>
+        /// Field 1 is the enum, field 2 is NameId and field 3 is the float Value. These numbers and
+        /// wire types must stay the same as in the matching Read.
+        /// </summary>
+        private static void Write(global::PELVAVIO.Shared.vLatest.Generic.Requirement obj, ProtoBuf.ProtoWriter writer)
+        {
+            if (obj.GetType() != typeof(global::PELVAVIO.Shared.vLatest.Generic.Requirement))
+            {
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PELVAVIO.Shared.vLatest.Generic.Requirement), obj.GetType());
+            }
+            {
+                var value = obj.RequirementType;
+                // CanCarryItemWeight maps to 0 and is left out of the stream, as protobuf does for
+                // default values. Changing which member is 0 would change how older data without
+                // field 1 is read.
+                if (value != global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CanCarryItemWeight)
+                {
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
+                    var enumVal = value;
+                    switch (enumVal)
+                    {
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CanCarryItemWeight:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IngredientsAvailable:
+                            // Wire value 1 has no member. The reader's switch has no case for it
+                            // either, so a stream carrying 1 in this field ends in an enum
+                            // exception instead of a silent default.
+                            ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreAbleAvailable:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TrueOrFalse:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)4, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasItem:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)5, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.UsingHandVariation:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)6, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerIsMonster:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)7, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsMonster:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)8, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Dwarf:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)9, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Goblin:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)10, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Human:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)11, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasEnergy:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)12, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockDirectionUnequal:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)13, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.StringHasToken:
+                            // Value 14 is skipped here and in the reader. Every number in this
+                            // table must match the read side exactly, and a number must never be
+                            // reused for a different member, because stored data keeps the raw
+                            // integer.
+                            ProtoBuf.ProtoWriter.WriteInt32((int)15, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsPlayer:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)16, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.DistYGreaterThan:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)17, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CallingEntityHasClassType:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)18, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsActive:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)19, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsOpen:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)20, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsClosed:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)21, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsSpecificPlayer:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)22, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.GroundItemIsOwned:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)23, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Bunny:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)24, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.DistXYLessThan:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)25, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerIsFlying:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)26, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsFlying:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)27, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasStatus:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)28, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsHumanoid:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)29, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockCategoryEquals:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)30, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetEquipmentIsOfType:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)31, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerEquipmentIsOfType:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)32, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CheckSkillForEquipmentType:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)33, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BiomeEquals:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)34, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BiomeCategoryEquals:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)35, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetHasContact:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)36, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasSkillByTypeId:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)37, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CompareDialogVariableString:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)38, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetEntityIsOfType:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)39, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsCurrentlyActive:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)40, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsCompleted:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)41, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsFailed:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)42, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsNotStarted:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)43, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsInProgress:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)44, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsReadyToBeCompleted:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)45, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestCompleted:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)46, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestActive:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)47, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestNotStarted:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)48, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CompareItemCount:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)49, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsEquipmentBroken:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)50, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.WeaknessKey:
+                            // The numbers jump to the 500 range. A varint of 500 or more takes two
+                            // bytes instead of one, and the read switch has to list each of these
+                            // values explicitly.
+                            ProtoBuf.ProtoWriter.WriteInt32((int)500, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Log:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)501, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsOnline:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)502, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.GroupCount:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)510, writer);
+                            break;
+                        default:
+                            ProtoBuf.ProtoWriter.ThrowEnumException(writer, enumVal);
+                            break;
+                    }
+                }
+            }
+            {
+                var value = obj.NameId;
+                if (value != null)
+                {
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, writer);
+                    ProtoBuf.ProtoWriter.WriteString(value, writer);
+                }
+            }
+            {
+                var value = obj.Value;
+                // The test uses exact float equality, so only 0 and -0 are skipped. Since -0
+                // equals 0, a negative zero is not written and comes back as whatever the object
+                // already holds. NaN is always written because it never compares equal to 0.
+                if (value != (float)0F)
+                {
+                    // Floats go out as Fixed32, a fixed four bytes, which must match ReadSingle on
+                    // the read side. Sending them as a varint would break decoding.
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Fixed32, writer);
+                    ProtoBuf.ProtoWriter.WriteSingle(value, writer);
+                }
+            }
+        }
+
+        /// <summary>
+        /// This mirrors the Requirement writer. An unknown enum number throws, while an unknown
+        /// field number is skipped.
+        /// </summary>
+        private static global::PELVAVIO.Shared.vLatest.Generic.Requirement Read(global::PELVAVIO.Shared.vLatest.Generic.Requirement obj, ProtoBuf.ProtoReader reader)
+        {
+            // This works the same way as the enum holder in the loot reader. When field 1 is
+            // absent, RequirementType is left untouched, so the zero member applies only through
+            // the object's own default.
+            global::PELVAVIO.Shared.vLatest.Generic.RequirementType requirementType = default(global::PELVAVIO.Shared.vLatest.Generic.RequirementType);
+            int field;
+            while ((field = reader.ReadFieldHeader()) > 0)
+                switch (field)
+                {
+                    case 1:
+                        {
+                            if (obj == null)
+                            {
+                                var created = new global::PELVAVIO.Shared.vLatest.Generic.Requirement();
+                                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                                obj = created;
+                            }
+                            int raw = reader.ReadInt32();
+                            switch (raw)
+                            {
+                                case (int)0:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CanCarryItemWeight;
+                                    break;
+                                case (int)2:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IngredientsAvailable;
+                                    break;
+                                case (int)3:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreAbleAvailable;
+                                    break;
+                                case (int)4:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TrueOrFalse;
+                                    break;
+                                case (int)5:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasItem;
+                                    break;
+                                case (int)6:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.UsingHandVariation;
+                                    break;
+                                case (int)7:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerIsMonster;
+                                    break;
+                                case (int)8:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsMonster;
+                                    break;
+                                case (int)9:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Dwarf;
+                                    break;
+                                case (int)10:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Goblin;
+                                    break;
+                                case (int)11:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Human;
+                                    break;
+                                case (int)12:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasEnergy;
+                                    break;
+                                case (int)13:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockDirectionUnequal;
+                                    break;
+                                case (int)15:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.StringHasToken;
+                                    break;
+                                case (int)16:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsPlayer;
+                                    break;
+                                case (int)17:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.DistYGreaterThan;
+                                    break;
+                                case (int)18:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CallingEntityHasClassType;
+                                    break;
+                                case (int)19:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsActive;
+                                    break;
+                                case (int)20:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsOpen;
+                                    break;
+                                case (int)21:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsClosed;
+                                    break;
+                                case (int)22:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsSpecificPlayer;
+                                    break;
+                                case (int)23:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.GroundItemIsOwned;
+                                    break;
+                                case (int)24:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Bunny;
+                                    break;
+                                case (int)25:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.DistXYLessThan;
+                                    break;
+                                case (int)26:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerIsFlying;
+                                    break;
+                                case (int)27:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsFlying;
+                                    break;
+                                case (int)28:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasStatus;
+                                    break;
+                                case (int)29:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsHumanoid;
+                                    break;
+                                case (int)30:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockCategoryEquals;
+                                    break;
+                                case (int)31:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetEquipmentIsOfType;
+                                    break;
+                                case (int)32:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerEquipmentIsOfType;
+                                    break;
+                                case (int)33:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CheckSkillForEquipmentType;
+                                    break;
+                                case (int)34:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BiomeEquals;
+                                    break;
+                                case (int)35:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BiomeCategoryEquals;
+                                    break;
+                                case (int)36:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetHasContact;
+                                    break;
+                                case (int)37:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasSkillByTypeId;
+                                    break;
+                                case (int)38:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CompareDialogVariableString;
+                                    break;
+                                case (int)39:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetEntityIsOfType;
+                                    break;
+                                case (int)40:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsCurrentlyActive;
+                                    break;
+                                case (int)41:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsCompleted;
+                                    break;
+                                case (int)42:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsFailed;
+                                    break;
+                                case (int)43:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsNotStarted;
+                                    break;
+                                case (int)44:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsInProgress;
+                                    break;
+                                case (int)45:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsReadyToBeCompleted;
+                                    break;
+                                case (int)46:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestCompleted;
+                                    break;
+                                case (int)47:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestActive;
+                                    break;
+                                case (int)48:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestNotStarted;
+                                    break;
+                                case (int)49:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CompareItemCount;
+                                    break;
+                                case (int)50:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsEquipmentBroken;
+                                    break;
+                                case (int)500:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.WeaknessKey;
+                                    break;
+                                case (int)501:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Log;
+                                    break;
+                                case (int)502:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsOnline;
+                                    break;
+                                case (int)510:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.GroupCount;
+                                    break;
+                                default:
+                                    reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.RequirementType), raw);
+                                    break;
+                            }
+                            var value = requirementType;
+                            {
+                                obj.RequirementType = value;
+                            }
+                            break;
+                        }
+                    case 2:
+                        {
+                            if (obj == null)
+                            {
+                                var created = new global::PELVAVIO.Shared.vLatest.Generic.Requirement();
+                                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                                obj = created;
+                            }
+                            {
+                                // As with the loot name, a null here keeps the existing NameId.
+                                var value = reader.ReadString();
+                                if (value != null)
+                                    obj.NameId = value;
+                            }
+                            break;
+                        }
+                    case 3:
+                        {
+                            if (obj == null)
+                            {
+                                var created = new global::PELVAVIO.Shared.vLatest.Generic.Requirement();
+                                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                                obj = created;
+                            }
+                            // The value is read back bit for bit from four bytes, so for example
+                            // 1.5F round-trips exactly.
+                            var value = reader.ReadSingle();
+                            { obj.Value = value; }
+                            break;
+                        }
+                    default:
+                        {
+                            if (obj == null)
+                            {
+                                var created = new global::PELVAVIO.Shared.vLatest.Generic.Requirement();
+                                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                                obj = created;
+                            }
+                            reader.SkipField();
+                            break;
+                        }
+                }
+            if (obj == null)
+            {
+                var created = new global::PELVAVIO.Shared.vLatest.Generic.Requirement();
+                ProtoBuf.ProtoReader.NoteObject(created, reader);
+                obj = created;
+            }
+            return obj;
+        }
+
+        /// <summary>
+        /// ItemID, Probability, MinRank and MaxRank are fields 1 to 4. Null and zero are omitted,
+        /// so an entry with MinRank 0 and MaxRank 0 writes only the ID and the probability.
+        /// </summary>
+        private static void Write(global::PELVAVIO.Shared.vLatest.Generic.ScoutMarkerContentEntry obj, ProtoBuf.ProtoWriter writer)
+        {
+            if (obj.GetType() != typeof(global::PELVAVIO.Shared.vLatest.Generic.ScoutMarkerContentEntry))
+            {
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::PELVAVIO.Shared.vLatest.Generic.ScoutMarkerContentEntry), obj.GetType());
+            }
+            {
+                // A null ItemID is left out. An empty string is still written, as a zero-length
+                // field.
+                var value = obj.ItemID;
+                if (value != null)
+                {
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, writer);
+                    ProtoBuf.ProtoWriter.WriteString(value, writer);
+                }
+            }
+            {
+                var value = obj.Probability;
+                // A Probability of 0 is not written, so the reader can tell it apart from an
+                // absent field only by the property's default.
+                if (value != (int)0)
+                {
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
+                    ProtoBuf.ProtoWriter.WriteInt32(value, writer);
+                }
+            }
+            {
+                var value = obj.MinRank;
+                // A zero rank is not written. A negative rank is written as a ten-byte varint
+                // because of WriteInt32.
+                if (value != (int)0)
+                {
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
+                    ProtoBuf.ProtoWriter.WriteInt32(value, writer);
+                }
+            }
+            {
+                var value = obj.MaxRank;
+                // No check ties MaxRank to MinRank here. Any pair of values is encoded exactly as
+                // given.
+                if (value != (int)0)
+                {
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
+                    ProtoBuf.ProtoWriter.WriteInt32(value, writer);
+                }
+            }
+        }
+    }
+}

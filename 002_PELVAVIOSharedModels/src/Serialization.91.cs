@@ -1,0 +1,407 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+using ProtoBuf.Meta;
+namespace PELVAVIO.Shared.Models
+{
+    public sealed partial class Serialization : TypeModel
+    {
+		/// <summary>
+		/// Writes the enum as field 1 with a varint payload. The wire numbers are fixed by these
+		/// cases, not by the enum's own numeric values, so reordering or renumbering enum members
+		/// leaves the stream unchanged as long as this table and the matching Read table agree.
+		/// </summary>
+		private static void Write(PELVAVIO.Shared.vLatest.BalancingData.CombatTableType value, ProtoWriter dest)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+			switch(value)
+			{
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class1: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class2: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class3: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class4: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class5: ProtoWriter.WriteInt32((int)4, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class6: ProtoWriter.WriteInt32((int)5, dest); break;
+				// An unmapped value, for example one made by casting an arbitrary int to the enum,
+				// makes protobuf-net raise an exception instead of writing a guessed number. In
+				// that case the field header above has already been written.
+				default: ProtoWriter.ThrowEnumException(dest, value); break;
+			}
+		}
+		private static PELVAVIO.Shared.vLatest.BalancingData.CombatTableType Read(PELVAVIO.Shared.vLatest.BalancingData.CombatTableType value, ProtoReader source)
+		{
+			// The caller has already consumed the field header, so this reads only the varint
+			// payload. The value argument is ignored, and the result depends only on the number
+			// read.
+			PELVAVIO.Shared.vLatest.BalancingData.CombatTableType result = default(PELVAVIO.Shared.vLatest.BalancingData.CombatTableType);int num = source.ReadInt32();
+			switch(num)
+			{
+				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class1; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class2; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class3; break;
+				case ((int)3): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class4; break;
+				case ((int)4): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class5; break;
+				case ((int)5): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class6; break;
+				// Numbers outside 0..5 raise an exception, so the default assigned to result is
+				// never returned for bad input.
+				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.CombatTableType), num); break;
+			}
+			return result;
+		}
+		/// <summary>
+		/// Encodes one dictionary entry as a small message: key as field 1, value as field 2.
+		/// </summary>
+		private static void Write(KeyValuePair<PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType, int> value, ProtoWriter dest)
+		{
+			PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType key = value.Key;
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+			switch(key)
+			{
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeNone: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeTiny: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeSmall: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeMedium: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeLarge: ProtoWriter.WriteInt32((int)4, dest); break;
+				// Wire numbers jump from 4 to 100. Values 5..99 are unmapped, so the reader
+				// rejects them.
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size1: ProtoWriter.WriteInt32((int)100, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size2: ProtoWriter.WriteInt32((int)101, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size3: ProtoWriter.WriteInt32((int)102, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size4: ProtoWriter.WriteInt32((int)103, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size5: ProtoWriter.WriteInt32((int)104, dest); break;
+				default: ProtoWriter.ThrowEnumException(dest, key); break;
+			}
+			// The int value is always written, even when it is 0, so field 2 is never absent in
+			// streams this method produces.
+			int value2 = value.Value;
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
+			ProtoWriter.WriteInt32(value2, dest);
+		}
+		/// <summary>
+		/// Both fields start from the incoming pair. If a field is absent from the stream, the
+		/// caller's key or value survives unchanged instead of being reset to default.
+		/// </summary>
+		private static KeyValuePair<PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType, int> Read(KeyValuePair<PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType, int> value, ProtoReader source)
+		{
+			PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType key = value.Key;
+			int num = value.Value;
+			int fieldNumber;
+			// Reads until ReadFieldHeader returns 0, which marks the end of this entry's data.
+			while((fieldNumber = source.ReadFieldHeader()) > 0)
+			{
+				// Fields may arrive in any order. If a field number repeats, the last occurrence
+				// wins.
+				switch(fieldNumber)
+				{
+					case 1:
+					{
+						int num2 = source.ReadInt32();PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType result = default(PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType);
+						switch(num2)
+						{
+							case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeNone; break;
+							case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeTiny; break;
+							case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeSmall; break;
+							case ((int)3): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeMedium; break;
+							case ((int)4): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeLarge; break;
+							case ((int)100): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size1; break;
+							case ((int)101): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size2; break;
+							case ((int)102): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size3; break;
+							case ((int)103): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size4; break;
+							case ((int)104): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size5; break;
+							// Any number not in the table, including 5..99 and anything above 104,
+							// raises an exception and aborts the whole read.
+							default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType), num2); break;
+						}
+						key = result;
+					}
+					break;
+					case 2:
+						num = source.ReadInt32();
+						break;
+					// Unrecognised field numbers are skipped, not rejected. This lets a stream
+					// carry extra fields this reader does not know.
+					default:
+						source.SkipField();
+						break;
+				}
+			}
+			// The pair is rebuilt because KeyValuePair is immutable.
+			value = new KeyValuePair<PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType, int>(key, num);
+			return value;
+		}
+		private static void Write(PELVAVIO.Shared.vLatest.Generic.LootTableType value, ProtoWriter dest)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+			switch(value)
+			{
+				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Equipment: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Consumables: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Materials: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Status: ProtoWriter.WriteInt32((int)3, dest); break;
+				default: ProtoWriter.ThrowEnumException(dest, value); break;
+			}
+		}
+		private static PELVAVIO.Shared.vLatest.Generic.LootTableType Read(PELVAVIO.Shared.vLatest.Generic.LootTableType value, ProtoReader source)
+		{
+			PELVAVIO.Shared.vLatest.Generic.LootTableType result = default(PELVAVIO.Shared.vLatest.Generic.LootTableType);int num = source.ReadInt32();
+			switch(num)
+			{
+				case ((int)0): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Equipment; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Consumables; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Materials; break;
+				case ((int)3): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Status; break;
+				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.LootTableType), num); break;
+			}
+			return result;
+		}
+		private static void Write(PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType value, ProtoWriter dest)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+			switch(value)
+			{
+				case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Lawless1: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Creedence1: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Centaur1: ProtoWriter.WriteInt32((int)2, dest); break;
+				default: ProtoWriter.ThrowEnumException(dest, value); break;
+			}
+		}
+		private static PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType Read(PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType value, ProtoReader source)
+		{
+			PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType result = default(PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType);int num = source.ReadInt32();
+			switch(num)
+			{
+				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Lawless1; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Creedence1; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Centaur1; break;
+				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType), num); break;
+			}
+			return result;
+		}
+		/// <summary>
+		/// Same entry layout as the size/int pair, but the string value is optional on the wire.
+		/// </summary>
+		private static void Write(KeyValuePair<PELVAVIO.Shared.vLatest.Generic.DialogTrigger, string> value, ProtoWriter dest)
+		{
+			PELVAVIO.Shared.vLatest.Generic.DialogTrigger key = value.Key;
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+			switch(key)
+			{
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnFirstMeeting: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythroughCompletion: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough1: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough2: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough3: ProtoWriter.WriteInt32((int)4, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough4: ProtoWriter.WriteInt32((int)5, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough5: ProtoWriter.WriteInt32((int)6, dest); break;
+				// Wire numbers stay consecutive even where the member names jump. For example,
+				// OnPlaythrough10 is 7, not 10, so a member's name does not tell you its wire
+				// number.
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough10: ProtoWriter.WriteInt32((int)7, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough25: ProtoWriter.WriteInt32((int)8, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough50: ProtoWriter.WriteInt32((int)9, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough100: ProtoWriter.WriteInt32((int)10, dest); break;
+				default: ProtoWriter.ThrowEnumException(dest, key); break;
+			}
+			string value2 = value.Value;
+			// A null string writes no field 2 at all. On reading, such an entry keeps whatever
+			// value the incoming pair had, so null survives a round trip only if the caller passes
+			// a pair whose value is null.
+			if(value2 != null)
+			{
+				ProtoWriter.WriteFieldHeader(2, WireType.String, dest);ProtoWriter.WriteString(value2, dest);
+			}
+		}
+		private static KeyValuePair<PELVAVIO.Shared.vLatest.Generic.DialogTrigger, string> Read(KeyValuePair<PELVAVIO.Shared.vLatest.Generic.DialogTrigger, string> value, ProtoReader source)
+		{
+			PELVAVIO.Shared.vLatest.Generic.DialogTrigger key = value.Key;
+			string text = value.Value;
+			int fieldNumber;
+			while((fieldNumber = source.ReadFieldHeader()) > 0)
+			{
+				switch(fieldNumber)
+				{
+					case 1:
+					{
+						int num = source.ReadInt32();PELVAVIO.Shared.vLatest.Generic.DialogTrigger result = default(PELVAVIO.Shared.vLatest.Generic.DialogTrigger);
+						switch(num)
+						{
+							case ((int)0): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnFirstMeeting; break;
+							case ((int)1): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythroughCompletion; break;
+							case ((int)2): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough1; break;
+							case ((int)3): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough2; break;
+							case ((int)4): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough3; break;
+							case ((int)5): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough4; break;
+							case ((int)6): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough5; break;
+							case ((int)7): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough10; break;
+							case ((int)8): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough25; break;
+							case ((int)9): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough50; break;
+							case ((int)10): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough100; break;
+							default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.DialogTrigger), num); break;
+						}
+						key = result;
+					}
+					break;
+					case 2:
+					{
+						string text2 = source.ReadString();
+						// A null result from ReadString leaves the previous text in place instead
+						// of overwriting it.
+						if(text2 != null)
+						{
+							text = text2;
+						}
+					}
+					break;
+					// Unknown fields are skipped, as in the size/int pair reader.
+					default:
+						source.SkipField();
+						break;
+				}
+			}
+			value = new KeyValuePair<PELVAVIO.Shared.vLatest.Generic.DialogTrigger, string>(key, text);
+			return value;
+		}
+		private static void Write(PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType value, ProtoWriter dest)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+			switch(value)
+			{
+				case PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.FlatRate: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.ChanceRoll: ProtoWriter.WriteInt32((int)1, dest); break;
+				// Wire number 2 is bound to this member as spelled. Renaming the member does not
+				// affect the stream, but removing it shifts nothing else only because each number
+				// here is explicit.
+				case PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.SeigeCapturePoints: ProtoWriter.WriteInt32((int)2, dest); break;
+				default: ProtoWriter.ThrowEnumException(dest, value); break;
+			}
+		}
+		private static PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType Read(PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType value, ProtoReader source)
+		{
+			PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType result = default(PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType);int num = source.ReadInt32();
+			switch(num)
+			{
+				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.FlatRate; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.ChanceRoll; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.SeigeCapturePoints; break;
+				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType), num); break;
+			}
+			return result;
+		}
+		private static void Write(PELVAVIO.Shared.vLatest.Generic.EquipmentSource value, ProtoWriter dest)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+			switch(value)
+			{
+				// None maps to 0, which is also what default(EquipmentSource) produces in the Read
+				// method. A stray default therefore reads back as None, not as an error.
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.None: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Riffraff1: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.FreeCo2: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Riffraff2: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Lawless: ProtoWriter.WriteInt32((int)4, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Creedence: ProtoWriter.WriteInt32((int)5, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Centaur: ProtoWriter.WriteInt32((int)6, dest); break;
+				default: ProtoWriter.ThrowEnumException(dest, value); break;
+			}
+		}
+		private static PELVAVIO.Shared.vLatest.Generic.EquipmentSource Read(PELVAVIO.Shared.vLatest.Generic.EquipmentSource value, ProtoReader source)
+		{
+			PELVAVIO.Shared.vLatest.Generic.EquipmentSource result = default(PELVAVIO.Shared.vLatest.Generic.EquipmentSource);int num = source.ReadInt32();
+			switch(num)
+			{
+				case ((int)0): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.None; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Riffraff1; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.FreeCo2; break;
+				case ((int)3): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Riffraff2; break;
+				case ((int)4): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Lawless; break;
+				case ((int)5): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Creedence; break;
+				case ((int)6): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Centaur; break;
+				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.EquipmentSource), num); break;
+			}
+			return result;
+		}
+		private static void Write(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers value, ProtoWriter dest)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+			switch(value)
+			{
+				// Unknown is an ordinary member with wire number 0; it is written and read like
+				// any other value and is not treated as a rejection.
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Unknown: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamaged: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamageTypeApplied: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamageTypeTaken: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDodge: ProtoWriter.WriteInt32((int)4, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCrit: ProtoWriter.WriteInt32((int)5, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnBlock: ProtoWriter.WriteInt32((int)6, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnParry: ProtoWriter.WriteInt32((int)7, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnKilled: ProtoWriter.WriteInt32((int)8, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnKilling: ProtoWriter.WriteInt32((int)9, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnInjury: ProtoWriter.WriteInt32((int)10, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCrippled: ProtoWriter.WriteInt32((int)11, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnMissing: ProtoWriter.WriteInt32((int)12, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDeath: ProtoWriter.WriteInt32((int)13, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnUse: ProtoWriter.WriteInt32((int)14, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnEquipment: ProtoWriter.WriteInt32((int)15, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCollect: ProtoWriter.WriteInt32((int)16, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnWorldMap: ProtoWriter.WriteInt32((int)17, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnSandbox: ProtoWriter.WriteInt32((int)18, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnPlaythrough: ProtoWriter.WriteInt32((int)19, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnRemoved: ProtoWriter.WriteInt32((int)20, dest); break;
+				// An unmapped trigger raises an exception here. Add new triggers to both this
+				// table and the Read table with the same number, or written data will fail to read
+				// back.
+				default: ProtoWriter.ThrowEnumException(dest, value); break;
+			}
+		}
+		private static PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers Read(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers value, ProtoReader source)
+		{
+			PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers result = default(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers);int num = source.ReadInt32();
+			switch(num)
+			{
+				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Unknown; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamaged; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamageTypeApplied; break;
+				case ((int)3): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamageTypeTaken; break;
+				case ((int)4): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDodge; break;
+				case ((int)5): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCrit; break;
+				case ((int)6): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnBlock; break;
+				case ((int)7): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnParry; break;
+				case ((int)8): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnKilled; break;
+				case ((int)9): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnKilling; break;
+				case ((int)10): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnInjury; break;
+				case ((int)11): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCrippled; break;
+				case ((int)12): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnMissing; break;
+				case ((int)13): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDeath; break;
+				case ((int)14): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnUse; break;
+				case ((int)15): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnEquipment; break;
+				case ((int)16): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCollect; break;
+				case ((int)17): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnWorldMap; break;
+				case ((int)18): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnSandbox; break;
+				case ((int)19): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnPlaythrough; break;
+				case ((int)20): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnRemoved; break;
+				// Accepts exactly 0..20. Anything else raises an exception.
+				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers), num); break;
+			}
+			return result;
+		}
+		/// <summary>
+		/// Same field-1 varint layout as the other enum writers. Keep these numbers stable once
+		/// data has been written with them.
+		/// </summary>
+		private static void Write(PELVAVIO.Shared.vLatest.BalancingData.SkillTypes value, ProtoWriter dest)
+		{
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
+			switch(value)
+			{
+				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.ActiveGeneric: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.ActiveClass: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.PassiveGeneric: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.PassiveClass: ProtoWriter.WriteInt32((int)3, dest); break;
+				// An unmapped skill type raises an exception after the field header has already
+				// been written.
+				default: ProtoWriter.ThrowEnumException(dest, value); break;
+			}
+		}
+	}
+}

@@ -1,0 +1,775 @@
+using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using ProtoBuf;
+using ProtoBuf.Meta;
+using PELVAVIO.Shared.Generic;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FrequentUpdate;
+
+namespace PELVAVIO.Shared.Models
+{
+    public sealed partial class Serialization : TypeModel
+    {
+        /// <summary>
+        /// Reads a FilterRule from a varint already positioned by the caller. The parameter a is
+        /// never used; it only selects this overload. Wire values 0 to 7 map to None through
+        /// Contains, and anything else throws, so a peer sending a newer member fails the whole
+        /// read instead of getting a default.
+        /// </summary>
+        private static FilterRule Read(FilterRule a, ProtoReader b)
+        {
+            // This starting value is always replaced by a case below or abandoned when the default
+            // throws, so it is never what the method returns.
+            FilterRule r = new FilterRule();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = FilterRule.None;
+                    break;
+                case 1:
+                    r = FilterRule.Equal;
+                    break;
+                case 2:
+                    r = FilterRule.NotEqual;
+                    break;
+                case 3:
+                    r = FilterRule.Greater;
+                    break;
+                case 4:
+                    r = FilterRule.GreaterOrEqual;
+                    break;
+                case 5:
+                    r = FilterRule.Less;
+                    break;
+                case 6:
+                    r = FilterRule.LessOrEqual;
+                    break;
+                case 7:
+                    r = FilterRule.Contains;
+                    break;
+                // An unknown number such as 8 or -1 throws here rather than being cast. Adding a
+                // FilterRule member therefore needs a new case in this switch, and both sides must
+                // be updated before either one sends it.
+                default:
+                    b.ThrowEnumException(typeof (FilterRule), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes a TaskDifficulty as field 1 with a varint wire type. The header is written before
+        /// the switch, so if the value is unmapped the exception is raised after the header is
+        /// already in the stream. The numbers must match the Read overload below, or a round trip
+        /// yields a different difficulty.
+        /// </summary>
+        private static void Write(TaskDifficulty a, ProtoWriter b)
+        {
+            // Field number 1 and Varint must agree with how the enclosing message is read back.
+            // The Read overloads expect ReadInt32 to find a varint here.
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case TaskDifficulty.easy:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case TaskDifficulty.medium:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                case TaskDifficulty.hard:
+                    ProtoWriter.WriteInt32(2, b);
+                    break;
+                case TaskDifficulty.extreme:
+                    ProtoWriter.WriteInt32(3, b);
+                    break;
+                // Any value outside the four named members, for example one cast from an int,
+                // throws instead of being written, so only mapped values ever reach the wire.
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reverse of the TaskDifficulty writer: 0 is easy, 1 medium, 2 hard, 3 extreme. The wire
+        /// numbers are fixed by this table, not by the enum's own underlying values, so reordering
+        /// the enum does not change the format but renumbering here does.
+        /// </summary>
+        private static TaskDifficulty Read(TaskDifficulty a, ProtoReader b)
+        {
+            TaskDifficulty r = new TaskDifficulty();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = TaskDifficulty.easy;
+                    break;
+                case 1:
+                    r = TaskDifficulty.medium;
+                    break;
+                case 2:
+                    r = TaskDifficulty.hard;
+                    break;
+                case 3:
+                    r = TaskDifficulty.extreme;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (TaskDifficulty), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes a PigAttackGroupType as field 1: Normal is 0, Group 1, Boss 2. This table and the
+        /// Read overload below must stay in step.
+        /// </summary>
+        private static void Write(PigAttackGroupType a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case PigAttackGroupType.Normal:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case PigAttackGroupType.Group:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                case PigAttackGroupType.Boss:
+                    ProtoWriter.WriteInt32(2, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reads a PigAttackGroupType. Values outside 0 to 2 throw, so a Boss-like value added on
+        /// one side only breaks reading on the other.
+        /// </summary>
+        private static PigAttackGroupType Read(PigAttackGroupType a, ProtoReader b)
+        {
+            PigAttackGroupType r = new PigAttackGroupType();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = PigAttackGroupType.Normal;
+                    break;
+                case 1:
+                    r = PigAttackGroupType.Group;
+                    break;
+                case 2:
+                    r = PigAttackGroupType.Boss;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (PigAttackGroupType), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes a CombatBehaviourState as field 1, covering six states numbered 0 to 5 in
+        /// flee-cycle order. Inserting a state in the middle would shift every later number and
+        /// break older peers, so new states belong at the end with a new number.
+        /// </summary>
+        private static void Write(CombatBehaviourState a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case CombatBehaviourState.Neutral:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case CombatBehaviourState.Attack:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                case CombatBehaviourState.StartFlee:
+                    ProtoWriter.WriteInt32(2, b);
+                    break;
+                case CombatBehaviourState.Fleeing:
+                    ProtoWriter.WriteInt32(3, b);
+                    break;
+                case CombatBehaviourState.ComingBackFromFlee:
+                    ProtoWriter.WriteInt32(4, b);
+                    break;
+                case CombatBehaviourState.StayAway:
+                    ProtoWriter.WriteInt32(5, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reads a CombatBehaviourState from wire numbers 0 to 5. The numbers must mirror the
+        /// writer above exactly; for example, 3 must stay Fleeing on both sides.
+        /// </summary>
+        private static CombatBehaviourState Read(CombatBehaviourState a, ProtoReader b)
+        {
+            CombatBehaviourState r = new CombatBehaviourState();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = CombatBehaviourState.Neutral;
+                    break;
+                case 1:
+                    r = CombatBehaviourState.Attack;
+                    break;
+                case 2:
+                    r = CombatBehaviourState.StartFlee;
+                    break;
+                case 3:
+                    r = CombatBehaviourState.Fleeing;
+                    break;
+                case 4:
+                    r = CombatBehaviourState.ComingBackFromFlee;
+                    break;
+                case 5:
+                    r = CombatBehaviourState.StayAway;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (CombatBehaviourState), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes a TutorialStepType as field 1 with numbers 0 to 7. Tutorial progress stored or
+        /// sent as these numbers depends on them staying stable.
+        /// </summary>
+        private static void Write(TutorialStepType a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case TutorialStepType.None:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case TutorialStepType.AvatarSelect:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                case TutorialStepType.HumansMoveToLocation:
+                    ProtoWriter.WriteInt32(2, b);
+                    break;
+                case TutorialStepType.HumansInteract:
+                    ProtoWriter.WriteInt32(3, b);
+                    break;
+                case TutorialStepType.SnuggleSnowmans:
+                    ProtoWriter.WriteInt32(4, b);
+                    break;
+                case TutorialStepType.Upgraded:
+                    ProtoWriter.WriteInt32(5, b);
+                    break;
+                case TutorialStepType.JoinedClan:
+                    ProtoWriter.WriteInt32(6, b);
+                    break;
+                case TutorialStepType.VisitClanHouse:
+                    ProtoWriter.WriteInt32(7, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reads a TutorialStepType. A stored step number above 7 throws, so removing a member or
+        /// renumbering it makes existing data unreadable.
+        /// </summary>
+        private static TutorialStepType Read(TutorialStepType a, ProtoReader b)
+        {
+            TutorialStepType r = new TutorialStepType();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = TutorialStepType.None;
+                    break;
+                case 1:
+                    r = TutorialStepType.AvatarSelect;
+                    break;
+                case 2:
+                    r = TutorialStepType.HumansMoveToLocation;
+                    break;
+                case 3:
+                    r = TutorialStepType.HumansInteract;
+                    break;
+                case 4:
+                    r = TutorialStepType.SnuggleSnowmans;
+                    break;
+                case 5:
+                    r = TutorialStepType.Upgraded;
+                    break;
+                case 6:
+                    r = TutorialStepType.JoinedClan;
+                    break;
+                case 7:
+                    r = TutorialStepType.VisitClanHouse;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (TutorialStepType), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes a TimerType as field 1 with numbers 0 to 5. None is 0, which is also the varint
+        /// that protobuf treats as a field's default.
+        /// </summary>
+        private static void Write(TimerType a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case TimerType.None:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case TimerType.CombatState:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                case TimerType.CombatStatePigs:
+                    ProtoWriter.WriteInt32(2, b);
+                    break;
+                case TimerType.CombatTargetRadiusPigs:
+                    ProtoWriter.WriteInt32(3, b);
+                    break;
+                case TimerType.CombatPigAnimationChange:
+                    ProtoWriter.WriteInt32(4, b);
+                    break;
+                case TimerType.CombatPigTargetRadiusAutoRandom:
+                    ProtoWriter.WriteInt32(5, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reads a TimerType from numbers 0 to 5 and throws on anything else, so it keeps the same
+        /// rule as the other enum readers.
+        /// </summary>
+        private static TimerType Read(TimerType a, ProtoReader b)
+        {
+            TimerType r = new TimerType();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = TimerType.None;
+                    break;
+                case 1:
+                    r = TimerType.CombatState;
+                    break;
+                case 2:
+                    r = TimerType.CombatStatePigs;
+                    break;
+                case 3:
+                    r = TimerType.CombatTargetRadiusPigs;
+                    break;
+                case 4:
+                    r = TimerType.CombatPigAnimationChange;
+                    break;
+                case 5:
+                    r = TimerType.CombatPigTargetRadiusAutoRandom;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (TimerType), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes a ClanTitle as field 1: None 0, Member 1, Officer 2, Leader 3. Only the mapping
+        /// is fixed here; nothing in this code orders or compares titles.
+        /// </summary>
+        private static void Write(ClanTitle a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case ClanTitle.None:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case ClanTitle.Member:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                case ClanTitle.Officer:
+                    ProtoWriter.WriteInt32(2, b);
+                    break;
+                case ClanTitle.Leader:
+                    ProtoWriter.WriteInt32(3, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reads a ClanTitle. An unknown number throws instead of falling back to None, so a bad
+        /// value never silently strips a title.
+        /// </summary>
+        private static ClanTitle Read(ClanTitle a, ProtoReader b)
+        {
+            ClanTitle r = new ClanTitle();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = ClanTitle.None;
+                    break;
+                case 1:
+                    r = ClanTitle.Member;
+                    break;
+                case 2:
+                    r = ClanTitle.Officer;
+                    break;
+                case 3:
+                    r = ClanTitle.Leader;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (ClanTitle), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes a ClanJoinType as field 1 with numbers Open 0 through Closed 3. The Read overload
+        /// below uses the same table.
+        /// </summary>
+        private static void Write(ClanJoinType a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case ClanJoinType.Open:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case ClanJoinType.Request:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                case ClanJoinType.InviteOnly:
+                    ProtoWriter.WriteInt32(2, b);
+                    break;
+                case ClanJoinType.Closed:
+                    ProtoWriter.WriteInt32(3, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reads a ClanJoinType. Values outside 0 to 3 throw.
+        /// </summary>
+        private static ClanJoinType Read(ClanJoinType a, ProtoReader b)
+        {
+            ClanJoinType r = new ClanJoinType();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = ClanJoinType.Open;
+                    break;
+                case 1:
+                    r = ClanJoinType.Request;
+                    break;
+                case 2:
+                    r = ClanJoinType.InviteOnly;
+                    break;
+                case 3:
+                    r = ClanJoinType.Closed;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (ClanJoinType), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes a ClanRankingFetchMethod as field 1: Top is 0 and AroundPlayer is 1. Any other
+        /// value throws before a number is written.
+        /// </summary>
+        private static void Write(ClanRankingFetchMethod a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case ClanRankingFetchMethod.Top:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case ClanRankingFetchMethod.AroundPlayer:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reads a ClanRankingFetchMethod. Only 0 and 1 are accepted.
+        /// </summary>
+        private static ClanRankingFetchMethod Read(ClanRankingFetchMethod a, ProtoReader b)
+        {
+            ClanRankingFetchMethod r = new ClanRankingFetchMethod();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = ClanRankingFetchMethod.Top;
+                    break;
+                case 1:
+                    r = ClanRankingFetchMethod.AroundPlayer;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (ClanRankingFetchMethod), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes a ClanSearchFilterRule as field 1: All 0, Joinable 1, Recommended 2. This table
+        /// is separate from FilterRule's, so the same number can mean different things in the two
+        /// enums.
+        /// </summary>
+        private static void Write(ClanSearchFilterRule a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case ClanSearchFilterRule.All:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case ClanSearchFilterRule.Joinable:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                case ClanSearchFilterRule.Recommended:
+                    ProtoWriter.WriteInt32(2, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reads a ClanSearchFilterRule from numbers 0 to 2, and throws otherwise.
+        /// </summary>
+        private static ClanSearchFilterRule Read(ClanSearchFilterRule a, ProtoReader b)
+        {
+            ClanSearchFilterRule r = new ClanSearchFilterRule();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = ClanSearchFilterRule.All;
+                    break;
+                case 1:
+                    r = ClanSearchFilterRule.Joinable;
+                    break;
+                case 2:
+                    r = ClanSearchFilterRule.Recommended;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (ClanSearchFilterRule), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes an EventSpawnObjectType as field 1 with numbers 0 to 9. Seasonal members sit
+        /// inside the same fixed numbering, so adding one means appending 10 or higher.
+        /// </summary>
+        private static void Write(EventSpawnObjectType a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case EventSpawnObjectType.None:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case EventSpawnObjectType.Plane:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                case EventSpawnObjectType.Boat:
+                    ProtoWriter.WriteInt32(2, b);
+                    break;
+                case EventSpawnObjectType.Helicopter:
+                    ProtoWriter.WriteInt32(3, b);
+                    break;
+                case EventSpawnObjectType.Train:
+                    ProtoWriter.WriteInt32(4, b);
+                    break;
+                case EventSpawnObjectType.ChristmasFirework:
+                    ProtoWriter.WriteInt32(5, b);
+                    break;
+                case EventSpawnObjectType.FallingObjectFromSky:
+                    ProtoWriter.WriteInt32(6, b);
+                    break;
+                case EventSpawnObjectType.Snowflakes:
+                    ProtoWriter.WriteInt32(7, b);
+                    break;
+                case EventSpawnObjectType.Balloons:
+                    ProtoWriter.WriteInt32(8, b);
+                    break;
+                case EventSpawnObjectType.WaterBalloons:
+                    ProtoWriter.WriteInt32(9, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reads an EventSpawnObjectType from numbers 0 to 9. The numbers must match the writer
+        /// above one for one.
+        /// </summary>
+        private static EventSpawnObjectType Read(EventSpawnObjectType a, ProtoReader b)
+        {
+            EventSpawnObjectType r = new EventSpawnObjectType();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = EventSpawnObjectType.None;
+                    break;
+                case 1:
+                    r = EventSpawnObjectType.Plane;
+                    break;
+                case 2:
+                    r = EventSpawnObjectType.Boat;
+                    break;
+                case 3:
+                    r = EventSpawnObjectType.Helicopter;
+                    break;
+                case 4:
+                    r = EventSpawnObjectType.Train;
+                    break;
+                case 5:
+                    r = EventSpawnObjectType.ChristmasFirework;
+                    break;
+                case 6:
+                    r = EventSpawnObjectType.FallingObjectFromSky;
+                    break;
+                case 7:
+                    r = EventSpawnObjectType.Snowflakes;
+                    break;
+                case 8:
+                    r = EventSpawnObjectType.Balloons;
+                    break;
+                case 9:
+                    r = EventSpawnObjectType.WaterBalloons;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (EventSpawnObjectType), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes an AvatarSource as field 1: Default is 0 and Custom is 1.
+        /// </summary>
+        private static void Write(AvatarSource a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case AvatarSource.Default:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case AvatarSource.Custom:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Reads an AvatarSource and accepts only 0 or 1.
+        /// </summary>
+        private static AvatarSource Read(AvatarSource a, ProtoReader b)
+        {
+            AvatarSource r = new AvatarSource();
+            int d = b.ReadInt32();
+            switch (d)
+            {
+                case 0:
+                    r = AvatarSource.Default;
+                    break;
+                case 1:
+                    r = AvatarSource.Custom;
+                    break;
+                default:
+                    b.ThrowEnumException(typeof (AvatarSource), d);
+                    break;
+            }
+            return r;
+        }
+
+        /// <summary>
+        /// Writes a FrequentUpdateJob as field 1 with numbers 0 to 9. Each value is written as a
+        /// single number, so this path cannot encode several jobs combined with bitwise flags; such
+        /// a value is not one of the named cases and throws.
+        /// </summary>
+        private static void Write(FrequentUpdateJob a, ProtoWriter b)
+        {
+            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            switch (a)
+            {
+                case FrequentUpdateJob.None:
+                    ProtoWriter.WriteInt32(0, b);
+                    break;
+                case FrequentUpdateJob.UpdateEnergy:
+                    ProtoWriter.WriteInt32(1, b);
+                    break;
+                case FrequentUpdateJob.UpdateEvents:
+                    ProtoWriter.WriteInt32(2, b);
+                    break;
+                case FrequentUpdateJob.UpdateShop:
+                    ProtoWriter.WriteInt32(3, b);
+                    break;
+                case FrequentUpdateJob.UpdateClan:
+                    ProtoWriter.WriteInt32(4, b);
+                    break;
+                case FrequentUpdateJob.UpdateMessages:
+                    ProtoWriter.WriteInt32(5, b);
+                    break;
+                case FrequentUpdateJob.UpdateFriends:
+                    ProtoWriter.WriteInt32(6, b);
+                    break;
+                case FrequentUpdateJob.UpdateRankings:
+                    ProtoWriter.WriteInt32(7, b);
+                    break;
+                case FrequentUpdateJob.UpdateInbox:
+                    ProtoWriter.WriteInt32(8, b);
+                    break;
+                case FrequentUpdateJob.UpdateBalancing:
+                    ProtoWriter.WriteInt32(9, b);
+                    break;
+                default:
+                    ProtoWriter.ThrowEnumException(b, a);
+                    break;
+            }
+        }
+    }
+}

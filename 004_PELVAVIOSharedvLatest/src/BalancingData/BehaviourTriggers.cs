@@ -1,0 +1,30 @@
+namespace PELVAVIO.Shared.vLatest.BalancingData
+{
+	/// <summary>
+	/// Combat events that can start a behaviour.
+	/// </summary>
+	public enum BehaviourTriggers
+	{
+		Attack,
+		AttackFinished,
+		GetHit,
+		GetCriticalHit,
+		DealHit,
+		DealCriticalHit,
+		GetFrontImpact,
+		GetBackImpact,
+		KO,
+		KOTumble,
+		OtherKO,
+		CombatStart,
+		PigTurn,
+		PropCollision,
+		PigCollision,
+		SpectatorCollision,
+		Fusion,
+		DealAnyHit,
+		GetAnyHit,
+		OnExecute,
+		OnAdd
+	}
+}

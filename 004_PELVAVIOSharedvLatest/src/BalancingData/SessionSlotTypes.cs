@@ -1,0 +1,12 @@
+namespace PELVAVIO.Shared.vLatest.BalancingData
+{
+	/// <summary>
+	/// Kinds of session slot.
+	/// </summary>
+	public enum SessionSlotTypes
+	{
+		Random, 
+		Event,
+		Campaign
+	}
+}

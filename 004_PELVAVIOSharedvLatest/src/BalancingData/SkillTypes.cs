@@ -1,0 +1,13 @@
+namespace PELVAVIO.Shared.vLatest.BalancingData
+{
+	/// <summary>
+	/// Categories of skills.
+	/// </summary>
+	public enum SkillTypes
+	{
+		Active,
+		Passive,
+        Special,
+        Environment
+	}
+}

@@ -1,0 +1,95 @@
+namespace PELVAVIO.Shared.vLatest.DTO.Combat
+{
+    using global::Shared;
+    using global::Shared.League;
+    using global::Shared.Locale;
+    using PELVAVIO.Shared.vLatest.SharedDataObjects.Meta;
+    using global::Shared.Economy;
+    using global::Shared.Debug;
+    using global::Shared.Exceptions;
+    using global::Shared.Meta;
+    using global::Shared.Player;
+    using global::Shared.Quest;
+    using global::Shared.Serializer;
+    using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+    using global::Chimera.Shared.Exceptions;
+    using Chimera.Library.Components.DotNet;
+    using Chimera.ServerComponents.Comm;
+    using Chimera.Shared.Meta;
+    using Chimera.Shared.Serializer;
+    using Chimera.Shared.Enumerations;
+    using Chimera.Server.Logging.File;
+    using Chimera.Library.Serialization.Xml;
+    using Chimera.Library.Components.AgsXMPP.Util;
+    using PELVAVIO.Shared.vLatest.DTO.User;
+    using global::Shared.Logging;
+    using Chimera.Shared.DTO;
+    using PELVAVIO.Shared.vLatest.DTO.Quest;
+    using Chimera.Library.Components.DotNet;
+    using Chimera.Library.Security;
+    using Chimera.Library.Components.Argument;
+    using Chimera.Shared.Json;
+    using PELVAVIO.Shared.DTO;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Runs a whole battle on the server without the wave setup / combat end round trip; its fields
+    /// mirror WaveSetupRequestDTO.
+    /// </summary>
+    [ProtoBuf.ProtoContractAttribute]
+    public class ExecuteAutoBattleRequestDTO : TNTBaseRequest
+    {
+        /// <summary>
+        /// Required; null or empty fails Validate.
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(1)]
+        public string MissionBalancingId { get; set; }
+        /// <summary>
+        /// Backed by a field that starts as an empty list, so the getter is non-null unless someone
+        /// assigns null, but Validate still rejects an empty list.
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(2)]
+        public List<int> FlockerUniqueIds { set { m_flockerUniqueIds = value; } get { return m_flockerUniqueIds; }}
+        /// <summary>
+        /// Must lie between 0 and 3 (see the range check in Validate).
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(3)]
+        public int DifficultyLevel { get; set; }
+        /// <summary>
+        /// Not validated, so zero is accepted.
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(4)]
+        public int HotspotId { get; set; }
+        /// <summary>
+        /// Optional and not validated; the field is named CoopPartner here but CoopPartnerId in
+        /// WaveSetupRequestDTO.
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(5)]
+        public string CoopPartner { get; set; }
+        /// <summary>
+        /// Required; null or empty fails Validate.
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(6)]
+        public string CombatMap { get; set; }
+        
+        /// <summary>
+        /// Starts as an empty list so deserialization and callers can add items without a null
+        /// check.
+        /// </summary>
+        private List<int> m_flockerUniqueIds = new List<int>();
+
+        /// <summary>
+        /// Requires a mission id, at least one flocker id, a difficulty between 0 and 3 and a
+        /// combat map; HotspotId and CoopPartner are not checked.
+        /// </summary>
+        override public bool Validate()
+        {
+            return m_MissingArgumentCheckFactory.Create().CheckStringForNullOrEmpty(MissionBalancingId)
+                                                         .CheckListForNullOrEmpty(FlockerUniqueIds)
+                                                         .CheckValueInRange(DifficultyLevel, 0, 3)
+                                                         .CheckStringForNullOrEmpty(CombatMap)
+                                                         .Perform();
+            
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using ProtoBuf;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+
+
+namespace PELVAVIO.Shared.vLatest.DTO.Flocker
+{
+    /// <summary>
+    /// Response transfer object for the evolve flocker request
+    /// </summary>
+    [ProtoContract]
+    public class EvolveFlockerResponseDTO : TNTBaseResponse
+    {
+        #region implemented abstract members of TNTBaseResponse
+
+        /// <summary>
+        /// Gets / sets the evolve flocker response shared data.
+        /// </summary>
+        /// <value>The evolve flocker response shared data.</value>
+        [ProtoMember(1)]
+        public EvolveFlockerResultSharedDataObject EvolveFlockerResultSharedData { get; set; }
+
+        /// <summary>
+        /// Gets the SharedData object
+        /// </summary>
+        public override object SharedDataObject
+        {
+            get
+            {
+                // Returns the evolve result as the untyped shared data; null when member 1 was
+                // absent.
+                return EvolveFlockerResultSharedData;
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,18 @@
+using ProtoBuf;
+using PELVAVIO.Shared.DTO;
+using PELVAVIO.Shared.DTO.Deserializers;
+
+namespace PELVAVIO.Shared.vLatest.DTO.Worldmap
+{
+    /// <summary>
+    /// Carries no fields, so Validate always succeeds.
+    /// </summary>
+    [ProtoContract]
+    public class UpdateScoutsRequestDTO : TNTBaseRequest
+    {
+        public override bool Validate()
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+namespace PELVAVIO.Shared.DTO.Event
+{
+    using global::Shared;
+    using global::Shared.Locale;
+    using PELVAVIO.Shared.vLatest.SharedDataObjects.Meta;
+    using global::Shared.Exceptions;
+    using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+    using global::Chimera.Shared.Exceptions;
+    using Chimera.Library.Components.DotNet;
+    using Chimera.ServerComponents.Comm;
+    using Chimera.Shared.Meta;
+    using Chimera.Shared.Serializer;
+    using Chimera.Shared.Enumerations;
+    using Chimera.Server.Logging.File;
+    using Chimera.Library.Serialization.Xml;
+    using global::Shared.Logging;
+    using Chimera.Shared.DTO;
+    using Chimera.Shared.Exceptions;
+    using global::Shared.Configuration;
+    using System.Collections.Generic;
+    using Chimera.Library.Components.Argument;
+    using Chimera.Shared.Security;
+    using Chimera.Shared.Json;
+    using Chimera.Library.Security;
+    using PELVAVIO.Shared.DTO;
+    using Chimera.Library.Components.DotNet;
+
+    /// <summary>
+    /// Looks up competitors for an event, identified by its balancing data.
+    /// </summary>
+    [ProtoBuf.ProtoContractAttribute]
+    public class FetchEventCompetitorsRequestDTO : TNTBaseRequest
+    {
+        #region Interface for Protobuffer
+
+        /// <summary>
+        /// Optional; may be null, since Validate does not check it.
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(1)]
+        public List<string> OwnCompetitorIds { get; set; }
+
+        /// <summary>
+        /// Optional and not validated, like OwnCompetitorIds.
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(2)]
+        public List<string> OtherCompetitorIds { get; set; }
+
+        /// <summary>
+        /// The only required field; null or empty fails Validate.
+        /// </summary>
+        [ProtoBuf.ProtoMemberAttribute(3)]
+        public string EventSetupBalancingData { get; set; }
+
+        #endregion Interface for Protobuffer
+
+        #region Internals
+
+        /// <summary>
+        /// Only the balancing data is checked; both id lists may be null or empty.
+        /// </summary>
+        override public bool Validate()
+        {
+            return m_MissingArgumentCheckFactory.Create().CheckStringForNullOrEmpty(EventSetupBalancingData)
+                                                                                    .Perform();
+        }
+
+        #endregion Internals
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using PELVAVIO.Shared.Util;
+
+namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League
+{
+/// <summary>
+/// The members separate not having joined from no event running at all.
+/// </summary>
+[Serializable]
+[ProtoBuf.ProtoContract(Name = "CollectEventItemRequestError", ImplicitFields = ProtoBuf.ImplicitFields.AllFields)]
+public enum CollectEventItemRequestError
+{
+    None,
+    NoEventJoined,
+    NoEventRunning,
+    NoItemsToCollect
+}
+}

@@ -1,0 +1,23 @@
+using System;
+using ProtoBuf;
+using PELVAVIO.Shared.Util;
+
+namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League
+{
+/// <summary>
+/// Pending and QueuedForPreviousEvent come after the failure codes and are numbered by position.
+/// Keep the order.
+/// </summary>
+[Serializable]
+[ProtoBuf.ProtoContract(Name = "FetchCompetitorRequestError", ImplicitFields = ProtoBuf.ImplicitFields.AllFields)]
+public enum FetchCompetitorRequestError
+{
+    None,
+    UnableToFetchCompetitors,
+    InvalidGroupId,
+    UnableToFetchScores,
+    InvalidLeaderboardId,
+    Pending,
+    QueuedForPreviousEvent
+}
+}

@@ -1,0 +1,19 @@
+using System;
+using ProtoBuf;
+using PELVAVIO.Shared.Util;
+
+namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
+{
+/// <summary>
+/// Numbered by position. None is zero.
+/// </summary>
+[Serializable]
+[ProtoBuf.ProtoContract(Name = "SpawnScoutTargetHotspotsError", ImplicitFields = ProtoBuf.ImplicitFields.AllFields)]
+public enum SpawnScoutTargetHotspotsError
+{
+    None,
+    NoScouts,
+    MissingRequirements,
+    InvalidScoutTarget
+}
+}
