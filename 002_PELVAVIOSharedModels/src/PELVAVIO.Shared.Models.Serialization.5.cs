@@ -108,25 +108,25 @@ namespace PELVAVIO.Shared.Models
                                     error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.None;
                                     break;
                                 case 1:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.ClanNotFound;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotUnlockedClanCreation;
                                     break;
                                 case 2:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.InvalidResource;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotRoleToEdit;
                                     break;
                                 case 3:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotEnoughEnergy;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NoClan;
                                     break;
                                 case 4:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.QuestNotFound;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotMemberInClan;
                                     break;
                                 case 5:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.QuestNotUnlocked;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.InvalidLevelRange;
                                     break;
                                 case 6:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.SuccessAlreadySent;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotRoleToChangeOtherRole;
                                     break;
                                 case 7:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.FailureCyclesAlreadySent;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.MemberToEditNotInClan;
                                     break;
                                 // Any number outside 0 to 7 throws, so an error code added on the
                                 // sender is rejected here until a case is added for it.
@@ -249,7 +249,7 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.None:
                         ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.ClanNotFound:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.NoClan:
                         ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
                     default:
@@ -364,7 +364,7 @@ namespace PELVAVIO.Shared.Models
                                     error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.None;
                                     break;
                                 case 1:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.ClanNotFound;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.NoClan;
                                     break;
                                 default:
                                     reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError), rawError);
@@ -456,10 +456,10 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None:
                         ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.NoClansFound:
+                    case PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ClanNotFound:
                         ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.MyClanNotFound:
+                    case PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Exception:
                         ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
                     default:
@@ -557,10 +557,10 @@ namespace PELVAVIO.Shared.Models
                                     error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None;
                                     break;
                                 case 1:
-                                    error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.NoClansFound;
+                                    error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ClanNotFound;
                                     break;
                                 case 2:
-                                    error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.MyClanNotFound;
+                                    error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Exception;
                                     break;
                                 default:
                                     reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError), rawError);

@@ -83,19 +83,19 @@ private static global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.
 									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.None;
 									break;
 								case 1:
-									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.InsufficientStaminaError;
+									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.UnableToGetBattleTemplate;
 									break;
 								case 2:
-									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.PlayerRecentlyDiedError;
+									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.GenerateLootFailed;
 									break;
 								case 3:
-									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.NoMoreRandomCombatsToday;
+									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.InvalidFlockers;
 									break;
 								case 4:
-									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.CommandDeckInvalid;
+									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.CombatStartRequirementFailed;
 									break;
 								case 5:
-									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.PlayerIsDead;
+									typed.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.UnableToGenerateWave;
 									break;
 								default:
 									reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError), val);
@@ -548,17 +548,17 @@ private static global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.
 			var tmpBase = obj.Error;
 			// Ok is the default and is not written, which keeps the message shorter. As a result
 			// the Ok case inside the switch below is never reached from this path.
-			if(tmpBase != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.ReviveFlockersError.Ok)
+			if(tmpBase != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.ReviveFlockersError.None)
 			{
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
 				switch (tmpBase)
 				{
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.ReviveFlockersError.Ok:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.ReviveFlockersError.None:
 						global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 						break;
 					// Fail is written as 1. An undefined enum value throws rather than emitting a
 					// number the reader cannot map.
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.ReviveFlockersError.Fail:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.ReviveFlockersError.NotEnoughCurrency:
 						global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 						break;
 					default:

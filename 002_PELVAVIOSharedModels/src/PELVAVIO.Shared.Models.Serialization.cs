@@ -95,7 +95,7 @@ namespace PELVAVIO.Shared.Models {
             // Release is the default and is not written. A reader that does not see field 4 leaves
             // ClientBuildType at whatever the object already holds, which for a new object is the
             // enum's default value.
-            if (buildtype!=PELVAVIO.Shared.vLatest.BalancingData.BuildType.Release) {
+            if (buildtype!=PELVAVIO.Shared.vLatest.BalancingData.BuildType.Test) {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 // Each known member is written by its integer value. Any other value, such as an
                 // integer cast into the enum, throws instead of producing data the reader would
@@ -103,11 +103,11 @@ namespace PELVAVIO.Shared.Models {
                 switch (buildtype) {
                     // This case cannot be reached, because Release is filtered out by the check
                     // above; it stays so the switch lists every member.
-                    case PELVAVIO.Shared.vLatest.BalancingData.BuildType.Release:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.BuildType.Release), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.BuildType.Test:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.BuildType.Test), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.BuildType.Debug:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.BuildType.Debug), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.BuildType.Live:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.BuildType.Live), writer);
                         break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, buildtype);
@@ -215,11 +215,11 @@ namespace PELVAVIO.Shared.Models {
                         int enumvalue = reader.ReadInt32();
                         PELVAVIO.Shared.vLatest.BalancingData.BuildType buildtype;
                         switch (enumvalue) {
-                            case (int)PELVAVIO.Shared.vLatest.BalancingData.BuildType.Release:
-                                buildtype = (PELVAVIO.Shared.vLatest.BalancingData.BuildType.Release);
+                            case (int)PELVAVIO.Shared.vLatest.BalancingData.BuildType.Test:
+                                buildtype = (PELVAVIO.Shared.vLatest.BalancingData.BuildType.Test);
                                 break;
-                            case (int)PELVAVIO.Shared.vLatest.BalancingData.BuildType.Debug:
-                                buildtype = (PELVAVIO.Shared.vLatest.BalancingData.BuildType.Debug);
+                            case (int)PELVAVIO.Shared.vLatest.BalancingData.BuildType.Live:
+                                buildtype = (PELVAVIO.Shared.vLatest.BalancingData.BuildType.Live);
                                 break;
                             default:
                                 // ThrowEnumException throws for an unknown value. The assignment
@@ -534,19 +534,19 @@ namespace PELVAVIO.Shared.Models {
             PELVAVIO.Shared.vLatest.BalancingData.HintType hinttype = obj.Type;
             // Hint is the default and is not written; on read, an object with no field 2 keeps its
             // current Type.
-            if (hinttype!=PELVAVIO.Shared.vLatest.BalancingData.HintType.Hint) {
+            if (hinttype!=PELVAVIO.Shared.vLatest.BalancingData.HintType.Generic) {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 switch (hinttype) {
                     // This case cannot be reached, because Hint is excluded by the enclosing
                     // check.
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintType.Hint:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintType.Hint), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintType.Generic:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintType.Generic), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintType.HintCondition:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintType.HintCondition), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintType.Dynamic:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintType.Dynamic), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintType.PerkHint:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintType.PerkHint), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintType.Hidden:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintType.Hidden), writer);
                         break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, hinttype);
@@ -589,30 +589,30 @@ namespace PELVAVIO.Shared.Models {
             }
             PELVAVIO.Shared.vLatest.BalancingData.HintActionType hintactiontype = obj.ActionType;
             // AutoMerge is the default action and is omitted from the stream.
-            if (hintactiontype!=PELVAVIO.Shared.vLatest.BalancingData.HintActionType.AutoMerge) {
+            if (hintactiontype!=PELVAVIO.Shared.vLatest.BalancingData.HintActionType.None) {
                 ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                 switch (hintactiontype) {
                     // This case cannot be reached, because AutoMerge is already filtered out.
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.AutoMerge:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.AutoMerge), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.None:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.None), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.Navigation_Building:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.Navigation_Building), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToMap:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToMap), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.Navigation_Collectible:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.Navigation_Collectible), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToTeam:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToTeam), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.Navigation_WinterBlocker:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.Navigation_WinterBlocker), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToFusion:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToFusion), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.Navigation_Orders:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.Navigation_Orders), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToEvolution:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToEvolution), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.Navigation_SameSpriteType:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.Navigation_SameSpriteType), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToGacha:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToGacha), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.FreeMerge:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.FreeMerge), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToClan:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToClan), writer);
                         break;
                     default:
                         // Any value outside the seven listed actions throws here, after field
@@ -631,35 +631,35 @@ namespace PELVAVIO.Shared.Models {
                     case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.None:
                         ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.None), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IsPlayerLevelUp:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IsPlayerLevelUp), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdLevelUp:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdLevelUp), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IsPlayerLevelUpSellHint:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IsPlayerLevelUpSellHint), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdEvolve:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdEvolve), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IsSynchrostonePurchased:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IsSynchrostonePurchased), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdEvolveNoMaterial:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdEvolveNoMaterial), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IsAtLeastOneItemDegrade:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IsAtLeastOneItemDegrade), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.FreeGachaAvailable:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.FreeGachaAvailable), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfSprightlyWhistow:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfSprightlyWhistow), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanBuyGacha:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanBuyGacha), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfGroundskeeper:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfGroundskeeper), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanJoinClan:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanJoinClan), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfDorrok:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfDorrok), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanActivateClanPerk:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanActivateClanPerk), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfShepherdIgor:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfShepherdIgor), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OncePerSession:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OncePerSession), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfMerchant:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfMerchant), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.SingleColorTeam:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.SingleColorTeam), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfAlchemist:
-                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.IfPlayerIsAdultAndFeatureIsPerkOfAlchemist), writer);
+                    case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.NoRegionBirdInTeam:
+                        ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintCondition.NoRegionBirdInTeam), writer);
                         break;
                     default:
                         // A condition not listed above throws. Adding a member to HintCondition

@@ -53,10 +53,10 @@ namespace PELVAVIO.Shared.Models {
                     // data already written.
                     switch (typeValue)
                     {
-                        case 0: obj.Type = global::PELVAVIO.Shared.vLatest.Generic.LootTableType.EnemyAboveCollider; break;
-                        case 1: obj.Type = global::PELVAVIO.Shared.vLatest.Generic.LootTableType.ChestArea; break;
-                        case 2: obj.Type = global::PELVAVIO.Shared.vLatest.Generic.LootTableType.Testbed; break;
-                        case 3: obj.Type = global::PELVAVIO.Shared.vLatest.Generic.LootTableType.Reward; break;
+                        case 0: obj.Type = global::PELVAVIO.Shared.vLatest.Generic.LootTableType.Weighted; break;
+                        case 1: obj.Type = global::PELVAVIO.Shared.vLatest.Generic.LootTableType.Inventory; break;
+                        case 2: obj.Type = global::PELVAVIO.Shared.vLatest.Generic.LootTableType.Percent; break;
+                        case 3: obj.Type = global::PELVAVIO.Shared.vLatest.Generic.LootTableType.LevelBasedContainers; break;
                         default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.LootTableType), typeValue); break;
                     }
                     break;
@@ -81,9 +81,9 @@ namespace PELVAVIO.Shared.Models {
                     // throws.
                     switch (scalingValue)
                     {
-                        case 0: obj.LootTableScalingType = global::PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.Additive; break;
-                        case 1: obj.LootTableScalingType = global::PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.Multiplicative; break;
-                        case 2: obj.LootTableScalingType = global::PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.Exponential; break;
+                        case 0: obj.LootTableScalingType = global::PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.None; break;
+                        case 1: obj.LootTableScalingType = global::PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.LevelBased; break;
+                        case 2: obj.LootTableScalingType = global::PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.Fixed; break;
                         default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType), scalingValue); break;
                     }
                     break;
@@ -95,13 +95,13 @@ namespace PELVAVIO.Shared.Models {
                     // stored data means.
                     switch (sourceValue)
                     {
-                        case 0: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Weak; break;
-                        case 1: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Equal; break;
-                        case 2: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.LilDungeons; break;
-                        case 3: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Star; break;
-                        case 4: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Arcade; break;
-                        case 5: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Epic; break;
-                        case 6: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Strong; break;
+                        case 0: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot; break;
+                        case 1: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Gacha; break;
+                        case 2: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.PremiumGacha; break;
+                        case 3: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue; break;
+                        case 4: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BoostedCombatLoot; break;
+                        case 5: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold; break;
+                        case 6: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp; break;
                         default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource), sourceValue); break;
                     }
                     break;

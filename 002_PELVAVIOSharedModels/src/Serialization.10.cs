@@ -53,18 +53,18 @@ namespace PELVAVIO.Shared.Models
                         // values will throw on read or on write.
                         switch (__enum__ItemType__)
                         {
-                            case 0: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unknown; break;
-                            case 1: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Bullet; break;
-                            case 2: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.HandWeaponBase; break;
-                            case 3: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.HandWeaponAttachment; break;
-                            case 4: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker; break;
-                            case 5: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flockermod; break;
-                            case 6: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Vests; break;
-                            case 7: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Helmet; break;
-                            case 8: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PlayerModSlot; break;
-                            case 9: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerModSlot; break;
-                            case 10: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.GearContainerSmall; break;
-                            case 11: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.GearContainerLarge; break;
+                            case 0: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None; break;
+                            case 1: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Currency; break;
+                            case 2: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker; break;
+                            case 3: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Quest; break;
+                            case 4: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Container; break;
+                            case 5: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unlock; break;
+                            case 6: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerParts; break;
+                            case 7: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Levelable; break;
+                            case 8: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.LevelableNonStacking; break;
+                            case 9: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc; break;
+                            case 10: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp; break;
+                            case 11: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking; break;
                             // Any number outside 0 to 11, including negatives, throws here rather
                             // than being cast to an undefined enum value.
                             default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType), __enum__ItemType__); break;
@@ -113,12 +113,12 @@ namespace PELVAVIO.Shared.Models
                         // number throws.
                         switch (__enum__ContainerType__)
                         {
-                            case 0: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.Unknown; break;
-                            case 1: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.SmallGear; break;
-                            case 2: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.LargeGear; break;
-                            case 3: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.Loot; break;
-                            case 4: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.SmallSupply; break;
-                            case 5: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.LargeSupply; break;
+                            case 0: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.Chest; break;
+                            case 1: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.Egg; break;
+                            case 2: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.ItemStack; break;
+                            case 3: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.CoinStack; break;
+                            case 4: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.NPC; break;
+                            case 5: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.EventCollectible; break;
                             default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.ContainerType), __enum__ContainerType__); break;
                         }
                         obj.ContainerType = typed___ContainerType__;
@@ -182,25 +182,25 @@ namespace PELVAVIO.Shared.Models
             }
             // Unknown (0) is never written. The reader leaves ItemType at its existing value when
             // the field is absent, which for a new object is the default, Unknown.
-            if (obj.ItemType != global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unknown)
+            if (obj.ItemType != global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
                 // The values written here must match the reader's switch. Because Unknown is
                 // filtered out above, its case is never reached in practice.
                 switch (obj.ItemType)
                 {
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unknown: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Bullet: global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.HandWeaponBase: global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.HandWeaponAttachment: global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker: global::ProtoBuf.ProtoWriter.WriteInt32((int)4, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flockermod: global::ProtoBuf.ProtoWriter.WriteInt32((int)5, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Vests: global::ProtoBuf.ProtoWriter.WriteInt32((int)6, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Helmet: global::ProtoBuf.ProtoWriter.WriteInt32((int)7, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PlayerModSlot: global::ProtoBuf.ProtoWriter.WriteInt32((int)8, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerModSlot: global::ProtoBuf.ProtoWriter.WriteInt32((int)9, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.GearContainerSmall: global::ProtoBuf.ProtoWriter.WriteInt32((int)10, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.GearContainerLarge: global::ProtoBuf.ProtoWriter.WriteInt32((int)11, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Currency: global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker: global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Quest: global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Container: global::ProtoBuf.ProtoWriter.WriteInt32((int)4, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unlock: global::ProtoBuf.ProtoWriter.WriteInt32((int)5, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerParts: global::ProtoBuf.ProtoWriter.WriteInt32((int)6, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Levelable: global::ProtoBuf.ProtoWriter.WriteInt32((int)7, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.LevelableNonStacking: global::ProtoBuf.ProtoWriter.WriteInt32((int)8, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc: global::ProtoBuf.ProtoWriter.WriteInt32((int)9, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp: global::ProtoBuf.ProtoWriter.WriteInt32((int)10, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking: global::ProtoBuf.ProtoWriter.WriteInt32((int)11, writer); break;
                     // An enum value with no mapping, such as one cast from an arbitrary int,
                     // throws instead of writing a number the reader would reject.
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj.ItemType); break;
@@ -275,18 +275,18 @@ namespace PELVAVIO.Shared.Models
                         // before ItemType is assigned.
                         switch (__enum__ItemType__)
                         {
-                            case 0: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unknown; break;
-                            case 1: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Bullet; break;
-                            case 2: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.HandWeaponBase; break;
-                            case 3: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.HandWeaponAttachment; break;
-                            case 4: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker; break;
-                            case 5: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flockermod; break;
-                            case 6: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Vests; break;
-                            case 7: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Helmet; break;
-                            case 8: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PlayerModSlot; break;
-                            case 9: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerModSlot; break;
-                            case 10: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.GearContainerSmall; break;
-                            case 11: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.GearContainerLarge; break;
+                            case 0: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None; break;
+                            case 1: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Currency; break;
+                            case 2: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker; break;
+                            case 3: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Quest; break;
+                            case 4: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Container; break;
+                            case 5: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unlock; break;
+                            case 6: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerParts; break;
+                            case 7: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Levelable; break;
+                            case 8: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.LevelableNonStacking; break;
+                            case 9: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc; break;
+                            case 10: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp; break;
+                            case 11: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking; break;
                             default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType), __enum__ItemType__); break;
                         }
                         obj.ItemType = typed___ItemType__;
@@ -380,23 +380,23 @@ namespace PELVAVIO.Shared.Models
             }
             // Unknown is not written, so it decodes as an absent field rather than as an explicit
             // 0.
-            if (obj.ItemType != global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unknown)
+            if (obj.ItemType != global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
                 switch (obj.ItemType)
                 {
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unknown: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Bullet: global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.HandWeaponBase: global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.HandWeaponAttachment: global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker: global::ProtoBuf.ProtoWriter.WriteInt32((int)4, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flockermod: global::ProtoBuf.ProtoWriter.WriteInt32((int)5, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Vests: global::ProtoBuf.ProtoWriter.WriteInt32((int)6, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Helmet: global::ProtoBuf.ProtoWriter.WriteInt32((int)7, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PlayerModSlot: global::ProtoBuf.ProtoWriter.WriteInt32((int)8, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerModSlot: global::ProtoBuf.ProtoWriter.WriteInt32((int)9, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.GearContainerSmall: global::ProtoBuf.ProtoWriter.WriteInt32((int)10, writer); break;
-                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.GearContainerLarge: global::ProtoBuf.ProtoWriter.WriteInt32((int)11, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Currency: global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker: global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Quest: global::ProtoBuf.ProtoWriter.WriteInt32((int)3, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Container: global::ProtoBuf.ProtoWriter.WriteInt32((int)4, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unlock: global::ProtoBuf.ProtoWriter.WriteInt32((int)5, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerParts: global::ProtoBuf.ProtoWriter.WriteInt32((int)6, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Levelable: global::ProtoBuf.ProtoWriter.WriteInt32((int)7, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.LevelableNonStacking: global::ProtoBuf.ProtoWriter.WriteInt32((int)8, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc: global::ProtoBuf.ProtoWriter.WriteInt32((int)9, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp: global::ProtoBuf.ProtoWriter.WriteInt32((int)10, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking: global::ProtoBuf.ProtoWriter.WriteInt32((int)11, writer); break;
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj.ItemType); break;
                 }
 
@@ -458,18 +458,18 @@ namespace PELVAVIO.Shared.Models
                         // in step.
                         switch (__enum__ItemType__)
                         {
-                            case 0: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unknown; break;
-                            case 1: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Bullet; break;
-                            case 2: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.HandWeaponBase; break;
-                            case 3: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.HandWeaponAttachment; break;
-                            case 4: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker; break;
-                            case 5: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flockermod; break;
-                            case 6: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Vests; break;
-                            case 7: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Helmet; break;
-                            case 8: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PlayerModSlot; break;
-                            case 9: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerModSlot; break;
-                            case 10: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.GearContainerSmall; break;
-                            case 11: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.GearContainerLarge; break;
+                            case 0: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None; break;
+                            case 1: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Currency; break;
+                            case 2: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker; break;
+                            case 3: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Quest; break;
+                            case 4: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Container; break;
+                            case 5: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unlock; break;
+                            case 6: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerParts; break;
+                            case 7: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Levelable; break;
+                            case 8: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.LevelableNonStacking; break;
+                            case 9: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc; break;
+                            case 10: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp; break;
+                            case 11: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking; break;
                             default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType), __enum__ItemType__); break;
                         }
                         obj.ItemType = typed___ItemType__;

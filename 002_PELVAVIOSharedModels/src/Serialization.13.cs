@@ -43,49 +43,49 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.None:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.RegularRaid:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Combat:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Survive:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Collect:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Hunt1:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.AutoCollect:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Hunt2:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Npc:
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Hunt3:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Story:
                         global::ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Hunt4:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Wave:
                         global::ProtoBuf.ProtoWriter.WriteInt32(6, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Hunt5:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PvP:
                         global::ProtoBuf.ProtoWriter.WriteInt32(7, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Hunt6:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.CoOp:
                         global::ProtoBuf.ProtoWriter.WriteInt32(8, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Hunt7:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.EncounterSocial:
                         global::ProtoBuf.ProtoWriter.WriteInt32(9, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Hunt8:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Arena:
                         global::ProtoBuf.ProtoWriter.WriteInt32(10, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Hunt9:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.CollectVideo:
                         global::ProtoBuf.ProtoWriter.WriteInt32(11, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Hunt10:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Adventure:
                         global::ProtoBuf.ProtoWriter.WriteInt32(12, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Siege:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Event:
                         global::ProtoBuf.ProtoWriter.WriteInt32(13, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Assassinate:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.EventCollectible:
                         global::ProtoBuf.ProtoWriter.WriteInt32(14, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.RaidBoss:
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.EventCollectHotspot:
                         global::ProtoBuf.ProtoWriter.WriteInt32(15, dest);
                         break;
                     default:
@@ -98,21 +98,21 @@ namespace PELVAVIO.Shared.Models
             }
 
             // NONE is the default and is skipped; BASE, BASEADD and BASEMULT go out as 1, 2 and 3.
-            if (obj.LevelType != PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.NONE)
+            if (obj.LevelType != PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.ExactLevel)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 switch (obj.LevelType)
                 {
-                    case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.NONE:
+                    case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.ExactLevel:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.BASE:
+                    case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.RelativeToPlayer:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.BASEADD:
+                    case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.RelativeToProgression:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.BASEMULT:
+                    case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.RelativeToTeamPower:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                         break;
                     default:
@@ -348,27 +348,27 @@ namespace PELVAVIO.Shared.Models
             }
 
             // DefaultCombatTableType None is skipped; Friendly to FortLarge go out as 1 to 5.
-            if (obj.DefaultCombatTableType != PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.None)
+            if (obj.DefaultCombatTableType != PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Hidden)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(30, global::ProtoBuf.WireType.Variant, dest);
                 switch (obj.DefaultCombatTableType)
                 {
-                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.None:
+                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Hidden:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Friendly:
+                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Random:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Exploration:
+                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.PvP:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Regular:
+                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.EventBased:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.FortSmall:
+                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.QuestBased:
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.FortLarge:
+                    case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Dungeon:
                         global::ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                         break;
                     default:

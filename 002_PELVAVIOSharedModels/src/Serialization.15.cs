@@ -340,8 +340,8 @@ namespace PELVAVIO.Shared.Models
                     // Wire numbers are assigned here explicitly rather than taken from the enum's
                     // underlying values. This table and the one in the reader must stay in step,
                     // or values will swap meaning or throw.
-                    case PELVAVIO.Shared.vLatest.BalancingData.ScoutTargetSpawnContentType.Enemy: ProtoWriter.WriteInt32(0, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.ScoutTargetSpawnContentType.Marker: ProtoWriter.WriteInt32(1, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.ScoutTargetSpawnContentType.Hotspot: ProtoWriter.WriteInt32(0, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.ScoutTargetSpawnContentType.Collectable: ProtoWriter.WriteInt32(1, dest); break;
                     // An enum value with no wire number throws, so adding an enum member requires
                     // adding a case here and in the reader.
                     default: ProtoWriter.ThrowEnumException(dest, spawnContentType); break;
@@ -356,17 +356,17 @@ namespace PELVAVIO.Shared.Models
                     // These wire numbers 0 to 10 are part of the stored format. Reordering or
                     // renumbering enum members is fine only if these numbers stay the same, and
                     // the matching reader table must list the same pairs.
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.target_area_poi: ProtoWriter.WriteInt32(0, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.building_with_most_interior_slots: ProtoWriter.WriteInt32(1, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.instanced_poi_or_target_area_poi: ProtoWriter.WriteInt32(2, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.exploration_tile_with_most_buildings: ProtoWriter.WriteInt32(3, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.exploration_tile: ProtoWriter.WriteInt32(4, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.exploration_tile_inside_building: ProtoWriter.WriteInt32(5, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.absolute_global: ProtoWriter.WriteInt32(6, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.absolute_local: ProtoWriter.WriteInt32(7, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.random_global_on_navmesh: ProtoWriter.WriteInt32(8, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.random_local_on_navmesh: ProtoWriter.WriteInt32(9, dest); break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.building_interior_random: ProtoWriter.WriteInt32(10, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.Basic: ProtoWriter.WriteInt32(0, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.RegionBased: ProtoWriter.WriteInt32(1, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.QuestBased: ProtoWriter.WriteInt32(2, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.RegionQuestBased: ProtoWriter.WriteInt32(3, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.EventBased: ProtoWriter.WriteInt32(4, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.RegionEventBased: ProtoWriter.WriteInt32(5, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.FromScoutTarget: ProtoWriter.WriteInt32(6, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.AdReward: ProtoWriter.WriteInt32(7, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.Adventure: ProtoWriter.WriteInt32(8, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.Alternative: ProtoWriter.WriteInt32(9, dest); break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.Nothing: ProtoWriter.WriteInt32(10, dest); break;
                     // Any enum value outside the table above, including a numeric cast with no
                     // named member, throws instead of being written as a raw number.
                     default: ProtoWriter.ThrowEnumException(dest, spawnRuleType); break;
@@ -414,8 +414,8 @@ namespace PELVAVIO.Shared.Models
                         // member fails to load here.
                         switch (spawnContentType)
                         {
-                            case 0: spawnContentTypeValue = PELVAVIO.Shared.vLatest.BalancingData.ScoutTargetSpawnContentType.Enemy; break;
-                            case 1: spawnContentTypeValue = PELVAVIO.Shared.vLatest.BalancingData.ScoutTargetSpawnContentType.Marker; break;
+                            case 0: spawnContentTypeValue = PELVAVIO.Shared.vLatest.BalancingData.ScoutTargetSpawnContentType.Hotspot; break;
+                            case 1: spawnContentTypeValue = PELVAVIO.Shared.vLatest.BalancingData.ScoutTargetSpawnContentType.Collectable; break;
                             default: reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.ScoutTargetSpawnContentType), spawnContentType); break;
                         }
                         // The setter runs only after a valid mapping, because an unknown number
@@ -434,17 +434,17 @@ namespace PELVAVIO.Shared.Models
                         // 11, throws instead of being kept.
                         switch (spawnRuleType)
                         {
-                            case 0: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.target_area_poi; break;
-                            case 1: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.building_with_most_interior_slots; break;
-                            case 2: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.instanced_poi_or_target_area_poi; break;
-                            case 3: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.exploration_tile_with_most_buildings; break;
-                            case 4: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.exploration_tile; break;
-                            case 5: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.exploration_tile_inside_building; break;
-                            case 6: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.absolute_global; break;
-                            case 7: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.absolute_local; break;
-                            case 8: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.random_global_on_navmesh; break;
-                            case 9: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.random_local_on_navmesh; break;
-                            case 10: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.building_interior_random; break;
+                            case 0: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.Basic; break;
+                            case 1: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.RegionBased; break;
+                            case 2: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.QuestBased; break;
+                            case 3: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.RegionQuestBased; break;
+                            case 4: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.EventBased; break;
+                            case 5: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.RegionEventBased; break;
+                            case 6: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.FromScoutTarget; break;
+                            case 7: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.AdReward; break;
+                            case 8: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.Adventure; break;
+                            case 9: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.Alternative; break;
+                            case 10: spawnRuleTypeValue = PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType.Nothing; break;
                             default: reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType), spawnRuleType); break;
                         }
                         obj.SpawnRuleType = spawnRuleTypeValue;

@@ -130,16 +130,16 @@ namespace PELVAVIO.Shared.Models {
                 if (SpawnType != default(global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum)) {
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.Varint, b);
                     switch (SpawnType) {
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BASIC:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.All:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BOSS:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvP:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.SPECIAL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvE:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.UNDEFINED:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.Hidden:
                         // UNDEFINED goes on the wire as 999, not 3, so the numbering here has a
                         // gap. Any reader must map 999 back to UNDEFINED, as the Read switch does.
                         global::ProtoBuf.ProtoWriter.WriteInt32(999, b);
@@ -169,37 +169,37 @@ namespace PELVAVIO.Shared.Models {
                 if (SizeType != default(global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType)) {
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(28, global::ProtoBuf.WireType.Varint, b);
                     switch (SizeType) {
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXS:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Small:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XS:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Regular:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.S:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Strong:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.M:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Fat:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.L:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Tall:
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SmallPig:
                         // From XL on, sizes are written as 100 to 104, not 5 onward. These numbers
                         // must stay in step with the Read switch for field 28, or existing data
                         // will decode to the wrong size or throw.
                         global::ProtoBuf.ProtoWriter.WriteInt32(100, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.MediumPig:
                         global::ProtoBuf.ProtoWriter.WriteInt32(101, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXXL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.LargePig:
                         global::ProtoBuf.ProtoWriter.WriteInt32(102, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXXXL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.HugePig:
                         global::ProtoBuf.ProtoWriter.WriteInt32(103, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.ZZZZL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Custom:
                         global::ProtoBuf.ProtoWriter.WriteInt32(104, b);
                         break;
                     default:
@@ -467,18 +467,18 @@ namespace PELVAVIO.Shared.Models {
                             int raw = b.ReadInt32();
                             switch (raw) {
                                 case 0:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BASIC;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.All;
                                     break;
                                 case 1:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BOSS;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvP;
                                     break;
                                 case 2:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.SPECIAL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvE;
                                     break;
                                 // 999 is the wire number for UNDEFINED and pairs with the Write
                                 // switch. Any other unmatched number goes to ThrowEnumException.
                                 case 999:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.UNDEFINED;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.Hidden;
                                     break;
                                 default:
                                     // After ThrowEnumException, the default assignment only
@@ -521,36 +521,36 @@ namespace PELVAVIO.Shared.Models {
                             int raw = b.ReadInt32();
                             switch (raw) {
                                 case 0:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXS;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Small;
                                     break;
                                 case 1:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XS;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Regular;
                                     break;
                                 case 2:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.S;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Strong;
                                     break;
                                 case 3:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.M;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Fat;
                                     break;
                                 case 4:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.L;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Tall;
                                     break;
                                 // 100 to 104 are the wire numbers for XL through ZZZZL, matching
                                 // the Write switch. 5 to 99 are not accepted and throw.
                                 case 100:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SmallPig;
                                     break;
                                 case 101:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.MediumPig;
                                     break;
                                 case 102:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXXL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.LargePig;
                                     break;
                                 case 103:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXXXL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.HugePig;
                                     break;
                                 case 104:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.ZZZZL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Custom;
                                     break;
                                 default:
                                     b.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType), raw);

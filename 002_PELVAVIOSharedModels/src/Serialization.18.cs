@@ -60,16 +60,16 @@ namespace PELVAVIO.Shared.Models
             switch (num2 = source.ReadInt32())
             {
               case 0:
-                offerType = global::PELVAVIO.Shared.vLatest.Generic.OfferType.Bundle;
+                offerType = global::PELVAVIO.Shared.vLatest.Generic.OfferType.Shop;
                 break;
               case 1:
-                offerType = global::PELVAVIO.Shared.vLatest.Generic.OfferType.Shortcut;
+                offerType = global::PELVAVIO.Shared.vLatest.Generic.OfferType.ShopExternal;
                 break;
               case 2:
-                offerType = global::PELVAVIO.Shared.vLatest.Generic.OfferType.Feature;
+                offerType = global::PELVAVIO.Shared.vLatest.Generic.OfferType.Gacha;
                 break;
               case 3:
-                offerType = global::PELVAVIO.Shared.vLatest.Generic.OfferType.Special;
+                offerType = global::PELVAVIO.Shared.vLatest.Generic.OfferType.Misc;
                 break;
               default:
                 // ThrowEnumException throws for any value outside 0..3, so a stream from a newer
@@ -210,16 +210,16 @@ namespace PELVAVIO.Shared.Models
             switch (num2 = source.ReadInt32())
             {
               case 0:
-                relativeLevelType = global::PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.Initial;
+                relativeLevelType = global::PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.ExactLevel;
                 break;
               case 1:
-                relativeLevelType = global::PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.Current;
+                relativeLevelType = global::PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.RelativeToPlayer;
                 break;
               case 2:
-                relativeLevelType = global::PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.CurrentDynamic;
+                relativeLevelType = global::PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.RelativeToProgression;
                 break;
               case 3:
-                relativeLevelType = global::PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.Absolute;
+                relativeLevelType = global::PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.RelativeToTeamPower;
                 break;
               default:
                 source.ThrowEnumException(typeof (global::PELVAVIO.Shared.vLatest.Generic.RelativeLevelType), num2);
@@ -314,16 +314,16 @@ namespace PELVAVIO.Shared.Models
             switch (num2 = source.ReadInt32())
             {
               case 0:
-                timingType = global::PELVAVIO.Shared.vLatest.Generic.TimingType.Permanent;
+                timingType = global::PELVAVIO.Shared.vLatest.Generic.TimingType.None;
                 break;
               case 1:
-                timingType = global::PELVAVIO.Shared.vLatest.Generic.TimingType.Periodic;
+                timingType = global::PELVAVIO.Shared.vLatest.Generic.TimingType.UniqueOffer;
                 break;
               case 2:
-                timingType = global::PELVAVIO.Shared.vLatest.Generic.TimingType.Indefinite;
+                timingType = global::PELVAVIO.Shared.vLatest.Generic.TimingType.FixedStartTimeStampWithDuration;
                 break;
               case 3:
-                timingType = global::PELVAVIO.Shared.vLatest.Generic.TimingType.OneTime;
+                timingType = global::PELVAVIO.Shared.vLatest.Generic.TimingType.RegularCooldownWithDuration;
                 break;
               default:
                 source.ThrowEnumException(typeof (global::PELVAVIO.Shared.vLatest.Generic.TimingType), num2);
@@ -402,25 +402,25 @@ namespace PELVAVIO.Shared.Models
             switch (num2 = source.ReadInt32())
             {
               case 0:
-                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Inventory;
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot;
                 break;
               case 1:
-                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ArmoryWeapon;
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Gacha;
                 break;
               case 2:
-                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ArmoryCloth;
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.PremiumGacha;
                 break;
               case 3:
-                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ArmoryBody;
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue;
                 break;
               case 4:
-                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ArmoryAbility;
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BoostedCombatLoot;
                 break;
               case 5:
-                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ArmoryPet;
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold;
                 break;
               case 6:
-                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ArmoryPerk;
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp;
                 break;
               default:
                 source.ThrowEnumException(typeof (global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource), num2);
@@ -499,10 +499,10 @@ namespace PELVAVIO.Shared.Models
         {
           // Reward writes no field 2. A reader that finds no field 2 keeps its default PerkType,
           // so this relies on Reward being that default and on wire value 0.
-          case global::PELVAVIO.Shared.vLatest.Generic.PerkType.Reward:
+          case global::PELVAVIO.Shared.vLatest.Generic.PerkType.ItemMultiplier:
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.DamageBoostMax:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.ScoutBoost:
             // Wire contract for PerkType: each member is written as the fixed number shown, 1 to
             // 21. Renumbering the C# enum must not change these numbers, or stored data will
             // decode as other perks.
@@ -510,102 +510,102 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteInt32(1, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.DamageBoostConst:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.DamageBoost:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(2, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.SpeedBoost:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.HealthBoost:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(3, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.CriticalChanceBoost:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.IncreaseChance:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(4, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.CriticalDamageBoost:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.PowerUp:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(5, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.CooldownReduction:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.FlockerXpBonus:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(6, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.EnergyBoost:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.RegionCombatBonus:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(7, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.ManaRegenBoost:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.ShinyBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(8, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.EnergyRegenBoost:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.SoftCurrencyBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(9, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.ResistanceBoost:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.CrystalFlockerBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(10, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.DirectDamageResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.GachaTicketBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(11, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.DoTResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.EnergyBerryBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(12, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.CooldownResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.HardCurrencyBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(13, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.SlowedResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.SocialGachaVoucherBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(14, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.StunnedResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.PremiumGachaVoucherBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(15, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.BoundResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.PvPTicketsBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(16, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.StaggeredResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.EvoMaterialsBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(17, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.OneShotResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.DungeonKeysBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(18, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.DoomedResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.ShinyFlockerBoostCombat:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(19, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.ConfusedResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.VisualOnly:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(20, dest);
             break;
           
-		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.ForceFieldResistance:
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.PlayerRankPerk:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(21, dest);
             break;

@@ -45,70 +45,70 @@ namespace PELVAVIO.Shared.Models {
                         // and aborts the whole read.
                         switch (enumValue) {
                             case 0:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.Base;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.ItemMultiplier;
                                 break;
                             case 1:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.Target;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.ScoutBoost;
                                 break;
                             case 2:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.EquipSlot;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.DamageBoost;
                                 break;
                             case 3:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.Armor;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.HealthBoost;
                                 break;
                             case 4:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.Weapon;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.IncreaseChance;
                                 break;
                             case 5:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.Inhibitor;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.PowerUp;
                                 break;
                             case 6:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.Mask;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.FlockerXpBonus;
                                 break;
                             case 7:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.Gauntlet;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.RegionCombatBonus;
                                 break;
                             case 8:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.Boost;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.ShinyBoostCombat;
                                 break;
                             case 9:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.TransformGauntlet;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.SoftCurrencyBoostCombat;
                                 break;
                             case 10:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.TransformInhibitor;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.CrystalFlockerBoostCombat;
                                 break;
                             case 11:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.TransformMask;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.GachaTicketBoostCombat;
                                 break;
                             case 12:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.Bonus;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.EnergyBerryBoostCombat;
                                 break;
                             case 13:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.ModifyDamage;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.HardCurrencyBoostCombat;
                                 break;
                             case 14:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.AddDots;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.SocialGachaVoucherBoostCombat;
                                 break;
                             case 15:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.ModifyDotDamage;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.PremiumGachaVoucherBoostCombat;
                                 break;
                             case 16:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.ModifyDotDuration;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.PvPTicketsBoostCombat;
                                 break;
                             case 17:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.BatteryCostReduction;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.EvoMaterialsBoostCombat;
                                 break;
                             case 18:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.IncreasedBoost;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.DungeonKeysBoostCombat;
                                 break;
                             case 19:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.ModifyHealth;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.ShinyFlockerBoostCombat;
                                 break;
                             case 20:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.Teleport;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.VisualOnly;
                                 break;
                             case 21:
-                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.MaskAlarm;
+                                tmp = global::PELVAVIO.Shared.vLatest.Generic.PerkType.PlayerRankPerk;
                                 break;
                             default:
                                 source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.PerkType), enumValue);
@@ -432,29 +432,29 @@ namespace PELVAVIO.Shared.Models {
             // None is never written, so its case inside the switch is unreachable, but it keeps
             // the mapping table complete. The numbers 0 to 6 are the stored format, and
             // renumbering them would misread existing data.
-            if (tmp17 != global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.None) {
+            if (tmp17 != global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Default) {
                 global::PELVAVIO.Shared.vLatest.BalancingData.QuestType tmp18 = tmp17;
                 ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, dest);
                 switch (tmp18) {
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.None:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Default:
                         ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Exploration:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Story:
                         ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Combat:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Daily:
                         ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Boss:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Evolution:
                         ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.NormalPig:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Event:
                         ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.HardPig:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Achievement:
                         ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.InsanePig:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.ClanTask:
                         ProtoBuf.ProtoWriter.WriteInt32(6, dest);
                         break;
                     default:
@@ -499,10 +499,10 @@ namespace PELVAVIO.Shared.Models {
                     case global::PELVAVIO.Shared.vLatest.BalancingData.ScoutMarkerFilterType.None:
                         ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.ScoutMarkerFilterType.Whitelist:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.ScoutMarkerFilterType.Additive:
                         ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.ScoutMarkerFilterType.Blacklist:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.ScoutMarkerFilterType.Overwrite:
                         ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
                     default:

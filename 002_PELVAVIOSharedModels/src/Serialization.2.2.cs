@@ -33,23 +33,23 @@ namespace PELVAVIO.Shared.Models
                     // members throws rather than writing an unmapped number.
                     switch (val)
                     {
-                        case vLatest.Logic.GlobalGamePlayValuesType.Unknown:
+                        case vLatest.Logic.GlobalGamePlayValuesType.Integer:
                             ProtoBuf.ProtoWriter.WriteInt32(0, writer); break;
-                        case vLatest.Logic.GlobalGamePlayValuesType.PreyHP:
+                        case vLatest.Logic.GlobalGamePlayValuesType.Float:
                             ProtoBuf.ProtoWriter.WriteInt32(1, writer); break;
-                        case vLatest.Logic.GlobalGamePlayValuesType.PreyMR:
+                        case vLatest.Logic.GlobalGamePlayValuesType.FloatList:
                             ProtoBuf.ProtoWriter.WriteInt32(2, writer); break;
-                        case vLatest.Logic.GlobalGamePlayValuesType.PreyDuration:
+                        case vLatest.Logic.GlobalGamePlayValuesType.String:
                             ProtoBuf.ProtoWriter.WriteInt32(3, writer); break;
-                        case vLatest.Logic.GlobalGamePlayValuesType.PreyResetTimer:
+                        case vLatest.Logic.GlobalGamePlayValuesType.StringList:
                             ProtoBuf.ProtoWriter.WriteInt32(4, writer); break;
-                        case vLatest.Logic.GlobalGamePlayValuesType.FriskoResetTimerForNotMining:
+                        case vLatest.Logic.GlobalGamePlayValuesType.IntList:
                             ProtoBuf.ProtoWriter.WriteInt32(5, writer); break;
-                        case vLatest.Logic.GlobalGamePlayValuesType.QuillDefenseHPThreshold:
+                        case vLatest.Logic.GlobalGamePlayValuesType.RequirementList:
                             ProtoBuf.ProtoWriter.WriteInt32(6, writer); break;
-                        case vLatest.Logic.GlobalGamePlayValuesType.MarietteHealPerSecond:
+                        case vLatest.Logic.GlobalGamePlayValuesType.LootTable:
                             ProtoBuf.ProtoWriter.WriteInt32(7, writer); break;
-                        case vLatest.Logic.GlobalGamePlayValuesType.MarietteHealMaxTargets:
+                        case vLatest.Logic.GlobalGamePlayValuesType.IntDictionary:
                             ProtoBuf.ProtoWriter.WriteInt32(8, writer); break;
                         // The field header is already written when this throws, so the output
                         // stream is left incomplete.
@@ -82,15 +82,15 @@ namespace PELVAVIO.Shared.Models
                         int rawVal = reader.ReadInt32();
                         switch (rawVal)
                         {
-                            case 0: typeVal = vLatest.Logic.GlobalGamePlayValuesType.Unknown; break;
-                            case 1: typeVal = vLatest.Logic.GlobalGamePlayValuesType.PreyHP; break;
-                            case 2: typeVal = vLatest.Logic.GlobalGamePlayValuesType.PreyMR; break;
-                            case 3: typeVal = vLatest.Logic.GlobalGamePlayValuesType.PreyDuration; break;
-                            case 4: typeVal = vLatest.Logic.GlobalGamePlayValuesType.PreyResetTimer; break;
-                            case 5: typeVal = vLatest.Logic.GlobalGamePlayValuesType.FriskoResetTimerForNotMining; break;
-                            case 6: typeVal = vLatest.Logic.GlobalGamePlayValuesType.QuillDefenseHPThreshold; break;
-                            case 7: typeVal = vLatest.Logic.GlobalGamePlayValuesType.MarietteHealPerSecond; break;
-                            case 8: typeVal = vLatest.Logic.GlobalGamePlayValuesType.MarietteHealMaxTargets; break;
+                            case 0: typeVal = vLatest.Logic.GlobalGamePlayValuesType.Integer; break;
+                            case 1: typeVal = vLatest.Logic.GlobalGamePlayValuesType.Float; break;
+                            case 2: typeVal = vLatest.Logic.GlobalGamePlayValuesType.FloatList; break;
+                            case 3: typeVal = vLatest.Logic.GlobalGamePlayValuesType.String; break;
+                            case 4: typeVal = vLatest.Logic.GlobalGamePlayValuesType.StringList; break;
+                            case 5: typeVal = vLatest.Logic.GlobalGamePlayValuesType.IntList; break;
+                            case 6: typeVal = vLatest.Logic.GlobalGamePlayValuesType.RequirementList; break;
+                            case 7: typeVal = vLatest.Logic.GlobalGamePlayValuesType.LootTable; break;
+                            case 8: typeVal = vLatest.Logic.GlobalGamePlayValuesType.IntDictionary; break;
                             // ThrowEnumException throws, so typeVal is never assigned from an
                             // unmapped number.
                             default: reader.ThrowEnumException(typeof(vLatest.Logic.GlobalGamePlayValuesType), rawVal); break;

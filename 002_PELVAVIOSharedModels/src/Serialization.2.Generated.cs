@@ -36,22 +36,22 @@ namespace PELVAVIO.Shared.Models
                         }
                         else
                         {
-                            result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.EM_SPECIAL_AURA_ATTRIBUTE_EFFECT;
+                            result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Environment;
                         }
                     }
                     else
                     {
-                        result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.RM_AURA_ATTRIBUTE_EFFECT;
+                        result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Special;
                     }
                 }
                 else
                 {
-                    result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.EM_ATTRIBUTE_EFFECT;
+                    result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Passive;
                 }
             }
             else
             {
-                result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.RM_ATTRIBUTE_EFFECT;
+                result = PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Active;
             }
 
             return result;
@@ -72,123 +72,123 @@ namespace PELVAVIO.Shared.Models
             // The tests run in order and the first match wins. If two enum members ever share an
             // underlying number, both compare equal, and the earlier entry in this chain decides
             // the wire code.
-            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DATABASE_DEFINED)
+            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.None)
             {
                 // NONE is sent as 2, not 1. Read accepts 2 for NONE and rejects 1, so the two must
                 // keep this gap.
-                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NONE)
+                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItem)
                 {
-                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.COMPLETE_MISSION)
+                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItem)
                     {
-                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.REACH_LEVEL)
+                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.Progression)
                         {
-                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.RECEIVE_LOOT_REQUEST)
+                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.Level)
                             {
-                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DISCOVER_ENTITY)
+                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CooldownFinished)
                                 {
-                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.VISIT_SECTOR)
+                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.IsSpecificWeekday)
                                     {
-                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.COLLECT_RESOURCES)
+                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.IsNotSpecificWeekday)
                                         {
-                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.COLLECT_ITEMS)
+                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CooldownActive)
                                             {
-                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_RESOURCES)
+                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHasTimer)
                                                 {
-                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_ITEMS)
+                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemWithLevel)
                                                     {
-                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_ITEM)
+                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemWithLevel)
                                                         {
                                                             // DEPOSIT_RESOURCES is sent as 13 and DEPOSIT_ITEM
                                                             // as 15. No member is written as 14, and Read
                                                             // rejects 14.
-                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_RESOURCES)
+                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactItemAmount)
                                                             {
-                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_ITEM)
+                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.OfflineRequirement)
                                                                 {
-                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_ANY_ITEMS)
+                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasZoneIndex)
                                                                     {
-                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFaction)
+                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasRegionIndex)
                                                                         {
-                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotAtWar)
+                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemMaximum)
                                                                             {
-                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotEnemyOf)
+                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemMaximum)
                                                                                 {
-                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotNeutralTo)
+                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemWithExactLevel)
                                                                                     {
-                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasCompletedSector)
+                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.Generic)
                                                                                         {
-                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CollectItem)
+                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveFriends)
                                                                                             {
-                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CollectResource)
+                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.IsClanPerkActive)
                                                                                                 {
-                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.REPAIR_ITEMS)
+                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveLeaderSkillParameter)
                                                                                                     {
-                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainRequirement)
+                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveLeaderSkillParameter)
                                                                                                         {
-                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainLevelRequirement)
+                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveSetFlockerTeam)
                                                                                                             {
-                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainSkillRequirement)
+                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactSetFlockerTeam)
                                                                                                                 {
-                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerAdmiralLevelRequirement)
+                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveSetFlockerTeam)
                                                                                                                     {
-                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerAdmiralSkillRequirement)
+                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerName)
                                                                                                                         {
-                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CargoFreeCapacity)
+                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ContainsFlockerName)
                                                                                                                             {
-                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ClientStoredEntry)
+                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasMinimumRarity)
                                                                                                                                 {
-                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ReputationWithFaction)
+                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerColor)
                                                                                                                                     {
-                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotReputationWithFaction)
+                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasShinyFlocker)
                                                                                                                                         {
-                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasClearedXnaLevel)
+                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasCrystalFlocker)
                                                                                                                                             {
-                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasChosenAlliance)
+                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerWithMaxLevel)
                                                                                                                                                 {
-                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasVotedFor)
+                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveQuest)
                                                                                                                                                     {
-                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFoundAllianceDevice)
+                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveQuest)
                                                                                                                                                         {
-                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.PilotXOrbitalNecessaryEntryTypeReq)
+                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CheckTimestamp)
                                                                                                                                                             {
-                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForCraftOperation)
+                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasEvolvableFlocker)
                                                                                                                                                                 {
-                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForChimeraEglomerationOperation)
+                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.IsBoosterEventWithTagActive)
                                                                                                                                                                     {
-                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForChimeraAlliance)
+                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.IsPerkActive)
                                                                                                                                                                         {
-                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationEnter)
+                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasHotspot)
                                                                                                                                                                             {
-                                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationInProgress)
+                                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHasHotspot)
                                                                                                                                                                                 {
-                                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationHas)
+                                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.AfterLastPurchase)
                                                                                                                                                                                     {
-                                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingWeaponsReq)
+                                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.AfterLastSpecialOfferTimeout)
                                                                                                                                                                                         {
-                                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingResourcesReq)
+                                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPaymentSeqment)
                                                                                                                                                                                             {
-                                                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingSystemReq)
+                                                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPaymentSeqmentOrHigher)
                                                                                                                                                                                                 {
-                                                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationHasSystem)
+                                                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.Session)
                                                                                                                                                                                                     {
-                                                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationFailedEventReq)
+                                                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPlayerAge)
                                                                                                                                                                                                         {
-                                                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ItemFactor)
+                                                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.IsConnectedToSocial)
                                                                                                                                                                                                             {
                                                                                                                                                                                                                 // ItemFactorMax jumps to 500. The codes 51 to 499
                                                                                                                                                                                                                 // are never written, and Read rejects them.
-                                                                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ItemFactorMax)
+                                                                                                                                                                                                                if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ExecutableRequirements)
                                                                                                                                                                                                                 {
-                                                                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.CUSTOM)
+                                                                                                                                                                                                                    if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.PayItem)
                                                                                                                                                                                                                     {
-                                                                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HasMail)
+                                                                                                                                                                                                                        if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.PayAll)
                                                                                                                                                                                                                         {
                                                                                                                                                                                                                             // DATABASE_REQUIREMENT uses 510, so 503 to 509 stay
                                                                                                                                                                                                                             // unused on both sides. Codes up to 127 take one
                                                                                                                                                                                                                             // varint byte; 500 and above take two. For example,
                                                                                                                                                                                                                             // 50 goes out as 08 32, while 510 goes out as 08 FE
                                                                                                                                                                                                                             // 03 (510 = 3 × 128 + 126).
-                                                                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.DATABASE_REQUIREMENT)
+                                                                                                                                                                                                                            if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.SetCooldown)
                                                                                                                                                                                                                             {
                                                                                                                                                                                                                                 // Reached for any value outside the chain, including
                                                                                                                                                                                                                                 // an int cast to the enum that names no member.
@@ -436,111 +436,111 @@ namespace PELVAVIO.Shared.Models
                                                                                                                                                                                                                                 // past an unknown requirement code.
                                                                                                                                                                                                                                 reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.RequirementType), num);
                                                                                                                                                                                                                             }
-                                                                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DATABASE_REQUIREMENT;
+                                                                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.SetCooldown;
                                                                                                                                                                                                                         }
-                                                                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasMail;
+                                                                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.PayAll;
                                                                                                                                                                                                                     }
-                                                                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CUSTOM;
+                                                                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.PayItem;
                                                                                                                                                                                                                 }
-                                                                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.ItemFactorMax;
+                                                                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.ExecutableRequirements;
                                                                                                                                                                                                             }
-                                                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.ItemFactor;
+                                                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsConnectedToSocial;
                                                                                                                                                                                                         }
-                                                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationFailedEventReq;
+                                                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPlayerAge;
                                                                                                                                                                                                     }
-                                                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationHasSystem;
+                                                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.Session;
                                                                                                                                                                                                 }
-                                                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingSystemReq;
+                                                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPaymentSeqmentOrHigher;
                                                                                                                                                                                             }
-                                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingResourcesReq;
+                                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPaymentSeqment;
                                                                                                                                                                                         }
-                                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationMissingWeaponsReq;
+                                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.AfterLastSpecialOfferTimeout;
                                                                                                                                                                                     }
-                                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationHas;
+                                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.AfterLastPurchase;
                                                                                                                                                                                 }
-                                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationInProgress;
+                                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHasHotspot;
                                                                                                                                                                             }
-                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForAllianceOperationEnter;
+                                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasHotspot;
                                                                                                                                                                         }
-                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForChimeraAlliance;
+                                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsPerkActive;
                                                                                                                                                                     }
-                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForChimeraEglomerationOperation;
+                                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsBoosterEventWithTagActive;
                                                                                                                                                                 }
-                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreForCraftOperation;
+                                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasEvolvableFlocker;
                                                                                                                                                             }
-                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.PilotXOrbitalNecessaryEntryTypeReq;
+                                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CheckTimestamp;
                                                                                                                                                         }
-                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFoundAllianceDevice;
+                                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveQuest;
                                                                                                                                                     }
-                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasVotedFor;
+                                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveQuest;
                                                                                                                                                 }
-                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasChosenAlliance;
+                                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerWithMaxLevel;
                                                                                                                                             }
-                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasClearedXnaLevel;
+                                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasCrystalFlocker;
                                                                                                                                         }
-                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotReputationWithFaction;
+                                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasShinyFlocker;
                                                                                                                                     }
-                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.ReputationWithFaction;
+                                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerColor;
                                                                                                                                 }
-                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.ClientStoredEntry;
+                                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasMinimumRarity;
                                                                                                                             }
-                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CargoFreeCapacity;
+                                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.ContainsFlockerName;
                                                                                                                         }
-                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerAdmiralSkillRequirement;
+                                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerName;
                                                                                                                     }
-                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerAdmiralLevelRequirement;
+                                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveSetFlockerTeam;
                                                                                                                 }
-                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainSkillRequirement;
+                                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactSetFlockerTeam;
                                                                                                             }
-                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainLevelRequirement;
+                                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveSetFlockerTeam;
                                                                                                         }
-                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CaptainRequirement;
+                                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveLeaderSkillParameter;
                                                                                                     }
-                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.REPAIR_ITEMS;
+                                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveLeaderSkillParameter;
                                                                                                 }
-                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CollectResource;
+                                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsClanPerkActive;
                                                                                             }
-                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CollectItem;
+                                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveFriends;
                                                                                         }
-                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasCompletedSector;
+                                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.Generic;
                                                                                     }
-                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotNeutralTo;
+                                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemWithExactLevel;
                                                                                 }
-                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotEnemyOf;
+                                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemMaximum;
                                                                             }
-                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotAtWar;
+                                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemMaximum;
                                                                         }
-                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFaction;
+                                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasRegionIndex;
                                                                     }
-                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_ANY_ITEMS;
+                                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasZoneIndex;
                                                                 }
-                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_ITEM;
+                                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.OfflineRequirement;
                                                             }
-                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DEPOSIT_RESOURCES;
+                                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactItemAmount;
                                                         }
-                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_ITEM;
+                                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemWithLevel;
                                                     }
-                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_ITEMS;
+                                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemWithLevel;
                                                 }
-                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.GIFT_RESOURCES;
+                                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHasTimer;
                                             }
-                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.COLLECT_ITEMS;
+                                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CooldownActive;
                                         }
-                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.COLLECT_RESOURCES;
+                                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsNotSpecificWeekday;
                                     }
-                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.VISIT_SECTOR;
+                                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsSpecificWeekday;
                                 }
-                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DISCOVER_ENTITY;
+                                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.CooldownFinished;
                             }
-                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.RECEIVE_LOOT_REQUEST;
+                            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.Level;
                         }
-                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.REACH_LEVEL;
+                        else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.Progression;
                     }
-                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.COMPLETE_MISSION;
+                    else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItem;
                 }
-                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.NONE;
+                else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItem;
             }
-            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.DATABASE_DEFINED;
+            else result = PELVAVIO.Shared.vLatest.Generic.RequirementType.None;
 
             // Only reached with a code that was matched above.
             return result;
@@ -556,21 +556,21 @@ namespace PELVAVIO.Shared.Models
             // The header for field 1 with varint wire type is written first. Every code here fits
             // in one byte, so a value takes two bytes in total, e.g. Rejoin is 08 07.
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-            if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.ExpiringWave)
+            if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Undefined)
             {
-                if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.APriory)
+                if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Combat)
                 {
-                    if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Trigger)
+                    if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Special)
                     {
-                        if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Scripted)
+                        if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Boss)
                         {
-                            if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.AfterWave)
+                            if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Social)
                             {
-                                if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.AbandonedResource)
+                                if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Healing)
                                 {
-                                    if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.CapturableResource)
+                                    if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureSmall)
                                     {
-                                        if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Rejoin)
+                                        if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureBig)
                                         {
                                             // Raised after the header has been written, for any
                                             // value outside the eight listed.
@@ -626,42 +626,42 @@ namespace PELVAVIO.Shared.Models
                                         }
                                         else
                                         {
-                                            result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Rejoin;
+                                            result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureBig;
                                         }
                                     }
                                     else
                                     {
-                                        result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.CapturableResource;
+                                        result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureSmall;
                                     }
                                 }
                                 else
                                 {
-                                    result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.AbandonedResource;
+                                    result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Healing;
                                 }
                             }
                             else
                             {
-                                result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.AfterWave;
+                                result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Social;
                             }
                         }
                         else
                         {
-                            result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Scripted;
+                            result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Boss;
                         }
                     }
                     else
                     {
-                        result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Trigger;
+                        result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Special;
                     }
                 }
                 else
                 {
-                    result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.APriory;
+                    result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Combat;
                 }
             }
             else
             {
-                result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.ExpiringWave;
+                result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Undefined;
             }
 
             return result;
@@ -676,11 +676,11 @@ namespace PELVAVIO.Shared.Models
             // The header goes out before the check. An unlisted value leaves the header written
             // when the error is raised.
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-            if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Death)
+            if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.StartWithExistingPlayer)
             {
-                if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Capture)
+                if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.StartWithNewPlayer)
                 {
-                    if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Exploration)
+                    if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.UpdateSpecialOfferEnvironment)
                     {
                         // Raised for any value other than Death, Capture or Exploration.
                         ProtoWriter.ThrowEnumException(dest, value);
@@ -711,17 +711,17 @@ namespace PELVAVIO.Shared.Models
                     }
                     else
                     {
-                        result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Exploration;
+                        result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.UpdateSpecialOfferEnvironment;
                     }
                 }
                 else
                 {
-                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Capture;
+                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.StartWithNewPlayer;
                 }
             }
             else
             {
-                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.Death;
+                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.StartWithExistingPlayer;
             }
 
             return result;
@@ -738,9 +738,9 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Add)
             {
-                if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Replace)
+                if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Remove)
                 {
-                    if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Remove)
+                    if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Set)
                     {
                         // Raised for any value other than Add, Replace or Remove, after the header
                         // is already out.
@@ -772,12 +772,12 @@ namespace PELVAVIO.Shared.Models
                     }
                     else
                     {
-                        result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Remove;
+                        result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Set;
                     }
                 }
                 else
                 {
-                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Replace;
+                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Remove;
                 }
             }
             else
@@ -799,11 +799,11 @@ namespace PELVAVIO.Shared.Models
             // written when the error is raised.
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             // Resource is sent as 0 and Item as 1; Read depends on exactly this pairing.
-            if (value == PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Resource)
+            if (value == PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Item)
             {
                 ProtoWriter.WriteInt32(0, dest);
             }
-            else if (value == PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Item)
+            else if (value == PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Timer)
             {
                 ProtoWriter.WriteInt32(1, dest);
             }
@@ -827,12 +827,12 @@ namespace PELVAVIO.Shared.Models
                 }
                 else
                 {
-                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Item;
+                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Timer;
                 }
             }
             else
             {
-                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Resource;
+                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Item;
             }
 
             return result;
@@ -847,15 +847,15 @@ namespace PELVAVIO.Shared.Models
         {
             // The header is written before the check.
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-            if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DefaultDropChanceIncreased)
+            if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.Hidden)
             {
-                if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DefaultDropChanceDecreased)
+                if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.ToastInfo)
                 {
-                    if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DropChanceHighlighted)
+                    if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.ToastItem)
                     {
-                        if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.TurnSilvyState)
+                        if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.NewMarker)
                         {
-                            if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.TurnSilvyCharacter)
+                            if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.Popup)
                             {
                                 // Raised for any value outside the five listed, after the header
                                 // is already out.
@@ -895,27 +895,27 @@ namespace PELVAVIO.Shared.Models
                             }
                             else
                             {
-                                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.TurnSilvyCharacter;
+                                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.Popup;
                             }
                         }
                         else
                         {
-                            result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.TurnSilvyState;
+                            result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.NewMarker;
                         }
                     }
                     else
                     {
-                        result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DropChanceHighlighted;
+                        result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.ToastItem;
                     }
                 }
                 else
                 {
-                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DefaultDropChanceDecreased;
+                    result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.ToastInfo;
                 }
             }
             else
             {
-                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.DefaultDropChanceIncreased;
+                result = PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableUserFeedbackType.Hidden;
             }
 
             return result;
@@ -931,13 +931,13 @@ namespace PELVAVIO.Shared.Models
             // The header for field 1 with varint wire type goes out first. Each code fits in one
             // byte, e.g. On_Combat_Change is 08 03.
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-            if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.Sector_Enter)
+            if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.Enter)
             {
-                if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.Sector_Exit)
+                if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.Leave)
                 {
-                    if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.Time_Period)
+                    if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.StayOnPigUpdate)
                     {
-                        if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.On_Combat_Change)
+                        if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.WhileInside)
                         {
                             // Raised for any value other than the four listed, after the header
                             // has been written.

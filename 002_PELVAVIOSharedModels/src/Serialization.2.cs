@@ -48,9 +48,9 @@ namespace PELVAVIO.Shared.Models {
                         // including a value added to the enum later, makes ThrowEnumException fail
                         // the whole read instead of storing an unknown value.
                         switch ((PELVAVIO.Shared.vLatest.BalancingData.HintType)tmp4) {
-                            case HintType.EventHint: tmp38 = (PELVAVIO.Shared.vLatest.BalancingData.HintType)HintType.EventHint; break;
-                            case HintType.ExpeditionHint: tmp38 = (PELVAVIO.Shared.vLatest.BalancingData.HintType)HintType.ExpeditionHint; break;
-                            case HintType.LeagueHint: tmp38 = (PELVAVIO.Shared.vLatest.BalancingData.HintType)HintType.LeagueHint; break;
+                            case HintType.Generic: tmp38 = (PELVAVIO.Shared.vLatest.BalancingData.HintType)HintType.Generic; break;
+                            case HintType.Dynamic: tmp38 = (PELVAVIO.Shared.vLatest.BalancingData.HintType)HintType.Dynamic; break;
+                            case HintType.Hidden: tmp38 = (PELVAVIO.Shared.vLatest.BalancingData.HintType)HintType.Hidden; break;
                             default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.HintType), tmp4); break;
                         }
                         tmp3 = (HintType)tmp38;
@@ -139,12 +139,12 @@ namespace PELVAVIO.Shared.Models {
                         // Only the seven listed action types are accepted; anything else throws.
                         switch ((PELVAVIO.Shared.vLatest.BalancingData.HintActionType)tmp18) {
                             case HintActionType.None: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.None; break;
-                            case HintActionType.OpenDungeons: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.OpenDungeons; break;
-                            case HintActionType.OpenEvents: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.OpenEvents; break;
-                            case HintActionType.RedeemMissions: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.RedeemMissions; break;
-                            case HintActionType.ConstructBuildings: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.ConstructBuildings; break;
-                            case HintActionType.UnlockClasses: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.UnlockClasses; break;
-                            case HintActionType.OpenShop: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.OpenShop; break;
+                            case HintActionType.GoToMap: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.GoToMap; break;
+                            case HintActionType.GoToTeam: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.GoToTeam; break;
+                            case HintActionType.GoToFusion: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.GoToFusion; break;
+                            case HintActionType.GoToEvolution: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.GoToEvolution; break;
+                            case HintActionType.GoToGacha: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.GoToGacha; break;
+                            case HintActionType.GoToClan: tmp48 = (PELVAVIO.Shared.vLatest.BalancingData.HintActionType)HintActionType.GoToClan; break;
                             default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.HintActionType), tmp18); break;
                         }
                         tmp17 = (HintActionType)tmp48;
@@ -165,16 +165,16 @@ namespace PELVAVIO.Shared.Models {
                         // HintCondition changes which stored integers map to which condition.
                         switch ((PELVAVIO.Shared.vLatest.BalancingData.HintCondition)tmp21) {
                             case HintCondition.None: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.None; break;
-                            case HintCondition.Events1Left: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.Events1Left; break;
-                            case HintCondition.Events2Left: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.Events2Left; break;
-                            case HintCondition.MissionRewardsReady: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.MissionRewardsReady; break;
-                            case HintCondition.Building1CanBeConstructed: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.Building1CanBeConstructed; break;
-                            case HintCondition.Building2CanBeConstructed: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.Building2CanBeConstructed; break;
-                            case HintCondition.Character3CanLevelUp: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.Character3CanLevelUp; break;
-                            case HintCondition.ClassUnlocked: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.ClassUnlocked; break;
-                            case HintCondition.CraftableItemsReady: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.CraftableItemsReady; break;
-                            case HintCondition.ShopRerolled: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.ShopRerolled; break;
-                            case HintCondition.LeagueAvailable: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.LeagueAvailable; break;
+                            case HintCondition.BirdLevelUp: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.BirdLevelUp; break;
+                            case HintCondition.BirdEvolve: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.BirdEvolve; break;
+                            case HintCondition.BirdEvolveNoMaterial: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.BirdEvolveNoMaterial; break;
+                            case HintCondition.FreeGachaAvailable: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.FreeGachaAvailable; break;
+                            case HintCondition.CanBuyGacha: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.CanBuyGacha; break;
+                            case HintCondition.CanJoinClan: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.CanJoinClan; break;
+                            case HintCondition.CanActivateClanPerk: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.CanActivateClanPerk; break;
+                            case HintCondition.OncePerSession: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.OncePerSession; break;
+                            case HintCondition.SingleColorTeam: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.SingleColorTeam; break;
+                            case HintCondition.NoRegionBirdInTeam: tmp58 = (PELVAVIO.Shared.vLatest.BalancingData.HintCondition)HintCondition.NoRegionBirdInTeam; break;
                             default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.HintCondition), tmp21); break;
                         }
                         tmp20 = (HintCondition)tmp58;
@@ -334,12 +334,12 @@ namespace PELVAVIO.Shared.Models {
                 // Only the six listed table types are written; any other value throws while
                 // writing. This can leave dest with a field header already emitted for field 2.
                 switch (tmp2) {
-                    case CombatTableType.PigCombatTable: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.PigCombatTable, dest); break;
-                    case CombatTableType.EnemyCombatTable: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.EnemyCombatTable, dest); break;
-                    case CombatTableType.BossCombatTable: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.BossCombatTable, dest); break;
-                    case CombatTableType.EventPigCombatTable: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.EventPigCombatTable, dest); break;
-                    case CombatTableType.LeaguePigCombatTable: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.LeaguePigCombatTable, dest); break;
-                    case CombatTableType.RaidBossCombatTable: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.RaidBossCombatTable, dest); break;
+                    case CombatTableType.Hidden: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.Hidden, dest); break;
+                    case CombatTableType.Random: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.Random, dest); break;
+                    case CombatTableType.PvP: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.PvP, dest); break;
+                    case CombatTableType.EventBased: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.EventBased, dest); break;
+                    case CombatTableType.QuestBased: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.QuestBased, dest); break;
+                    case CombatTableType.Dungeon: ProtoBuf.ProtoWriter.WriteInt32((int) CombatTableType.Dungeon, dest); break;
                     default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp2); break;
                 }
             }
@@ -391,10 +391,10 @@ namespace PELVAVIO.Shared.Models {
             if (tmp14 != 0) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, dest);
                 switch (tmp14) {
-                    case PELVAVIO.Shared.vLatest.Generic.LootTableType.None: ProtoBuf.ProtoWriter.WriteInt32((int) PELVAVIO.Shared.vLatest.Generic.LootTableType.None, dest); break;
-                    case PELVAVIO.Shared.vLatest.Generic.LootTableType.Loot: ProtoBuf.ProtoWriter.WriteInt32((int) PELVAVIO.Shared.vLatest.Generic.LootTableType.Loot, dest); break;
-                    case PELVAVIO.Shared.vLatest.Generic.LootTableType.Enemies: ProtoBuf.ProtoWriter.WriteInt32((int) PELVAVIO.Shared.vLatest.Generic.LootTableType.Enemies, dest); break;
-                    case PELVAVIO.Shared.vLatest.Generic.LootTableType.LeaguePigs: ProtoBuf.ProtoWriter.WriteInt32((int) PELVAVIO.Shared.vLatest.Generic.LootTableType.LeaguePigs, dest); break;
+                    case PELVAVIO.Shared.vLatest.Generic.LootTableType.Weighted: ProtoBuf.ProtoWriter.WriteInt32((int) PELVAVIO.Shared.vLatest.Generic.LootTableType.Weighted, dest); break;
+                    case PELVAVIO.Shared.vLatest.Generic.LootTableType.Inventory: ProtoBuf.ProtoWriter.WriteInt32((int) PELVAVIO.Shared.vLatest.Generic.LootTableType.Inventory, dest); break;
+                    case PELVAVIO.Shared.vLatest.Generic.LootTableType.Percent: ProtoBuf.ProtoWriter.WriteInt32((int) PELVAVIO.Shared.vLatest.Generic.LootTableType.Percent, dest); break;
+                    case PELVAVIO.Shared.vLatest.Generic.LootTableType.LevelBasedContainers: ProtoBuf.ProtoWriter.WriteInt32((int) PELVAVIO.Shared.vLatest.Generic.LootTableType.LevelBasedContainers, dest); break;
                     default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp14); break;
                 }
             }

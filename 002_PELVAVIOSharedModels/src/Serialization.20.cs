@@ -242,25 +242,25 @@ namespace PELVAVIO.Shared.Models
                         switch (rawValue)
                         {
                            case 0:
-                            questType = QuestType.Hunt;
+                            questType = QuestType.Default;
                             break;
                            case 1:
-                            questType = QuestType.Outpost;
+                            questType = QuestType.Story;
                             break;
                            case 2:
-                            questType = QuestType.Artifact;
+                            questType = QuestType.Daily;
                             break;
                            case 3:
-                            questType = QuestType.Intel;
+                            questType = QuestType.Evolution;
                             break;
                            case 4:
                             questType = QuestType.Event;
                             break;
                            case 5:
-                            questType = QuestType.Exploration;
+                            questType = QuestType.Achievement;
                             break;
                            case 6:
-                            questType = QuestType.Story;
+                            questType = QuestType.ClanTask;
                             break;
                            default:
                             source.ThrowEnumException(typeof(QuestType), rawValue);
@@ -345,13 +345,13 @@ namespace PELVAVIO.Shared.Models
                         switch (rawValue)
                         {
                            case 0:
-                            scoutMarkerFilterType = ScoutMarkerFilterType.Icon;
+                            scoutMarkerFilterType = ScoutMarkerFilterType.None;
                             break;
                            case 1:
-                            scoutMarkerFilterType = ScoutMarkerFilterType.FogOfWar;
+                            scoutMarkerFilterType = ScoutMarkerFilterType.Additive;
                             break;
                            case 2:
-                            scoutMarkerFilterType = ScoutMarkerFilterType.IconAndFogOfWar;
+                            scoutMarkerFilterType = ScoutMarkerFilterType.Overwrite;
                             break;
                            default:
                             source.ThrowEnumException(typeof(ScoutMarkerFilterType), rawValue);
@@ -717,19 +717,19 @@ namespace PELVAVIO.Shared.Models
                    case RegionColor.None:
                     ProtoWriter.WriteInt32(0, dest);
                     break;
-                   case RegionColor.Enabled:
+                   case RegionColor.Yellow:
                     ProtoWriter.WriteInt32(1, dest);
                     break;
-                   case RegionColor.Complete:
+                   case RegionColor.Blue:
                     ProtoWriter.WriteInt32(2, dest);
                     break;
-                   case RegionColor.Warning:
+                   case RegionColor.Black:
                     ProtoWriter.WriteInt32(3, dest);
                     break;
-                   case RegionColor.Danger:
+                   case RegionColor.White:
                     ProtoWriter.WriteInt32(4, dest);
                     break;
-                   case RegionColor.New:
+                   case RegionColor.Red:
                     ProtoWriter.WriteInt32(5, dest);
                     break;
                    default:
@@ -849,19 +849,19 @@ namespace PELVAVIO.Shared.Models
                             color = RegionColor.None;
                             break;
                            case 1:
-                            color = RegionColor.Enabled;
+                            color = RegionColor.Yellow;
                             break;
                            case 2:
-                            color = RegionColor.Complete;
+                            color = RegionColor.Blue;
                             break;
                            case 3:
-                            color = RegionColor.Warning;
+                            color = RegionColor.Black;
                             break;
                            case 4:
-                            color = RegionColor.Danger;
+                            color = RegionColor.White;
                             break;
                            case 5:
-                            color = RegionColor.New;
+                            color = RegionColor.Red;
                             break;
                            default:
                             source.ThrowEnumException(typeof(RegionColor), rawValue);

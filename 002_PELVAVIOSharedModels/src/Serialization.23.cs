@@ -281,159 +281,159 @@ namespace PELVAVIO.Shared.Models {
             // The default TargetType.Kill is never written, and a reader that finds field 4
             // missing leaves the property at its default, so Kill round-trips without any bytes on
             // the wire.
-            if (targetType != TargetType.Kill) {
+            if (targetType != TargetType.None) {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 // Each enum member maps to a fixed wire number; renumbering or reordering a case
                 // changes the meaning of data that has already been stored.
                 switch (targetType) {
-                case TargetType.Kill:
+                case TargetType.None:
                     ProtoWriter.WriteInt32(0, dest);
                     break;
-                case TargetType.Collect:
+                case TargetType.Defeat:
                     ProtoWriter.WriteInt32(1, dest);
                     break;
-                case TargetType.Achieve:
+                case TargetType.Collect:
                     ProtoWriter.WriteInt32(2, dest);
                     break;
-                case TargetType.Roam:
+                case TargetType.Mission:
                     ProtoWriter.WriteInt32(3, dest);
                     break;
-                case TargetType.ConsumeItem:
+                case TargetType.EnterUiState:
                     ProtoWriter.WriteInt32(4, dest);
                     break;
-                case TargetType.Produce:
+                case TargetType.CollectType:
                     ProtoWriter.WriteInt32(5, dest);
                     break;
-                case TargetType.Read:
+                case TargetType.LevelUp:
                     ProtoWriter.WriteInt32(6, dest);
                     break;
-                case TargetType.Emote:
+                case TargetType.LevelReached:
                     ProtoWriter.WriteInt32(7, dest);
                     break;
-                case TargetType.BecomeFriend:
+                case TargetType.FlockerLevelUp:
                     ProtoWriter.WriteInt32(8, dest);
                     break;
-                case TargetType.PlayEventPerkAbility:
+                case TargetType.FlockerLevelReached:
                     ProtoWriter.WriteInt32(9, dest);
                     break;
-                case TargetType.GetRank:
+                case TargetType.FlockerAddXP:
                     ProtoWriter.WriteInt32(10, dest);
                     break;
-                case TargetType.EnterSpawnArea:
+                case TargetType.FlockerSell:
                     ProtoWriter.WriteInt32(11, dest);
                     break;
-                case TargetType.AchieveLevel:
+                case TargetType.FlockerFuse:
                     ProtoWriter.WriteInt32(12, dest);
                     break;
-                case TargetType.SendChatMessage:
+                case TargetType.FlockerEvolve:
                     ProtoWriter.WriteInt32(13, dest);
                     break;
-                case TargetType.StartTime:
+                case TargetType.ChangeName:
                     ProtoWriter.WriteInt32(14, dest);
                     break;
-                case TargetType.EndTime:
+                case TargetType.EditProfilePicture:
                     ProtoWriter.WriteInt32(15, dest);
                     break;
-                case TargetType.CompleteQuestChain:
+                case TargetType.UseScout:
                     ProtoWriter.WriteInt32(16, dest);
                     break;
-                case TargetType.CumulatedSpent:
+                case TargetType.OpenChest:
                     ProtoWriter.WriteInt32(17, dest);
                     break;
-                case TargetType.PurchaseItem:
+                case TargetType.FinishQuest:
                     ProtoWriter.WriteInt32(18, dest);
                     break;
-                case TargetType.CollectItemObject:
+                case TargetType.BuyOffer:
                     ProtoWriter.WriteInt32(19, dest);
                     break;
-                case TargetType.PurchaseIAP:
+                case TargetType.VisitScreen:
                     ProtoWriter.WriteInt32(20, dest);
                     break;
-                case TargetType.KillCritter:
+                case TargetType.CompleteBattle:
                     ProtoWriter.WriteInt32(21, dest);
                     break;
-                case TargetType.DestroyProps:
+                case TargetType.CollectQuestItem:
                     ProtoWriter.WriteInt32(22, dest);
                     break;
-                case TargetType.LatestSpent:
+                case TargetType.SkippedTask:
                     ProtoWriter.WriteInt32(23, dest);
                     break;
-                case TargetType.TriggeredDialogNode:
+                case TargetType.TalkToNpc:
                     ProtoWriter.WriteInt32(24, dest);
                     break;
-                case TargetType.InteractWithItemObject:
+                case TargetType.TalkToNpcMerchant:
                     ProtoWriter.WriteInt32(25, dest);
                     break;
-                case TargetType.UseItemObject:
+                case TargetType.TalkToNpcFriend:
                     ProtoWriter.WriteInt32(26, dest);
                     break;
-                case TargetType.SendItemToPlayer:
+                case TargetType.FlockerPrestigeLevelUp:
                     ProtoWriter.WriteInt32(27, dest);
                     break;
-                case TargetType.PlayerLevel:
+                case TargetType.FlockerPrestigeLevelReached:
                     ProtoWriter.WriteInt32(28, dest);
                     break;
-                case TargetType.InactiveDays:
+                case TargetType.FlockerPrestigeAddXP:
                     ProtoWriter.WriteInt32(29, dest);
                     break;
-                case TargetType.HarvestInstanceStartToggle:
+                case TargetType.FlockerPrestigeFuse:
                     ProtoWriter.WriteInt32(30, dest);
                     break;
-                case TargetType.TimedLog30mins:
+                case TargetType.LoginOnExternalSocialService:
                     ProtoWriter.WriteInt32(31, dest);
                     break;
-                case TargetType.TimedLog1hr:
+                case TargetType.OwnItem:
                     ProtoWriter.WriteInt32(32, dest);
                     break;
-                case TargetType.TimedLog4hr:
+                case TargetType.StartAdventure:
                     ProtoWriter.WriteInt32(33, dest);
                     break;
-                case TargetType.TimedLog24hr:
+                case TargetType.FinishAdventure:
                     ProtoWriter.WriteInt32(34, dest);
                     break;
-                case TargetType.NoLogTimer:
+                case TargetType.SendGift:
                     ProtoWriter.WriteInt32(35, dest);
                     break;
-                case TargetType.CreateIsland:
+                case TargetType.HitEnemy:
                     ProtoWriter.WriteInt32(36, dest);
                     break;
-                case TargetType.TimedCritterKill:
+                case TargetType.CritEnemy:
                     ProtoWriter.WriteInt32(37, dest);
                     break;
-                case TargetType.CookItem:
+                case TargetType.UseFlockerSkill:
                     ProtoWriter.WriteInt32(38, dest);
                     break;
-                case TargetType.Achieve24hrHomeCheckIn:
+                case TargetType.UnlockRegion:
                     ProtoWriter.WriteInt32(39, dest);
                     break;
-                case TargetType.CreateThemedIsland:
+                case TargetType.DefeatWithTag:
                     ProtoWriter.WriteInt32(40, dest);
                     break;
-                case TargetType.MakeFriend:
+                case TargetType.CollectPig:
                     ProtoWriter.WriteInt32(41, dest);
                     break;
-                case TargetType.PlayThemedIsland:
+                case TargetType.CollectFlocker:
                     ProtoWriter.WriteInt32(42, dest);
                     break;
-                case TargetType.PlaythroughMission:
+                case TargetType.HatchGachaFlocker:
                     ProtoWriter.WriteInt32(43, dest);
                     break;
-                case TargetType.BountyHunt:
+                case TargetType.ActivateClanPerk:
                     ProtoWriter.WriteInt32(44, dest);
                     break;
-                case TargetType.CraftSalvage:
+                case TargetType.JoinClan:
                     ProtoWriter.WriteInt32(45, dest);
                     break;
-                case TargetType.CriticalHit:
+                case TargetType.CreateClan:
                     ProtoWriter.WriteInt32(46, dest);
                     break;
-                case TargetType.RollableItemGamble:
+                case TargetType.EnterDungeon:
                     ProtoWriter.WriteInt32(47, dest);
                     break;
-                case TargetType.DiggableUnearthed:
+                case TargetType.DestroyArenaProp:
                     ProtoWriter.WriteInt32(48, dest);
                     break;
-                case TargetType.RollableItemUnpacked:
+                case TargetType.ObtainedFlocker:
                     ProtoWriter.WriteInt32(49, dest);
                     break;
                 // Any TargetType value without a case, such as a member added later or an integer
@@ -456,31 +456,31 @@ namespace PELVAVIO.Shared.Models {
             FilterRule appliedFilterRule = value.AppliedFilterRule;
             // FilterRule.Contains is the default, so it is left off the wire like the other
             // zero-valued fields.
-            if (appliedFilterRule != FilterRule.Contains) {
+            if (appliedFilterRule != FilterRule.Equal) {
                 ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
                 switch (appliedFilterRule) {
-                case FilterRule.Contains:
+                case FilterRule.Equal:
                     ProtoWriter.WriteInt32(0, dest);
                     break;
-                case FilterRule.Negate:
+                case FilterRule.NotEqual:
                     ProtoWriter.WriteInt32(1, dest);
                     break;
-                case FilterRule.Equals:
+                case FilterRule.Contain:
                     ProtoWriter.WriteInt32(2, dest);
                     break;
-                case FilterRule.EqualsNot:
+                case FilterRule.NotContain:
                     ProtoWriter.WriteInt32(3, dest);
                     break;
-                case FilterRule.SmallerThan:
+                case FilterRule.ContainParts:
                     ProtoWriter.WriteInt32(4, dest);
                     break;
-                case FilterRule.BiggerThan:
+                case FilterRule.NotContainParts:
                     ProtoWriter.WriteInt32(5, dest);
                     break;
-                case FilterRule.ContainsNot:
+                case FilterRule.Always:
                     ProtoWriter.WriteInt32(6, dest);
                     break;
-                case FilterRule.Regex:
+                case FilterRule.ContainAny:
                     ProtoWriter.WriteInt32(7, dest);
                     break;
                 // A FilterRule value with no case throws here, so every new member needs a wire
@@ -504,10 +504,10 @@ namespace PELVAVIO.Shared.Models {
             TaskDifficulty triggerDifficulty = value.TriggerDifficulty;
             // TaskDifficulty.Easy is the default and is not written; only Normal, Hard and Secret
             // reach the wire as 1 to 3.
-            if (triggerDifficulty != TaskDifficulty.Easy) {
+            if (triggerDifficulty != TaskDifficulty.Any) {
                 ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
                 switch (triggerDifficulty) {
-                case TaskDifficulty.Easy:
+                case TaskDifficulty.Any:
                     ProtoWriter.WriteInt32(0, dest);
                     break;
                 case TaskDifficulty.Normal:
@@ -516,7 +516,7 @@ namespace PELVAVIO.Shared.Models {
                 case TaskDifficulty.Hard:
                     ProtoWriter.WriteInt32(2, dest);
                     break;
-                case TaskDifficulty.Secret:
+                case TaskDifficulty.Insane:
                     ProtoWriter.WriteInt32(3, dest);
                     break;
                 // An unmapped TaskDifficulty throws, which stops the write partway through the

@@ -44,13 +44,13 @@ namespace PELVAVIO.Shared.Models
                 // on the way in or out.
                 switch (tmp_type)
                 {
-                    case PigAttackGroupType.NORMAL:
+                    case PigAttackGroupType.Individual:
                         ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case PigAttackGroupType.SAVANNA:
+                    case PigAttackGroupType.TypeCombined:
                         ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case PigAttackGroupType.TENTACLE:
+                    case PigAttackGroupType.AllCombined:
                         ProtoWriter.WriteInt32(2, writer);
                         break;
                     default:
@@ -74,22 +74,22 @@ namespace PELVAVIO.Shared.Models
                 ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 switch (tmp_exittrigger)
                 {
-                    case CombatBehaviourState.NONE:
+                    case CombatBehaviourState.None:
                         ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case CombatBehaviourState.LOST_CONTACT:
+                    case CombatBehaviourState.Start:
                         ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case CombatBehaviourState.LOST_ATTACK:
+                    case CombatBehaviourState.MovementStarted:
                         ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case CombatBehaviourState.DAMAGED_FROM_RANGE:
+                    case CombatBehaviourState.MovementFinished:
                         ProtoWriter.WriteInt32(3, writer);
                         break;
-                    case CombatBehaviourState.TIME:
+                    case CombatBehaviourState.Impact:
                         ProtoWriter.WriteInt32(4, writer);
                         break;
-                    case CombatBehaviourState.TARGET_KILLED:
+                    case CombatBehaviourState.Finish:
                         ProtoWriter.WriteInt32(5, writer);
                         break;
                     default:
@@ -146,14 +146,14 @@ namespace PELVAVIO.Shared.Models
                             var tmp_type = (PigAttackGroupType)reader.ReadInt32();
                             switch (tmp_type)
                             {
-                                case PigAttackGroupType.NORMAL:
-                                    tmp_type = PigAttackGroupType.NORMAL;
+                                case PigAttackGroupType.Individual:
+                                    tmp_type = PigAttackGroupType.Individual;
                                     break;
-                                case PigAttackGroupType.SAVANNA:
-                                    tmp_type = PigAttackGroupType.SAVANNA;
+                                case PigAttackGroupType.TypeCombined:
+                                    tmp_type = PigAttackGroupType.TypeCombined;
                                     break;
-                                case PigAttackGroupType.TENTACLE:
-                                    tmp_type = PigAttackGroupType.TENTACLE;
+                                case PigAttackGroupType.AllCombined:
+                                    tmp_type = PigAttackGroupType.AllCombined;
                                     break;
                                 default:
                                     reader.ThrowEnumException(typeof (PigAttackGroupType), (int)tmp_type);
@@ -177,23 +177,23 @@ namespace PELVAVIO.Shared.Models
                             var tmp_exittrigger = (CombatBehaviourState)reader.ReadInt32();
                             switch (tmp_exittrigger)
                             {
-                                case CombatBehaviourState.NONE:
-                                    tmp_exittrigger = CombatBehaviourState.NONE;
+                                case CombatBehaviourState.None:
+                                    tmp_exittrigger = CombatBehaviourState.None;
                                     break;
-                                case CombatBehaviourState.LOST_CONTACT:
-                                    tmp_exittrigger = CombatBehaviourState.LOST_CONTACT;
+                                case CombatBehaviourState.Start:
+                                    tmp_exittrigger = CombatBehaviourState.Start;
                                     break;
-                                case CombatBehaviourState.LOST_ATTACK:
-                                    tmp_exittrigger = CombatBehaviourState.LOST_ATTACK;
+                                case CombatBehaviourState.MovementStarted:
+                                    tmp_exittrigger = CombatBehaviourState.MovementStarted;
                                     break;
-                                case CombatBehaviourState.DAMAGED_FROM_RANGE:
-                                    tmp_exittrigger = CombatBehaviourState.DAMAGED_FROM_RANGE;
+                                case CombatBehaviourState.MovementFinished:
+                                    tmp_exittrigger = CombatBehaviourState.MovementFinished;
                                     break;
-                                case CombatBehaviourState.TIME:
-                                    tmp_exittrigger = CombatBehaviourState.TIME;
+                                case CombatBehaviourState.Impact:
+                                    tmp_exittrigger = CombatBehaviourState.Impact;
                                     break;
-                                case CombatBehaviourState.TARGET_KILLED:
-                                    tmp_exittrigger = CombatBehaviourState.TARGET_KILLED;
+                                case CombatBehaviourState.Finish:
+                                    tmp_exittrigger = CombatBehaviourState.Finish;
                                     break;
                                 default:
                                     reader.ThrowEnumException(typeof (CombatBehaviourState), (int)tmp_exittrigger);
@@ -390,28 +390,28 @@ namespace PELVAVIO.Shared.Models
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 switch (tmp_stepTemplate)
                 {
-                    case TutorialStepType.UNDEFINED:
+                    case TutorialStepType.Empty:
                         ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case TutorialStepType.DIRECTORY:
+                    case TutorialStepType.RegisterDialog:
                         ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case TutorialStepType.GAMEPLAY_CONTESTED:
+                    case TutorialStepType.ShowTutorialMarker:
                         ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case TutorialStepType.GAMEPLAY_1V1:
+                    case TutorialStepType.SpawnDialog:
                         ProtoWriter.WriteInt32(3, writer);
                         break;
-                    case TutorialStepType.GAMEPLAY_IMMOBILE:
+                    case TutorialStepType.ShowCombatHint:
                         ProtoWriter.WriteInt32(4, writer);
                         break;
-                    case TutorialStepType.TROOP_PREPARATION:
+                    case TutorialStepType.ShowTutorialDragToTeamMarker:
                         ProtoWriter.WriteInt32(5, writer);
                         break;
-                    case TutorialStepType.TROOP_PREPARATION_1V1:
+                    case TutorialStepType.SpawnCampaign:
                         ProtoWriter.WriteInt32(6, writer);
                         break;
-                    case TutorialStepType.INFO_DISPLAY:
+                    case TutorialStepType.SpawnRandomMarkers:
                         ProtoWriter.WriteInt32(7, writer);
                         break;
                     default:
@@ -508,29 +508,29 @@ namespace PELVAVIO.Shared.Models
                             var tmp_stepTemplate = (TutorialStepType)reader.ReadInt32();
                             switch (tmp_stepTemplate)
                             {
-                                case TutorialStepType.UNDEFINED:
-                                    tmp_stepTemplate = TutorialStepType.UNDEFINED;
+                                case TutorialStepType.Empty:
+                                    tmp_stepTemplate = TutorialStepType.Empty;
                                     break;
-                                case TutorialStepType.DIRECTORY:
-                                    tmp_stepTemplate = TutorialStepType.DIRECTORY;
+                                case TutorialStepType.RegisterDialog:
+                                    tmp_stepTemplate = TutorialStepType.RegisterDialog;
                                     break;
-                                case TutorialStepType.GAMEPLAY_CONTESTED:
-                                    tmp_stepTemplate = TutorialStepType.GAMEPLAY_CONTESTED;
+                                case TutorialStepType.ShowTutorialMarker:
+                                    tmp_stepTemplate = TutorialStepType.ShowTutorialMarker;
                                     break;
-                                case TutorialStepType.GAMEPLAY_1V1:
-                                    tmp_stepTemplate = TutorialStepType.GAMEPLAY_1V1;
+                                case TutorialStepType.SpawnDialog:
+                                    tmp_stepTemplate = TutorialStepType.SpawnDialog;
                                     break;
-                                case TutorialStepType.GAMEPLAY_IMMOBILE:
-                                    tmp_stepTemplate = TutorialStepType.GAMEPLAY_IMMOBILE;
+                                case TutorialStepType.ShowCombatHint:
+                                    tmp_stepTemplate = TutorialStepType.ShowCombatHint;
                                     break;
-                                case TutorialStepType.TROOP_PREPARATION:
-                                    tmp_stepTemplate = TutorialStepType.TROOP_PREPARATION;
+                                case TutorialStepType.ShowTutorialDragToTeamMarker:
+                                    tmp_stepTemplate = TutorialStepType.ShowTutorialDragToTeamMarker;
                                     break;
-                                case TutorialStepType.TROOP_PREPARATION_1V1:
-                                    tmp_stepTemplate = TutorialStepType.TROOP_PREPARATION_1V1;
+                                case TutorialStepType.SpawnCampaign:
+                                    tmp_stepTemplate = TutorialStepType.SpawnCampaign;
                                     break;
-                                case TutorialStepType.INFO_DISPLAY:
-                                    tmp_stepTemplate = TutorialStepType.INFO_DISPLAY;
+                                case TutorialStepType.SpawnRandomMarkers:
+                                    tmp_stepTemplate = TutorialStepType.SpawnRandomMarkers;
                                     break;
                                 default:
                                     reader.ThrowEnumException(typeof (TutorialStepType), (int)tmp_stepTemplate);

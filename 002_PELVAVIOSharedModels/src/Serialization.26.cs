@@ -340,17 +340,17 @@ namespace PELVAVIO.Shared.Models{
 				// The enum is mapped by name to fixed wire numbers 0 to 5, not cast, so reordering
 				// the enum members does not change stored data. Any other value throws instead of
 				// writing an unknown number.
-				if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.CombatTimer)
+				if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.Cooldown)
 					ProtoWriter.WriteInt32((int) 0, b);
-				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.BonusTimer)
+				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.DailyUTC)
 					ProtoWriter.WriteInt32((int) 1, b);
-				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.ExtraTimer)
+				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.DailyLocal)
 					ProtoWriter.WriteInt32((int) 2, b);
-				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.LocalBonusTimer)
+				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.CooldownExternal)
 					ProtoWriter.WriteInt32((int) 3, b);
-				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.PenaltyTimer)
+				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.CooldownInternal)
 					ProtoWriter.WriteInt32((int) 4, b);
-				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.DamageAmplifier)
+				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.Forever)
 					ProtoWriter.WriteInt32((int) 5, b);
 				else
 					ProtoWriter.ThrowEnumException(b, (object) val2);
@@ -390,17 +390,17 @@ namespace PELVAVIO.Shared.Models{
 							// any other number throws instead of storing an unnamed enum value.
 							int val2 = b.ReadInt32();
 							if(val2 == 0)
-								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.CombatTimer;
+								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.Cooldown;
 							else if(val2 == 1)
-								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.BonusTimer;
+								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.DailyUTC;
 							else if(val2 == 2)
-								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.ExtraTimer;
+								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.DailyLocal;
 							else if(val2 == 3)
-								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.LocalBonusTimer;
+								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.CooldownExternal;
 							else if(val2 == 4)
-								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.PenaltyTimer;
+								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.CooldownInternal;
 							else if(val2 == 5)
-								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.DamageAmplifier;
+								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.Forever;
 							else
 								b.ThrowEnumException(typeof (PELVAVIO.Shared.vLatest.BalancingData.TimerType), (int) val2);
 							// Set on every field 2 read, including when the value equals the

@@ -32,7 +32,7 @@ namespace PELVAVIO.Shared.Models
             WaveType type = obj.Type;
             // Random is conveyed by leaving field 2 out. On read, an absent field 2 leaves Type at
             // whatever the object already holds.
-            if (type != WaveType.Random)
+            if (type != WaveType.Undefined)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 // Wire numbers are fixed per member here and in the reader, not taken from the
@@ -40,35 +40,35 @@ namespace PELVAVIO.Shared.Models
                 // new member needs a case in both places. Any other value throws.
                 switch (type)
                 {
-                    case WaveType.Random:
+                    case WaveType.Undefined:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
 
-                    case WaveType.Relative:
+                    case WaveType.Combat:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
 
-                    case WaveType.Fixed:
+                    case WaveType.Special:
                         ProtoWriter.WriteInt32(2, dest);
                         break;
 
-                    case WaveType.Encounter:
+                    case WaveType.Boss:
                         ProtoWriter.WriteInt32(3, dest);
                         break;
 
-                    case WaveType.Boss:
+                    case WaveType.Social:
                         ProtoWriter.WriteInt32(4, dest);
                         break;
 
-                    case WaveType.PostBoss:
+                    case WaveType.Healing:
                         ProtoWriter.WriteInt32(5, dest);
                         break;
 
-                    case WaveType.Dungeon:
+                    case WaveType.TreasureSmall:
                         ProtoWriter.WriteInt32(6, dest);
                         break;
 
-                    case WaveType.Challenge:
+                    case WaveType.TreasureBig:
                         ProtoWriter.WriteInt32(7, dest);
                         break;
 
@@ -229,35 +229,35 @@ namespace PELVAVIO.Shared.Models
                         int num2 = source.ReadInt32();
                         if (num2 == 0)
                         {
-                            type = WaveType.Random;
+                            type = WaveType.Undefined;
                         }
                         else if (num2 == 1)
                         {
-                            type = WaveType.Relative;
+                            type = WaveType.Combat;
                         }
                         else if (num2 == 2)
                         {
-                            type = WaveType.Fixed;
+                            type = WaveType.Special;
                         }
                         else if (num2 == 3)
                         {
-                            type = WaveType.Encounter;
+                            type = WaveType.Boss;
                         }
                         else if (num2 == 4)
                         {
-                            type = WaveType.Boss;
+                            type = WaveType.Social;
                         }
                         else if (num2 == 5)
                         {
-                            type = WaveType.PostBoss;
+                            type = WaveType.Healing;
                         }
                         else if (num2 == 6)
                         {
-                            type = WaveType.Dungeon;
+                            type = WaveType.TreasureSmall;
                         }
                         else if (num2 == 7)
                         {
-                            type = WaveType.Challenge;
+                            type = WaveType.TreasureBig;
                         }
                         else
                         {

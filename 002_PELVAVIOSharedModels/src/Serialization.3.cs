@@ -72,17 +72,17 @@ namespace PELVAVIO.Shared.Models
 							}
 							else
 							{
-								newTemplateType = CampaignTemplateType.HalloweenCampaign;
+								newTemplateType = CampaignTemplateType.Event;
 							}
 						}
 						else
 						{
-							newTemplateType = CampaignTemplateType.EasterCampaign;
+							newTemplateType = CampaignTemplateType.Story;
 						}
 					}
 					else
 					{
-						newTemplateType = CampaignTemplateType.AdventCampaign;
+						newTemplateType = CampaignTemplateType.None;
 					}
 					// newTemplateType keeps the last decoded value across fields. A repeated field
 					// 3 therefore ends with the final occurrence winning.
@@ -396,21 +396,21 @@ namespace PELVAVIO.Shared.Models
 			// switch therefore cannot run from here. The switch fixes the wire numbers: Nothing is
 			// 1, FeaturedLoot 2, OneTimeReward 3. Reordering the enum must not change these
 			// numbers.
-			if (type != LootTableType.NoContainer)
+			if (type != LootTableType.Weighted)
 			{
 				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 				switch (type)
 				{
-				case LootTableType.NoContainer:
+				case LootTableType.Weighted:
 					ProtoWriter.WriteInt32(0, dest);
 					break;
-				case LootTableType.Nothing:
+				case LootTableType.Inventory:
 					ProtoWriter.WriteInt32(1, dest);
 					break;
-				case LootTableType.FeaturedLoot:
+				case LootTableType.Percent:
 					ProtoWriter.WriteInt32(2, dest);
 					break;
-				case LootTableType.OneTimeReward:
+				case LootTableType.LevelBasedContainers:
 					ProtoWriter.WriteInt32(3, dest);
 					break;
 				default:
@@ -448,10 +448,10 @@ namespace PELVAVIO.Shared.Models
 				case LootTableScalingType.None:
 					ProtoWriter.WriteInt32(0, dest);
 					break;
-				case LootTableScalingType.MonsterLevel:
+				case LootTableScalingType.LevelBased:
 					ProtoWriter.WriteInt32(1, dest);
 					break;
-				case LootTableScalingType.Percent:
+				case LootTableScalingType.Fixed:
 					ProtoWriter.WriteInt32(2, dest);
 					break;
 				default:
@@ -460,7 +460,7 @@ namespace PELVAVIO.Shared.Models
 				}
 			}
 			EquipmentSource overrideEquipmentSource = obj.OverrideEquipmentSource;
-			if (overrideEquipmentSource != EquipmentSource.Unknown)
+			if (overrideEquipmentSource != EquipmentSource.Loot)
 			{
 				ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 				// The quality colours map to wire numbers 1 to 6 in the listed order. An enum
@@ -468,25 +468,25 @@ namespace PELVAVIO.Shared.Models
 				// number.
 				switch (overrideEquipmentSource)
 				{
-				case EquipmentSource.Unknown:
+				case EquipmentSource.Loot:
 					ProtoWriter.WriteInt32(0, dest);
 					break;
-				case EquipmentSource.Green:
+				case EquipmentSource.Gacha:
 					ProtoWriter.WriteInt32(1, dest);
 					break;
-				case EquipmentSource.Blue:
+				case EquipmentSource.PremiumGacha:
 					ProtoWriter.WriteInt32(2, dest);
 					break;
-				case EquipmentSource.Epic:
+				case EquipmentSource.NoValue:
 					ProtoWriter.WriteInt32(3, dest);
 					break;
-				case EquipmentSource.Legendary:
+				case EquipmentSource.BoostedCombatLoot:
 					ProtoWriter.WriteInt32(4, dest);
 					break;
-				case EquipmentSource.Purple:
+				case EquipmentSource.ForcedShinyGold:
 					ProtoWriter.WriteInt32(5, dest);
 					break;
-				case EquipmentSource.Pink:
+				case EquipmentSource.ForcedShinyXp:
 					ProtoWriter.WriteInt32(6, dest);
 					break;
 				default:

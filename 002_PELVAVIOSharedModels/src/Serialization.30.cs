@@ -782,26 +782,26 @@ namespace PELVAVIO.Shared.Models
             // Unknown is the default and is never written, so it is indistinguishable from an
             // absent field on read; the Unknown branch below is therefore never reached from this
             // call.
-            if (value_prop2 != PELVAVIO.Shared.vLatest.Generic.ClanTitle.Unknown)
+            if (value_prop2 != PELVAVIO.Shared.vLatest.Generic.ClanTitle.Member)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
                 PELVAVIO.Shared.vLatest.Generic.ClanTitle local1 = value_prop2;
                 // Each enum member is mapped to an explicit wire number, so reordering or
                 // renumbering the C# enum does not change the encoding; any value outside these
                 // four throws instead of writing an arbitrary number.
-                if (local1 == PELVAVIO.Shared.vLatest.Generic.ClanTitle.Unknown)
+                if (local1 == PELVAVIO.Shared.vLatest.Generic.ClanTitle.Member)
                 {
                     ProtoWriter.WriteInt32(0, dest);
                 }
-                else if (local1 == PELVAVIO.Shared.vLatest.Generic.ClanTitle.Initiate)
+                else if (local1 == PELVAVIO.Shared.vLatest.Generic.ClanTitle.Officer)
                 {
                     ProtoWriter.WriteInt32(1, dest);
                 }
-                else if (local1 == PELVAVIO.Shared.vLatest.Generic.ClanTitle.Adept)
+                else if (local1 == PELVAVIO.Shared.vLatest.Generic.ClanTitle.CoLeader)
                 {
                     ProtoWriter.WriteInt32(2, dest);
                 }
-                else if (local1 == PELVAVIO.Shared.vLatest.Generic.ClanTitle.Veteran)
+                else if (local1 == PELVAVIO.Shared.vLatest.Generic.ClanTitle.Leader)
                 {
                     ProtoWriter.WriteInt32(3, dest);
                 }

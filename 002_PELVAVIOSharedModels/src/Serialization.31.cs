@@ -164,26 +164,26 @@ namespace PELVAVIO.Shared.Models
                         switch (num2)
                         {
                             case 0:
-                                local = ClanJoinType.Open;
+                                local = ClanJoinType.Anyone;
                                 break;
 
                             case 1:
-                                local = ClanJoinType.AutoAcceptOnLevel;
+                                local = ClanJoinType.Invitation;
                                 break;
 
                             case 2:
-                                local = ClanJoinType.AcceptRequestOnLevel;
+                                local = ClanJoinType.Request;
                                 break;
 
                             case 3:
-                                local = ClanJoinType.InviteOnly;
+                                local = ClanJoinType.Nobody;
                                 break;
 
                             default:
                                 // Unknown join types fail the read rather than falling back. Open
                                 // on the next line only satisfies definite assignment.
                                 reader.ThrowEnumException(typeof(ClanJoinType), num2);
-                                local = ClanJoinType.Open;
+                                local = ClanJoinType.Anyone;
                                 break;
                         }
                         obj.JoinType = local;
@@ -282,24 +282,24 @@ namespace PELVAVIO.Shared.Models
                         switch (num2)
                         {
                             case 0:
-                                local = ClanJoinType.Open;
+                                local = ClanJoinType.Anyone;
                                 break;
 
                             case 1:
-                                local = ClanJoinType.AutoAcceptOnLevel;
+                                local = ClanJoinType.Invitation;
                                 break;
 
                             case 2:
-                                local = ClanJoinType.AcceptRequestOnLevel;
+                                local = ClanJoinType.Request;
                                 break;
 
                             case 3:
-                                local = ClanJoinType.InviteOnly;
+                                local = ClanJoinType.Nobody;
                                 break;
 
                             default:
                                 reader.ThrowEnumException(typeof(ClanJoinType), num2);
-                                local = ClanJoinType.Open;
+                                local = ClanJoinType.Anyone;
                                 break;
                         }
                         obj.NewJoinType = local;
@@ -404,18 +404,18 @@ namespace PELVAVIO.Shared.Models
                         switch (value)
                         {
                             case 0:
-                                local = ClanRankingFetchMethod.Level;
+                                local = ClanRankingFetchMethod.TopRanked;
                                 break;
 
                             case 1:
-                                local = ClanRankingFetchMethod.XP;
+                                local = ClanRankingFetchMethod.YourRank;
                                 break;
 
                             default:
                                 // Only 0 (Level) and 1 (XP) are accepted, and any other int, such
                                 // as 2, throws here.
                                 reader.ThrowEnumException(typeof(ClanRankingFetchMethod), value);
-                                local = ClanRankingFetchMethod.Level;
+                                local = ClanRankingFetchMethod.TopRanked;
                                 break;
                         }
                         obj.FetchMethod = local;
@@ -609,19 +609,19 @@ namespace PELVAVIO.Shared.Models
                 ClanJoinType type = joinType;
                 switch (type)
                 {
-                    case ClanJoinType.Open:
+                    case ClanJoinType.Anyone:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
 
-                    case ClanJoinType.AutoAcceptOnLevel:
+                    case ClanJoinType.Invitation:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
 
-                    case ClanJoinType.AcceptRequestOnLevel:
+                    case ClanJoinType.Request:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
 
-                    case ClanJoinType.InviteOnly:
+                    case ClanJoinType.Nobody:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                         break;
 
@@ -671,19 +671,19 @@ namespace PELVAVIO.Shared.Models
                 ClanJoinType type = newJoinType;
                 switch (type)
                 {
-                    case ClanJoinType.Open:
+                    case ClanJoinType.Anyone:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
 
-                    case ClanJoinType.AutoAcceptOnLevel:
+                    case ClanJoinType.Invitation:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
 
-                    case ClanJoinType.AcceptRequestOnLevel:
+                    case ClanJoinType.Request:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
 
-                    case ClanJoinType.InviteOnly:
+                    case ClanJoinType.Nobody:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                         break;
 
@@ -735,11 +735,11 @@ namespace PELVAVIO.Shared.Models
                 ClanRankingFetchMethod method = fetchMethod;
                 switch (method)
                 {
-                    case ClanRankingFetchMethod.Level:
+                    case ClanRankingFetchMethod.TopRanked:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
 
-                    case ClanRankingFetchMethod.XP:
+                    case ClanRankingFetchMethod.YourRank:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
 
@@ -810,15 +810,15 @@ namespace PELVAVIO.Shared.Models
                 ClanSearchFilterRule rule = searchFilterRule;
                 switch (rule)
                 {
-                    case ClanSearchFilterRule.Any:
+                    case ClanSearchFilterRule.StartsWithIgnoreCase:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
 
-                    case ClanSearchFilterRule.ClanNameStartsWith:
+                    case ClanSearchFilterRule.ContainsIgnoreCase:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
 
-                    case ClanSearchFilterRule.ExactClanName:
+                    case ClanSearchFilterRule.EqualsIgnoreCase:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
 

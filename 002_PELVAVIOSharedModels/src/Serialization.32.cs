@@ -26,13 +26,13 @@ namespace PELVAVIO.Shared.Models
             switch (ruleValue)
             {
               case 0:
-                clanSearchFilterRule = PELVAVIO.Shared.vLatest.Generic.ClanSearchFilterRule.Null;
+                clanSearchFilterRule = PELVAVIO.Shared.vLatest.Generic.ClanSearchFilterRule.StartsWithIgnoreCase;
                 break;
               case 1:
-                clanSearchFilterRule = PELVAVIO.Shared.vLatest.Generic.ClanSearchFilterRule.ByName;
+                clanSearchFilterRule = PELVAVIO.Shared.vLatest.Generic.ClanSearchFilterRule.ContainsIgnoreCase;
                 break;
               case 2:
-                clanSearchFilterRule = PELVAVIO.Shared.vLatest.Generic.ClanSearchFilterRule.ByClanId;
+                clanSearchFilterRule = PELVAVIO.Shared.vLatest.Generic.ClanSearchFilterRule.EqualsIgnoreCase;
                 break;
               default:
                 source.ThrowEnumException(typeof (PELVAVIO.Shared.vLatest.Generic.ClanSearchFilterRule), ruleValue);
@@ -109,21 +109,21 @@ namespace PELVAVIO.Shared.Models
       PELVAVIO.Shared.vLatest.Generic.ClanJoinType joinType = value.JoinType;
       // JoinType Null is treated as absent and field 2 is not written. A reader that sees no field
       // 2 leaves JoinType as the constructor left it.
-      if (joinType == PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Null)
+      if (joinType == PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Anyone)
         return;
       ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
       switch (joinType)
       {
-        case PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Null:
+        case PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Anyone:
           ProtoWriter.WriteInt32(0, dest);
           break;
-        case PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Open:
+        case PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Invitation:
           ProtoWriter.WriteInt32(1, dest);
           break;
-        case PELVAVIO.Shared.vLatest.Generic.ClanJoinType.InviteOnly:
+        case PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Request:
           ProtoWriter.WriteInt32(2, dest);
           break;
-        case PELVAVIO.Shared.vLatest.Generic.ClanJoinType.AutoApprove:
+        case PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Nobody:
           ProtoWriter.WriteInt32(3, dest);
           break;
         default:
@@ -162,16 +162,16 @@ namespace PELVAVIO.Shared.Models
             switch (joinTypeValue)
             {
               case 0:
-                clanJoinType = PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Null;
+                clanJoinType = PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Anyone;
                 break;
               case 1:
-                clanJoinType = PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Open;
+                clanJoinType = PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Invitation;
                 break;
               case 2:
-                clanJoinType = PELVAVIO.Shared.vLatest.Generic.ClanJoinType.InviteOnly;
+                clanJoinType = PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Request;
                 break;
               case 3:
-                clanJoinType = PELVAVIO.Shared.vLatest.Generic.ClanJoinType.AutoApprove;
+                clanJoinType = PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Nobody;
                 break;
               default:
                 source.ThrowEnumException(typeof (PELVAVIO.Shared.vLatest.Generic.ClanJoinType), joinTypeValue);

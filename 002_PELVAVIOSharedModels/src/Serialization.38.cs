@@ -32,7 +32,7 @@ namespace PELVAVIO.Shared.Models{
 			// UNKNOWN is the default and is never written, so a reply whose result is UNKNOWN
 			// carries no field 240 at all. A reader then gets its own default for the missing
 			// field. Making any other value the default would change what such replies decode to.
-			if (operationResult != PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.UNKNOWN) {
+			if (operationResult != PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Unknown) {
 				// Field 240 lies above the whole subtype range 100 to 190, so it can never clash
 				// with a subtype tag. The value is sent as a varint holding the enum's integer
 				// value.
@@ -41,41 +41,41 @@ namespace PELVAVIO.Shared.Models{
 				switch (result) {
 					// This case can never run, because the guard above already skips UNKNOWN. It
 					// stays so the switch lists every known member.
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.UNKNOWN:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.UNKNOWN, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Unknown:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Unknown, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.OK:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.OK, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Success:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Success, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.MAINTENANCE:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.MAINTENANCE, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.TokenExpired:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.TokenExpired, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.INVALID_REQUEST_DATA:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.INVALID_REQUEST_DATA, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ForcedUpdate:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ForcedUpdate, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.INVALID_IDENTIFICATION_DATA:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.INVALID_IDENTIFICATION_DATA, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.DataNotFound:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.DataNotFound, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.INSIDE_SERVER_ERROR:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.INSIDE_SERVER_ERROR, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.DatabaseError:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.DatabaseError, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.PLAYER_BANNED:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.PLAYER_BANNED, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.HatchStorageError:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.HatchStorageError, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.CLIENT_OUTDATED:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.CLIENT_OUTDATED, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.TooManyRequests:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.TooManyRequests, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.PLAYER_KICKED:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.PLAYER_KICKED, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Maintenance:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Maintenance, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.DO_NOT_PERFORM_ACTION_BUT_TRANSMIT:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.DO_NOT_PERFORM_ACTION_BUT_TRANSMIT, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.AssetReloadRequired:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.AssetReloadRequired, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ACTION_CONFLICTS_WITH_ANOTHER_PERFORMING_ACTION:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ACTION_CONFLICTS_WITH_ANOTHER_PERFORMING_ACTION, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.MissingArgument:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.MissingArgument, writer);
 						break;
-					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SESSION_EXPIRED:
-						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SESSION_EXPIRED, writer);
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError, writer);
 						break;
 					// Any value outside the listed members, such as an integer cast to
 					// RESTResultEnum, throws here instead of writing an unknown number. A new

@@ -1167,51 +1167,51 @@ namespace PELVAVIO.Shared.Models
                         switch (resultValue)
                         {
                             case 0:
-                                enum2 = RESTResultEnum.REST_RESULT_OK;
+                                enum2 = RESTResultEnum.Unknown;
                                 break;
 
                             case 1:
-                                enum2 = RESTResultEnum.REST_RESULT_CATALOGVERSIONMISMATCH;
+                                enum2 = RESTResultEnum.Success;
                                 break;
 
                             case 2:
-                                enum2 = RESTResultEnum.REST_RESULT_APPVERSIONMISMATCH;
+                                enum2 = RESTResultEnum.TokenExpired;
                                 break;
 
                             case 3:
-                                enum2 = RESTResultEnum.REST_RESULT_ASSETMISMATCH;
+                                enum2 = RESTResultEnum.ForcedUpdate;
                                 break;
 
                             case 4:
-                                enum2 = RESTResultEnum.REST_RESULT_MALFORMED_REQUEST;
+                                enum2 = RESTResultEnum.DataNotFound;
                                 break;
 
                             case 5:
-                                enum2 = RESTResultEnum.REST_RESULT_AUTHENTICATION_FAILED;
+                                enum2 = RESTResultEnum.DatabaseError;
                                 break;
 
                             case 6:
-                                enum2 = RESTResultEnum.REST_RESULT_ACCEESS_FORBIDDEN;
+                                enum2 = RESTResultEnum.HatchStorageError;
                                 break;
 
                             case 7:
-                                enum2 = RESTResultEnum.REST_RESULT_INVALID_REQUEST;
+                                enum2 = RESTResultEnum.TooManyRequests;
                                 break;
 
                             case 8:
-                                enum2 = RESTResultEnum.REST_RESULT_TIMEOUT;
+                                enum2 = RESTResultEnum.Maintenance;
                                 break;
 
                             case 9:
-                                enum2 = RESTResultEnum.REST_RESULT_PAYLOAD_TOO_LARGE;
+                                enum2 = RESTResultEnum.AssetReloadRequired;
                                 break;
 
                             case 10:
-                                enum2 = RESTResultEnum.REST_RESULT_INTERNAL_ERROR;
+                                enum2 = RESTResultEnum.MissingArgument;
                                 break;
 
                             case 11:
-                                enum2 = RESTResultEnum.REST_RESULT_INVALID_TITLEID;
+                                enum2 = RESTResultEnum.SemanticError;
                                 break;
 
                             // This throws, so the assignment below is never reached with an

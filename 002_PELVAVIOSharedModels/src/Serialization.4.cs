@@ -221,27 +221,27 @@ namespace PELVAVIO.Shared.Models
                     // reordering these cases breaks existing data.
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, dest);
                     switch ((global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers)item)
-                    {case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTUnknown: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTCritical: global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTDamage: global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTDodge: global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTHeal: global::ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTResist: global::ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTRemoveStatusEffect: global::ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTRemoveSkillState: global::ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTRemoveAttackModifier: global::ProtoBuf.ProtoWriter.WriteInt32((int)8, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTSkillAction: global::ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTSkillActionDebuffed: global::ProtoBuf.ProtoWriter.WriteInt32((int)10, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTStatusEffect: global::ProtoBuf.ProtoWriter.WriteInt32((int)11, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTStatusEffectOnSelf: global::ProtoBuf.ProtoWriter.WriteInt32((int)12, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTMovementB: global::ProtoBuf.ProtoWriter.WriteInt32((int)13, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTMovementW: global::ProtoBuf.ProtoWriter.WriteInt32((int)14, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTMovementO: global::ProtoBuf.ProtoWriter.WriteInt32((int)15, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTFear: global::ProtoBuf.ProtoWriter.WriteInt32((int)16, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTDamageSustained: global::ProtoBuf.ProtoWriter.WriteInt32((int)17, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTDoubleAttack: global::ProtoBuf.ProtoWriter.WriteInt32((int)18, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTShieldHit: global::ProtoBuf.ProtoWriter.WriteInt32((int)19, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BTShieldActive: global::ProtoBuf.ProtoWriter.WriteInt32((int)20, dest); break;
+                    {case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Attack: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.AttackFinished: global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetHit: global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetCriticalHit: global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.DealHit: global::ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.DealCriticalHit: global::ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetFrontImpact: global::ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetBackImpact: global::ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.KO: global::ProtoBuf.ProtoWriter.WriteInt32((int)8, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.KOTumble: global::ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OtherKO: global::ProtoBuf.ProtoWriter.WriteInt32((int)10, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.CombatStart: global::ProtoBuf.ProtoWriter.WriteInt32((int)11, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.PigTurn: global::ProtoBuf.ProtoWriter.WriteInt32((int)12, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.PropCollision: global::ProtoBuf.ProtoWriter.WriteInt32((int)13, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.PigCollision: global::ProtoBuf.ProtoWriter.WriteInt32((int)14, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.SpectatorCollision: global::ProtoBuf.ProtoWriter.WriteInt32((int)15, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Fusion: global::ProtoBuf.ProtoWriter.WriteInt32((int)16, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.DealAnyHit: global::ProtoBuf.ProtoWriter.WriteInt32((int)17, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetAnyHit: global::ProtoBuf.ProtoWriter.WriteInt32((int)18, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnExecute: global::ProtoBuf.ProtoWriter.WriteInt32((int)19, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd: global::ProtoBuf.ProtoWriter.WriteInt32((int)20, dest); break;
                     // A value outside the listed members, for example an int cast to the enum,
                     // throws rather than writing an undefined number.
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, item); break;
@@ -256,10 +256,10 @@ namespace PELVAVIO.Shared.Models
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, dest);
                     switch (val)
                     {
-                        case global::PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.BasicAttack: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
-                        case global::PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Skill: global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
-                        case global::PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Movement: global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
-                        case global::PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Silent: global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
+                        case global::PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Active: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
+                        case global::PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Passive: global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+                        case global::PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Special: global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+                        case global::PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Environment: global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
                         // An undefined SkillTypes value throws, as with triggers.
                         default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val); break;
                     }

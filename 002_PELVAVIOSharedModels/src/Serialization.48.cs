@@ -358,40 +358,40 @@ namespace PELVAVIO.Shared.Models
                 // intact. A new member needs a case here and in the reader.
                 switch (operationResult)
                 {
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.RESTSuccess:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Unknown:
                         ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_PostBodyFail:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Success:
                         ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_MD5Fail:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.TokenExpired:
                         ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_IPBanned:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ForcedUpdate:
                         ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_IPFlagged:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.DataNotFound:
                         ProtoBuf.ProtoWriter.WriteInt32((int)4, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_KeyLockdown:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.DatabaseError:
                         ProtoBuf.ProtoWriter.WriteInt32((int)5, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_CytavikIDNotSet:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.HatchStorageError:
                         ProtoBuf.ProtoWriter.WriteInt32((int)6, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.LogicFail_CytavikIDNotFound:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.TooManyRequests:
                         ProtoBuf.ProtoWriter.WriteInt32((int)7, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.LogicFail_EmailAlreadyExist:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Maintenance:
                         ProtoBuf.ProtoWriter.WriteInt32((int)8, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.LogicFail_CytavikIDAlreadyExist:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.AssetReloadRequired:
                         ProtoBuf.ProtoWriter.WriteInt32((int)9, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.EncryptionError_UnableToDecipherUserToken:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.MissingArgument:
                         ProtoBuf.ProtoWriter.WriteInt32((int)10, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.EncryptionError_UnableToDecipherVersion:
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError:
                         ProtoBuf.ProtoWriter.WriteInt32((int)11, writer);
                         break;
                     default:
@@ -438,40 +438,40 @@ namespace PELVAVIO.Shared.Models
                         switch (operationResultValue)
                         {
                             case 0:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.RESTSuccess;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Unknown;
                                 break;
                             case 1:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_PostBodyFail;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Success;
                                 break;
                             case 2:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_MD5Fail;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.TokenExpired;
                                 break;
                             case 3:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_IPBanned;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ForcedUpdate;
                                 break;
                             case 4:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_IPFlagged;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.DataNotFound;
                                 break;
                             case 5:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_KeyLockdown;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.DatabaseError;
                                 break;
                             case 6:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ValidationFail_CytavikIDNotSet;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.HatchStorageError;
                                 break;
                             case 7:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.LogicFail_CytavikIDNotFound;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.TooManyRequests;
                                 break;
                             case 8:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.LogicFail_EmailAlreadyExist;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Maintenance;
                                 break;
                             case 9:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.LogicFail_CytavikIDAlreadyExist;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.AssetReloadRequired;
                                 break;
                             case 10:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.EncryptionError_UnableToDecipherUserToken;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.MissingArgument;
                                 break;
                             case 11:
-                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.EncryptionError_UnableToDecipherVersion;
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum), operationResultValue);

@@ -401,13 +401,13 @@ namespace PELVAVIO.Shared.Models
 				// needs a case here and in the reader. An unmapped value throws.
 				switch (title)
 				{
-					case global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.None:
+					case global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.Member:
 						global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 						break;
-					case global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.Deputy:
+					case global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.Officer:
 						global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 						break;
-					case global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.Officer:
+					case global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.CoLeader:
 						global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 						break;
 					case global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.Leader:
@@ -464,13 +464,13 @@ namespace PELVAVIO.Shared.Models
 							switch (rawTitle)
 							{
 								case 0:
-									title = global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.None;
+									title = global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.Member;
 									break;
 								case 1:
-									title = global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.Deputy;
+									title = global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.Officer;
 									break;
 								case 2:
-									title = global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.Officer;
+									title = global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.CoLeader;
 									break;
 								case 3:
 									title = global::PELVAVIO.Shared.vLatest.Generic.ClanTitle.Leader;

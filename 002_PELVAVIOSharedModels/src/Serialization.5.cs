@@ -32,59 +32,59 @@ namespace PELVAVIO.Shared.Models
                         int requirementTypeValue = source.ReadInt32();
                         switch (requirementTypeValue)
                         {
-                            case 0: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Unknown; break;
-                            case 2: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Combat; break;
-                            case 3: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Cannon; break;
-                            case 4: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Engine; break;
-                            case 5: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Shields; break;
-                            case 6: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Level; break;
-                            case 7: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Armor; break;
-                            case 8: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Battleground; break;
-                            case 9: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.FireAcceleration; break;
-                            case 10: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ShipCombat; break;
-                            case 11: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ShipCannon; break;
-                            case 12: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ShipEngine; break;
-                            case 13: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ShipShields; break;
-                            case 15: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ShipArmor; break;
-                            case 16: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.OresRefinery; break;
-                            case 17: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Reinforced; break;
-                            case 18: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ExtraFire; break;
-                            case 19: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ExtraSpeed; break;
-                            case 20: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.MultipleFire; break;
-                            case 21: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ArmorReduction; break;
-                            case 22: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Enforcer; break;
-                            case 23: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Auxillary; break;
-                            case 24: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.StealthBonus; break;
-                            case 25: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Jump; break;
-                            case 26: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.DamageTaken; break;
-                            case 27: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Regain; break;
-                            case 28: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.FireArmorEnhance; break;
-                            case 29: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.PassiveArmorEnhancer; break;
-                            case 30: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.FireArmorRepair; break;
-                            case 31: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.PassiveArmorRepair; break;
-                            case 32: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.PassiveCritChance; break;
-                            case 33: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.PassiveCritDamage; break;
-                            case 34: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Evade; break;
-                            case 35: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Mining; break;
-                            case 36: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Turtle; break;
-                            case 37: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockJump; break;
-                            case 38: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockRegain; break;
-                            case 39: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.MiningReinforcements; break;
-                            case 40: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.InspireHate; break;
-                            case 41: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.DroneHullRepair; break;
-                            case 42: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.DroneArmor; break;
-                            case 43: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.DroneArmorResist; break;
-                            case 44: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.DroneShield; break;
-                            case 45: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.RocketArray; break;
-                            case 46: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ShieldLocks; break;
-                            case 47: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Microbot; break;
-                            case 48: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.MaximumHP; break;
-                            case 49: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.BombCritAccuracy; break;
-                            case 50: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.BuildSpeed; break;
-                            case 500: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.MiningReinforcementCoolDown; break;
-                            case 501: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.NumberOfMiningReinforcements; break;
-                            case 502: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.MiningReinforcementTimer; break;
-                            case 510: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.FriendlyFireEnemy; break;
+                            case 0: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.None; break;
+                            case 2: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItem; break;
+                            case 3: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItem; break;
+                            case 4: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Progression; break;
+                            case 5: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Level; break;
+                            case 6: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.CooldownFinished; break;
+                            case 7: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsSpecificWeekday; break;
+                            case 8: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsNotSpecificWeekday; break;
+                            case 9: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.CooldownActive; break;
+                            case 10: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHasTimer; break;
+                            case 11: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemWithLevel; break;
+                            case 12: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemWithLevel; break;
+                            case 13: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactItemAmount; break;
+                            case 15: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.OfflineRequirement; break;
+                            case 16: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasZoneIndex; break;
+                            case 17: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasRegionIndex; break;
+                            case 18: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemMaximum; break;
+                            case 19: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemMaximum; break;
+                            case 20: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemWithExactLevel; break;
+                            case 21: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Generic; break;
+                            case 22: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveFriends; break;
+                            case 23: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsClanPerkActive; break;
+                            case 24: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveLeaderSkillParameter; break;
+                            case 25: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveLeaderSkillParameter; break;
+                            case 26: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveSetFlockerTeam; break;
+                            case 27: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactSetFlockerTeam; break;
+                            case 28: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveSetFlockerTeam; break;
+                            case 29: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerName; break;
+                            case 30: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ContainsFlockerName; break;
+                            case 31: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasMinimumRarity; break;
+                            case 32: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerColor; break;
+                            case 33: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasShinyFlocker; break;
+                            case 34: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasCrystalFlocker; break;
+                            case 35: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerWithMaxLevel; break;
+                            case 36: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveQuest; break;
+                            case 37: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveQuest; break;
+                            case 38: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.CheckTimestamp; break;
+                            case 39: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasEvolvableFlocker; break;
+                            case 40: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsBoosterEventWithTagActive; break;
+                            case 41: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsPerkActive; break;
+                            case 42: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasHotspot; break;
+                            case 43: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHasHotspot; break;
+                            case 44: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.AfterLastPurchase; break;
+                            case 45: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.AfterLastSpecialOfferTimeout; break;
+                            case 46: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPaymentSeqment; break;
+                            case 47: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPaymentSeqmentOrHigher; break;
+                            case 48: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Session; break;
+                            case 49: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPlayerAge; break;
+                            case 50: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsConnectedToSocial; break;
+                            case 500: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ExecutableRequirements; break;
+                            case 501: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.PayItem; break;
+                            case 502: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.PayAll; break;
+                            case 510: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.SetCooldown; break;
                             default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.RequirementType), requirementTypeValue); break;
                         }
                         obj.RequirementType = tmpRequirementType;
@@ -199,28 +199,28 @@ namespace PELVAVIO.Shared.Models
                 // no case throws instead of writing an unreadable number.
                 switch (tmpProto1)
                 {
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.None:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Undefined:
                         ProtoWriter.WriteInt32((int)0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Cannon:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Combat:
                         ProtoWriter.WriteInt32((int)1, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Repair:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Special:
                         ProtoWriter.WriteInt32((int)2, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Energy:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Boss:
                         ProtoWriter.WriteInt32((int)3, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Armor:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Social:
                         ProtoWriter.WriteInt32((int)4, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Disarm:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Healing:
                         ProtoWriter.WriteInt32((int)5, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Alternating:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureSmall:
                         ProtoWriter.WriteInt32((int)6, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.OresDPM:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureBig:
                         ProtoWriter.WriteInt32((int)7, dest);
                         break;
                     default:
@@ -381,14 +381,14 @@ namespace PELVAVIO.Shared.Models
                         int waveTypeValue = source.ReadInt32();
                         switch (waveTypeValue)
                         {
-                            case 0: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.None; break;
-                            case 1: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Cannon; break;
-                            case 2: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Repair; break;
-                            case 3: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Energy; break;
-                            case 4: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Armor; break;
-                            case 5: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Disarm; break;
-                            case 6: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Alternating; break;
-                            case 7: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.OresDPM; break;
+                            case 0: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Undefined; break;
+                            case 1: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Combat; break;
+                            case 2: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Special; break;
+                            case 3: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Boss; break;
+                            case 4: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Social; break;
+                            case 5: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Healing; break;
+                            case 6: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureSmall; break;
+                            case 7: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureBig; break;
                             default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType), waveTypeValue); break;
                         }
                         obj.WaveType = tmpProto1;

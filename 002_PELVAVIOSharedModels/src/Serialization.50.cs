@@ -41,20 +41,20 @@ namespace PELVAVIO.Shared.Models
         // NONE is treated as the default and is not written. A reader that never sees field 4
         // leaves ParticipantType at its default, so a round trip only holds if NONE is the enum's
         // default value.
-        if (k != PELVAVIO.Shared.vLatest.Generic.ParticipantType.NONE)
+        if (k != PELVAVIO.Shared.vLatest.Generic.ParticipantType.Pig)
         {
             ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
             switch (k)
             {
                 // This branch cannot be reached because of the check above. It keeps the wire
                 // mapping complete and matching the reader.
-                case PELVAVIO.Shared.vLatest.Generic.ParticipantType.NONE:
+                case PELVAVIO.Shared.vLatest.Generic.ParticipantType.Pig:
                     ProtoWriter.WriteInt32((Int32)0, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ParticipantType.PLAYER_GROUP:
+                case PELVAVIO.Shared.vLatest.Generic.ParticipantType.Prop:
                     ProtoWriter.WriteInt32((Int32)1, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ParticipantType.NPC_GROUP:
+                case PELVAVIO.Shared.vLatest.Generic.ParticipantType.Rubble:
                     ProtoWriter.WriteInt32((Int32)2, b);
                     break;
                 // A value outside the mapped members, such as an integer cast to the enum, throws
@@ -138,13 +138,13 @@ namespace PELVAVIO.Shared.Models
                 switch (y)
                 {
                     case (Int32)0:
-                        o = (PELVAVIO.Shared.vLatest.Generic.ParticipantType)ParticipantType.NONE;
+                        o = (PELVAVIO.Shared.vLatest.Generic.ParticipantType)ParticipantType.Pig;
                         break;
                     case (Int32)1:
-                        o = (PELVAVIO.Shared.vLatest.Generic.ParticipantType)ParticipantType.PLAYER_GROUP;
+                        o = (PELVAVIO.Shared.vLatest.Generic.ParticipantType)ParticipantType.Prop;
                         break;
                     case (Int32)2:
-                        o = (PELVAVIO.Shared.vLatest.Generic.ParticipantType)ParticipantType.NPC_GROUP;
+                        o = (PELVAVIO.Shared.vLatest.Generic.ParticipantType)ParticipantType.Rubble;
                         break;
                     default:
                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.ParticipantType), y);
@@ -201,24 +201,24 @@ namespace PELVAVIO.Shared.Models
         var f = a.StartTrigger;
         // AGGRO is the implicit default and is skipped. The same rule applies to StopTrigger,
         // which uses the same enum and the same mapping.
-        if (f != PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.AGGRO)
+        if (f != PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.Never)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (f)
             {
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.AGGRO:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.Never:
                     ProtoWriter.WriteInt32((Int32)0, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.ASSIST:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.Enraged:
                     ProtoWriter.WriteInt32((Int32)1, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.TIMER:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.NotEnraged:
                     ProtoWriter.WriteInt32((Int32)2, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.STF_SCRIPT:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.HealthBelow:
                     ProtoWriter.WriteInt32((Int32)3, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.COURAGE:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.HealthAbove:
                     ProtoWriter.WriteInt32((Int32)4, b);
                     break;
                 default:
@@ -235,24 +235,24 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteString(g, b);
         }
         var h = a.StopTrigger;
-        if (h != PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.AGGRO)
+        if (h != PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.Never)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
             switch (h)
             {
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.AGGRO:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.Never:
                     ProtoWriter.WriteInt32((Int32)0, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.ASSIST:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.Enraged:
                     ProtoWriter.WriteInt32((Int32)1, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.TIMER:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.NotEnraged:
                     ProtoWriter.WriteInt32((Int32)2, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.STF_SCRIPT:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.HealthBelow:
                     ProtoWriter.WriteInt32((Int32)3, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.COURAGE:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.HealthAbove:
                     ProtoWriter.WriteInt32((Int32)4, b);
                     break;
                 default:
@@ -269,27 +269,27 @@ namespace PELVAVIO.Shared.Models
         var l = a.Type;
         // ONENOTIFY is the unwritten default. If it is not also the enum's zero value, a reader
         // that misses field 5 would disagree with the writer.
-        if (l != PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.ONENOTIFY)
+        if (l != PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.None)
         {
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
             switch (l)
             {
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.ONENOTIFY:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.None:
                     ProtoWriter.WriteInt32((Int32)0, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.GROUPNOTIFY:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.IncreaseDamage:
                     ProtoWriter.WriteInt32((Int32)1, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.FACTIONNOTIFY:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.SetActiveSkill:
                     ProtoWriter.WriteInt32((Int32)2, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.STFSCRIPT:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.SetPassiveSkill:
                     ProtoWriter.WriteInt32((Int32)3, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.FRIENDLY:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.AdjustTurnCounter:
                     ProtoWriter.WriteInt32((Int32)4, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.HATELIST:
+                case PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.ExecuteBehaviour:
                     ProtoWriter.WriteInt32((Int32)5, b);
                     break;
                 default:
@@ -321,19 +321,19 @@ namespace PELVAVIO.Shared.Models
                 switch (p)
                 {
                     case (Int32)0:
-                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.AGGRO;
+                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.Never;
                         break;
                     case (Int32)1:
-                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.ASSIST;
+                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.Enraged;
                         break;
                     case (Int32)2:
-                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.TIMER;
+                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.NotEnraged;
                         break;
                     case (Int32)3:
-                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.STF_SCRIPT;
+                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.HealthBelow;
                         break;
                     case (Int32)4:
-                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.COURAGE;
+                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.HealthAbove;
                         break;
                     default:
                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger), p);
@@ -360,19 +360,19 @@ namespace PELVAVIO.Shared.Models
                 switch (s)
                 {
                     case (Int32)0:
-                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.AGGRO;
+                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.Never;
                         break;
                     case (Int32)1:
-                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.ASSIST;
+                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.Enraged;
                         break;
                     case (Int32)2:
-                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.TIMER;
+                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.NotEnraged;
                         break;
                     case (Int32)3:
-                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.STF_SCRIPT;
+                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.HealthBelow;
                         break;
                     case (Int32)4:
-                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.COURAGE;
+                        n = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger)ReactionStrategyTrigger.HealthAbove;
                         break;
                     default:
                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger), s);
@@ -397,22 +397,22 @@ namespace PELVAVIO.Shared.Models
                 switch (v)
                 {
                     case (Int32)0:
-                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.ONENOTIFY;
+                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.None;
                         break;
                     case (Int32)1:
-                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.GROUPNOTIFY;
+                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.IncreaseDamage;
                         break;
                     case (Int32)2:
-                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.FACTIONNOTIFY;
+                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.SetActiveSkill;
                         break;
                     case (Int32)3:
-                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.STFSCRIPT;
+                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.SetPassiveSkill;
                         break;
                     case (Int32)4:
-                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.FRIENDLY;
+                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.AdjustTurnCounter;
                         break;
                     case (Int32)5:
-                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.HATELIST;
+                        o = (PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType)ReactionStrategyType.ExecuteBehaviour;
                         break;
                     default:
                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType), v);
@@ -449,33 +449,33 @@ namespace PELVAVIO.Shared.Models
         if (!ReferenceEquals(a.GetType(), typeof(PELVAVIO.Shared.vLatest.Generic.QuestDependentLootAdjustments)))
             TypeModel.ThrowUnexpectedSubtype(typeof(PELVAVIO.Shared.vLatest.Generic.QuestDependentLootAdjustments), a.GetType());
         var f = a.SpawnObjectType;
-        if (f != PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.NULL)
+        if (f != PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.QuestItemPerBattle)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (f)
             {
-                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.NULL:
+                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.QuestItemPerBattle:
                     ProtoWriter.WriteInt32((Int32)0, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.TANO:
+                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.QuestKillPig:
                     ProtoWriter.WriteInt32((Int32)1, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.SNG:
+                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.QuestKillPigWithTag:
                     ProtoWriter.WriteInt32((Int32)2, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.MULTI:
+                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.QuestCombatTable:
                     ProtoWriter.WriteInt32((Int32)3, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.XP:
+                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.SpawnHotspot:
                     ProtoWriter.WriteInt32((Int32)4, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.ALL:
+                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.SpawnMapItem:
                     ProtoWriter.WriteInt32((Int32)5, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.IFF:
+                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.ScoutMarkerSpawnWeight:
                     ProtoWriter.WriteInt32((Int32)6, b);
                     break;
-                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.DEFAULT:
+                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.QuestRegion:
                     ProtoWriter.WriteInt32((Int32)7, b);
                     break;
                 default:
@@ -492,33 +492,33 @@ namespace PELVAVIO.Shared.Models
         var h = a.FileRule;
         // null_filter is the skipped default for FileRule. The property name FileRule differs from
         // its type FilterRule, and it is used here as it stands.
-        if (h != PELVAVIO.Shared.vLatest.BalancingData.FilterRule.null_filter)
+        if (h != PELVAVIO.Shared.vLatest.BalancingData.FilterRule.Equal)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
             switch (h)
             {
-                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.null_filter:
+                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.Equal:
                     ProtoWriter.WriteInt32((Int32)0, b);
                     break;
-                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.ignore:
+                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.NotEqual:
                     ProtoWriter.WriteInt32((Int32)1, b);
                     break;
-                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.replace:
+                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.Contain:
                     ProtoWriter.WriteInt32((Int32)2, b);
                     break;
-                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.add:
+                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.NotContain:
                     ProtoWriter.WriteInt32((Int32)3, b);
                     break;
-                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.remove:
+                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.ContainParts:
                     ProtoWriter.WriteInt32((Int32)4, b);
                     break;
-                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.remove_all:
+                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.NotContainParts:
                     ProtoWriter.WriteInt32((Int32)5, b);
                     break;
-                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.set_unique:
+                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.Always:
                     ProtoWriter.WriteInt32((Int32)6, b);
                     break;
-                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.forbidden:
+                case PELVAVIO.Shared.vLatest.BalancingData.FilterRule.ContainAny:
                     ProtoWriter.WriteInt32((Int32)7, b);
                     break;
                 default:
@@ -557,28 +557,28 @@ namespace PELVAVIO.Shared.Models
                 switch (m)
                 {
                     case (Int32)0:
-                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.NULL;
+                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.QuestItemPerBattle;
                         break;
                     case (Int32)1:
-                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.TANO;
+                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.QuestKillPig;
                         break;
                     case (Int32)2:
-                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.SNG;
+                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.QuestKillPigWithTag;
                         break;
                     case (Int32)3:
-                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.MULTI;
+                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.QuestCombatTable;
                         break;
                     case (Int32)4:
-                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.XP;
+                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.SpawnHotspot;
                         break;
                     case (Int32)5:
-                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.ALL;
+                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.SpawnMapItem;
                         break;
                     case (Int32)6:
-                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.IFF;
+                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.ScoutMarkerSpawnWeight;
                         break;
                     case (Int32)7:
-                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.DEFAULT;
+                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.QuestRegion;
                         break;
                     default:
                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType), m);
@@ -606,28 +606,28 @@ namespace PELVAVIO.Shared.Models
                 switch (p)
                 {
                     case (Int32)0:
-                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.null_filter;
+                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.Equal;
                         break;
                     case (Int32)1:
-                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.ignore;
+                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.NotEqual;
                         break;
                     case (Int32)2:
-                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.replace;
+                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.Contain;
                         break;
                     case (Int32)3:
-                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.add;
+                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.NotContain;
                         break;
                     case (Int32)4:
-                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.remove;
+                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.ContainParts;
                         break;
                     case (Int32)5:
-                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.remove_all;
+                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.NotContainParts;
                         break;
                     case (Int32)6:
-                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.set_unique;
+                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.Always;
                         break;
                     case (Int32)7:
-                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.forbidden;
+                        l = (PELVAVIO.Shared.vLatest.BalancingData.FilterRule)FilterRule.ContainAny;
                         break;
                     default:
                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.FilterRule), p);

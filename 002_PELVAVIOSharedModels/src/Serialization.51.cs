@@ -29,34 +29,34 @@ namespace PELVAVIO.Shared.Models
 				// their numbers. A new member needs a case here and in Read, or writing it throws.
 				switch ((int)val)
 				{
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CollectibleTake:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventScoutTarget:
 					ProtoWriter.WriteInt32((int)0, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CollectibleGive:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.IslandCollectibles:
 					ProtoWriter.WriteInt32((int)1, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.InventoryTake:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.TownCollectibles:
 					ProtoWriter.WriteInt32((int)2, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.InventoryGive:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.BattleCollectibles:
 					ProtoWriter.WriteInt32((int)3, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemBox:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventDungeon:
 					ProtoWriter.WriteInt32((int)4, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemSlot1:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventTeam:
 					ProtoWriter.WriteInt32((int)5, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemSlot2:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventKillPig:
 					ProtoWriter.WriteInt32((int)6, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.BlacksmithGroundItem:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventKillPigWithTag:
 					ProtoWriter.WriteInt32((int)7, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.QuestItem:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventCombatTable:
 					ProtoWriter.WriteInt32((int)8, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CrystalGroundItem:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventNpc:
 					ProtoWriter.WriteInt32((int)9, dest);
 					break;
 					default:
@@ -106,34 +106,34 @@ namespace PELVAVIO.Shared.Models
 					switch (arg)
 					{
 						case 0:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CollectibleTake;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventScoutTarget;
 						break;
 						case 1:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CollectibleGive;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.IslandCollectibles;
 						break;
 						case 2:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.InventoryTake;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.TownCollectibles;
 						break;
 						case 3:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.InventoryGive;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.BattleCollectibles;
 						break;
 						case 4:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemBox;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventDungeon;
 						break;
 						case 5:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemSlot1;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventTeam;
 						break;
 						case 6:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemSlot2;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventKillPig;
 						break;
 						case 7:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.BlacksmithGroundItem;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventKillPigWithTag;
 						break;
 						case 8:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.QuestItem;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventCombatTable;
 						break;
 						case 9:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CrystalGroundItem;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventNpc;
 						break;
 						default:
 						source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType), arg);
@@ -376,45 +376,45 @@ namespace PELVAVIO.Shared.Models
 				global::PELVAVIO.Shared.Generic.TutorialStepTriggerType val = obj.TriggerType;
 				switch ((int)val)
 				{
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Manual:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Start:
 					ProtoWriter.WriteInt32((int)0, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Automatic:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepBack:
 					ProtoWriter.WriteInt32((int)1, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ComesIntoRangeOfCollectible:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Reset:
 					ProtoWriter.WriteInt32((int)2, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ComesIntoRangeOfAMap:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Pause:
 					ProtoWriter.WriteInt32((int)3, dest);
 					break;
 					// Cases map each member to its own fixed wire number, 0 through 12. These must
 					// match the Read switch exactly, or values change meaning across a round trip.
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.RanIntoAHUD:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Resume:
 					ProtoWriter.WriteInt32((int)4, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ReceivedSpecificDamageType:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepBackExcept:
 					ProtoWriter.WriteInt32((int)5, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.AmountOfItemsInInventory:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ResetExcept:
 					ProtoWriter.WriteInt32((int)6, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.KilledAmountOfNPCs:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.PauseExcept:
 					ProtoWriter.WriteInt32((int)7, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasCompletedTutorial:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ResumeExcept:
 					ProtoWriter.WriteInt32((int)8, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasNotCompletedTutorial:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Finish:
 					ProtoWriter.WriteInt32((int)9, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepCompleted:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.FinishExcept:
 					ProtoWriter.WriteInt32((int)10, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.MiningSuccess:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Restart:
 					ProtoWriter.WriteInt32((int)11, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasMined:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.RestartExcept:
 					ProtoWriter.WriteInt32((int)12, dest);
 					break;
 					default:
@@ -446,43 +446,43 @@ namespace PELVAVIO.Shared.Models
 					switch (arg)
 					{
 						case 0:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Manual;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Start;
 						break;
 						case 1:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Automatic;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepBack;
 						break;
 						case 2:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ComesIntoRangeOfCollectible;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Reset;
 						break;
 						case 3:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ComesIntoRangeOfAMap;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Pause;
 						break;
 						case 4:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.RanIntoAHUD;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Resume;
 						break;
 						case 5:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ReceivedSpecificDamageType;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepBackExcept;
 						break;
 						case 6:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.AmountOfItemsInInventory;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ResetExcept;
 						break;
 						case 7:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.KilledAmountOfNPCs;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.PauseExcept;
 						break;
 						case 8:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasCompletedTutorial;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ResumeExcept;
 						break;
 						case 9:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasNotCompletedTutorial;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Finish;
 						break;
 						case 10:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepCompleted;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.FinishExcept;
 						break;
 						case 11:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.MiningSuccess;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Restart;
 						break;
 						case 12:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasMined;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.RestartExcept;
 						break;
 						default:
 						// Wire numbers above 12, or negative ones, throw here. Data from a writer
@@ -525,28 +525,28 @@ namespace PELVAVIO.Shared.Models
 				global::PELVAVIO.Shared.Generic.TutorialStepType val = obj.StepTemplate;
 				switch ((int)val)
 				{
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.InfoPoint:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.Empty:
 					ProtoWriter.WriteInt32((int)0, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.CollectibleHint:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.RegisterDialog:
 					ProtoWriter.WriteInt32((int)1, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.UIHint:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.ShowTutorialMarker:
 					ProtoWriter.WriteInt32((int)2, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.MapFogOfWar:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.SpawnDialog:
 					ProtoWriter.WriteInt32((int)3, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.CombatHint:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.ShowCombatHint:
 					ProtoWriter.WriteInt32((int)4, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.MapIcon:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.ShowTutorialDragToTeamMarker:
 					ProtoWriter.WriteInt32((int)5, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.ShovellingHint:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.SpawnCampaign:
 					ProtoWriter.WriteInt32((int)6, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.NPCEncounter:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.SpawnRandomMarkers:
 					ProtoWriter.WriteInt32((int)7, dest);
 					break;
 					default:

@@ -29,28 +29,28 @@ namespace PELVAVIO.Shared.Models
                     switch (StepTemplate_value)
                     {
                         case 0:
-                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.None;
+                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.Empty;
                             break;
                         case 1:
-                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.MoveAndClearPath;
+                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.RegisterDialog;
                             break;
                         case 2:
-                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.MoveThumbwardTribalman;
+                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.ShowTutorialMarker;
                             break;
                         case 3:
-                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.SearchForAndMoveToTarget;
+                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.SpawnDialog;
                             break;
                         case 4:
-                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.FindNextAutoExchangeInDayCareHouse;
+                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.ShowCombatHint;
                             break;
                         case 5:
-                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.FindNearestObjectOfNameAndMoveToIt;
+                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.ShowTutorialDragToTeamMarker;
                             break;
                         case 6:
-                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.FocusCameraOnObject;
+                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.SpawnCampaign;
                             break;
                         case 7:
-                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.FlashObjectIcon;
+                            StepTemplate = PELVAVIO.Shared.Generic.TutorialStepType.SpawnRandomMarkers;
                             break;
                         default:
                             source.ThrowEnumException(typeof(PELVAVIO.Shared.Generic.TutorialStepType), StepTemplate_value);
@@ -228,13 +228,13 @@ namespace PELVAVIO.Shared.Models
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 switch (ExternalAssetType)
                 {
-                    case PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.Undefined:
+                    case PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.Normal:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.DownloadBundle:
+                    case PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.Bundle:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)1, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.DownloadZip:
+                    case PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.WWW:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)2, dest);
                         break;
                     default:
@@ -250,16 +250,16 @@ namespace PELVAVIO.Shared.Models
                 ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
                 switch (AssetLoadingStage)
                 {
-                    case PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.AppLoad:
+                    case PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.BuiltIn:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.GameAutoInitCheck:
+                    case PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.AdditionalFirstPass:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)1, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.LevelLoad:
+                    case PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.AdditionalSecondPass:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)2, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.OnLoadVersionChange:
+                    case PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.OnDemand:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)3, dest);
                         break;
                     default:
@@ -314,13 +314,13 @@ namespace PELVAVIO.Shared.Models
                     switch (ExternalAssetType_value)
                     {
                         case 0:
-                            ExternalAssetType = PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.Undefined;
+                            ExternalAssetType = PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.Normal;
                             break;
                         case 1:
-                            ExternalAssetType = PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.DownloadBundle;
+                            ExternalAssetType = PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.Bundle;
                             break;
                         case 2:
-                            ExternalAssetType = PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.DownloadZip;
+                            ExternalAssetType = PELVAVIO.Shared.vLatest.Generic.ExternalAssetType.WWW;
                             break;
                         default:
                             source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.ExternalAssetType), ExternalAssetType_value);
@@ -336,16 +336,16 @@ namespace PELVAVIO.Shared.Models
                     switch (AssetLoadingStage_value)
                     {
                         case 0:
-                            AssetLoadingStage = PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.AppLoad;
+                            AssetLoadingStage = PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.BuiltIn;
                             break;
                         case 1:
-                            AssetLoadingStage = PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.GameAutoInitCheck;
+                            AssetLoadingStage = PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.AdditionalFirstPass;
                             break;
                         case 2:
-                            AssetLoadingStage = PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.LevelLoad;
+                            AssetLoadingStage = PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.AdditionalSecondPass;
                             break;
                         case 3:
-                            AssetLoadingStage = PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.OnLoadVersionChange;
+                            AssetLoadingStage = PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage.OnDemand;
                             break;
                         default:
                             source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage), AssetLoadingStage_value);
@@ -457,34 +457,34 @@ namespace PELVAVIO.Shared.Models
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 switch (InteractionType)
                 {
-                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.Undefined:
+                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.ToggleAnimationBool:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.GrantReward:
+                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.SetAnimationTrigger:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)1, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.GiveItemForReward:
+                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.ShowBubble:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)2, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenPopupDialog:
+                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.PlaySound:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)3, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.StartTutorial:
+                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.InstantiatePrefab:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)4, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.IncrementLeagueLevel:
+                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenShop:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)5, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.ExecuteAnimation:
+                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenPlayerDetails:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)6, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.ExecuteParticle:
+                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.SendLootMessage:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)7, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenWebView:
+                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenSpecialOffer:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)8, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenContainer:
+                    case PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenDialog:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)9, dest);
                         break;
                     default:
@@ -514,34 +514,34 @@ namespace PELVAVIO.Shared.Models
                     switch (InteractionType_value)
                     {
                         case 0:
-                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.Undefined;
+                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.ToggleAnimationBool;
                             break;
                         case 1:
-                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.GrantReward;
+                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.SetAnimationTrigger;
                             break;
                         case 2:
-                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.GiveItemForReward;
+                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.ShowBubble;
                             break;
                         case 3:
-                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenPopupDialog;
+                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.PlaySound;
                             break;
                         case 4:
-                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.StartTutorial;
+                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.InstantiatePrefab;
                             break;
                         case 5:
-                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.IncrementLeagueLevel;
+                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenShop;
                             break;
                         case 6:
-                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.ExecuteAnimation;
+                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenPlayerDetails;
                             break;
                         case 7:
-                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.ExecuteParticle;
+                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.SendLootMessage;
                             break;
                         case 8:
-                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenWebView;
+                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenSpecialOffer;
                             break;
                         case 9:
-                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenContainer;
+                            InteractionType = PELVAVIO.Shared.vLatest.Generic.NpcInteractionType.OpenDialog;
                             break;
                         default:
                             source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.NpcInteractionType), InteractionType_value);
@@ -594,16 +594,16 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.None:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.Increasing:
+                    case PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.Promotion:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)1, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.SoftDecreasing:
+                    case PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DemotionByMissedLeagues:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)2, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.HardDecreasing:
+                    case PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DemotionByNoParticipation:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)3, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.Deactivated:
+                    case PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DemotionByInsufficientRank:
                         ProtoBuf.ProtoWriter.WriteInt32((System.Int32)4, dest);
                         break;
                     default:

@@ -36,11 +36,11 @@ namespace PELVAVIO.Shared.Models
                 // assignment below are not reached for unknown values.
                 source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType), enumValue);
                 break;
- 				case (int)global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.WIN: type = global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.WIN; break;
-				case (int)global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.LOSS: type = global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.LOSS; break;
-				case (int)global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DRAW: type = global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DRAW; break;
-				case (int)global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.PROMOTIONWINDOW: type = global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.PROMOTIONWINDOW; break;
-				case (int)global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.PROMOTIONLOSE: type = global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.PROMOTIONLOSE; break;
+ 				case (int)global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.None: type = global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.None; break;
+				case (int)global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.Promotion: type = global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.Promotion; break;
+				case (int)global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DemotionByMissedLeagues: type = global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DemotionByMissedLeagues; break;
+				case (int)global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DemotionByNoParticipation: type = global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DemotionByNoParticipation; break;
+				case (int)global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DemotionByInsufficientRank: type = global::PELVAVIO.Shared.vLatest.Generic.LeagueLevelChangeType.DemotionByInsufficientRank; break;
             }
             // If the field repeats, the last value read wins, because each occurrence overwrites
             // LevelChangeType.

@@ -76,31 +76,31 @@ namespace PELVAVIO.Shared.Models
                 // The zero member is never written. A reader that finds no field 5 therefore
                 // leaves the default in place, so this default must stay the member mapped to 0 or
                 // the round trip changes the value.
-                if (value != global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.UseAllOccupiedEquipmentSlots)
+                if (value != global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot)
                 {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
                     var enumVal = value;
                     switch (enumVal)
                     {
-                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.UseAllOccupiedEquipmentSlots:
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot:
                             ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.WeaponMain1:
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Gacha:
                             ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.WeaponMain2:
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.PremiumGacha:
                             ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Shield:
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue:
                             ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Armor:
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BoostedCombatLoot:
                             ProtoBuf.ProtoWriter.WriteInt32((int)4, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.HeadGear:
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold:
                             ProtoBuf.ProtoWriter.WriteInt32((int)5, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Arkanum:
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp:
                             ProtoBuf.ProtoWriter.WriteInt32((int)6, writer);
                             break;
                         default:
@@ -233,25 +233,25 @@ namespace PELVAVIO.Shared.Models
                             switch (raw)
                             {
                                 case (int)0:
-                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.UseAllOccupiedEquipmentSlots;
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot;
                                     break;
                                 case (int)1:
-                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.WeaponMain1;
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Gacha;
                                     break;
                                 case (int)2:
-                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.WeaponMain2;
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.PremiumGacha;
                                     break;
                                 case (int)3:
-                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Shield;
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue;
                                     break;
                                 case (int)4:
-                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Armor;
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BoostedCombatLoot;
                                     break;
                                 case (int)5:
-                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.HeadGear;
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold;
                                     break;
                                 case (int)6:
-                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Arkanum;
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp;
                                     break;
                                 default:
                                     // An unknown wire value throws instead of falling back to a
@@ -309,179 +309,179 @@ namespace PELVAVIO.Shared.Models
                 // CanCarryItemWeight maps to 0 and is left out of the stream, as protobuf does for
                 // default values. Changing which member is 0 would change how older data without
                 // field 1 is read.
-                if (value != global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CanCarryItemWeight)
+                if (value != global::PELVAVIO.Shared.vLatest.Generic.RequirementType.None)
                 {
                     ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                     var enumVal = value;
                     switch (enumVal)
                     {
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CanCarryItemWeight:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.None:
                             ProtoBuf.ProtoWriter.WriteInt32((int)0, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IngredientsAvailable:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItem:
                             // Wire value 1 has no member. The reader's switch has no case for it
                             // either, so a stream carrying 1 in this field ends in an enum
                             // exception instead of a silent default.
                             ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreAbleAvailable:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItem:
                             ProtoBuf.ProtoWriter.WriteInt32((int)3, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TrueOrFalse:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Progression:
                             ProtoBuf.ProtoWriter.WriteInt32((int)4, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasItem:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Level:
                             ProtoBuf.ProtoWriter.WriteInt32((int)5, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.UsingHandVariation:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CooldownFinished:
                             ProtoBuf.ProtoWriter.WriteInt32((int)6, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerIsMonster:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsSpecificWeekday:
                             ProtoBuf.ProtoWriter.WriteInt32((int)7, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsMonster:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsNotSpecificWeekday:
                             ProtoBuf.ProtoWriter.WriteInt32((int)8, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Dwarf:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CooldownActive:
                             ProtoBuf.ProtoWriter.WriteInt32((int)9, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Goblin:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHasTimer:
                             ProtoBuf.ProtoWriter.WriteInt32((int)10, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Human:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemWithLevel:
                             ProtoBuf.ProtoWriter.WriteInt32((int)11, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasEnergy:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemWithLevel:
                             ProtoBuf.ProtoWriter.WriteInt32((int)12, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockDirectionUnequal:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactItemAmount:
                             ProtoBuf.ProtoWriter.WriteInt32((int)13, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.StringHasToken:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.OfflineRequirement:
                             // Value 14 is skipped here and in the reader. Every number in this
                             // table must match the read side exactly, and a number must never be
                             // reused for a different member, because stored data keeps the raw
                             // integer.
                             ProtoBuf.ProtoWriter.WriteInt32((int)15, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsPlayer:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasZoneIndex:
                             ProtoBuf.ProtoWriter.WriteInt32((int)16, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.DistYGreaterThan:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasRegionIndex:
                             ProtoBuf.ProtoWriter.WriteInt32((int)17, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CallingEntityHasClassType:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemMaximum:
                             ProtoBuf.ProtoWriter.WriteInt32((int)18, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsActive:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemMaximum:
                             ProtoBuf.ProtoWriter.WriteInt32((int)19, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsOpen:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemWithExactLevel:
                             ProtoBuf.ProtoWriter.WriteInt32((int)20, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsClosed:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Generic:
                             ProtoBuf.ProtoWriter.WriteInt32((int)21, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsSpecificPlayer:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveFriends:
                             ProtoBuf.ProtoWriter.WriteInt32((int)22, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.GroundItemIsOwned:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsClanPerkActive:
                             ProtoBuf.ProtoWriter.WriteInt32((int)23, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Bunny:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveLeaderSkillParameter:
                             ProtoBuf.ProtoWriter.WriteInt32((int)24, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.DistXYLessThan:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveLeaderSkillParameter:
                             ProtoBuf.ProtoWriter.WriteInt32((int)25, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerIsFlying:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveSetFlockerTeam:
                             ProtoBuf.ProtoWriter.WriteInt32((int)26, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsFlying:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactSetFlockerTeam:
                             ProtoBuf.ProtoWriter.WriteInt32((int)27, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasStatus:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveSetFlockerTeam:
                             ProtoBuf.ProtoWriter.WriteInt32((int)28, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsHumanoid:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerName:
                             ProtoBuf.ProtoWriter.WriteInt32((int)29, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockCategoryEquals:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.ContainsFlockerName:
                             ProtoBuf.ProtoWriter.WriteInt32((int)30, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetEquipmentIsOfType:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasMinimumRarity:
                             ProtoBuf.ProtoWriter.WriteInt32((int)31, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerEquipmentIsOfType:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerColor:
                             ProtoBuf.ProtoWriter.WriteInt32((int)32, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CheckSkillForEquipmentType:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasShinyFlocker:
                             ProtoBuf.ProtoWriter.WriteInt32((int)33, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BiomeEquals:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasCrystalFlocker:
                             ProtoBuf.ProtoWriter.WriteInt32((int)34, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BiomeCategoryEquals:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerWithMaxLevel:
                             ProtoBuf.ProtoWriter.WriteInt32((int)35, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetHasContact:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveQuest:
                             ProtoBuf.ProtoWriter.WriteInt32((int)36, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasSkillByTypeId:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveQuest:
                             ProtoBuf.ProtoWriter.WriteInt32((int)37, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CompareDialogVariableString:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CheckTimestamp:
                             ProtoBuf.ProtoWriter.WriteInt32((int)38, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetEntityIsOfType:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasEvolvableFlocker:
                             ProtoBuf.ProtoWriter.WriteInt32((int)39, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsCurrentlyActive:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsBoosterEventWithTagActive:
                             ProtoBuf.ProtoWriter.WriteInt32((int)40, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsCompleted:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsPerkActive:
                             ProtoBuf.ProtoWriter.WriteInt32((int)41, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsFailed:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasHotspot:
                             ProtoBuf.ProtoWriter.WriteInt32((int)42, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsNotStarted:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHasHotspot:
                             ProtoBuf.ProtoWriter.WriteInt32((int)43, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsInProgress:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.AfterLastPurchase:
                             ProtoBuf.ProtoWriter.WriteInt32((int)44, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsReadyToBeCompleted:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.AfterLastSpecialOfferTimeout:
                             ProtoBuf.ProtoWriter.WriteInt32((int)45, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestCompleted:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPaymentSeqment:
                             ProtoBuf.ProtoWriter.WriteInt32((int)46, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestActive:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPaymentSeqmentOrHigher:
                             ProtoBuf.ProtoWriter.WriteInt32((int)47, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestNotStarted:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Session:
                             ProtoBuf.ProtoWriter.WriteInt32((int)48, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CompareItemCount:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPlayerAge:
                             ProtoBuf.ProtoWriter.WriteInt32((int)49, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsEquipmentBroken:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsConnectedToSocial:
                             ProtoBuf.ProtoWriter.WriteInt32((int)50, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.WeaknessKey:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.ExecutableRequirements:
                             // The numbers jump to the 500 range. A varint of 500 or more takes two
                             // bytes instead of one, and the read switch has to list each of these
                             // values explicitly.
                             ProtoBuf.ProtoWriter.WriteInt32((int)500, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Log:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PayItem:
                             ProtoBuf.ProtoWriter.WriteInt32((int)501, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsOnline:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PayAll:
                             ProtoBuf.ProtoWriter.WriteInt32((int)502, writer);
                             break;
-                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.GroupCount:
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.SetCooldown:
                             ProtoBuf.ProtoWriter.WriteInt32((int)510, writer);
                             break;
                         default:
@@ -539,163 +539,163 @@ namespace PELVAVIO.Shared.Models
                             switch (raw)
                             {
                                 case (int)0:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CanCarryItemWeight;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.None;
                                     break;
                                 case (int)2:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IngredientsAvailable;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItem;
                                     break;
                                 case (int)3:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.StoreAbleAvailable;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItem;
                                     break;
                                 case (int)4:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TrueOrFalse;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Progression;
                                     break;
                                 case (int)5:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasItem;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Level;
                                     break;
                                 case (int)6:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.UsingHandVariation;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CooldownFinished;
                                     break;
                                 case (int)7:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerIsMonster;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsSpecificWeekday;
                                     break;
                                 case (int)8:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsMonster;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsNotSpecificWeekday;
                                     break;
                                 case (int)9:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Dwarf;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CooldownActive;
                                     break;
                                 case (int)10:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Goblin;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHasTimer;
                                     break;
                                 case (int)11:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Human;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemWithLevel;
                                     break;
                                 case (int)12:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasEnergy;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemWithLevel;
                                     break;
                                 case (int)13:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockDirectionUnequal;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactItemAmount;
                                     break;
                                 case (int)15:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.StringHasToken;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.OfflineRequirement;
                                     break;
                                 case (int)16:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsPlayer;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasZoneIndex;
                                     break;
                                 case (int)17:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.DistYGreaterThan;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasRegionIndex;
                                     break;
                                 case (int)18:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CallingEntityHasClassType;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemMaximum;
                                     break;
                                 case (int)19:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsActive;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemMaximum;
                                     break;
                                 case (int)20:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsOpen;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItemWithExactLevel;
                                     break;
                                 case (int)21:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockIsClosed;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Generic;
                                     break;
                                 case (int)22:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsSpecificPlayer;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveFriends;
                                     break;
                                 case (int)23:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.GroundItemIsOwned;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsClanPerkActive;
                                     break;
                                 case (int)24:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Bunny;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveLeaderSkillParameter;
                                     break;
                                 case (int)25:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.DistXYLessThan;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveLeaderSkillParameter;
                                     break;
                                 case (int)26:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerIsFlying;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveSetFlockerTeam;
                                     break;
                                 case (int)27:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsFlying;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactSetFlockerTeam;
                                     break;
                                 case (int)28:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasStatus;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveSetFlockerTeam;
                                     break;
                                 case (int)29:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetIsHumanoid;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerName;
                                     break;
                                 case (int)30:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BlockCategoryEquals;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.ContainsFlockerName;
                                     break;
                                 case (int)31:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetEquipmentIsOfType;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasMinimumRarity;
                                     break;
                                 case (int)32:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerEquipmentIsOfType;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerColor;
                                     break;
                                 case (int)33:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CheckSkillForEquipmentType;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasShinyFlocker;
                                     break;
                                 case (int)34:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BiomeEquals;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasCrystalFlocker;
                                     break;
                                 case (int)35:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.BiomeCategoryEquals;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasFlockerWithMaxLevel;
                                     break;
                                 case (int)36:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetHasContact;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveQuest;
                                     break;
                                 case (int)37:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasSkillByTypeId;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveQuest;
                                     break;
                                 case (int)38:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CompareDialogVariableString;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CheckTimestamp;
                                     break;
                                 case (int)39:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TargetEntityIsOfType;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasEvolvableFlocker;
                                     break;
                                 case (int)40:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsCurrentlyActive;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsBoosterEventWithTagActive;
                                     break;
                                 case (int)41:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsCompleted;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsPerkActive;
                                     break;
                                 case (int)42:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsFailed;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasHotspot;
                                     break;
                                 case (int)43:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsNotStarted;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHasHotspot;
                                     break;
                                 case (int)44:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsInProgress;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.AfterLastPurchase;
                                     break;
                                 case (int)45:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.TaskIsReadyToBeCompleted;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.AfterLastSpecialOfferTimeout;
                                     break;
                                 case (int)46:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestCompleted;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPaymentSeqment;
                                     break;
                                 case (int)47:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestActive;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPaymentSeqmentOrHigher;
                                     break;
                                 case (int)48:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PlayerHasQuestNotStarted;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Session;
                                     break;
                                 case (int)49:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.CompareItemCount;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPlayerAge;
                                     break;
                                 case (int)50:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsEquipmentBroken;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsConnectedToSocial;
                                     break;
                                 case (int)500:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.WeaknessKey;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.ExecutableRequirements;
                                     break;
                                 case (int)501:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.Log;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PayItem;
                                     break;
                                 case (int)502:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsOnline;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.PayAll;
                                     break;
                                 case (int)510:
-                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.GroupCount;
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.SetCooldown;
                                     break;
                                 default:
                                     reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.RequirementType), raw);

@@ -161,147 +161,147 @@ namespace PELVAVIO.Shared.Models
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             // UnknownType maps to 0, so it is also what a reader falls back to when the field is
             // absent.
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.UnknownType)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.BaseMailboxMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendRequest)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FlockerInventoryBufferMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.SkillRewardRequest)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.InviteFriendRequestMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.ArenaReinvigorate)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.InviteFriendResponseMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.RelicSlot)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.RemoveFriendResponseMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.OperationBuy)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.NotificationMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.PieceSlot)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendSendGiftBoxMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(6, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GuildSlot)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.DailyFriendshipEssenceMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(7, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.WeaponSlot)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendUsedFlockerMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(8, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.ArmorSlot)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendCompletedDungeonMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(9, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.TrinketSlot)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendCompletedStoryMilestoneMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(10, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.JewelrySlot)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendReceived5StarFlockerMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(11, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GloveSlot)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendPvPTop3Message)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(12, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.BootsSlot)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendEndlessTowerTop3Message)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(13, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.PantsSlot)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendEventTop3Message)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(14, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GuildCheckIn)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendActivityMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(15, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GuildRequestPopulated)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.ClanInviteRequestMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(16, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GuildFingerDeath)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.ClanJoinRequestMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(17, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GuildFingerLiquify)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.ClanJoinResponseMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(18, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.OperationAdventureRedo)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.ClanPlayerKickedResponseMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(19, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GuildReward)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.ChatMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(20, writer);
 
@@ -324,147 +324,147 @@ namespace PELVAVIO.Shared.Models
             int number = reader.ReadInt32();
             if (number == 0)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.UnknownType;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.BaseMailboxMessage;
 
                 return result;
             }
 
             if (number == 1)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendRequest;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FlockerInventoryBufferMessage;
 
                 return result;
             }
 
             if (number == 2)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.SkillRewardRequest;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.InviteFriendRequestMessage;
 
                 return result;
             }
 
             if (number == 3)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.ArenaReinvigorate;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.InviteFriendResponseMessage;
 
                 return result;
             }
 
             if (number == 4)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.RelicSlot;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.RemoveFriendResponseMessage;
 
                 return result;
             }
 
             if (number == 5)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.OperationBuy;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.NotificationMessage;
 
                 return result;
             }
 
             if (number == 6)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.PieceSlot;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendSendGiftBoxMessage;
 
                 return result;
             }
 
             if (number == 7)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GuildSlot;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.DailyFriendshipEssenceMessage;
 
                 return result;
             }
 
             if (number == 8)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.WeaponSlot;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendUsedFlockerMessage;
 
                 return result;
             }
 
             if (number == 9)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.ArmorSlot;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendCompletedDungeonMessage;
 
                 return result;
             }
 
             if (number == 10)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.TrinketSlot;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendCompletedStoryMilestoneMessage;
 
                 return result;
             }
 
             if (number == 11)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.JewelrySlot;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendReceived5StarFlockerMessage;
 
                 return result;
             }
 
             if (number == 12)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GloveSlot;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendPvPTop3Message;
 
                 return result;
             }
 
             if (number == 13)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.BootsSlot;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendEndlessTowerTop3Message;
 
                 return result;
             }
 
             if (number == 14)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.PantsSlot;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendEventTop3Message;
 
                 return result;
             }
 
             if (number == 15)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GuildCheckIn;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendActivityMessage;
 
                 return result;
             }
 
             if (number == 16)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GuildRequestPopulated;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.ClanInviteRequestMessage;
 
                 return result;
             }
 
             if (number == 17)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GuildFingerDeath;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.ClanJoinRequestMessage;
 
                 return result;
             }
 
             if (number == 18)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GuildFingerLiquify;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.ClanJoinResponseMessage;
 
                 return result;
             }
 
             if (number == 19)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.OperationAdventureRedo;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.ClanPlayerKickedResponseMessage;
 
                 return result;
             }
 
             if (number == 20)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GuildReward;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.ChatMessage;
 
                 return result;
             }
@@ -482,42 +482,42 @@ namespace PELVAVIO.Shared.Models
         private static void Write(PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory value, ProtoBuf.ProtoWriter writer)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.UnknownType)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Hidden)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Premium)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.GeneralMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Request)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.FriendInvitation)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Daily)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClanInvitation)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.PowerEvent)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClanJoinMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
 
                 return;
             }
 
-            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Calendar)
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClanPlayerKickedMessage)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(5, writer);
 
@@ -534,42 +534,42 @@ namespace PELVAVIO.Shared.Models
             int number = reader.ReadInt32();
             if (number == 0)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.UnknownType;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Hidden;
 
                 return result;
             }
 
             if (number == 1)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Premium;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.GeneralMessage;
 
                 return result;
             }
 
             if (number == 2)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Request;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.FriendInvitation;
 
                 return result;
             }
 
             if (number == 3)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Daily;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClanInvitation;
 
                 return result;
             }
 
             if (number == 4)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.PowerEvent;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClanJoinMessage;
 
                 return result;
             }
 
             if (number == 5)
             {
-                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Calendar;
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClanPlayerKickedMessage;
 
                 return result;
             }

@@ -243,19 +243,19 @@ namespace PELVAVIO.Shared.Models {
 			}
 			// IsClosed is the value sent as 0 and is left out of the output. A reader therefore
 			// only sees IsClosed when the object defaults JoinType to IsClosed.
-			if (obj.JoinType != global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.IsClosed) {
+			if (obj.JoinType != global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Anyone) {
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, writer);
 				// Enum members map explicitly to wire numbers 0 to 3. Reordering or renumbering
 				// the enum does not change the output, but adding a member without a case here
 				// makes ThrowEnumException fire at write time.
 				switch (obj.JoinType) {
-					case global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.IsClosed: global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
+					case global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Anyone: global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 						break;
-					case global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.CanJoin: global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
+					case global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Invitation: global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 						break;
-					case global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.CanRequest: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
+					case global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Request: global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 						break;
-					case global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.CanDemandInvite: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
+					case global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Nobody: global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 						break;
 					default: P::ProtoWriter.ThrowEnumException(writer, ((global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType)obj.JoinType));
 						break;

@@ -213,9 +213,9 @@ namespace PELVAVIO.Shared.Models
                 // Wire numbers are fixed by this switch, not by the enum's underlying values.
                 // Renumbering ShinyType does not change the bytes, but a new member must be added
                 // here and in the reader.
-                case ShinyType.Stone1: ProtoWriter.WriteInt32(1, destination); break;
-                case ShinyType.Stone2: ProtoWriter.WriteInt32(2, destination); break;
-                case ShinyType.Stone3: ProtoWriter.WriteInt32(3, destination); break;
+                case ShinyType.None: ProtoWriter.WriteInt32(1, destination); break;
+                case ShinyType.Gold: ProtoWriter.WriteInt32(2, destination); break;
+                case ShinyType.Xp: ProtoWriter.WriteInt32(3, destination); break;
                 // Any grade other than the three listed stops the write with an enum exception.
                 default: ProtoWriter.ThrowEnumException(destination, oldValue__property_ShinyType); break;
             } }
@@ -267,13 +267,13 @@ namespace PELVAVIO.Shared.Models
                     // and raises an enum exception rather than storing an unknown grade.
                     int tmp; switch (tmp = source.ReadInt32())
                     {
-                        case 0: ShinyType shinytype = ShinyType.None; newValue__property_ShinyType = shinytype; break;
+                        case 0: ShinyType shinytype = ShinyType.Any; newValue__property_ShinyType = shinytype; break;
     
-                        case 1: ShinyType shinytype1 = ShinyType.Stone1; newValue__property_ShinyType = shinytype1; break;
+                        case 1: ShinyType shinytype1 = ShinyType.None; newValue__property_ShinyType = shinytype1; break;
     
-                        case 2: ShinyType shinytype2 = ShinyType.Stone2; newValue__property_ShinyType = shinytype2; break;
+                        case 2: ShinyType shinytype2 = ShinyType.Gold; newValue__property_ShinyType = shinytype2; break;
     
-                        case 3: ShinyType shinytype3 = ShinyType.Stone3; newValue__property_ShinyType = shinytype3; break;
+                        case 3: ShinyType shinytype3 = ShinyType.Xp; newValue__property_ShinyType = shinytype3; break;
     
                         // C# requires the variable to be assigned on every path before its use
                         // below, hence the assignment after the throw call.

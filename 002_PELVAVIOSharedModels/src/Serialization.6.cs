@@ -293,15 +293,15 @@ namespace PELVAVIO.Shared.Models
 				ProtoWriter.WriteFieldHeader(5, WireType.Variant, w);
 				switch(v5)
 				{
-					case ConditionalLootTableDropTrigger.None:
+					case ConditionalLootTableDropTrigger.StartWithExistingPlayer:
 					
 					ProtoWriter.WriteInt32(0, w);
 					break;
-					case ConditionalLootTableDropTrigger.OnLoginForToday:
+					case ConditionalLootTableDropTrigger.StartWithNewPlayer:
 					
 					ProtoWriter.WriteInt32(1, w);
 					break;
-					case ConditionalLootTableDropTrigger.OnLoginForLastDays:
+					case ConditionalLootTableDropTrigger.UpdateSpecialOfferEnvironment:
 					
 					ProtoWriter.WriteInt32(2, w);
 					break;
@@ -319,15 +319,15 @@ namespace PELVAVIO.Shared.Models
 				ProtoWriter.WriteFieldHeader(6, WireType.Variant, w);
 				switch(v6)
 				{
-					case ConditionalLootTableModificationType.None:
+					case ConditionalLootTableModificationType.Add:
 					
 					ProtoWriter.WriteInt32(0, w);
 					break;
-					case ConditionalLootTableModificationType.RemoveLootTable:
+					case ConditionalLootTableModificationType.Remove:
 					
 					ProtoWriter.WriteInt32(1, w);
 					break;
-					case ConditionalLootTableModificationType.ModifyLootTable:
+					case ConditionalLootTableModificationType.Set:
 					
 					ProtoWriter.WriteInt32(2, w);
 					break;
@@ -351,11 +351,11 @@ namespace PELVAVIO.Shared.Models
 						ProtoWriter.WriteFieldHeader(7, WireType.Variant, w);
 						switch(i)
 						{
-							case ConditionalLootTableContentType.RemoveAllRemoveableContent:
+							case ConditionalLootTableContentType.Item:
 							
 							ProtoWriter.WriteInt32(0, w);
 							break;
-							case ConditionalLootTableContentType.RemoveGearCogContent:
+							case ConditionalLootTableContentType.Timer:
 							
 							ProtoWriter.WriteInt32(1, w);
 							break;
@@ -377,23 +377,23 @@ namespace PELVAVIO.Shared.Models
 				ProtoWriter.WriteFieldHeader(8, WireType.Variant, w);
 				switch(v8)
 				{
-					case ConditionalLootTableUserFeedbackType.None:
+					case ConditionalLootTableUserFeedbackType.Hidden:
 					
 					ProtoWriter.WriteInt32(0, w);
 					break;
-					case ConditionalLootTableUserFeedbackType.TimeBonus:
+					case ConditionalLootTableUserFeedbackType.ToastInfo:
 					
 					ProtoWriter.WriteInt32(1, w);
 					break;
-					case ConditionalLootTableUserFeedbackType.XpBonus:
+					case ConditionalLootTableUserFeedbackType.ToastItem:
 					
 					ProtoWriter.WriteInt32(2, w);
 					break;
-					case ConditionalLootTableUserFeedbackType.LoginStreakInCombatLog:
+					case ConditionalLootTableUserFeedbackType.NewMarker:
 					
 					ProtoWriter.WriteInt32(3, w);
 					break;
-					case ConditionalLootTableUserFeedbackType.LoginStreakNotMissedInCombatLogCaption:
+					case ConditionalLootTableUserFeedbackType.Popup:
 					
 					ProtoWriter.WriteInt32(4, w);
 					break;
@@ -519,15 +519,15 @@ namespace PELVAVIO.Shared.Models
 				{
 					case 0:
 					
-					e5 = ConditionalLootTableDropTrigger.None;
+					e5 = ConditionalLootTableDropTrigger.StartWithExistingPlayer;
 					break;
 					case 1:
 					
-					e5 = ConditionalLootTableDropTrigger.OnLoginForToday;
+					e5 = ConditionalLootTableDropTrigger.StartWithNewPlayer;
 					break;
 					case 2:
 					
-					e5 = ConditionalLootTableDropTrigger.OnLoginForLastDays;
+					e5 = ConditionalLootTableDropTrigger.UpdateSpecialOfferEnvironment;
 					break;
 					default:
 					// An unknown enum number from the stream raises an exception. The following
@@ -555,15 +555,15 @@ namespace PELVAVIO.Shared.Models
 				{
 					case 0:
 					
-					e6 = ConditionalLootTableModificationType.None;
+					e6 = ConditionalLootTableModificationType.Add;
 					break;
 					case 1:
 					
-					e6 = ConditionalLootTableModificationType.RemoveLootTable;
+					e6 = ConditionalLootTableModificationType.Remove;
 					break;
 					case 2:
 					
-					e6 = ConditionalLootTableModificationType.ModifyLootTable;
+					e6 = ConditionalLootTableModificationType.Set;
 					break;
 					default:
 					r.ThrowEnumException(typeof(ConditionalLootTableModificationType), v6);
@@ -603,11 +603,11 @@ namespace PELVAVIO.Shared.Models
 						{
 							case 0:
 							
-							e7 = ConditionalLootTableContentType.RemoveAllRemoveableContent;
+							e7 = ConditionalLootTableContentType.Item;
 							break;
 							case 1:
 							
-							e7 = ConditionalLootTableContentType.RemoveGearCogContent;
+							e7 = ConditionalLootTableContentType.Timer;
 							break;
 							default:
 							r.ThrowEnumException(typeof(ConditionalLootTableContentType), v7);
@@ -632,11 +632,11 @@ namespace PELVAVIO.Shared.Models
 						{
 							case 0:
 							
-							e7 = ConditionalLootTableContentType.RemoveAllRemoveableContent;
+							e7 = ConditionalLootTableContentType.Item;
 							break;
 							case 1:
 							
-							e7 = ConditionalLootTableContentType.RemoveGearCogContent;
+							e7 = ConditionalLootTableContentType.Timer;
 							break;
 							default:
 							r.ThrowEnumException(typeof(ConditionalLootTableContentType), v7);
@@ -666,23 +666,23 @@ namespace PELVAVIO.Shared.Models
 				{
 					case 0:
 					
-					e8 = ConditionalLootTableUserFeedbackType.None;
+					e8 = ConditionalLootTableUserFeedbackType.Hidden;
 					break;
 					case 1:
 					
-					e8 = ConditionalLootTableUserFeedbackType.TimeBonus;
+					e8 = ConditionalLootTableUserFeedbackType.ToastInfo;
 					break;
 					case 2:
 					
-					e8 = ConditionalLootTableUserFeedbackType.XpBonus;
+					e8 = ConditionalLootTableUserFeedbackType.ToastItem;
 					break;
 					case 3:
 					
-					e8 = ConditionalLootTableUserFeedbackType.LoginStreakInCombatLog;
+					e8 = ConditionalLootTableUserFeedbackType.NewMarker;
 					break;
 					case 4:
 					
-					e8 = ConditionalLootTableUserFeedbackType.LoginStreakNotMissedInCombatLogCaption;
+					e8 = ConditionalLootTableUserFeedbackType.Popup;
 					break;
 					default:
 					r.ThrowEnumException(typeof(ConditionalLootTableUserFeedbackType), v8);

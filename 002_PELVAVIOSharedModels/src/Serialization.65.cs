@@ -42,25 +42,25 @@ namespace PELVAVIO.Shared.Models
           PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType status = obj.Status;
           // Uninitialized is the default and is never written, so its case inside the switch below
           // is never taken.
-          if (status != PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Uninitialized)
+          if (status != PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Unknown)
           {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             // Each status maps to a fixed wire number. Renumbering or reordering these cases
             // breaks data already stored or sent, and the read switch must use the same numbers.
             switch(status)
             {
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Uninitialized: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Inactive: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Executing: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Disabled: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.ExecutionCompleted: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.CooldownCompleted: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Unknown: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.PendingOnHub: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Accepted: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Resolved: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.ResolvedAndUserConfirmed: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.New: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
                 case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Failed: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Succeeded: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Skipped: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.ToBeFailed: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.ToBeSucceeded: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.ToBePaused: global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.FailedAndUserConfirmed: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.OnlyTalk: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.NewAndAccepted: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Removed: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Claimed: global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
                 // A status value outside the listed members throws instead of writing an arbitrary
                 // number.
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, status); break;
@@ -162,18 +162,18 @@ namespace PELVAVIO.Shared.Models
                       int value = source.ReadInt32();
                       switch (value)
                       {
-                          case 0: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Uninitialized; break;
-                          case 1: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Inactive; break;
-                          case 2: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Executing; break;
-                          case 3: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Disabled; break;
-                          case 4: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.ExecutionCompleted; break;
-                          case 5: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.CooldownCompleted; break;
+                          case 0: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Unknown; break;
+                          case 1: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.PendingOnHub; break;
+                          case 2: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Accepted; break;
+                          case 3: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Resolved; break;
+                          case 4: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.ResolvedAndUserConfirmed; break;
+                          case 5: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.New; break;
                           case 6: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Failed; break;
-                          case 7: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Succeeded; break;
-                          case 8: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Skipped; break;
-                          case 9: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.ToBeFailed; break;
-                          case 10: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.ToBeSucceeded; break;
-                          case 11: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.ToBePaused; break;
+                          case 7: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.FailedAndUserConfirmed; break;
+                          case 8: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.OnlyTalk; break;
+                          case 9: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.NewAndAccepted; break;
+                          case 10: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Removed; break;
+                          case 11: tmp0 = PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Claimed; break;
                           // A wire number above 11 or below 0 throws, so data holding a status
                           // member this code does not list cannot be read.
                           default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType), value); break;
@@ -295,63 +295,63 @@ namespace PELVAVIO.Shared.Models
           PELVAVIO.Shared.vLatest.BalancingData.TargetType taskType = obj.TaskType;
           // Unknown is the default task type and is never written, so its case inside the switch
           // is never taken.
-          if (taskType != PELVAVIO.Shared.vLatest.BalancingData.TargetType.Unknown)
+          if (taskType != PELVAVIO.Shared.vLatest.BalancingData.TargetType.None)
           {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             // The wire numbers 0 to 49 are fixed by these cases; changing them breaks
             // compatibility with data already stored or sent.
             switch(taskType)
             {
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.Unknown: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.ProfileCount: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.BattlePvPCount: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.BattlePvECount: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.BattlePvNPCount: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PlayerFinishedPvPCount: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PlayerWonPvPCount: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PlayerLostPvPCount: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PlayerFinishedPvECount: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PlayerWonPvECount: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PlayerLostPvECount: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PlayerFinishedPvNPCount: global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PlayerWonPvNPCount: global::ProtoBuf.ProtoWriter.WriteInt32(12, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PlayerLostPvNPCount: global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.BossEncounteredCount: global::ProtoBuf.ProtoWriter.WriteInt32(14, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EncounteredNotFriendlyBossCount: global::ProtoBuf.ProtoWriter.WriteInt32(15, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EncounteredFriendlyBossCount: global::ProtoBuf.ProtoWriter.WriteInt32(16, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EncounteredMemberOfBossPartyCount: global::ProtoBuf.ProtoWriter.WriteInt32(17, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.MobEncounteredCount: global::ProtoBuf.ProtoWriter.WriteInt32(18, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EncounteredNotFriendlyMobCount: global::ProtoBuf.ProtoWriter.WriteInt32(19, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EncounteredFriendlyMobCount: global::ProtoBuf.ProtoWriter.WriteInt32(20, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EncounteredMemberOfMobPartyCount: global::ProtoBuf.ProtoWriter.WriteInt32(21, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.AreaExplored: global::ProtoBuf.ProtoWriter.WriteInt32(22, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.AreaDiscovered: global::ProtoBuf.ProtoWriter.WriteInt32(23, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.AreaLevelReached: global::ProtoBuf.ProtoWriter.WriteInt32(24, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.DungeonFinishedCount: global::ProtoBuf.ProtoWriter.WriteInt32(25, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.DungeonFinishWithoutMercyDeathCount: global::ProtoBuf.ProtoWriter.WriteInt32(26, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.DungeonCompletedWithoutDeaths: global::ProtoBuf.ProtoWriter.WriteInt32(27, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.DungeonCompletedWithoutWounds: global::ProtoBuf.ProtoWriter.WriteInt32(28, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.RaidFinishedCount: global::ProtoBuf.ProtoWriter.WriteInt32(29, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.RaidFinishWithoutMercyDeathCount: global::ProtoBuf.ProtoWriter.WriteInt32(30, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.RaidCompletedWithoutDeaths: global::ProtoBuf.ProtoWriter.WriteInt32(31, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.RaidCompletedWithoutWounds: global::ProtoBuf.ProtoWriter.WriteInt32(32, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.ReachedSkillLevel: global::ProtoBuf.ProtoWriter.WriteInt32(33, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyItemFromShopCount: global::ProtoBuf.ProtoWriter.WriteInt32(34, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.SellItemToShopCount: global::ProtoBuf.ProtoWriter.WriteInt32(35, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.TrainerTrainSkillCount: global::ProtoBuf.ProtoWriter.WriteInt32(36, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EventFinished: global::ProtoBuf.ProtoWriter.WriteInt32(37, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EventFinishedWithWin: global::ProtoBuf.ProtoWriter.WriteInt32(38, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EventFinishedWithoutMercyDeath: global::ProtoBuf.ProtoWriter.WriteInt32(39, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EventFinishedWithoutDeaths: global::ProtoBuf.ProtoWriter.WriteInt32(40, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EventFinishedWithoutWounds: global::ProtoBuf.ProtoWriter.WriteInt32(41, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.GuideStartedCount: global::ProtoBuf.ProtoWriter.WriteInt32(42, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.GuideWonCount: global::ProtoBuf.ProtoWriter.WriteInt32(43, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.GuideWonAtLevelHandicap: global::ProtoBuf.ProtoWriter.WriteInt32(44, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PuppeteerStartedCount: global::ProtoBuf.ProtoWriter.WriteInt32(45, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PuppeteerWonCount: global::ProtoBuf.ProtoWriter.WriteInt32(46, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.PuppeteerWonAtLevelHandicap: global::ProtoBuf.ProtoWriter.WriteInt32(47, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.OneOfEachDungeonDifficultyCompleted: global::ProtoBuf.ProtoWriter.WriteInt32(48, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.OneOfEachRaidDifficultyCompleted: global::ProtoBuf.ProtoWriter.WriteInt32(49, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.None: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.Defeat: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.Collect: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.Mission: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EnterUiState: global::ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.CollectType: global::ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.LevelUp: global::ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.LevelReached: global::ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerLevelUp: global::ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerLevelReached: global::ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerAddXP: global::ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerSell: global::ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerFuse: global::ProtoBuf.ProtoWriter.WriteInt32(12, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerEvolve: global::ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.ChangeName: global::ProtoBuf.ProtoWriter.WriteInt32(14, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EditProfilePicture: global::ProtoBuf.ProtoWriter.WriteInt32(15, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.UseScout: global::ProtoBuf.ProtoWriter.WriteInt32(16, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.OpenChest: global::ProtoBuf.ProtoWriter.WriteInt32(17, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FinishQuest: global::ProtoBuf.ProtoWriter.WriteInt32(18, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyOffer: global::ProtoBuf.ProtoWriter.WriteInt32(19, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.VisitScreen: global::ProtoBuf.ProtoWriter.WriteInt32(20, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.CompleteBattle: global::ProtoBuf.ProtoWriter.WriteInt32(21, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.CollectQuestItem: global::ProtoBuf.ProtoWriter.WriteInt32(22, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.SkippedTask: global::ProtoBuf.ProtoWriter.WriteInt32(23, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.TalkToNpc: global::ProtoBuf.ProtoWriter.WriteInt32(24, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.TalkToNpcMerchant: global::ProtoBuf.ProtoWriter.WriteInt32(25, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.TalkToNpcFriend: global::ProtoBuf.ProtoWriter.WriteInt32(26, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerPrestigeLevelUp: global::ProtoBuf.ProtoWriter.WriteInt32(27, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerPrestigeLevelReached: global::ProtoBuf.ProtoWriter.WriteInt32(28, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerPrestigeAddXP: global::ProtoBuf.ProtoWriter.WriteInt32(29, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerPrestigeFuse: global::ProtoBuf.ProtoWriter.WriteInt32(30, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.LoginOnExternalSocialService: global::ProtoBuf.ProtoWriter.WriteInt32(31, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.OwnItem: global::ProtoBuf.ProtoWriter.WriteInt32(32, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.StartAdventure: global::ProtoBuf.ProtoWriter.WriteInt32(33, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.FinishAdventure: global::ProtoBuf.ProtoWriter.WriteInt32(34, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.SendGift: global::ProtoBuf.ProtoWriter.WriteInt32(35, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.HitEnemy: global::ProtoBuf.ProtoWriter.WriteInt32(36, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.CritEnemy: global::ProtoBuf.ProtoWriter.WriteInt32(37, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.UseFlockerSkill: global::ProtoBuf.ProtoWriter.WriteInt32(38, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.UnlockRegion: global::ProtoBuf.ProtoWriter.WriteInt32(39, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.DefeatWithTag: global::ProtoBuf.ProtoWriter.WriteInt32(40, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.CollectPig: global::ProtoBuf.ProtoWriter.WriteInt32(41, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.CollectFlocker: global::ProtoBuf.ProtoWriter.WriteInt32(42, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.HatchGachaFlocker: global::ProtoBuf.ProtoWriter.WriteInt32(43, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.ActivateClanPerk: global::ProtoBuf.ProtoWriter.WriteInt32(44, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.JoinClan: global::ProtoBuf.ProtoWriter.WriteInt32(45, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.CreateClan: global::ProtoBuf.ProtoWriter.WriteInt32(46, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.EnterDungeon: global::ProtoBuf.ProtoWriter.WriteInt32(47, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.DestroyArenaProp: global::ProtoBuf.ProtoWriter.WriteInt32(48, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TargetType.ObtainedFlocker: global::ProtoBuf.ProtoWriter.WriteInt32(49, dest); break;
                 // A task type value outside the listed members throws.
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, taskType); break;
             }
@@ -360,15 +360,15 @@ namespace PELVAVIO.Shared.Models
           PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty difficulty = obj.Difficulty;
           // Easy is treated as the default and left out, so a reader has to take a missing field 6
           // to mean Easy.
-          if (difficulty != PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Easy)
+          if (difficulty != PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Any)
           {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
             switch(difficulty)
             {
-                case PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Easy: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Medium: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Any: global::ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Normal: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
                 case PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Hard: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.VeryHard: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Insane: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
                 // A difficulty outside Easy to VeryHard throws.
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, difficulty); break;
             }

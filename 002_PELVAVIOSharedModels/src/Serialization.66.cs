@@ -75,105 +75,105 @@ namespace PELVAVIO.Shared.Models {
                     // belong after 49 with their own number.
                     num2 = b.ReadInt32();
                     if (num2 == 0) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Train;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.None;
                     } else if (num2 == 1) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Eat;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Defeat;
                     } else if (num2 == 2) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Heal;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Collect;
                     } else if (num2 == 3) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Makeup;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Mission;
                     } else if (num2 == 4) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Playtime;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.EnterUiState;
                     } else if (num2 == 5) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Chat;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.CollectType;
                     } else if (num2 == 6) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Trade;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.LevelUp;
                     } else if (num2 == 7) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Val;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.LevelReached;
                     } else if (num2 == 8) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Skip;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerLevelUp;
                     } else if (num2 == 9) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_1;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerLevelReached;
                     } else if (num2 == 10) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_2;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerAddXP;
                     } else if (num2 == 11) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_3;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerSell;
                     } else if (num2 == 12) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_4;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerFuse;
                     } else if (num2 == 13) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_5;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerEvolve;
                     } else if (num2 == 14) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_6;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.ChangeName;
                     } else if (num2 == 15) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_7;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.EditProfilePicture;
                     } else if (num2 == 16) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_8;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.UseScout;
                     } else if (num2 == 17) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_9;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.OpenChest;
                     } else if (num2 == 18) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_10;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FinishQuest;
                     } else if (num2 == 19) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_11;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyOffer;
                     } else if (num2 == 20) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_12;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.VisitScreen;
                     } else if (num2 == 21) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_13;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.CompleteBattle;
                     } else if (num2 == 22) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_14;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.CollectQuestItem;
                     } else if (num2 == 23) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_15;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.SkippedTask;
                     } else if (num2 == 24) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_16;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.TalkToNpc;
                     } else if (num2 == 25) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_17;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.TalkToNpcMerchant;
                     } else if (num2 == 26) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_18;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.TalkToNpcFriend;
                     } else if (num2 == 27) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_19;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerPrestigeLevelUp;
                     } else if (num2 == 28) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Level_20;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerPrestigeLevelReached;
                     } else if (num2 == 29) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FirstWin;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerPrestigeAddXP;
                     } else if (num2 == 30) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.WinStreak;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerPrestigeFuse;
                     } else if (num2 == 31) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.DuelWon;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.LoginOnExternalSocialService;
                     } else if (num2 == 32) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.Hom;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.OwnItem;
                     } else if (num2 == 33) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.DuelDraw;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.StartAdventure;
                     } else if (num2 == 34) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.DuelLost;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FinishAdventure;
                     } else if (num2 == 35) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.FirstPlace;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.SendGift;
                     } else if (num2 == 36) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.LastPlace;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.HitEnemy;
                     } else if (num2 == 37) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuySport;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.CritEnemy;
                     } else if (num2 == 38) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyNutrition;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.UseFlockerSkill;
                     } else if (num2 == 39) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyCosmetic;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.UnlockRegion;
                     } else if (num2 == 40) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyHealth;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.DefeatWithTag;
                     } else if (num2 == 41) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyGadget;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.CollectPig;
                     } else if (num2 == 42) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyValHours;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.CollectFlocker;
                     } else if (num2 == 43) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyPaidHours;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.HatchGachaFlocker;
                     } else if (num2 == 44) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyMegaLoginCrate;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.ActivateClanPerk;
                     } else if (num2 == 45) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyValLoginCrate;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.JoinClan;
                     } else if (num2 == 46) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyValPaidEventCrate;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.CreateClan;
                     } else if (num2 == 47) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.OpenValChest;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.EnterDungeon;
                     } else if (num2 == 48) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.OpenMegaChest;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.DestroyArenaProp;
                     } else if (num2 == 49) {
-                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.OpenFamilyChest;
+                        f = PELVAVIO.Shared.vLatest.BalancingData.TargetType.ObtainedFlocker;
                     } else {
                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.TargetType), num2);
                     }
@@ -193,13 +193,13 @@ namespace PELVAVIO.Shared.Models {
                     // UltimateChallenge. Any other number throws.
                     num2 = b.ReadInt32();
                     if (num2 == 0) {
-                        g = PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Easy;
+                        g = PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Any;
                     } else if (num2 == 1) {
                         g = PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Normal;
                     } else if (num2 == 2) {
                         g = PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Hard;
                     } else if (num2 == 3) {
-                        g = PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.UltimateChallenge;
+                        g = PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Insane;
                     } else {
                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty), num2);
                     }
@@ -378,15 +378,15 @@ namespace PELVAVIO.Shared.Models {
                 // equal to the table in Read. An error value that is not in the table throws while
                 // writing.
                 PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError buyShopOfferError = error;
-                if (buyShopOfferError == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.NONE) {
+                if (buyShopOfferError == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.None) {
                     ProtoWriter.WriteInt32(0, b);
-                } else if (buyShopOfferError == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.SHOP_UNAVAILABLE) {
+                } else if (buyShopOfferError == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.BalancingMissing) {
                     ProtoWriter.WriteInt32(1, b);
-                } else if (buyShopOfferError == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.REQUIREMENT_NOT_MET) {
+                } else if (buyShopOfferError == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.OfferNotShowable) {
                     ProtoWriter.WriteInt32(2, b);
-                } else if (buyShopOfferError == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.COST_NOT_MET) {
+                } else if (buyShopOfferError == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.OfferNotBuyable) {
                     ProtoWriter.WriteInt32(3, b);
-                } else if (buyShopOfferError == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.SHOP_UNREACHABLE) {
+                } else if (buyShopOfferError == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.InvalidSlot) {
                     ProtoWriter.WriteInt32(4, b);
                 } else {
                     ProtoWriter.ThrowEnumException(b, (object)buyShopOfferError);
@@ -478,15 +478,15 @@ namespace PELVAVIO.Shared.Models {
                     // version without it.
                     int num2 = b.ReadInt32();
                     if (num2 == 0) {
-                        buyShopOfferError = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.NONE;
+                        buyShopOfferError = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.None;
                     } else if (num2 == 1) {
-                        buyShopOfferError = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.SHOP_UNAVAILABLE;
+                        buyShopOfferError = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.BalancingMissing;
                     } else if (num2 == 2) {
-                        buyShopOfferError = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.REQUIREMENT_NOT_MET;
+                        buyShopOfferError = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.OfferNotShowable;
                     } else if (num2 == 3) {
-                        buyShopOfferError = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.COST_NOT_MET;
+                        buyShopOfferError = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.OfferNotBuyable;
                     } else if (num2 == 4) {
-                        buyShopOfferError = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.SHOP_UNREACHABLE;
+                        buyShopOfferError = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.InvalidSlot;
                     } else {
                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError), num2);
                     }

@@ -24,26 +24,26 @@ namespace PELVAVIO.Shared.Models
             // Success is skipped because the reader starts from default(FetchClanRequestError).
             // That round-trips only while Success stays the enum's zero value, which is the number
             // 0 the reader maps to Success.
-            if ((error != PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Success))
+            if ((error != PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None))
             {
                 // The field header goes out before the value is checked. An unknown enum value
                 // therefore throws partway through a field, and the writer's output must then be
                 // thrown away.
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
                 errorValue = error;
-                if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Success))
+                if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None))
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                 }
                 else
                 {
-                    if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Error))
+                    if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ClanNotFound))
                     {
                         ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                     }
                     else
                     {
-                        if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ServerOffline))
+                        if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Exception))
                         {
                             ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                         }
@@ -148,19 +148,19 @@ namespace PELVAVIO.Shared.Models
                     // negatives, throws instead of producing an undefined enum value.
                     if ((number == 0))
                     {
-                        error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Success;
+                        error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None;
                     }
                     else
                     {
                         if ((number == 1))
                         {
-                            error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Error;
+                            error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ClanNotFound;
                         }
                         else
                         {
                             if ((number == 2))
                             {
-                                error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ServerOffline;
+                                error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Exception;
                             }
                             else
                             {
@@ -331,23 +331,23 @@ namespace PELVAVIO.Shared.Models
             PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError error = value.Error;
             PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError errorValue;
             // Success is omitted, so the reader's default of Success stands in for it.
-            if ((error != PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Success))
+            if ((error != PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None))
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
                 errorValue = error;
-                if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Success))
+                if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None))
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                 }
                 else
                 {
-                    if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Error))
+                    if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ClanNotFound))
                     {
                         ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                     }
                     else
                     {
-                        if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ServerOffline))
+                        if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Exception))
                         {
                             ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                         }
@@ -433,19 +433,19 @@ namespace PELVAVIO.Shared.Models
                     // Only 0, 1 and 2 map to enum members. Anything else throws.
                     if ((number == 0))
                     {
-                        error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Success;
+                        error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None;
                     }
                     else
                     {
                         if ((number == 1))
                         {
-                            error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Error;
+                            error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ClanNotFound;
                         }
                         else
                         {
                             if ((number == 2))
                             {
-                                error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ServerOffline;
+                                error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Exception;
                             }
                             else
                             {
@@ -634,49 +634,49 @@ namespace PELVAVIO.Shared.Models
                 }
                 else
                 {
-                    if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.InvalidClan))
+                    if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.NotUnlockedClanCreation))
                     {
                         ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                     }
                     else
                     {
-                        if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.ClanOwnedByDifferentUser))
+                        if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.NoValidClan))
                         {
                             ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                         }
                         else
                         {
-                            if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.ClanFull))
+                            if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.MemberInOtherClan))
                             {
                                 ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                             }
                             else
                             {
-                                if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.EarlyOrLateInviteJoin))
+                                if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.JoinRequirementFailed))
                                 {
                                     ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                                 }
                                 else
                                 {
-                                    if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.InviteJoinDataNotFound))
+                                    if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.ClanAlreadyFull))
                                     {
                                         ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                                     }
                                     else
                                     {
-                                        if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.InviteJoinNotEnabled))
+                                        if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.WrongJoinType))
                                         {
                                             ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                                         }
                                         else
                                         {
-                                            if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.ClanInviteOnly))
+                                            if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.AlreadyJoined))
                                             {
                                                 ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                                             }
                                             else
                                             {
-                                                if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.MinimumStarsRequirementNotMet))
+                                                if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.Exception))
                                                 {
                                                     ProtoBuf.ProtoWriter.WriteInt32(((int)(errorValue)), writer);
                                                 }

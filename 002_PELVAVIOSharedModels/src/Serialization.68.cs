@@ -101,15 +101,15 @@ namespace PELVAVIO.Shared.Models
 							int value = reader.ReadInt32();
 							switch (value)
 							{
-								case 0: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.NONE; break;
-								case 1: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.CANT_JOIN; break;
-								case 2: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.NO_SUCH_CLAN; break;
-								case 3: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.DATABASE_SAVE_ERROR; break;
-								case 4: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.ERROR_NO_LINK_FOUND; break;
-								case 5: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.ALREADY_IN_CLAN; break;
-								case 6: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.ERROR_IN_LOAD; break;
-								case 7: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.AT_MAX_PLAYERS; break;
-								case 8: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.COOLDOWN; break;
+								case 0: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.None; break;
+								case 1: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.NotUnlockedClanCreation; break;
+								case 2: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.NoValidClan; break;
+								case 3: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.MemberInOtherClan; break;
+								case 4: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.JoinRequirementFailed; break;
+								case 5: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.ClanAlreadyFull; break;
+								case 6: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.WrongJoinType; break;
+								case 7: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.AlreadyJoined; break;
+								case 8: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.Exception; break;
 								default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError), value);break; }(
 								obj).Error = error;
 							break;
@@ -213,12 +213,12 @@ namespace PELVAVIO.Shared.Models
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 				switch (error)
 				{
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.NONE:
-						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.NONE, writer); break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.EXCEPTION:
-						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.EXCEPTION, writer); break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.DATABASE_SAVE_ERROR:
-						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.DATABASE_SAVE_ERROR, writer); break;
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.None:
+						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.None, writer); break;
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsNotInClan:
+						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsNotInClan, writer); break;
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsClanLeader:
+						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsClanLeader, writer); break;
 					// An enum value outside the listed members throws rather than writing an
 					// integer the reader would reject.
 					default: ProtoWriter.ThrowEnumException(writer, error); break;
@@ -308,9 +308,9 @@ namespace PELVAVIO.Shared.Models
 							int value = reader.ReadInt32();
 							switch (value)
 							{
-								case 0: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.NONE; break;
-								case 1: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.EXCEPTION; break;
-								case 2: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.DATABASE_SAVE_ERROR; break;
+								case 0: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.None; break;
+								case 1: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsNotInClan; break;
+								case 2: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsClanLeader; break;
 								// The assignment after the closing brace runs for every accepted
 								// value. The default branch throws before reaching it.
 								default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError), value);break; }(
@@ -407,16 +407,16 @@ namespace PELVAVIO.Shared.Models
 				ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 				switch (error)
 				{
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.NONE:
-						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.NONE, writer); break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.DATABASE_SAVE_ERROR:
-						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.DATABASE_SAVE_ERROR, writer); break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.DATABASE_LOAD_ERROR:
-						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.DATABASE_LOAD_ERROR, writer); break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.NOT_IN_COMBAT:
-						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.NOT_IN_COMBAT, writer); break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.HACKING:
-						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.HACKING, writer); break;
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.None:
+						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.None, writer); break;
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidBattleOutcome:
+						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidBattleOutcome, writer); break;
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.AddLootFailed:
+						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.AddLootFailed, writer); break;
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidVIPLevel:
+						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidVIPLevel, writer); break;
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidTemplate:
+						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidTemplate, writer); break;
 					// HACKING and the other listed codes are the only values serialized. Any other
 					// value throws here.
 					default: ProtoWriter.ThrowEnumException(writer, error); break;

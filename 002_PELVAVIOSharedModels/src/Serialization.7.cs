@@ -474,19 +474,19 @@ namespace PELVAVIO.Shared.Models
                         // throws.
                         switch (current)
                         {
-                            case EffectZoneTriggers.FlockerTouchFirst:
+                            case EffectZoneTriggers.Enter:
                                 ProtoWriter.WriteInt32(0, dest);
                                 break;
 
-                            case EffectZoneTriggers.PigTouchFirst:
+                            case EffectZoneTriggers.Leave:
                                 ProtoWriter.WriteInt32(1, dest);
                                 break;
 
-                            case EffectZoneTriggers.FlockerTouchOngoing:
+                            case EffectZoneTriggers.StayOnPigUpdate:
                                 ProtoWriter.WriteInt32(2, dest);
                                 break;
 
-                            case EffectZoneTriggers.PigTouchOngoing:
+                            case EffectZoneTriggers.WhileInside:
                                 ProtoWriter.WriteInt32(3, dest);
                                 break;
 
@@ -662,19 +662,19 @@ namespace PELVAVIO.Shared.Models
                                 switch (rawValue)
                                 {
                                     case 0:
-                                        triggers = EffectZoneTriggers.FlockerTouchFirst;
+                                        triggers = EffectZoneTriggers.Enter;
                                         break;
 
                                     case 1:
-                                        triggers = EffectZoneTriggers.PigTouchFirst;
+                                        triggers = EffectZoneTriggers.Leave;
                                         break;
 
                                     case 2:
-                                        triggers = EffectZoneTriggers.FlockerTouchOngoing;
+                                        triggers = EffectZoneTriggers.StayOnPigUpdate;
                                         break;
 
                                     case 3:
-                                        triggers = EffectZoneTriggers.PigTouchOngoing;
+                                        triggers = EffectZoneTriggers.WhileInside;
                                         break;
 
                                     // Only the wire values 0 to 3 are known. Any other number
@@ -696,19 +696,19 @@ namespace PELVAVIO.Shared.Models
                                 switch (rawValue)
                                 {
                                     case 0:
-                                        triggers = EffectZoneTriggers.FlockerTouchFirst;
+                                        triggers = EffectZoneTriggers.Enter;
                                         break;
 
                                     case 1:
-                                        triggers = EffectZoneTriggers.PigTouchFirst;
+                                        triggers = EffectZoneTriggers.Leave;
                                         break;
 
                                     case 2:
-                                        triggers = EffectZoneTriggers.FlockerTouchOngoing;
+                                        triggers = EffectZoneTriggers.StayOnPigUpdate;
                                         break;
 
                                     case 3:
-                                        triggers = EffectZoneTriggers.PigTouchOngoing;
+                                        triggers = EffectZoneTriggers.WhileInside;
                                         break;
 
                                     // Same mapping as the unpacked branch. The two switches must

@@ -44,19 +44,19 @@ namespace PELVAVIO.Shared.Models {
 					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.None:
 					ProtoWriter.WriteInt32(0, dest);
 					break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.ClientTooOld:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.UnableToGetBattleTemplate:
 					ProtoWriter.WriteInt32(1, dest);
 					break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.DisplayGenericError:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.GenerateLootFailed:
 					ProtoWriter.WriteInt32(2, dest);
 					break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.DisplayBattleConnectionUnavailable:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.InvalidFlockers:
 					ProtoWriter.WriteInt32(3, dest);
 					break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.PurchaseRequired:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.CombatStartRequirementFailed:
 					ProtoWriter.WriteInt32(4, dest);
 					break;
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.UnableToCompleteMissionRetryContinueOrCancel:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatStartError.UnableToGenerateWave:
 					ProtoWriter.WriteInt32(5, dest);
 					break;
 				}

@@ -190,37 +190,37 @@ namespace PELVAVIO.Shared.Models
                 // and reads back as the default.
                 if (val != default(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)) switch (val)
                     {
-                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Generic:
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Undefined:
                             // The integer written for each member must match the numeric case in
                             // the reader's switch; reordering either side breaks existing data.
                             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
                             ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                             break;
-                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Special:
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Combat:
                             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
                             ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                             break;
-                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Rock:
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Special:
                             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
                             ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                             break;
-                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Paper:
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Boss:
                             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
                             ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                             break;
-                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Scissor:
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Social:
                             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
                             ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                             break;
-                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Leader:
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Healing:
                             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
                             ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                             break;
-                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Initiate:
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureSmall:
                             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
                             ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                             break;
-                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.GraveKeeper:
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureBig:
                             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
                             ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                             break;

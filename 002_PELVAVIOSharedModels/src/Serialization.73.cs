@@ -369,13 +369,13 @@ namespace PELVAVIO.Shared.Models
           case CollectEventItemRequestError.None:
             ProtoWriter.WriteInt32(0, writer);
             break;
-          case CollectEventItemRequestError.ServerError:
+          case CollectEventItemRequestError.NoEventJoined:
             ProtoWriter.WriteInt32(1, writer);
             break;
-          case CollectEventItemRequestError.EventIsOver:
+          case CollectEventItemRequestError.NoEventRunning:
             ProtoWriter.WriteInt32(2, writer);
             break;
-          case CollectEventItemRequestError.NotInAnyLeagues:
+          case CollectEventItemRequestError.NoItemsToCollect:
             ProtoWriter.WriteInt32(3, writer);
             break;
           default:
@@ -447,13 +447,13 @@ namespace PELVAVIO.Shared.Models
                 eventItemRequestError = CollectEventItemRequestError.None;
                 break;
               case 1:
-                eventItemRequestError = CollectEventItemRequestError.ServerError;
+                eventItemRequestError = CollectEventItemRequestError.NoEventJoined;
                 break;
               case 2:
-                eventItemRequestError = CollectEventItemRequestError.EventIsOver;
+                eventItemRequestError = CollectEventItemRequestError.NoEventRunning;
                 break;
               case 3:
-                eventItemRequestError = CollectEventItemRequestError.NotInAnyLeagues;
+                eventItemRequestError = CollectEventItemRequestError.NoItemsToCollect;
                 break;
               default:
                 reader.ThrowEnumException(typeof (CollectEventItemRequestError), field);
@@ -572,22 +572,22 @@ namespace PELVAVIO.Shared.Models
           case FetchCompetitorRequestError.None:
             ProtoWriter.WriteInt32(0, writer);
             break;
-          case FetchCompetitorRequestError.ServerError:
+          case FetchCompetitorRequestError.UnableToFetchCompetitors:
             ProtoWriter.WriteInt32(1, writer);
             break;
-          case FetchCompetitorRequestError.EventIsOver:
+          case FetchCompetitorRequestError.InvalidGroupId:
             ProtoWriter.WriteInt32(2, writer);
             break;
-          case FetchCompetitorRequestError.EventIsNotOver:
+          case FetchCompetitorRequestError.UnableToFetchScores:
             ProtoWriter.WriteInt32(3, writer);
             break;
-          case FetchCompetitorRequestError.NotInAnyLeagues:
+          case FetchCompetitorRequestError.InvalidLeaderboardId:
             ProtoWriter.WriteInt32(4, writer);
             break;
-          case FetchCompetitorRequestError.NoCompetitorsAvailable:
+          case FetchCompetitorRequestError.Pending:
             ProtoWriter.WriteInt32(5, writer);
             break;
-          case FetchCompetitorRequestError.LessThanMinimumTrophies:
+          case FetchCompetitorRequestError.QueuedForPreviousEvent:
             ProtoWriter.WriteInt32(6, writer);
             break;
           default:

@@ -115,16 +115,16 @@ namespace PELVAVIO.Shared.Models
 						finishEventRequestError = FinishEventRequestError.None;
 						break;
 					case 1:
-						finishEventRequestError = FinishEventRequestError.CurrentlyInEvent;
+						finishEventRequestError = FinishEventRequestError.EventNotOver;
 						break;
 					case 2:
-						finishEventRequestError = FinishEventRequestError.JoinedDifferentEvent;
+						finishEventRequestError = FinishEventRequestError.EventNotExisting;
 						break;
 					case 3:
-						finishEventRequestError = FinishEventRequestError.NotJoinedAnyEvent;
+						finishEventRequestError = FinishEventRequestError.EventFetchCompetitorsFailed;
 						break;
 					case 4:
-						finishEventRequestError = FinishEventRequestError.InvalidResolvedEventSetupNameId;
+						finishEventRequestError = FinishEventRequestError.EventFetchCompetitorsScoresFailed;
 						break;
 					default:
 						source.ThrowEnumException(typeof(FinishEventRequestError), enumValue);
@@ -444,13 +444,13 @@ namespace PELVAVIO.Shared.Models
 				case JoinEventRequestError.None:
 					ProtoWriter.WriteInt32(0, source);
 					break;
-				case JoinEventRequestError.CurrentlyInEvent:
+				case JoinEventRequestError.EventNotRunning:
 					ProtoWriter.WriteInt32(1, source);
 					break;
-				case JoinEventRequestError.JoinedDifferentEvent:
+				case JoinEventRequestError.EventNotExisting:
 					ProtoWriter.WriteInt32(2, source);
 					break;
-				case JoinEventRequestError.InvalidJoinEventSetupNameId:
+				case JoinEventRequestError.AlreadyJoinedEvent:
 					ProtoWriter.WriteInt32(3, source);
 					break;
 				// Any enum value outside the four known members throws instead of writing an
@@ -569,13 +569,13 @@ namespace PELVAVIO.Shared.Models
 						joinEventRequestError = JoinEventRequestError.None;
 						break;
 					case 1:
-						joinEventRequestError = JoinEventRequestError.CurrentlyInEvent;
+						joinEventRequestError = JoinEventRequestError.EventNotRunning;
 						break;
 					case 2:
-						joinEventRequestError = JoinEventRequestError.JoinedDifferentEvent;
+						joinEventRequestError = JoinEventRequestError.EventNotExisting;
 						break;
 					case 3:
-						joinEventRequestError = JoinEventRequestError.InvalidJoinEventSetupNameId;
+						joinEventRequestError = JoinEventRequestError.AlreadyJoinedEvent;
 						break;
 					default:
 						source.ThrowEnumException(typeof(JoinEventRequestError), enumValue);
@@ -647,7 +647,7 @@ namespace PELVAVIO.Shared.Models
 				case SpawnEventItemsRequestError.None:
 					ProtoWriter.WriteInt32(0, source);
 					break;
-				case SpawnEventItemsRequestError.SpendInventoryChangesMergeError:
+				case SpawnEventItemsRequestError.NoEventRunning:
 					ProtoWriter.WriteInt32(1, source);
 					break;
 				// Only None and SpendInventoryChangesMergeError have wire numbers; any other value

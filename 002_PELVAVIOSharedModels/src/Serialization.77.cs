@@ -43,10 +43,10 @@ namespace PELVAVIO.Shared.Models
                             switch (num2)
                             {
                                 case 0:
-                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.NONE;
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.None;
                                     break;
                                 case 1:
-                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.BACKUP_FAILED;
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.NotEnoughCurrency;
                                     break;
                                 default:
                                     source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError), num2);
@@ -232,16 +232,16 @@ namespace PELVAVIO.Shared.Models
             // NONE is not written, so a successful response carries no error field, and the reader
             // falls back to the property's own initial value. Field 2 as a varint gives the tag
             // byte (2 << 3) | 0 = 16.
-            if (value.Error !=PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.NONE)
+            if (value.Error !=PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.None)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError error = value.Error;
                 switch (error)
                 {
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.NONE:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.None:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.BACKUP_FAILED:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.DeviceSynch:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
                     default:
@@ -307,10 +307,10 @@ namespace PELVAVIO.Shared.Models
                             switch (num2)
                             {
                                 case 0:
-                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.NONE;
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.None;
                                     break;
                                 case 1:
-                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.BACKUP_FAILED;
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.DeviceSynch;
                                     break;
                                 default:
                                     source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError), num2);
@@ -398,25 +398,25 @@ namespace PELVAVIO.Shared.Models
             }
             // A NONE error is not written. Error codes 1 to 4 are the wire values, and the reader
             // maps back using the same numbers.
-            if (value.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.NONE)
+            if (value.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.None)
             {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError error = value.Error;
                 switch (error)
                 {
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.NONE:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.None:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.PLAYER_NOT_ON_ADVENTURE:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.AdventureNotFound:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.PLAYER_STUCK_IN_COMBAT:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.AdventureNotFinished:
                         ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.INAPROPRIATE_ADVENTURE_FINISH:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.NotEnoughHardCurrency:
                         ProtoWriter.WriteInt32(3, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.EFFECT_REMOVAL_FAILED:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.TimerNotFound:
                         ProtoWriter.WriteInt32(4, dest);
                         break;
                     default:
@@ -537,27 +537,27 @@ namespace PELVAVIO.Shared.Models
                                             }
                                             else
                                             {
-                                                val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.EFFECT_REMOVAL_FAILED;
+                                                val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.TimerNotFound;
                                             }
                                         }
                                         else
                                         {
-                                            val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.INAPROPRIATE_ADVENTURE_FINISH;
+                                            val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.NotEnoughHardCurrency;
                                         }
                                     }
                                     else
                                     {
-                                        val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.PLAYER_STUCK_IN_COMBAT;
+                                        val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.AdventureNotFinished;
                                     }
                                 }
                                 else
                                 {
-                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.PLAYER_NOT_ON_ADVENTURE;
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.AdventureNotFound;
                                 }
                             }
                             else
                             {
-                                val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.NONE;
+                                val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.None;
                             }
                             value.Error = val;
                             continue;

@@ -43,10 +43,10 @@ namespace PELVAVIO.Shared.Models
 					case GenericSharedError.None:
 						ProtoWriter.WriteInt32(0, dest);
 						break;
-					case GenericSharedError.ServerRequestRecentlyInsterted:
+					case GenericSharedError.AddFailed:
 						ProtoWriter.WriteInt32(1, dest);
 						break;
-					case GenericSharedError.RepeatedServerRequestRecentlyInserted:
+					case GenericSharedError.RequestError:
 						ProtoWriter.WriteInt32(2, dest);
 						break;
 				}

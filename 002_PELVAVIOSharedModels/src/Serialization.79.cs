@@ -36,10 +36,10 @@ namespace PELVAVIO.Shared.Models
 									if (intValue != 2)
 										reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), intValue);
 									else
-										error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.MaintenanceMode;
+										error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError;
 								}
 								else
-									error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.ForceLogoff;
+									error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed;
 							}
 							else
 								error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None;
@@ -583,7 +583,7 @@ namespace PELVAVIO.Shared.Models
 			global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult error = value.Error;
 			// Success is not written at all. A reader that finds no field 5 keeps its default, so
 			// Success must remain the zero value.
-			if (error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.Success)
+			if (error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.None)
 			{
 
 				// The written numbers run 0 to 6 in the order of the cases. Changing any of them
@@ -591,37 +591,37 @@ namespace PELVAVIO.Shared.Models
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
 				switch (error)
 				{
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.Success:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.None:
 						{
 							global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 							break;
 						}
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.InvalidOrMissingValues:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.NoFusionWithSelf:
 						{
 							global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 							break;
 						}
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.FlockerNotFound:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.MaxLevel:
 						{
 							global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 							break;
 						}
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.LevelTooLow:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.NotEnoughCurrency:
 						{
 							global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 							break;
 						}
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.NotEnoughFlocker:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.NotInEvolution:
 						{
 							global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
 							break;
 						}
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.UnknownServerError:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.InvalidSourceOrTargetFlocker:
 						{
 							global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
 							break;
 						}
-					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.InvalidServerState:
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.SourceFlockerOnAdventure:
 						{
 							global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
 							break;

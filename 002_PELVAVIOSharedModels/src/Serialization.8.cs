@@ -262,41 +262,41 @@ namespace PELVAVIO.Shared.Models
 			// explicit number for each member, so the wire value does not depend on the member
 			// order in the enum.
 			CharacterSizeType characterSize = a.CharacterSize;
-			if (characterSize != CharacterSizeType.Miniscule)
+			if (characterSize != CharacterSizeType.Small)
 			{
 				ProtoWriter.WriteFieldHeader(16, WireType.Variant, b);
 				switch (characterSize)
 				{
-				case CharacterSizeType.Miniscule:
+				case CharacterSizeType.Small:
 					ProtoWriter.WriteInt32(0, b);
 					break;
-				case CharacterSizeType.Tiny:
+				case CharacterSizeType.Regular:
 					ProtoWriter.WriteInt32(1, b);
 					break;
-				case CharacterSizeType.Small:
+				case CharacterSizeType.Strong:
 					ProtoWriter.WriteInt32(2, b);
 					break;
-				case CharacterSizeType.Medium:
+				case CharacterSizeType.Fat:
 					ProtoWriter.WriteInt32(3, b);
 					break;
-				case CharacterSizeType.Large:
+				case CharacterSizeType.Tall:
 					ProtoWriter.WriteInt32(4, b);
 					break;
 				// The special sizes use 100 to 104. Read must map these same numbers back, or
 				// stored data will load as the wrong size or throw.
-				case CharacterSizeType.Special1:
+				case CharacterSizeType.SmallPig:
 					ProtoWriter.WriteInt32(100, b);
 					break;
-				case CharacterSizeType.Special2:
+				case CharacterSizeType.MediumPig:
 					ProtoWriter.WriteInt32(101, b);
 					break;
-				case CharacterSizeType.Special3:
+				case CharacterSizeType.LargePig:
 					ProtoWriter.WriteInt32(102, b);
 					break;
-				case CharacterSizeType.Special4:
+				case CharacterSizeType.HugePig:
 					ProtoWriter.WriteInt32(103, b);
 					break;
-				case CharacterSizeType.Special5:
+				case CharacterSizeType.Custom:
 					ProtoWriter.WriteInt32(104, b);
 					break;
 				// A value outside the listed members throws here, so an unnamed enum value is
@@ -327,13 +327,13 @@ namespace PELVAVIO.Shared.Models
 			// Male is the default and is left out, so only female, written as 1, appears on the
 			// wire.
 			FlockerGender gender = a.Gender;
-			if (gender != FlockerGender.male)
+			if (gender != FlockerGender.Male)
 			{
 				ProtoWriter.WriteFieldHeader(21, WireType.Variant, b);
 				FlockerGender flockerGender = gender;
-				if (flockerGender != FlockerGender.male)
+				if (flockerGender != FlockerGender.Male)
 				{
-					if (flockerGender != FlockerGender.female)
+					if (flockerGender != FlockerGender.Female)
 					{
 						ProtoWriter.ThrowEnumException(b, gender);
 					}
@@ -624,34 +624,34 @@ namespace PELVAVIO.Shared.Models
 					switch (characterSizeValue)
 					{
 					case 0:
-						a.CharacterSize = CharacterSizeType.Miniscule;
-						continue;
-					case 1:
-						a.CharacterSize = CharacterSizeType.Tiny;
-						continue;
-					case 2:
 						a.CharacterSize = CharacterSizeType.Small;
 						continue;
+					case 1:
+						a.CharacterSize = CharacterSizeType.Regular;
+						continue;
+					case 2:
+						a.CharacterSize = CharacterSizeType.Strong;
+						continue;
 					case 3:
-						a.CharacterSize = CharacterSizeType.Medium;
+						a.CharacterSize = CharacterSizeType.Fat;
 						continue;
 					case 4:
-						a.CharacterSize = CharacterSizeType.Large;
+						a.CharacterSize = CharacterSizeType.Tall;
 						continue;
 					case 100:
-						a.CharacterSize = CharacterSizeType.Special1;
+						a.CharacterSize = CharacterSizeType.SmallPig;
 						continue;
 					case 101:
-						a.CharacterSize = CharacterSizeType.Special2;
+						a.CharacterSize = CharacterSizeType.MediumPig;
 						continue;
 					case 102:
-						a.CharacterSize = CharacterSizeType.Special3;
+						a.CharacterSize = CharacterSizeType.LargePig;
 						continue;
 					case 103:
-						a.CharacterSize = CharacterSizeType.Special4;
+						a.CharacterSize = CharacterSizeType.HugePig;
 						continue;
 					case 104:
-						a.CharacterSize = CharacterSizeType.Special5;
+						a.CharacterSize = CharacterSizeType.Custom;
 						continue;
 					default:
 						b.ThrowEnumException(typeof(CharacterSizeType), characterSizeValue);
@@ -712,10 +712,10 @@ namespace PELVAVIO.Shared.Models
 					switch (genderValue)
 					{
 					case 0:
-						a.Gender = FlockerGender.male;
+						a.Gender = FlockerGender.Male;
 						continue;
 					case 1:
-						a.Gender = FlockerGender.female;
+						a.Gender = FlockerGender.Female;
 						continue;
 					default:
 						b.ThrowEnumException(typeof(FlockerGender), genderValue);

@@ -123,31 +123,31 @@ namespace PELVAVIO.Shared.Models
                         switch (resultValue)
                         {
                             case 0:
-                                result = FuseFlockerResult.Ok;
+                                result = FuseFlockerResult.None;
                                 break; 
 
                             case 1:
-                                result = FuseFlockerResult.InvalidUsername;
+                                result = FuseFlockerResult.NoFusionWithSelf;
                                 break; 
 
                             case 2:
-                                result = FuseFlockerResult.InvalidPassword;
+                                result = FuseFlockerResult.MaxLevel;
                                 break; 
 
                             case 3:
-                                result = FuseFlockerResult.UsernameTaken;
+                                result = FuseFlockerResult.NotEnoughCurrency;
                                 break; 
 
                             case 4:
-                                result = FuseFlockerResult.NotAuthenticatedAthJwt;
+                                result = FuseFlockerResult.NotInEvolution;
                                 break; 
 
                             case 5:
-                                result = FuseFlockerResult.PlayerIsNotLeader;
+                                result = FuseFlockerResult.InvalidSourceOrTargetFlocker;
                                 break; 
 
                             case 6:
-                                result = FuseFlockerResult.BadRequest;
+                                result = FuseFlockerResult.SourceFlockerOnAdventure;
                                 break; 
 
                             // Any number outside 0..6 throws rather than storing an undefined enum
@@ -304,7 +304,7 @@ namespace PELVAVIO.Shared.Models
             GenericSharedError error = obj.Error;
             // Ok is omitted from the stream. A reader starting from a fresh object then gets Error
             // at its default.
-            if (error != GenericSharedError.Ok)
+            if (error != GenericSharedError.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
                 // Each enum member is written by explicit number. For example, InventoryFull goes
@@ -312,13 +312,13 @@ namespace PELVAVIO.Shared.Models
                 // throw, rather than writing an undefined number.
                 switch (error)
                 {
-                    case GenericSharedError.Ok:
+                    case GenericSharedError.None:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case GenericSharedError.UnknownError:
+                    case GenericSharedError.AddFailed:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case GenericSharedError.InventoryFull:
+                    case GenericSharedError.RequestError:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
                     default:
@@ -414,15 +414,15 @@ namespace PELVAVIO.Shared.Models
                         switch (errorValue)
                         {
                             case 0:
-                                error = GenericSharedError.Ok;
+                                error = GenericSharedError.None;
                                 break; 
 
                             case 1:
-                                error = GenericSharedError.UnknownError;
+                                error = GenericSharedError.AddFailed;
                                 break; 
 
                             case 2:
-                                error = GenericSharedError.InventoryFull;
+                                error = GenericSharedError.RequestError;
                                 break; 
 
                             default:
@@ -516,20 +516,20 @@ namespace PELVAVIO.Shared.Models
             }
             InventoryIncreaseError error = obj.Error;
             // Ok is not written, so an absent field 5 on the reading side means the default.
-            if (error != InventoryIncreaseError.Ok)
+            if (error != InventoryIncreaseError.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
                 // The explicit mapping fixes the wire numbers: MaximumReached is 1 and
                 // InsufficientCoin is 2. Unlisted members throw.
                 switch (error)
                 {
-                    case InventoryIncreaseError.Ok:
+                    case InventoryIncreaseError.None:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case InventoryIncreaseError.MaximumReached:
+                    case InventoryIncreaseError.NotEnoughCurrency:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case InventoryIncreaseError.InsufficientCoin:
+                    case InventoryIncreaseError.MaximumAlreadyReached:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
                     default:
@@ -637,15 +637,15 @@ namespace PELVAVIO.Shared.Models
                         switch (errorValue)
                         {
                             case 0:
-                                error = InventoryIncreaseError.Ok;
+                                error = InventoryIncreaseError.None;
                                 break; 
 
                             case 1:
-                                error = InventoryIncreaseError.MaximumReached;
+                                error = InventoryIncreaseError.NotEnoughCurrency;
                                 break; 
 
                             case 2:
-                                error = InventoryIncreaseError.InsufficientCoin;
+                                error = InventoryIncreaseError.MaximumAlreadyReached;
                                 break; 
 
                             default:

@@ -296,27 +296,27 @@ namespace PELVAVIO.Shared.Models
       // Ok is never written, so a reader that meets no field 1 never assigns Error and keeps
       // whatever the constructed object holds. The Ok case inside the switch cannot be reached
       // from here.
-      if (error != PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.Ok)
+      if (error != PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.None)
       {
         switch (error)
         {
-          case PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.Ok:
+          case PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.None:
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(0, b);
             break;
-          case PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.RequestError:
+          case PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.UnableToFindMatch:
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(1, b);
             break;
-          case PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.NoLoot:
+          case PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.InvalidLeagueSetup:
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(2, b);
             break;
-          case PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.InvalidSignature:
+          case PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.Exception:
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(3, b);
             break;
-          case PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.NoOpponents:
+          case PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.NotEnoughCurrency:
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteInt32(4, b);
             break;
@@ -412,19 +412,19 @@ namespace PELVAVIO.Shared.Models
                   if (num != 4)
                     b.ThrowEnumException(typeof (PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError), num);
                   else
-                    d = PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.NoOpponents;
+                    d = PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.NotEnoughCurrency;
                 }
                 else
-                  d = PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.InvalidSignature;
+                  d = PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.Exception;
               }
               else
-                d = PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.NoLoot;
+                d = PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.InvalidLeagueSetup;
             }
             else
-              d = PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.RequestError;
+              d = PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.UnableToFindMatch;
           }
           else
-            d = PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.Ok;
+            d = PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.None;
           PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError getPvPopponentError = d;
           a.Error = getPvPopponentError;
         }

@@ -54,7 +54,7 @@ namespace PELVAVIO.Shared.Models
             }
             // Success is the default and is omitted. Because of this guard, the Success case in
             // the switch below never runs here.
-            if (obj.Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.Success)
+            if (obj.Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 var typedValue = obj.Error;
@@ -63,7 +63,7 @@ namespace PELVAVIO.Shared.Models
                 // number.
                 switch(typedValue)
                 {
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.Success:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.None:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
                     default:
@@ -222,7 +222,7 @@ namespace PELVAVIO.Shared.Models
                     switch(enumValue)
                     {
                         case 0:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.Success;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.None;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError), enumValue);
@@ -407,7 +407,7 @@ namespace PELVAVIO.Shared.Models
                 global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
             }
             // Success is omitted on the wire and restored by default on read.
-            if (obj.Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.Success)
+            if (obj.Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 var typedValue = obj.Error;
@@ -416,19 +416,19 @@ namespace PELVAVIO.Shared.Models
                 // numbers and the ones in Read must stay in step.
                 switch(typedValue)
                 {
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.Success:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.None:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.NoFlockerFound:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.OnlyOneFlockerLeft:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.InsufficientSpace:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerInEvolution:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerNotConverted:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerNull:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerMarkedForDelete:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerOnAdventure:
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                         break;
                     // Values outside the five named members throw instead of being sent.
@@ -519,19 +519,19 @@ namespace PELVAVIO.Shared.Models
                     switch(enumValue)
                     {
                         case 0:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.Success;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.None;
                             break;
                         case 1:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.NoFlockerFound;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.OnlyOneFlockerLeft;
                             break;
                         case 2:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.InsufficientSpace;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerInEvolution;
                             break;
                         case 3:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerNotConverted;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerNull;
                             break;
                         case 4:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerMarkedForDelete;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerOnAdventure;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError), enumValue);

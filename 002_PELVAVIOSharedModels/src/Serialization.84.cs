@@ -53,10 +53,10 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None:
                         ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.InternalSystemError:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed:
                         ProtoWriter.WriteInt32((int)1, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.Unknown:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError:
                         ProtoWriter.WriteInt32((int)2, writer);
                         break;
                     default:
@@ -167,9 +167,9 @@ namespace PELVAVIO.Shared.Models
                         {
                             case 0: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None;
                                 break;
-                            case 1: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.InternalSystemError;
+                            case 1: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed;
                                 break;
-                            case 2: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.Unknown;
+                            case 2: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), var_Error_Value);
@@ -266,10 +266,10 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None:
                         ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.InternalSystemError:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed:
                         ProtoWriter.WriteInt32((int)1, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.Unknown:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError:
                         ProtoWriter.WriteInt32((int)2, writer);
                         break;
                     default:
@@ -395,9 +395,9 @@ namespace PELVAVIO.Shared.Models
                         {
                             case 0: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None;
                                 break;
-                            case 1: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.InternalSystemError;
+                            case 1: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed;
                                 break;
-                            case 2: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.Unknown;
+                            case 2: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), var_Error_Value);
@@ -537,16 +537,16 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.None:
                         ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.NameTaken:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.NotEnoughCurrency:
                         ProtoWriter.WriteInt32((int)1, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.NameTooShort:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.ChangeTooOften:
                         ProtoWriter.WriteInt32((int)2, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.RequestAge:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.MissingBalancing:
                         ProtoWriter.WriteInt32((int)3, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.Unknown:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.InvalidName:
                         ProtoWriter.WriteInt32((int)4, writer);
                         break;
                     default:

@@ -41,7 +41,7 @@ namespace PELVAVIO.Shared.Models
 		      // invalidPlayerState maps to 0, the proto default, so it is left out of the output.
 		      // A reply with no error field therefore reads back as invalidPlayerState, not as "no
 		      // error".
-		      if(obj.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.invalidPlayerState)
+		      if(obj.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.None)
 		      {    ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 		        var tmp = obj.Error;
 		        // The enum is written by explicit wire number rather than by its underlying C#
@@ -49,17 +49,17 @@ namespace PELVAVIO.Shared.Models
 		        // needs a case here and in Read, or both directions throw.
 		        switch(tmp)
 		        {
-		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.invalidPlayerState: ProtoWriter.WriteInt32(0, writer);
+		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.None: ProtoWriter.WriteInt32(0, writer);
 		              break;
-		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.couldntGetPortalData: ProtoWriter.WriteInt32(1, writer);
+		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.AdventureNotFound: ProtoWriter.WriteInt32(1, writer);
 		              break;
-		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.missionAlreadyInProgress: ProtoWriter.WriteInt32(2, writer);
+		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.DuplicateAdventureActive: ProtoWriter.WriteInt32(2, writer);
 		              break;
-		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.invalidMissionKey: ProtoWriter.WriteInt32(3, writer);
+		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.MaximumAdventuresReached: ProtoWriter.WriteInt32(3, writer);
 		              break;
-		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.invalidPortalLevel: ProtoWriter.WriteInt32(4, writer);
+		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.InsufficientRequirements: ProtoWriter.WriteInt32(4, writer);
 		              break;
-		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.invalidPortalType: ProtoWriter.WriteInt32(5, writer);
+		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.FlockerAlreadyOnAdventure: ProtoWriter.WriteInt32(5, writer);
 		              break;
 		          default: ProtoWriter.ThrowEnumException(writer, tmp);break;
 		        }
@@ -145,17 +145,17 @@ namespace PELVAVIO.Shared.Models
 		        var raw = reader.ReadInt32();
 		        switch(raw)
 		        {
-		          case 0: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.invalidPlayerState;
+		          case 0: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.None;
 		              break;
-		          case 1: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.couldntGetPortalData;
+		          case 1: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.AdventureNotFound;
 		              break;
-		          case 2: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.missionAlreadyInProgress;
+		          case 2: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.DuplicateAdventureActive;
 		              break;
-		          case 3: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.invalidMissionKey;
+		          case 3: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.MaximumAdventuresReached;
 		              break;
-		          case 4: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.invalidPortalLevel;
+		          case 4: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.InsufficientRequirements;
 		              break;
-		          case 5: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.invalidPortalType;
+		          case 5: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.FlockerAlreadyOnAdventure;
 		              break;
 		          default: reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError), raw);break;
 		        }
@@ -246,18 +246,18 @@ namespace PELVAVIO.Shared.Models
 		      }
 		      // invalidPlayerState is wire 0 and is left out, so a missing field 7 reads as
 		      // invalidPlayerState.
-		      if(obj.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.invalidPlayerState)
+		      if(obj.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.None)
 		      {    ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 		        var tmp = obj.Error;
 		        switch(tmp)
 		        {
-		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.invalidPlayerState: ProtoWriter.WriteInt32(0, writer);
+		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.None: ProtoWriter.WriteInt32(0, writer);
 		              break;
-		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.flockTypeNotReadyToEvolve: ProtoWriter.WriteInt32(1, writer);
+		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.NotMaxLevel: ProtoWriter.WriteInt32(1, writer);
 		              break;
-		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.missionAlreadyInProgress: ProtoWriter.WriteInt32(2, writer);
+		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.NoValidEvolution: ProtoWriter.WriteInt32(2, writer);
 		              break;
-		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.noFlockerSelectedToEvolve: ProtoWriter.WriteInt32(3, writer);
+		          case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.NotEnoughEvolutionMaterial: ProtoWriter.WriteInt32(3, writer);
 		              break;
 		          default: ProtoWriter.ThrowEnumException(writer, tmp);break;
 		        }
@@ -355,13 +355,13 @@ namespace PELVAVIO.Shared.Models
 		        var raw = reader.ReadInt32();
 		        switch(raw)
 		        {
-		          case 0: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.invalidPlayerState;
+		          case 0: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.None;
 		              break;
-		          case 1: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.flockTypeNotReadyToEvolve;
+		          case 1: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.NotMaxLevel;
 		              break;
-		          case 2: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.missionAlreadyInProgress;
+		          case 2: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.NoValidEvolution;
 		              break;
-		          case 3: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.noFlockerSelectedToEvolve;
+		          case 3: obj.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.NotEnoughEvolutionMaterial;
 		              break;
 		          default: reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError), raw);break;
 		        }

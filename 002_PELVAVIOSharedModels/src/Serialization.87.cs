@@ -211,8 +211,8 @@ namespace PELVAVIO.Shared.Models {
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.None:
                         ProtoWriter.WriteInt32((int)(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.None), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.InvalidPrediction:
-                        ProtoWriter.WriteInt32((int)(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.InvalidPrediction), writer);
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.NotEnoughCurrency:
+                        ProtoWriter.WriteInt32((int)(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.NotEnoughCurrency), writer);
                         break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, obj.Error);
@@ -256,7 +256,7 @@ namespace PELVAVIO.Shared.Models {
                     // throws.
                     switch(errorValue) {
                         case 0: value.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.None; break;
-                        case 1: value.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.InvalidPrediction; break;
+                        case 1: value.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.NotEnoughCurrency; break;
                         default: reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError), errorValue); break;
                     }
                     break;

@@ -106,16 +106,16 @@ namespace PELVAVIO.Shared.Models
       // Facebook is the zero value and is left off the wire, in the same way as null strings and a
       // zero clan level; a reader that finds no field 14 leaves Source unchanged, so a reused
       // object keeps its old value.
-      if (source != AvatarSource.Facebook)
+      if (source != AvatarSource.Internal)
       {
         ProtoWriter.WriteFieldHeader(14, WireType.Variant, b);
         AvatarSource avatarSource = source;
-        if (avatarSource != AvatarSource.Facebook)
+        if (avatarSource != AvatarSource.Internal)
         {
           // Enum members are written as fixed wire numbers (Facebook 0, Mya 1) and not by their
           // CLR values, so the enum can be reordered; any other member throws rather than writing
           // a number that Read would reject.
-          if (avatarSource != AvatarSource.Mya)
+          if (avatarSource != AvatarSource.External)
             ProtoWriter.ThrowEnumException(b, (object) avatarSource);
           else
             ProtoWriter.WriteInt32(1, b);
@@ -187,7 +187,7 @@ namespace PELVAVIO.Shared.Models
     {
       // Holds the decoded value until it is assigned; it is re-set on every branch, so its initial
       // value never reaches the object.
-      AvatarSource avatarSource = AvatarSource.Facebook;
+      AvatarSource avatarSource = AvatarSource.Internal;
       int num;
       // ReadFieldHeader returns 0 at the end of this message or sub-item, which ends the loop;
       // field numbers 11, 12, 13 and 19 are never matched here, so they fall through to SkipField
@@ -400,10 +400,10 @@ namespace PELVAVIO.Shared.Models
                                 if (value != 1)
                                   b.ThrowEnumException(typeof (AvatarSource), value);
                                 else
-                                  avatarSource = AvatarSource.Mya;
+                                  avatarSource = AvatarSource.External;
                               }
                               else
-                                avatarSource = AvatarSource.Facebook;
+                                avatarSource = AvatarSource.Internal;
                               AvatarSource source = avatarSource;
                               a.Source = source;
                             }
@@ -608,17 +608,17 @@ namespace PELVAVIO.Shared.Models
       TaskDoneState status = a.Status;
       // Wait is the zero value and is omitted; the other states map to fixed wire numbers: Done 1,
       // Alternative 2, All 3.
-      if (status != TaskDoneState.Wait)
+      if (status != TaskDoneState.Progressing)
       {
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
         TaskDoneState taskDoneState = status;
-        if (taskDoneState != TaskDoneState.Wait)
+        if (taskDoneState != TaskDoneState.Progressing)
         {
-          if (taskDoneState != TaskDoneState.Done)
+          if (taskDoneState != TaskDoneState.Skipped)
           {
-            if (taskDoneState != TaskDoneState.Alternative)
+            if (taskDoneState != TaskDoneState.Completed)
             {
-              if (taskDoneState != TaskDoneState.All)
+              if (taskDoneState != TaskDoneState.CompletedAndCollected)
                 ProtoWriter.ThrowEnumException(b, (object) taskDoneState);
               else
                 ProtoWriter.WriteInt32(3, b);
@@ -654,7 +654,7 @@ namespace PELVAVIO.Shared.Models
     private static TaskSharedDataObject Read(TaskSharedDataObject a, ProtoReader b)
     {
       // Overwritten on every path before it is assigned to Status; a value outside 0 to 3 throws.
-      TaskDoneState taskDoneState = TaskDoneState.Wait;
+      TaskDoneState taskDoneState = TaskDoneState.Progressing;
       int num;
       while ((num = b.ReadFieldHeader()) > 0)
       {
@@ -719,7 +719,7 @@ namespace PELVAVIO.Shared.Models
               {
                 if (value == 1)
                 {
-                  taskDoneState = TaskDoneState.Done;
+                  taskDoneState = TaskDoneState.Skipped;
                 }
                 else
                 {
@@ -728,14 +728,14 @@ namespace PELVAVIO.Shared.Models
                     if (value != 3)
                       b.ThrowEnumException(typeof (TaskDoneState), value);
                     else
-                      taskDoneState = TaskDoneState.All;
+                      taskDoneState = TaskDoneState.CompletedAndCollected;
                   }
                   else
-                    taskDoneState = TaskDoneState.Alternative;
+                    taskDoneState = TaskDoneState.Completed;
                 }
               }
               else
-                taskDoneState = TaskDoneState.Wait;
+                taskDoneState = TaskDoneState.Progressing;
               TaskDoneState taskDoneState1 = taskDoneState;
               a.Status = taskDoneState1;
             }

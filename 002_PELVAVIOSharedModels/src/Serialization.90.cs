@@ -276,29 +276,29 @@ namespace PELVAVIO.Shared.Models
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             switch (obj)
             {
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.None: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnHit: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnMiss: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnCrit: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnAttackComplete: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnCounterAvailable: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnBlock: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnBlocked: ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnDamaged: ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnBlocking: ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnHitFlowBegin: ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnBlockFlowBegin: ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnHitSelectSuccessful: ProtoBuf.ProtoWriter.WriteInt32(12, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnCrittedFlowBegin: ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnInterruptFlowBegin: ProtoBuf.ProtoWriter.WriteInt32(14, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnDoubleStrickFlowBegin: ProtoBuf.ProtoWriter.WriteInt32(15, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnRetallitateFlowBegin: ProtoBuf.ProtoWriter.WriteInt32(16, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnGoodHitFlowBegin: ProtoBuf.ProtoWriter.WriteInt32(17, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnFlurryFlowBegin: ProtoBuf.ProtoWriter.WriteInt32(18, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnAttack: ProtoBuf.ProtoWriter.WriteInt32(19, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnDodge: ProtoBuf.ProtoWriter.WriteInt32(20, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnTurnOverFlowBegin: ProtoBuf.ProtoWriter.WriteInt32(21, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnMaxCounterAvailable: ProtoBuf.ProtoWriter.WriteInt32(22, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.Always: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactEnemy: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactPig: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactPigCritical: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactFlocker: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactPVP: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactProp: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactPlayer: ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactSpectator: ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactSpectatorPig: ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactSpectatorFlocker: ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.PigKO: ProtoBuf.ProtoWriter.WriteInt32(11, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.AffectSelf: ProtoBuf.ProtoWriter.WriteInt32(12, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.AffectTarget: ProtoBuf.ProtoWriter.WriteInt32(13, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.FirstEnemyHit: ProtoBuf.ProtoWriter.WriteInt32(14, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.PositionReached: ProtoBuf.ProtoWriter.WriteInt32(15, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.StartUse: ProtoBuf.ProtoWriter.WriteInt32(16, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.FinishUse: ProtoBuf.ProtoWriter.WriteInt32(17, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.Collision: ProtoBuf.ProtoWriter.WriteInt32(18, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.AfterExplosion: ProtoBuf.ProtoWriter.WriteInt32(19, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.Never: ProtoBuf.ProtoWriter.WriteInt32(20, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.CollectPowerUp: ProtoBuf.ProtoWriter.WriteInt32(21, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.AffectPowerUp: ProtoBuf.ProtoWriter.WriteInt32(22, dest); break;
                 default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj); break;
             }
         }
@@ -312,29 +312,29 @@ namespace PELVAVIO.Shared.Models
             int @int = source.ReadInt32();
             switch (@int)
             {
-                case 0: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.None; break;
-                case 1: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnHit; break;
-                case 2: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnMiss; break;
-                case 3: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnCrit; break;
-                case 4: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnAttackComplete; break;
-                case 5: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnCounterAvailable; break;
-                case 6: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnBlock; break;
-                case 7: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnBlocked; break;
-                case 8: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnDamaged; break;
-                case 9: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnBlocking; break;
-                case 10: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnHitFlowBegin; break;
-                case 11: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnBlockFlowBegin; break;
-                case 12: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnHitSelectSuccessful; break;
-                case 13: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnCrittedFlowBegin; break;
-                case 14: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnInterruptFlowBegin; break;
-                case 15: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnDoubleStrickFlowBegin; break;
-                case 16: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnRetallitateFlowBegin; break;
-                case 17: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnGoodHitFlowBegin; break;
-                case 18: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnFlurryFlowBegin; break;
-                case 19: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnAttack; break;
-                case 20: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnDodge; break;
-                case 21: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnTurnOverFlowBegin; break;
-                case 22: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.OnMaxCounterAvailable; break;
+                case 0: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.Always; break;
+                case 1: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactEnemy; break;
+                case 2: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactPig; break;
+                case 3: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactPigCritical; break;
+                case 4: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactFlocker; break;
+                case 5: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactPVP; break;
+                case 6: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactProp; break;
+                case 7: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactPlayer; break;
+                case 8: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactSpectator; break;
+                case 9: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactSpectatorPig; break;
+                case 10: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactSpectatorFlocker; break;
+                case 11: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.PigKO; break;
+                case 12: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.AffectSelf; break;
+                case 13: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.AffectTarget; break;
+                case 14: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.FirstEnemyHit; break;
+                case 15: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.PositionReached; break;
+                case 16: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.StartUse; break;
+                case 17: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.FinishUse; break;
+                case 18: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.Collision; break;
+                case 19: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.AfterExplosion; break;
+                case 20: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.Never; break;
+                case 21: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.CollectPowerUp; break;
+                case 22: result = PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.AffectPowerUp; break;
                 default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers), @int); break;
             }
 
@@ -347,8 +347,8 @@ namespace PELVAVIO.Shared.Models
             {
                 // Only these two members are accepted. Any other value throws rather than writing
                 // a number the reader would reject.
-                case PELVAVIO.Shared.vLatest.BalancingData.BuildType.Production: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.BuildType.Development: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.BuildType.Test: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.BuildType.Live: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
                 default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj); break;
             }
         }
@@ -358,8 +358,8 @@ namespace PELVAVIO.Shared.Models
             int @int = source.ReadInt32();
             switch (@int)
             {
-                case 0: result = PELVAVIO.Shared.vLatest.BalancingData.BuildType.Production; break;
-                case 1: result = PELVAVIO.Shared.vLatest.BalancingData.BuildType.Development; break;
+                case 0: result = PELVAVIO.Shared.vLatest.BalancingData.BuildType.Test; break;
+                case 1: result = PELVAVIO.Shared.vLatest.BalancingData.BuildType.Live; break;
                 default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.BuildType), @int); break;
             }
 
@@ -372,9 +372,9 @@ namespace PELVAVIO.Shared.Models
             {
                 // The numbers 0 to 2 must match the Read mapping below, or a round trip changes
                 // the hint kind.
-                case PELVAVIO.Shared.vLatest.BalancingData.HintType.Hint: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintType.Tutorial: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintType.Warning: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintType.Generic: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintType.Dynamic: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintType.Hidden: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
                 default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj); break;
             }
         }
@@ -384,9 +384,9 @@ namespace PELVAVIO.Shared.Models
             int @int = source.ReadInt32();
             switch (@int)
             {
-                case 0: result = PELVAVIO.Shared.vLatest.BalancingData.HintType.Hint; break;
-                case 1: result = PELVAVIO.Shared.vLatest.BalancingData.HintType.Tutorial; break;
-                case 2: result = PELVAVIO.Shared.vLatest.BalancingData.HintType.Warning; break;
+                case 0: result = PELVAVIO.Shared.vLatest.BalancingData.HintType.Generic; break;
+                case 1: result = PELVAVIO.Shared.vLatest.BalancingData.HintType.Dynamic; break;
+                case 2: result = PELVAVIO.Shared.vLatest.BalancingData.HintType.Hidden; break;
                 default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.HintType), @int); break;
             }
 
@@ -399,13 +399,13 @@ namespace PELVAVIO.Shared.Models
             {
                 // The numbers 0 to 6 must match the Read mapping below. Adding a member needs a
                 // case in both methods.
-                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.NONE: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_LINK: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_BP_MAIN: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_REP_MAIN: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_UOWNED_MAIN: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_CLAN_MAIN: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_ARMORY_MAIN: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.None: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToMap: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToTeam: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToFusion: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToEvolution: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToGacha: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToClan: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
                 default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj); break;
             }
         }
@@ -415,13 +415,13 @@ namespace PELVAVIO.Shared.Models
             int @int = source.ReadInt32();
             switch (@int)
             {
-                case 0: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.NONE; break;
-                case 1: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_LINK; break;
-                case 2: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_BP_MAIN; break;
-                case 3: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_REP_MAIN; break;
-                case 4: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_UOWNED_MAIN; break;
-                case 5: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_CLAN_MAIN; break;
-                case 6: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.OPEN_ARMORY_MAIN; break;
+                case 0: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.None; break;
+                case 1: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToMap; break;
+                case 2: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToTeam; break;
+                case 3: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToFusion; break;
+                case 4: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToEvolution; break;
+                case 5: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToGacha; break;
+                case 6: result = PELVAVIO.Shared.vLatest.BalancingData.HintActionType.GoToClan; break;
                 default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.HintActionType), @int); break;
             }
 
@@ -434,17 +434,17 @@ namespace PELVAVIO.Shared.Models
             {
                 // The numbers 0 to 10 must match the Read mapping below. Adding a member needs a
                 // case in both methods.
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.NONE: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnEnterArena: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnEnergyChange: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnWin: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnLoss: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnCountDownEnd: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnTutorialStart: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.WhileInBp: ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.WhileInRepMenu: ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.WhileInRepLayer: ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
-                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnHitTypeChange: ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.None: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdLevelUp: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdEvolve: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdEvolveNoMaterial: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.FreeGachaAvailable: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanBuyGacha: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanJoinClan: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanActivateClanPerk: ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OncePerSession: ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.SingleColorTeam: ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
+                case PELVAVIO.Shared.vLatest.BalancingData.HintCondition.NoRegionBirdInTeam: ProtoBuf.ProtoWriter.WriteInt32(10, dest); break;
                 default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, obj); break;
             }
         }
@@ -456,17 +456,17 @@ namespace PELVAVIO.Shared.Models
             int @int = source.ReadInt32();
             switch (@int)
             {
-                case 0: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.NONE; break;
-                case 1: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnEnterArena; break;
-                case 2: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnEnergyChange; break;
-                case 3: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnWin; break;
-                case 4: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnLoss; break;
-                case 5: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnCountDownEnd; break;
-                case 6: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnTutorialStart; break;
-                case 7: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.WhileInBp; break;
-                case 8: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.WhileInRepMenu; break;
-                case 9: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.WhileInRepLayer; break;
-                case 10: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OnHitTypeChange; break;
+                case 0: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.None; break;
+                case 1: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdLevelUp; break;
+                case 2: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdEvolve; break;
+                case 3: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.BirdEvolveNoMaterial; break;
+                case 4: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.FreeGachaAvailable; break;
+                case 5: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanBuyGacha; break;
+                case 6: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanJoinClan; break;
+                case 7: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.CanActivateClanPerk; break;
+                case 8: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.OncePerSession; break;
+                case 9: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.SingleColorTeam; break;
+                case 10: result = PELVAVIO.Shared.vLatest.BalancingData.HintCondition.NoRegionBirdInTeam; break;
                 default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.HintCondition), @int); break;
             }
 

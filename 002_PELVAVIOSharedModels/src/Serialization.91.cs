@@ -16,12 +16,12 @@ namespace PELVAVIO.Shared.Models
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch(value)
 			{
-				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class1: ProtoWriter.WriteInt32((int)0, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class2: ProtoWriter.WriteInt32((int)1, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class3: ProtoWriter.WriteInt32((int)2, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class4: ProtoWriter.WriteInt32((int)3, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class5: ProtoWriter.WriteInt32((int)4, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class6: ProtoWriter.WriteInt32((int)5, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Hidden: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Random: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.PvP: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.EventBased: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.QuestBased: ProtoWriter.WriteInt32((int)4, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Dungeon: ProtoWriter.WriteInt32((int)5, dest); break;
 				// An unmapped value, for example one made by casting an arbitrary int to the enum,
 				// makes protobuf-net raise an exception instead of writing a guessed number. In
 				// that case the field header above has already been written.
@@ -36,12 +36,12 @@ namespace PELVAVIO.Shared.Models
 			PELVAVIO.Shared.vLatest.BalancingData.CombatTableType result = default(PELVAVIO.Shared.vLatest.BalancingData.CombatTableType);int num = source.ReadInt32();
 			switch(num)
 			{
-				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class1; break;
-				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class2; break;
-				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class3; break;
-				case ((int)3): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class4; break;
-				case ((int)4): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class5; break;
-				case ((int)5): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Class6; break;
+				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Hidden; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Random; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.PvP; break;
+				case ((int)3): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.EventBased; break;
+				case ((int)4): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.QuestBased; break;
+				case ((int)5): result = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Dungeon; break;
 				// Numbers outside 0..5 raise an exception, so the default assigned to result is
 				// never returned for bad input.
 				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.CombatTableType), num); break;
@@ -57,18 +57,18 @@ namespace PELVAVIO.Shared.Models
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch(key)
 			{
-				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeNone: ProtoWriter.WriteInt32((int)0, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeTiny: ProtoWriter.WriteInt32((int)1, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeSmall: ProtoWriter.WriteInt32((int)2, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeMedium: ProtoWriter.WriteInt32((int)3, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeLarge: ProtoWriter.WriteInt32((int)4, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Small: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Regular: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Strong: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Fat: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Tall: ProtoWriter.WriteInt32((int)4, dest); break;
 				// Wire numbers jump from 4 to 100. Values 5..99 are unmapped, so the reader
 				// rejects them.
-				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size1: ProtoWriter.WriteInt32((int)100, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size2: ProtoWriter.WriteInt32((int)101, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size3: ProtoWriter.WriteInt32((int)102, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size4: ProtoWriter.WriteInt32((int)103, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size5: ProtoWriter.WriteInt32((int)104, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SmallPig: ProtoWriter.WriteInt32((int)100, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.MediumPig: ProtoWriter.WriteInt32((int)101, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.LargePig: ProtoWriter.WriteInt32((int)102, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.HugePig: ProtoWriter.WriteInt32((int)103, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Custom: ProtoWriter.WriteInt32((int)104, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, key); break;
 			}
 			// The int value is always written, even when it is 0, so field 2 is never absent in
@@ -98,16 +98,16 @@ namespace PELVAVIO.Shared.Models
 						int num2 = source.ReadInt32();PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType result = default(PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType);
 						switch(num2)
 						{
-							case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeNone; break;
-							case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeTiny; break;
-							case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeSmall; break;
-							case ((int)3): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeMedium; break;
-							case ((int)4): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SizeLarge; break;
-							case ((int)100): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size1; break;
-							case ((int)101): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size2; break;
-							case ((int)102): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size3; break;
-							case ((int)103): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size4; break;
-							case ((int)104): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Character1Size5; break;
+							case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Small; break;
+							case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Regular; break;
+							case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Strong; break;
+							case ((int)3): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Fat; break;
+							case ((int)4): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Tall; break;
+							case ((int)100): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SmallPig; break;
+							case ((int)101): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.MediumPig; break;
+							case ((int)102): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.LargePig; break;
+							case ((int)103): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.HugePig; break;
+							case ((int)104): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Custom; break;
 							// Any number not in the table, including 5..99 and anything above 104,
 							// raises an exception and aborts the whole read.
 							default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType), num2); break;
@@ -134,10 +134,10 @@ namespace PELVAVIO.Shared.Models
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch(value)
 			{
-				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Equipment: ProtoWriter.WriteInt32((int)0, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Consumables: ProtoWriter.WriteInt32((int)1, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Materials: ProtoWriter.WriteInt32((int)2, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Status: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Weighted: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Inventory: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.LootTableType.Percent: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.LootTableType.LevelBasedContainers: ProtoWriter.WriteInt32((int)3, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -146,10 +146,10 @@ namespace PELVAVIO.Shared.Models
 			PELVAVIO.Shared.vLatest.Generic.LootTableType result = default(PELVAVIO.Shared.vLatest.Generic.LootTableType);int num = source.ReadInt32();
 			switch(num)
 			{
-				case ((int)0): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Equipment; break;
-				case ((int)1): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Consumables; break;
-				case ((int)2): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Materials; break;
-				case ((int)3): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Status; break;
+				case ((int)0): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Weighted; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Inventory; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.Percent; break;
+				case ((int)3): result = PELVAVIO.Shared.vLatest.Generic.LootTableType.LevelBasedContainers; break;
 				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.LootTableType), num); break;
 			}
 			return result;
@@ -159,9 +159,9 @@ namespace PELVAVIO.Shared.Models
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch(value)
 			{
-				case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Lawless1: ProtoWriter.WriteInt32((int)0, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Creedence1: ProtoWriter.WriteInt32((int)1, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Centaur1: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.None: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Story: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Event: ProtoWriter.WriteInt32((int)2, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -170,9 +170,9 @@ namespace PELVAVIO.Shared.Models
 			PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType result = default(PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType);int num = source.ReadInt32();
 			switch(num)
 			{
-				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Lawless1; break;
-				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Creedence1; break;
-				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Centaur1; break;
+				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.None; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Story; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Event; break;
 				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType), num); break;
 			}
 			return result;
@@ -186,20 +186,20 @@ namespace PELVAVIO.Shared.Models
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch(key)
 			{
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnFirstMeeting: ProtoWriter.WriteInt32((int)0, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythroughCompletion: ProtoWriter.WriteInt32((int)1, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough1: ProtoWriter.WriteInt32((int)2, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough2: ProtoWriter.WriteInt32((int)3, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough3: ProtoWriter.WriteInt32((int)4, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough4: ProtoWriter.WriteInt32((int)5, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough5: ProtoWriter.WriteInt32((int)6, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.StartCombat: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EndCombat: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnCampaign: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EndSpawnCampaign: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishCampaign: ProtoWriter.WriteInt32((int)4, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot: ProtoWriter.WriteInt32((int)5, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishHotspot: ProtoWriter.WriteInt32((int)6, dest); break;
 				// Wire numbers stay consecutive even where the member names jump. For example,
 				// OnPlaythrough10 is 7, not 10, so a member's name does not tell you its wire
 				// number.
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough10: ProtoWriter.WriteInt32((int)7, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough25: ProtoWriter.WriteInt32((int)8, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough50: ProtoWriter.WriteInt32((int)9, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough100: ProtoWriter.WriteInt32((int)10, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnQuest: ProtoWriter.WriteInt32((int)7, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest: ProtoWriter.WriteInt32((int)8, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc: ProtoWriter.WriteInt32((int)9, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown: ProtoWriter.WriteInt32((int)10, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, key); break;
 			}
 			string value2 = value.Value;
@@ -225,17 +225,17 @@ namespace PELVAVIO.Shared.Models
 						int num = source.ReadInt32();PELVAVIO.Shared.vLatest.Generic.DialogTrigger result = default(PELVAVIO.Shared.vLatest.Generic.DialogTrigger);
 						switch(num)
 						{
-							case ((int)0): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnFirstMeeting; break;
-							case ((int)1): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythroughCompletion; break;
-							case ((int)2): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough1; break;
-							case ((int)3): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough2; break;
-							case ((int)4): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough3; break;
-							case ((int)5): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough4; break;
-							case ((int)6): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough5; break;
-							case ((int)7): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough10; break;
-							case ((int)8): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough25; break;
-							case ((int)9): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough50; break;
-							case ((int)10): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnPlaythrough100; break;
+							case ((int)0): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.StartCombat; break;
+							case ((int)1): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EndCombat; break;
+							case ((int)2): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnCampaign; break;
+							case ((int)3): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EndSpawnCampaign; break;
+							case ((int)4): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishCampaign; break;
+							case ((int)5): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot; break;
+							case ((int)6): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishHotspot; break;
+							case ((int)7): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnQuest; break;
+							case ((int)8): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest; break;
+							case ((int)9): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc; break;
+							case ((int)10): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown; break;
 							default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.DialogTrigger), num); break;
 						}
 						key = result;
@@ -266,12 +266,12 @@ namespace PELVAVIO.Shared.Models
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch(value)
 			{
-				case PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.FlatRate: ProtoWriter.WriteInt32((int)0, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.ChanceRoll: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.None: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.LevelBased: ProtoWriter.WriteInt32((int)1, dest); break;
 				// Wire number 2 is bound to this member as spelled. Renaming the member does not
 				// affect the stream, but removing it shifts nothing else only because each number
 				// here is explicit.
-				case PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.SeigeCapturePoints: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.Fixed: ProtoWriter.WriteInt32((int)2, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -280,9 +280,9 @@ namespace PELVAVIO.Shared.Models
 			PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType result = default(PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType);int num = source.ReadInt32();
 			switch(num)
 			{
-				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.FlatRate; break;
-				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.ChanceRoll; break;
-				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.SeigeCapturePoints; break;
+				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.None; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.LevelBased; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType.Fixed; break;
 				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.LootTableScalingType), num); break;
 			}
 			return result;
@@ -294,13 +294,13 @@ namespace PELVAVIO.Shared.Models
 			{
 				// None maps to 0, which is also what default(EquipmentSource) produces in the Read
 				// method. A stray default therefore reads back as None, not as an error.
-				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.None: ProtoWriter.WriteInt32((int)0, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Riffraff1: ProtoWriter.WriteInt32((int)1, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.FreeCo2: ProtoWriter.WriteInt32((int)2, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Riffraff2: ProtoWriter.WriteInt32((int)3, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Lawless: ProtoWriter.WriteInt32((int)4, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Creedence: ProtoWriter.WriteInt32((int)5, dest); break;
-				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Centaur: ProtoWriter.WriteInt32((int)6, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Gacha: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.PremiumGacha: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BoostedCombatLoot: ProtoWriter.WriteInt32((int)4, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold: ProtoWriter.WriteInt32((int)5, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp: ProtoWriter.WriteInt32((int)6, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -309,13 +309,13 @@ namespace PELVAVIO.Shared.Models
 			PELVAVIO.Shared.vLatest.Generic.EquipmentSource result = default(PELVAVIO.Shared.vLatest.Generic.EquipmentSource);int num = source.ReadInt32();
 			switch(num)
 			{
-				case ((int)0): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.None; break;
-				case ((int)1): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Riffraff1; break;
-				case ((int)2): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.FreeCo2; break;
-				case ((int)3): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Riffraff2; break;
-				case ((int)4): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Lawless; break;
-				case ((int)5): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Creedence; break;
-				case ((int)6): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Centaur; break;
+				case ((int)0): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Gacha; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.PremiumGacha; break;
+				case ((int)3): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue; break;
+				case ((int)4): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BoostedCombatLoot; break;
+				case ((int)5): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold; break;
+				case ((int)6): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp; break;
 				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.EquipmentSource), num); break;
 			}
 			return result;
@@ -327,27 +327,27 @@ namespace PELVAVIO.Shared.Models
 			{
 				// Unknown is an ordinary member with wire number 0; it is written and read like
 				// any other value and is not treated as a rejection.
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Unknown: ProtoWriter.WriteInt32((int)0, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamaged: ProtoWriter.WriteInt32((int)1, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamageTypeApplied: ProtoWriter.WriteInt32((int)2, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamageTypeTaken: ProtoWriter.WriteInt32((int)3, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDodge: ProtoWriter.WriteInt32((int)4, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCrit: ProtoWriter.WriteInt32((int)5, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnBlock: ProtoWriter.WriteInt32((int)6, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnParry: ProtoWriter.WriteInt32((int)7, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnKilled: ProtoWriter.WriteInt32((int)8, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnKilling: ProtoWriter.WriteInt32((int)9, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnInjury: ProtoWriter.WriteInt32((int)10, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCrippled: ProtoWriter.WriteInt32((int)11, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnMissing: ProtoWriter.WriteInt32((int)12, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDeath: ProtoWriter.WriteInt32((int)13, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnUse: ProtoWriter.WriteInt32((int)14, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnEquipment: ProtoWriter.WriteInt32((int)15, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCollect: ProtoWriter.WriteInt32((int)16, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnWorldMap: ProtoWriter.WriteInt32((int)17, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnSandbox: ProtoWriter.WriteInt32((int)18, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnPlaythrough: ProtoWriter.WriteInt32((int)19, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnRemoved: ProtoWriter.WriteInt32((int)20, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Attack: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.AttackFinished: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetHit: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetCriticalHit: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.DealHit: ProtoWriter.WriteInt32((int)4, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.DealCriticalHit: ProtoWriter.WriteInt32((int)5, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetFrontImpact: ProtoWriter.WriteInt32((int)6, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetBackImpact: ProtoWriter.WriteInt32((int)7, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.KO: ProtoWriter.WriteInt32((int)8, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.KOTumble: ProtoWriter.WriteInt32((int)9, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OtherKO: ProtoWriter.WriteInt32((int)10, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.CombatStart: ProtoWriter.WriteInt32((int)11, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.PigTurn: ProtoWriter.WriteInt32((int)12, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.PropCollision: ProtoWriter.WriteInt32((int)13, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.PigCollision: ProtoWriter.WriteInt32((int)14, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.SpectatorCollision: ProtoWriter.WriteInt32((int)15, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Fusion: ProtoWriter.WriteInt32((int)16, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.DealAnyHit: ProtoWriter.WriteInt32((int)17, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetAnyHit: ProtoWriter.WriteInt32((int)18, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnExecute: ProtoWriter.WriteInt32((int)19, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd: ProtoWriter.WriteInt32((int)20, dest); break;
 				// An unmapped trigger raises an exception here. Add new triggers to both this
 				// table and the Read table with the same number, or written data will fail to read
 				// back.
@@ -359,27 +359,27 @@ namespace PELVAVIO.Shared.Models
 			PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers result = default(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers);int num = source.ReadInt32();
 			switch(num)
 			{
-				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Unknown; break;
-				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamaged; break;
-				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamageTypeApplied; break;
-				case ((int)3): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDamageTypeTaken; break;
-				case ((int)4): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDodge; break;
-				case ((int)5): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCrit; break;
-				case ((int)6): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnBlock; break;
-				case ((int)7): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnParry; break;
-				case ((int)8): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnKilled; break;
-				case ((int)9): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnKilling; break;
-				case ((int)10): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnInjury; break;
-				case ((int)11): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCrippled; break;
-				case ((int)12): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnMissing; break;
-				case ((int)13): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDeath; break;
-				case ((int)14): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnUse; break;
-				case ((int)15): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnEquipment; break;
-				case ((int)16): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnCollect; break;
-				case ((int)17): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnWorldMap; break;
-				case ((int)18): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnSandbox; break;
-				case ((int)19): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnPlaythrough; break;
-				case ((int)20): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnRemoved; break;
+				case ((int)0): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Attack; break;
+				case ((int)1): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.AttackFinished; break;
+				case ((int)2): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetHit; break;
+				case ((int)3): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetCriticalHit; break;
+				case ((int)4): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.DealHit; break;
+				case ((int)5): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.DealCriticalHit; break;
+				case ((int)6): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetFrontImpact; break;
+				case ((int)7): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetBackImpact; break;
+				case ((int)8): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.KO; break;
+				case ((int)9): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.KOTumble; break;
+				case ((int)10): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OtherKO; break;
+				case ((int)11): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.CombatStart; break;
+				case ((int)12): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.PigTurn; break;
+				case ((int)13): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.PropCollision; break;
+				case ((int)14): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.PigCollision; break;
+				case ((int)15): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.SpectatorCollision; break;
+				case ((int)16): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Fusion; break;
+				case ((int)17): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.DealAnyHit; break;
+				case ((int)18): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetAnyHit; break;
+				case ((int)19): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnExecute; break;
+				case ((int)20): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd; break;
 				// Accepts exactly 0..20. Anything else raises an exception.
 				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers), num); break;
 			}
@@ -394,10 +394,10 @@ namespace PELVAVIO.Shared.Models
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch(value)
 			{
-				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.ActiveGeneric: ProtoWriter.WriteInt32((int)0, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.ActiveClass: ProtoWriter.WriteInt32((int)1, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.PassiveGeneric: ProtoWriter.WriteInt32((int)2, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.PassiveClass: ProtoWriter.WriteInt32((int)3, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Active: ProtoWriter.WriteInt32((int)0, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Passive: ProtoWriter.WriteInt32((int)1, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Special: ProtoWriter.WriteInt32((int)2, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.SkillTypes.Environment: ProtoWriter.WriteInt32((int)3, dest); break;
 				// An unmapped skill type raises an exception after the field header has already
 				// been written.
 				default: ProtoWriter.ThrowEnumException(dest, value); break;

@@ -20,16 +20,16 @@ namespace PELVAVIO.Shared.Models
             switch (num = reader.ReadInt32())
             {
                 case 0:
-                    return EffectZoneTriggers.OnEntered;
+                    return EffectZoneTriggers.Enter;
 
                 case 1:
-                    return EffectZoneTriggers.OnExited;
+                    return EffectZoneTriggers.Leave;
 
                 case 2:
-                    return EffectZoneTriggers.WhileInside;
+                    return EffectZoneTriggers.StayOnPigUpdate;
 
                 case 3:
-                    return EffectZoneTriggers.OnEnteredOrWhileInside;
+                    return EffectZoneTriggers.WhileInside;
             }
             reader.ThrowEnumException(typeof(EffectZoneTriggers), num);
             // The compiler cannot tell that the call above throws, so a return is still required.
@@ -49,23 +49,23 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             switch (val)
             {
-                case EventObjectiveArchetype.None:
+                case EventObjectiveArchetype.KillEvent:
                     ProtoWriter.WriteInt32(0, dest);
                     return;
 
-                case EventObjectiveArchetype.Survival:
+                case EventObjectiveArchetype.ForceTeamEvent:
                     ProtoWriter.WriteInt32(1, dest);
                     return;
 
-                case EventObjectiveArchetype.ReachPosition:
+                case EventObjectiveArchetype.DungeonEvent:
                     ProtoWriter.WriteInt32(2, dest);
                     return;
 
-                case EventObjectiveArchetype.DestroyZombies:
+                case EventObjectiveArchetype.BossEvent:
                     ProtoWriter.WriteInt32(3, dest);
                     return;
 
-                case EventObjectiveArchetype.FlockerControlPoint:
+                case EventObjectiveArchetype.CampaignEvent:
                     ProtoWriter.WriteInt32(4, dest);
                     return;
             }
@@ -84,19 +84,19 @@ namespace PELVAVIO.Shared.Models
             switch (num = reader.ReadInt32())
             {
                 case 0:
-                    return EventObjectiveArchetype.None;
+                    return EventObjectiveArchetype.KillEvent;
 
                 case 1:
-                    return EventObjectiveArchetype.Survival;
+                    return EventObjectiveArchetype.ForceTeamEvent;
 
                 case 2:
-                    return EventObjectiveArchetype.ReachPosition;
+                    return EventObjectiveArchetype.DungeonEvent;
 
                 case 3:
-                    return EventObjectiveArchetype.DestroyZombies;
+                    return EventObjectiveArchetype.BossEvent;
 
                 case 4:
-                    return EventObjectiveArchetype.FlockerControlPoint;
+                    return EventObjectiveArchetype.CampaignEvent;
             }
             reader.ThrowEnumException(typeof(EventObjectiveArchetype), num);
             return default(EventObjectiveArchetype);
@@ -111,19 +111,19 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             switch (val)
             {
-                case EventScoreArchetype.Total:
+                case EventScoreArchetype.PlayerRankings:
                     ProtoWriter.WriteInt32(0, dest);
                     return;
 
-                case EventScoreArchetype.CompareToHighest:
+                case EventScoreArchetype.ClanRankings:
                     ProtoWriter.WriteInt32(1, dest);
                     return;
 
-                case EventScoreArchetype.RandomReward:
+                case EventScoreArchetype.Collection:
                     ProtoWriter.WriteInt32(2, dest);
                     return;
 
-                case EventScoreArchetype.RelativeDiff:
+                case EventScoreArchetype.GroupVsGroup:
                     ProtoWriter.WriteInt32(3, dest);
                     return;
             }
@@ -139,16 +139,16 @@ namespace PELVAVIO.Shared.Models
             switch (num = reader.ReadInt32())
             {
                 case 0:
-                    return EventScoreArchetype.Total;
+                    return EventScoreArchetype.PlayerRankings;
 
                 case 1:
-                    return EventScoreArchetype.CompareToHighest;
+                    return EventScoreArchetype.ClanRankings;
 
                 case 2:
-                    return EventScoreArchetype.RandomReward;
+                    return EventScoreArchetype.Collection;
 
                 case 3:
-                    return EventScoreArchetype.RelativeDiff;
+                    return EventScoreArchetype.GroupVsGroup;
             }
             reader.ThrowEnumException(typeof(EventScoreArchetype), num);
             return default(EventScoreArchetype);
@@ -164,43 +164,43 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             switch (key)
             {
-                case EventSpawnObjectType.Livestock:
+                case EventSpawnObjectType.EventScoutTarget:
                     ProtoWriter.WriteInt32(0, dest);
                     break;
 
-                case EventSpawnObjectType.SmallAnimals:
+                case EventSpawnObjectType.IslandCollectibles:
                     ProtoWriter.WriteInt32(1, dest);
                     break;
 
-                case EventSpawnObjectType.NormalZombies:
+                case EventSpawnObjectType.TownCollectibles:
                     ProtoWriter.WriteInt32(2, dest);
                     break;
 
-                case EventSpawnObjectType.WorldBossZombies:
+                case EventSpawnObjectType.BattleCollectibles:
                     ProtoWriter.WriteInt32(3, dest);
                     break;
 
-                case EventSpawnObjectType.SmallContainer:
+                case EventSpawnObjectType.EventDungeon:
                     ProtoWriter.WriteInt32(4, dest);
                     break;
 
-                case EventSpawnObjectType.MediumContainer:
+                case EventSpawnObjectType.EventTeam:
                     ProtoWriter.WriteInt32(5, dest);
                     break;
 
-                case EventSpawnObjectType.LargeContainer:
+                case EventSpawnObjectType.EventKillPig:
                     ProtoWriter.WriteInt32(6, dest);
                     break;
 
-                case EventSpawnObjectType.HordeZombies:
+                case EventSpawnObjectType.EventKillPigWithTag:
                     ProtoWriter.WriteInt32(7, dest);
                     break;
 
-                case EventSpawnObjectType.Poi:
+                case EventSpawnObjectType.EventCombatTable:
                     ProtoWriter.WriteInt32(8, dest);
                     break;
 
-                case EventSpawnObjectType.GoldenTicket:
+                case EventSpawnObjectType.EventNpc:
                     ProtoWriter.WriteInt32(9, dest);
                     break;
 
@@ -237,43 +237,43 @@ namespace PELVAVIO.Shared.Models
                             switch (num)
                             {
                                 case 0:
-                                    val2 = EventSpawnObjectType.Livestock;
+                                    val2 = EventSpawnObjectType.EventScoutTarget;
                                     break;
 
                                 case 1:
-                                    val2 = EventSpawnObjectType.SmallAnimals;
+                                    val2 = EventSpawnObjectType.IslandCollectibles;
                                     break;
 
                                 case 2:
-                                    val2 = EventSpawnObjectType.NormalZombies;
+                                    val2 = EventSpawnObjectType.TownCollectibles;
                                     break;
 
                                 case 3:
-                                    val2 = EventSpawnObjectType.WorldBossZombies;
+                                    val2 = EventSpawnObjectType.BattleCollectibles;
                                     break;
 
                                 case 4:
-                                    val2 = EventSpawnObjectType.SmallContainer;
+                                    val2 = EventSpawnObjectType.EventDungeon;
                                     break;
 
                                 case 5:
-                                    val2 = EventSpawnObjectType.MediumContainer;
+                                    val2 = EventSpawnObjectType.EventTeam;
                                     break;
 
                                 case 6:
-                                    val2 = EventSpawnObjectType.LargeContainer;
+                                    val2 = EventSpawnObjectType.EventKillPig;
                                     break;
 
                                 case 7:
-                                    val2 = EventSpawnObjectType.HordeZombies;
+                                    val2 = EventSpawnObjectType.EventKillPigWithTag;
                                     break;
 
                                 case 8:
-                                    val2 = EventSpawnObjectType.Poi;
+                                    val2 = EventSpawnObjectType.EventCombatTable;
                                     break;
 
                                 case 9:
-                                    val2 = EventSpawnObjectType.GoldenTicket;
+                                    val2 = EventSpawnObjectType.EventNpc;
                                     break;
 
                                 default:
@@ -356,23 +356,23 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             switch (val)
             {
-                case CharacterSizeType.Default:
+                case CharacterSizeType.Small:
                     ProtoWriter.WriteInt32(0, dest);
                     return;
 
-                case CharacterSizeType.Tiny:
+                case CharacterSizeType.Regular:
                     ProtoWriter.WriteInt32(1, dest);
                     return;
 
-                case CharacterSizeType.Small:
+                case CharacterSizeType.Strong:
                     ProtoWriter.WriteInt32(2, dest);
                     return;
 
-                case CharacterSizeType.Big:
+                case CharacterSizeType.Fat:
                     ProtoWriter.WriteInt32(3, dest);
                     return;
 
-                case CharacterSizeType.Huge:
+                case CharacterSizeType.Tall:
                     ProtoWriter.WriteInt32(4, dest);
                     return;
 
@@ -380,23 +380,23 @@ namespace PELVAVIO.Shared.Models
                 // 104 whatever their C# values are. Because the mapping goes by member name, these
                 // numbers are the stored format. All of 100 to 104 are below 128, so each still
                 // fits in one varint byte; for example, 104 goes out as the single byte 0x68.
-                case CharacterSizeType.Light:
+                case CharacterSizeType.SmallPig:
                     ProtoWriter.WriteInt32(100, dest);
                     return;
 
-                case CharacterSizeType.Medium:
+                case CharacterSizeType.MediumPig:
                     ProtoWriter.WriteInt32(101, dest);
                     return;
 
-                case CharacterSizeType.Dense:
+                case CharacterSizeType.LargePig:
                     ProtoWriter.WriteInt32(102, dest);
                     return;
 
-                case CharacterSizeType.Tall:
+                case CharacterSizeType.HugePig:
                     ProtoWriter.WriteInt32(103, dest);
                     return;
 
-                case CharacterSizeType.Wide:
+                case CharacterSizeType.Custom:
                     ProtoWriter.WriteInt32(104, dest);
                     return;
             }
@@ -413,34 +413,34 @@ namespace PELVAVIO.Shared.Models
             switch (num = reader.ReadInt32())
             {
                 case 0:
-                    return CharacterSizeType.Default;
-
-                case 1:
-                    return CharacterSizeType.Tiny;
-
-                case 2:
                     return CharacterSizeType.Small;
 
+                case 1:
+                    return CharacterSizeType.Regular;
+
+                case 2:
+                    return CharacterSizeType.Strong;
+
                 case 3:
-                    return CharacterSizeType.Big;
+                    return CharacterSizeType.Fat;
 
                 case 4:
-                    return CharacterSizeType.Huge;
-
-                case 100:
-                    return CharacterSizeType.Light;
-
-                case 101:
-                    return CharacterSizeType.Medium;
-
-                case 102:
-                    return CharacterSizeType.Dense;
-
-                case 103:
                     return CharacterSizeType.Tall;
 
+                case 100:
+                    return CharacterSizeType.SmallPig;
+
+                case 101:
+                    return CharacterSizeType.MediumPig;
+
+                case 102:
+                    return CharacterSizeType.LargePig;
+
+                case 103:
+                    return CharacterSizeType.HugePig;
+
                 case 104:
-                    return CharacterSizeType.Wide;
+                    return CharacterSizeType.Custom;
             }
             reader.ThrowEnumException(typeof(CharacterSizeType), num);
             return default(CharacterSizeType);
@@ -492,39 +492,39 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             switch (val)
             {
-                case GlobalGamePlayValuesType.Horde:
+                case GlobalGamePlayValuesType.Integer:
                     ProtoWriter.WriteInt32(0, dest);
                     return;
 
-                case GlobalGamePlayValuesType.Hives:
+                case GlobalGamePlayValuesType.Float:
                     ProtoWriter.WriteInt32(1, dest);
                     return;
 
-                case GlobalGamePlayValuesType.Chicken:
+                case GlobalGamePlayValuesType.FloatList:
                     ProtoWriter.WriteInt32(2, dest);
                     return;
 
-                case GlobalGamePlayValuesType.Camping:
+                case GlobalGamePlayValuesType.String:
                     ProtoWriter.WriteInt32(3, dest);
                     return;
 
-                case GlobalGamePlayValuesType.Fishing:
+                case GlobalGamePlayValuesType.StringList:
                     ProtoWriter.WriteInt32(4, dest);
                     return;
 
-                case GlobalGamePlayValuesType.Loot:
+                case GlobalGamePlayValuesType.IntList:
                     ProtoWriter.WriteInt32(5, dest);
                     return;
 
-                case GlobalGamePlayValuesType.Lootcrates:
+                case GlobalGamePlayValuesType.RequirementList:
                     ProtoWriter.WriteInt32(6, dest);
                     return;
 
-                case GlobalGamePlayValuesType.Trees:
+                case GlobalGamePlayValuesType.LootTable:
                     ProtoWriter.WriteInt32(7, dest);
                     return;
 
-                case GlobalGamePlayValuesType.Verbose:
+                case GlobalGamePlayValuesType.IntDictionary:
                     ProtoWriter.WriteInt32(8, dest);
                     return;
             }
@@ -540,31 +540,31 @@ namespace PELVAVIO.Shared.Models
             switch (num = reader.ReadInt32())
             {
                 case 0:
-                    return GlobalGamePlayValuesType.Horde;
+                    return GlobalGamePlayValuesType.Integer;
 
                 case 1:
-                    return GlobalGamePlayValuesType.Hives;
+                    return GlobalGamePlayValuesType.Float;
 
                 case 2:
-                    return GlobalGamePlayValuesType.Chicken;
+                    return GlobalGamePlayValuesType.FloatList;
 
                 case 3:
-                    return GlobalGamePlayValuesType.Camping;
+                    return GlobalGamePlayValuesType.String;
 
                 case 4:
-                    return GlobalGamePlayValuesType.Fishing;
+                    return GlobalGamePlayValuesType.StringList;
 
                 case 5:
-                    return GlobalGamePlayValuesType.Loot;
+                    return GlobalGamePlayValuesType.IntList;
 
                 case 6:
-                    return GlobalGamePlayValuesType.Lootcrates;
+                    return GlobalGamePlayValuesType.RequirementList;
 
                 case 7:
-                    return GlobalGamePlayValuesType.Trees;
+                    return GlobalGamePlayValuesType.LootTable;
 
                 case 8:
-                    return GlobalGamePlayValuesType.Verbose;
+                    return GlobalGamePlayValuesType.IntDictionary;
             }
             reader.ThrowEnumException(typeof(GlobalGamePlayValuesType), num);
             return default(GlobalGamePlayValuesType);
@@ -578,51 +578,51 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             switch (val)
             {
-                case InventoryItemType.Weapon:
+                case InventoryItemType.None:
                     ProtoWriter.WriteInt32(0, dest);
                     return;
 
-                case InventoryItemType.RangedWeapon:
+                case InventoryItemType.Currency:
                     ProtoWriter.WriteInt32(1, dest);
                     return;
 
-                case InventoryItemType.Tool:
+                case InventoryItemType.Flocker:
                     ProtoWriter.WriteInt32(2, dest);
                     return;
 
-                case InventoryItemType.Head:
+                case InventoryItemType.Quest:
                     ProtoWriter.WriteInt32(3, dest);
                     return;
 
-                case InventoryItemType.Shirt:
+                case InventoryItemType.Container:
                     ProtoWriter.WriteInt32(4, dest);
                     return;
 
-                case InventoryItemType.Pant:
+                case InventoryItemType.Unlock:
                     ProtoWriter.WriteInt32(5, dest);
                     return;
 
-                case InventoryItemType.Shoes:
+                case InventoryItemType.FlockerParts:
                     ProtoWriter.WriteInt32(6, dest);
                     return;
 
-                case InventoryItemType.Headgear:
+                case InventoryItemType.Levelable:
                     ProtoWriter.WriteInt32(7, dest);
                     return;
 
-                case InventoryItemType.Backpack:
+                case InventoryItemType.LevelableNonStacking:
                     ProtoWriter.WriteInt32(8, dest);
                     return;
 
-                case InventoryItemType.Outfit:
+                case InventoryItemType.UnlockNpc:
                     ProtoWriter.WriteInt32(9, dest);
                     return;
 
-                case InventoryItemType.Dlc:
+                case InventoryItemType.PowerUp:
                     ProtoWriter.WriteInt32(10, dest);
                     return;
 
-                case InventoryItemType.Eventticket:
+                case InventoryItemType.PointsNonStacking:
                     ProtoWriter.WriteInt32(11, dest);
                     return;
             }
@@ -638,40 +638,40 @@ namespace PELVAVIO.Shared.Models
             switch (num = reader.ReadInt32())
             {
                 case 0:
-                    return InventoryItemType.Weapon;
+                    return InventoryItemType.None;
 
                 case 1:
-                    return InventoryItemType.RangedWeapon;
+                    return InventoryItemType.Currency;
 
                 case 2:
-                    return InventoryItemType.Tool;
+                    return InventoryItemType.Flocker;
 
                 case 3:
-                    return InventoryItemType.Head;
+                    return InventoryItemType.Quest;
 
                 case 4:
-                    return InventoryItemType.Shirt;
+                    return InventoryItemType.Container;
 
                 case 5:
-                    return InventoryItemType.Pant;
+                    return InventoryItemType.Unlock;
 
                 case 6:
-                    return InventoryItemType.Shoes;
+                    return InventoryItemType.FlockerParts;
 
                 case 7:
-                    return InventoryItemType.Headgear;
+                    return InventoryItemType.Levelable;
 
                 case 8:
-                    return InventoryItemType.Backpack;
+                    return InventoryItemType.LevelableNonStacking;
 
                 case 9:
-                    return InventoryItemType.Outfit;
+                    return InventoryItemType.UnlockNpc;
 
                 case 10:
-                    return InventoryItemType.Dlc;
+                    return InventoryItemType.PowerUp;
 
                 case 11:
-                    return InventoryItemType.Eventticket;
+                    return InventoryItemType.PointsNonStacking;
             }
             reader.ThrowEnumException(typeof(InventoryItemType), num);
             return default(InventoryItemType);
@@ -686,27 +686,27 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             switch (val)
             {
-                case ContainerType.DropOnly:
+                case ContainerType.Chest:
                     ProtoWriter.WriteInt32(0, dest);
                     return;
 
-                case ContainerType.BodyLoot:
+                case ContainerType.Egg:
                     ProtoWriter.WriteInt32(1, dest);
                     return;
 
-                case ContainerType.Mining:
+                case ContainerType.ItemStack:
                     ProtoWriter.WriteInt32(2, dest);
                     return;
 
-                case ContainerType.RoadSide:
+                case ContainerType.CoinStack:
                     ProtoWriter.WriteInt32(3, dest);
                     return;
 
-                case ContainerType.HordeReward:
+                case ContainerType.NPC:
                     ProtoWriter.WriteInt32(4, dest);
                     return;
 
-                case ContainerType.EventReward:
+                case ContainerType.EventCollectible:
                     ProtoWriter.WriteInt32(5, dest);
                     return;
             }
@@ -722,22 +722,22 @@ namespace PELVAVIO.Shared.Models
             switch (num = reader.ReadInt32())
             {
                 case 0:
-                    return ContainerType.DropOnly;
+                    return ContainerType.Chest;
 
                 case 1:
-                    return ContainerType.BodyLoot;
+                    return ContainerType.Egg;
 
                 case 2:
-                    return ContainerType.Mining;
+                    return ContainerType.ItemStack;
 
                 case 3:
-                    return ContainerType.RoadSide;
+                    return ContainerType.CoinStack;
 
                 case 4:
-                    return ContainerType.HordeReward;
+                    return ContainerType.NPC;
 
                 case 5:
-                    return ContainerType.EventReward;
+                    return ContainerType.EventCollectible;
             }
             reader.ThrowEnumException(typeof(ContainerType), num);
             return default(ContainerType);
@@ -751,19 +751,19 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             switch (val)
             {
-                case NpcType.Wanderer:
+                case NpcType.Talk:
                     ProtoWriter.WriteInt32(0, dest);
                     return;
 
-                case NpcType.Passer:
+                case NpcType.Merchant:
                     ProtoWriter.WriteInt32(1, dest);
                     return;
 
-                case NpcType.Container:
+                case NpcType.Friend:
                     ProtoWriter.WriteInt32(2, dest);
                     return;
 
-                case NpcType.Shopkeeper:
+                case NpcType.InviteableFriend:
                     ProtoWriter.WriteInt32(3, dest);
                     return;
             }
@@ -779,16 +779,16 @@ namespace PELVAVIO.Shared.Models
             switch (num = reader.ReadInt32())
             {
                 case 0:
-                    return NpcType.Wanderer;
+                    return NpcType.Talk;
 
                 case 1:
-                    return NpcType.Passer;
+                    return NpcType.Merchant;
 
                 case 2:
-                    return NpcType.Container;
+                    return NpcType.Friend;
 
                 case 3:
-                    return NpcType.Shopkeeper;
+                    return NpcType.InviteableFriend;
             }
             reader.ThrowEnumException(typeof(NpcType), num);
             return default(NpcType);

@@ -25,28 +25,28 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = FilterRule.None;
-                    break;
-                case 1:
                     r = FilterRule.Equal;
                     break;
-                case 2:
+                case 1:
                     r = FilterRule.NotEqual;
                     break;
+                case 2:
+                    r = FilterRule.Contain;
+                    break;
                 case 3:
-                    r = FilterRule.Greater;
+                    r = FilterRule.NotContain;
                     break;
                 case 4:
-                    r = FilterRule.GreaterOrEqual;
+                    r = FilterRule.ContainParts;
                     break;
                 case 5:
-                    r = FilterRule.Less;
+                    r = FilterRule.NotContainParts;
                     break;
                 case 6:
-                    r = FilterRule.LessOrEqual;
+                    r = FilterRule.Always;
                     break;
                 case 7:
-                    r = FilterRule.Contains;
+                    r = FilterRule.ContainAny;
                     break;
                 // An unknown number such as 8 or -1 throws here rather than being cast. Adding a
                 // FilterRule member therefore needs a new case in this switch, and both sides must
@@ -71,16 +71,16 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case TaskDifficulty.easy:
+                case TaskDifficulty.Any:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case TaskDifficulty.medium:
+                case TaskDifficulty.Normal:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case TaskDifficulty.hard:
+                case TaskDifficulty.Hard:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case TaskDifficulty.extreme:
+                case TaskDifficulty.Insane:
                     ProtoWriter.WriteInt32(3, b);
                     break;
                 // Any value outside the four named members, for example one cast from an int,
@@ -103,16 +103,16 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = TaskDifficulty.easy;
+                    r = TaskDifficulty.Any;
                     break;
                 case 1:
-                    r = TaskDifficulty.medium;
+                    r = TaskDifficulty.Normal;
                     break;
                 case 2:
-                    r = TaskDifficulty.hard;
+                    r = TaskDifficulty.Hard;
                     break;
                 case 3:
-                    r = TaskDifficulty.extreme;
+                    r = TaskDifficulty.Insane;
                     break;
                 default:
                     b.ThrowEnumException(typeof (TaskDifficulty), d);
@@ -130,13 +130,13 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case PigAttackGroupType.Normal:
+                case PigAttackGroupType.Individual:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case PigAttackGroupType.Group:
+                case PigAttackGroupType.TypeCombined:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case PigAttackGroupType.Boss:
+                case PigAttackGroupType.AllCombined:
                     ProtoWriter.WriteInt32(2, b);
                     break;
                 default:
@@ -156,13 +156,13 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = PigAttackGroupType.Normal;
+                    r = PigAttackGroupType.Individual;
                     break;
                 case 1:
-                    r = PigAttackGroupType.Group;
+                    r = PigAttackGroupType.TypeCombined;
                     break;
                 case 2:
-                    r = PigAttackGroupType.Boss;
+                    r = PigAttackGroupType.AllCombined;
                     break;
                 default:
                     b.ThrowEnumException(typeof (PigAttackGroupType), d);
@@ -181,22 +181,22 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case CombatBehaviourState.Neutral:
+                case CombatBehaviourState.None:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case CombatBehaviourState.Attack:
+                case CombatBehaviourState.Start:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case CombatBehaviourState.StartFlee:
+                case CombatBehaviourState.MovementStarted:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case CombatBehaviourState.Fleeing:
+                case CombatBehaviourState.MovementFinished:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case CombatBehaviourState.ComingBackFromFlee:
+                case CombatBehaviourState.Impact:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case CombatBehaviourState.StayAway:
+                case CombatBehaviourState.Finish:
                     ProtoWriter.WriteInt32(5, b);
                     break;
                 default:
@@ -216,22 +216,22 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = CombatBehaviourState.Neutral;
+                    r = CombatBehaviourState.None;
                     break;
                 case 1:
-                    r = CombatBehaviourState.Attack;
+                    r = CombatBehaviourState.Start;
                     break;
                 case 2:
-                    r = CombatBehaviourState.StartFlee;
+                    r = CombatBehaviourState.MovementStarted;
                     break;
                 case 3:
-                    r = CombatBehaviourState.Fleeing;
+                    r = CombatBehaviourState.MovementFinished;
                     break;
                 case 4:
-                    r = CombatBehaviourState.ComingBackFromFlee;
+                    r = CombatBehaviourState.Impact;
                     break;
                 case 5:
-                    r = CombatBehaviourState.StayAway;
+                    r = CombatBehaviourState.Finish;
                     break;
                 default:
                     b.ThrowEnumException(typeof (CombatBehaviourState), d);
@@ -249,28 +249,28 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case TutorialStepType.None:
+                case TutorialStepType.Empty:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case TutorialStepType.AvatarSelect:
+                case TutorialStepType.RegisterDialog:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case TutorialStepType.HumansMoveToLocation:
+                case TutorialStepType.ShowTutorialMarker:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case TutorialStepType.HumansInteract:
+                case TutorialStepType.SpawnDialog:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case TutorialStepType.SnuggleSnowmans:
+                case TutorialStepType.ShowCombatHint:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case TutorialStepType.Upgraded:
+                case TutorialStepType.ShowTutorialDragToTeamMarker:
                     ProtoWriter.WriteInt32(5, b);
                     break;
-                case TutorialStepType.JoinedClan:
+                case TutorialStepType.SpawnCampaign:
                     ProtoWriter.WriteInt32(6, b);
                     break;
-                case TutorialStepType.VisitClanHouse:
+                case TutorialStepType.SpawnRandomMarkers:
                     ProtoWriter.WriteInt32(7, b);
                     break;
                 default:
@@ -290,28 +290,28 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = TutorialStepType.None;
+                    r = TutorialStepType.Empty;
                     break;
                 case 1:
-                    r = TutorialStepType.AvatarSelect;
+                    r = TutorialStepType.RegisterDialog;
                     break;
                 case 2:
-                    r = TutorialStepType.HumansMoveToLocation;
+                    r = TutorialStepType.ShowTutorialMarker;
                     break;
                 case 3:
-                    r = TutorialStepType.HumansInteract;
+                    r = TutorialStepType.SpawnDialog;
                     break;
                 case 4:
-                    r = TutorialStepType.SnuggleSnowmans;
+                    r = TutorialStepType.ShowCombatHint;
                     break;
                 case 5:
-                    r = TutorialStepType.Upgraded;
+                    r = TutorialStepType.ShowTutorialDragToTeamMarker;
                     break;
                 case 6:
-                    r = TutorialStepType.JoinedClan;
+                    r = TutorialStepType.SpawnCampaign;
                     break;
                 case 7:
-                    r = TutorialStepType.VisitClanHouse;
+                    r = TutorialStepType.SpawnRandomMarkers;
                     break;
                 default:
                     b.ThrowEnumException(typeof (TutorialStepType), d);
@@ -329,22 +329,22 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case TimerType.None:
+                case TimerType.Cooldown:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case TimerType.CombatState:
+                case TimerType.DailyUTC:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case TimerType.CombatStatePigs:
+                case TimerType.DailyLocal:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case TimerType.CombatTargetRadiusPigs:
+                case TimerType.CooldownExternal:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case TimerType.CombatPigAnimationChange:
+                case TimerType.CooldownInternal:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case TimerType.CombatPigTargetRadiusAutoRandom:
+                case TimerType.Forever:
                     ProtoWriter.WriteInt32(5, b);
                     break;
                 default:
@@ -364,22 +364,22 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = TimerType.None;
+                    r = TimerType.Cooldown;
                     break;
                 case 1:
-                    r = TimerType.CombatState;
+                    r = TimerType.DailyUTC;
                     break;
                 case 2:
-                    r = TimerType.CombatStatePigs;
+                    r = TimerType.DailyLocal;
                     break;
                 case 3:
-                    r = TimerType.CombatTargetRadiusPigs;
+                    r = TimerType.CooldownExternal;
                     break;
                 case 4:
-                    r = TimerType.CombatPigAnimationChange;
+                    r = TimerType.CooldownInternal;
                     break;
                 case 5:
-                    r = TimerType.CombatPigTargetRadiusAutoRandom;
+                    r = TimerType.Forever;
                     break;
                 default:
                     b.ThrowEnumException(typeof (TimerType), d);
@@ -397,13 +397,13 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case ClanTitle.None:
+                case ClanTitle.Member:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case ClanTitle.Member:
+                case ClanTitle.Officer:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case ClanTitle.Officer:
+                case ClanTitle.CoLeader:
                     ProtoWriter.WriteInt32(2, b);
                     break;
                 case ClanTitle.Leader:
@@ -426,13 +426,13 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = ClanTitle.None;
-                    break;
-                case 1:
                     r = ClanTitle.Member;
                     break;
-                case 2:
+                case 1:
                     r = ClanTitle.Officer;
+                    break;
+                case 2:
+                    r = ClanTitle.CoLeader;
                     break;
                 case 3:
                     r = ClanTitle.Leader;
@@ -453,16 +453,16 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case ClanJoinType.Open:
+                case ClanJoinType.Anyone:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case ClanJoinType.Request:
+                case ClanJoinType.Invitation:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case ClanJoinType.InviteOnly:
+                case ClanJoinType.Request:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case ClanJoinType.Closed:
+                case ClanJoinType.Nobody:
                     ProtoWriter.WriteInt32(3, b);
                     break;
                 default:
@@ -481,16 +481,16 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = ClanJoinType.Open;
+                    r = ClanJoinType.Anyone;
                     break;
                 case 1:
-                    r = ClanJoinType.Request;
+                    r = ClanJoinType.Invitation;
                     break;
                 case 2:
-                    r = ClanJoinType.InviteOnly;
+                    r = ClanJoinType.Request;
                     break;
                 case 3:
-                    r = ClanJoinType.Closed;
+                    r = ClanJoinType.Nobody;
                     break;
                 default:
                     b.ThrowEnumException(typeof (ClanJoinType), d);
@@ -508,10 +508,10 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case ClanRankingFetchMethod.Top:
+                case ClanRankingFetchMethod.TopRanked:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case ClanRankingFetchMethod.AroundPlayer:
+                case ClanRankingFetchMethod.YourRank:
                     ProtoWriter.WriteInt32(1, b);
                     break;
                 default:
@@ -530,10 +530,10 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = ClanRankingFetchMethod.Top;
+                    r = ClanRankingFetchMethod.TopRanked;
                     break;
                 case 1:
-                    r = ClanRankingFetchMethod.AroundPlayer;
+                    r = ClanRankingFetchMethod.YourRank;
                     break;
                 default:
                     b.ThrowEnumException(typeof (ClanRankingFetchMethod), d);
@@ -552,13 +552,13 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case ClanSearchFilterRule.All:
+                case ClanSearchFilterRule.StartsWithIgnoreCase:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case ClanSearchFilterRule.Joinable:
+                case ClanSearchFilterRule.ContainsIgnoreCase:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case ClanSearchFilterRule.Recommended:
+                case ClanSearchFilterRule.EqualsIgnoreCase:
                     ProtoWriter.WriteInt32(2, b);
                     break;
                 default:
@@ -577,13 +577,13 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = ClanSearchFilterRule.All;
+                    r = ClanSearchFilterRule.StartsWithIgnoreCase;
                     break;
                 case 1:
-                    r = ClanSearchFilterRule.Joinable;
+                    r = ClanSearchFilterRule.ContainsIgnoreCase;
                     break;
                 case 2:
-                    r = ClanSearchFilterRule.Recommended;
+                    r = ClanSearchFilterRule.EqualsIgnoreCase;
                     break;
                 default:
                     b.ThrowEnumException(typeof (ClanSearchFilterRule), d);
@@ -601,34 +601,34 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case EventSpawnObjectType.None:
+                case EventSpawnObjectType.EventScoutTarget:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case EventSpawnObjectType.Plane:
+                case EventSpawnObjectType.IslandCollectibles:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case EventSpawnObjectType.Boat:
+                case EventSpawnObjectType.TownCollectibles:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case EventSpawnObjectType.Helicopter:
+                case EventSpawnObjectType.BattleCollectibles:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case EventSpawnObjectType.Train:
+                case EventSpawnObjectType.EventDungeon:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case EventSpawnObjectType.ChristmasFirework:
+                case EventSpawnObjectType.EventTeam:
                     ProtoWriter.WriteInt32(5, b);
                     break;
-                case EventSpawnObjectType.FallingObjectFromSky:
+                case EventSpawnObjectType.EventKillPig:
                     ProtoWriter.WriteInt32(6, b);
                     break;
-                case EventSpawnObjectType.Snowflakes:
+                case EventSpawnObjectType.EventKillPigWithTag:
                     ProtoWriter.WriteInt32(7, b);
                     break;
-                case EventSpawnObjectType.Balloons:
+                case EventSpawnObjectType.EventCombatTable:
                     ProtoWriter.WriteInt32(8, b);
                     break;
-                case EventSpawnObjectType.WaterBalloons:
+                case EventSpawnObjectType.EventNpc:
                     ProtoWriter.WriteInt32(9, b);
                     break;
                 default:
@@ -648,34 +648,34 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = EventSpawnObjectType.None;
+                    r = EventSpawnObjectType.EventScoutTarget;
                     break;
                 case 1:
-                    r = EventSpawnObjectType.Plane;
+                    r = EventSpawnObjectType.IslandCollectibles;
                     break;
                 case 2:
-                    r = EventSpawnObjectType.Boat;
+                    r = EventSpawnObjectType.TownCollectibles;
                     break;
                 case 3:
-                    r = EventSpawnObjectType.Helicopter;
+                    r = EventSpawnObjectType.BattleCollectibles;
                     break;
                 case 4:
-                    r = EventSpawnObjectType.Train;
+                    r = EventSpawnObjectType.EventDungeon;
                     break;
                 case 5:
-                    r = EventSpawnObjectType.ChristmasFirework;
+                    r = EventSpawnObjectType.EventTeam;
                     break;
                 case 6:
-                    r = EventSpawnObjectType.FallingObjectFromSky;
+                    r = EventSpawnObjectType.EventKillPig;
                     break;
                 case 7:
-                    r = EventSpawnObjectType.Snowflakes;
+                    r = EventSpawnObjectType.EventKillPigWithTag;
                     break;
                 case 8:
-                    r = EventSpawnObjectType.Balloons;
+                    r = EventSpawnObjectType.EventCombatTable;
                     break;
                 case 9:
-                    r = EventSpawnObjectType.WaterBalloons;
+                    r = EventSpawnObjectType.EventNpc;
                     break;
                 default:
                     b.ThrowEnumException(typeof (EventSpawnObjectType), d);
@@ -692,10 +692,10 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case AvatarSource.Default:
+                case AvatarSource.Internal:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case AvatarSource.Custom:
+                case AvatarSource.External:
                     ProtoWriter.WriteInt32(1, b);
                     break;
                 default:
@@ -714,10 +714,10 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = AvatarSource.Default;
+                    r = AvatarSource.Internal;
                     break;
                 case 1:
-                    r = AvatarSource.Custom;
+                    r = AvatarSource.External;
                     break;
                 default:
                     b.ThrowEnumException(typeof (AvatarSource), d);
@@ -736,34 +736,34 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
             switch (a)
             {
-                case FrequentUpdateJob.None:
+                case FrequentUpdateJob.SpawnScoutTargets:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case FrequentUpdateJob.UpdateEnergy:
+                case FrequentUpdateJob.UpdateScouts:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case FrequentUpdateJob.UpdateEvents:
+                case FrequentUpdateJob.FetchMessages:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case FrequentUpdateJob.UpdateShop:
+                case FrequentUpdateJob.UpdateSpecialOfferEnvironment:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case FrequentUpdateJob.UpdateClan:
+                case FrequentUpdateJob.FetchEventCompetitors:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case FrequentUpdateJob.UpdateMessages:
+                case FrequentUpdateJob.UpdateEventCollectibles:
                     ProtoWriter.WriteInt32(5, b);
                     break;
-                case FrequentUpdateJob.UpdateFriends:
+                case FrequentUpdateJob.FetchLeagueCompetitors:
                     ProtoWriter.WriteInt32(6, b);
                     break;
-                case FrequentUpdateJob.UpdateRankings:
+                case FrequentUpdateJob.UpdateAcceptedFriends:
                     ProtoWriter.WriteInt32(7, b);
                     break;
-                case FrequentUpdateJob.UpdateInbox:
+                case FrequentUpdateJob.UpdateFriends:
                     ProtoWriter.WriteInt32(8, b);
                     break;
-                case FrequentUpdateJob.UpdateBalancing:
+                case FrequentUpdateJob.UpdateClans:
                     ProtoWriter.WriteInt32(9, b);
                     break;
                 default:

@@ -57,19 +57,19 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.None:
                         ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.AuthTokenError:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.NoClan:
                         ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.AccessDenied:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.PerkNotAvailable:
                         ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.InternalError:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.PerkAlreadyActive:
                         ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.InvalidCharacter:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.MissingBalancing:
                         ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.InvalidClan:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.NotEnoughCurrency:
                         ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                         break;
                     // An undefined value, such as a cast integer, throws instead of writing an
@@ -191,19 +191,19 @@ namespace PELVAVIO.Shared.Models
                                     error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.None;
                                     break;
                                 case 1:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.AuthTokenError;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.NoClan;
                                     break;
                                 case 2:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.AccessDenied;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.PerkNotAvailable;
                                     break;
                                 case 3:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.InternalError;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.PerkAlreadyActive;
                                     break;
                                 case 4:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.InvalidCharacter;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.MissingBalancing;
                                     break;
                                 case 5:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.InvalidClan;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ActivateClanPerkRequestError.NotEnoughCurrency;
                                     break;
                                 // An unknown number, for example 9 from a newer peer, throws
                                 // instead of being stored as an undefined enum value.
@@ -316,16 +316,16 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.None:
                         ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.AuthTokenError:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.SameNameExists:
                         ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.AccessDenied:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.NotUnlockedClanCreation:
                         ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.InternalError:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.AlreadyInClan:
                         ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.NameAlreadyUsed:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.InvalidClanName:
                         ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                         break;
                     // Values outside the listed members throw instead of reaching the wire.
@@ -430,16 +430,16 @@ namespace PELVAVIO.Shared.Models
                                     error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.None;
                                     break;
                                 case 1:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.AuthTokenError;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.SameNameExists;
                                     break;
                                 case 2:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.AccessDenied;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.NotUnlockedClanCreation;
                                     break;
                                 case 3:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.InternalError;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.AlreadyInClan;
                                     break;
                                 case 4:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.NameAlreadyUsed;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.InvalidClanName;
                                     break;
                                 // Unknown numbers throw instead of producing an undefined enum
                                 // value.
@@ -546,27 +546,27 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.None:
                         ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.AuthTokenError:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotUnlockedClanCreation:
                         ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.DescriptionTooLong:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotRoleToEdit:
                         ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.InternalError:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NoClan:
                         ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.InvalidClan:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotMemberInClan:
                         ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                         break;
                     // MottoTooLong is 5, and after it come AccessDenied as 6 and NameAlreadyUsed
                     // as 7. Any reader of this message must use the same mapping.
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.MottoTooLong:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.InvalidLevelRange:
                         ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.AccessDenied:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotRoleToChangeOtherRole:
                         ProtoBuf.ProtoWriter.WriteInt32(6, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NameAlreadyUsed:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.MemberToEditNotInClan:
                         ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                         break;
                     // An undefined enum value throws instead of being written.

@@ -168,16 +168,16 @@ namespace PELVAVIO.Shared.Models
                             switch (num2)
                             {
                                 case 0:
-                                    n = PELVAVIO.Shared.vLatest.Generic.LootTableType.Global;
+                                    n = PELVAVIO.Shared.vLatest.Generic.LootTableType.Weighted;
                                     break;
                                 case 1:
-                                    n = PELVAVIO.Shared.vLatest.Generic.LootTableType.Chest;
+                                    n = PELVAVIO.Shared.vLatest.Generic.LootTableType.Inventory;
                                     break;
                                 case 2:
-                                    n = PELVAVIO.Shared.vLatest.Generic.LootTableType.Corps;
+                                    n = PELVAVIO.Shared.vLatest.Generic.LootTableType.Percent;
                                     break;
                                 case 3:
-                                    n = PELVAVIO.Shared.vLatest.Generic.LootTableType.PigMRT;
+                                    n = PELVAVIO.Shared.vLatest.Generic.LootTableType.LevelBasedContainers;
                                     break;
                                 default:
                                     b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.LootTableType), num2);
@@ -353,22 +353,22 @@ namespace PELVAVIO.Shared.Models
                         switch (num2)
                         {
                             case 0:
-                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.All;
+                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Hidden;
                                 break;
                             case 1:
-                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Organize;
+                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Random;
                                 break;
                             case 2:
-                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Survival;
+                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.PvP;
                                 break;
                             case 3:
-                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.OrganizeSolo;
+                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.EventBased;
                                 break;
                             case 4:
-                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.SurvivalSolo;
+                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.QuestBased;
                                 break;
                             case 5:
-                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.FreeRange;
+                                e = PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Dungeon;
                                 break;
                             default:
                                 b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.CombatTableType), num2);
@@ -675,13 +675,13 @@ namespace PELVAVIO.Shared.Models
                 // throws.
                 switch (templateType)
                 {
-                    case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.NotaTemplate:
+                    case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.None:
                         ProtoWriter.WriteInt32(0, b);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.CampaignTemplate:
+                    case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Story:
                         ProtoWriter.WriteInt32(1, b);
                         break;
-                    case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.AreaTemplate:
+                    case PELVAVIO.Shared.vLatest.BalancingData.CampaignTemplateType.Event:
                         ProtoWriter.WriteInt32(2, b);
                         break;
                     default:

@@ -234,40 +234,40 @@ namespace PELVAVIO.Shared.Models
                     ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                     switch (tmp)
                     {
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Compound:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None:
                             ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Ingredient:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Currency:
                             ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Consumable:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker:
                             ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Blueprint:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Quest:
                             ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Artifact:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Container:
                             ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Weapon:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unlock:
                             ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Projectile:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerParts:
                             ProtoBuf.ProtoWriter.WriteInt32((int)6, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Key:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Levelable:
                             ProtoBuf.ProtoWriter.WriteInt32((int)7, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Artefact:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.LevelableNonStacking:
                             ProtoBuf.ProtoWriter.WriteInt32((int)8, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Piece:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc:
                             ProtoBuf.ProtoWriter.WriteInt32((int)9, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Egg:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp:
                             ProtoBuf.ProtoWriter.WriteInt32((int)10, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.AddOn:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking:
                             ProtoBuf.ProtoWriter.WriteInt32((int)11, dest);
                             break;
                         default:
@@ -339,18 +339,18 @@ namespace PELVAVIO.Shared.Models
                             // later.
                             switch (val)
                             {
-                                case 0: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Compound; break;
-                                case 1: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Ingredient; break;
-                                case 2: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Consumable; break;
-                                case 3: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Blueprint; break;
-                                case 4: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Artifact; break;
-                                case 5: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Weapon; break;
-                                case 6: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Projectile; break;
-                                case 7: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Key; break;
-                                case 8: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Artefact; break;
-                                case 9: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Piece; break;
-                                case 10: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Egg; break;
-                                case 11: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.AddOn; break;
+                                case 0: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None; break;
+                                case 1: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Currency; break;
+                                case 2: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker; break;
+                                case 3: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Quest; break;
+                                case 4: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Container; break;
+                                case 5: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unlock; break;
+                                case 6: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerParts; break;
+                                case 7: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Levelable; break;
+                                case 8: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.LevelableNonStacking; break;
+                                case 9: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc; break;
+                                case 10: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp; break;
+                                case 11: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking; break;
                                 // Assigning default only satisfies definite assignment, since the
                                 // preceding call throws.
                                 default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.InventoryItemType), val); tmp = default(PELVAVIO.Shared.vLatest.Generic.InventoryItemType); break;
@@ -407,40 +407,40 @@ namespace PELVAVIO.Shared.Models
                     ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                     switch (tmp)
                     {
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Compound:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None:
                             ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Ingredient:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Currency:
                             ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Consumable:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker:
                             ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Blueprint:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Quest:
                             ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Artifact:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Container:
                             ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Weapon:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Unlock:
                             ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Projectile:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.FlockerParts:
                             ProtoBuf.ProtoWriter.WriteInt32((int)6, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Key:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Levelable:
                             ProtoBuf.ProtoWriter.WriteInt32((int)7, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Artefact:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.LevelableNonStacking:
                             ProtoBuf.ProtoWriter.WriteInt32((int)8, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Piece:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc:
                             ProtoBuf.ProtoWriter.WriteInt32((int)9, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Egg:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp:
                             ProtoBuf.ProtoWriter.WriteInt32((int)10, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.AddOn:
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking:
                             ProtoBuf.ProtoWriter.WriteInt32((int)11, dest);
                             break;
                         default:
@@ -482,22 +482,22 @@ namespace PELVAVIO.Shared.Models
                     ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
                     switch (tmp)
                     {
-                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.None:
+                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.Chest:
                             ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.Small:
+                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.Egg:
                             ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.Medium:
+                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.ItemStack:
                             ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.Large:
+                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.CoinStack:
                             ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.Crate:
+                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.NPC:
                             ProtoBuf.ProtoWriter.WriteInt32((int)4, dest);
                             break;
-                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.Trunk:
+                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.EventCollectible:
                             ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
                             break;
                         // An unmapped ContainerType aborts the write. Add a case here and in the
