@@ -42,7 +42,7 @@ namespace PELVAVIO.Shared.Models
 			// written as ten-byte varints, since Int32 uses plain varint, not zigzag.
 			if (obj.Rank != default(Int32))
 			{
-				ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 				ProtoWriter.WriteInt32(obj.Rank, writer);
 			}
 		}
@@ -143,7 +143,7 @@ namespace PELVAVIO.Shared.Models
 			// the default, so both sides agree on "no error" without bytes on the wire.
 			if (!PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardSharedDataObject.Equals(obj.Error, default(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError)))
 			{
-				ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 				switch (obj.Error)
 				{
 					case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError)0: ProtoWriter.WriteInt32(0, writer); break;
@@ -268,7 +268,7 @@ namespace PELVAVIO.Shared.Models
 			}
 			if (!PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestSharedDataObject.Equals(obj.Error, default(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError)))
 			{
-				ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 				switch (obj.Error)
 				{
 					case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError)0: ProtoWriter.WriteInt32(0, writer); break;

@@ -184,7 +184,7 @@ namespace PELVAVIO.Shared.Models
             // the field is absent, which for a new object is the default, Unknown.
             if (obj.ItemType != global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None)
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 // The values written here must match the reader's switch. Because Unknown is
                 // filtered out above, its case is never reached in practice.
                 switch (obj.ItemType)
@@ -221,14 +221,14 @@ namespace PELVAVIO.Shared.Models
             // round-trip into a pre-filled object therefore cannot reset a nonzero value to zero.
             if (obj.SortPriority != default(int))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(obj.SortPriority, writer);
             }
             // NeededParts is omitted when zero, so after a read it stays at whatever the target
             // object already held.
             if (obj.NeededParts != default(int))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(obj.NeededParts, writer);
             }
             // A null LinkedFlockerNameId is omitted. An empty string, by contrast, is written as a
@@ -382,7 +382,7 @@ namespace PELVAVIO.Shared.Models
             // 0.
             if (obj.ItemType != global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None)
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 switch (obj.ItemType)
                 {
                     case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None: global::ProtoBuf.ProtoWriter.WriteInt32((int)0, writer); break;
@@ -413,14 +413,14 @@ namespace PELVAVIO.Shared.Models
             }
             if (obj.SortPriority != default(int))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteInt32(obj.SortPriority, writer);
             }
             // Only true is written. A false IsPublic is omitted, so a read into an existing object
             // with IsPublic true leaves it true.
             if (obj.IsPublic != default(bool))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(obj.IsPublic, writer);
             }
         }

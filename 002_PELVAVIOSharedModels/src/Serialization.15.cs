@@ -334,7 +334,7 @@ namespace PELVAVIO.Shared.Models
             // only if the constructor keeps that default.
             if (spawnContentType != default(PELVAVIO.Shared.vLatest.BalancingData.ScoutTargetSpawnContentType))
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 switch (spawnContentType)
                 {
                     // Wire numbers are assigned here explicitly rather than taken from the enum's
@@ -350,7 +350,7 @@ namespace PELVAVIO.Shared.Models
             PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType spawnRuleType = obj.SpawnRuleType;
             if (spawnRuleType != default(PELVAVIO.Shared.vLatest.BalancingData.HotspotSpawnRuleType))
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 switch (spawnRuleType)
                 {
                     // These wire numbers 0 to 10 are part of the stored format. Reordering or

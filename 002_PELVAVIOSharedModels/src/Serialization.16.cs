@@ -34,7 +34,7 @@ namespace PELVAVIO.Shared.Models {
             {
                 int val = a.InitialTurnCounterDelta;
                 if (val != default(int)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, b);
                     global::ProtoBuf.ProtoWriter.WriteInt32(val, b);
                 }
             }
@@ -96,7 +96,7 @@ namespace PELVAVIO.Shared.Models {
             {
                 int val = a.Power;
                 if (val != default(int)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Variant, b);
                     global::ProtoBuf.ProtoWriter.WriteInt32(val, b);
                 }
             }
@@ -106,7 +106,7 @@ namespace PELVAVIO.Shared.Models {
                 global::System.Collections.Generic.List<int> val = a.AllowedRegions;
                 if (val != null) {
                     foreach (int x in val) {
-                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.Varint, b);
+                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.Variant, b);
                         global::ProtoBuf.ProtoWriter.WriteInt32(x, b);
                     }
                 }
@@ -128,7 +128,7 @@ namespace PELVAVIO.Shared.Models {
                 // BASIC is only skipped here if it is the enum's default value. In that case a
                 // missing field 20 reads back as BASIC, because Read leaves SpawnType untouched.
                 if (SpawnType != default(global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.Variant, b);
                     switch (SpawnType) {
                     case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.All:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, b);
@@ -167,7 +167,7 @@ namespace PELVAVIO.Shared.Models {
                 // Same rule as SpawnType: the default size writes nothing, and a reader that never
                 // sees field 28 keeps whatever SizeType the object was built with.
                 if (SizeType != default(global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(28, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(28, global::ProtoBuf.WireType.Variant, b);
                     switch (SizeType) {
                     case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Small:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, b);
@@ -211,14 +211,14 @@ namespace PELVAVIO.Shared.Models {
             {
                 int val = a.CollectionId;
                 if (val != default(int)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(29, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(29, global::ProtoBuf.WireType.Variant, b);
                     global::ProtoBuf.ProtoWriter.WriteInt32(val, b);
                 }
             }
             {
                 int val = a.SortPriority;
                 if (val != default(int)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(30, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(30, global::ProtoBuf.WireType.Variant, b);
                     global::ProtoBuf.ProtoWriter.WriteInt32(val, b);
                 }
             }
@@ -426,7 +426,7 @@ namespace PELVAVIO.Shared.Models {
                                 while (b.TryReadFieldHeader(fieldNumber));
                             } else {
                                 global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(b);
-                                while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, b)) val.Add(b.ReadInt32());
+                                while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, b)) val.Add(b.ReadInt32());
                                 global::ProtoBuf.ProtoReader.EndSubItem(token, b);
                             }
                             val2 = (object)val2 == (object)val ? null : val;
@@ -654,7 +654,7 @@ namespace PELVAVIO.Shared.Models {
                 // False is the default and is omitted, so an absent field 14 reads back as
                 // whatever a new object holds.
                 if (val) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, b);
                     global::ProtoBuf.ProtoWriter.WriteBoolean(val, b);
                 }
             }

@@ -11,7 +11,7 @@ namespace PELVAVIO.Shared.Models
     /// protobuf-net type model that reads and writes the balancing types field by field. Field
     /// numbers are the wire contract, so renumbering or reusing one breaks data already stored.
     /// </summary>
-    public sealed class Serialization : TypeModel
+    public sealed partial class Serialization : TypeModel
     {
         /// <summary>
         /// Merges fields 1 to 19 into value, or into a new QuestBalancingData when value is null. A

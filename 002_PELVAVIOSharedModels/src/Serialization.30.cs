@@ -13,7 +13,7 @@ namespace PELVAVIO.Shared.Models
     /// the same field numbers and wire types on both sides, or older and newer peers will misread
     /// each other.
     /// </summary>
-    public sealed class Serialization : ProtoBuf.Meta.TypeModel
+    public sealed partial class Serialization : ProtoBuf.Meta.TypeModel
     {
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace PELVAVIO.Shared.Models
             int value_prop1 = obj.PlayerAge;
             if (value_prop1 != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 // Int32 as a plain varint: negative values take ten bytes on the wire.
                 ProtoWriter.WriteInt32(value_prop1, dest);
             }
@@ -194,7 +194,7 @@ namespace PELVAVIO.Shared.Models
             int value_prop1 = obj.CoinAmount;
             if (value_prop1 != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(value_prop1, dest);
             }
         }
@@ -436,7 +436,7 @@ namespace PELVAVIO.Shared.Models
                     while (list_val.MoveNext())
                     {
                         int value_each = list_val.Current;
-                        ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                        ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                         ProtoWriter.WriteInt32(value_each, dest);
                     }
                 }
@@ -498,7 +498,7 @@ namespace PELVAVIO.Shared.Models
                     else
                     {
                         SubItemToken token = ProtoReader.StartSubItem(source);
-                        while (ProtoReader.HasSubValue(WireType.Varint, source))
+                        while (ProtoReader.HasSubValue(WireType.Variant, source))
                         {
                             int each = source.ReadInt32();
                             fieldValue_flockers.Add(each);
@@ -557,7 +557,7 @@ namespace PELVAVIO.Shared.Models
             int value_uid = obj.UID;
             if (value_uid != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(value_uid, dest);
             }
 
@@ -565,7 +565,7 @@ namespace PELVAVIO.Shared.Models
             bool value_usehc = obj.UseHardCurrency;
             if (value_usehc)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(value_usehc, dest);
             }
         }
@@ -784,7 +784,7 @@ namespace PELVAVIO.Shared.Models
             // call.
             if (value_prop2 != PELVAVIO.Shared.vLatest.Generic.ClanTitle.Member)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 PELVAVIO.Shared.vLatest.Generic.ClanTitle local1 = value_prop2;
                 // Each enum member is mapped to an explicit wire number, so reordering or
                 // renumbering the C# enum does not change the encoding; any value outside these

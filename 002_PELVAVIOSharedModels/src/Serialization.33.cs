@@ -37,7 +37,7 @@ namespace PELVAVIO.Shared.Models
                 {
                     // The tag for field 1 as a varint is the single byte 0x08. Negative ids still
                     // encode, but WriteInt32 sign-extends them to ten bytes.
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                     global::ProtoBuf.ProtoWriter.WriteInt32(sell_flocker_request.SoldFlockerId, dest);
                 }
                 // A null list and an empty list both produce no bytes. After a round trip, both
@@ -51,7 +51,7 @@ namespace PELVAVIO.Shared.Models
                     {
                         // The tag for field 2 as a varint is 0x10. For example, the id 300 follows
                         // as the two bytes 0xAC 0x02.
-                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                         global::ProtoBuf.ProtoWriter.WriteInt32(item, dest);
                     }
                 }
@@ -90,7 +90,7 @@ namespace PELVAVIO.Shared.Models
                                 var token = global::ProtoBuf.ProtoReader.StartSubItem(source);
                                 // HasSubValue stays true until the packed block's length is used
                                 // up. A zero-length block adds nothing but still creates the list.
-                                while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, source)) {
+                                while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source)) {
                                     list.Add(source.ReadInt32());
                                 }
                                 // EndSubItem must follow StartSubItem. It checks that exactly the
@@ -120,7 +120,7 @@ namespace PELVAVIO.Shared.Models
                     var list = set_selected_flocker_team_request.FlockerList;
                     foreach(var item in list)
                     {
-                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                         global::ProtoBuf.ProtoWriter.WriteInt32(item, dest);
                     }
                 }
@@ -147,7 +147,7 @@ namespace PELVAVIO.Shared.Models
                                 } while (source.TryReadFieldHeader(fieldNumber));
                             } else {
                                 var token = global::ProtoBuf.ProtoReader.StartSubItem(source);
-                                while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, source)) {
+                                while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, source)) {
                                     list.Add(source.ReadInt32());
                                 }
                                 global::ProtoBuf.ProtoReader.EndSubItem(token, source);
@@ -171,12 +171,12 @@ namespace PELVAVIO.Shared.Models
                 // their default, so branch 0 is carried by absence.
                 if(start_evolve_flocker_quest_request.FlockerUniqueId != default)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
                     global::ProtoBuf.ProtoWriter.WriteInt32(start_evolve_flocker_quest_request.FlockerUniqueId, dest);
                 }
                 if(start_evolve_flocker_quest_request.BranchIndex != default)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                     global::ProtoBuf.ProtoWriter.WriteInt32(start_evolve_flocker_quest_request.BranchIndex, dest);
                 }
             }
@@ -380,7 +380,7 @@ namespace PELVAVIO.Shared.Models
                 // absence.
                 if(buy_shop_offer_specific_slot_request.SlotId != default)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                     global::ProtoBuf.ProtoWriter.WriteInt32(buy_shop_offer_specific_slot_request.SlotId, dest);
                 }
             }
@@ -417,7 +417,7 @@ namespace PELVAVIO.Shared.Models
                 // reader keeps the default.
                 if(claim_collection_reward_request.IsFlocker != default)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                     global::ProtoBuf.ProtoWriter.WriteBoolean(claim_collection_reward_request.IsFlocker, dest);
                 }
             }
@@ -477,7 +477,7 @@ namespace PELVAVIO.Shared.Models
                 // ten-byte varint.
                 if(instant_buy_currency_request.CurrencyAmount != default)
                 {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
                     global::ProtoBuf.ProtoWriter.WriteInt32(instant_buy_currency_request.CurrencyAmount, dest);
                 }
             }

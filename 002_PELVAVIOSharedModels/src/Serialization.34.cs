@@ -56,7 +56,7 @@ namespace PELVAVIO.Shared.Models
             // hold.
             if (tmp1 != default(bool))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(tmp1, writer);
             }
         }
@@ -220,7 +220,7 @@ namespace PELVAVIO.Shared.Models
             // reader's default.
             if (tmp1 != default(bool))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
                 global::ProtoBuf.ProtoWriter.WriteBoolean(tmp1, writer);
             }
         }
@@ -440,7 +440,7 @@ namespace PELVAVIO.Shared.Models
             // value.
             if (tmp3 != default(int))
             {
-                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+                global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
                 // WriteInt32 encodes a negative value as a 10-byte varint. For example, -1 takes
                 // 10 bytes, while 1 takes a single byte.
                 global::ProtoBuf.ProtoWriter.WriteInt32(tmp3, writer);

@@ -38,7 +38,7 @@ namespace PELVAVIO.Shared.Models
             {
                 // The field header goes out before the range check, so a bad value throws with a
                 // header already written and the output is left unusable.
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 global::PELVAVIO.Shared.vLatest.BalancingData.TargetType val2 = val;
                 int targetTypeValue = (int)val2;
                 // An out-of-range value is never written as a raw integer, so the other side never
@@ -65,7 +65,7 @@ namespace PELVAVIO.Shared.Models
             // valid if it were written.
             if ((int)val4 != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 global::PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices.TriggerRequirementOperationType val5 = val4;
                 int operationTypeValue = (int)val5;
                 if (IsKnownOperationType(operationTypeValue))
@@ -83,7 +83,7 @@ namespace PELVAVIO.Shared.Models
             switch (val6)
             {
                 default:
-                    ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                     ProtoWriter.WriteInt32(val6, dest);
                     break;
                 case 0:

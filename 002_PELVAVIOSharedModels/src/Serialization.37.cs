@@ -250,7 +250,7 @@ namespace PELVAVIO.Shared.Models
             int lootTableLevel = instance.LootTableLevel;
             if (lootTableLevel != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(lootTableLevel, dest);
             }
         }
@@ -349,19 +349,19 @@ namespace PELVAVIO.Shared.Models
             int evolvableFlockerUniqueId = instance.EvolvableFlockerUniqueId;
             if (evolvableFlockerUniqueId != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(evolvableFlockerUniqueId, dest);
             }
             int branchIndex = instance.BranchIndex;
             if (branchIndex != 0)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(branchIndex, dest);
             }
             bool byPremium = instance.ByPremium;
             if (byPremium != default(bool))
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteBoolean(byPremium, dest);
             }
             var selectedFlockerIds = instance.SelectedFlockerIds;
@@ -372,7 +372,7 @@ namespace PELVAVIO.Shared.Models
                 {
                     // Unpacked form: for ids 5 and 7 the bytes are 0x20 0x05 0x20 0x07. The header
                     // 0x20 is field 4 shifted left by 3, with wire type 0.
-                    ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                     ProtoWriter.WriteInt32(item, dest);
                 }
             }
@@ -414,7 +414,7 @@ namespace PELVAVIO.Shared.Models
                             var packedToken = ProtoReader.StartSubItem(source);
                             // HasSubValue stops at the end of the packed block, so a zero-length
                             // block adds nothing.
-                            while (ProtoReader.HasSubValue(WireType.Varint, source))
+                            while (ProtoReader.HasSubValue(WireType.Variant, source))
                                 ids.Add(source.ReadInt32());
                             ProtoReader.EndSubItem(packedToken, source);
                         }
@@ -460,13 +460,13 @@ namespace PELVAVIO.Shared.Models
             int slotId = instance.SlotId;
             if (slotId != 0)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(slotId, dest);
             }
             int count = instance.Count;
             if (count != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                 ProtoWriter.WriteInt32(count, dest);
             }
         }

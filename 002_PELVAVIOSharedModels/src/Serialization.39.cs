@@ -23,7 +23,7 @@ namespace PELVAVIO.Shared.Models
     /// type is built. Only the derived types listed below are ever created here, never a plain
     /// TNTBaseResponse.
     /// </summary>
-    public sealed class Serialization : TypeModel
+    public sealed partial class Serialization : TypeModel
     {
         /// <summary>
         /// The value passed in may be null or an existing instance to merge into. The return value

@@ -22,7 +22,7 @@ namespace PELVAVIO.Shared.Models
 			// target object starts with it.
 			if(obj.SpawnObjectType != ((PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType val = obj.SpawnObjectType;
 				// Wire numbers are fixed per member, not taken from the enum's numeric values.
 				// Renumbering enum members keeps old data readable as long as these cases keep
@@ -80,7 +80,7 @@ namespace PELVAVIO.Shared.Models
 			// bytes. For example, -1 costs 11 bytes including the header, while 1 costs 2.
 			if (Amount != ((int)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 				ProtoWriter.WriteInt32(Amount, dest);
 			}
 		}
@@ -176,7 +176,7 @@ namespace PELVAVIO.Shared.Models
 			int PositionIndex = obj.PositionIndex;
 			if (PositionIndex != ((int)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				ProtoWriter.WriteInt32(PositionIndex, dest);
 			}
 			long Despawntime = obj.Despawntime;
@@ -184,7 +184,7 @@ namespace PELVAVIO.Shared.Models
 			// 0 for a fresh object.
 			if (Despawntime != ((long)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				// This is written as a plain signed varint, not zigzag. Large positive values stay
 				// compact, but negatives cost 10 bytes.
 				ProtoWriter.WriteInt64(Despawntime, dest);
@@ -198,7 +198,7 @@ namespace PELVAVIO.Shared.Models
 			int ZoneId = obj.ZoneId;
 			if (ZoneId != ((int)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 				ProtoWriter.WriteInt32(ZoneId, dest);
 			}
 		}
@@ -330,7 +330,7 @@ namespace PELVAVIO.Shared.Models
 			// reads back as zero only because that is the int default.
 			if (LeftAmountToTrigger != ((int)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				ProtoWriter.WriteInt32(LeftAmountToTrigger, dest);
 			}
 		}
@@ -372,7 +372,7 @@ namespace PELVAVIO.Shared.Models
 			// Manual for a fresh object.
 			if(obj.TriggerType != ((global::PELVAVIO.Shared.Generic.TutorialStepTriggerType)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::PELVAVIO.Shared.Generic.TutorialStepTriggerType val = obj.TriggerType;
 				switch ((int)val)
 				{
@@ -521,7 +521,7 @@ namespace PELVAVIO.Shared.Models
 			// through 7, and anything else throws.
 			if(obj.StepTemplate != ((global::PELVAVIO.Shared.Generic.TutorialStepType)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::PELVAVIO.Shared.Generic.TutorialStepType val = obj.StepTemplate;
 				switch ((int)val)
 				{
@@ -559,20 +559,20 @@ namespace PELVAVIO.Shared.Models
 			// 1-byte varint.
 			if(AutoStartStep != ((bool)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteBoolean(AutoStartStep, dest);
 			}
 			bool NonBlocking = obj.NonBlocking;
 			if(NonBlocking != ((bool)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 				ProtoWriter.WriteBoolean(NonBlocking, dest);
 			}
 			int StepBackWidth = obj.StepBackWidth;
 			// Zero is omitted. A negative width costs 10 bytes, as with any signed int32 varint.
 			if (StepBackWidth != ((int)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(StepBackWidth, dest);
 			}
 			// Like the collectible list, null and empty both write nothing here.

@@ -79,7 +79,7 @@ namespace PELVAVIO.Shared.Models
       // property's default, so 0 round-trips without any bytes.
       if(rank != default(int))
       {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32(rank, dest);
         
       }
@@ -96,7 +96,7 @@ namespace PELVAVIO.Shared.Models
       points = instance.Points;
       if(points != default(long))
       {
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
         // Points is written as a plain varint; a negative value therefore takes the full ten bytes
         // on the wire, whereas 1500 takes two.
         ProtoWriter.WriteInt64(points, dest);
@@ -253,7 +253,7 @@ namespace PELVAVIO.Shared.Models
       // absent weight.
       if(weight != default(int))
       {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32(weight, dest);
         
       }
@@ -268,7 +268,7 @@ namespace PELVAVIO.Shared.Models
       amount = instance.Amount;
       if(amount != default(int))
       {
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
         ProtoWriter.WriteInt32(amount, dest);
         
       }
@@ -276,7 +276,7 @@ namespace PELVAVIO.Shared.Models
       range = instance.Range;
       if(range != default(int))
       {
-        ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
         ProtoWriter.WriteInt32(range, dest);
         
       }
@@ -286,7 +286,7 @@ namespace PELVAVIO.Shared.Models
       // holding true keeps it when the field is absent.
       if(unique != default(bool))
       {
-        ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
         ProtoWriter.WriteBoolean(unique, dest);
         
       }
@@ -388,7 +388,7 @@ namespace PELVAVIO.Shared.Models
       // KeyId 0 is treated as absent and not written.
       if(keyId != default(int))
       {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         ProtoWriter.WriteInt32(keyId, dest);
         
       }
@@ -403,7 +403,7 @@ namespace PELVAVIO.Shared.Models
       amount = instance.Amount;
       if(amount != default(int))
       {
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
         ProtoWriter.WriteInt32(amount, dest);
         
       }
@@ -464,7 +464,7 @@ namespace PELVAVIO.Shared.Models
       amount = instance.Amount;
       if(amount != default(int))
       {
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
         ProtoWriter.WriteInt32(amount, dest);
         
       }
@@ -521,7 +521,7 @@ namespace PELVAVIO.Shared.Models
       // carries a different wire type in each record.
       if(uniqueId != default(int))
       {
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
         ProtoWriter.WriteInt32(uniqueId, dest);
         
       }
@@ -529,7 +529,7 @@ namespace PELVAVIO.Shared.Models
       amount = instance.Amount;
       if(amount != default(int))
       {
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
         ProtoWriter.WriteInt32(amount, dest);
         
       }

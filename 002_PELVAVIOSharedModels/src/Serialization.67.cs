@@ -29,7 +29,7 @@ namespace PELVAVIO.Shared.Models
                 // The field header goes out before the value is checked. An unknown enum value
                 // therefore throws partway through a field, and the writer's output must then be
                 // thrown away.
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 errorValue = error;
                 if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None))
                 {
@@ -333,7 +333,7 @@ namespace PELVAVIO.Shared.Models
             // Success is omitted, so the reader's default of Success stands in for it.
             if ((error != PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 errorValue = error;
                 if ((errorValue == PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None))
                 {
@@ -626,7 +626,7 @@ namespace PELVAVIO.Shared.Models
             // field 4 as None, which holds only while None is the enum's default.
             if ((error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.None))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
                 PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError errorValue = error;
                 if ((errorValue == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinClanRequestError.None))
                 {

@@ -12,7 +12,7 @@ namespace PELVAVIO.Shared.Models
     /// order, and each Read accepts fields in any order. Field numbers here are the wire contract,
     /// and the matching Read and Write must agree on them.
     /// </summary>
-    public sealed class Serialization : TypeModel
+    public sealed partial class Serialization : TypeModel
     {
         /// <summary>
         /// Fills obj, or creates one if it is null, from a DailyLoginBalancingData message.

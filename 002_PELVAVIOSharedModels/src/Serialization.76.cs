@@ -1,4 +1,5 @@
 using ProtoBuf;
+using ProtoBuf.Meta;
 namespace PELVAVIO.Shared.Models
 {
     public sealed partial class Serialization : ProtoBuf.Meta.TypeModel

@@ -32,7 +32,7 @@ namespace PELVAVIO.Shared.Models
 			// reached from here.
 			if (error != GenericSharedError.None)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 				// The wire values are fixed by this switch, not by the enum's underlying numbers.
 				// An enum member without a case here throws instead of writing an unknown value.
 				switch (error)
@@ -216,7 +216,7 @@ namespace PELVAVIO.Shared.Models
 			// a negative one, is written.
 			if (maintenanceStartTimestamp != 0L)
 			{
-				ProtoWriter.WriteFieldHeader(20, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(20, WireType.Variant, dest);
 				// WriteInt64 uses a plain varint, so a negative timestamp takes ten bytes on the
 				// wire.
 				ProtoWriter.WriteInt64(maintenanceStartTimestamp, dest);
@@ -226,25 +226,25 @@ namespace PELVAVIO.Shared.Models
 			// is encoded in ten bytes, while 5 takes one byte.
 			if (townItemsToAdd != 0)
 			{
-				ProtoWriter.WriteFieldHeader(21, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(21, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(townItemsToAdd, dest);
 			}
 			int townItemsToRemove = item.TownItemsToRemove;
 			if (townItemsToRemove != 0)
 			{
-				ProtoWriter.WriteFieldHeader(22, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(22, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(townItemsToRemove, dest);
 			}
 			int islandItemsToAdd = item.IslandItemsToAdd;
 			if (islandItemsToAdd != 0)
 			{
-				ProtoWriter.WriteFieldHeader(23, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(23, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(islandItemsToAdd, dest);
 			}
 			int islandItemsToRemove = item.IslandItemsToRemove;
 			if (islandItemsToRemove != 0)
 			{
-				ProtoWriter.WriteFieldHeader(24, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(24, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(islandItemsToRemove, dest);
 			}
 		}

@@ -1,6 +1,6 @@
 namespace PELVAVIO.Shared.Models
 {
-	public sealed class Serialization : global::ProtoBuf.Meta.TypeModel
+	public sealed partial class Serialization : global::ProtoBuf.Meta.TypeModel
 	{
 		private static global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FrequentUpdate.ManagedFrequentUpdateSharedDataObject Read(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FrequentUpdate.ManagedFrequentUpdateSharedDataObject value, global::ProtoBuf.ProtoReader reader)
 		{

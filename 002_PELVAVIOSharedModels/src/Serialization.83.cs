@@ -7,7 +7,7 @@ namespace PELVAVIO.Shared.Models
     /// each Write must match the case labels in the paired Read, or data written by one side will
     /// be skipped or misread by the other.
     /// </summary>
-    public sealed class Serialization : global::ProtoBuf.Meta.TypeModel
+    public sealed partial class Serialization : global::ProtoBuf.Meta.TypeModel
     {
         /// <summary>
         /// Writes a collect-item reply as fields 1 to 10 in ascending order. Null references, a

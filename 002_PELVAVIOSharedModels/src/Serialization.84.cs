@@ -47,7 +47,7 @@ namespace PELVAVIO.Shared.Models
                 // The enum is sent as its fixed wire number, not its C# value. Renumbering any
                 // case breaks compatibility with data already encoded, so the reader's table must
                 // change in step.
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 switch (var_Error)
                 {
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None:
@@ -260,7 +260,7 @@ namespace PELVAVIO.Shared.Models
             var var_Error = obj.Error;
             if ((var_Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None))
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 switch (var_Error)
                 {
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None:
@@ -287,7 +287,7 @@ namespace PELVAVIO.Shared.Models
             // Internal is the default and is omitted, so a missing field 6 reads back as Internal.
             if ((var_Source != global::PELVAVIO.Shared.vLatest.SharedDataObjects.AvatarSource.Internal))
             {
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 // Wire numbers: Internal is 0 and External is 1. These must match the reader's
                 // switch for field 6.
                 switch (var_Source)
@@ -528,7 +528,7 @@ namespace PELVAVIO.Shared.Models
             // None is omitted, so a reader sees an absent field 4 as no error.
             if ((var_Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.None))
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 // Wire numbers: NameTaken is 1, NameTooShort is 2, RequestAge is 3 and Unknown is
                 // 4. For example, a name rejected as too short is sent as varint 2. Reordering
                 // these cases changes the meaning of data already encoded.

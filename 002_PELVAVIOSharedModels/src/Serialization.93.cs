@@ -68,7 +68,7 @@ namespace PELVAVIO.Shared.Models
         {
             // Field number 1 and Varint must agree with how the enclosing message is read back.
             // The Read overloads expect ReadInt32 to find a varint here.
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case TaskDifficulty.Any:
@@ -127,7 +127,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(PigAttackGroupType a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case PigAttackGroupType.Individual:
@@ -178,7 +178,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(CombatBehaviourState a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case CombatBehaviourState.None:
@@ -246,7 +246,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(TutorialStepType a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case TutorialStepType.Empty:
@@ -326,7 +326,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(TimerType a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case TimerType.Cooldown:
@@ -394,7 +394,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(ClanTitle a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case ClanTitle.Member:
@@ -450,7 +450,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(ClanJoinType a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case ClanJoinType.Anyone:
@@ -505,7 +505,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(ClanRankingFetchMethod a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case ClanRankingFetchMethod.TopRanked:
@@ -549,7 +549,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(ClanSearchFilterRule a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case ClanSearchFilterRule.StartsWithIgnoreCase:
@@ -598,7 +598,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(EventSpawnObjectType a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case EventSpawnObjectType.EventScoutTarget:
@@ -689,7 +689,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(AvatarSource a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case AvatarSource.Internal:
@@ -733,7 +733,7 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(FrequentUpdateJob a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
                 case FrequentUpdateJob.SpawnScoutTargets:

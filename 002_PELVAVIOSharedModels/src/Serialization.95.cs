@@ -10,7 +10,7 @@ namespace PELVAVIO.Shared.Models
 		/// including a negative one, matches nothing, and the method returns without writing a byte
 		/// or raising an error.
 		/// </summary>
-		protected internal override void Serialize(int key, object value, ProtoBuf.ProtoWriter writer)
+		protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter writer)
 		{
 			// protobuf-net hands the model a type's key and later passes that same number back
 			// here, so each number has to keep naming the same type. Inserting a case in the

@@ -10,7 +10,7 @@ namespace PELVAVIO.Shared.Models {
 		/// makes existing binary data decode as the wrong type. New types should get new keys after
 		/// the last one.
 		/// </summary>
-		protected internal object Deserialize(int key, object value, ProtoReader source) {
+		protected override object Deserialize(int key, object value, ProtoReader source) {
 			// The key is matched exactly. Negative keys and keys above 527 reach the default
 			// branch, so the caller gets null rather than an exception.
 			switch (key) 

@@ -46,7 +46,7 @@ namespace PELVAVIO.Shared.Models
     /// type-to-key pairs. If one side maps a key to a different type, payloads from the other side
     /// are decoded as the wrong type.
     /// </summary>
-    public sealed class Serialization : TypeModel
+    public sealed partial class Serialization : TypeModel
     {
         /// <summary>
         /// Fills the table once, before the first use of the class. Every registration is a

@@ -10,6 +10,11 @@ namespace PELVAVIO.Shared.Models
 	public sealed partial class Serialization : TypeModel
 	{
 		private static readonly Dictionary<Type, int> knownTypes;
+		protected override int GetKeyImpl(Type key)
+		{
+			int k;
+			return knownTypes.TryGetValue(key, out k) ? k : -1;
+		}
 		private static void Write(PELVAVIO.Shared.vLatest.BalancingData.AdventureMissionBalancingData obj, global::ProtoBuf.ProtoWriter dest)
 		{
 			// Only the exact type is accepted; a derived instance would lose its extra members, so
