@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ProtoBuf.Meta;
 using PELVAVIO.Shared.vLatest.DTO.Worldmap;
 using ProtoBuf;
-using Chimera.Library.Components.DotNet.Serialization;
 using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.DTO.Flocker;
 using PELVAVIO.Shared.vLatest.DTO.Inventory;

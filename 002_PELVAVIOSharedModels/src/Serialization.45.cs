@@ -5,21 +5,9 @@ using PELVAVIO.Shared.vLatest.DTO.Authentication;
 using PELVAVIO.Shared.vLatest.DTO.League;
 using PELVAVIO.Shared.vLatest.DTO.Messaging;
 using PELVAVIO.Shared.DTO.Misc;
-using PELVAVIO.Shared.vLatest.DTO.Player;
-using PELVAVIO.Shared.vLatest.DTO.Shop;
-using PELVAVIO.Shared.vLatest.DTO.Trophy;
-using PELVAVIO.Shared.vLatest.DTO.User;
-using PELVAVIO.Shared.vLatest.Models;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Authentication;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Messaging;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Player;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Shop;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Trophy;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.User;
-using PELVAVIO.Shared.vLatest.ShopItems;
 
 namespace PELVAVIO.Shared.Models
 {

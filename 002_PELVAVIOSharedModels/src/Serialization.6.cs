@@ -3,14 +3,8 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using Chimera.Extensions;
-using Chimera.Serialization;
-using Chimera.Text;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Client;
-using PELVAVIO.Shared.vLatest.Content.Settings;
-using PELVAVIO.Shared.vLatest.Content;
 using PELVAVIO.Shared.vLatest.Generic;
 
 namespace PELVAVIO.Shared.Models

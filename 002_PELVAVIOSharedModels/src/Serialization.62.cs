@@ -7,11 +7,6 @@ using System.Runtime.CompilerServices;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Roster;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Roster.Object;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Individual;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Individual.Object;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Settings;
 
 namespace PELVAVIO.Shared.Models
 {

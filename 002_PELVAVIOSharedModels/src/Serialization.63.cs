@@ -6,15 +6,8 @@ using ProtoBuf.Meta;
 
 using Shared = PELVAVIO.Shared;
 using SBD = PELVAVIO.Shared.vLatest.BalancingData;
-using SCOMP = PELVAVIO.Shared.vLatest.CustomObjectsSharedDataObjects;
-using SCOMS = PELVAVIO.Shared.vLatest.CustomObjectsSharedDataObjects.SpecializedCustomObjectsSharedDataObjects;
 using SDO = PELVAVIO.Shared.vLatest.SharedDataObjects;
 using SDOM = PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
-using SDON = PELVAVIO.Shared.vLatest.SharedDataObjects.Netmail;
-using SDOS = PELVAVIO.Shared.vLatest.SharedDataObjects.Store;
-using SDOSEA = PELVAVIO.Shared.vLatest.SharedDataObjects.StorySequenceEventActions;
-using SED = PELVAVIO.Shared.vLatest.SharedDataObjects.SharedInternalData;
-using Service = PELVAVIO.Shared.vLatest.Service;
 
 namespace PELVAVIO.Shared.Models
 {

@@ -5,11 +5,6 @@ using ProtoBuf.Meta;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Enums.Achievements;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Enums.Currencies;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Enums.Inventory;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Enums.Quests;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.InventoryRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League;
 
 namespace PELVAVIO.Shared.Models
