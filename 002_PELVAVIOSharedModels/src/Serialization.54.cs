@@ -202,7 +202,7 @@ namespace PELVAVIO.Shared.Models
                                 // becomes a fresh object and never reuses an existing list
                                 // element. Read calls itself here, so nesting depth follows the
                                 // depth of the data.
-                                var item = Read(null, reader);
+                                var item = Read((global::PELVAVIO.Shared.vLatest.Generic.LootDropResult)null, reader);
                                 ProtoBuf.ProtoReader.EndSubItem(token, reader);
                                 // The item is added even when its sub-message was empty, in which
                                 // case it is a default instance.

@@ -445,7 +445,7 @@ namespace PELVAVIO.Shared.Models
 					SubItemToken t = ProtoReader.StartSubItem(r);
 					// Each element is read as a fresh object (null passed in), never merged into
 					// an existing item.
-					Requirement i = Read(null, r);
+					Requirement i = Read((Requirement)null, r);
 					ProtoReader.EndSubItem(t, r);
 					l.Add(i);
 				}
@@ -477,7 +477,7 @@ namespace PELVAVIO.Shared.Models
 				{
 					List<KeyedLootDropTable> l = s3;
 					SubItemToken t = ProtoReader.StartSubItem(r);
-					KeyedLootDropTable i = Read(null, r);
+					KeyedLootDropTable i = Read((KeyedLootDropTable)null, r);
 					ProtoReader.EndSubItem(t, r);
 					l.Add(i);
 				}

@@ -201,7 +201,7 @@ namespace PELVAVIO.Shared.Models
                                 SubItemToken token = ProtoReader.StartSubItem(source);
                                 // Passing null makes every element a new instance rather than
                                 // merging into an earlier one.
-                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.BasicItemSharedDataObject tmpVal = Read(null, source);
+                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.BasicItemSharedDataObject tmpVal = Read((global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.BasicItemSharedDataObject)null, source);
                                 ProtoReader.EndSubItem(token, source);
                                 tmp_1.Add(tmpVal);
                             }
@@ -236,7 +236,7 @@ namespace PELVAVIO.Shared.Models
                             {
                                 global::System.Collections.Generic.List<global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.NonStackableItemSharedDataObject> tmp_3 = oField_0;
                                 SubItemToken token_0 = ProtoReader.StartSubItem(source);
-                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.NonStackableItemSharedDataObject tmpVal_0 = Read(null, source);
+                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.NonStackableItemSharedDataObject tmpVal_0 = Read((global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.NonStackableItemSharedDataObject)null, source);
                                 ProtoReader.EndSubItem(token_0, source);
                                 tmp_3.Add(tmpVal_0);
                             }
@@ -267,7 +267,7 @@ namespace PELVAVIO.Shared.Models
                             {
                                 global::System.Collections.Generic.List<global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.QuestItemSharedDataObject> tmp_5 = oField_1;
                                 SubItemToken token_1 = ProtoReader.StartSubItem(source);
-                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.QuestItemSharedDataObject tmpVal_1 = Read(null, source);
+                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.QuestItemSharedDataObject tmpVal_1 = Read((global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.QuestItemSharedDataObject)null, source);
                                 ProtoReader.EndSubItem(token_1, source);
                                 tmp_5.Add(tmpVal_1);
                             }
@@ -298,7 +298,7 @@ namespace PELVAVIO.Shared.Models
                             {
                                 global::System.Collections.Generic.List<global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.FlockerPartItemSharedDataObject> tmp_7 = oField_2;
                                 SubItemToken token_2 = ProtoReader.StartSubItem(source);
-                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.FlockerPartItemSharedDataObject tmpVal_2 = Read(null, source);
+                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.FlockerPartItemSharedDataObject tmpVal_2 = Read((global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.FlockerPartItemSharedDataObject)null, source);
                                 ProtoReader.EndSubItem(token_2, source);
                                 tmp_7.Add(tmpVal_2);
                             }
@@ -329,7 +329,7 @@ namespace PELVAVIO.Shared.Models
                             {
                                 global::System.Collections.Generic.List<global::PELVAVIO.Shared.vLatest.SharedDataObjects.FlockerSharedDataObject> tmp_9 = oField_3;
                                 SubItemToken token_3 = ProtoReader.StartSubItem(source);
-                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.FlockerSharedDataObject tmpVal_3 = Read(null, source);
+                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.FlockerSharedDataObject tmpVal_3 = Read((global::PELVAVIO.Shared.vLatest.SharedDataObjects.FlockerSharedDataObject)null, source);
                                 ProtoReader.EndSubItem(token_3, source);
                                 tmp_9.Add(tmpVal_3);
                             }
@@ -360,7 +360,7 @@ namespace PELVAVIO.Shared.Models
                             {
                                 global::System.Collections.Generic.List<global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.ContainerItemSharedDataObject> tmp_11 = oField_4;
                                 SubItemToken token_4 = ProtoReader.StartSubItem(source);
-                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.ContainerItemSharedDataObject tmpVal_4 = Read(null, source);
+                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.ContainerItemSharedDataObject tmpVal_4 = Read((global::PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems.ContainerItemSharedDataObject)null, source);
                                 ProtoReader.EndSubItem(token_4, source);
                                 tmp_11.Add(tmpVal_4);
                             }
@@ -409,7 +409,7 @@ namespace PELVAVIO.Shared.Models
                             {
                                 global::System.Collections.Generic.List<global::PELVAVIO.Shared.vLatest.SharedDataObjects.TimerSharedDataObject> tmp_14 = oField_5;
                                 SubItemToken token_5 = ProtoReader.StartSubItem(source);
-                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.TimerSharedDataObject tmpVal_5 = Read(null, source);
+                                global::PELVAVIO.Shared.vLatest.SharedDataObjects.TimerSharedDataObject tmpVal_5 = Read((global::PELVAVIO.Shared.vLatest.SharedDataObjects.TimerSharedDataObject)null, source);
                                 ProtoReader.EndSubItem(token_5, source);
                                 tmp_14.Add(tmpVal_5);
                             }

@@ -268,7 +268,7 @@ namespace PELVAVIO.Shared.Models
 
                                 // Null is passed so that every element is a new object. Existing
                                 // list items are never merged into.
-                                item = Read(null, reader);
+                                item = Read((PELVAVIO.Shared.vLatest.Generic.LootDropResult)null, reader);
 
                                 ProtoBuf.ProtoReader.EndSubItem(token, reader);
                                 list.Add(item);
