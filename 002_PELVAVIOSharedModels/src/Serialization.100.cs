@@ -115,8 +115,7 @@ namespace PELVAVIO.Shared.Models
 				{
 					case 1:
 					{
-						string val1;
-						val1 = source.ReadString();
+						string val1 = source.ReadString();
 						if (val1 != null) { key = val1; }
 						break;
 					}
@@ -160,8 +159,7 @@ namespace PELVAVIO.Shared.Models
 				{
 					case 1:
 					{
-						string val1;
-						val1 = source.ReadString();
+						string val1 = source.ReadString();
 						if (val1 != null) { key = val1; }
 						break;
 					}
@@ -214,8 +212,7 @@ namespace PELVAVIO.Shared.Models
 						int _fieldNumber = source.FieldNumber;
 						do
 						{
-							string entry = default(string);
-							entry = source.ReadString();
+							string entry = source.ReadString();
 							value.Add(entry);
 						} while (source.TryReadFieldHeader(_fieldNumber));
 						break;
@@ -254,8 +251,7 @@ namespace PELVAVIO.Shared.Models
 				{
 					case 1:
 					{
-						string val1;
-						val1 = source.ReadString();
+						string val1 = source.ReadString();
 						if (val1 != null) { key = val1; }
 						break;
 					}
@@ -395,8 +391,7 @@ namespace PELVAVIO.Shared.Models
 						int _fieldNumber = source.FieldNumber;
 						do
 						{
-							string entry = default(string);
-							entry = source.ReadString();
+							string entry = source.ReadString();
 							value.Add(entry);
 						} while (source.TryReadFieldHeader(_fieldNumber));
 						break;
@@ -495,8 +490,7 @@ namespace PELVAVIO.Shared.Models
 				{
 					case 1:
 					{
-						string val1;
-						val1 = source.ReadString();
+						string val1 = source.ReadString();
 						if (val1 != null) { key = val1; }
 						break;
 					}
@@ -506,8 +500,7 @@ namespace PELVAVIO.Shared.Models
 						int _fieldNumber = source.FieldNumber;
 						do
 						{
-							string entry = default(string);
-							entry = source.ReadString();
+							string entry = source.ReadString();
 							value.Add(entry);
 						} while (source.TryReadFieldHeader(_fieldNumber));
 						break;
@@ -631,15 +624,13 @@ namespace PELVAVIO.Shared.Models
 				{
 					case 1:
 					{
-						string val1;
-						val1 = source.ReadString();
+						string val1 = source.ReadString();
 						if (val1 != null) { key = val1; }
 						break;
 					}
 					case 2:
 					{
-						byte[] val2;
-						val2 = ProtoBuf.ProtoReader.AppendBytes(value, source);
+						byte[] val2 = ProtoBuf.ProtoReader.AppendBytes(value, source);
 						if (val2 != null) { value = val2; }
 						break;
 					}

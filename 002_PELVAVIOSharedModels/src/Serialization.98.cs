@@ -22,8 +22,7 @@ namespace PELVAVIO.Shared.Models
 					case 1:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.DTO.FinishTutorialRequestDTO(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val1;
-						val1 = source.ReadString();
+						string val1 = source.ReadString();
 						if (val1 != null) { obj.TutorialId = val1; }
 						break;
 					}
@@ -108,8 +107,7 @@ namespace PELVAVIO.Shared.Models
 					case 1:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.DTO.Worldmap.CollectGoldmineRequestDTO(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val1;
-						val1 = source.ReadString();
+						string val1 = source.ReadString();
 						if (val1 != null) { obj.GoldmineName = val1; }
 						break;
 					}
@@ -251,8 +249,7 @@ namespace PELVAVIO.Shared.Models
 					case 2:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.DTO.Worldmap.ManagedFrequentUpdateRequestDTO(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val2;
-						val2 = source.ReadString();
+						string val2 = source.ReadString();
 						if (val2 != null) { obj.EventSetupBalancing = val2; }
 						break;
 					}
@@ -265,8 +262,7 @@ namespace PELVAVIO.Shared.Models
 						int _fieldNumber = source.FieldNumber;
 						do
 						{
-							string entry = default(string);
-							entry = source.ReadString();
+							string entry = source.ReadString();
 							coll.Add(entry);
 						} while (source.TryReadFieldHeader(_fieldNumber));
 						if ((object)coll != (object)oldColl) { obj.OwnCompetitors = coll; }
@@ -281,8 +277,7 @@ namespace PELVAVIO.Shared.Models
 						int _fieldNumber = source.FieldNumber;
 						do
 						{
-							string entry = default(string);
-							entry = source.ReadString();
+							string entry = source.ReadString();
 							coll.Add(entry);
 						} while (source.TryReadFieldHeader(_fieldNumber));
 						if ((object)coll != (object)oldColl) { obj.OtherCompetiors = coll; }
@@ -291,16 +286,14 @@ namespace PELVAVIO.Shared.Models
 					case 5:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.DTO.Worldmap.ManagedFrequentUpdateRequestDTO(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val5;
-						val5 = source.ReadString();
+						string val5 = source.ReadString();
 						if (val5 != null) { obj.LeagueSetupId = val5; }
 						break;
 					}
 					case 6:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.DTO.Worldmap.ManagedFrequentUpdateRequestDTO(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val6;
-						val6 = source.ReadString();
+						string val6 = source.ReadString();
 						if (val6 != null) { obj.LeagueIdentifier = val6; }
 						break;
 					}
@@ -313,8 +306,7 @@ namespace PELVAVIO.Shared.Models
 						int _fieldNumber = source.FieldNumber;
 						do
 						{
-							string entry = default(string);
-							entry = source.ReadString();
+							string entry = source.ReadString();
 							coll.Add(entry);
 						} while (source.TryReadFieldHeader(_fieldNumber));
 						if ((object)coll != (object)oldColl) { obj.LeagueCompetitors = coll; }
@@ -416,16 +408,14 @@ namespace PELVAVIO.Shared.Models
 					case 5:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameSharedDataObject(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val5;
-						val5 = source.ReadString();
+						string val5 = source.ReadString();
 						if (val5 != null) { obj.ErrorText = val5; }
 						break;
 					}
 					case 6:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameSharedDataObject(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val6;
-						val6 = source.ReadString();
+						string val6 = source.ReadString();
 						if (val6 != null) { obj.PlayerName = val6; }
 						break;
 					}
@@ -544,8 +534,7 @@ namespace PELVAVIO.Shared.Models
 					case 1:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnCampaignSharedDataObject(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val1;
-						val1 = source.ReadString();
+						string val1 = source.ReadString();
 						if (val1 != null) { obj.CampaignBalancingID = val1; }
 						break;
 					}
@@ -596,8 +585,7 @@ namespace PELVAVIO.Shared.Models
 					case 6:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnCampaignSharedDataObject(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val6;
-						val6 = source.ReadString();
+						string val6 = source.ReadString();
 						if (val6 != null) { obj.ErrorText = val6; }
 						break;
 					}
@@ -646,8 +634,7 @@ namespace PELVAVIO.Shared.Models
 					case 10:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnCampaignSharedDataObject(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val10;
-						val10 = source.ReadString();
+						string val10 = source.ReadString();
 						if (val10 != null) { obj.OldCampaignId = val10; }
 						break;
 					}
@@ -678,8 +665,7 @@ namespace PELVAVIO.Shared.Models
 					case 13:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnCampaignSharedDataObject(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val13;
-						val13 = source.ReadString();
+						string val13 = source.ReadString();
 						if (val13 != null) { obj.CurrentEpisode = val13; }
 						break;
 					}
@@ -748,8 +734,7 @@ namespace PELVAVIO.Shared.Models
 						int _fieldNumber = source.FieldNumber;
 						do
 						{
-							string entry = default(string);
-							entry = source.ReadString();
+							string entry = source.ReadString();
 							coll.Add(entry);
 						} while (source.TryReadFieldHeader(_fieldNumber));
 						if ((object)coll != (object)oldColl) { obj.UsedSessionSlotBalancingIds = coll; }
@@ -802,16 +787,14 @@ namespace PELVAVIO.Shared.Models
 					case 1:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.SharedDataObjects.TimerSharedDataObject(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val1;
-						val1 = source.ReadString();
+						string val1 = source.ReadString();
 						if (val1 != null) { obj.NameId = val1; }
 						break;
 					}
 					case 2:
 					{
 						if (obj == null) { obj = new global::PELVAVIO.Shared.vLatest.SharedDataObjects.TimerSharedDataObject(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val2;
-						val2 = source.ReadString();
+						string val2 = source.ReadString();
 						if (val2 != null) { obj.UniqueId = val2; }
 						break;
 					}
@@ -1008,8 +991,7 @@ namespace PELVAVIO.Shared.Models
 					case 1:
 					{
 						if (obj == null) { obj = new global::Chimera.Library.Components.Models.SerializedBalancingDataContainer(); ProtoBuf.ProtoReader.NoteObject(obj, source); }
-						string val1;
-						val1 = source.ReadString();
+						string val1 = source.ReadString();
 						if (val1 != null) { obj.Version = val1; }
 						break;
 					}
