@@ -242,7 +242,7 @@ namespace PELVAVIO.Shared.Models
             if (error != 0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
-                // Only None and ClanNotFound have wire numbers. Any other ClanRequestError value,
+                // Only None and NoClan have wire numbers. Any other ClanRequestError value,
                 // including an undefined cast, throws rather than writing an unknown code.
                 switch (error)
                 {
@@ -277,7 +277,7 @@ namespace PELVAVIO.Shared.Models
         /// <summary>
         /// Reads a FetchClanSharedDataObject and merges into value when given. It uses the same
         /// field numbers as the edit-clan reader, but the error enum here has only None and
-        /// ClanNotFound.
+        /// NoClan.
         /// </summary>
         private static PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FetchClanSharedDataObject Read(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FetchClanSharedDataObject value, ProtoBuf.ProtoReader reader)
         {
@@ -449,7 +449,7 @@ namespace PELVAVIO.Shared.Models
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError errorCode = error;
-                // Wire numbers are 0 None, 1 NoClansFound, and 2 MyClanNotFound. Any other value
+                // Wire numbers are 0 None, 1 ClanNotFound, and 2 Exception. Any other value
                 // throws during the write.
                 switch (errorCode)
                 {

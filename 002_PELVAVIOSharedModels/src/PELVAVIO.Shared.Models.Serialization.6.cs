@@ -511,7 +511,7 @@ private static global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.
 
         /// <summary>
         /// Serializes a ReviveFlockersResultSharedDataObject as fields 1 to 5. Null references and
-        /// the Ok error are omitted, so a reader sees them as absent and keeps its defaults.
+        /// the None error are omitted, so a reader sees them as absent and keeps its defaults.
         /// </summary>
         private static void Write(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.ReviveFlockersResultSharedDataObject obj, global::ProtoBuf.ProtoWriter writer)
         {
@@ -546,8 +546,8 @@ private static global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.
 				global::ProtoBuf.ProtoWriter.EndSubItem(t, writer);
 			}
 			var tmpBase = obj.Error;
-			// Ok is the default and is not written, which keeps the message shorter. As a result
-			// the Ok case inside the switch below is never reached from this path.
+			// None is the default and is not written, which keeps the message shorter. As a result
+			// the None case inside the switch below is never reached from this path.
 			if(tmpBase != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.ReviveFlockersError.None)
 			{
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
@@ -556,7 +556,7 @@ private static global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.
 					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.ReviveFlockersError.None:
 						global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 						break;
-					// Fail is written as 1. An undefined enum value throws rather than emitting a
+					// NotEnoughCurrency is written as 1. An undefined enum value throws rather than emitting a
 					// number the reader cannot map.
 					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.ReviveFlockersError.NotEnoughCurrency:
 						global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);

@@ -92,7 +92,7 @@ namespace PELVAVIO.Shared.Models {
                 ProtoWriter.WriteString(s, writer);
             }
             PELVAVIO.Shared.vLatest.BalancingData.BuildType buildtype = obj.ClientBuildType;
-            // Release is the default and is not written. A reader that does not see field 4 leaves
+            // Test is the default and is not written. A reader that does not see field 4 leaves
             // ClientBuildType at whatever the object already holds, which for a new object is the
             // enum's default value.
             if (buildtype!=PELVAVIO.Shared.vLatest.BalancingData.BuildType.Test) {
@@ -101,7 +101,7 @@ namespace PELVAVIO.Shared.Models {
                 // integer cast into the enum, throws instead of producing data the reader would
                 // reject.
                 switch (buildtype) {
-                    // This case cannot be reached, because Release is filtered out by the check
+                    // This case cannot be reached, because Test is filtered out by the check
                     // above; it stays so the switch lists every member.
                     case PELVAVIO.Shared.vLatest.BalancingData.BuildType.Test:
                         ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.BuildType.Test), writer);
@@ -229,7 +229,7 @@ namespace PELVAVIO.Shared.Models {
                                 buildtype = default(PELVAVIO.Shared.vLatest.BalancingData.BuildType);
                                 break;
                         }
-                        // This assignment happens even when the value equals Release, so an
+                        // This assignment happens even when the value equals Test, so an
                         // explicit field 4 overwrites a non-default value on a merged object.
                         obj.ClientBuildType = buildtype;
                         continue; }
@@ -532,12 +532,12 @@ namespace PELVAVIO.Shared.Models {
                 ProtoWriter.WriteString(s, writer);
             }
             PELVAVIO.Shared.vLatest.BalancingData.HintType hinttype = obj.Type;
-            // Hint is the default and is not written; on read, an object with no field 2 keeps its
+            // Generic is the default and is not written; on read, an object with no field 2 keeps its
             // current Type.
             if (hinttype!=PELVAVIO.Shared.vLatest.BalancingData.HintType.Generic) {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 switch (hinttype) {
-                    // This case cannot be reached, because Hint is excluded by the enclosing
+                    // This case cannot be reached, because Generic is excluded by the enclosing
                     // check.
                     case PELVAVIO.Shared.vLatest.BalancingData.HintType.Generic:
                         ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintType.Generic), writer);
@@ -588,11 +588,11 @@ namespace PELVAVIO.Shared.Models {
                 ProtoWriter.WriteInt32(num1, writer);
             }
             PELVAVIO.Shared.vLatest.BalancingData.HintActionType hintactiontype = obj.ActionType;
-            // AutoMerge is the default action and is omitted from the stream.
+            // None is the default action and is omitted from the stream.
             if (hintactiontype!=PELVAVIO.Shared.vLatest.BalancingData.HintActionType.None) {
                 ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                 switch (hintactiontype) {
-                    // This case cannot be reached, because AutoMerge is already filtered out.
+                    // This case cannot be reached, because None is already filtered out.
                     case PELVAVIO.Shared.vLatest.BalancingData.HintActionType.None:
                         ProtoWriter.WriteInt32(((int)PELVAVIO.Shared.vLatest.BalancingData.HintActionType.None), writer);
                         break;

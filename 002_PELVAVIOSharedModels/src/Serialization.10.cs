@@ -164,7 +164,7 @@ namespace PELVAVIO.Shared.Models
         }
         /// <summary>
         /// Serializes only the exact FlockerPartItemBalancingData type. A field is written only
-        /// when it differs from its default (null strings, Unknown enum, zero ints), so a
+        /// when it differs from its default (null strings, None enum, zero ints), so a
         /// default-valued object produces an empty message.
         /// </summary>
         private static void Write(global::PELVAVIO.Shared.vLatest.BalancingData.FlockerPartItemBalancingData obj, global::ProtoBuf.ProtoWriter writer)
@@ -180,12 +180,12 @@ namespace PELVAVIO.Shared.Models
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, writer);
                 global::ProtoBuf.ProtoWriter.WriteString(obj.NameId, writer);
             }
-            // Unknown (0) is never written. The reader leaves ItemType at its existing value when
-            // the field is absent, which for a new object is the default, Unknown.
+            // None (0) is never written. The reader leaves ItemType at its existing value when
+            // the field is absent, which for a new object is the default, None.
             if (obj.ItemType != global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
-                // The values written here must match the reader's switch. Because Unknown is
+                // The values written here must match the reader's switch. Because None is
                 // filtered out above, its case is never reached in practice.
                 switch (obj.ItemType)
                 {
@@ -378,7 +378,7 @@ namespace PELVAVIO.Shared.Models
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, writer);
                 global::ProtoBuf.ProtoWriter.WriteString(obj.NameId, writer);
             }
-            // Unknown is not written, so it decodes as an absent field rather than as an explicit
+            // None is not written, so it decodes as an absent field rather than as an explicit
             // 0.
             if (obj.ItemType != global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None)
             {

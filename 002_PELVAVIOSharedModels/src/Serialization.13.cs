@@ -37,7 +37,7 @@ namespace PELVAVIO.Shared.Models
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 // Each member is mapped to an explicit wire number rather than cast, so the wire
                 // values stay fixed even if the enum's underlying numbers change. For example
-                // Hunt5 always goes out as 7 and RaidBoss as 15.
+                // PvP always goes out as 7 and EventCollectHotspot as 15.
                 switch (obj.MissionType)
                 {
                     case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.None:
@@ -97,7 +97,7 @@ namespace PELVAVIO.Shared.Models
                 }
             }
 
-            // NONE is the default and is skipped; BASE, BASEADD and BASEMULT go out as 1, 2 and 3.
+            // ExactLevel is the default and is skipped; RelativeToPlayer, RelativeToProgression and RelativeToTeamPower go out as 1, 2 and 3.
             if (obj.LevelType != PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.ExactLevel)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
@@ -347,7 +347,7 @@ namespace PELVAVIO.Shared.Models
                 global::ProtoBuf.ProtoWriter.WriteBoolean((bool)obj.AllowQuickBattle, dest);
             }
 
-            // DefaultCombatTableType None is skipped; Friendly to FortLarge go out as 1 to 5.
+            // DefaultCombatTableType Hidden is skipped; Random to Dungeon go out as 1 to 5.
             if (obj.DefaultCombatTableType != PELVAVIO.Shared.vLatest.BalancingData.CombatTableType.Hidden)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(30, global::ProtoBuf.WireType.Variant, dest);

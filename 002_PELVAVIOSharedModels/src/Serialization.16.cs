@@ -125,8 +125,8 @@ namespace PELVAVIO.Shared.Models {
             }
             {
                 global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum SpawnType = a.SpawnType;
-                // BASIC is only skipped here if it is the enum's default value. In that case a
-                // missing field 20 reads back as BASIC, because Read leaves SpawnType untouched.
+                // All is only skipped here if it is the enum's default value. In that case a
+                // missing field 20 reads back as All, because Read leaves SpawnType untouched.
                 if (SpawnType != default(global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum)) {
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.Variant, b);
                     switch (SpawnType) {
@@ -140,8 +140,8 @@ namespace PELVAVIO.Shared.Models {
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, b);
                         break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.Hidden:
-                        // UNDEFINED goes on the wire as 999, not 3, so the numbering here has a
-                        // gap. Any reader must map 999 back to UNDEFINED, as the Read switch does.
+                        // Hidden goes on the wire as 999, not 3, so the numbering here has a
+                        // gap. Any reader must map 999 back to Hidden, as the Read switch does.
                         global::ProtoBuf.ProtoWriter.WriteInt32(999, b);
                         break;
                     default:
@@ -185,7 +185,7 @@ namespace PELVAVIO.Shared.Models {
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, b);
                         break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SmallPig:
-                        // From XL on, sizes are written as 100 to 104, not 5 onward. These numbers
+                        // From SmallPig on, sizes are written as 100 to 104, not 5 onward. These numbers
                         // must stay in step with the Read switch for field 28, or existing data
                         // will decode to the wrong size or throw.
                         global::ProtoBuf.ProtoWriter.WriteInt32(100, b);
@@ -475,7 +475,7 @@ namespace PELVAVIO.Shared.Models {
                                 case 2:
                                     val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvE;
                                     break;
-                                // 999 is the wire number for UNDEFINED and pairs with the Write
+                                // 999 is the wire number for Hidden and pairs with the Write
                                 // switch. Any other unmatched number goes to ThrowEnumException.
                                 case 999:
                                     val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.Hidden;
@@ -535,7 +535,7 @@ namespace PELVAVIO.Shared.Models {
                                 case 4:
                                     val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Tall;
                                     break;
-                                // 100 to 104 are the wire numbers for XL through ZZZZL, matching
+                                // 100 to 104 are the wire numbers for SmallPig through Custom, matching
                                 // the Write switch. 5 to 99 are not accepted and throw.
                                 case 100:
                                     val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SmallPig;

@@ -55,8 +55,8 @@ namespace PELVAVIO.Shared.Models
               ProtoReader.NoteObject(obj1, source);
               obj = (global::PELVAVIO.Shared.vLatest.BalancingData.OfferBalancingData) obj1;
             }
-            // These wire numbers are the stored contract for OfferType: 0 Bundle, 1 Shortcut, 2
-            // Feature, 3 Special. Reordering the enum members must not change this mapping.
+            // These wire numbers are the stored contract for OfferType: 0 Shop, 1 ShopExternal, 2
+            // Gacha, 3 Misc. Reordering the enum members must not change this mapping.
             switch (num2 = source.ReadInt32())
             {
               case 0:
@@ -205,8 +205,8 @@ namespace PELVAVIO.Shared.Models
               ProtoReader.NoteObject(obj1, source);
               obj = (global::PELVAVIO.Shared.vLatest.BalancingData.OfferBalancingData) obj1;
             }
-            // Wire contract for RelativeLevelType: 0 Initial, 1 Current, 2 CurrentDynamic, 3
-            // Absolute. Any other value throws.
+            // Wire contract for RelativeLevelType: 0 ExactLevel, 1 RelativeToPlayer, 2 RelativeToProgression, 3
+            // RelativeToTeamPower. Any other value throws.
             switch (num2 = source.ReadInt32())
             {
               case 0:
@@ -309,7 +309,7 @@ namespace PELVAVIO.Shared.Models
               ProtoReader.NoteObject(obj1, source);
               obj = (global::PELVAVIO.Shared.vLatest.BalancingData.OfferBalancingData) obj1;
             }
-            // Wire contract for TimingType: 0 Permanent, 1 Periodic, 2 Indefinite, 3 OneTime. Any
+            // Wire contract for TimingType: 0 None, 1 UniqueOffer, 2 FixedStartTimeStampWithDuration, 3 RegularCooldownWithDuration. Any
             // other value throws.
             switch (num2 = source.ReadInt32())
             {
@@ -397,7 +397,7 @@ namespace PELVAVIO.Shared.Models
               ProtoReader.NoteObject(obj1, source);
               obj = (global::PELVAVIO.Shared.vLatest.BalancingData.OfferBalancingData) obj1;
             }
-            // Wire contract for EquipmentSource: 0 Inventory, then 1 to 6 for the Armory kinds in
+            // Wire contract for EquipmentSource: 0 Loot, then 1 to 6 for the Armory kinds in
             // the order shown. Any other value throws.
             switch (num2 = source.ReadInt32())
             {
@@ -497,8 +497,8 @@ namespace PELVAVIO.Shared.Models
         global::PELVAVIO.Shared.vLatest.Generic.PerkType perkType = obj.PerkType;
         switch (perkType)
         {
-          // Reward writes no field 2. A reader that finds no field 2 keeps its default PerkType,
-          // so this relies on Reward being that default and on wire value 0.
+          // ItemMultiplier writes no field 2. A reader that finds no field 2 keeps its default PerkType,
+          // so this relies on ItemMultiplier being that default and on wire value 0.
           case global::PELVAVIO.Shared.vLatest.Generic.PerkType.ItemMultiplier:
             break;
           

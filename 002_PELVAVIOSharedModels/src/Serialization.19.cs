@@ -116,7 +116,7 @@ namespace PELVAVIO.Shared.Models {
                         }
 
                         // Assigned even when the wire value was 0. A PerkType explicitly written
-                        // as Base therefore overrides whatever the target instance held.
+                        // as ItemMultiplier therefore overrides whatever the target instance held.
                         value.PerkType = tmp;
                         continue;
                     case 3:
@@ -490,7 +490,7 @@ namespace PELVAVIO.Shared.Models {
                 }
             }
             global::PELVAVIO.Shared.vLatest.BalancingData.ScoutMarkerFilterType tmp25 = value.ScoutMarkerFiltersType, tmp26 = tmp25;
-            // Same scheme as QuestType: None is omitted, and Whitelist and Blacklist are stored as
+            // Same scheme as QuestType: None is omitted, and Additive and Overwrite are stored as
             // 1 and 2.
             if (tmp26 != global::PELVAVIO.Shared.vLatest.BalancingData.ScoutMarkerFilterType.None) {
                 global::PELVAVIO.Shared.vLatest.BalancingData.ScoutMarkerFilterType tmp27 = tmp26;

@@ -29,7 +29,7 @@ namespace PELVAVIO.Shared.Models
                 if (val != default(vLatest.Logic.GlobalGamePlayValuesType))
                 { ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
 
-                    // For example, PreyDuration is always stored as 3. A value outside the listed
+                    // For example, String is always stored as 3. A value outside the listed
                     // members throws rather than writing an unmapped number.
                     switch (val)
                     {

@@ -74,7 +74,7 @@ namespace PELVAVIO.Shared.Models
             // the wire code.
             if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.None)
             {
-                // NONE is sent as 2, not 1. Read accepts 2 for NONE and rejects 1, so the two must
+                // HaveItem is sent as 2, not 1. Read accepts 2 for HaveItem and rejects 1, so the two must
                 // keep this gap.
                 if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveItem)
                 {
@@ -98,7 +98,7 @@ namespace PELVAVIO.Shared.Models
                                                     {
                                                         if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.NotHaveItemWithLevel)
                                                         {
-                                                            // DEPOSIT_RESOURCES is sent as 13 and DEPOSIT_ITEM
+                                                            // HaveExactItemAmount is sent as 13 and OfflineRequirement
                                                             // as 15. No member is written as 14, and Read
                                                             // rejects 14.
                                                             if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.HaveExactItemAmount)
@@ -175,7 +175,7 @@ namespace PELVAVIO.Shared.Models
                                                                                                                                                                                                         {
                                                                                                                                                                                                             if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.IsConnectedToSocial)
                                                                                                                                                                                                             {
-                                                                                                                                                                                                                // ItemFactorMax jumps to 500. The codes 51 to 499
+                                                                                                                                                                                                                // ExecutableRequirements jumps to 500. The codes 51 to 499
                                                                                                                                                                                                                 // are never written, and Read rejects them.
                                                                                                                                                                                                                 if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.ExecutableRequirements)
                                                                                                                                                                                                                 {
@@ -183,7 +183,7 @@ namespace PELVAVIO.Shared.Models
                                                                                                                                                                                                                     {
                                                                                                                                                                                                                         if (value != PELVAVIO.Shared.vLatest.Generic.RequirementType.PayAll)
                                                                                                                                                                                                                         {
-                                                                                                                                                                                                                            // DATABASE_REQUIREMENT uses 510, so 503 to 509 stay
+                                                                                                                                                                                                                            // SetCooldown uses 510, so 503 to 509 stay
                                                                                                                                                                                                                             // unused on both sides. Codes up to 127 take one
                                                                                                                                                                                                                             // varint byte; 500 and above take two. For example,
                                                                                                                                                                                                                             // 50 goes out as 08 32, while 510 goes out as 08 FE
@@ -316,10 +316,10 @@ namespace PELVAVIO.Shared.Models
             // The caller has already consumed the field header; only the varint value is read
             // here.
             int num = reader.ReadInt32();
-            // Code 0 maps to DATABASE_DEFINED, which mirrors the first test in Write.
+            // Code 0 maps to None, which mirrors the first test in Write.
             if (num != 0)
             {
-                // 1 is skipped on purpose, so that 2 maps to NONE as Write sends it. Adding a case
+                // 1 is skipped on purpose, so that 2 maps to HaveItem as Write sends it. Adding a case
                 // for 1 would accept a code that Write never emits.
                 if (num != 2)
                 {
@@ -346,7 +346,7 @@ namespace PELVAVIO.Shared.Models
                                                             if (num != 13)
                                                             {
                                                                 // 14 is skipped, so 13 and 15 map to
-                                                                // DEPOSIT_RESOURCES and DEPOSIT_ITEM, as in Write.
+                                                                // HaveExactItemAmount and OfflineRequirement, as in Write.
                                                                 if (num != 15)
                                                                 {
                                                                     if (num != 16)
@@ -428,7 +428,7 @@ namespace PELVAVIO.Shared.Models
                                                                                                                                                                                                                         if (num != 502)
                                                                                                                                                                                                                         {
                                                                                                                                                                                                                             // 510 is the highest accepted code. It must stay
-                                                                                                                                                                                                                            // paired with DATABASE_REQUIREMENT in Write.
+                                                                                                                                                                                                                            // paired with SetCooldown in Write.
                                                                                                                                                                                                                             if (num != 510)
                                                                                                                                                                                                                             {
                                                                                                                                                                                                                                 // protobuf-net throws here with the enum type and
@@ -554,7 +554,7 @@ namespace PELVAVIO.Shared.Models
         private static void Write(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType value, ProtoWriter dest)
         {
             // The header for field 1 with varint wire type is written first. Every code here fits
-            // in one byte, so a value takes two bytes in total, e.g. Rejoin is 08 07.
+            // in one byte, so a value takes two bytes in total, e.g. TreasureBig is 08 07.
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Undefined)
             {
@@ -682,7 +682,7 @@ namespace PELVAVIO.Shared.Models
                 {
                     if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableDropTrigger.UpdateSpecialOfferEnvironment)
                     {
-                        // Raised for any value other than Death, Capture or Exploration.
+                        // Raised for any value other than StartWithExistingPlayer, StartWithNewPlayer or UpdateSpecialOfferEnvironment.
                         ProtoWriter.ThrowEnumException(dest, value);
                     }
                     else ProtoWriter.WriteInt32(2, dest);
@@ -742,7 +742,7 @@ namespace PELVAVIO.Shared.Models
                 {
                     if (value != PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableModificationType.Set)
                     {
-                        // Raised for any value other than Add, Replace or Remove, after the header
+                        // Raised for any value other than Add, Remove or Set, after the header
                         // is already out.
                         ProtoWriter.ThrowEnumException(dest, value);
                     }
@@ -798,7 +798,7 @@ namespace PELVAVIO.Shared.Models
             // The header goes out before the value is checked, so an unlisted value leaves it
             // written when the error is raised.
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-            // Resource is sent as 0 and Item as 1; Read depends on exactly this pairing.
+            // Item is sent as 0 and Timer as 1; Read depends on exactly this pairing.
             if (value == PELVAVIO.Shared.vLatest.Generic.ConditionalLootTableContentType.Item)
             {
                 ProtoWriter.WriteInt32(0, dest);
@@ -929,7 +929,7 @@ namespace PELVAVIO.Shared.Models
         private static void Write(PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers value, ProtoWriter dest)
         {
             // The header for field 1 with varint wire type goes out first. Each code fits in one
-            // byte, e.g. On_Combat_Change is 08 03.
+            // byte, e.g. WhileInside is 08 03.
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             if (value != PELVAVIO.Shared.vLatest.BalancingData.EffectZoneTriggers.Enter)
             {

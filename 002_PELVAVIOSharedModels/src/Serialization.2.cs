@@ -386,7 +386,7 @@ namespace PELVAVIO.Shared.Models {
                 ProtoBuf.ProtoWriter.WriteSingle(tmp13, dest);
             }
             PELVAVIO.Shared.vLatest.Generic.LootTableType tmp14 = instance.@LootTableType;
-            // LootTableType.None is listed in the switch, but any value equal to 0 has already
+            // LootTableType.Weighted is listed in the switch, but any value equal to 0 has already
             // been filtered out by this check.
             if (tmp14 != 0) {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, dest);

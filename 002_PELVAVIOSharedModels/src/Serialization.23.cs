@@ -278,8 +278,8 @@ namespace PELVAVIO.Shared.Models {
                 ProtoWriter.WriteString(assetId, dest);
             }
             TargetType targetType = value.TargetType;
-            // The default TargetType.Kill is never written, and a reader that finds field 4
-            // missing leaves the property at its default, so Kill round-trips without any bytes on
+            // The default TargetType.None is never written, and a reader that finds field 4
+            // missing leaves the property at its default, so None round-trips without any bytes on
             // the wire.
             if (targetType != TargetType.None) {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
@@ -454,7 +454,7 @@ namespace PELVAVIO.Shared.Models {
                 ProtoWriter.WriteInt32(targetAmount, dest);
             }
             FilterRule appliedFilterRule = value.AppliedFilterRule;
-            // FilterRule.Contains is the default, so it is left off the wire like the other
+            // FilterRule.Equal is the default, so it is left off the wire like the other
             // zero-valued fields.
             if (appliedFilterRule != FilterRule.Equal) {
                 ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
@@ -502,7 +502,7 @@ namespace PELVAVIO.Shared.Models {
                 }
             }
             TaskDifficulty triggerDifficulty = value.TriggerDifficulty;
-            // TaskDifficulty.Easy is the default and is not written; only Normal, Hard and Secret
+            // TaskDifficulty.Any is the default and is not written; only Normal, Hard and Insane
             // reach the wire as 1 to 3.
             if (triggerDifficulty != TaskDifficulty.Any) {
                 ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);

@@ -140,7 +140,7 @@ namespace PELVAVIO.Shared.Models
                             if (obj == null) ProtoReader.NoteObject(obj = new global::PELVAVIO.Shared.vLatest.BalancingData.PigAttackExecutionBalancingData(), reader);
                             // The wire number is cast straight to the enum, so each member's
                             // underlying value must equal the number the writer emits for it
-                            // (NORMAL 0, SAVANNA 1, TENTACLE 2). Any other number, such as 7,
+                            // (Individual 0, TypeCombined 1, AllCombined 2). Any other number, such as 7,
                             // reaches the default branch and throws instead of storing an
                             // undefined enum value.
                             var tmp_type = (PigAttackGroupType)reader.ReadInt32();

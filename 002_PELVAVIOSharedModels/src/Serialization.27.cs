@@ -11,7 +11,7 @@ namespace PELVAVIO.Shared.Models
     {
         /// <summary>
         /// Writes a node as fields 1 to 12, skipping 7, and leaves out default values: null
-        /// references, Random, false, empty lists and zero.
+        /// references, Undefined, false, empty lists and zero.
         /// </summary>
         private static void Write(WaveCombatMapNodeBalancing obj, ProtoWriter dest)
         {
@@ -30,7 +30,7 @@ namespace PELVAVIO.Shared.Models
                 ProtoWriter.WriteString(nameId, dest);
             }
             WaveType type = obj.Type;
-            // Random is conveyed by leaving field 2 out. On read, an absent field 2 leaves Type at
+            // Undefined is conveyed by leaving field 2 out. On read, an absent field 2 leaves Type at
             // whatever the object already holds.
             if (type != WaveType.Undefined)
             {

@@ -392,9 +392,9 @@ namespace PELVAVIO.Shared.Models
 				}
 			}
 			LootTableType type = obj.Type;
-			// NoContainer is the default and is never written. The NoContainer case inside the
-			// switch therefore cannot run from here. The switch fixes the wire numbers: Nothing is
-			// 1, FeaturedLoot 2, OneTimeReward 3. Reordering the enum must not change these
+			// Weighted is the default and is never written. The Weighted case inside the
+			// switch therefore cannot run from here. The switch fixes the wire numbers: Inventory is
+			// 1, Percent 2, LevelBasedContainers 3. Reordering the enum must not change these
 			// numbers.
 			if (type != LootTableType.Weighted)
 			{
@@ -441,7 +441,7 @@ namespace PELVAVIO.Shared.Models
 			if (lootTableScalingType != LootTableScalingType.None)
 			{
 				ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
-				// The wire numbers are MonsterLevel 1 and Percent 2. None is the default and is
+				// The wire numbers are LevelBased 1 and Fixed 2. None is the default and is
 				// skipped above.
 				switch (lootTableScalingType)
 				{

@@ -760,7 +760,7 @@ namespace PELVAVIO.Shared.Models
             return obj;
         }
         /// <summary>
-        /// MemberId and the new role are written as fields 1 and 2; a null member ID or an Unknown
+        /// MemberId and the new role are written as fields 1 and 2; a null member ID or a Member
         /// role produces no field.
         /// </summary>
         private static void Write(PELVAVIO.Shared.vLatest.DTO.Clan.ChangeClanMemberRoleRequestDTO obj, ProtoWriter dest)
@@ -779,8 +779,8 @@ namespace PELVAVIO.Shared.Models
             }
 
             PELVAVIO.Shared.vLatest.Generic.ClanTitle value_prop2 = obj.NewMemberRole;
-            // Unknown is the default and is never written, so it is indistinguishable from an
-            // absent field on read; the Unknown branch below is therefore never reached from this
+            // Member is the default and is never written, so it is indistinguishable from an
+            // absent field on read; the Member branch below is therefore never reached from this
             // call.
             if (value_prop2 != PELVAVIO.Shared.vLatest.Generic.ClanTitle.Member)
             {

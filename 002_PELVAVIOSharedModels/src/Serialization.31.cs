@@ -180,7 +180,7 @@ namespace PELVAVIO.Shared.Models
                                 break;
 
                             default:
-                                // Unknown join types fail the read rather than falling back. Open
+                                // Unknown join types fail the read rather than falling back. Anyone
                                 // on the next line only satisfies definite assignment.
                                 reader.ThrowEnumException(typeof(ClanJoinType), num2);
                                 local = ClanJoinType.Anyone;
@@ -412,7 +412,7 @@ namespace PELVAVIO.Shared.Models
                                 break;
 
                             default:
-                                // Only 0 (Level) and 1 (XP) are accepted, and any other int, such
+                                // Only 0 (TopRanked) and 1 (YourRank) are accepted, and any other int, such
                                 // as 2, throws here.
                                 reader.ThrowEnumException(typeof(ClanRankingFetchMethod), value);
                                 local = ClanRankingFetchMethod.TopRanked;
@@ -802,7 +802,7 @@ namespace PELVAVIO.Shared.Models
                 TypeModel.ThrowUnexpectedSubtype(typeof(PELVAVIO.Shared.vLatest.DTO.Clan.FetchSpecificPublicClansFilteredRequestDTO), obj.GetType());
             }
             ClanSearchFilterRule searchFilterRule = obj.SearchFilterRule;
-            // Any, ClanNameStartsWith and ExactClanName go out as wire 0, 1 and 2. A rule whose
+            // StartsWithIgnoreCase, ContainsIgnoreCase and EqualsIgnoreCase go out as wire 0, 1 and 2. A rule whose
             // underlying value is zero is not written.
             if (searchFilterRule != 0)
             {

@@ -107,7 +107,7 @@ namespace PELVAVIO.Shared.Models
         ProtoWriter.WriteString(clanId, dest);
       }
       PELVAVIO.Shared.vLatest.Generic.ClanJoinType joinType = value.JoinType;
-      // JoinType Null is treated as absent and field 2 is not written. A reader that sees no field
+      // JoinType Anyone is treated as absent and field 2 is not written. A reader that sees no field
       // 2 leaves JoinType as the constructor left it.
       if (joinType == PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Anyone)
         return;
@@ -137,7 +137,7 @@ namespace PELVAVIO.Shared.Models
       PELVAVIO.Shared.vLatest.DTO.Clan.JoinClanRequestDTO value,
       ProtoReader source)
     {
-      // This holds the enum's zero value, Null, until field 2 is read. A number outside 0..3
+      // This holds the enum's zero value, Anyone, until field 2 is read. A number outside 0..3
       // throws before JoinType is assigned.
       PELVAVIO.Shared.vLatest.Generic.ClanJoinType clanJoinType = new PELVAVIO.Shared.vLatest.Generic.ClanJoinType();
       int field;

@@ -29,7 +29,7 @@ namespace PELVAVIO.Shared.Models{
 			// The property is read once and the local copy is used, so the guard and the switch
 			// see the same value.
 			PELVAVIO.Shared.vLatest.DTO.RESTResultEnum operationResult = response.OperationResult;
-			// UNKNOWN is the default and is never written, so a reply whose result is UNKNOWN
+			// Unknown is the default and is never written, so a reply whose result is Unknown
 			// carries no field 240 at all. A reader then gets its own default for the missing
 			// field. Making any other value the default would change what such replies decode to.
 			if (operationResult != PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Unknown) {
@@ -39,7 +39,7 @@ namespace PELVAVIO.Shared.Models{
 				ProtoWriter.WriteFieldHeader(240, WireType.Variant, writer);
 				PELVAVIO.Shared.vLatest.DTO.RESTResultEnum result = operationResult;
 				switch (result) {
-					// This case can never run, because the guard above already skips UNKNOWN. It
+					// This case can never run, because the guard above already skips Unknown. It
 					// stays so the switch lists every known member.
 					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Unknown:
 						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.Unknown, writer);

@@ -1151,7 +1151,7 @@ namespace PELVAVIO.Shared.Models
 
                     // Field 240 is the result status, a plain varint on the base type. Its tag
                     // (240 << 3) | 0 = 1920 is written as the bytes 80 0F. For example, the bytes
-                    // 80 0F 05 set REST_RESULT_AUTHENTICATION_FAILED.
+                    // 80 0F 05 set DatabaseError.
                     case 240:
                         // The status can only be stored on an existing object. If it arrives
                         // before any subtype field and no instance was passed in, reading fails,

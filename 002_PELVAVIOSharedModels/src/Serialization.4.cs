@@ -251,8 +251,8 @@ namespace PELVAVIO.Shared.Models
                 }}
                 {global::PELVAVIO.Shared.vLatest.BalancingData.SkillTypes val = obj.Type; if(val != default(global::PELVAVIO.Shared.vLatest.BalancingData.SkillTypes)) 
                 {
-                    // BasicAttack maps to 0 and is the default, so it is never written; a reader
-                    // sees a missing field 13 as BasicAttack.
+                    // Active maps to 0 and is the default, so it is never written; a reader
+                    // sees a missing field 13 as Active.
                     global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, dest);
                     switch (val)
                     {

@@ -190,7 +190,7 @@ namespace PELVAVIO.Shared.Models
                 }
             }
             PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType tmpProto1 = obj.WaveType;
-            // The enum default is skipped entirely, so the None case below is only reached if None
+            // The enum default is skipped entirely, so the Undefined case below is only reached if Undefined
             // is not the default value.
             if (tmpProto1 != default(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType))
             {

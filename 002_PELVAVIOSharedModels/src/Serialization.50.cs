@@ -38,8 +38,8 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.EndSubItem(j, b);
         }
         var k = a.ParticipantType;
-        // NONE is treated as the default and is not written. A reader that never sees field 4
-        // leaves ParticipantType at its default, so a round trip only holds if NONE is the enum's
+        // Pig is treated as the default and is not written. A reader that never sees field 4
+        // leaves ParticipantType at its default, so a round trip only holds if Pig is the enum's
         // default value.
         if (k != PELVAVIO.Shared.vLatest.Generic.ParticipantType.Pig)
         {
@@ -199,7 +199,7 @@ namespace PELVAVIO.Shared.Models
         if (!ReferenceEquals(a.GetType(), typeof(PELVAVIO.Shared.vLatest.Generic.ReactionStrategy)))
             TypeModel.ThrowUnexpectedSubtype(typeof(PELVAVIO.Shared.vLatest.Generic.ReactionStrategy), a.GetType());
         var f = a.StartTrigger;
-        // AGGRO is the implicit default and is skipped. The same rule applies to StopTrigger,
+        // Never is the implicit default and is skipped. The same rule applies to StopTrigger,
         // which uses the same enum and the same mapping.
         if (f != PELVAVIO.Shared.vLatest.Generic.ReactionStrategyTrigger.Never)
         {
@@ -267,7 +267,7 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteString(k, b);
         }
         var l = a.Type;
-        // ONENOTIFY is the unwritten default. If it is not also the enum's zero value, a reader
+        // None is the unwritten default. If it is not also the enum's zero value, a reader
         // that misses field 5 would disagree with the writer.
         if (l != PELVAVIO.Shared.vLatest.Generic.ReactionStrategyType.None)
         {
@@ -490,7 +490,7 @@ namespace PELVAVIO.Shared.Models
             ProtoWriter.WriteString(g, b);
         }
         var h = a.FileRule;
-        // null_filter is the skipped default for FileRule. The property name FileRule differs from
+        // Equal is the skipped default for FileRule. The property name FileRule differs from
         // its type FilterRule, and it is used here as it stands.
         if (h != PELVAVIO.Shared.vLatest.BalancingData.FilterRule.Equal)
         {

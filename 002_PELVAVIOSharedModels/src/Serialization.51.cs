@@ -18,7 +18,7 @@ namespace PELVAVIO.Shared.Models
 			#pragma warning disable 612
 			#pragma warning disable 618
 			// The enum's default member is never written. A reader therefore cannot tell
-			// "CollectibleTake" from "field absent". Both come back as the default only when the
+			// "EventScoutTarget" from "field absent". Both come back as the default only when the
 			// target object starts with it.
 			if(obj.SpawnObjectType != ((PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType)(default)))
 			{
@@ -368,8 +368,8 @@ namespace PELVAVIO.Shared.Models
 
 			#pragma warning disable 612
 			#pragma warning disable 618
-			// Manual is the default member, so it is never written. Its absence on read yields
-			// Manual for a fresh object.
+			// Start is the default member, so it is never written. Its absence on read yields
+			// Start for a fresh object.
 			if(obj.TriggerType != ((global::PELVAVIO.Shared.Generic.TutorialStepTriggerType)(default)))
 			{
 				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
@@ -517,7 +517,7 @@ namespace PELVAVIO.Shared.Models
 
 			#pragma warning disable 612
 			#pragma warning disable 618
-			// InfoPoint is the enum default and is never emitted. Members map to wire numbers 0
+			// Empty is the enum default and is never emitted. Members map to wire numbers 0
 			// through 7, and anything else throws.
 			if(obj.StepTemplate != ((global::PELVAVIO.Shared.Generic.TutorialStepType)(default)))
 			{

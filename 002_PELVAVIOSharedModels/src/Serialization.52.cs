@@ -243,7 +243,7 @@ namespace PELVAVIO.Shared.Models
                 }
             }
             PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage AssetLoadingStage = _.AssetLoadingStage;
-            // AppLoad maps to wire value 0; if it is also the enum default it is never written,
+            // BuiltIn maps to wire value 0; if it is also the enum default it is never written,
             // and readers get it back only through the property's default.
             if (AssetLoadingStage != default(PELVAVIO.Shared.vLatest.Generic.AssetLoadingStage))
             {

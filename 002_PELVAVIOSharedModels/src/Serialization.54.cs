@@ -306,7 +306,7 @@ namespace PELVAVIO.Shared.Models
             }
             {
                 var value = obj.RequirementType;
-                // CanCarryItemWeight maps to 0 and is left out of the stream, as protobuf does for
+                // None maps to 0 and is left out of the stream, as protobuf does for
                 // default values. Changing which member is 0 would change how older data without
                 // field 1 is read.
                 if (value != global::PELVAVIO.Shared.vLatest.Generic.RequirementType.None)

@@ -159,7 +159,7 @@ namespace PELVAVIO.Shared.Models
         private static void Write(PELVAVIO.Shared.vLatest.Generic.MessageType value, ProtoBuf.ProtoWriter writer)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
-            // UnknownType maps to 0, so it is also what a reader falls back to when the field is
+            // BaseMailboxMessage maps to 0, so it is also what a reader falls back to when the field is
             // absent.
             if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.BaseMailboxMessage)
             {
@@ -476,7 +476,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Same scheme as MessageType: field 1 varint, UnknownType as 0, then Premium to Calendar
+        /// Same scheme as MessageType: field 1 varint, Hidden as 0, then GeneralMessage to ClanPlayerKickedMessage
         /// as 1 to 5.
         /// </summary>
         private static void Write(PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory value, ProtoBuf.ProtoWriter writer)

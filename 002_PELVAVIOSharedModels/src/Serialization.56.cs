@@ -241,8 +241,8 @@ namespace PELVAVIO.Shared.Models {
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt32(obj.JoinLevel, writer);
 			}
-			// IsClosed is the value sent as 0 and is left out of the output. A reader therefore
-			// only sees IsClosed when the object defaults JoinType to IsClosed.
+			// Anyone is the value sent as 0 and is left out of the output. A reader therefore
+			// only sees Anyone when the object defaults JoinType to Anyone.
 			if (obj.JoinType != global::PELVAVIO.Shared.vLatest.Generic.ClanJoinType.Anyone) {
 				global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, writer);
 				// Enum members map explicitly to wire numbers 0 to 3. Reordering or renumbering

@@ -4,7 +4,7 @@ namespace PELVAVIO.Shared.Models
   {
       /// <summary>
       /// Writes one quest record field by field in ascending field order (1 to 6). A field holding
-      /// its default value (null string, zero int, Uninitialized status, null list) is left out, so
+      /// its default value (null string, zero int, Unknown status, null list) is left out, so
       /// a reader sees it as absent and keeps its own default.
       /// </summary>
       private static void Write(PELVAVIO.Shared.vLatest.SharedDataObjects.QuestSharedDataObject obj, global::ProtoBuf.ProtoWriter dest)
@@ -40,7 +40,7 @@ namespace PELVAVIO.Shared.Models
           }
           
           PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType status = obj.Status;
-          // Uninitialized is the default and is never written, so its case inside the switch below
+          // Unknown is the default and is never written, so its case inside the switch below
           // is never taken.
           if (status != PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Unknown)
           {
@@ -113,7 +113,7 @@ namespace PELVAVIO.Shared.Models
       private static PELVAVIO.Shared.vLatest.SharedDataObjects.QuestSharedDataObject Read(PELVAVIO.Shared.vLatest.SharedDataObjects.QuestSharedDataObject obj, global::ProtoBuf.ProtoReader source)
       {
           // Holds the decoded status. It starts at the enum default, which matches the writer
-          // leaving Uninitialized out.
+          // leaving Unknown out.
           PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType tmp0 = default(PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType);
           int num;
           // ReadFieldHeader returns 0 at the end of the message or sub-message, which ends the
@@ -255,7 +255,7 @@ namespace PELVAVIO.Shared.Models
       }
       /// <summary>
       /// Writes one task-progress record with fields 1 to 7. As in the quest writer, a field at its
-      /// default value (null, zero, Unknown, Easy, false) is not written.
+      /// default value (null, zero, None, Any, false) is not written.
       /// </summary>
       private static void Write(PELVAVIO.Shared.vLatest.SharedDataObjects.QuestTaskProgressSharedDataObject obj, global::ProtoBuf.ProtoWriter dest)
       {
@@ -293,7 +293,7 @@ namespace PELVAVIO.Shared.Models
           }
           
           PELVAVIO.Shared.vLatest.BalancingData.TargetType taskType = obj.TaskType;
-          // Unknown is the default task type and is never written, so its case inside the switch
+          // None is the default task type and is never written, so its case inside the switch
           // is never taken.
           if (taskType != PELVAVIO.Shared.vLatest.BalancingData.TargetType.None)
           {
@@ -358,8 +358,8 @@ namespace PELVAVIO.Shared.Models
           }
           
           PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty difficulty = obj.Difficulty;
-          // Easy is treated as the default and left out, so a reader has to take a missing field 6
-          // to mean Easy.
+          // Any is treated as the default and left out, so a reader has to take a missing field 6
+          // to mean Any.
           if (difficulty != PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Any)
           {
             global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
@@ -369,7 +369,7 @@ namespace PELVAVIO.Shared.Models
                 case PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Normal: global::ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
                 case PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Hard: global::ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
                 case PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Insane: global::ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
-                // A difficulty outside Easy to VeryHard throws.
+                // A difficulty outside Any to Insane throws.
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, difficulty); break;
             }
           }

@@ -70,7 +70,7 @@ namespace PELVAVIO.Shared.Models {
                         a = obj;
                     }
                     // The wire number maps to TargetType through this fixed table, running from 0
-                    // for Train to 49 for OpenFamilyChest. Renumbering or reordering entries
+                    // for None to 49 for ObtainedFlocker. Renumbering or reordering entries
                     // changes what existing stored and in-flight data decodes to, so new members
                     // belong after 49 with their own number.
                     num2 = b.ReadInt32();
@@ -189,8 +189,8 @@ namespace PELVAVIO.Shared.Models {
                         ProtoReader.NoteObject((object)obj, b);
                         a = obj;
                     }
-                    // The Difficulty table is fixed at 0 Easy, 1 Normal, 2 Hard and 3
-                    // UltimateChallenge. Any other number throws.
+                    // The Difficulty table is fixed at 0 Any, 1 Normal, 2 Hard and 3
+                    // Insane. Any other number throws.
                     num2 = b.ReadInt32();
                     if (num2 == 0) {
                         g = PELVAVIO.Shared.vLatest.BalancingData.TaskDifficulty.Any;

@@ -21,9 +21,9 @@ namespace PELVAVIO.Shared.Models
             }
             PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError error = value.Error;
             PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError errorValue;
-            // Success is skipped because the reader starts from default(FetchClanRequestError).
-            // That round-trips only while Success stays the enum's zero value, which is the number
-            // 0 the reader maps to Success.
+            // None is skipped because the reader starts from default(FetchClanRequestError).
+            // That round-trips only while None stays the enum's zero value, which is the number
+            // 0 the reader maps to None.
             if ((error != PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None))
             {
                 // The field header goes out before the value is checked. An unknown enum value
@@ -330,7 +330,7 @@ namespace PELVAVIO.Shared.Models
             }
             PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError error = value.Error;
             PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError errorValue;
-            // Success is omitted, so the reader's default of Success stands in for it.
+            // None is omitted, so the reader's default of None stands in for it.
             if ((error != PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None))
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
@@ -353,7 +353,7 @@ namespace PELVAVIO.Shared.Models
                         }
                         else
                         {
-                            // Values outside Success, Error and ServerOffline throw after the
+                            // Values outside None, ClanNotFound and Exception throw after the
                             // field header has been written.
                             ProtoBuf.ProtoWriter.ThrowEnumException(writer, errorValue);
                         }

@@ -206,8 +206,8 @@ namespace PELVAVIO.Shared.Models
 			}
 			var error = (obj).Error;
 			// The enum's zero value is treated as the default and is not written. The reader
-			// leaves Error at default(...) when field 4 is absent, so this round-trips. The NONE
-			// case below is reached only if NONE is not zero.
+			// leaves Error at default(...) when field 4 is absent, so this round-trips. The None
+			// case below is reached only if None is not zero.
 			if (error != (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError)0)
 			{
 				ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
@@ -417,7 +417,7 @@ namespace PELVAVIO.Shared.Models
 						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidVIPLevel, writer); break;
 					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidTemplate:
 						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidTemplate, writer); break;
-					// HACKING and the other listed codes are the only values serialized. Any other
+					// InvalidTemplate and the other listed codes are the only values serialized. Any other
 					// value throws here.
 					default: ProtoWriter.ThrowEnumException(writer, error); break;
 				}

@@ -434,8 +434,8 @@ namespace PELVAVIO.Shared.Models
               target = note;
             }
             field = reader.ReadInt32();
-            // The numbers must match the writer: 0 None, 1 ServerError, 2 EventIsOver, 3
-            // NotInAnyLeagues. Any other value throws.
+            // The numbers must match the writer: 0 None, 1 NoEventJoined, 2 NoEventRunning, 3
+            // NoItemsToCollect. Any other value throws.
             switch (field)
             {
               case 0:
@@ -559,8 +559,8 @@ namespace PELVAVIO.Shared.Models
       if (error != FetchCompetitorRequestError.None)
       {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        // The codes are 0 None, 1 ServerError, 2 EventIsOver, 3 EventIsNotOver, 4 NotInAnyLeagues,
-        // 5 NoCompetitorsAvailable, 6 LessThanMinimumTrophies. They are part of the wire format,
+        // The codes are 0 None, 1 UnableToFetchCompetitors, 2 InvalidGroupId, 3 UnableToFetchScores, 4 InvalidLeaderboardId,
+        // 5 Pending, 6 QueuedForPreviousEvent. They are part of the wire format,
         // so reordering the enum must not change these numbers.
         switch (error)
         {

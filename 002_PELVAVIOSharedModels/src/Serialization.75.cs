@@ -650,7 +650,7 @@ namespace PELVAVIO.Shared.Models
 				case SpawnEventItemsRequestError.NoEventRunning:
 					ProtoWriter.WriteInt32(1, source);
 					break;
-				// Only None and SpendInventoryChangesMergeError have wire numbers; any other value
+				// Only None and NoEventRunning have wire numbers; any other value
 				// throws.
 				default:
 					ProtoWriter.ThrowEnumException(source, error);

@@ -14,7 +14,7 @@ namespace PELVAVIO.Shared.Models
         private static PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsSharedDataObject Read(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsSharedDataObject value, ProtoReader source)
         {
             // This holds the decoded error code. default(FetchFriendsError) is the enum's zero
-            // value, and the mapping below treats 0 as NONE.
+            // value, and the mapping below treats 0 as None.
             PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError val = default(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError);
             int num;
             // ReadFieldHeader returns 0 at the end of the message or sub-item, which ends the
@@ -229,7 +229,7 @@ namespace PELVAVIO.Shared.Models
                 Serialization.Write(playerSharedDataObject, dest);
                 ProtoWriter.EndSubItem(token, dest);
             }
-            // NONE is not written, so a successful response carries no error field, and the reader
+            // None is not written, so a successful response carries no error field, and the reader
             // falls back to the property's own initial value. Field 2 as a varint gives the tag
             // byte (2 << 3) | 0 = 16.
             if (value.Error !=PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.None)
@@ -396,7 +396,7 @@ namespace PELVAVIO.Shared.Models
                 Serialization.Write(socialChangesSharedDataObject, dest);
                 ProtoWriter.EndSubItem(token, dest);
             }
-            // A NONE error is not written. Error codes 1 to 4 are the wire values, and the reader
+            // A None error is not written. Error codes 1 to 4 are the wire values, and the reader
             // maps back using the same numbers.
             if (value.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.None)
             {

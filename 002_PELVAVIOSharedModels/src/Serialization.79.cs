@@ -26,8 +26,8 @@ namespace PELVAVIO.Shared.Models
 								value = instance;
 							}
 							intValue = reader.ReadInt32();
-							// The wire values 0, 1 and 2 map to None, ForceLogoff and
-							// MaintenanceMode. Any other number throws instead of being cast to an
+							// The wire values 0, 1 and 2 map to None, AddFailed and
+							// RequestError. Any other number throws instead of being cast to an
 							// undefined enum value.
 							if (intValue != 0)
 							{
@@ -581,8 +581,8 @@ namespace PELVAVIO.Shared.Models
 			}
 
 			global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult error = value.Error;
-			// Success is not written at all. A reader that finds no field 5 keeps its default, so
-			// Success must remain the zero value.
+			// None is not written at all. A reader that finds no field 5 keeps its default, so
+			// None must remain the zero value.
 			if (error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FuseFlockerResult.None)
 			{
 

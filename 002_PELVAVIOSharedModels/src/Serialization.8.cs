@@ -137,8 +137,8 @@ namespace PELVAVIO.Shared.Models
 		}
 
 		/// <summary>
-		/// Fields equal to their default are left out: null strings, zero integers, 0f, Miniscule
-		/// and male. A round trip then gives the same values only if the record's initial values
+		/// Fields equal to their default are left out: null strings, zero integers, 0f, Small
+		/// and Male. A round trip then gives the same values only if the record's initial values
 		/// are those defaults.
 		/// </summary>
 		private static void Write(FlockerBalancingData a, ProtoWriter b)
@@ -257,7 +257,7 @@ namespace PELVAVIO.Shared.Models
 				ProtoWriter.WriteFieldHeader(15, WireType.String, b);
 				ProtoWriter.WriteString(locaBaseId, b);
 			}
-			// Miniscule maps to 0, which is the default, so it is never written. A reader that
+			// Small maps to 0, which is the default, so it is never written. A reader that
 			// finds no field 16 leaves the property at its initial value. The switch keeps the
 			// explicit number for each member, so the wire value does not depend on the member
 			// order in the enum.
@@ -324,7 +324,7 @@ namespace PELVAVIO.Shared.Models
 				ProtoWriter.WriteFieldHeader(20, WireType.Variant, b);
 				ProtoWriter.WriteInt32(collectionId, b);
 			}
-			// Male is the default and is left out, so only female, written as 1, appears on the
+			// Male is the default and is left out, so only Female, written as 1, appears on the
 			// wire.
 			FlockerGender gender = a.Gender;
 			if (gender != FlockerGender.Male)

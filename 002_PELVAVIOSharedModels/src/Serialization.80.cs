@@ -118,7 +118,7 @@ namespace PELVAVIO.Shared.Models
                         // The wire value is mapped by explicit number, not by casting. Reordering
                         // or renumbering FuseFlockerResult members leaves the wire format
                         // unchanged, as long as these cases are kept. For example, a wire value of
-                        // 5 always means PlayerIsNotLeader.
+                        // 5 always means InvalidSourceOrTargetFlocker.
                         int resultValue = reader.ReadInt32();
                         switch (resultValue)
                         {
@@ -302,12 +302,12 @@ namespace PELVAVIO.Shared.Models
                 ProtoBuf.ProtoWriter.EndSubItem(token, writer);
             }
             GenericSharedError error = obj.Error;
-            // Ok is omitted from the stream. A reader starting from a fresh object then gets Error
+            // None is omitted from the stream. A reader starting from a fresh object then gets Error
             // at its default.
             if (error != GenericSharedError.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
-                // Each enum member is written by explicit number. For example, InventoryFull goes
+                // Each enum member is written by explicit number. For example, RequestError goes
                 // out as header 0x20 (field 4, varint) followed by 0x02. Members with no case here
                 // throw, rather than writing an undefined number.
                 switch (error)
@@ -515,12 +515,12 @@ namespace PELVAVIO.Shared.Models
                 global::ProtoBuf.ProtoWriter.WriteInt32(newLimit, writer);
             }
             InventoryIncreaseError error = obj.Error;
-            // Ok is not written, so an absent field 5 on the reading side means the default.
+            // None is not written, so an absent field 5 on the reading side means the default.
             if (error != InventoryIncreaseError.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
-                // The explicit mapping fixes the wire numbers: MaximumReached is 1 and
-                // InsufficientCoin is 2. Unlisted members throw.
+                // The explicit mapping fixes the wire numbers: NotEnoughCurrency is 1 and
+                // MaximumAlreadyReached is 2. Unlisted members throw.
                 switch (error)
                 {
                     case InventoryIncreaseError.None:

@@ -284,7 +284,7 @@ namespace PELVAVIO.Shared.Models
 
     /// <summary>
     /// Writes the opponent list result as fields 1 to 6, in ascending order, omitting null members
-    /// and an Ok error.
+    /// and a None error.
     /// </summary>
     private static void Write(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GetLeaguePvPOpponentsSharedDataObject a, ProtoBuf.ProtoWriter b)
     {
@@ -293,8 +293,8 @@ namespace PELVAVIO.Shared.Models
       if (a.GetType() != typeof (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GetLeaguePvPOpponentsSharedDataObject))
         TypeModel.ThrowUnexpectedSubtype(typeof (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GetLeaguePvPOpponentsSharedDataObject), a.GetType());
       PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError error = a.Error;
-      // Ok is never written, so a reader that meets no field 1 never assigns Error and keeps
-      // whatever the constructed object holds. The Ok case inside the switch cannot be reached
+      // None is never written, so a reader that meets no field 1 never assigns Error and keeps
+      // whatever the constructed object holds. The None case inside the switch cannot be reached
       // from here.
       if (error != PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.None)
       {

@@ -11,7 +11,7 @@ namespace PELVAVIO.Shared.Models
     {
         /// <summary>
         /// Writes a collect-item reply as fields 1 to 10 in ascending order. Null references, a
-        /// zero target id and a Success error are left out entirely, so a reader cannot tell them
+        /// zero target id and a None error are left out entirely, so a reader cannot tell them
         /// apart from a field that was never sent.
         /// </summary>
         private static void Write(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleSharedDataObject obj, global::ProtoBuf.ProtoWriter dest)
@@ -52,13 +52,13 @@ namespace PELVAVIO.Shared.Models
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(obj.AssociatedScoutTargetId, dest);
             }
-            // Success is the default and is omitted. Because of this guard, the Success case in
+            // None is the default and is omitted. Because of this guard, the None case in
             // the switch below never runs here.
             if (obj.Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 var typedValue = obj.Error;
-                // Only Success has a wire number for this enum. Any other value reaching this
+                // Only None has a wire number for this enum. Any other value reaching this
                 // point throws through ThrowEnumException instead of being written as an unknown
                 // number.
                 switch(typedValue)
@@ -406,7 +406,7 @@ namespace PELVAVIO.Shared.Models
                 Write(obj.SocialChanges, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
             }
-            // Success is omitted on the wire and restored by default on read.
+            // None is omitted on the wire and restored by default on read.
             if (obj.Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);

@@ -160,7 +160,7 @@ namespace PELVAVIO.Shared.Models
                             ProtoReader.NoteObject(obj, reader);
                         }
                         // Wire numbers map back to enum members here; for example 1 becomes
-                        // InternalSystemError. Any other number throws, so a peer with a newer
+                        // AddFailed. Any other number throws, so a peer with a newer
                         // enum fails here instead of getting a wrong value.
                         int var_Error_Value = reader.ReadInt32();
                         switch (var_Error_Value)
@@ -529,7 +529,7 @@ namespace PELVAVIO.Shared.Models
             if ((var_Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.None))
             {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
-                // Wire numbers: NameTaken is 1, NameTooShort is 2, RequestAge is 3 and Unknown is
+                // Wire numbers: NotEnoughCurrency is 1, ChangeTooOften is 2, MissingBalancing is 3 and InvalidName is
                 // 4. For example, a name rejected as too short is sent as varint 2. Reordering
                 // these cases changes the meaning of data already encoded.
                 switch (var_Error)

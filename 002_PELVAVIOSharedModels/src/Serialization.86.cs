@@ -38,8 +38,8 @@ namespace PELVAVIO.Shared.Models
 		        Write(obj.SocialChanges, writer);
 		        ProtoWriter.EndSubItem(tok, writer);
 		      }
-		      // invalidPlayerState maps to 0, the proto default, so it is left out of the output.
-		      // A reply with no error field therefore reads back as invalidPlayerState, not as "no
+		      // None maps to 0, the proto default, so it is left out of the output.
+		      // A reply with no error field therefore reads back as None, not as "no
 		      // error".
 		      if(obj.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartAdventureError.None)
 		      {    ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
@@ -244,8 +244,8 @@ namespace PELVAVIO.Shared.Models
 		      {    ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 		      ProtoWriter.WriteInt32(obj.CurrentEvolutionBranch, writer);
 		      }
-		      // invalidPlayerState is wire 0 and is left out, so a missing field 7 reads as
-		      // invalidPlayerState.
+		      // None is wire 0 and is left out, so a missing field 7 reads as
+		      // None.
 		      if(obj.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.StartEvolveQuestError.None)
 		      {    ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 		        var tmp = obj.Error;

@@ -204,7 +204,7 @@ namespace PELVAVIO.Shared.Models {
             if(obj.GetType() != typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpgradeScoutLevelSharedDataObject)) ThrowUnexpectedSubtype(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpgradeScoutLevelSharedDataObject), obj.GetType());
             if (obj.Error != default(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError)) {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                // Two codes are known: None as 0 and InvalidPrediction as 1, matching the read
+                // Two codes are known: None as 0 and NotEnoughCurrency as 1, matching the read
                 // mapping. Adding a member means adding a case both here and in Read, or the new
                 // value throws on one side.
                 switch(obj.Error) {
@@ -252,7 +252,7 @@ namespace PELVAVIO.Shared.Models {
                 case 1: {
                     if(value == null) { value = new PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpgradeScoutLevelSharedDataObject(); ProtoReader.NoteObject(value, reader); }
                     int errorValue = reader.ReadInt32();
-                    // For example, a wire value of 1 becomes InvalidPrediction, while a value of 2
+                    // For example, a wire value of 1 becomes NotEnoughCurrency, while a value of 2
                     // throws.
                     switch(errorValue) {
                         case 0: value.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.None; break;

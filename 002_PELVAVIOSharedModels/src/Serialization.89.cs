@@ -103,7 +103,7 @@ namespace PELVAVIO.Shared.Models
         ProtoWriter.WriteString(friendSelectedAsCoopFriend, b);
       }
       AvatarSource source = a.Source;
-      // Facebook is the zero value and is left off the wire, in the same way as null strings and a
+      // Internal is the zero value and is left off the wire, in the same way as null strings and a
       // zero clan level; a reader that finds no field 14 leaves Source unchanged, so a reused
       // object keeps its old value.
       if (source != AvatarSource.Internal)
@@ -112,7 +112,7 @@ namespace PELVAVIO.Shared.Models
         AvatarSource avatarSource = source;
         if (avatarSource != AvatarSource.Internal)
         {
-          // Enum members are written as fixed wire numbers (Facebook 0, Mya 1) and not by their
+          // Enum members are written as fixed wire numbers (Internal 0, External 1) and not by their
           // CLR values, so the enum can be reordered; any other member throws rather than writing
           // a number that Read would reject.
           if (avatarSource != AvatarSource.External)
@@ -606,8 +606,8 @@ namespace PELVAVIO.Shared.Models
         ProtoWriter.WriteInt32(triggersDone, b);
       }
       TaskDoneState status = a.Status;
-      // Wait is the zero value and is omitted; the other states map to fixed wire numbers: Done 1,
-      // Alternative 2, All 3.
+      // Progressing is the zero value and is omitted; the other states map to fixed wire numbers: Skipped 1,
+      // Completed 2, CompletedAndCollected 3.
       if (status != TaskDoneState.Progressing)
       {
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);

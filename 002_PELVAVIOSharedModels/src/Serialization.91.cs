@@ -194,7 +194,7 @@ namespace PELVAVIO.Shared.Models
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot: ProtoWriter.WriteInt32((int)5, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishHotspot: ProtoWriter.WriteInt32((int)6, dest); break;
 				// Wire numbers stay consecutive even where the member names jump. For example,
-				// OnPlaythrough10 is 7, not 10, so a member's name does not tell you its wire
+				// SpawnQuest is 7, not 10, so a member's name does not tell you its wire
 				// number.
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnQuest: ProtoWriter.WriteInt32((int)7, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest: ProtoWriter.WriteInt32((int)8, dest); break;
@@ -292,8 +292,8 @@ namespace PELVAVIO.Shared.Models
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch(value)
 			{
-				// None maps to 0, which is also what default(EquipmentSource) produces in the Read
-				// method. A stray default therefore reads back as None, not as an error.
+				// Loot maps to 0, which is also what default(EquipmentSource) produces in the Read
+				// method. A stray default therefore reads back as Loot, not as an error.
 				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot: ProtoWriter.WriteInt32((int)0, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Gacha: ProtoWriter.WriteInt32((int)1, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.PremiumGacha: ProtoWriter.WriteInt32((int)2, dest); break;
@@ -325,7 +325,7 @@ namespace PELVAVIO.Shared.Models
 			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			switch(value)
 			{
-				// Unknown is an ordinary member with wire number 0; it is written and read like
+				// Attack is an ordinary member with wire number 0; it is written and read like
 				// any other value and is not treated as a rejection.
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.Attack: ProtoWriter.WriteInt32((int)0, dest); break;
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.AttackFinished: ProtoWriter.WriteInt32((int)1, dest); break;

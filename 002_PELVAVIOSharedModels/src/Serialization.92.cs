@@ -376,7 +376,7 @@ namespace PELVAVIO.Shared.Models
                     ProtoWriter.WriteInt32(4, dest);
                     return;
 
-                // Wire numbers jump from 4 to 100 here, so Light through Wide are sent as 100 to
+                // Wire numbers jump from 4 to 100 here, so SmallPig through Custom are sent as 100 to
                 // 104 whatever their C# values are. Because the mapping goes by member name, these
                 // numbers are the stored format. All of 100 to 104 are below 128, so each still
                 // fits in one varint byte; for example, 104 goes out as the single byte 0x68.

@@ -12,8 +12,8 @@ namespace PELVAVIO.Shared.Models
     {
         /// <summary>
         /// Reads a FilterRule from a varint already positioned by the caller. The parameter a is
-        /// never used; it only selects this overload. Wire values 0 to 7 map to None through
-        /// Contains, and anything else throws, so a peer sending a newer member fails the whole
+        /// never used; it only selects this overload. Wire values 0 to 7 map to Equal through
+        /// ContainAny, and anything else throws, so a peer sending a newer member fails the whole
         /// read instead of getting a default.
         /// </summary>
         private static FilterRule Read(FilterRule a, ProtoReader b)
@@ -92,7 +92,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Reverse of the TaskDifficulty writer: 0 is easy, 1 medium, 2 hard, 3 extreme. The wire
+        /// Reverse of the TaskDifficulty writer: 0 is Any, 1 Normal, 2 Hard, 3 Insane. The wire
         /// numbers are fixed by this table, not by the enum's own underlying values, so reordering
         /// the enum does not change the format but renumbering here does.
         /// </summary>
@@ -122,7 +122,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a PigAttackGroupType as field 1: Normal is 0, Group 1, Boss 2. This table and the
+        /// Writes a PigAttackGroupType as field 1: Individual is 0, TypeCombined 1, AllCombined 2. This table and the
         /// Read overload below must stay in step.
         /// </summary>
         private static void Write(PigAttackGroupType a, ProtoWriter b)
@@ -146,7 +146,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Reads a PigAttackGroupType. Values outside 0 to 2 throw, so a Boss-like value added on
+        /// Reads a PigAttackGroupType. Values outside 0 to 2 throw, so an AllCombined-like value added on
         /// one side only breaks reading on the other.
         /// </summary>
         private static PigAttackGroupType Read(PigAttackGroupType a, ProtoReader b)
@@ -207,7 +207,7 @@ namespace PELVAVIO.Shared.Models
 
         /// <summary>
         /// Reads a CombatBehaviourState from wire numbers 0 to 5. The numbers must mirror the
-        /// writer above exactly; for example, 3 must stay Fleeing on both sides.
+        /// writer above exactly; for example, 3 must stay MovementFinished on both sides.
         /// </summary>
         private static CombatBehaviourState Read(CombatBehaviourState a, ProtoReader b)
         {
@@ -321,7 +321,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a TimerType as field 1 with numbers 0 to 5. None is 0, which is also the varint
+        /// Writes a TimerType as field 1 with numbers 0 to 5. Cooldown is 0, which is also the varint
         /// that protobuf treats as a field's default.
         /// </summary>
         private static void Write(TimerType a, ProtoWriter b)
@@ -389,7 +389,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a ClanTitle as field 1: None 0, Member 1, Officer 2, Leader 3. Only the mapping
+        /// Writes a ClanTitle as field 1: Member 0, Officer 1, CoLeader 2, Leader 3. Only the mapping
         /// is fixed here; nothing in this code orders or compares titles.
         /// </summary>
         private static void Write(ClanTitle a, ProtoWriter b)
@@ -416,7 +416,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Reads a ClanTitle. An unknown number throws instead of falling back to None, so a bad
+        /// Reads a ClanTitle. An unknown number throws instead of falling back to Member, so a bad
         /// value never silently strips a title.
         /// </summary>
         private static ClanTitle Read(ClanTitle a, ProtoReader b)
@@ -445,7 +445,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a ClanJoinType as field 1 with numbers Open 0 through Closed 3. The Read overload
+        /// Writes a ClanJoinType as field 1 with numbers Anyone 0 through Nobody 3. The Read overload
         /// below uses the same table.
         /// </summary>
         private static void Write(ClanJoinType a, ProtoWriter b)
@@ -500,7 +500,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a ClanRankingFetchMethod as field 1: Top is 0 and AroundPlayer is 1. Any other
+        /// Writes a ClanRankingFetchMethod as field 1: TopRanked is 0 and YourRank is 1. Any other
         /// value throws before a number is written.
         /// </summary>
         private static void Write(ClanRankingFetchMethod a, ProtoWriter b)
@@ -543,7 +543,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a ClanSearchFilterRule as field 1: All 0, Joinable 1, Recommended 2. This table
+        /// Writes a ClanSearchFilterRule as field 1: StartsWithIgnoreCase 0, ContainsIgnoreCase 1, EqualsIgnoreCase 2. This table
         /// is separate from FilterRule's, so the same number can mean different things in the two
         /// enums.
         /// </summary>
@@ -685,7 +685,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes an AvatarSource as field 1: Default is 0 and Custom is 1.
+        /// Writes an AvatarSource as field 1: Internal is 0 and External is 1.
         /// </summary>
         private static void Write(AvatarSource a, ProtoWriter b)
         {

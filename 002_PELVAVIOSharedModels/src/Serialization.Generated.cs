@@ -26,7 +26,7 @@ namespace PELVAVIO.Shared.Models
             // Error is only written when it differs from the enum's default, so a response that
             // carries that default puts no field 4 on the wire, and the reader keeps whatever
             // Error the object already holds. Values are mapped one by one to fixed wire numbers
-            // (NONE is 0, ERROR is 1), so reordering or renumbering the enum in code does not
+            // (None is 0, NotAllowedTrigger is 1), so reordering or renumbering the enum in code does not
             // change the stream. A value with no case throws instead of being written.
             if (obj.Error != default(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.RegisterClientQuestTriggerError)) { ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest); switch (obj.Error) { case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.RegisterClientQuestTriggerError.None: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break; case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.RegisterClientQuestTriggerError.NotAllowedTrigger: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break; default: ProtoWriter.ThrowEnumException(dest, obj.Error); break; } }
             // A null ErrorText is omitted. An empty string is still written, as a field with zero
@@ -123,8 +123,8 @@ namespace PELVAVIO.Shared.Models
             if (obj.InventoryChanges != null) { ProtoWriter.WriteFieldHeader(1, WireType.String, dest); ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(obj.InventoryChanges, dest); Write(obj.InventoryChanges, dest); ProtoWriter.EndSubItem(token, dest); };
             if (obj.QuestChanges != null) { ProtoWriter.WriteFieldHeader(2, WireType.String, dest); ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(obj.QuestChanges, dest); Write(obj.QuestChanges, dest); ProtoWriter.EndSubItem(token, dest); };
             if (obj.SocialChanges != null) { ProtoWriter.WriteFieldHeader(3, WireType.String, dest); ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(obj.SocialChanges, dest); Write(obj.SocialChanges, dest); ProtoWriter.EndSubItem(token, dest); };
-            // The wire numbers are fixed: NONE 0, ERROR 1, TASK_TEMPLATE_NOT_FOUND 2,
-            // TASK_TO_SKIP_NOT_FOUND 3, QUEST_NOT_FOUND 4. Any new SkipTaskError member needs a
+            // The wire numbers are fixed: None 0, NotEnoughCurrency 1, DailyBonusExceeded 2,
+            // TimeOver 3, TaskAlreadySkipped 4. Any new SkipTaskError member needs a
             // case here and in Read, otherwise writing it throws. The default value is not written
             // at all.
             if (obj.Error != default(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.SkipTaskError)) { ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest); switch (obj.Error) { case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.SkipTaskError.None: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break; case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.SkipTaskError.NotEnoughCurrency: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break; case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.SkipTaskError.DailyBonusExceeded: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break; case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.SkipTaskError.TimeOver: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break; case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.SkipTaskError.TaskAlreadySkipped: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break; default: ProtoWriter.ThrowEnumException(dest, obj.Error); break; } }
@@ -202,7 +202,7 @@ namespace PELVAVIO.Shared.Models
             if (obj.InventoryChanges != null) { ProtoWriter.WriteFieldHeader(1, WireType.String, dest); ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(obj.InventoryChanges, dest); Write(obj.InventoryChanges, dest); ProtoWriter.EndSubItem(token, dest); };
             if (obj.QuestChanges != null) { ProtoWriter.WriteFieldHeader(2, WireType.String, dest); ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(obj.QuestChanges, dest); Write(obj.QuestChanges, dest); ProtoWriter.EndSubItem(token, dest); };
             if (obj.SocialChanges != null) { ProtoWriter.WriteFieldHeader(3, WireType.String, dest); ProtoBuf.SubItemToken token = ProtoWriter.StartSubItem(obj.SocialChanges, dest); Write(obj.SocialChanges, dest); ProtoWriter.EndSubItem(token, dest); };
-            // The wire numbers are NONE 0, ERROR 1, EXTERNAL_USER_NOT_FOUND 2. The default value
+            // The wire numbers are None 0, AddFailed 1, RequestError 2. The default value
             // is omitted, and an unmapped value throws.
             if (obj.Error != default(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError)) { ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest); switch (obj.Error) { case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break; case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break; case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break; default: ProtoWriter.ThrowEnumException(dest, obj.Error); break; } }
             if (obj.ErrorText != null) { ProtoWriter.WriteFieldHeader(5, WireType.String, dest); ProtoWriter.WriteString(obj.ErrorText, dest); };

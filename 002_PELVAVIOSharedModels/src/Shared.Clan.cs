@@ -182,8 +182,8 @@ namespace PELVAVIO.Shared.Models
                                 instance = obj;
                             }
                             // The wire numbers here are the contract with the writer: 0 None, 1
-                            // AuthTokenError, 2 AccessDenied, 3 InternalError, 4 InvalidCharacter,
-                            // 5 InvalidClan. Renumbering one side alone breaks compatibility.
+                            // NoClan, 2 PerkNotAvailable, 3 PerkAlreadyActive, 4 MissingBalancing,
+                            // 5 NotEnoughCurrency. Renumbering one side alone breaks compatibility.
                             int number = reader.ReadInt32();
                             switch (number)
                             {
@@ -308,8 +308,8 @@ namespace PELVAVIO.Shared.Models
             // None is omitted, and a missing field 4 reads back as None.
             if (error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.CreateClanRequestError.None)
             {
-                // The wire numbers are 0 None, 1 AuthTokenError, 2 AccessDenied, 3 InternalError
-                // and 4 NameAlreadyUsed. They must match the reader's switch below.
+                // The wire numbers are 0 None, 1 SameNameExists, 2 NotUnlockedClanCreation, 3 AlreadyInClan
+                // and 4 InvalidClanName. They must match the reader's switch below.
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
                 switch (error)
                 {
@@ -422,7 +422,7 @@ namespace PELVAVIO.Shared.Models
                                 instance = obj;
                             }
                             // The numbers must mirror the CreateClan writer: 0 through 4, with 4
-                            // as NameAlreadyUsed.
+                            // as InvalidClanName.
                             int number = reader.ReadInt32();
                             switch (number)
                             {
@@ -537,8 +537,8 @@ namespace PELVAVIO.Shared.Models
             // None is omitted, and its absence reads back as the enum default.
             if (error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.None)
             {
-                // This numbering differs from the other two clan errors: AccessDenied is 6 here
-                // but 2 in ActivateClanPerk and CreateClan, and 2 here is DescriptionTooLong. A
+                // This numbering differs from the other two clan errors: NotRoleToChangeOtherRole is 6 here
+                // but 2 in ActivateClanPerk and CreateClan, and 2 here is NotRoleToEdit. A
                 // shared decoder cannot treat these codes as interchangeable.
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
                 switch (error)
@@ -558,7 +558,7 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotMemberInClan:
                         ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                         break;
-                    // MottoTooLong is 5, and after it come AccessDenied as 6 and NameAlreadyUsed
+                    // InvalidLevelRange is 5, and after it come NotRoleToChangeOtherRole as 6 and MemberToEditNotInClan
                     // as 7. Any reader of this message must use the same mapping.
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.InvalidLevelRange:
                         ProtoBuf.ProtoWriter.WriteInt32(5, writer);

@@ -334,7 +334,7 @@ namespace PELVAVIO.Shared.Models
                             int val = source.ReadInt32();
                             PELVAVIO.Shared.vLatest.Generic.InventoryItemType tmp;
                             // This must mirror the writer's switch exactly. For example, wire 10
-                            // becomes Egg and wire 11 becomes AddOn. A number outside 0 to 11
+                            // becomes PowerUp and wire 11 becomes PointsNonStacking. A number outside 0 to 11
                             // throws, so older readers fail on records that use enum members added
                             // later.
                             switch (val)
@@ -474,7 +474,7 @@ namespace PELVAVIO.Shared.Models
                 }
             }
             {
-                // Wire numbers run from None = 0 to Trunk = 5 in declaration order. Stored records
+                // Wire numbers run from Chest = 0 to EventCollectible = 5 in declaration order. Stored records
                 // depend on these numbers, so never renumber them.
                 PELVAVIO.Shared.vLatest.Generic.ContainerType tmp = obj.ContainerType;
                 if (tmp != (PELVAVIO.Shared.vLatest.Generic.ContainerType)0)
