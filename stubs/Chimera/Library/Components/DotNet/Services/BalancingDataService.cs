@@ -1,0 +1,57 @@
+// Stands in for the maker's library (Chimera): all balancing data, one provider per balancing type, filled from lists.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Chimera.Library.Components.Interfaces;
+
+namespace Chimera.Library.Components.DotNet.Services
+{
+    /// <summary>
+    /// Keeps one BalancingDataProvider per balancing type. A type that was never filled answers
+    /// with an empty provider, so lookups on it find nothing.
+    /// </summary>
+    public class BalancingDataService : IBalancingDataService
+    {
+        private readonly Dictionary<Type, object> m_providers = new Dictionary<Type, object>();
+
+        /// <summary>
+        /// Replaces the records of type T with the given list.
+        /// </summary>
+        public BalancingDataService SetBalancingDataList<T>(IEnumerable<T> balancingData)
+        {
+            m_providers[typeof(T)] = new BalancingDataProvider<T>(balancingData);
+            return this;
+        }
+
+        /// <summary>
+        /// Replaces the records of a type known only at run time (e.g. read from a serialized
+        /// container). Every item must be a balancingType.
+        /// </summary>
+        public BalancingDataService SetBalancingDataList(Type balancingType, IEnumerable balancingData)
+        {
+            Type listType = typeof(List<>).MakeGenericType(balancingType);
+            IList list = (IList)Activator.CreateInstance(listType);
+            if (balancingData != null)
+            {
+                foreach (object data in balancingData)
+                {
+                    list.Add(data);
+                }
+            }
+            Type providerType = typeof(BalancingDataProvider<>).MakeGenericType(balancingType);
+            m_providers[balancingType] = Activator.CreateInstance(providerType, list);
+            return this;
+        }
+
+        public IBalancingDataProvider<T> GetBalancingDataProvider<T>()
+        {
+            object provider;
+            if (!m_providers.TryGetValue(typeof(T), out provider))
+            {
+                provider = new BalancingDataProvider<T>(null);
+                m_providers[typeof(T)] = provider;
+            }
+            return (IBalancingDataProvider<T>)provider;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+// Stands in for the XMPP client library (Matrix): entering and leaving group chat rooms of the in-process chat server.
+using Matrix.Xmpp.Client;
+
+namespace Matrix.Xmpp.Muc
+{
+    public class MucManager
+    {
+        private readonly XmppClient m_client;
+
+        public MucManager(XmppClient client)
+        {
+            m_client = client;
+        }
+
+        /// <summary>
+        /// Enters the room (creating it when nobody is in it yet) under the given nickname.
+        /// History is never replayed here, so disableHistory changes nothing.
+        /// </summary>
+        public void EnterRoom(Jid room, string nickname, bool disableHistory)
+        {
+            ChatServer.EnterRoom(m_client, room, nickname);
+        }
+
+        public void ExitRoom(Jid room, string nickname)
+        {
+            ChatServer.ExitRoom(m_client, room, nickname);
+        }
+
+        /// <summary>
+        /// Rooms need no configuration here: a room exists while someone is in it.
+        /// </summary>
+        public void RequestInstantRoom(Jid room)
+        {
+        }
+    }
+}

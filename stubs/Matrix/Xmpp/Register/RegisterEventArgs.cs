@@ -1,0 +1,7 @@
+// Stands in for the XMPP client library (Matrix): account registration information.
+namespace Matrix.Xmpp.Register
+{
+    public class RegisterEventArgs : EventArgs
+    {
+    }
+}
