@@ -7,7 +7,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
 	/// Lobby hello response.
 	/// </summary>
 	[ProtoContract]    
-	public class HelloResponseDTO : PELVAVIOBaseRequest
+	public class HelloResponseDTO : TNTBaseRequest
 	{
 		[ProtoMember(1)]
 		public string Greetings {

@@ -234,7 +234,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             // The concrete message class is resolved by name from MessageType plus the
             // "SharedGameData" suffix, ignoring case. If no such type exists, Type.GetType throws
             // instead of returning null.
-            var result = Activator.CreateInstance(Type.GetType("TNT.Shared.vLatest.SharedGameData.Messages." + balancing.MessageType + "SharedGameData", true, true)) as IMailboxMessageSharedGameData;
+            var result = Activator.CreateInstance(Type.GetType("PELVAVIO.Shared.vLatest.SharedGameData.Messages." + balancing.MessageType + "SharedGameData", true, true)) as IMailboxMessageSharedGameData;
             if (result == null)
                 return result;
             result.SetBalancingData(balancing);

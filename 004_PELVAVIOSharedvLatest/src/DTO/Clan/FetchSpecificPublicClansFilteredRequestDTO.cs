@@ -4,7 +4,7 @@ using PELVAVIO.Shared.vLatest.Generic;
 namespace PELVAVIO.Shared.vLatest.DTO.Clan
 {
     [ProtoContract()]
-    public class FetchSpecificPublicClansFilteredRequestDTO : PELVAVIO.Shared.DTO.PELVAVIOBaseRequest
+    public class FetchSpecificPublicClansFilteredRequestDTO : PELVAVIO.Shared.DTO.TNTBaseRequest
     {
         /// <summary>
         /// Protobuf field numbers are the wire contract, so renumbering breaks compatibility with

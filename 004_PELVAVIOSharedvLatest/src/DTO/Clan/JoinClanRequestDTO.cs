@@ -4,7 +4,7 @@ using PELVAVIO.Shared.vLatest.Generic;
 namespace PELVAVIO.Shared.vLatest.DTO.Clan
 {
     [ProtoContract()]
-    public class JoinClanRequestDTO : PELVAVIO.Shared.DTO.PELVAVIOBaseRequest
+    public class JoinClanRequestDTO : PELVAVIO.Shared.DTO.TNTBaseRequest
     {
         /// <summary>
         /// Keep these field numbers stable, since protobuf decodes fields by number.

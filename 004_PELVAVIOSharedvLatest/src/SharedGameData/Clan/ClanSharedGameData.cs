@@ -277,7 +277,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData.Clan
             foreach( OfferBalancingData offer in sharedShops)
             {
                 // Offer contents are rolled at level 1 only to learn which items an offer holds.
-                List<IInventoryItemSharedGameData> offerContent = lootService.GetItemsFromLoot(lootService.GenerateLoot(offer.OfferContents, 1, this), evaluateOnTheFly: true, source: EquipmentSource.Loot);
+                List<IInventoryItemSharedGameData> offerContent = lootService.GetItemsFromLoot(lootService.GenerateLoot(offer.OfferContents, 1, this), resolveChests: true, source: EquipmentSource.Loot);
 
                 // Is this the offer we need?
                 bool timerInSyncWithLoot = false;

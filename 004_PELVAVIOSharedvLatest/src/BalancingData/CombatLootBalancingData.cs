@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace PELVAVIO.Shared.vLatest.BalancingData
+{
+    [ProtoContract]
+    public class CombatLootBalancingData : LootBalancingData
+    {
+    }
+}

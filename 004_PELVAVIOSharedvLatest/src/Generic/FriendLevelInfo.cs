@@ -1,0 +1,9 @@
+using ProtoBuf;
+
+namespace PELVAVIO.Shared.vLatest.Generic
+{
+    [ProtoContract]
+    public class FriendLevelInfo
+    {
+    }
+}

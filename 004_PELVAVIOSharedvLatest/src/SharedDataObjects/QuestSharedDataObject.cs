@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using PELVAVIO.Shared.vLatest.Generic;
+using ProtoBuf;
+
+namespace PELVAVIO.Shared.vLatest.SharedDataObjects
+{
+    [ProtoContract]
+    public class QuestSharedDataObject
+    {
+        [ProtoMember(1)]
+        public string NameId { get; set; }
+
+        [ProtoMember(2)]
+        public int UniqueId { get; set; }
+
+        [ProtoMember(3)]
+        public int Level { get; set; }
+
+        [ProtoMember(4)]
+        public QuestStatusType Status { get; set; }
+
+        [ProtoMember(5)]
+        public List<TaskSharedDataObject> Tasks { get; set; }
+
+        [ProtoMember(6)]
+        public List<LootDropResult> Loot { get; set; }
+    }
+}

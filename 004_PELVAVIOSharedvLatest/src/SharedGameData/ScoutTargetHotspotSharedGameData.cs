@@ -1,0 +1,28 @@
+using Chimera.Library.Components.Interfaces;
+using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
+
+namespace PELVAVIO.Shared.vLatest.SharedGameData
+{
+    /// <summary>
+    /// One hotspot of a scout target: its instance data and the balancing named by its NameId
+    /// (null when the balancing does not know it).
+    /// </summary>
+    public class ScoutTargetHotspotSharedGameData
+    {
+        public ScoutTargetHotspotBalancingData BalancingData { get; set; }
+        public ScoutTargetHotspotSharedDataObject Data { get; set; }
+
+        public ScoutTargetHotspotSharedGameData(ScoutTargetHotspotSharedDataObject instance, IBalancingDataProvider<ScoutTargetHotspotBalancingData> balancingDataProvider)
+        {
+            Data = instance;
+            BalancingData = balancingDataProvider.GetBalancingData(instance.NameId);
+        }
+
+        public ScoutTargetHotspotSharedGameData(ScoutTargetHotspotBalancingData balancing, ScoutTargetHotspotSharedDataObject instance)
+        {
+            BalancingData = balancing;
+            Data = instance;
+        }
+    }
+}
