@@ -1,11 +1,12 @@
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces;
 using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.BalancingData
 {
     [ProtoContract]
-    public class BasicItemBalancingData : IBalancingData
+    public class BasicItemBalancingData : IInventoryItemBalancingData
     {
         [ProtoMember(1)]
         public string NameId { get; set; }

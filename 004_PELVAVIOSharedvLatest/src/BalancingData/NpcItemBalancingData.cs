@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ProtoBuf;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.Logic;
-using IEntity = PELVAVIO.Shared.vLatest.Logic.Interfaces.IEntity;
 
 // ReSharper disable RedundantUsingDirective
 

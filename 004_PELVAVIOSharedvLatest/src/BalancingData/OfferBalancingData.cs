@@ -76,5 +76,18 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 
         [ProtoMember(23)]
         public float Discount { get; set; }
+
+        /// <summary>
+        /// Shop order: by SlotId, then by SortPriority (both ascending).
+        /// </summary>
+        public int Compare(OfferBalancingData other)
+        {
+            int result = SlotId.CompareTo(other.SlotId);
+            if (result != 0)
+            {
+                return result;
+            }
+            return SortPriority.CompareTo(other.SortPriority);
+        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Chimera.Library.Components.Interfaces;
-using Matrix.Network;
 using ProtoBuf;
 using PELVAVIO.Shared.vLatest.Generic;
 

@@ -1,7 +1,6 @@
 using ProtoBuf;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.Logic;
-using IEntity = PELVAVIO.Shared.vLatest.Logic.Interfaces.IEntity;
 
 // ReSharper disable RedundantUsingDirective
 

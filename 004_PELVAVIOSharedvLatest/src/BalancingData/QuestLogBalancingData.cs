@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Chimera.Library.Components.Interfaces;
-using Matrix.Network;
 using ProtoBuf;
 using PELVAVIO.Shared.vLatest.Generic;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Chimera.Library.Components.Interfaces;
-using Chimera.Library.Components.Source.Services;
 using PELVAVIO.Shared.Interfaces;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Misc;

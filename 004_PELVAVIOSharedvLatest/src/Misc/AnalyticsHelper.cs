@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Chimera.Library.Components.DotNet.Interfaces;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Clan;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;

@@ -6,7 +6,6 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
     using PELVAVIO.Shared.vLatest.BalancingData;
     using PELVAVIO.Shared.vLatest.Generic;
     using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
-    using PELVAVIO.Shared.vLatest.SharedGameData.Interfaces;
 
     /// <summary>
     /// Keeps the last purchases, declined offers and displayed special offers, each list capped at

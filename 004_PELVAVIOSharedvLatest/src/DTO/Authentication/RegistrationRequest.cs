@@ -1,5 +1,4 @@
 using ProtoBuf;
-using PELVAVIO.Shared.DTO.Abstract;
 
 namespace PELVAVIO.Shared.vLatest.DTO.Authentication
 {

@@ -5,7 +5,6 @@ using ProtoBuf;
 using System.Linq;
 using PELVAVIO.Shared.DTO;
 
-using PELVAVIO.Shared.vLatest.Model.ProviderBalancingData;
 
 namespace PELVAVIO.Shared.vLatest.DTO.Inventory
 {

@@ -1,6 +1,5 @@
 using ProtoBuf;
 using PELVAVIO.Shared.DTO;
-using PELVAVIO.Shared.DTO.Deserializers;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 
 namespace PELVAVIO.Shared.vLatest.DTO.Worldmap

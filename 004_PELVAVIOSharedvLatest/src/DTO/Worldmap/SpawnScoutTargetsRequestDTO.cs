@@ -1,6 +1,5 @@
 using ProtoBuf;
 using PELVAVIO.Shared.DTO;
-using PELVAVIO.Shared.DTO.Deserializers;
 
 namespace PELVAVIO.Shared.vLatest.DTO.Worldmap
 {

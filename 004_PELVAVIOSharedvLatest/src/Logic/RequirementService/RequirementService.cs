@@ -7,8 +7,6 @@ using PELVAVIO.Shared.vLatest.SharedGameData;
 using InventoryItemType = PELVAVIO.Shared.vLatest.Generic.InventoryItemType;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using PELVAVIO.Shared.vLatest.Logic.Interfaces.GameServices;
-using PELVAVIO.Shared.vLatest.Generic.Interfaces;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using Chimera.Library.Components.DotNet;
 using Chimera.Library.Components.DotNet.Interfaces;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Chimera.Library.Components.Interfaces;
-using PELVAVIO.Shared.vLatest.Extensions;
 
 namespace PELVAVIO.Shared.vLatest.Misc.Chat
 {

@@ -1,9 +1,7 @@
 using System;
 using Chimera.Library.Components.Interfaces;
 using Matrix;
-using Matrix.Extensions.Client.FileTransfer;
 using Matrix.License;
-using Matrix.Xml;
 using Matrix.Xmpp;
 using Matrix.Xmpp.Client;
 using Matrix.Xmpp.Muc;

@@ -1,5 +1,4 @@
 using System;
-using PELVAVIO.Shared.Util;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
 {

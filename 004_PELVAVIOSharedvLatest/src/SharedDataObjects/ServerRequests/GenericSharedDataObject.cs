@@ -5,7 +5,6 @@ using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Analytics;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FrequentUpdate;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests

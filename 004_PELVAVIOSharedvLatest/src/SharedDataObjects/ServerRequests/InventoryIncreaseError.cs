@@ -1,6 +1,5 @@
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
 {
-using Util;
 
 /// <summary>
 /// Unlike its neighbours it has no Serializable or ProtoContract attributes. None is zero.

@@ -2,16 +2,8 @@
 using System.Collections.Generic;
 using ProtoBuf;
 using Chimera.Library.Components.Interfaces;
-using Chimera.Library.Logic.Extensions;
-using PELVAVIO.Shared.vLatest.Constants;
-using PELVAVIO.Shared.vLatest.Constants.EndPoints;
-using PELVAVIO.Shared.vLatest.Constants.Parameters;
 using PELVAVIO.Shared.vLatest.DTO;
-using PELVAVIO.Shared.vLatest.Logic.Interfaces.DataAggregates;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
-using PELVAVIO.Shared.vLatest.Logic.Interfaces.MathLogic;
-using PELVAVIO.Shared.vLatest.Logic.Services.Common;
-using PELVAVIO.Shared.vLatest.Logic.Services.Common.Logger;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 #endregion
 

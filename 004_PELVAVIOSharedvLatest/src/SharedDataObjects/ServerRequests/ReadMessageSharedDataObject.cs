@@ -6,7 +6,6 @@ using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FrequentUpdate;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Social.Congratulations;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 
 

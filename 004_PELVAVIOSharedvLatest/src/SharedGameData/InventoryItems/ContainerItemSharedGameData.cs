@@ -1,12 +1,7 @@
 using System.Collections.Generic;
-using Chimera.Library.Components.DotNet.Extensions;
 using Chimera.Library.Components.Interfaces;
-using Chimera.Library.Components.Interfaces.DotNet.Extensions;
-using Gameplay.Vitalmon;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Generic.Exceptions;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
-using PELVAVIO.Shared.vLatest.Logic.Services;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems;
 using PELVAVIO.Shared.vLatest.Logic;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Enums;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;

@@ -9,7 +9,6 @@ using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Clan;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Analytics;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedGameData;

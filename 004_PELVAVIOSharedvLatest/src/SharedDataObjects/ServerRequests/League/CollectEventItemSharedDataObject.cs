@@ -1,18 +1,12 @@
 using System;
-using Matrix.Xml;
 using ProtoBuf;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.Logic.Common;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.CommerceMarket;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FrequentUpdate;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.SharedGameData.Exceptions;
-using PELVAVIO.Shared.vLatest.SharedGameData.Exceptions.Game;
-using PELVAVIO.Shared.vLatest.SharedGameData.Exceptions.Server;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using Chimera.Library.Components.Interfaces;
 

@@ -1,6 +1,5 @@
 using System;
 using ProtoBuf;
-using PELVAVIO.Shared.Util;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League
 {

@@ -1,18 +1,12 @@
 using System;
 using System.Collections.Generic;
 using ProtoBuf;
-using Chimera.Library.Components.DotNet.Logger;
 using Chimera.Library.Components.Interfaces;
-using Chimera.Library.Logic.Extensions;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
-using PELVAVIO.Shared.vLatest.Logic.Services.Common;
-using PELVAVIO.Shared.vLatest.Logic.Services.Common.Logger;
-using PELVAVIO.Shared.vLatest.ObjectSpawners.Interfaces;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Social;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests

@@ -1,16 +1,10 @@
 using System;
 using ProtoBuf;
-using Chimera.Library.Components.DotNet.Logger;
 using Chimera.Library.Components.Interfaces;
-using Chimera.Library.Logic.Extensions;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.DTO;
-using PELVAVIO.Shared.vLatest.ItemUpgrades;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
-using PELVAVIO.Shared.vLatest.Logic.Services.Common;
-using PELVAVIO.Shared.vLatest.Logic.Services.Common.Logger;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Social;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests

@@ -1,27 +1,9 @@
 namespace PELVAVIO.Shared.DTO.Debug
 {
-    using global::Shared;
-    using global::Shared.Locale;
-    using PELVAVIO.Shared.vLatest.SharedDataObjects.Meta;
-    using global::Shared.Debug;
-    using global::Shared.Exceptions;
-    using global::Shared.Meta;
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using global::Chimera.Shared.Exceptions;
     using Chimera.Library.Components.DotNet;
-    using Chimera.ServerComponents.Comm;
-    using Chimera.Shared.Meta;
-    using Chimera.Shared.Serializer;
-    using Chimera.Shared.Enumerations;
-    using Chimera.Server.Logging.File;
-    using Chimera.Library.Serialization.Xml;
-    using global::Shared.Logging;
-    using Chimera.Shared.DTO;
-    using Chimera.Shared.Exceptions;
     using PELVAVIO.Shared.DTO;
     using PELVAVIO.Shared.vLatest.DTO;
-    using Chimera.Server.Logging.File;
-    using global::Shared.Configuration;
 
     /// <summary>
     /// Marked obsolete, so any use produces a compiler warning.

@@ -1,27 +1,8 @@
 namespace PELVAVIO.Shared.DTO.Event
 {
-    using global::Shared;
-    using global::Shared.Locale;
-    using PELVAVIO.Shared.vLatest.SharedDataObjects.Meta;
-    using global::Shared.Exceptions;
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using global::Chimera.Shared.Exceptions;
     using Chimera.Library.Components.DotNet;
-    using Chimera.ServerComponents.Comm;
-    using Chimera.Shared.Meta;
-    using Chimera.Shared.Serializer;
-    using Chimera.Shared.Enumerations;
-    using Chimera.Server.Logging.File;
-    using Chimera.Library.Serialization.Xml;
-    using global::Shared.Logging;
-    using Chimera.Shared.DTO;
-    using Chimera.Shared.Exceptions;
-    using global::Shared.Configuration;
     using System.Collections.Generic;
-    using Chimera.Library.Components.Argument;
-    using Chimera.Shared.Security;
-    using Chimera.Shared.Json;
-    using Chimera.Library.Security;
     using PELVAVIO.Shared.DTO;
     using Chimera.Library.Components.DotNet;
 

@@ -1,8 +1,6 @@
 using System.IO;
 using ProtoBuf;
-using PELVAVIO.Shared.DTO.Auth;
 using PELVAVIO.Shared.vLatest.DTO;
-using PELVAVIO.Shared.vLatest.Model;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 

@@ -1,7 +1,5 @@
 using ProtoBuf;
-using PELVAVIO.Shared.DTO.Auth;
 using PELVAVIO.Shared.vLatest.DTO;
-using PELVAVIO.Shared.vLatest.Model;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
