@@ -1,5 +1,4 @@
 using Chimera.Library.Components.Interfaces;
-using Matrix;
 using ProtoBuf;
 using System.Collections.Generic;
 

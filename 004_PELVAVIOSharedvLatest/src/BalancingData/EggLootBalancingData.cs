@@ -1,4 +1,3 @@
-using Matrix;
 using ProtoBuf;
 using PELVAVIO.Shared.vLatest.Generic;
 

@@ -1,5 +1,4 @@
 using Chimera.Library.Components.Interfaces;
-using Matrix;
 using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.BalancingData

@@ -1,5 +1,4 @@
 using System;
-using Chimera.Library.Components.DotNet;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;

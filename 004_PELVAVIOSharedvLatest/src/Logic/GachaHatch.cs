@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Chimera.Library.Components.DotNet;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
 

@@ -1,8 +1,6 @@
 namespace PELVAVIO.Shared.vLatest.DTO.Clan
 {
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using Chimera.Library.Components.DotNet;
-    using Chimera.Library.Components.DotNet;
 
     /// <summary>
     /// Response carrying the filtered public clan list; the payload travels as protobuf field 1, so

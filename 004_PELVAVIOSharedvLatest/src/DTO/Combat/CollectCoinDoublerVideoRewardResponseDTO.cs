@@ -1,8 +1,6 @@
 namespace PELVAVIO.Shared.vLatest.DTO.Combat
 {
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using Chimera.Library.Components.DotNet;
-    using Chimera.Library.Components.DotNet;
 
     /// <summary>
     /// Answered with the generic payload rather than a dedicated coin type.

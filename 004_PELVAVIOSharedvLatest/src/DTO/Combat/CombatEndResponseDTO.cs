@@ -2,8 +2,6 @@ namespace PELVAVIO.Shared.vLatest.DTO.Combat
 {
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
-    using Chimera.Library.Components.DotNet;
-    using Chimera.Library.Components.DotNet;
 
     /// <summary>
     /// Combat outcome under protobuf tag 1; auto battles return the same payload type under tag 4.

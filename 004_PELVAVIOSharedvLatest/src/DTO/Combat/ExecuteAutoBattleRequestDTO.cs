@@ -1,8 +1,6 @@
 namespace PELVAVIO.Shared.vLatest.DTO.Combat
 {
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using Chimera.Library.Components.DotNet;
-    using Chimera.Library.Components.DotNet;
     using PELVAVIO.Shared.DTO;
     using System.Collections.Generic;
 

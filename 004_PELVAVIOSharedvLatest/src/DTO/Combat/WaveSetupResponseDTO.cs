@@ -2,8 +2,6 @@ namespace PELVAVIO.Shared.vLatest.DTO.Combat
 {
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
-    using Chimera.Library.Components.DotNet;
-    using Chimera.Library.Components.DotNet;
 
     /// <summary>
     /// Returns the start data that the client must echo back in CombatEndRequestDTO.

@@ -8,7 +8,6 @@ using InventoryItemType = PELVAVIO.Shared.vLatest.Generic.InventoryItemType;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
-using Chimera.Library.Components.DotNet;
 using Chimera.Library.Components.DotNet.Interfaces;
 
 namespace PELVAVIO.Shared.vLatest.Logic.RequirementService

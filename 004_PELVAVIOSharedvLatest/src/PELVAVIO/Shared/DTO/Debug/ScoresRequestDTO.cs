@@ -1,7 +1,6 @@
 namespace PELVAVIO.Shared.DTO.Debug
 {
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using Chimera.Library.Components.DotNet;
     using PELVAVIO.Shared.DTO;
     using PELVAVIO.Shared.vLatest.DTO;
 

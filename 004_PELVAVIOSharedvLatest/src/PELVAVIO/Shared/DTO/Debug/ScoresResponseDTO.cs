@@ -2,7 +2,6 @@ namespace PELVAVIO.Shared.DTO.Debug
 {
     using System.Collections.Generic;
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using Chimera.Library.Components.DotNet;
     using PELVAVIO.Shared.vLatest.DTO;
 
     /// <summary>

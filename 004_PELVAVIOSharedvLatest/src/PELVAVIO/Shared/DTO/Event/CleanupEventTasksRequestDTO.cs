@@ -1,8 +1,6 @@
 namespace PELVAVIO.Shared.DTO.Event
 {
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using Chimera.Library.Components.DotNet;
-    using Chimera.Library.Components.DotNet;
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
     using PELVAVIO.Shared.DTO;
 

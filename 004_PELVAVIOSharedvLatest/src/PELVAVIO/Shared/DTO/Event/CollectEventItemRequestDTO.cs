@@ -1,11 +1,9 @@
 namespace PELVAVIO.Shared.DTO.Event
 {
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using Chimera.Library.Components.DotNet;
     using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
     using PELVAVIO.Shared.vLatest.Generic;
     using PELVAVIO.Shared.DTO;
-    using Chimera.Library.Components.DotNet;
 
     /// <summary>
     /// Collects one event item of the given type.

@@ -1,10 +1,8 @@
 namespace PELVAVIO.Shared.DTO.Event
 {
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using Chimera.Library.Components.DotNet;
     using System.Collections.Generic;
     using PELVAVIO.Shared.DTO;
-    using Chimera.Library.Components.DotNet;
 
     /// <summary>
     /// Looks up competitors for an event, identified by its balancing data.

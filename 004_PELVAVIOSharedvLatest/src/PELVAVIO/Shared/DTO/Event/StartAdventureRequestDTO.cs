@@ -1,7 +1,6 @@
 namespace PELVAVIO.Shared.DTO.Event
 {
     using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-    using Chimera.Library.Components.DotNet;
     using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
     using PELVAVIO.Shared.vLatest.Generic;
     using System.Collections.Generic;
