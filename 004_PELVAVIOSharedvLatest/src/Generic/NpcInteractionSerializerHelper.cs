@@ -6,7 +6,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
     /// <summary>
     /// Reads NPC interaction lists from balancing text: lists are separated by ';', the
     /// interactions of a list by ',', and each interaction is "type[:parameter]", e.g.
-    /// "GrantReward:loot_npc_gift,ExecuteAnimation:wave;OpenPopupDialog:dialog_npc_hint".
+    /// "SendLootMessage:loot_npc_gift,SetAnimationTrigger:wave;OpenDialog:dialog_npc_hint".
     /// </summary>
     public class NpcInteractionSerializerHelper
     {

@@ -5,7 +5,7 @@ namespace PELVAVIO.Shared.Generic
 {
     /// <summary>
     /// Reads a tutorial step's triggers from balancing text of the form "triggerType[,triggerId];"
-    /// repeated, e.g. "StepCompleted,step_intro_02;Automatic".
+    /// repeated, e.g. "Finish,step_intro_02;Start".
     /// </summary>
     public class TutorialStepSerializerHelper
     {
