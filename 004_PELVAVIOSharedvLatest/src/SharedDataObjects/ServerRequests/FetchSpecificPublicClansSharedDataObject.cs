@@ -1,13 +1,19 @@
+using System;
 using System.Collections.Generic;
+using Chimera.Library.Components.Interfaces;
+using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
+using PELVAVIO.Shared.vLatest.SharedGameData;
 using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
 {
     [ProtoContract]
-    public class FetchSpecificPublicClansSharedDataObject
+    public class FetchSpecificPublicClansSharedDataObject : SharedDataBaseObject
     {
         [ProtoMember(1)]
         public FetchClanRequestError Error { get; set; }
@@ -26,5 +32,42 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
 
         [ProtoMember(6)]
         public List<PublicClanSharedDataObject> PublicClanDatas { get; set; }
+
+        /// <summary>
+        /// Empty change sets let ApplyChangesOnPlayer run without null checks when the message
+        /// omits them.
+        /// </summary>
+        public FetchSpecificPublicClansSharedDataObject()
+        {
+            InventoryChanges = new InventoryChangesSharedDataObject();
+            QuestChanges = new QuestChangesSharedDataObject();
+            SocialChanges = new SocialChangesSharedDataObject();
+        }
+
+        public void ApplyChangesOnPlayer(PlayerSharedGameData player, IInventoryService inventoryService, ITimingService timingService,
+            IBalancingDataProvider<QuestBalancingData> questBalancingDataProvider, IBalancingDataProvider<TaskBalancingData> taskBalancingDataProvider)
+        {
+            InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
+            QuestChanges.ApplyChangesOnQuests(player.QuestLog, questBalancingDataProvider, taskBalancingDataProvider);
+            SocialChanges.ApplyChangesOnMessages(player.SocialEnvironment);
+        }
+
+        /// <summary>
+        /// An Error value this switch does not list throws instead of mapping to a result.
+        /// </summary>
+        public override RESTResultEnum ServerLogicErrorToRestResult()
+        {
+            switch (Error)
+            {
+                case FetchClanRequestError.None:
+                    return RESTResultEnum.Success;
+                case FetchClanRequestError.ClanNotFound:
+                    return RESTResultEnum.DataNotFound;
+                case FetchClanRequestError.Exception:
+                    return RESTResultEnum.DatabaseError;
+                default:
+                    throw new InvalidOperationException(String.Format("{0} unknown value: {1}", Error.GetType(), Error));
+            }
+        }
     }
 }

@@ -1,12 +1,18 @@
+using System;
 using System.Collections.Generic;
+using Chimera.Library.Components.Interfaces;
+using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
+using PELVAVIO.Shared.vLatest.SharedGameData;
 using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat
 {
     [ProtoContract]
-    public class CombatEndSharedDataObject
+    public class CombatEndSharedDataObject : SharedDataBaseObject
     {
         [ProtoMember(1)]
         public InventoryChangesSharedDataObject InventoryChanges { get; set; }
@@ -34,5 +40,44 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat
 
         [ProtoMember(9)]
         public List<LootDropResult> BonusClanEgg { get; set; }
+
+        /// <summary>
+        /// Empty change sets let ApplyChangesOnPlayer run without null checks when the message
+        /// omits them.
+        /// </summary>
+        public CombatEndSharedDataObject()
+        {
+            InventoryChanges = new InventoryChangesSharedDataObject();
+            QuestChanges = new QuestChangesSharedDataObject();
+            SocialChanges = new SocialChangesSharedDataObject();
+        }
+
+        public void ApplyChangesOnPlayer(PlayerSharedGameData player, IInventoryService inventoryService, ITimingService timingService,
+            IBalancingDataProvider<QuestBalancingData> questBalancingDataProvider, IBalancingDataProvider<TaskBalancingData> taskBalancingDataProvider, ILogger logger)
+        {
+            InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
+            QuestChanges.ApplyChangesOnQuests(player.QuestLog, questBalancingDataProvider, taskBalancingDataProvider);
+            SocialChanges.ApplyChangesOnMessages(player.SocialEnvironment);
+        }
+
+        /// <summary>
+        /// An Error value this switch does not list throws instead of mapping to a result.
+        /// </summary>
+        public override RESTResultEnum ServerLogicErrorToRestResult()
+        {
+            switch (Error)
+            {
+                case CombatEndError.None:
+                    return RESTResultEnum.Success;
+                case CombatEndError.InvalidBattleOutcome:
+                case CombatEndError.InvalidVIPLevel:
+                case CombatEndError.InvalidTemplate:
+                    return RESTResultEnum.SemanticError;
+                case CombatEndError.AddLootFailed:
+                    return RESTResultEnum.DatabaseError;
+                default:
+                    throw new InvalidOperationException(String.Format("{0} unknown value: {1}", Error.GetType(), Error));
+            }
+        }
     }
 }
