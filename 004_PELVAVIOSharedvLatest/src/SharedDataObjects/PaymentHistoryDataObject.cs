@@ -3,17 +3,20 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects
 {
+    /// <summary>
+    /// The lists start empty: PaymentHistorySharedGameData adds to them without null checks.
+    /// </summary>
     [ProtoContract]
     public class PaymentHistoryDataObject
     {
         [ProtoMember(1)]
-        public List<PaymentHistoryElementDataObject> PaymentList { get; set; }
+        public List<PaymentHistoryElementDataObject> PaymentList { get; set; } = new List<PaymentHistoryElementDataObject>();
 
         [ProtoMember(2)]
-        public List<PaymentHistoryElementDataObject> DisplayedSpecialOffers { get; set; }
+        public List<PaymentHistoryElementDataObject> DisplayedSpecialOffers { get; set; } = new List<PaymentHistoryElementDataObject>();
 
         [ProtoMember(3)]
-        public List<PaymentHistoryElementDataObject> DeclinedSpecialOffers { get; set; }
+        public List<PaymentHistoryElementDataObject> DeclinedSpecialOffers { get; set; } = new List<PaymentHistoryElementDataObject>();
 
         [ProtoMember(4)]
         public int TotalPaymentAmount { get; set; }

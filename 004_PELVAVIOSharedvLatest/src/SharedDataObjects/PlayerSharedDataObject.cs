@@ -5,6 +5,10 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
     public class PlayerSharedDataObject
     {
@@ -18,16 +22,16 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
         public SocialEnvironmentSharedDataObject SocialEnvironment { get; set; }
 
         [ProtoMember(4)]
-        public List<ScoutTargetSharedDataObject> ScoutTargetDataObjectList { get; set; }
+        public List<ScoutTargetSharedDataObject> ScoutTargetDataObjectList { get; set; } = new List<ScoutTargetSharedDataObject>();
 
         [ProtoMember(5)]
         public string CurrentCampaign { get; set; }
 
         [ProtoMember(6)]
-        public List<ScoutTargetSharedDataObject> StoryScoutTargetDataObjectList { get; set; }
+        public List<ScoutTargetSharedDataObject> StoryScoutTargetDataObjectList { get; set; } = new List<ScoutTargetSharedDataObject>();
 
         [ProtoMember(7)]
-        public List<int> NextRandomMarkerZoneIndicies { get; set; }
+        public List<int> NextRandomMarkerZoneIndicies { get; set; } = new List<int>();
 
         [ProtoMember(8)]
         public string SharedAccountId { get; set; }
@@ -51,19 +55,19 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
         public long LastProfilesaveTime { get; set; }
 
         [ProtoMember(15)]
-        public List<int> SelectedFlockers { get; set; }
+        public List<int> SelectedFlockers { get; set; } = new List<int>();
 
         [ProtoMember(16)]
         public int HatchAnalyticsSessionId { get; set; }
 
         [ProtoMember(17)]
-        public List<AdventureMissionSharedDataObject> Adventures { get; set; }
+        public List<AdventureMissionSharedDataObject> Adventures { get; set; } = new List<AdventureMissionSharedDataObject>();
 
         [ProtoMember(18)]
-        public List<string> CompletedCampaigns { get; set; }
+        public List<string> CompletedCampaigns { get; set; } = new List<string>();
 
         [ProtoMember(19)]
-        public Dictionary<SessionSlotTypes, List<SessionSlotsSharedDataObject>> CurrentAvailableScoutTargetSessionSlots { get; set; }
+        public Dictionary<SessionSlotTypes, List<SessionSlotsSharedDataObject>> CurrentAvailableScoutTargetSessionSlots { get; set; } = new Dictionary<SessionSlotTypes, List<SessionSlotsSharedDataObject>>();
 
         [ProtoMember(20)]
         public string AppliedSessionSlotSetup { get; set; }

@@ -4,6 +4,10 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
     public class PublicPlayerSharedDataObject
     {
@@ -29,7 +33,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
         public long LastProfilesaveTime { get; set; }
 
         [ProtoMember(8)]
-        public List<int> SelectedFlockers { get; set; }
+        public List<int> SelectedFlockers { get; set; } = new List<int>();
 
         [ProtoMember(9)]
         public string ClanID { get; set; }

@@ -3,6 +3,10 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
     public class QuestLogSharedDataObject
     {
@@ -10,7 +14,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
         public string NameId { get; set; }
 
         [ProtoMember(2)]
-        public List<QuestSharedDataObject> Quests { get; set; }
+        public List<QuestSharedDataObject> Quests { get; set; } = new List<QuestSharedDataObject>();
 
         [ProtoMember(3)]
         public int LastMaxUniqueId { get; set; }

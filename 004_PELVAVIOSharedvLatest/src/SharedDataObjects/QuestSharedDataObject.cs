@@ -4,6 +4,10 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
     public class QuestSharedDataObject
     {
@@ -20,9 +24,9 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
         public QuestStatusType Status { get; set; }
 
         [ProtoMember(5)]
-        public List<TaskSharedDataObject> Tasks { get; set; }
+        public List<TaskSharedDataObject> Tasks { get; set; } = new List<TaskSharedDataObject>();
 
         [ProtoMember(6)]
-        public List<LootDropResult> Loot { get; set; }
+        public List<LootDropResult> Loot { get; set; } = new List<LootDropResult>();
     }
 }

@@ -5,6 +5,10 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
     public class SocialEnvironmentSharedDataObject
     {
@@ -15,13 +19,13 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
         public string SocialId { get; set; }
 
         [ProtoMember(3)]
-        public List<string> InvitedFriendIds { get; set; }
+        public List<string> InvitedFriendIds { get; set; } = new List<string>();
 
         [ProtoMember(4)]
-        public List<string> AcceptedFriendIds { get; set; }
+        public List<string> AcceptedFriendIds { get; set; } = new List<string>();
 
         [ProtoMember(5)]
-        public List<MailboxMessageSharedDataObject> Messages { get; set; }
+        public List<MailboxMessageSharedDataObject> Messages { get; set; } = new List<MailboxMessageSharedDataObject>();
 
         [ProtoMember(6)]
         public string InternalAvatarName { get; set; }
@@ -57,7 +61,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
         public string SelectedAvatarFrame { get; set; }
 
         [ProtoMember(21)]
-        public List<int> ReadServerMessagesIds { get; set; }
+        public List<int> ReadServerMessagesIds { get; set; } = new List<int>();
 
         [ProtoMember(22)]
         public LeagueEnvironmentSharedDataObject LeagueEnvironmentData { get; set; }

@@ -5,6 +5,10 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
     public class ContainerItemSharedDataObject : IInventoryItemSharedDataObject
     {
@@ -21,7 +25,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems
         public bool IsNew { get; set; }
 
         [ProtoMember(5)]
-        public List<IInventoryItemSharedDataObject> Content { get; set; }
+        public List<IInventoryItemSharedDataObject> Content { get; set; } = new List<IInventoryItemSharedDataObject>();
 
         [ProtoMember(6)]
         public ShinyType ShinyType { get; set; }

@@ -3,6 +3,10 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.Map
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
     public class ScoutTargetSharedDataObject
     {
@@ -19,7 +23,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.Map
         public long SpawnTimeStamp { get; set; }
 
         [ProtoMember(5)]
-        public List<ScoutTargetHotspotSharedDataObject> ScoutTargetHotspots { get; set; }
+        public List<ScoutTargetHotspotSharedDataObject> ScoutTargetHotspots { get; set; } = new List<ScoutTargetHotspotSharedDataObject>();
 
         [ProtoMember(6)]
         public bool IsScouted { get; set; }

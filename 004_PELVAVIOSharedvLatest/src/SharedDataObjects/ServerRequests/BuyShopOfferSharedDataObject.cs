@@ -11,6 +11,10 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
     public class BuyShopOfferSharedDataObject : SharedDataBaseObject
     {
@@ -30,7 +34,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
         public Requirement FailedRequirement { get; set; }
 
         [ProtoMember(6)]
-        public List<PaymentHistoryElementDataObject> AddedPaymentHistoryElement { get; set; }
+        public List<PaymentHistoryElementDataObject> AddedPaymentHistoryElement { get; set; } = new List<PaymentHistoryElementDataObject>();
 
         /// <summary>
         /// Empty change sets let ApplyChangesOnPlayer run without null checks when the message

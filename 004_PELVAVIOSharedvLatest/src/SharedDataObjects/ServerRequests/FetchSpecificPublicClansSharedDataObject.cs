@@ -12,6 +12,10 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
     public class FetchSpecificPublicClansSharedDataObject : SharedDataBaseObject
     {
@@ -31,7 +35,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
         public SocialChangesSharedDataObject SocialChanges { get; set; }
 
         [ProtoMember(6)]
-        public List<PublicClanSharedDataObject> PublicClanDatas { get; set; }
+        public List<PublicClanSharedDataObject> PublicClanDatas { get; set; } = new List<PublicClanSharedDataObject>();
 
         /// <summary>
         /// Empty change sets let ApplyChangesOnPlayer run without null checks when the message

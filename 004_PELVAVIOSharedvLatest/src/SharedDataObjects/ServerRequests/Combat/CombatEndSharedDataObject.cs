@@ -11,6 +11,10 @@ using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
     public class CombatEndSharedDataObject : SharedDataBaseObject
     {
@@ -24,7 +28,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat
         public SocialChangesSharedDataObject SocialChanges { get; set; }
 
         [ProtoMember(4)]
-        public List<LootDropResult> RawDrops { get; set; }
+        public List<LootDropResult> RawDrops { get; set; } = new List<LootDropResult>();
 
         [ProtoMember(5)]
         public CombatEndError Error { get; set; }
@@ -39,7 +43,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat
         public int HotspotIdToRemove { get; set; }
 
         [ProtoMember(9)]
-        public List<LootDropResult> BonusClanEgg { get; set; }
+        public List<LootDropResult> BonusClanEgg { get; set; } = new List<LootDropResult>();
 
         /// <summary>
         /// Empty change sets let ApplyChangesOnPlayer run without null checks when the message
