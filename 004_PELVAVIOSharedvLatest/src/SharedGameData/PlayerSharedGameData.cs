@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
@@ -5,6 +6,7 @@ using PELVAVIO.Shared.vLatest.Logic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 
@@ -238,6 +240,32 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
                 }
             }
             return (int)teamPower;
+        }
+
+        /// <summary>
+        /// The flocker whose evolution is running (Data.CurrentEvolutionProgressFlockerId), or null.
+        /// </summary>
+        public FlockerSharedGameData GetFlockerInEvolutionProgress()
+        {
+            return FlockerSharedGameData.GetFlockerByUniqueId(Inventory, Data.CurrentEvolutionProgressFlockerId);
+        }
+
+        public bool IsFlockerInEvolution(FlockerSharedGameData flocker)
+        {
+            return flocker != null && Data.CurrentEvolutionProgressFlockerId != 0 && flocker.Data.UniqueId == Data.CurrentEvolutionProgressFlockerId;
+        }
+
+        /// <summary>
+        /// Runs the actions while the three change objects record what they change in the
+        /// inventory, the quest log and the social environment; returns the actions' result.
+        /// </summary>
+        public bool ObservePlayerChanges(InventoryChangesSharedDataObject inventoryChanges, QuestChangesSharedDataObject questChanges, SocialChangesSharedDataObject socialChanges, Func<bool> playerModifyingActions, ILogger logger)
+        {
+            return inventoryChanges.ObserveInventoryChanges(
+                () => questChanges.ObserveQuestChanges(
+                    () => socialChanges.ObserveSocialChanges(playerModifyingActions, SocialEnvironment, logger),
+                    QuestLog, logger),
+                Inventory, logger);
         }
 
         public void ResetAllOfflineRequirements()
