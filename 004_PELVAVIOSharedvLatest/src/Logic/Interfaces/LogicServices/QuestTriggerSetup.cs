@@ -19,7 +19,7 @@ namespace PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices
 
         /// <summary>
         /// This overload keeps m_OperationType at its field default of Increment and leaves m_Value
-        /// at zero, so a trigger built this way changes nothing until m_Value is set.
+        /// at zero: the trigger counts one, which needs no value.
         /// </summary>
         public QuestTriggerSetup(TargetType triggerTargetType, string triggerTargetName)
         {
