@@ -1,0 +1,186 @@
+// Stands in for the game engine: the running application (Application), the screen (Screen), device
+// facts (SystemInfo) and input (Input: no touches, no mouse buttons, no keys).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		OSXPlayer = 1,
+		WindowsPlayer = 2,
+		WindowsEditor = 7,
+		IPhonePlayer = 8,
+		Android = 11,
+		LinuxPlayer = 13,
+		LinuxEditor = 16
+	}
+
+	public enum NetworkReachability
+	{
+		NotReachable,
+		ReachableViaCarrierDataNetwork,
+		ReachableViaLocalAreaNetwork
+	}
+
+	public enum DeviceType
+	{
+		Unknown,
+		Handheld,
+		Console,
+		Desktop
+	}
+
+	public static class Application
+	{
+		public static int targetFrameRate { get; set; } = -1;
+		public static bool isEditor { get { return false; } }
+		public static bool isPlaying { get { return true; } }
+		public static bool isMobilePlatform { get { return false; } }
+		public static bool runInBackground { get; set; }
+		public static string version { get; set; } = "1.0";
+		public static string productName { get; set; } = "";
+		public static string identifier { get; set; } = "";
+		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+		public static string persistentDataPath { get { return EngineHost.PersistentDataPath; } }
+		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
+		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+		public static RuntimePlatform platform
+		{
+			get
+			{
+				if (OperatingSystem.IsWindows()) return RuntimePlatform.WindowsPlayer;
+				if (OperatingSystem.IsMacOS()) return RuntimePlatform.OSXPlayer;
+				return RuntimePlatform.LinuxPlayer;
+			}
+		}
+
+		// No browser is opened; the address is logged.
+		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
+
+		// The host sees EngineHost.QuitRequested and ends its frame loop.
+		public static void Quit() { EngineHost.QuitRequested = true; }
+	}
+
+	public enum SystemLanguage
+	{
+		English = 10,
+		German = 15,
+		Unknown = 42
+	}
+
+	public static class Screen
+	{
+		public static int width { get; private set; } = 1280;
+		public static int height { get; private set; } = 720;
+		public static float dpi { get; set; } = 96f;
+		public static bool fullScreen { get; set; }
+
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			Screen.width = width;
+			Screen.height = height;
+			fullScreen = fullscreen;
+		}
+	}
+
+	public static class SystemInfo
+	{
+		public static DeviceType deviceType { get { return DeviceType.Desktop; } }
+		public static bool supportsImageEffects { get { return true; } }
+		public static int graphicsMemorySize { get { return 1024; } }
+		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
+		public static int processorCount { get { return Environment.ProcessorCount; } }
+		public static int processorFrequency { get { return 0; } }
+		public static string deviceUniqueIdentifier { get; set; } = "";
+		public static string deviceModel { get { return "stand-in"; } }
+		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+	}
+
+	public enum TouchPhase
+	{
+		Began,
+		Moved,
+		Stationary,
+		Ended,
+		Canceled
+	}
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
+		public int tapCount { get; set; }
+	}
+
+	public enum KeyCode
+	{
+		None = 0,
+		Escape = 27,
+		Space = 32
+	}
+
+	public static class Input
+	{
+		private static readonly Touch[] s_noTouches = new Touch[0];
+
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		public static int touchCount { get { return 0; } }
+		public static Touch[] touches { get { return s_noTouches; } }
+		public static bool multiTouchEnabled { get; set; } = true;
+		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
+		public static bool GetKeyDown(KeyCode key) { return false; }
+		public static bool GetKey(KeyCode key) { return false; }
+		public static float GetAxis(string axisName) { return 0f; }
+	}
+
+	public enum TouchScreenKeyboardType
+	{
+		Default,
+		ASCIICapable,
+		NumbersAndPunctuation,
+		URL,
+		NumberPad,
+		PhonePad,
+		NamePhonePad,
+		EmailAddress
+	}
+
+	// No on-screen keyboard appears: an opened keyboard keeps its text and is never done.
+	public class TouchScreenKeyboard
+	{
+		public string text { get; set; }
+		public bool done { get; private set; }
+		public bool wasCanceled { get; private set; }
+		public bool active { get; set; }
+		public static bool hideInput { get; set; }
+		public static bool visible { get { return false; } }
+
+		public static TouchScreenKeyboard Open(string text) { return Open(text, TouchScreenKeyboardType.Default); }
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
+		{
+			return new TouchScreenKeyboard { text = text, active = true };
+		}
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection)
+		{
+			return Open(text, keyboardType);
+		}
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline)
+		{
+			return Open(text, keyboardType);
+		}
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure)
+		{
+			return Open(text, keyboardType);
+		}
+	}
+}
