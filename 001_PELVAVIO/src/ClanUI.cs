@@ -12,7 +12,6 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using PELVAVIO.Shared.vLatest.SharedGameData.Clan;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 [RequireComponent(typeof(Animator))]

@@ -4,7 +4,6 @@ using System.Linq;
 using Chimera.UI;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Animations;
 using Chimera.Library.Components.Unity3D;
 using System;
 using PELVAVIO.Client.Loot;

@@ -22,7 +22,6 @@ using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Constellations;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 
 

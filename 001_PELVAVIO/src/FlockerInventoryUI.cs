@@ -11,10 +11,8 @@ using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using UnityEngine.UI;
-using UnityEngine.Analytics;
 using PELVAVIO.Shared.Models.GameLogic.OperationManager.ScoreRewardUnion;
 using UnityEngine.EventSystems;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// Lists the player's creatures as lightweight proxy slots, one per creature, and lends full slot

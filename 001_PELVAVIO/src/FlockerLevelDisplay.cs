@@ -10,7 +10,6 @@ using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.EventSystems;
 
 /// <summary>

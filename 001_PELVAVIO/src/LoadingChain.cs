@@ -10,7 +10,6 @@ using Chimera.UI;
 using Rcs;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Client.AssetManagement;
-using UnityEngine.Networking;
 using Version = PELVAVIO.Shared.vLatest.BalancingData.Version;
 using UnityEngine;
 using UnityEngine.SceneManagement;

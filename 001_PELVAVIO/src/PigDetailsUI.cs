@@ -9,7 +9,6 @@ using PELVAVIO.Shared.vLatest.Logic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Video;
 
 /// <summary>
 /// Shows an enemy's name, category, health, skills and a rendered model, for combat, inventory or

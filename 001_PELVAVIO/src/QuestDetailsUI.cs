@@ -15,7 +15,6 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 public class QuestDetailsUI : BaseUIScene

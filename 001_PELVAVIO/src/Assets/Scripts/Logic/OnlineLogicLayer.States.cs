@@ -18,7 +18,6 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.McSunny2;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SurveyReward2020;
 using UnityEngine;
-using UnityEngine.Profiling;
 
 
 using Assets.Scripts.Middleware;
