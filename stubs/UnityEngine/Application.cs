@@ -165,22 +165,17 @@ namespace UnityEngine
 		public static bool hideInput { get; set; }
 		public static bool visible { get { return false; } }
 
-		public static TouchScreenKeyboard Open(string text) { return Open(text, TouchScreenKeyboardType.Default); }
-		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection)
 		{
 			return new TouchScreenKeyboard { text = text, active = true };
 		}
-		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection)
-		{
-			return Open(text, keyboardType);
-		}
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline)
 		{
-			return Open(text, keyboardType);
+			return Open(text, keyboardType, autocorrection);
 		}
-		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure)
+		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
 		{
-			return Open(text, keyboardType);
+			return Open(text, keyboardType, autocorrection);
 		}
 	}
 }

@@ -239,6 +239,7 @@ namespace UnityEngine
 		public Shader shader { get; set; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
 		public bool HasProperty(string name) { return m_properties.ContainsKey(name); }
 		public void SetFloat(string name, float value) { m_properties[name] = value; }
@@ -252,6 +253,7 @@ namespace UnityEngine
 		public Texture GetTexture(string name) { return m_properties.TryGetValue(name, out object v) ? v as Texture : null; }
 		public void SetTextureOffset(string name, Vector2 value) { m_properties[name + "_ST.offset"] = value; }
 		public void SetTextureScale(string name, Vector2 value) { m_properties[name + "_ST.scale"] = value; }
+		public Vector2 GetTextureScale(string name) { return m_properties.TryGetValue(name + "_ST.scale", out object v) && v is Vector2 s ? s : Vector2.one; }
 		public void EnableKeyword(string keyword) { m_keywords.Add(keyword); }
 		public void DisableKeyword(string keyword) { m_keywords.Remove(keyword); }
 		public bool IsKeywordEnabled(string keyword) { return m_keywords.Contains(keyword); }
@@ -302,6 +304,8 @@ namespace UnityEngine
 	public class RenderTexture : Texture
 	{
 		public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
+
+		public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite) : this(width, height, depth, format) { }
 
 		public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
 		{
