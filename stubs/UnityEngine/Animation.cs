@@ -35,8 +35,6 @@ namespace UnityEngine
 		public bool IsName(string name) { return m_name != null && (name == m_name || name == m_layer + "." + m_name); }
 		public bool IsTag(string tag) { return m_tag != null && m_tag == tag; }
 		public int nameHash { get { return m_name == null ? 0 : Animator.StringToHash(m_layer + "." + m_name); } }
-		public int fullPathHash { get { return nameHash; } }
-		public int shortNameHash { get { return m_name == null ? 0 : Animator.StringToHash(m_name); } }
 		public float length { get { return m_length; } }
 		// A state of no length counts as played through.
 		public float normalizedTime { get { return m_length > 0f ? m_time / m_length : (m_name == null ? 0f : 1f); } }
@@ -150,7 +148,6 @@ namespace UnityEngine
 		private float[] m_time = new float[0];
 
 		public float speed { get; set; } = 1f;
-		public bool applyRootMotion { get; set; }
 
 		public RuntimeAnimatorController runtimeAnimatorController
 		{

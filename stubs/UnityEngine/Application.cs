@@ -37,16 +37,7 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return false; } }
-		public static bool runInBackground { get; set; }
-		public static string version { get; set; } = "1.0";
-		public static string productName { get; set; } = "";
-		public static string identifier { get; set; } = "";
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-		public static string persistentDataPath { get { return EngineHost.PersistentDataPath; } }
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static RuntimePlatform platform
@@ -66,25 +57,16 @@ namespace UnityEngine
 		public static void Quit() { EngineHost.QuitRequested = true; }
 	}
 
-	public enum SystemLanguage
-	{
-		English = 10,
-		German = 15,
-		Unknown = 42
-	}
-
 	public static class Screen
 	{
 		public static int width { get; private set; } = 1280;
 		public static int height { get; private set; } = 720;
 		public static float dpi { get; set; } = 96f;
-		public static bool fullScreen { get; set; }
 
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			Screen.width = width;
 			Screen.height = height;
-			fullScreen = fullscreen;
 		}
 	}
 
@@ -96,9 +78,6 @@ namespace UnityEngine
 		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
 		public static int processorCount { get { return Environment.ProcessorCount; } }
 		public static int processorFrequency { get { return 0; } }
-		public static string deviceUniqueIdentifier { get; set; } = "";
-		public static string deviceModel { get { return "stand-in"; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
 	}
 
 	public enum TouchPhase
@@ -112,11 +91,9 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public enum KeyCode
@@ -139,7 +116,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKey(KeyCode key) { return false; }
 		public static float GetAxis(string axisName) { return 0f; }
 	}
 

@@ -66,9 +66,6 @@ namespace UnityEngine
 			m_paused = false;
 			m_playedTime += Time.time;
 		}
-
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 }
 

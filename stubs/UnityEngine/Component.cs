@@ -40,7 +40,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, parameter, options); }
 	}
 
 	public class Behaviour : Component
@@ -95,7 +94,5 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { EngineHost.CancelInvokes(this, methodName); }
 		public bool IsInvoking() { return EngineHost.IsInvoking(this, null); }
 		public bool IsInvoking(string methodName) { return EngineHost.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -12,19 +12,11 @@ namespace UnityEngine
 		public static void LogError(object message) { EngineHost.Log(LogType.Error, Text(message)); }
 		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception exception) { EngineHost.Log(LogType.Exception, exception.ToString()); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-
-		public static void Assert(bool condition) { if (!condition) EngineHost.Log(LogType.Assert, "Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) EngineHost.Log(LogType.Assert, Text(message)); }
 
 		// Nothing is drawn.
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 
 		private static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 	}

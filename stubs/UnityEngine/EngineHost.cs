@@ -56,7 +56,6 @@ namespace UnityEngine
 			deltaTime = Math.Max(0f, Math.Min(deltaTime, Time.maximumDeltaTime));
 			Time.s_frameCount++;
 			Time.s_unscaledDeltaTime = deltaTime;
-			Time.s_unscaledTime += deltaTime;
 			Time.s_deltaTime = deltaTime * Time.timeScale;
 			Time.s_time += Time.s_deltaTime;
 
@@ -167,9 +166,8 @@ namespace UnityEngine
 			s_resources.Clear();
 			s_suspend = 0;
 			s_buildingScene = null;
-			s_nextSceneHandle = 0;
 			s_scenes.Clear();
-			s_ddol = new SceneData("DontDestroyOnLoad", -1) { isLoaded = true };
+			s_ddol = new SceneData("DontDestroyOnLoad") { isLoaded = true };
 			s_activeScene = NewScene("");
 			Time.ResetClock();
 			PlayerPrefs.Reload();

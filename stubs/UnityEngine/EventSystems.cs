@@ -44,8 +44,6 @@ namespace UnityEngine.EventSystems
 		public int pointerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 delta { get; set; }
-		public Vector2 pressPosition { get; set; }
-		public int clickCount { get; set; }
 	}
 
 	public struct RaycastResult

@@ -1,7 +1,6 @@
 // Stands in for the game engine: scene objects (GameObject) and how their components are found.
 using System;
 using System.Collections.Generic;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -43,7 +42,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return m_transform; } }
-		public Scene scene { get { return new Scene(EngineHost.SceneOf(this)); } }
 
 		public int layer
 		{
@@ -278,14 +276,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			foreach (GameObject go in EngineHost.Subtree(this))
-			{
-				if (go.activeInHierarchy) go.SendMessage(methodName, parameter, options);
-			}
-		}
-
 		// Active objects only; a name with '/' is a path from a root object.
 		public static GameObject Find(string name)
 		{
@@ -319,8 +309,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{

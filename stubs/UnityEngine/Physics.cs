@@ -34,7 +34,6 @@ namespace UnityEngine
 		public Collider collider { get; set; }
 		public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Vector3 relativeVelocity { get; set; }
 	}
 
 	public class Collider : Component
@@ -91,8 +90,6 @@ namespace UnityEngine
 		public void AddTorque(Vector3 torque, ForceMode mode) { }
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { }
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { }
-		public void MovePosition(Vector3 position) { transform.position = position; }
-		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
 		public void WakeUp() { }
 		public void Sleep() { }
 

@@ -58,7 +58,6 @@ namespace UnityEngine
 		public RenderTexture targetTexture { get; set; }
 		public DepthTextureMode depthTextureMode { get; set; }
 		public Color backgroundColor { get; set; }
-		public int cullingMask { get; set; } = -1;
 
 		// The enabled camera tagged MainCamera.
 		public static Camera main
@@ -103,7 +102,6 @@ namespace UnityEngine
 			targetTexture = other.targetTexture;
 			depthTextureMode = other.depthTextureMode;
 			backgroundColor = other.backgroundColor;
-			cullingMask = other.cullingMask;
 			transform.position = other.transform.position;
 			transform.rotation = other.transform.rotation;
 		}
@@ -159,9 +157,7 @@ namespace UnityEngine
 			set { m_materials = new[] { value }; }
 		}
 
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return (Material[])m_materials.Clone(); } set { m_materials = value ?? new Material[0]; } }
-		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 	}
 
 	public class MeshRenderer : Renderer
@@ -188,7 +184,6 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh mesh { get; set; }
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
 	}
 
 	public class Light : Behaviour
@@ -215,7 +210,6 @@ namespace UnityEngine
 		public static void SetGlobalTexture(string name, Texture value) { s_globals[name] = value; }
 		public static void EnableKeyword(string keyword) { s_keywords.Add(keyword); }
 		public static void DisableKeyword(string keyword) { s_keywords.Remove(keyword); }
-		public static bool IsKeywordEnabled(string keyword) { return s_keywords.Contains(keyword); }
 	}
 
 	// Keeps the properties set; HasProperty tells whether one was set.
@@ -238,7 +232,6 @@ namespace UnityEngine
 
 		public Shader shader { get; set; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
 		public bool HasProperty(string name) { return m_properties.ContainsKey(name); }
@@ -248,15 +241,12 @@ namespace UnityEngine
 		public void SetColor(string name, Color value) { m_properties[name] = value; }
 		public Color GetColor(string name) { return m_properties.TryGetValue(name, out object v) && v is Color c ? c : default(Color); }
 		public void SetVector(string name, Vector4 value) { m_properties[name] = value; }
-		public Vector4 GetVector(string name) { return m_properties.TryGetValue(name, out object v) && v is Vector4 c ? c : default(Vector4); }
 		public void SetTexture(string name, Texture value) { m_properties[name] = value; }
-		public Texture GetTexture(string name) { return m_properties.TryGetValue(name, out object v) ? v as Texture : null; }
 		public void SetTextureOffset(string name, Vector2 value) { m_properties[name + "_ST.offset"] = value; }
 		public void SetTextureScale(string name, Vector2 value) { m_properties[name + "_ST.scale"] = value; }
 		public Vector2 GetTextureScale(string name) { return m_properties.TryGetValue(name + "_ST.scale", out object v) && v is Vector2 s ? s : Vector2.one; }
 		public void EnableKeyword(string keyword) { m_keywords.Add(keyword); }
 		public void DisableKeyword(string keyword) { m_keywords.Remove(keyword); }
-		public bool IsKeywordEnabled(string keyword) { return m_keywords.Contains(keyword); }
 	}
 
 	public class Texture : Object
@@ -275,8 +265,6 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
-
 		private static Texture2D s_black;
 		public static Texture2D blackTexture { get { return s_black ?? (s_black = new Texture2D(4, 4) { name = "UnityBlack" }); } }
 
@@ -292,13 +280,6 @@ namespace UnityEngine
 		}
 
 		public byte[] EncodeToPNG() { return m_encoded ?? new byte[0]; }
-	}
-
-	public enum TextureFormat
-	{
-		RGB24 = 3,
-		RGBA32 = 4,
-		ARGB32 = 5
 	}
 
 	public class RenderTexture : Texture
@@ -322,7 +303,6 @@ namespace UnityEngine
 
 		public bool Create() { return true; }
 		public void Release() { }
-		public bool IsCreated() { return true; }
 
 		public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
 		public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
@@ -357,8 +337,6 @@ namespace UnityEngine
 		private bool m_paused;
 
 		public bool isPlaying { get { return m_playing && !m_paused; } }
-		public bool isPaused { get { return m_paused; } }
-		public bool isStopped { get { return !m_playing; } }
 		// Nothing is emitted.
 		public int particleCount { get { return 0; } }
 

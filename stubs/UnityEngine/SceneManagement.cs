@@ -18,25 +18,10 @@ namespace UnityEngine.SceneManagement
 		internal Scene(SceneData data) { m_data = data; }
 
 		public string name { get { return m_data == null ? null : m_data.name; } }
-		public int handle { get { return m_data == null ? 0 : m_data.handle; } }
-		public bool isLoaded { get { return m_data != null && m_data.isLoaded; } }
-		public bool IsValid() { return m_data != null; }
-
-		public GameObject[] GetRootGameObjects() { return EngineHost.RootsOf(m_data).ToArray(); }
-
-		public static bool operator ==(Scene a, Scene b) { return a.m_data == b.m_data; }
-		public static bool operator !=(Scene a, Scene b) { return a.m_data != b.m_data; }
-		public override bool Equals(object other) { return other is Scene s && s.m_data == m_data; }
-		public override int GetHashCode() { return handle; }
 	}
 
 	public static class SceneManager
 	{
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
-		public static int sceneCount { get { return EngineHost.s_scenes.Count; } }
-		public static Scene GetActiveScene() { return new Scene(EngineHost.s_activeScene); }
-
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 		public static void LoadScene(string sceneName, LoadSceneMode mode) { EngineHost.QueueSceneLoad(sceneName, mode, null); }
 
@@ -56,12 +41,6 @@ namespace UnityEngine.SceneManagement
 			EngineHost.UnloadNow(data);
 			return true;
 		}
-
-		internal static void RaiseLoaded(Scene scene, LoadSceneMode mode)
-		{
-			Action<Scene, LoadSceneMode> handler = sceneLoaded;
-			if (handler != null) EngineHost.Run(() => handler(scene, mode));
-		}
 	}
 }
 
@@ -72,10 +51,9 @@ namespace UnityEngine
 	internal sealed class SceneData
 	{
 		public readonly string name;
-		public readonly int handle;
 		public bool isLoaded;
 
-		public SceneData(string name, int handle) { this.name = name; this.handle = handle; }
+		public SceneData(string name) { this.name = name; }
 	}
 
 	public static partial class EngineHost
@@ -83,15 +61,14 @@ namespace UnityEngine
 		internal static readonly List<SceneData> s_scenes = new List<SceneData>();
 		internal static SceneData s_activeScene;
 		internal static SceneData s_buildingScene;
-		private static SceneData s_ddol = new SceneData("DontDestroyOnLoad", -1) { isLoaded = true };
-		private static readonly SceneData s_assets = new SceneData("", -2);
-		private static int s_nextSceneHandle;
+		private static SceneData s_ddol = new SceneData("DontDestroyOnLoad") { isLoaded = true };
+		private static readonly SceneData s_assets = new SceneData("");
 		private static readonly List<KeyValuePair<string, KeyValuePair<LoadSceneMode, AsyncOperation>>> s_pendingLoads =
 			new List<KeyValuePair<string, KeyValuePair<LoadSceneMode, AsyncOperation>>>();
 
 		private static SceneData NewScene(string name)
 		{
-			SceneData data = new SceneData(name, ++s_nextSceneHandle) { isLoaded = true };
+			SceneData data = new SceneData(name) { isLoaded = true };
 			s_scenes.Add(data);
 			return data;
 		}
@@ -162,7 +139,6 @@ namespace UnityEngine
 				s_buildingScene = previous;
 				EndBuild();
 			}
-			SceneManager.RaiseLoaded(new Scene(data), mode);
 		}
 
 		internal static void UnloadNow(SceneData scene)

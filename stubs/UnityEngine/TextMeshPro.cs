@@ -20,7 +20,6 @@ namespace TMPro
 	public class TMP_TextInfo
 	{
 		public int lineCount;
-		public int characterCount;
 	}
 
 	public class TextMeshProUGUI : MaskableGraphic
@@ -45,7 +44,6 @@ namespace TMPro
 
 		public void ForceMeshUpdate()
 		{
-			m_textInfo.characterCount = m_text.Length;
 			m_textInfo.lineCount = m_text.Length == 0 ? 0 : m_text.Split('\n').Length;
 		}
 	}

@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		internal static int s_frameCount;
 		internal static double s_time;
-		internal static double s_unscaledTime;
 		internal static float s_deltaTime;
 		internal static float s_unscaledDeltaTime;
 		internal static double s_fixedTime;
@@ -17,10 +16,8 @@ namespace UnityEngine
 		public static float deltaTime { get { return s_inFixedStep ? fixedDeltaTime * s_timeScale : s_deltaTime; } }
 		public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
 		public static float time { get { return s_inFixedStep ? (float)s_fixedTime : (float)s_time; } }
-		public static float unscaledTime { get { return (float)s_unscaledTime; } }
-		public static float fixedTime { get { return (float)s_fixedTime; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float maximumDeltaTime { get; set; } = 1f / 3f;
+		internal const float maximumDeltaTime = 1f / 3f;
 		public static int frameCount { get { return s_frameCount; } }
 		public static float realtimeSinceStartup { get { return (float)(EngineHost.RealTime - s_realTimeAtStart); } }
 
@@ -37,7 +34,7 @@ namespace UnityEngine
 		internal static void ResetClock()
 		{
 			s_frameCount = 0;
-			s_time = s_unscaledTime = s_fixedTime = 0;
+			s_time = s_fixedTime = 0;
 			s_deltaTime = s_unscaledDeltaTime = 0f;
 			s_timeScale = 1f;
 			fixedDeltaTime = 0.02f;

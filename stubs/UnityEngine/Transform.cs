@@ -20,8 +20,6 @@ namespace UnityEngine
 		[SerializeField] internal Quaternion m_localRotation = Quaternion.identity;
 		[SerializeField] internal Vector3 m_localScale = Vector3.one;
 
-		public bool hasChanged { get; set; }
-
 		public Transform parent
 		{
 			get { return m_parent; }
@@ -69,15 +67,14 @@ namespace UnityEngine
 				Vector3 ps = (object)p == null ? Vector3.one : p.lossyScale;
 				m_localScale = new Vector3(Div(lossy.x, ps.x), Div(lossy.y, ps.y), Div(lossy.z, ps.z));
 			}
-			hasChanged = true;
 			EngineHost.HierarchyActivityChanged(m_gameObject, before);
 		}
 
 		private static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; hasChanged = true; } }
-		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; hasChanged = true; } }
-		public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; hasChanged = true; } }
+		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
+		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
+		public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
 		public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position
@@ -116,8 +113,6 @@ namespace UnityEngine
 		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 TransformVector(Vector3 v) { return localToWorldMatrix.MultiplyVector(v); }
-		public Vector3 InverseTransformVector(Vector3 v) { return worldToLocalMatrix.MultiplyVector(v); }
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo)
@@ -194,15 +189,6 @@ namespace UnityEngine
 
 		public Transform FindChild(string n) { return Find(n); }
 
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; (object)t != null; t = t.m_parent)
-			{
-				if (ReferenceEquals(t, p)) return true;
-			}
-			return false;
-		}
-
 		public int GetSiblingIndex() { return (object)m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
 
 		public void SetSiblingIndex(int index)
@@ -215,11 +201,6 @@ namespace UnityEngine
 
 		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in m_children.ToArray()) c.SetParent(null, true);
-		}
 
 		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 	}

@@ -83,7 +83,6 @@ namespace UnityEngine.UI
 
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
 		public virtual Material material { get { return m_Material; } set { m_Material = value; } }
-		public bool raycastTarget { get; set; } = true;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 
 		public CanvasRenderer canvasRenderer
@@ -91,14 +90,10 @@ namespace UnityEngine.UI
 			get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); }
 		}
 
-		public void SetAllDirty() { }
-		public virtual void SetNativeSize() { }
 	}
 
 	public abstract class MaskableGraphic : Graphic
 	{
-		public bool maskable { get; set; } = true;
-
 		public virtual void SetClipRect(Rect clipRect, bool validRect) { }
 	}
 
@@ -116,16 +111,13 @@ namespace UnityEngine.UI
 		[SerializeField] private float m_FillAmount = 1f;
 
 		public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-		public Sprite overrideSprite { get; set; }
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 		public Type type { get; set; }
-		public bool preserveAspect { get; set; }
 	}
 
 	public class RawImage : MaskableGraphic
 	{
 		public Texture texture { get; set; }
-		public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 	}
 
 	public class Text : MaskableGraphic
@@ -146,7 +138,6 @@ namespace UnityEngine.UI
 		[SerializeField] private bool m_Interactable = true;
 
 		public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-		public Graphic targetGraphic { get; set; }
 
 		// Not interactable when a CanvasGroup above says so.
 		public virtual bool IsInteractable()
@@ -223,8 +214,6 @@ namespace UnityEngine.UI
 			get { return m_IsOn; }
 			set { Set(value, true); }
 		}
-
-		public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
 
 		private void Set(bool value, bool notify)
 		{
@@ -313,12 +302,6 @@ namespace UnityEngine.UI
 
 		// Kept within minValue..maxValue, rounded when wholeNumbers.
 		public float value { get { return m_Value; } set { Set(value, true); } }
-
-		public float normalizedValue
-		{
-			get { return Mathf.Approximately(m_MinValue, m_MaxValue) ? 0f : Mathf.InverseLerp(m_MinValue, m_MaxValue, m_Value); }
-			set { this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value); }
-		}
 
 		private void Set(float input, bool notify)
 		{
@@ -450,11 +433,8 @@ namespace UnityEngine.UI
 	public class LayoutElement : UIBehaviour
 	{
 		public float minWidth { get; set; } = -1f;
-		public float minHeight { get; set; } = -1f;
 		public float preferredWidth { get; set; } = -1f;
 		public float preferredHeight { get; set; } = -1f;
-		public float flexibleWidth { get; set; } = -1f;
-		public float flexibleHeight { get; set; } = -1f;
 	}
 
 	public abstract class LayoutGroup : UIBehaviour
@@ -482,6 +462,5 @@ namespace UnityEngine.UI
 	public static class LayoutRebuilder
 	{
 		public static void MarkLayoutForRebuild(RectTransform rect) { }
-		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
 	}
 }
