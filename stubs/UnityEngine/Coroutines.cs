@@ -89,14 +89,7 @@ namespace UnityEngine
 		public bool isDone { get { return m_isDone; } }
 		public float progress { get { return m_isDone ? 1f : 0f; } }
 		public int priority { get; set; }
-		public event Action<AsyncOperation> completed;
-
-		internal void Complete()
-		{
-			m_isDone = true;
-			Action<AsyncOperation> handler = completed;
-			if (handler != null) EngineHost.Run(() => handler(this));
-		}
+		internal void Complete() { m_isDone = true; }
 	}
 
 	public static partial class EngineHost

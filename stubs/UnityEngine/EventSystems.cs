@@ -61,7 +61,6 @@ namespace UnityEngine.EventSystems
 		protected virtual void OnDisable() { }
 		protected virtual void OnDestroy() { }
 		protected virtual void OnCanvasGroupChanged() { }
-		protected virtual void OnValidate() { }
 		public virtual bool IsActive() { return isActiveAndEnabled; }
 
 		internal void CanvasGroupChanged() { OnCanvasGroupChanged(); }

@@ -13,7 +13,7 @@ namespace UnityEngine
 		private static float s_timeScale = 1f;
 
 		// Inside FixedUpdate, deltaTime is the fixed step.
-		public static float deltaTime { get { return s_inFixedStep ? fixedDeltaTime * s_timeScale : s_deltaTime; } }
+		public static float deltaTime { get { return s_inFixedStep ? fixedDeltaTime : s_deltaTime; } }
 		public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
 		public static float time { get { return s_inFixedStep ? (float)s_fixedTime : (float)s_time; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
