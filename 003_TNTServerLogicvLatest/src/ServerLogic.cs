@@ -5,11 +5,8 @@ using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using Chimera.Library.Components.DotNet.Interfaces;
 
-using PELVAVIO.Shared.vLatest.Interfaces.Inventory;
 using PELVAVIO.Shared.vLatest.Interfaces;
 
-using PELVAVIO.Shared.vLatest.Logic.Model;
-using PELVAVIO.Shared.vLatest.Model;
 
 namespace TNTServerLogic.vLatest
 {

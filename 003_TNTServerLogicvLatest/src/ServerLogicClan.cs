@@ -15,18 +15,9 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Clan;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Error;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Metrics;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.SharedGameData.BalancingData;
-using PELVAVIO.Shared.vLatest.SharedGameData.Blueprints;
-using PELVAVIO.Shared.vLatest.SharedGameData.BiomeBlocks;
 using PELVAVIO.Shared.vLatest.SharedGameData.Clan;
-using PELVAVIO.Shared.vLatest.SharedGameData.FlockerTarget;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using PELVAVIO.Shared.vLatest.SharedGameData.Quests;
-using PELVAVIO.Shared.vLatest.SharedGameData.TaskMarker;
-using PELVAVIO.Shared.vLatest.SharedGameData.TaskTrigger;
 
 namespace TNTServerLogic.vLatest
 {

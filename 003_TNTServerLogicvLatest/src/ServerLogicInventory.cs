@@ -57,7 +57,7 @@ namespace TNTServerLogic.vLatest
 
         #region Add / Remove
 
-        public List<IInventoryItemSharedGameData> RewardLoot(IServerContext context, List<LootDropResult> loot, string reason, EquipmentSource source = EquipmentSource.undefined, string keyId = "")
+        public List<IInventoryItemSharedGameData> RewardLoot(IServerContext context, List<LootDropResult> loot, string reason, EquipmentSource source = EquipmentSource.NoValue, string keyId = "")
         {
             return RewardLoot(context, loot,
                 new Dictionary<string, string>
@@ -68,7 +68,7 @@ namespace TNTServerLogic.vLatest
                 keyId);
         }
 
-        public List<IInventoryItemSharedGameData> RewardLoot(IServerContext context, List<LootDropResult> loot, Dictionary<string, string> trackDictionary, EquipmentSource source = EquipmentSource.undefined, string keyId = "")
+        public List<IInventoryItemSharedGameData> RewardLoot(IServerContext context, List<LootDropResult> loot, Dictionary<string, string> trackDictionary, EquipmentSource source = EquipmentSource.NoValue, string keyId = "")
         {
             var items = m_lootService.GetItemsFromLoot(loot, true, source);
 
@@ -467,7 +467,7 @@ namespace TNTServerLogic.vLatest
                         return 0;
                     }
 
-                    AddItem(context, 1, "item_levelable_clan_contribution_relativ", added.Added, "", EquipmentSource.undefined);
+                    AddItem(context, 1, "item_levelable_clan_contribution_relativ", added.Added, "", EquipmentSource.NoValue);
                     context.UpdateClanScore(clanplayer.SocialEnvironment.Data.CurrentClanId, added.Added, clanplayer.SocialEnvironment.Data.SocialId, UpdateClanContributionCallback);
                     break;
             }
@@ -501,12 +501,12 @@ namespace TNTServerLogic.vLatest
             return item.ItemValue;
         }
 
-        public IInventoryItemSharedGameData AddItem(IServerContext context, int level, string itemName, int added, string addReason, EquipmentSource source = EquipmentSource.undefined, string keyId = "")
+        public IInventoryItemSharedGameData AddItem(IServerContext context, int level, string itemName, int added, string addReason, EquipmentSource source = EquipmentSource.NoValue, string keyId = "")
         {
             return AddItem(context, level, itemName, added, new Dictionary<string, string> { { "TypeOfUse", addReason } }, source, keyId);
         }
 
-        public IInventoryItemSharedGameData AddItem(IServerContext context, int level, string itemName, int added, Dictionary<string, string> addTrackingInfo, EquipmentSource source = EquipmentSource.undefined, string keyId = "")
+        public IInventoryItemSharedGameData AddItem(IServerContext context, int level, string itemName, int added, Dictionary<string, string> addTrackingInfo, EquipmentSource source = EquipmentSource.NoValue, string keyId = "")
         {
             var player = context.Player;
 
@@ -603,12 +603,12 @@ namespace TNTServerLogic.vLatest
             return balancing.ItemType == InventoryItemType.Quest || balancing.ItemType == InventoryItemType.Points;
         }
 
-        public IInventoryItemSharedGameData AddItem(IServerContext context, IInventoryItemSharedGameData item, ItemAddInfo addInfo, string addReason, EquipmentSource source = EquipmentSource.undefined)
+        public IInventoryItemSharedGameData AddItem(IServerContext context, IInventoryItemSharedGameData item, ItemAddInfo addInfo, string addReason, EquipmentSource source = EquipmentSource.NoValue)
         {
             return AddItem(context, item, addInfo, new Dictionary<string, string>() { { "TypeOfUse", addReason } }, source);
         }
 
-        public IInventoryItemSharedGameData AddItem(IServerContext context, IInventoryItemSharedGameData item, ItemAddInfo addInfo, Dictionary<string, string> addTrackingInfo, EquipmentSource source = EquipmentSource.undefined)
+        public IInventoryItemSharedGameData AddItem(IServerContext context, IInventoryItemSharedGameData item, ItemAddInfo addInfo, Dictionary<string, string> addTrackingInfo, EquipmentSource source = EquipmentSource.NoValue)
         {
             var player = context.Player;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Chimera.Library.Components.DotNet.Interfaces;
 using Chimera.Library.Components.Interfaces;
-using Chimera.Library.Components.Interfaces.Enums;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;

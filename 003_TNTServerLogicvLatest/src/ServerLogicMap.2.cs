@@ -11,19 +11,8 @@ using PELVAVIO.Shared.vLatest.SharedGameData;
 
 namespace TNTServerLogic.vLatest
 {
-    public class ServerLogicMap
+    public partial class ServerLogicMap
     {
-        ILogger m_logger;
-        IInventoryService m_inventoryService;
-        IRequirementService m_requirementService;
-        GlobalGamePlayValues m_globalGamePlayValues;
-        IBalancingDataProvider<ScoutTargetBalancingData> m_scoutTargetBalancing;
-        IBalancingDataProvider<CampaignBalancingData> m_campaignBalancing;
-        IBalancingDataProvider<SpawnLocationBalancingData> m_spawnLocationBalancing;
-        readonly IBalancingDataProvider<RegionBalancingData> m_regionBalancing;
-        System.Random m_random;
-        readonly IBalancingDataProvider<SessionSpawnSetupBalancingData> m_sessionSpawnSetupBalancingDataProvider;
-        readonly IBalancingDataProvider<ScoutTargetSessionSlotBalancingData> m_scoutTargetSessionSlotBalancingDataProvider;
 
         SpawnLocationBalancingData CreatePossibleSpawnLocation(PlayerSharedGameData inputPlayer, ScoutTargetBalancingData scoutTarget, List<SpawnLocationBalancingData> possibleSpawnLocationBalancingDatas)
         {

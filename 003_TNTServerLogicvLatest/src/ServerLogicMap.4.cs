@@ -17,16 +17,10 @@ using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Interfaces;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Achievements;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Enchantment;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Map.TargetProgressData;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Power;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Battle;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using VisitResult = Chimera.Library.Components.Interfaces.VisitResult;
 
 #endregion
 

@@ -18,31 +18,9 @@ using TNTServerLogic.vLatest.PlayerSelectionStrategy;
 
 namespace TNTServerLogic.vLatest
 {
-	public class ServerLogicMap
+	public partial class ServerLogicMap
 	{
 		#region Internal Variables
-		private ServerLogic m_serverLogic;
-		private ILogger m_logger;
-		private IInventoryService m_inventoryService;
-		private ITimingService m_timingService;
-
-		private GlobalGamePlayValues m_globalGamePlayValues;
-		private IBalancingDataProvider<ScoutTargetHotspotBalancingData> m_scoutTargetHotspotBalancingData;
-		private Random m_random;
-		private IBalancingDataProvider<InventoryBalancingData> m_inventoryBalancingDataProvider;
-		private IBalancingDataProvider<CombatValueProgressionBalancingData> m_combatValueProgressionBalancingDataProvider;
-
-		private IBalancingDataProvider<AdventureMissionBalancingData> m_adventureMissionBalancingDataProvider;
-		private IBalancingDataProvider<AdventureMissionProgressionBalancingData> m_adventureMissionProgressionBalancingDataProvider;
-
-		private IBalancingDataProvider<EventSetupBalancingData> m_eventSetupBalancingDataProvider;
-        private IBalancingDataProvider<EventBalancingData> m_eventBalancingDataProvider;
-
-        private readonly IBalancingDataProvider<SocialEnvironmentBalancingData> m_socialEnvironmentBalancingDataProvider;
-
-        private IPlayerSelectionStrategy m_playerSelectionStrategySocialEncounter;
-		private IPlayerSelectionStrategy m_playerSelectionStrategyPvPCombat;
-		private IPlayerSelectionStrategy m_playerSelectionStrategyCoopCombat;
         #endregion
         #region New Version Building Functions
         private void EvaluateSelectionStrategiesOnHotspots(IServerContext context,

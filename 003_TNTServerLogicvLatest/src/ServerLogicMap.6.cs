@@ -6,20 +6,14 @@ using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Interfaces;
 using PELVAVIO.Shared.vLatest.Logic;
-using PELVAVIO.Shared.vLatest.Logic.Interfaces.BalancingDataServices;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
-using PELVAVIO.Shared.vLatest.PlayerBattle;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.Enums;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using TNTServerLogic.vLatest.PlayerSelectionStrategy;
-using PELVAVIO.Shared.vLatest.Requests;
-using PELVAVIO.Shared.vLatest.Logic.CommonPlayerLogics.EventLogics;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
-using PELVAVIO.Shared.vLatest.Logic.CommonPlayerLogics.WildKingdom;
 
 namespace TNTServerLogic.vLatest
 {

@@ -1,17 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using Chimera.Library.DotNet;
 
 using PELVAVIO.Shared;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.Data;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Interfaces;
-using PELVAVIO.Shared.vLatest.Logic.MessagePayload;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 
 namespace TNTServerLogic.vLatest

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PELVAVIO.Shared.vLatest.Enums;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Interfaces;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;

@@ -12,7 +12,6 @@ using PELVAVIO.Shared.vLatest.Logic;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Types;
 
 
 namespace TNTServerLogic.vLatest

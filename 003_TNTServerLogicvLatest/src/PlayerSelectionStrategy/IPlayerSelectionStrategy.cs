@@ -1,6 +1,3 @@
-using Server.Logic.Variables.MatchPool;
-using TNTSharedClient.Logic.Matches;
-using TNTSharedClient.Logic.Network.Models.SharedLogic;
 
 namespace TNTServerLogic.vLatest.PlayerSelectionStrategy
 {
