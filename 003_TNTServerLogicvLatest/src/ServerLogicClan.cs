@@ -109,19 +109,19 @@ namespace TNTServerLogic.vLatest
             // Existence is reported before feature lock and membership.
             if (alreadyExists)
             {
-                result.Error = CreateClanRequestError.EXISTS;
+                result.Error = CreateClanRequestError.SameNameExists;
                 callback(result);
                 return;
             }
             if (!context.Player.IsClanFeatureUnlocked(m_inventoryService))
             {
-                result.Error = CreateClanRequestError.FEATURE_LOCKED;
+                result.Error = CreateClanRequestError.NotUnlockedClanCreation;
                 callback(result);
                 return;
             }
             if (context.Player.SocialEnvironment.IsInClan())
             {
-                result.Error = CreateClanRequestError.PLAYER_ALREADY_IN_CLAN;
+                result.Error = CreateClanRequestError.AlreadyInClan;
                 callback(result);
                 return;
             }
@@ -134,7 +134,7 @@ namespace TNTServerLogic.vLatest
             // member enters through JoinClan as a regular member.
             newClan.ClanMembers = new List<ClanMember>
             {
-                new ClanMember {SocialId = context.Player.SocialEnvironment.Data.SocialId, Title = ClanTitle.LEADER},
+                new ClanMember {SocialId = context.Player.SocialEnvironment.Data.SocialId, Title = ClanTitle.Leader},
             };
             newClan.ClanCreationTimeStamp = m_timingService.GetCurrentTimestamp();
             newClan.JoinType = joinType;
@@ -157,16 +157,16 @@ namespace TNTServerLogic.vLatest
                 () =>
                 {
                     m_serverLogic.ServerLogicQuests.RegisterServerTrigger(
-                        context.Player.QuestLog, new QuestTriggerSetup(TargetType.Enter_Clan, string.Empty));
+                        context.Player.QuestLog, new QuestTriggerSetup(TargetType.JoinClan, string.Empty));
                     m_serverLogic.ServerLogicQuests.RegisterServerTrigger(
-                        context.Player.QuestLog, new QuestTriggerSetup(TargetType.Create_Clan, string.Empty));
+                        context.Player.QuestLog, new QuestTriggerSetup(TargetType.CreateClan, string.Empty));
 
                     //Join clan daily
                     if (m_inventoryService.GetItemValue(context.Player.Inventory, "item_daily_join_clan", "") 
                             == 0)
                     {
                         m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_daily_join_clan", 1, "joinedclan",
-                            EquipmentSource.Default, "");
+                            EquipmentSource.NoValue, "");
                     }
                     m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
                     return true;
@@ -185,28 +185,28 @@ namespace TNTServerLogic.vLatest
             var result = new EditClanSharedDataObject();
             if (currentClan == null || !context.Player.SocialEnvironment.IsInClan())
             {
-                result.Error = EditClanRequestError.NOT_IN_CLAN;
+                result.Error = EditClanRequestError.NoClan;
                 callback(result);
                 return;
             }
             
             if (!context.Player.IsClanFeatureUnlocked(m_inventoryService))
             {
-                result.Error = EditClanRequestError.FEATURE_LOCKED;
+                result.Error = EditClanRequestError.NotUnlockedClanCreation;
                 callback(result);
                 return;
             }
 
             if (newClanJoinLevel < 1)
             {
-                result.Error = EditClanRequestError.INVALID_JOIN_LEVEL;
+                result.Error = EditClanRequestError.InvalidLevelRange;
                 callback(result);
                 return;
             }
             
             if (!currentClan.HasRoleForEditing(context.Player.SocialEnvironment.Data.SocialId))
             {
-                result.Error = EditClanRequestError.NOT_ENOUGH_PRIVILEGES;
+                result.Error = EditClanRequestError.NotRoleToEdit;
                 callback(result);
                 return;
             }
@@ -228,11 +228,11 @@ namespace TNTServerLogic.vLatest
         public void UpdateClanEventTasks(IServerContext context, ClanSharedGameData currentClan, Action<FetchClanSharedDataObject> callback)
         {
             var result = new FetchClanSharedDataObject();
-            result.Error = ClanRequestError.NONE;
+            result.Error = ClanRequestError.None;
             if (currentClan == null ||
                 !context.Player.SocialEnvironment.IsInClan())
             {
-                result.Error = ClanRequestError.INVALID_PARAMS;
+                result.Error = ClanRequestError.NoClan;
                 callback(result);
                 return;
             }
@@ -254,11 +254,11 @@ namespace TNTServerLogic.vLatest
         public void FetchPlayerClanData(IServerContext context, ClanSharedGameData currentClan, Action<FetchClanSharedDataObject> callback)
         {
             var result = new FetchClanSharedDataObject();
-            result.Error = ClanRequestError.NONE;
+            result.Error = ClanRequestError.None;
             if (currentClan == null ||
                 !context.Player.SocialEnvironment.IsInClan())
             {
-                result.Error = ClanRequestError.INVALID_PARAMS;
+                result.Error = ClanRequestError.NoClan;
                 // A stale clan id or banner is cleared when the clan cannot be found. The player
                 // is then treated as clanless from here on.
                 context.Player.SocialEnvironment.Data.CurrentClanId = "";
@@ -283,7 +283,7 @@ namespace TNTServerLogic.vLatest
                     // The perk's value is read into this float. It is used as a timer duration
                     // after truncation to int.
                     float reductionFraction = 0f;
-                    if (currentClan.IsPerkActive("timer_clan_perk_scout_bonus", ref reductionFraction,
+                    if (currentClan.IsPerkActive("timer_clan_perk_scout_bonus", out reductionFraction,
                         null, m_timingService, m_inventoryService))
                     {
                         TimerSharedGameData timerData = null;
@@ -325,7 +325,7 @@ namespace TNTServerLogic.vLatest
                         if (cur < max)
                         {
                             m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_currency_scout_maximum",
-                                max - cur, "clanbonusscout", EquipmentSource.Default, "");
+                                max - cur, "clanbonusscout", EquipmentSource.NoValue, "");
                         }
                         else if(cur > max)
                         {
@@ -338,7 +338,7 @@ namespace TNTServerLogic.vLatest
                         if (rewarded)
                         {
                             m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_currency_scout",
-                                1, "clanbonusscout", EquipmentSource.Default, "");
+                                1, "clanbonusscout", EquipmentSource.NoValue, "");
                         }
                     }
                     else
@@ -352,7 +352,7 @@ namespace TNTServerLogic.vLatest
                         if (cur < max)
                         {
                             m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_currency_scout_maximum",
-                                max - cur, "clanbonusscout", EquipmentSource.Default, "");
+                                max - cur, "clanbonusscout", EquipmentSource.NoValue, "");
                         }
                         else if (cur > max)
                         {
@@ -393,8 +393,8 @@ namespace TNTServerLogic.vLatest
                 context.Player.Inventory, m_timingService, m_logger, false);
             // Tasks are scored during the preview as well as the active phase, and only when the
             // event defines clan quests.
-            if ((setup.m_EventState == EventState.EVENT_ACTIVE
-                || setup.m_EventState == EventState.EVENT_PREVIEW)
+            if ((setup.m_EventState == EventState.JoinedRunning
+                || setup.m_EventState == EventState.Teasing)
                 && setup.m_EventBalanicng.ClanQuests.Count > 0)
             {
                 if (!currentClan.Data.FinishedClanTask.ContainsKey(setup.m_EventSetup.NameId))
@@ -424,11 +424,11 @@ namespace TNTServerLogic.vLatest
                     // The quest is rewarded first. Its tasks are then reset to idle with zero
                     // triggers, so the same quest can be completed again.
                     m_serverLogic.ServerLogicQuests.ConfirmAndRewardQuest(context, questGameData);
-                    questGameData.Data.Status = QuestStatusType.Completed;
+                    questGameData.Data.Status = QuestStatusType.Claimed;
 
                     foreach (var questTrigger in questGameData.Tasks)
                     {
-                        questTrigger.Data.Status = TaskDoneState.Idle;
+                        questTrigger.Data.Status = TaskDoneState.Progressing;
                         // The change record carries the negated trigger count. For example, 5 done
                         // triggers are sent as -5, which clients can read as the reset amount.
                         listTasks.Add(new TaskSharedDataObject()
@@ -440,7 +440,7 @@ namespace TNTServerLogic.vLatest
                         questTrigger.Data.TriggersDone = 0;
                     }
 
-                    context.Player.QuestLog.RaiseQuestChanged(QuestStatusType.Completed, questGameData, listTasks);
+                    context.Player.QuestLog.RaiseQuestChanged(QuestStatusType.Claimed, questGameData, listTasks);
 
                     //Mark this player as having completed the task
                     clanEventTaskState.ResolvedPlayerIds.Add(inputPlayer.SocialEnvironment.Data.SocialId);
@@ -506,13 +506,13 @@ namespace TNTServerLogic.vLatest
                         m_serverLogic.ServerLogicInventory.AddItem(
                             context, 1, perkItem.ItemBalancing.NameId,
                             perkItem.ItemValue - ownedItem.ItemValue,
-                            new Dictionary<string, string>(), EquipmentSource.Default, "");
+                            new Dictionary<string, string>(), EquipmentSource.NoValue, "");
                     }
                     else if (ownedItem == null)
                     {
                         m_serverLogic.ServerLogicInventory.AddItem(
                             context, 1, perkItem.ItemBalancing.NameId,
-                            perkItem.ItemValue, new Dictionary<string, string>(), EquipmentSource.Default, "");
+                            perkItem.ItemValue, new Dictionary<string, string>(), EquipmentSource.NoValue, "");
                     }
                 }
                 else
@@ -551,7 +551,7 @@ namespace TNTServerLogic.vLatest
                 m_inventoryService.RemoveTimer(inputPlayer.Inventory, timer.Balancing.NameId, "");
             }
             var clanItems = new List<IInventoryItemSharedGameData>();
-            foreach (var itemD in inputPlayer.Inventory.Items[InventoryItemType.PERSISTANT_EQUIPABLE])
+            foreach (var itemD in inputPlayer.Inventory.Items[InventoryItemType.Unlock])
             {
                 var item = itemD;
                 if (item.ItemBalancing.NameId.StartsWith("item_clan_perk"))
@@ -576,7 +576,7 @@ namespace TNTServerLogic.vLatest
             var result = new LeaveClanSharedDataObject();
             if (!context.Player.SocialEnvironment.IsInClan() || currentClan == null)
             {
-                result.Error = LeaveClanRequestError.NOT_IN_CLAN;
+                result.Error = LeaveClanRequestError.IsNotInClan;
                 // A stale clan reference is cleared even though the request reports an error.
                 context.Player.SocialEnvironment.Data.CurrentClanId = "";
                 context.Player.SocialEnvironment.Data.Banner = null;
@@ -586,7 +586,7 @@ namespace TNTServerLogic.vLatest
             //Check if the player is the clan leader, if so he cant leave
             if (currentClan.IsClanLeaderAndNotLastMember(context.Player.SocialEnvironment.Data.SocialId))
             {
-                result.Error = LeaveClanRequestError.IS_CLAN_LEADER;
+                result.Error = LeaveClanRequestError.IsClanLeader;
                 callback(result);
                 return;
             }
@@ -616,7 +616,7 @@ namespace TNTServerLogic.vLatest
                 // a failure is only logged.
                 context.RemoveClan(currentClan.Data.UniqueId, delegate(RemoveClanRequestError error, string text)
                 {
-                    if(error != RemoveClanRequestError.NOT_AN_ERROR)
+                    if(error != RemoveClanRequestError.None)
                     {
                         m_logger.Error(GetType(), "Remove empty clan "+clanSharedGameData.Data.Name+" failed!");
                     }
@@ -656,13 +656,13 @@ namespace TNTServerLogic.vLatest
             var result = new JoinClanSharedDataObject();
             if (clanToJoin == null)
             {
-                result.Error = JoinClanRequestError.CLAN_NOT_FOUND;
+                result.Error = JoinClanRequestError.NoValidClan;
                 callback(result);
                 return;
             }
             if (context.Player.SocialEnvironment.IsInClan())
             {
-                result.Error = JoinClanRequestError.ALREADY_JOINED_CLAN;
+                result.Error = JoinClanRequestError.AlreadyJoined;
                 callback(result);
                 return;
             }
@@ -670,14 +670,14 @@ namespace TNTServerLogic.vLatest
             // numeric order.
             if (clanJoinType > clanToJoin.Data.JoinType)
             {
-                result.Error = JoinClanRequestError.NOT_ENOUGH_PRIVILEGES;
+                result.Error = JoinClanRequestError.WrongJoinType;
                 callback(result);
                 return;
             }
 
             if (clanToJoin.HasReachedMaxMembers(m_globalGamePlayValues))
             {
-                result.Error = JoinClanRequestError.CLAN_IS_FULL;
+                result.Error = JoinClanRequestError.ClanAlreadyFull;
                 callback(result);
                 return;
             }
@@ -685,7 +685,7 @@ namespace TNTServerLogic.vLatest
             if (!m_requirementService.CheckGenericRequirements(context.Player, 
                 new List<Requirement> { clanToJoin.GetJoinLevelRequirement() }))
             {
-                result.Error = JoinClanRequestError.DOES_NOT_MEET_LEVEL_REQUIREMENTS;
+                result.Error = JoinClanRequestError.JoinRequirementFailed;
                 callback(result);
                 return;
             }
@@ -693,7 +693,7 @@ namespace TNTServerLogic.vLatest
             // duplicate entry is added.
             if (clanToJoin.IsMember(context.Player.SocialEnvironment.Data.SocialId))
             {
-                result.Error = JoinClanRequestError.PLAYER_ALREADY_IN_CLAN;
+                result.Error = JoinClanRequestError.MemberInOtherClan;
                 callback(result);
                 return;
             }
@@ -701,7 +701,7 @@ namespace TNTServerLogic.vLatest
             clanToJoin.Data.ClanMembers.Add(new ClanMember
             {
                 SocialId = context.Player.SocialEnvironment.Data.SocialId,
-                Title = ClanTitle.REGULAR
+                Title = ClanTitle.Member
             });
             clanToJoin.Data.IsFull = clanToJoin.HasReachedMaxMembers(m_globalGamePlayValues);
             //Make sure MemberLevel is up to date
@@ -718,7 +718,7 @@ namespace TNTServerLogic.vLatest
                     // perk is applied. The scout perk is set up fresh here.
                     ClearClanPerks(context, context.Player);
                     float reductionFraction = 0f;
-                    if (clanToJoin.IsPerkActive("timer_clan_perk_scout_bonus", ref reductionFraction,
+                    if (clanToJoin.IsPerkActive("timer_clan_perk_scout_bonus", out reductionFraction,
                         null, m_timingService, m_inventoryService))
                     {
                         m_inventoryService.AddOrUpdateTimer(context.Player.Inventory, "timer_perk_extra_scout",
@@ -727,14 +727,14 @@ namespace TNTServerLogic.vLatest
                             (int)reductionFraction, "");
                     }
                     m_serverLogic.ServerLogicQuests.RegisterServerTrigger(
-                        context.Player.QuestLog, new QuestTriggerSetup(TargetType.Enter_Clan, string.Empty));
+                        context.Player.QuestLog, new QuestTriggerSetup(TargetType.JoinClan, string.Empty));
 
                     //Join clan daily
                     if (m_inventoryService.GetItemValue(context.Player.Inventory, "item_daily_join_clan", "")
                         == 0)
                     {
                         m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_daily_join_clan", 1, "joinedclan",
-                            EquipmentSource.Default, "");
+                            EquipmentSource.NoValue, "");
                     }
                     m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
 
@@ -750,28 +750,28 @@ namespace TNTServerLogic.vLatest
         public void JoinClan(IServerContext context, ClanSharedGameData clanToJoin,
             ClanJoinType clanJoinType, Action<JoinClanRequestError, string> callback)
         {
-            var error = JoinClanRequestError.NOT_AN_ERROR;
+            var error = JoinClanRequestError.None;
             if (clanToJoin == null)
             {
-                error = JoinClanRequestError.CLAN_NOT_FOUND;
+                error = JoinClanRequestError.NoValidClan;
                 callback(error, "");
                 return;
             }
             if (context.Player.SocialEnvironment.IsInClan())
             {
-                error = JoinClanRequestError.ALREADY_JOINED_CLAN;
+                error = JoinClanRequestError.AlreadyJoined;
                 callback(error, "");
                 return;
             }
             if (clanJoinType > clanToJoin.Data.JoinType)
             {
-                error = JoinClanRequestError.NOT_ENOUGH_PRIVILEGES;
+                error = JoinClanRequestError.WrongJoinType;
                 callback(error, "");
                 return;
             }
             if (clanToJoin.HasReachedMaxMembers(m_globalGamePlayValues))
             {
-                error = JoinClanRequestError.CLAN_IS_FULL;
+                error = JoinClanRequestError.ClanAlreadyFull;
                 callback(error, "");
                 return;
             }
@@ -782,13 +782,13 @@ namespace TNTServerLogic.vLatest
             };
             if (!m_requirementService.CheckGenericRequirements(context.Player, requirement))
             {
-                error = JoinClanRequestError.DOES_NOT_MEET_LEVEL_REQUIREMENTS;
+                error = JoinClanRequestError.JoinRequirementFailed;
                 callback(error, "");
                 return;
             }
             if (clanToJoin.IsMember(context.Player.SocialEnvironment.Data.SocialId))
             {
-                error = JoinClanRequestError.PLAYER_ALREADY_IN_CLAN;
+                error = JoinClanRequestError.MemberInOtherClan;
                 callback(error, "");
                 return;
             }
@@ -796,7 +796,7 @@ namespace TNTServerLogic.vLatest
             clanToJoin.Data.ClanMembers.Add(new ClanMember
             {
                 SocialId = context.Player.SocialEnvironment.Data.SocialId,
-                Title = ClanTitle.REGULAR
+                Title = ClanTitle.Member
             });
             clanToJoin.Data.IsFull = clanToJoin.HasReachedMaxMembers(m_globalGamePlayValues);
             //Make sure MemberLevel is up to date
@@ -809,13 +809,13 @@ namespace TNTServerLogic.vLatest
             ClearClanPerks(context, context.Player);
             //Join score registry
             m_serverLogic.ServerLogicQuests.RegisterServerTrigger(
-                context.Player.QuestLog, new QuestTriggerSetup(TargetType.Enter_Clan, string.Empty));
+                context.Player.QuestLog, new QuestTriggerSetup(TargetType.JoinClan, string.Empty));
             //Join clan daily
             if (m_inventoryService.GetItemValue(context.Player.Inventory, "item_daily_join_clan", "")
                 == 0)
             {
                 m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_daily_join_clan", 1, "joinedclan",
-                    EquipmentSource.Default, "");
+                    EquipmentSource.NoValue, "");
             }
 
             callback(error, "");
@@ -832,14 +832,14 @@ namespace TNTServerLogic.vLatest
             var result = new EditClanSharedDataObject();
             if (currentClan == null || !context.Player.SocialEnvironment.IsInClan())
             {
-                result.Error = EditClanRequestError.NOT_IN_CLAN;
+                result.Error = EditClanRequestError.NoClan;
                 callback(result);
                 return;
             }
             result.ClanData = currentClan.Data;
             if (!context.Player.IsClanFeatureUnlocked(m_inventoryService))
             {
-                result.Error = EditClanRequestError.FEATURE_LOCKED;
+                result.Error = EditClanRequestError.NotUnlockedClanCreation;
                 callback(result);
                 return;
             }
@@ -861,13 +861,13 @@ namespace TNTServerLogic.vLatest
 
             if (memberToKick == null)
             {
-                result.Error = EditClanRequestError.MEMBER_NOT_FOUND;
+                result.Error = EditClanRequestError.MemberToEditNotInClan;
                 callback(result);
                 return;
             }
             if (clanRequestPlayer == null)
             {
-                result.Error = EditClanRequestError.REQUESTING_PLAYER_NOT_IN_CLAN;
+                result.Error = EditClanRequestError.NotMemberInClan;
                 callback(result);
                 return;
             }
@@ -875,7 +875,7 @@ namespace TNTServerLogic.vLatest
             // Equal titles are rejected, so same-rank members cannot kick each other.
             if ((int)clanRequestPlayer.Title <= (int)memberToKick.Title)
             {
-                result.Error = EditClanRequestError.TITLE_TOO_LOW;
+                result.Error = EditClanRequestError.NotRoleToChangeOtherRole;
                 callback(result);
                 return;
             }
@@ -894,14 +894,14 @@ namespace TNTServerLogic.vLatest
             var result = new EditClanSharedDataObject();
             if (currentClan == null || !context.Player.SocialEnvironment.IsInClan())
             {
-                result.Error = EditClanRequestError.NOT_IN_CLAN;
+                result.Error = EditClanRequestError.NoClan;
                 callback(result);
                 return;
             }
             result.ClanData = currentClan.Data;
             if (!context.Player.IsClanFeatureUnlocked(m_inventoryService))
             {
-                result.Error = EditClanRequestError.FEATURE_LOCKED;
+                result.Error = EditClanRequestError.NotUnlockedClanCreation;
                 callback(result);
                 return;
             }
@@ -921,13 +921,13 @@ namespace TNTServerLogic.vLatest
 
             if (memberToChange == null)
             {
-                result.Error = EditClanRequestError.MEMBER_NOT_FOUND;
+                result.Error = EditClanRequestError.MemberToEditNotInClan;
                 callback(result);
                 return;
             }
             if (clanRequestPlayer == null)
             {
-                result.Error = EditClanRequestError.REQUESTING_PLAYER_NOT_IN_CLAN;
+                result.Error = EditClanRequestError.NotMemberInClan;
                 callback(result);
                 return;
             }
@@ -935,24 +935,24 @@ namespace TNTServerLogic.vLatest
             // The request is rejected when the requester is ADMIN_2 or below, when an ADMIN_1
             // tries to grant a title above ADMIN_1, or when the target holds a title equal to or
             // higher than the requester's.
-            if (clanRequestPlayer.Title <= ClanTitle.ADMIN_2 ||
-                clanRequestPlayer.Title == ClanTitle.ADMIN_1 && newMemberRole > ClanTitle.ADMIN_1 ||
+            if (clanRequestPlayer.Title <= ClanTitle.Officer ||
+                clanRequestPlayer.Title == ClanTitle.CoLeader && newMemberRole > ClanTitle.CoLeader ||
                 (int)clanRequestPlayer.Title <= (int)memberToChange.Title)
             {
-                result.Error = EditClanRequestError.TITLE_TOO_LOW;
+                result.Error = EditClanRequestError.NotRoleToChangeOtherRole;
                 callback(result);
                 return;
             }
             
             // Handing over leadership demotes the old leader before the target is promoted. A clan
             // never ends up with two leaders through this path.
-            if (clanRequestPlayer.Title == ClanTitle.LEADER &&
-                newMemberRole == ClanTitle.LEADER)
+            if (clanRequestPlayer.Title == ClanTitle.Leader &&
+                newMemberRole == ClanTitle.Leader)
             {
                 ClanMember clanAdmin1 = null;
                 foreach (var clanMember in currentClan.Data.ClanMembers)
                 {
-                    if (clanMember.Title == ClanTitle.ADMIN_1)
+                    if (clanMember.Title == ClanTitle.CoLeader)
                     {
                         clanAdmin1 = clanMember;
                         break;
@@ -962,27 +962,27 @@ namespace TNTServerLogic.vLatest
                 if (clanAdmin1 == null)
                 {
                     //No admin 1, former leader becomes admin 1
-                    clanRequestPlayer.Title = ClanTitle.ADMIN_1;
+                    clanRequestPlayer.Title = ClanTitle.CoLeader;
                 }
                 else
                 {
                     //We have admin 1, former leader becomes admin 2
-                    clanRequestPlayer.Title = ClanTitle.ADMIN_2;
+                    clanRequestPlayer.Title = ClanTitle.Officer;
                 }
-            }else if (clanRequestPlayer.Title == ClanTitle.ADMIN_1 &&
-                     newMemberRole == ClanTitle.ADMIN_1)
+            }else if (clanRequestPlayer.Title == ClanTitle.CoLeader &&
+                     newMemberRole == ClanTitle.CoLeader)
             {
                 //Downgrade himself, ADMIN 2
-                clanRequestPlayer.Title = ClanTitle.ADMIN_2;
+                clanRequestPlayer.Title = ClanTitle.Officer;
             }
-            else if (clanRequestPlayer.Title == ClanTitle.LEADER &&
-                     newMemberRole == ClanTitle.ADMIN_1)
+            else if (clanRequestPlayer.Title == ClanTitle.Leader &&
+                     newMemberRole == ClanTitle.CoLeader)
             {
                 //Transfer Admin 1 to someone, the current admin 1 is downgraded
                 ClanMember clanAdmin1 = null;
                 foreach (var clanMember in currentClan.Data.ClanMembers)
                 {
-                    if (clanMember.Title == ClanTitle.ADMIN_1)
+                    if (clanMember.Title == ClanTitle.CoLeader)
                     {
                         clanAdmin1 = clanMember;
                         break;
@@ -994,7 +994,7 @@ namespace TNTServerLogic.vLatest
                 if (clanAdmin1 != null)
                 {
                     //We have admin 1, downgrade to admin 2
-                    clanAdmin1.Title = ClanTitle.ADMIN_2;
+                    clanAdmin1.Title = ClanTitle.Officer;
                 }
             }
             
@@ -1012,13 +1012,13 @@ namespace TNTServerLogic.vLatest
             var result = new ActivateClanPerkSharedDataObject();
             if (currentClan == null)
             {
-                result.Error = ActivateClanPerkRequestError.INVALID_CLAN_SHARED_GAME_DATA;
+                result.Error = ActivateClanPerkRequestError.NoClan;
                 callback(result);
                 return;
             }
             if (!context.Player.SocialEnvironment.IsInClan())
             {
-                result.Error = ActivateClanPerkRequestError.INVALID_CLAN_SHARED_GAME_DATA;
+                result.Error = ActivateClanPerkRequestError.NoClan;
                 callback(result);
                 return;
             }
@@ -1046,14 +1046,14 @@ namespace TNTServerLogic.vLatest
             
             if (!found || timer == null)
             {
-                result.Error = ActivateClanPerkRequestError.INVALID_PERK_PARAMETER;
+                result.Error = ActivateClanPerkRequestError.PerkNotAvailable;
                 callback(result);
                 return;
             }
             
             if (!timer.IsFinished(null))
             {
-                result.Error = ActivateClanPerkRequestError.PERK_ALREADY_ACTIVATED;
+                result.Error = ActivateClanPerkRequestError.PerkAlreadyActive;
                 callback(result);
                 return;
             }
@@ -1063,7 +1063,7 @@ namespace TNTServerLogic.vLatest
             var offer = m_offerBalancingDataProvider.GetBalancingData(offerPartId);
             if (offer == null)
             {
-                result.Error = ActivateClanPerkRequestError.INVALID_PERK_PARAMETER;
+                result.Error = ActivateClanPerkRequestError.PerkNotAvailable;
                 callback(result);
                 return;
             }
@@ -1075,7 +1075,7 @@ namespace TNTServerLogic.vLatest
             // cannot pay leaves the clan data untouched.
             if (!m_requirementService.CheckGenericRequirements(context.Player, offer.BuyRequirements))
             {
-                result.Error = ActivateClanPerkRequestError.PERK_COST_NOT_FULFILLED;
+                result.Error = ActivateClanPerkRequestError.NotEnoughCurrency;
                 callback(result);
                 return;
             }
@@ -1097,7 +1097,7 @@ namespace TNTServerLogic.vLatest
                     m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
                     
                     m_serverLogic.ServerLogicQuests.RegisterServerTrigger(
-                        inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.Activate_Clan_Perk, perkItem.Name));
+                        inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.ActivateClanPerk, perkItem.Name));
 
                     return true;
                 }, m_logger);
@@ -1120,13 +1120,13 @@ namespace TNTServerLogic.vLatest
 
             switch (fetchMethod)
             {
-                case ClanRankingFetchMethod.TOP_CLANS:
+                case ClanRankingFetchMethod.TopRanked:
                     context.FetchTopRankedClans(fetchAmount, delegate (FetchClanRequestError error, string text, List<ClanRankEntry> clans)
                     {
                         ContinueFetchRankedClans(context, error, text, clans, result, callback);
                     });
                     break;
-                case ClanRankingFetchMethod.SURROUNDING_CLAN:
+                case ClanRankingFetchMethod.YourRank:
                     // A player without a clan gets an empty list. No ranking request is made.
                     if (context.Player.SocialEnvironment.IsInClan())
                     {
@@ -1150,7 +1150,7 @@ namespace TNTServerLogic.vLatest
 
         private void ContinueFetchRankedClans(IServerContext context, FetchClanRequestError error, string text, List<ClanRankEntry> rankedClans, FetchRankedPublicClansSharedDataObject result, Action<FetchRankedPublicClansSharedDataObject> callback)
         {
-            if (error != FetchClanRequestError.NONE)
+            if (error != FetchClanRequestError.None)
             {
                 result.Error = error;
                 callback(result);
@@ -1162,7 +1162,7 @@ namespace TNTServerLogic.vLatest
 
         private void ContinueFetchSpecificClans(IServerContext context, FetchClanRequestError error, string text, List<ClanSharedDataObject> clans, FetchSpecificClansSharedDataObject result, Action<FetchSpecificClansSharedDataObject> callback)
         {
-            if (error != FetchClanRequestError.NONE)
+            if (error != FetchClanRequestError.None)
             {
                 result.Error = error;
                 callback(result);
@@ -1208,7 +1208,7 @@ namespace TNTServerLogic.vLatest
 
         private void ContinueFetchSpecificPublicClans(IServerContext context, FetchClanRequestError error, string text, List<PublicClanSharedDataObject> clans, FetchSpecificPublicClansSharedDataObject result, Action<FetchSpecificPublicClansSharedDataObject> callback)
         {
-            if (error != FetchClanRequestError.NONE)
+            if (error != FetchClanRequestError.None)
             {
                 result.Error = error;
                 callback(result);

@@ -88,12 +88,12 @@ namespace TNTServerLogic.vLatest
         private void GeneratePigCombatTablesByType()
         {
             m_pigCombatTablesByType = new Dictionary<CombatTableType, List<PigCombatTableBalancingData>>();
-            m_pigCombatTablesByType.Add(CombatTableType.Generic, new List<PigCombatTableBalancingData>());
+            m_pigCombatTablesByType.Add(CombatTableType.Random, new List<PigCombatTableBalancingData>());
             m_pigCombatTablesByType.Add(CombatTableType.Dungeon, new List<PigCombatTableBalancingData>());
             m_pigCombatTablesByType.Add(CombatTableType.PvP, new List<PigCombatTableBalancingData>());
-            m_pigCombatTablesByType.Add(CombatTableType.BossOverride, new List<PigCombatTableBalancingData>());
-            m_pigCombatTablesByType.Add(CombatTableType.Undefined, new List<PigCombatTableBalancingData>());
-            m_pigCombatTablesByType.Add(CombatTableType.BattleCollectible, new List<PigCombatTableBalancingData>());
+            m_pigCombatTablesByType.Add(CombatTableType.QuestBased, new List<PigCombatTableBalancingData>());
+            m_pigCombatTablesByType.Add(CombatTableType.Hidden, new List<PigCombatTableBalancingData>());
+            m_pigCombatTablesByType.Add(CombatTableType.EventBased, new List<PigCombatTableBalancingData>());
 
             foreach (PigCombatTableBalancingData pct in m_pigCombatTableBalancingDataProvider.GetBalancingDataList())
             {
@@ -121,7 +121,7 @@ namespace TNTServerLogic.vLatest
                     if (pig.AllowedRegions == null)
                         continue;
 
-                    if (pig.AllowedRegions.Contains(i) && (pig.SpawnType == PigTypeEnum.BossPig || pig.SpawnType == PigTypeEnum.GenericPig))
+                    if (pig.AllowedRegions.Contains(i) && (pig.SpawnType == PigTypeEnum.BossPig || pig.SpawnType == PigTypeEnum.PvE))
                         pigList.Add(pig);
                 }
 
@@ -151,7 +151,7 @@ namespace TNTServerLogic.vLatest
 
                     lootDrops.AddRange(loot);
                 }
-                if (combatant.PartType == ParticipantType.Enemy)
+                if (combatant.PartType == ParticipantType.Pig)
                 {
                     if (!encounteredPigs.Contains(combatant.NameId))
                     {
@@ -165,7 +165,7 @@ namespace TNTServerLogic.vLatest
 
             ScoutTargetHotspotBalancingData hotSpot = m_scoutTargetHotspotBalancingData.GetBalancingData(combatStartSharedDataObject.MissionBalancingId);
 
-            MissionTemplateType hotspotType = MissionTemplateType.Undefined;
+            MissionTemplateType hotspotType = MissionTemplateType.None;
             foreach (ScoutTargetSharedGameData scoutTarget in inputPlayer.ScoutTargets)
             {
                 if (scoutTarget.ScoutTargetHotspots.Any(hotspot => hotspot.BalancingData.MissionType == MissionTemplateType.PathFindingOnly) && combatStartSharedDataObject.WavesLeft <= 0)
@@ -188,7 +188,7 @@ namespace TNTServerLogic.vLatest
                 QuestChanges = new QuestChangesSharedDataObject(),
                 SocialChanges = new SocialChangesSharedDataObject(),
                 RawDrops = lootDrops,
-                Error = CombatEndError.Undefined,
+                Error = CombatEndError.None,
                 Victory = true,
                 HotspotIdToRemove = combatStartSharedDataObject.HotspotIdToRemove
             };
@@ -198,7 +198,7 @@ namespace TNTServerLogic.vLatest
                 endData.BonusClanEgg = new List<LootDropResult>(combatStartSharedDataObject.BonusClanEgg.ToArray());
             }
 
-            List<IInventoryItemSharedGameData> rewardedLoot = m_lootService.GetItemsFromLoot(endData.RawDrops, true, EquipmentSource.None);
+            List<IInventoryItemSharedGameData> rewardedLoot = m_lootService.GetItemsFromLoot(endData.RawDrops, true, EquipmentSource.NoValue);
             foreach (IInventoryItemSharedGameData loot in rewardedLoot)
             {
                 if (loot == null) continue;
@@ -240,7 +240,7 @@ namespace TNTServerLogic.vLatest
                     if(hotSpot.MissionType == MissionTemplateType.CoOpLeague)
                     {
                         List<LootDropTable> leaguePointsLoot = null;
-                        m_globalGamePlayValues.TryGetLootTable("league_points_difficulty_" + combatStartSharedDataObject.DifficultyLevel.ToString("00"), ref leaguePointsLoot);
+                        m_globalGamePlayValues.TryGetLootTable("league_points_difficulty_" + combatStartSharedDataObject.DifficultyLevel.ToString("00"), out leaguePointsLoot);
                         lootDrops.AddRange(m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, leaguePointsLoot, CalculateLevelForDifficulty(combatStartSharedDataObject.DifficultyLevel, combatStartSharedDataObject.MissionBalancingId, inputPlayer, true), inputPlayer));
                     }
 
@@ -252,7 +252,7 @@ namespace TNTServerLogic.vLatest
 
                     List<IInventoryItemSharedGameData> rewards = new List<IInventoryItemSharedGameData>();
                     List<PerkBalancingData> lootPerks = m_perkBalancing.GetBalancingDataList().Where(p => p.PerkType == PerkType.LootSource).ToList();
-                    EquipmentSource lootSource = EquipmentSource.None;
+                    EquipmentSource lootSource = EquipmentSource.NoValue;
                     foreach (var perk in lootPerks)
                     {
                         if (!m_requirementService.CheckGenericRequirements(inputPlayer, perk.UnlockRequirements))
@@ -290,7 +290,7 @@ namespace TNTServerLogic.vLatest
                         rewards = m_serverLogic.ServerLogicInventory.RewardLoot(context, lootDrops, new Dictionary<string, string>(), lootSource);
                         if(endData.BonusClanEgg != null)
                         {
-                            m_serverLogic.ServerLogicInventory.RewardLoot(context, endData.BonusClanEgg, new Dictionary<string, string>(), EquipmentSource.None);
+                            m_serverLogic.ServerLogicInventory.RewardLoot(context, endData.BonusClanEgg, new Dictionary<string, string>(), EquipmentSource.NoValue);
                         }
                     }
 
@@ -313,13 +313,13 @@ namespace TNTServerLogic.vLatest
                     {
                         int itemValue = reward.Value;
                         string parameter = reward.Key + ";" + itemValue + ";" + combatStartSharedDataObject.CombatMapName;
-                        m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.ChestCollect, parameter, TriggerRequirementOperationType.SmallerOrEqual, itemValue));
+                        m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.OpenChest, parameter, TriggerRequirementOperationType.AddValue, itemValue));
                     }
                     
                     foreach (var combatant in stackedCombatants)
                     {
                         string combatId = combatant.Key + "_" + combatStartSharedDataObject.CombatMapName;
-                        m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.PigDefeat, combatId, TriggerRequirementOperationType.SmallerOrEqual, combatant.Value));
+                        m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.Defeat, combatId, TriggerRequirementOperationType.AddValue, combatant.Value));
                         PigBalancingData pigBalancing = null;
                         if(m_pigBalancing.TryGetBalancingData(combatant.Key, out pigBalancing))
                         {
@@ -328,7 +328,7 @@ namespace TNTServerLogic.vLatest
                             {
                                 parameters += tag + ",";
                             }
-                            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.TagPigDefeat, parameters, TriggerRequirementOperationType.SmallerOrEqual, combatant.Value));
+                            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.DefeatWithTag, parameters, TriggerRequirementOperationType.AddValue, combatant.Value));
                         }
                     }
 
@@ -381,7 +381,7 @@ namespace TNTServerLogic.vLatest
                     if (AllBlue)  clearCombatMissionParameter += "all_blue;";
                     if (AllYellow)clearCombatMissionParameter += "all_yellow;";
                     if (AllWhite) clearCombatMissionParameter += "all_white;";
-                    m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.ClearCombatMission, clearCombatMissionParameter));
+                    m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.CompleteBattle, clearCombatMissionParameter));
 
                     m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
 
@@ -422,10 +422,10 @@ namespace TNTServerLogic.vLatest
             int returnLevel;
             switch (hotspot.LevelType)
             {
-                case RelativeLevelType.Absolute:
+                case RelativeLevelType.ExactLevel:
                     returnLevel = hotspot.Level;
                     break;
-                case RelativeLevelType.PlayerLevel:
+                case RelativeLevelType.RelativeToPlayer:
                     PigProgressionBalancingData pigProgression = BalancingHelper.GetBalancingDataOfTypeAndLevel(m_pigProgressionBalancing, "playerprogression", player.GetLevel(m_inventoryService), m_logger);
                     if(pigProgression != null)
                     {
@@ -437,7 +437,7 @@ namespace TNTServerLogic.vLatest
                         returnLevel = hotspot.Level + player.GetLevel(m_inventoryService);
                     }
                     break;
-                case RelativeLevelType.ProgressionLevel:
+                case RelativeLevelType.RelativeToProgression:
                     returnLevel = hotspot.Level + player.GetProgressionLevel(m_inventoryService);
                     if(IsPigTeamPowerCapped(difficultyLevel, hotspot))
                     {
@@ -452,7 +452,7 @@ namespace TNTServerLogic.vLatest
                         }
                     }
                     break;
-                case RelativeLevelType.ForcedTeamPower:
+                case RelativeLevelType.RelativeToTeamPower:
                     if(hotspot.ForcedTeamPower <= 0 && !isPvP)
                     {
                         returnLevel = hotspot.Level + player.GetProgressionLevel(m_inventoryService);
@@ -497,14 +497,14 @@ namespace TNTServerLogic.vLatest
 
             PlayerSharedGameData inputPlayer = context.Player;
             int playerLevel = CalculateLevelForDifficulty(difficultyLevel, missionBalancingId, inputPlayer,
-                scoutMissionBalancing.MissionType == MissionTemplateType.League || scoutMissionBalancing.MissionType == MissionTemplateType.CoOpLeague);
+                scoutMissionBalancing.MissionType == MissionTemplateType.Arena || scoutMissionBalancing.MissionType == MissionTemplateType.CoOpLeague);
 
             int combatZoneIndex = -1;
             CombatStartSharedDataObject combatStartSharedDataObject = new CombatStartSharedDataObject()
             {
                 DifficultyLevel = difficultyLevel,
                 FlockerUniqueIds = uniqueFlockerIdList,
-                Error = CombatStartError.Undefined,
+                Error = CombatStartError.None,
                 MissionBalancingId = missionBalancingId,
                 InventoryChanges = new InventoryChangesSharedDataObject(),
                 QuestChanges = new QuestChangesSharedDataObject(),
@@ -520,7 +520,7 @@ namespace TNTServerLogic.vLatest
                 {
                     if(!m_requirementService.CheckRequirement(inputPlayer, req))
                     {
-                        combatStartSharedDataObject.Error = CombatStartError.OpenRequirementFailed;
+                        combatStartSharedDataObject.Error = CombatStartError.CombatStartRequirementFailed;
                         combatStartSharedDataObject.ErrorText = req.RequirementType.ToString() + "    " + req.NameId + " " + req.Value;
                         callback.Invoke(combatStartSharedDataObject);
                         return;
@@ -579,13 +579,13 @@ namespace TNTServerLogic.vLatest
             Dictionary<QuestSpawnObjectType, List<QuestDependentLootAdjustments>> questSpecificLootDrops = new Dictionary<QuestSpawnObjectType, List<QuestDependentLootAdjustments>>();
             CollectQuestAndEventDependentLoot(context, inputPlayer, bypassSetup, eventSpecificEventPointDrops, eventSpecificEventPointDropsByTag, questSpecificLootDrops);
             
-            if (scoutMissionBalancing.MissionType == MissionTemplateType.League
+            if (scoutMissionBalancing.MissionType == MissionTemplateType.Arena
                 || scoutMissionBalancing.MissionType == MissionTemplateType.CoOpLeague)
             {
                 CombatStartError error = GeneratePvPBattle(
                     context, allCombatTemplates, inputPlayer, parentScoutTarget, scoutMissionBalancing, combatStartSharedDataObject, playerLevel, 
                     combatZoneIndex, eventSpecificEventPointDrops, eventSpecificEventPointDropsByTag, questSpecificLootDrops, bypassSetup);
-                if (error != CombatStartError.Undefined)
+                if (error != CombatStartError.None)
                 {
                     m_logger.Error(GetType(), "Unable to generate pvp battle!");
                     combatStartSharedDataObject.Error = error;
@@ -603,7 +603,7 @@ namespace TNTServerLogic.vLatest
                 if (template == null && waveCombatMap == null)
                 {
                     m_logger.Error(GetType(), "Unable to find a valid template!");
-                    combatStartSharedDataObject.Error = CombatStartError.NoValidTemplate;
+                    combatStartSharedDataObject.Error = CombatStartError.UnableToGetBattleTemplate;
                     combatStartSharedDataObject.ErrorText = "No valid template found for filters: " + string.Join(", ", scoutMissionBalancing.TemplateFilterList.ToArray());
                     callback.Invoke(combatStartSharedDataObject);
                     return;
@@ -628,7 +628,7 @@ namespace TNTServerLogic.vLatest
                     if (wave == null)
                     {
                         m_logger.Error(GetType(), "Unable to generate nested wave recursively!");
-                        combatStartSharedDataObject.Error = CombatStartError.UnableToCreateWave;
+                        combatStartSharedDataObject.Error = CombatStartError.UnableToGenerateWave;
                         combatStartSharedDataObject.ErrorText = "Unable to generate nested wave recursively for selected wave combat map: " + waveCombatMap.NameId;
                         callback.Invoke(combatStartSharedDataObject);
                         return;
@@ -649,7 +649,7 @@ namespace TNTServerLogic.vLatest
                         Dictionary<string, PigBalancingData> pigBalancingDatas = new Dictionary<string, PigBalancingData>();
                         foreach (CombatParticipantSharedDataObject participant in allParticipants)
                         {
-                            if (participant.PartType != ParticipantType.Enemy)
+                            if (participant.PartType != ParticipantType.Pig)
                                 continue;
 
                             PigBalancingData pigBalancing = m_pigBalancing.GetBalancingData(participant.NameId);
@@ -687,7 +687,7 @@ namespace TNTServerLogic.vLatest
                     if (wave == null)
                     {
                         m_logger.Error(GetType(), "Unable to create wave from template!");
-                        combatStartSharedDataObject.Error = CombatStartError.UnableToCreateWave;
+                        combatStartSharedDataObject.Error = CombatStartError.UnableToGenerateWave;
                         combatStartSharedDataObject.ErrorText = "Unable to create wave from template: " + template.NameId;
                         callback.Invoke(combatStartSharedDataObject);
                         return;
@@ -732,7 +732,7 @@ namespace TNTServerLogic.vLatest
                 if (!string.IsNullOrEmpty(coopPartnerId) && inputPlayer.Data.SocialEnvironment.AcceptedFriendIds.Contains(coopPartnerId))
                 {
                     List<LootDropTable> additionalCoopLoot = null;
-                    if(m_globalGamePlayValues.TryGetLootTable("coop_battle_friend_bonus", ref additionalCoopLoot))
+                    if(m_globalGamePlayValues.TryGetLootTable("coop_battle_friend_bonus", out additionalCoopLoot))
                     {
                         List<LootDropResult> additionalLoot = m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, additionalCoopLoot, playerLevel, inputPlayer);
                         combatStartSharedDataObject.AdditionalDroppedLoot.AddRange(additionalLoot);
@@ -740,17 +740,17 @@ namespace TNTServerLogic.vLatest
                 }
             }
 
-            if (scoutMissionBalancing.MissionType != MissionTemplateType.League)
+            if (scoutMissionBalancing.MissionType != MissionTemplateType.Arena)
             {
                 Requirement clanBoostRequirment = new Requirement();
-                clanBoostRequirment.RequirementType = RequirementType.UnlockedClanPerk;
+                clanBoostRequirment.RequirementType = RequirementType.IsClanPerkActive;
                 clanBoostRequirment.NameId = "clan_perk_egg_bonus";
                 clanBoostRequirment.Value = 1;
                 if (scoutMissionBalancing.ClanEgg && inputPlayer.SocialEnvironment.IsInClan()
                     && m_requirementService.CheckRequirement(inputPlayer, clanBoostRequirment))
                 {
                     List<LootDropTable> additionalClanPerkLootTable = null;
-                    if (m_globalGamePlayValues.TryGetLootTable("clan_perk_egg_bonus_loottable", ref additionalClanPerkLootTable))
+                    if (m_globalGamePlayValues.TryGetLootTable("clan_perk_egg_bonus_loottable", out additionalClanPerkLootTable))
                     {
                         List<LootDropResult> additionalLoot = m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, additionalClanPerkLootTable, playerLevel, inputPlayer);
                         combatStartSharedDataObject.BonusClanEgg = new List<LootDropResult>();
@@ -765,7 +765,7 @@ namespace TNTServerLogic.vLatest
             {
                 float dropChance = 0.5f;
 
-                if(!m_globalGamePlayValues.TryGetFloat("event_collectible_battle_spawn_chance", ref dropChance))
+                if(!m_globalGamePlayValues.TryGetFloat("event_collectible_battle_spawn_chance", out dropChance))
                 {
                     m_logger.Error(GetType(), "Unable to get the battle collectible spawn chance");
                 }
@@ -793,7 +793,7 @@ namespace TNTServerLogic.vLatest
 
                     if (missionBalancingId.Contains("dungeon"))
                     {
-                        m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.DungeonEnter, missionBalancingId));
+                        m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.EnterDungeon, missionBalancingId));
                     }
 
                     inputPlayer.Data.SelectedFlockers = uniqueFlockerIdList;
@@ -843,7 +843,7 @@ namespace TNTServerLogic.vLatest
             if (template == null)
             {
                 m_logger.Error(GetType(), "Unable to find combat template for pvp battle!");
-                return CombatStartError.NoValidTemplate;
+                return CombatStartError.UnableToGetBattleTemplate;
             }
 
             combatStartData.Wave = CreateWaveFromTemplate(context, 
@@ -864,10 +864,10 @@ namespace TNTServerLogic.vLatest
             if (combatStartData.Wave == null)
             {
                 m_logger.Error(GetType(), "Unable to generate wave for pvp battle!");
-                return CombatStartError.UnableToCreateWave;
+                return CombatStartError.UnableToGenerateWave;
             }
 
-            return CombatStartError.Undefined;
+            return CombatStartError.None;
         }
 
         private WaveCombatMapBalancing GetWaveCombatMap(List<string> scoutTargetFilters)
@@ -1020,7 +1020,7 @@ namespace TNTServerLogic.vLatest
                     {
                         switch (participantBalancingEntry.ParticipantType)
                         {
-                            case ParticipantType.Enemy:
+                            case ParticipantType.Pig:
                                 allRandomSlots.Add(participantBalancingEntry);
                                 break;
                             case ParticipantType.Prop:
@@ -1042,7 +1042,7 @@ namespace TNTServerLogic.vLatest
 
                         participant.Level = participantLevel;
 
-                        if (participantBalancingEntry.ParticipantType != ParticipantType.Enemy)
+                        if (participantBalancingEntry.ParticipantType != ParticipantType.Pig)
                             continue;
 
                         PigBalancingData pig = m_pigBalancing.GetBalancingData(participantBalancingEntry.NameId);
@@ -1067,7 +1067,7 @@ namespace TNTServerLogic.vLatest
                 Dictionary<string, PigBalancingData> pigBalancingDatas = new Dictionary<string, PigBalancingData>();
                 foreach (CombatParticipantSharedDataObject participant in wave.Participants)
                 {
-                    if (participant.PartType != ParticipantType.Enemy)
+                    if (participant.PartType != ParticipantType.Pig)
                         continue;
 
                     PigBalancingData pigBalancing = m_pigBalancing.GetBalancingData(participant.NameId);
@@ -1093,7 +1093,7 @@ namespace TNTServerLogic.vLatest
         private void CollectQuestAndEventDependentLoot(IServerContext context, PlayerSharedGameData player, bool dissallowLoot, Dictionary<string, int> eventSpecificEventPointDrops, Dictionary<string, int> eventSpecificEventPointDropsByTag, Dictionary<QuestSpawnObjectType, List<QuestDependentLootAdjustments>> questSpecificLootDrops)
         {
             EventStateSetup eventStateSetup = player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancing, m_eventBalancing, m_inventoryService, player.Inventory, m_timingService, m_logger);
-            if (!dissallowLoot && (eventStateSetup.m_EventState == EventState.Main || eventStateSetup.m_EventState == EventState.Ongoing))
+            if (!dissallowLoot && (eventStateSetup.m_EventState == EventState.JoinedRunning || eventStateSetup.m_EventState == EventState.Running))
             {
                 EventBalancingData preStoryDataForEvent = null;
                 preStoryDataForEvent = eventStateSetup.m_EventBalanicng;
@@ -1102,10 +1102,10 @@ namespace TNTServerLogic.vLatest
                 {
                     switch (table.SpawnObjectType)
                     {
-                        case EventSpawnObjectType.EventPigEncounterEventPointDrop:
+                        case EventSpawnObjectType.EventKillPig:
                             eventSpecificEventPointDrops[table.NameId] = table.Amount;
                             break;
-                        case EventSpawnObjectType.EventPigEncounterTagEventPointDrop:
+                        case EventSpawnObjectType.EventKillPigWithTag:
                             eventSpecificEventPointDropsByTag[table.NameId] = table.Amount;
                             break;
                     }
@@ -1128,7 +1128,7 @@ namespace TNTServerLogic.vLatest
 
             List<List<LootDropTable>> additionalQuestSpecificLootDrops = GetAdditionalQuestSpecificLootDrops(player, questSpecificLootDrops[QuestSpawnObjectType.HotspotUniqueQuestDrop]);
             QuestDependentLootAdjustments uniqueQuestSpecificLootDrop = null;
-            List<QuestDependentLootAdjustments> uniqueQuestDependentLootAdjustements = GetUniqueQuestDependentLootAdjustements(pigParticipants, questSpecificLootDrops[QuestSpawnObjectType.EventPigUniqueQuestDrop], questSpecificLootDrops[QuestSpawnObjectType.EventPigTagUniqueQuestDrop]);
+            List<QuestDependentLootAdjustments> uniqueQuestDependentLootAdjustements = GetUniqueQuestDependentLootAdjustements(pigParticipants, questSpecificLootDrops[QuestSpawnObjectType.QuestKillPig], questSpecificLootDrops[QuestSpawnObjectType.QuestKillPigWithTag]);
             if (uniqueQuestDependentLootAdjustements.Count > 0)
             {
                 uniqueQuestSpecificLootDrop = uniqueQuestDependentLootAdjustements[m_random.Next(0, uniqueQuestDependentLootAdjustements.Count)];
@@ -1153,7 +1153,7 @@ namespace TNTServerLogic.vLatest
                 }
 
                 AddEventPointsToPigDrops(pig, pigParticipant, eventSpecificEventPointDrops, eventSpecificEventPointDropsByTag);
-                AddQuestItemsToPigDrops(context, player, questSpecificLootDrops[QuestSpawnObjectType.EventPigUniqueQuestDrop], questSpecificLootDrops[QuestSpawnObjectType.EventPigTagUniqueQuestDrop], uniqueQuestSpecificLootDrop, additionalQuestSpecificLootDrops, pigParticipant, pig);
+                AddQuestItemsToPigDrops(context, player, questSpecificLootDrops[QuestSpawnObjectType.QuestKillPig], questSpecificLootDrops[QuestSpawnObjectType.QuestKillPigWithTag], uniqueQuestSpecificLootDrop, additionalQuestSpecificLootDrops, pigParticipant, pig);
             }
 
             AddQuestItemPerBattleLootDrops(context, player, pigParticipants, questSpecificLootDrops);
@@ -1250,7 +1250,7 @@ namespace TNTServerLogic.vLatest
         private void AddQuestItemPerBattleLootDrops(IServerContext context, PlayerSharedGameData player, List<CombatParticipantSharedDataObject> pigParticipants, Dictionary<QuestSpawnObjectType, List<QuestDependentLootAdjustments>> questSpecificLootDrops)
         {
             List<QuestDependentLootAdjustments> perBattleQuestSpecificLootDrops = null;
-            if (questSpecificLootDrops.TryGetValue(QuestSpawnObjectType.PerBattleDrop, out perBattleQuestSpecificLootDrops))
+            if (questSpecificLootDrops.TryGetValue(QuestSpawnObjectType.QuestItemPerBattle, out perBattleQuestSpecificLootDrops))
             {
                 if(pigParticipants.Count > 0)
                 {
@@ -1294,9 +1294,9 @@ namespace TNTServerLogic.vLatest
         private static void AddQuestDependentLoot(IServerContext context, Dictionary<QuestSpawnObjectType, List<QuestDependentLootAdjustments>> questSpecificLootDrops)
         {
             questSpecificLootDrops.Add(QuestSpawnObjectType.HotspotUniqueQuestDrop, new List<QuestDependentLootAdjustments>());
-            questSpecificLootDrops.Add(QuestSpawnObjectType.EventPigUniqueQuestDrop, new List<QuestDependentLootAdjustments>());
-            questSpecificLootDrops.Add(QuestSpawnObjectType.EventPigTagUniqueQuestDrop, new List<QuestDependentLootAdjustments>());
-            questSpecificLootDrops.Add(QuestSpawnObjectType.PerBattleDrop, new List<QuestDependentLootAdjustments>());
+            questSpecificLootDrops.Add(QuestSpawnObjectType.QuestKillPig, new List<QuestDependentLootAdjustments>());
+            questSpecificLootDrops.Add(QuestSpawnObjectType.QuestKillPigWithTag, new List<QuestDependentLootAdjustments>());
+            questSpecificLootDrops.Add(QuestSpawnObjectType.QuestItemPerBattle, new List<QuestDependentLootAdjustments>());
             for (int i = 0; i < context.Player.QuestLog.Quests.Count; ++i)
             {
                 for (int j = 0; j < context.Player.QuestLog.Quests[i].Tasks.Count; ++j)
@@ -1304,7 +1304,7 @@ namespace TNTServerLogic.vLatest
                     TaskSharedGameData task = context.Player.QuestLog.Quests[i].Tasks[j];
                     if (task.BalancingData.QuestDependentLootAdjustments != null
                         && task.BalancingData.QuestDependentLootAdjustments.Count > 0
-                        && task.Data.Status == TaskDoneState.Undone)
+                        && task.Data.Status == TaskDoneState.Progressing)
                     {
                         foreach (QuestDependentLootAdjustments questDependentLootAdjustment in task.BalancingData.QuestDependentLootAdjustments)
                         {
@@ -1451,7 +1451,7 @@ namespace TNTServerLogic.vLatest
             // Pigs that spawn in events
             EventStateSetup eventStateSetup = player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancing, m_eventBalancing, m_inventoryService, player.Inventory, m_timingService, m_logger);
             List<string> eventBonusPigList = new List<string>();
-            if (eventStateSetup.m_EventState == EventState.Main || eventStateSetup.m_EventState == EventState.Ongoing)
+            if (eventStateSetup.m_EventState == EventState.JoinedRunning || eventStateSetup.m_EventState == EventState.Running)
             {
                 EventBalancingData preStoryDataForEvent = null;
                 preStoryDataForEvent = eventStateSetup.m_EventBalanicng;
@@ -1460,7 +1460,7 @@ namespace TNTServerLogic.vLatest
                 {
                     switch (table.SpawnObjectType)
                     {
-                        case EventSpawnObjectType.EventCombatTablePigEncounter:
+                        case EventSpawnObjectType.EventCombatTable:
                             eventBonusPigList.Add(table.NameId);
                             break;
                     }
@@ -1487,7 +1487,7 @@ namespace TNTServerLogic.vLatest
                         {
                             switch (questNode.SpawnObjectType)
                             {
-                                case QuestSpawnObjectType.QuestSpecificTablePigEncounter:
+                                case QuestSpawnObjectType.QuestCombatTable:
                                     pigQuestBossList.Add(questNode.LootTableId);
                                     break;
                             }
@@ -1506,29 +1506,29 @@ namespace TNTServerLogic.vLatest
                         && parentScoutTarget.BalancingData.MissionType == MissionTemplateType.Event
                         && eventBonusPigList.Count > 0)
                     {
-                        randomSlotCombatTables.AddRange(FilterByContainedTags(eventBonusPigList, m_pigCombatTablesByType[CombatTableType.BattleCollectible]));
+                        randomSlotCombatTables.AddRange(FilterByContainedTags(eventBonusPigList, m_pigCombatTablesByType[CombatTableType.EventBased]));
                         wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, randomSlotCombatTables);
                     }
                     else if(pigQuestBossList.Count > 0)
                     {
-                        wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, FilterByContainedTags(pigQuestBossList, m_pigCombatTablesByType[CombatTableType.BossOverride]));
+                        wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, FilterByContainedTags(pigQuestBossList, m_pigCombatTablesByType[CombatTableType.QuestBased]));
                     }
 
-                    if (hotspot.DefaultCombatTableType != CombatTableType.Generic)
+                    if (hotspot.DefaultCombatTableType != CombatTableType.Random)
                     {
                         wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, FilterByContainedTags(pigQuestBossList, m_pigCombatTablesByType[hotspot.DefaultCombatTableType]));
                     }
-                    randomSlotCombatTables = m_pigCombatTablesByType[CombatTableType.Generic];
+                    randomSlotCombatTables = m_pigCombatTablesByType[CombatTableType.Random];
                     wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, randomSlotCombatTables);
                     break;
                 case MissionTemplateType.Dungeon:
                     wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, m_pigCombatTablesByType[CombatTableType.Dungeon]);
 
-                    randomSlotCombatTables = m_pigCombatTablesByType[CombatTableType.Generic];
+                    randomSlotCombatTables = m_pigCombatTablesByType[CombatTableType.Random];
                     wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, randomSlotCombatTables);
 
                     break;
-                case MissionTemplateType.League:
+                case MissionTemplateType.Arena:
                 case MissionTemplateType.CoOpLeague:
                     wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, m_pigCombatTablesByType[CombatTableType.PvP]);
                     break;
@@ -1536,11 +1536,11 @@ namespace TNTServerLogic.vLatest
                     randomSlotCombatTables = new List<PigCombatTableBalancingData>();
                     if (eventBonusPigList.Count > 0)
                     {
-                        randomSlotCombatTables.AddRange(FilterByContainedTags(eventBonusPigList, m_pigCombatTablesByType[CombatTableType.BattleCollectible]));
+                        randomSlotCombatTables.AddRange(FilterByContainedTags(eventBonusPigList, m_pigCombatTablesByType[CombatTableType.EventBased]));
                         wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, randomSlotCombatTables);
                     }
 
-                    wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, m_pigCombatTablesByType[CombatTableType.Generic]);
+                    wavePower = GenerateRandomPigsByCombatTables(context, randomSlotList, wavePower, wave, participantLevel, player, m_pigCombatTablesByType[CombatTableType.Random]);
                     break;
             }
 
@@ -1598,7 +1598,7 @@ namespace TNTServerLogic.vLatest
 
                 List<PigBalancingData> possiblePigList = new List<PigBalancingData>();
 
-                bool pvp = hotspot.MissionType == MissionTemplateType.League || hotspot.MissionType == MissionTemplateType.CoOpLeague;
+                bool pvp = hotspot.MissionType == MissionTemplateType.Arena || hotspot.MissionType == MissionTemplateType.CoOpLeague;
                 GeneratePossiblePigListForRandomSlots(wavePower, zoneIndex, player, pvp, randomPig, possiblePigList, eventPigList);
                 if (possiblePigList.Count <= 0)
                 {
@@ -1627,10 +1627,10 @@ namespace TNTServerLogic.vLatest
             WaveSharedDataObject wave, int participantLevel, PlayerSharedGameData player, List<PigCombatTableBalancingData> pigCombatTableBalancing)
         {
             Dictionary<CharacterSizeType, List<CombatParticipantBalancingEntry>> leftSlotsBySize = new Dictionary<CharacterSizeType, List<CombatParticipantBalancingEntry>>();
-            leftSlotsBySize.Add(CharacterSizeType.Small, new List<CombatParticipantBalancingEntry>());
-            leftSlotsBySize.Add(CharacterSizeType.Medium, new List<CombatParticipantBalancingEntry>());
-            leftSlotsBySize.Add(CharacterSizeType.Large, new List<CombatParticipantBalancingEntry>());
-            leftSlotsBySize.Add(CharacterSizeType.Huge, new List<CombatParticipantBalancingEntry>());
+            leftSlotsBySize.Add(CharacterSizeType.SmallPig, new List<CombatParticipantBalancingEntry>());
+            leftSlotsBySize.Add(CharacterSizeType.MediumPig, new List<CombatParticipantBalancingEntry>());
+            leftSlotsBySize.Add(CharacterSizeType.LargePig, new List<CombatParticipantBalancingEntry>());
+            leftSlotsBySize.Add(CharacterSizeType.HugePig, new List<CombatParticipantBalancingEntry>());
 
 
             foreach (CombatParticipantBalancingEntry participantBalancingEntry in randomSlotList)
@@ -1650,7 +1650,7 @@ namespace TNTServerLogic.vLatest
             //Evaluate pigs from combat table pigs
             while (wavePower > 0 && randomSlotList.Count > 0)
             {
-                validCombatTables = FilterPigCombatTablesByLeftPowerAndSlots(wavePower, leftSlotsBySize[CharacterSizeType.Small].Count, leftSlotsBySize[CharacterSizeType.Medium].Count, leftSlotsBySize[CharacterSizeType.Large].Count, leftSlotsBySize[CharacterSizeType.Huge].Count, validCombatTables);
+                validCombatTables = FilterPigCombatTablesByLeftPowerAndSlots(wavePower, leftSlotsBySize[CharacterSizeType.SmallPig].Count, leftSlotsBySize[CharacterSizeType.MediumPig].Count, leftSlotsBySize[CharacterSizeType.LargePig].Count, leftSlotsBySize[CharacterSizeType.HugePig].Count, validCombatTables);
 
                 //Choose combattable with highest priority
                 int priorityValue = 0;
@@ -1685,7 +1685,7 @@ namespace TNTServerLogic.vLatest
                 //Chosen Combattable can still be Null because of the lack of free slots, thus we need to break here
                 if (selectedCombatTable == null)
                 {
-                    m_logger.Log(GetType(), "No valid PigCombatTableBalancing found, break evaluation: Power Left: " + wavePower + " Slots left: " + leftSlotsBySize[CharacterSizeType.Small].Count + ", " + leftSlotsBySize[CharacterSizeType.Medium].Count + ", " + leftSlotsBySize[CharacterSizeType.Large].Count + ", " + leftSlotsBySize[CharacterSizeType.Huge].Count);
+                    m_logger.Log(GetType(), "No valid PigCombatTableBalancing found, break evaluation: Power Left: " + wavePower + " Slots left: " + leftSlotsBySize[CharacterSizeType.SmallPig].Count + ", " + leftSlotsBySize[CharacterSizeType.MediumPig].Count + ", " + leftSlotsBySize[CharacterSizeType.LargePig].Count + ", " + leftSlotsBySize[CharacterSizeType.HugePig].Count);
                     break;
                 }
 
@@ -1734,28 +1734,28 @@ namespace TNTServerLogic.vLatest
             List<KeyValuePair<CharacterSizeType, int>> sizeIndices = new List<KeyValuePair<CharacterSizeType, int>>();
 
             if (sizeIndices.Count == 0
-                && pigSizeType == CharacterSizeType.Small)
+                && pigSizeType == CharacterSizeType.SmallPig)
             {
                 pigSizeType = GetValidSlotsForPigSizeType(pigSizeType, 
-                    CharacterSizeType.Medium, leftSlotsBySize, sizeIndices);
+                    CharacterSizeType.MediumPig, leftSlotsBySize, sizeIndices);
             }
 
             if (sizeIndices.Count == 0
-                && pigSizeType == CharacterSizeType.Medium)
+                && pigSizeType == CharacterSizeType.MediumPig)
             {
                 pigSizeType = GetValidSlotsForPigSizeType(pigSizeType, 
-                    CharacterSizeType.Large, leftSlotsBySize, sizeIndices);
+                    CharacterSizeType.LargePig, leftSlotsBySize, sizeIndices);
             }
 
             if (sizeIndices.Count == 0
-                && pigSizeType == CharacterSizeType.Large)
+                && pigSizeType == CharacterSizeType.LargePig)
             {
                 pigSizeType = GetValidSlotsForPigSizeType(pigSizeType, 
-                    CharacterSizeType.Huge, leftSlotsBySize, sizeIndices);
+                    CharacterSizeType.HugePig, leftSlotsBySize, sizeIndices);
             }
 
             if (sizeIndices.Count == 0
-                && pigSizeType == CharacterSizeType.Huge)
+                && pigSizeType == CharacterSizeType.HugePig)
             {
                 pigSizeType = GetValidSlotsForPigSizeType(pigSizeType,
                     CharacterSizeType.Undefined, leftSlotsBySize, sizeIndices);
@@ -1823,7 +1823,7 @@ namespace TNTServerLogic.vLatest
 
             switch (selectedCombatTable.LootTableType)
             {
-                case LootTableType.SetTagTable:
+                case LootTableType.Weighted:
                     LootDropTable pigTypeContainer = GetPigsByWeight(selectedCombatTable);
 
                     if(pigTypeContainer != null)
@@ -1832,7 +1832,7 @@ namespace TNTServerLogic.vLatest
                     }
 
                     break;
-                case LootTableType.AddSpawnTable:
+                case LootTableType.Percent:
                     wavePigs = m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, selectedCombatTable.PossiblePigs, partLevel, context.Player);
                     break;
                 default:
@@ -1889,19 +1889,19 @@ namespace TNTServerLogic.vLatest
 
                 int slotsNeeded = 0;
 
-                if (pigCombatTableBalancing.SlotRequirements.TryGetValue(CharacterSizeType.Huge, out slotsNeeded)
+                if (pigCombatTableBalancing.SlotRequirements.TryGetValue(CharacterSizeType.HugePig, out slotsNeeded)
                     && hugeSlots < slotsNeeded)
                     continue;
 
-                if (pigCombatTableBalancing.SlotRequirements.TryGetValue(CharacterSizeType.Large, out slotsNeeded)
+                if (pigCombatTableBalancing.SlotRequirements.TryGetValue(CharacterSizeType.LargePig, out slotsNeeded)
                     && largeSlots + hugeSlots < slotsNeeded)
                     continue;
 
-                if (pigCombatTableBalancing.SlotRequirements.TryGetValue(CharacterSizeType.Medium, out slotsNeeded)
+                if (pigCombatTableBalancing.SlotRequirements.TryGetValue(CharacterSizeType.MediumPig, out slotsNeeded)
                     && mediumSlots + largeSlots + hugeSlots < slotsNeeded)
                     continue;
 
-                if (pigCombatTableBalancing.SlotRequirements.TryGetValue(CharacterSizeType.Small, out slotsNeeded)
+                if (pigCombatTableBalancing.SlotRequirements.TryGetValue(CharacterSizeType.SmallPig, out slotsNeeded)
                     && smallSlots + mediumSlots + largeSlots + hugeSlots < slotsNeeded)
                     continue;
 
@@ -2076,7 +2076,7 @@ namespace TNTServerLogic.vLatest
                 {
                     if (pigBalancing.Tags.Count == 0
                         || (isPvP && pigBalancing.SpawnType == PigTypeEnum.BossPig)
-                        || !isPvP && pigBalancing.SpawnType == PigTypeEnum.PvPPig)
+                        || !isPvP && pigBalancing.SpawnType == PigTypeEnum.PvP)
                         continue;
 
                     bool matchingTags = false;
@@ -2122,7 +2122,7 @@ namespace TNTServerLogic.vLatest
 
             PlayerSharedGameData inputPlayer = context.Player;
             List<Requirement> payRequirements = inputPlayer.GetReviveRequirements(m_inventoryService, m_globalGamePlayValues);
-            if (reviveFlockersResult.Error != ReviveFlockersError.Undefined)
+            if (reviveFlockersResult.Error != ReviveFlockersError.None)
             {
                 m_logger.Log(GetType(), "Revive invalid!");
                 callback.Invoke(reviveFlockersResult);
@@ -2167,7 +2167,7 @@ namespace TNTServerLogic.vLatest
                     break;
             }
             List<Requirement> instabattleVipLevelRequirements = null;
-            m_globalGamePlayValues.TryGetRequirements("instabattle_unlock_"+difficulty, ref instabattleVipLevelRequirements);
+            m_globalGamePlayValues.TryGetRequirements("instabattle_unlock_"+difficulty, out instabattleVipLevelRequirements);
             if (instabattleVipLevelRequirements != null)
             {
                 foreach (var req in instabattleVipLevelRequirements)
@@ -2180,7 +2180,7 @@ namespace TNTServerLogic.vLatest
                             InventoryChanges = new InventoryChangesSharedDataObject(),
                             QuestChanges = new QuestChangesSharedDataObject(),
                             SocialChanges = new SocialChangesSharedDataObject(),
-                            Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InstabattleVipRequirementFailed,
+                            Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidVIPLevel,
                             ErrorText = req.RequirementType.ToString() + "    " + req.NameId + " " + req.Value,
                             Victory = false
                         };
@@ -2199,7 +2199,7 @@ namespace TNTServerLogic.vLatest
                     InventoryChanges = new InventoryChangesSharedDataObject(),
                     QuestChanges = new QuestChangesSharedDataObject(),
                     SocialChanges = new SocialChangesSharedDataObject(),
-                    Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.QuickBattleNotAllowedDuringTutorial,
+                    Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.CombatEndError.InvalidTemplate,
                     ErrorText = "Hotspot " + scoutMissionBalancing.NameId + " is not allowing quick battles.",
                     Victory = false
                 };
@@ -2279,7 +2279,7 @@ namespace TNTServerLogic.vLatest
                     InventoryChanges = new InventoryChangesSharedDataObject(),
                     QuestChanges = new QuestChangesSharedDataObject(),
                     SocialChanges = new SocialChangesSharedDataObject(),
-                    Error = CombatEndError.QuickBattleNotAllowedDuringTutorial,
+                    Error = CombatEndError.InvalidTemplate,
                     Victory = false,
                     HotspotIdToRemove = hotspotID
                 };
@@ -2294,7 +2294,7 @@ namespace TNTServerLogic.vLatest
 
             bool spawnAlwaysWinForInstaBattle = false;
             List<Requirement> instabattleVipSkipAlwaysWinRequirements = null;
-            m_globalGamePlayValues.TryGetRequirements("instabattle_necessary_vip_always_win", ref instabattleVipSkipAlwaysWinRequirements);
+            m_globalGamePlayValues.TryGetRequirements("instabattle_necessary_vip_always_win", out instabattleVipSkipAlwaysWinRequirements);
             if (instabattleVipSkipAlwaysWinRequirements != null)
             {
                 foreach (var req in instabattleVipSkipAlwaysWinRequirements)
@@ -2357,10 +2357,10 @@ namespace TNTServerLogic.vLatest
                     float chanceOfDefeat = (float)Math.Floor(100 - ((float)flockerPowerSum / (float)pigTeamPower * 100));
 
                     float globalChanceOfDefeat = 100f;
-                    if (m_globalGamePlayValues.TryGetFloat("instabattle_chance_of_defeat", ref globalChanceOfDefeat))
+                    if (m_globalGamePlayValues.TryGetFloat("instabattle_chance_of_defeat", out globalChanceOfDefeat))
                     {
                         float instantDefeatChance = 0f;
-                        if (!m_globalGamePlayValues.TryGetFloat("instabattle_instant_defeat_chance", ref instantDefeatChance))
+                        if (!m_globalGamePlayValues.TryGetFloat("instabattle_instant_defeat_chance", out instantDefeatChance))
                             instantDefeatChance = Math.Min(globalChanceOfDefeat * 11f, 100f);
 
                         if (chanceOfDefeat * globalChanceOfDefeat >= instantDefeatChance)
@@ -2393,7 +2393,7 @@ namespace TNTServerLogic.vLatest
                 {
                     DifficultyLevel = difficultyLevel,
                     FlockerUniqueIds = uniqueFlockerIdList,
-                    Error = CombatStartError.Undefined,
+                    Error = CombatStartError.None,
                     MissionBalancingId = missionBalancingId,
                     InventoryChanges = new InventoryChangesSharedDataObject(),
                     QuestChanges = new QuestChangesSharedDataObject(),
@@ -2409,7 +2409,7 @@ namespace TNTServerLogic.vLatest
                     && inputPlayer.Data.SocialEnvironment.AcceptedFriendIds.Contains(coopPartners[0].SocialId))
                 {
                     List<LootDropTable> additionalCoopLoot = null;
-                    if (m_globalGamePlayValues.TryGetLootTable("coop_battle_friend_bonus", ref additionalCoopLoot))
+                    if (m_globalGamePlayValues.TryGetLootTable("coop_battle_friend_bonus", out additionalCoopLoot))
                     {
                         List<LootDropResult> additionalLoot = m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, additionalCoopLoot, playerLevel, inputPlayer);
                         participants.AdditionalDroppedLoot.AddRange(additionalLoot);
@@ -2417,13 +2417,13 @@ namespace TNTServerLogic.vLatest
                 }
 
                 Requirement clanBoostRequirment = new Requirement();
-                clanBoostRequirment.RequirementType = RequirementType.UnlockedClanPerk;
+                clanBoostRequirment.RequirementType = RequirementType.IsClanPerkActive;
                 clanBoostRequirment.NameId = "clan_perk_egg_bonus";
                 clanBoostRequirment.Value = 1;
                 if (m_requirementService.CheckRequirement(inputPlayer, clanBoostRequirment))
                 {
                     List<LootDropTable> additionalClanPerkLootTable = null;
-                    if (m_globalGamePlayValues.TryGetLootTable("clan_perk_egg_bonus_loottable", ref additionalClanPerkLootTable))
+                    if (m_globalGamePlayValues.TryGetLootTable("clan_perk_egg_bonus_loottable", out additionalClanPerkLootTable))
                     {
                         List<LootDropResult> additionalLoot = m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, additionalClanPerkLootTable, playerLevel, inputPlayer);
                         participants.BonusClanEgg = additionalLoot;
@@ -2439,7 +2439,7 @@ namespace TNTServerLogic.vLatest
                     InventoryChanges = new InventoryChangesSharedDataObject(),
                     QuestChanges = new QuestChangesSharedDataObject(),
                     SocialChanges = new SocialChangesSharedDataObject(),
-                    Error = CombatEndError.Undefined,
+                    Error = CombatEndError.None,
                     Victory = false,
                     HotspotIdToRemove = hotspotID
                 };

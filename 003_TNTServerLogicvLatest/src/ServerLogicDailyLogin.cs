@@ -176,7 +176,7 @@ namespace TNTServerLogic.vLatest
                     {
                         if (selectedCalendar.DailyLoot.Count > selectedCalendar.Progression)
                         {
-                            List<IInventoryItemSharedGameData> itemFromLoot = m_lootService.GetItemsFromLoot(new List<LootDropResult> {selectedCalendar.DailyLoot[selectedCalendar.Progression]},true, EquipmentSource.Unknown);
+                            List<IInventoryItemSharedGameData> itemFromLoot = m_lootService.GetItemsFromLoot(new List<LootDropResult> {selectedCalendar.DailyLoot[selectedCalendar.Progression]},true, EquipmentSource.NoValue);
                             m_serverLogic.ServerLogicInventory.AddItem(context, 1, itemFromLoot.FirstOrDefault().ItemBalancing.NameId, selectedCalendar.DailyLoot[selectedCalendar.Progression].Value,new Dictionary<string, string>(),selectedCalendar.DailyLoot[selectedCalendar.Progression].OverrideEquipmentSource,"");
                         }
                         long currentTimestamp = m_timingService.GetCurrentTimestamp();

@@ -64,7 +64,7 @@ namespace TNTServerLogic.vLatest
             // name of that event rather than a generic error.
             if (eventEnvironment.HasJoinedEvent())
             {
-                result.Error = JoinEventRequestError.ALREADY_JOINED_ANOTHER_EVENT;
+                result.Error = JoinEventRequestError.AlreadyJoinedEvent;
                 result.JoinedEventSetupNameId = eventEnvironment.Data.JoinedEventSetupNameId;
                 m_logger.Error(GetType(), "Cannot Join Event: " + eventSetupBalancingData + " because player already joined event: " + eventEnvironment.Data.JoinedEventSetupNameId);    
                 callback(result);
@@ -73,7 +73,7 @@ namespace TNTServerLogic.vLatest
 
             if (!eventEnvironment.IsEventRunning(m_eventSetupProvider, m_timingService, m_inventoryService, context.Player.Inventory))
             {
-                result.Error = JoinEventRequestError.NO_EVENT_RUNNING;
+                result.Error = JoinEventRequestError.EventNotRunning;
                 result.JoinedEventSetupNameId = "";
                 m_logger.Error(GetType(), "Cannot Join Event: " + eventSetupBalancingData + " because there is no event in running state!");
                 callback(result);
@@ -86,7 +86,7 @@ namespace TNTServerLogic.vLatest
 
             if (currentRunningEvent.NameId != eventSetupBalancingData)
             {
-                result.Error = JoinEventRequestError.OTHER_EVENT_RUNNING;
+                result.Error = JoinEventRequestError.EventNotExisting;
                 result.JoinedEventSetupNameId = "";
                 m_logger.Error(GetType(), "Cannot Join Event: " + eventSetupBalancingData + " because the current event is not the running event!");
                 callback(result);
@@ -131,7 +131,7 @@ namespace TNTServerLogic.vLatest
             var currentEventStateSetup = context.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupProvider, m_eventProvider, m_inventoryService,
                 context.Player.Inventory, m_timingService, m_logger);
             //Player is not in Event anymore!
-            if (currentEventStateSetup.m_EventState == EventState.NONE ||
+            if (currentEventStateSetup.m_EventState == EventState.NoEvent ||
                 currentEventStateSetup.m_EventBalanicng.ClanQuests == null ||
                 currentEventStateSetup.m_EventBalanicng.ClanQuests.Count == 0)
             {
@@ -154,7 +154,7 @@ namespace TNTServerLogic.vLatest
             {
                 // Returns early without touching quests, so a repeated fetch for the same event
                 // never adds its quests a second time.
-                result.Error = JoinEventRequestError.ALREADY_JOINED_ANOTHER_EVENT;
+                result.Error = JoinEventRequestError.AlreadyJoinedEvent;
                 result.EventQuestsAssociatedEventId = eventEnvironment.Data.JoinedEventSetupNameId;
                 m_logger.Error(GetType(), "Already fetched Quests for event: " + currentEventStateSetup.m_EventSetup.NameId);
                 callback(result);
@@ -199,12 +199,12 @@ namespace TNTServerLogic.vLatest
             // with an error and no changes.
             if (string.IsNullOrEmpty(eventEnvironment.Data.CurrentEventQuestsAssociatedEventId))
             {
-                result.Error = JoinEventRequestError.NOT_JOINED_ANOTHER_EVENT;
+                result.Error = JoinEventRequestError.EventNotExisting;
                 callback(result);
                 return;
             }
 
-            if ((currentEventStateSetup.m_EventState == EventState.RUNNING || currentEventStateSetup.m_EventState == EventState.FINISHED) && eventEnvironment.HasFetchedClanEventTasks(currentEventStateSetup.m_EventBalanicng.NameId))
+            if ((currentEventStateSetup.m_EventState == EventState.JoinedRunning || currentEventStateSetup.m_EventState == EventState.JoinedFinished) && eventEnvironment.HasFetchedClanEventTasks(currentEventStateSetup.m_EventBalanicng.NameId))
             {
                 result.EventQuestsAssociatedEventId = eventEnvironment.Data.JoinedEventSetupNameId;
                 callback(result);
@@ -232,7 +232,7 @@ namespace TNTServerLogic.vLatest
             for (int i = player.QuestLog.Quests.Count-1; i >= 0 ; i--)
             {
                 var quest = player.QuestLog.Quests[i];
-                if (quest.BalancingData.QuestType != QuestType.CLAN)
+                if (quest.BalancingData.QuestType != QuestType.ClanTask)
                     continue;
                 player.QuestLog.RemoveQuestFromLog(quest);
                 result.EventQuestsToRemove.Add(quest.BalancingData.NameId);
@@ -249,10 +249,10 @@ namespace TNTServerLogic.vLatest
         {
             switch (eventBalancingData.EventScoreArchetype)
             {
-                case EventScoreArchetype.PLAYER_RANKING:
+                case EventScoreArchetype.PlayerRankings:
                     context.SubmitEventPlayerRankingLeaderboardScoreCallbackRequest(eventSetupBalancingData.NameId, player.SocialEnvironment.Data.SocialId, itemOldValue + added, SubmitEventScoreCallback);
                     break;
-                case EventScoreArchetype.PLAYER_CLAN_RANKING:
+                case EventScoreArchetype.ClanRankings:
                     context.SubmitEventPlayerRankingLeaderboardScoreCallbackRequest(eventSetupBalancingData.NameId, player.SocialEnvironment.Data.SocialId, itemOldValue + added, SubmitEventScoreCallback);
                     // The clan submission is skipped when the clan feature is locked or the player
                     // has no clan. The player board is still updated.
@@ -262,7 +262,7 @@ namespace TNTServerLogic.vLatest
                         context.SubmitEventClanRankingLeaderboardScoreCallbackRequest(eventSetupBalancingData.NameId, player.SocialEnvironment.Data.CurrentClanId, added, SubmitEventScoreCallback);
                     }
                     break;
-                case EventScoreArchetype.PLAYER_COLLECTION:
+                case EventScoreArchetype.Collection:
                     break;
                 case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
                     break;
@@ -277,7 +277,7 @@ namespace TNTServerLogic.vLatest
         /// </summary>
         private void SubmitEventScoreCallback(LeagueRequestError error, string errorText, long score)
         {
-            if (error != LeagueRequestError.NONE)
+            if (error != LeagueRequestError.None)
             {
                 m_logger.Error(GetType(), "Failed to submit event score: " + errorText);
             }
@@ -298,10 +298,10 @@ namespace TNTServerLogic.vLatest
 
             // Both the setup and the event balancing must resolve from the joined event. If either
             // is missing, the request fails before any leaderboard call.
-            if (!context.Player.SocialEnvironment.EventEnvironment.TryGetCurrentEventSetup(ref currentJoinedEvent, m_eventSetupProvider)
-                || !context.Player.SocialEnvironment.EventEnvironment.TryGetCurrentEventBalancing(ref eventBalancing, m_eventSetupProvider, m_eventProvider))
+            if (!context.Player.SocialEnvironment.EventEnvironment.TryGetCurrentEventSetup(out currentJoinedEvent, m_eventSetupProvider)
+                || !context.Player.SocialEnvironment.EventEnvironment.TryGetCurrentEventBalancing(out eventBalancing, m_eventSetupProvider, m_eventProvider))
             {
-                result.Error = FetchCompetitorRequestError.EVENT_NOT_FOUND_ON_GAMESERVER;
+                result.Error = FetchCompetitorRequestError.InvalidLeaderboardId;
                 m_logger.Error(GetType(), "Cannot Finish joined Event because does not exist in balancing!");
                 callback(result);
                 return;
@@ -313,15 +313,15 @@ namespace TNTServerLogic.vLatest
             var finalOtherFetchAmount = eventBalancing.OtherRankingMaxMembers;
             switch (eventBalancing.EventScoreArchetype)
             { 
-                case EventScoreArchetype.PLAYER_RANKING:
+                case EventScoreArchetype.PlayerRankings:
                     // The stored own group id goes with the request. The service answers with the
                     // mapped group id, which the callback writes back to the player.
                     context.FetchEventPlayerRankingsCompetitorsCallbackRequest(player.SocialEnvironment.EventEnvironment.Data.EventOwnGroupId, eventSetupBalancingData, player.SocialEnvironment.Data.SocialId, finalFetchAmount, (id, error, text, members) => OnFetchRegularCompetitorsForPlayerRankings(id, error, text, members, context, currentJoinedEvent, eventBalancing, result, triggeredForced, callback));
                     break;
-                case EventScoreArchetype.PLAYER_CLAN_RANKING:
+                case EventScoreArchetype.ClanRankings:
                     context.FetchEventPlayerAndClanRankingsCompetitorsCallbackRequest(player.SocialEnvironment.EventEnvironment.Data.EventOwnGroupId, player.SocialEnvironment.EventEnvironment.Data.EventOtherGroupId, eventSetupBalancingData, player.SocialEnvironment.Data.SocialId, finalFetchAmount, finalOtherFetchAmount, (id, clanId, error, text, members, clans) => OnFetchRegularCompetitorsForClanRankings(id, clanId, error, text, members, clans, context, currentJoinedEvent, eventBalancing, result, triggeredForced, callback));
                     break;
-                case EventScoreArchetype.PLAYER_COLLECTION:
+                case EventScoreArchetype.Collection:
                     callback(result);
                     break;
                 case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
@@ -342,7 +342,7 @@ namespace TNTServerLogic.vLatest
             // client keeps its state.
             if (!context.Player.SocialEnvironment.EventEnvironment.IsJoinedEventOver(m_eventSetupProvider, m_timingService))
             {
-                result.Error = FinishEventRequestError.NOT_FINISHED_YET;
+                result.Error = FinishEventRequestError.EventNotOver;
                 result.JoinedEventSetupNameId = context.Player.SocialEnvironment.EventEnvironment.Data.JoinedEventSetupNameId;
                 m_logger.Error(GetType(), "Cannot Finish joined Event because it is still running!");
                 callback(result);
@@ -352,29 +352,29 @@ namespace TNTServerLogic.vLatest
             EventSetupBalancingData currentJoinedEvent = null;
             EventBalancingData eventBalancing = null;
 
-            if (!context.Player.SocialEnvironment.EventEnvironment.TryGetCurrentEventSetup(ref currentJoinedEvent, m_eventSetupProvider)
-             || !context.Player.SocialEnvironment.EventEnvironment.TryGetCurrentEventBalancing(ref eventBalancing, m_eventSetupProvider, m_eventProvider))
+            if (!context.Player.SocialEnvironment.EventEnvironment.TryGetCurrentEventSetup(out currentJoinedEvent, m_eventSetupProvider)
+             || !context.Player.SocialEnvironment.EventEnvironment.TryGetCurrentEventBalancing(out eventBalancing, m_eventSetupProvider, m_eventProvider))
             {
                 // OwnRank is set to 0 explicitly so a client never reads a rank from a failed
                 // finish.
                 result.OwnRank = 0;
-                result.Error = FinishEventRequestError.EVENT_NOT_FOUND_IN_BALANCING;
+                result.Error = FinishEventRequestError.EventNotExisting;
                 m_logger.Error(GetType(), "Cannot Finish joined Event because does not exist in balancing!");
                 callback(result);
                 return;
             }
             switch (eventBalancing.EventScoreArchetype)
             {
-                case EventScoreArchetype.PLAYER_RANKING:
+                case EventScoreArchetype.PlayerRankings:
                     // Passes true so the fetch is treated as final, and the result lands in
                     // OnFetchResultCompetitorsForPlayerRankings, which rewards and clears the
                     // event.
                     context.FetchEventPlayerRankingsCompetitorsCallbackRequest(context.Player.SocialEnvironment.EventEnvironment.Data.EventOwnGroupId, eventSetupBalancingData, context.Player.SocialEnvironment.Data.SocialId, eventBalancing.OwnRankingMaxMembers, (mappedGroupId, errorIn, errorText, groupMembers) => OnFetchResultCompetitorsForPlayerRankings(mappedGroupId, errorIn, errorText, groupMembers, context, currentJoinedEvent, eventBalancing, result, true, callback));
                     break;
-                case EventScoreArchetype.PLAYER_CLAN_RANKING:
+                case EventScoreArchetype.ClanRankings:
                     context.FetchEventPlayerAndClanRankingsCompetitorsCallbackRequest(context.Player.SocialEnvironment.EventEnvironment.Data.EventOwnGroupId, context.Player.SocialEnvironment.EventEnvironment.Data.EventOtherGroupId, eventSetupBalancingData, context.Player.SocialEnvironment.Data.SocialId, eventBalancing.OwnRankingMaxMembers, eventBalancing.OtherRankingMaxMembers,  (mappedGroupId, clanGroupId, errorIn, errorText, groupMembers, clans) => OnFetchResultCompetitorsForClanRankings(mappedGroupId, clanGroupId, errorIn, errorText, groupMembers, clans, context, currentJoinedEvent, eventBalancing, result, true, callback));
                     break;
-                case EventScoreArchetype.PLAYER_COLLECTION:
+                case EventScoreArchetype.Collection:
                     FinishCollectionEvent(context, currentJoinedEvent, eventBalancing, result, callback);
                     break;
                 case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
@@ -437,7 +437,7 @@ namespace TNTServerLogic.vLatest
                 // collectibles survive the end of the event.
                 foreach(var itemToRemove in eventState.m_EventBalanicng.EventSpawnLootDropTables)
                 {
-                    if(itemToRemove.SpawnObjectType == EventSpawnObjectType.COLLECTIBLE_TIMED || itemToRemove.SpawnObjectType == EventSpawnObjectType.COLLECTIBLE_TOWN || itemToRemove.SpawnObjectType == EventSpawnObjectType.COLLECTIBLE_ISLAND)
+                    if(itemToRemove.SpawnObjectType == EventSpawnObjectType.BattleCollectibles || itemToRemove.SpawnObjectType == EventSpawnObjectType.TownCollectibles || itemToRemove.SpawnObjectType == EventSpawnObjectType.IslandCollectibles)
                     {
                         m_serverLogic.ServerLogicInventory.RemoveItem(context,
                             itemToRemove.NameId, m_inventoryService.GetItemValue(context.Player.Inventory, itemToRemove.NameId), "collectible despawn", "");
@@ -473,7 +473,7 @@ namespace TNTServerLogic.vLatest
 
             switch (eventBalancing.EventScoreArchetype)
             {
-                case EventScoreArchetype.PLAYER_RANKING:
+                case EventScoreArchetype.PlayerRankings:
                     // Rank 0 means the player was not found on the board, and no loot is granted
                     // for it.
                     if (yourRank == 0) //dont give loot for 0 rank! safety first
@@ -489,7 +489,7 @@ namespace TNTServerLogic.vLatest
                     result.OwnRank = yourRank;
                     result.OwnRawDrops = m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, rewardLootTables, 1, context.Player);
                     break;
-                case EventScoreArchetype.PLAYER_CLAN_RANKING:
+                case EventScoreArchetype.ClanRankings:
                     // Own rank and clan rank are rewarded independently, each only when greater
                     // than 0. Clan rewards come from the secondary tables keyed by clan rank.
                     if (yourRank > 0)
@@ -518,7 +518,7 @@ namespace TNTServerLogic.vLatest
                         result.OtherRawDrops = m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, rewardLootTables, 1, context.Player);
                     }
                     break;
-                case EventScoreArchetype.PLAYER_COLLECTION:
+                case EventScoreArchetype.Collection:
                     if (yourRank == 0) //dont give loot for 0 rank! safety first
                         break;
                     // Here the secondary tables act as score thresholds. Amount is the minimum
@@ -560,7 +560,7 @@ namespace TNTServerLogic.vLatest
             loot.AddRange(result.OtherRawDrops);
             // The drops already generated are granted in one call, tagged with the "EventReward"
             // reason.
-            m_serverLogic.ServerLogicInventory.RewardLoot(context, loot, new Dictionary<string, string>() { { "AddReason", "EventReward" } }, EquipmentSource.NONE, "");
+            m_serverLogic.ServerLogicInventory.RewardLoot(context, loot, new Dictionary<string, string>() { { "AddReason", "EventReward" } }, EquipmentSource.NoValue, "");
         }
 
         /// <summary>
@@ -571,7 +571,7 @@ namespace TNTServerLogic.vLatest
         {
             var player = context.Player;
             // On failure the callback gets the result unchanged, with no error code set.
-            if (errorIn != LeagueRequestError.NONE)
+            if (errorIn != LeagueRequestError.None)
             {
                 m_logger.Error(GetType(), "Fetch Competitors failed with error: " + errorIn);
                 callback(resultDataObject);
@@ -589,7 +589,7 @@ namespace TNTServerLogic.vLatest
         private void OnFetchRegularCompetitorsForClanRankings(string mappedGroupId, string mappedClanGroupId,  LeagueRequestError errorIn, string errorText, List<string> members, List<string> clans, IServerContext context, EventSetupBalancingData currentJoinedEvent, EventBalancingData eventBalancing, FetchEventCompetitorsSharedDataObject resultDataObject, bool triggeredForced, Action<FetchEventCompetitorsSharedDataObject> callback)
         {
             var player = context.Player;
-            if (errorIn != LeagueRequestError.NONE)
+            if (errorIn != LeagueRequestError.None)
             {
                 m_logger.Error(GetType(), "Fetch Competitors failed with error: " + errorIn);
                 callback(resultDataObject);
@@ -612,7 +612,7 @@ namespace TNTServerLogic.vLatest
             var player = context.Player;
 
             //Hack: special case for event that started after the player logged in
-            if (errorIn == LeagueRequestError.GROUP_NOT_FOUND || errorIn == LeagueRequestError.USER_NOT_FOUND)
+            if (errorIn == LeagueRequestError.InvalidGroupId || errorIn == LeagueRequestError.NotJoinedLeague)
             {
                 m_logger.Error(GetType(), "Fetch Competitors skipped with error: " + errorIn);
 
@@ -628,16 +628,16 @@ namespace TNTServerLogic.vLatest
                         }
                     }
                 },
-                    LeagueRequestError.NONE, "", callback);
+                    LeagueRequestError.None, "", callback);
                 return;
             }
 
             // Other errors end the request with REQUEST_FAILED and keep the joined event, so the
             // finish can be retried.
-            if (errorIn != LeagueRequestError.NONE)
+            if (errorIn != LeagueRequestError.None)
             {
                 resultDataObject.JoinedEventSetupNameId = context.Player.SocialEnvironment.EventEnvironment.Data.JoinedEventSetupNameId;
-                resultDataObject.Error = FinishEventRequestError.REQUEST_FAILED;
+                resultDataObject.Error = FinishEventRequestError.EventFetchCompetitorsFailed;
                 resultDataObject.ErrorText = errorText;
                 m_logger.Error(GetType(), "Fetch Competitors failed with error: " + errorIn);
 
@@ -655,7 +655,7 @@ namespace TNTServerLogic.vLatest
         private void OnFetchResultCompetitorsForClanRankings(string mappedGroupId, string mappedClanGroupId, LeagueRequestError errorIn, string errorText, List<string> members, List<string> clans, IServerContext context, EventSetupBalancingData currentJoinedEvent, EventBalancingData eventBalancing, FinishEventSharedDataObject resultDataObject, bool triggeredForced, Action<FinishEventSharedDataObject> callback)
         {
             var player = context.Player;
-            if (errorIn != LeagueRequestError.NONE)
+            if (errorIn != LeagueRequestError.None)
             {
                 m_logger.Error(GetType(), "Fetch Competitors failed with error: " + errorIn);
                 callback(resultDataObject);
@@ -675,9 +675,9 @@ namespace TNTServerLogic.vLatest
         /// </summary>
         private void OnFetchedRegularScores(IServerContext context, EventSetupBalancingData currentJoinedEvent, EventBalancingData eventBalancing, FetchEventCompetitorsSharedDataObject resultDataObject, LeaderboardScores scores, LeaderboardScores otherScores, LeagueRequestError error, string ownGroupId, string otherGroupId, string errorText, bool triggeredForced, Action<FetchEventCompetitorsSharedDataObject> callback)
         {
-            if (error != LeagueRequestError.NONE)
+            if (error != LeagueRequestError.None)
             {
-                resultDataObject.Error = FetchCompetitorRequestError.REQUEST_FAILED;
+                resultDataObject.Error = FetchCompetitorRequestError.UnableToFetchScores;
                 resultDataObject.ErrorText = errorText;
                 m_logger.Error(GetType(), "Fetch Regular Scores failed with error: " + error);
                 callback(resultDataObject);
@@ -708,10 +708,10 @@ namespace TNTServerLogic.vLatest
         /// </summary>
         private void OnFetchedFinalScores(IServerContext context, EventSetupBalancingData currentJoinedEvent, EventBalancingData eventBalancing, FinishEventSharedDataObject resultDataObject, LeaderboardScores scores, LeagueRequestError error, string errorText, Action<FinishEventSharedDataObject> callback)
         {
-            if (error != LeagueRequestError.NONE)
+            if (error != LeagueRequestError.None)
             {
                 resultDataObject.JoinedEventSetupNameId = context.Player.SocialEnvironment.EventEnvironment.Data.JoinedEventSetupNameId;
-                resultDataObject.Error = FinishEventRequestError.FETCH_SCORES_FAILED;
+                resultDataObject.Error = FinishEventRequestError.EventFetchCompetitorsScoresFailed;
                 resultDataObject.ErrorText = errorText;
                 m_logger.Error(GetType(), "Fetch Final Scores failed with error: " + error);
                 callback(resultDataObject);
@@ -745,10 +745,10 @@ namespace TNTServerLogic.vLatest
         /// </summary>
         private void OnFetchedFinalClanRankingScores(IServerContext context, EventSetupBalancingData currentJoinedEvent, EventBalancingData eventBalancing, FinishEventSharedDataObject resultDataObject, LeaderboardScores scores, LeaderboardScores clanScores, LeagueRequestError error, string errorText, Action<FinishEventSharedDataObject> callback)
         {
-            if (error != LeagueRequestError.NONE)
+            if (error != LeagueRequestError.None)
             {
                 resultDataObject.JoinedEventSetupNameId = context.Player.SocialEnvironment.EventEnvironment.Data.JoinedEventSetupNameId;
-                resultDataObject.Error = FinishEventRequestError.FETCH_SCORES_FAILED;
+                resultDataObject.Error = FinishEventRequestError.EventFetchCompetitorsScoresFailed;
                 resultDataObject.ErrorText = errorText;
                 m_logger.Error(GetType(), "Fetch Final Scores failed with error: " + error);
                 callback(resultDataObject);
@@ -806,9 +806,9 @@ namespace TNTServerLogic.vLatest
 
             // FINISHED is accepted too, so collectibles picked up after the end but before the
             // finish still count.
-            if ((eventState.m_EventState != EventState.RUNNING && eventState.m_EventState != EventState.FINISHED))
+            if ((eventState.m_EventState != EventState.JoinedRunning && eventState.m_EventState != EventState.JoinedFinished))
             {
-                result.Error = CollectEventItemRequestError.EVENT_IS_NOT_RUNNING;
+                result.Error = CollectEventItemRequestError.NoEventRunning;
                 callback(result);
                 return;
             }
@@ -834,7 +834,7 @@ namespace TNTServerLogic.vLatest
 
             if (!containsKey)
             {
-                result.Error = CollectEventItemRequestError.NOT_COLLECTIBLE;
+                result.Error = CollectEventItemRequestError.NoItemsToCollect;
                 callback(result);
                 return;
             }
@@ -842,7 +842,7 @@ namespace TNTServerLogic.vLatest
             context.Player.ObservePlayerChanges(result.InventoryChanges, result.QuestChanges, result.SocialChanges, () =>
                 {
                     m_serverLogic.ServerLogicInventory.RemoveItem(context, collectibleItemString, 1, "collected", "");
-                    m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_points_eventscore", pointValue, "foundCollectible", EquipmentSource.NONE, "");
+                    m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_points_eventscore", pointValue, "foundCollectible", EquipmentSource.NoValue, "");
 
                     return true; 
                 }, m_logger);
@@ -862,12 +862,12 @@ namespace TNTServerLogic.vLatest
 
             if (!eventEnvironment.IsEventRunning(m_eventSetupProvider, m_timingService, m_inventoryService, player.Inventory))
             {
-                result.Error = SpawnEventItemsRequestError.EVENT_NOT_RUNNING;
+                result.Error = SpawnEventItemsRequestError.NoEventRunning;
                 player.ObservePlayerChanges(result.InventoryChanges, result.QuestChanges, result.SocialChanges, () =>
                     {
                         foreach (var itemToRemove in currentStateSetup.m_EventBalanicng.EventSpawnLootDropTables)
                         {
-                            if (itemToRemove.SpawnObjectType == EventSpawnObjectType.COLLECTIBLE_TIMED || itemToRemove.SpawnObjectType == EventSpawnObjectType.COLLECTIBLE_TOWN || itemToRemove.SpawnObjectType == EventSpawnObjectType.COLLECTIBLE_ISLAND)
+                            if (itemToRemove.SpawnObjectType == EventSpawnObjectType.BattleCollectibles || itemToRemove.SpawnObjectType == EventSpawnObjectType.TownCollectibles || itemToRemove.SpawnObjectType == EventSpawnObjectType.IslandCollectibles)
                             {
                                 m_serverLogic.ServerLogicInventory.RemoveItem(context,
                                     itemToRemove.NameId, m_inventoryService.GetItemValue(context.Player.Inventory, itemToRemove.NameId), "collectible despawn", "");
@@ -883,7 +883,7 @@ namespace TNTServerLogic.vLatest
             var currentTimer = eventEnvironment.EventStateSetup.m_EventTimer;
             if (currentTimer == null)
             {
-                result.Error = SpawnEventItemsRequestError.EVENT_NOT_RUNNING;
+                result.Error = SpawnEventItemsRequestError.NoEventRunning;
                 callback(result);
                 return;
             }
@@ -892,11 +892,11 @@ namespace TNTServerLogic.vLatest
             // When several tables share a type, the last one wins.
             foreach (var lootDrop in currentStateSetup.m_EventBalanicng.EventSpawnLootDropTables)
             {
-                if (lootDrop.SpawnObjectType == EventSpawnObjectType.COLLECTIBLE_TOWN)
+                if (lootDrop.SpawnObjectType == EventSpawnObjectType.TownCollectibles)
                 {
                     townCollectibleItemId = lootDrop.NameId;
                 }
-                else if (lootDrop.SpawnObjectType == EventSpawnObjectType.COLLECTIBLE_ISLAND)
+                else if (lootDrop.SpawnObjectType == EventSpawnObjectType.IslandCollectibles)
                 {
                     islandCollectibleItemId = lootDrop.NameId;
                 }
@@ -908,8 +908,8 @@ namespace TNTServerLogic.vLatest
 
             // A type spawns only if balancing gives it a maximum count. Missing keys also keep the
             // later dictionary reads from throwing.
-            bool spawnTownItems = eventEnvironment.EventStateSetup.m_EventBalanicng.EventSpawnMaximumCounts.ContainsKey(EventSpawnObjectType.COLLECTIBLE_TOWN);
-            bool spawnIslandItems = eventEnvironment.EventStateSetup.m_EventBalanicng.EventSpawnMaximumCounts.ContainsKey(EventSpawnObjectType.COLLECTIBLE_ISLAND);
+            bool spawnTownItems = eventEnvironment.EventStateSetup.m_EventBalanicng.EventSpawnMaximumCounts.ContainsKey(EventSpawnObjectType.TownCollectibles);
+            bool spawnIslandItems = eventEnvironment.EventStateSetup.m_EventBalanicng.EventSpawnMaximumCounts.ContainsKey(EventSpawnObjectType.IslandCollectibles);
 
             TimerSharedGameData oldTownSpawn = null;
             // Missing timers are created starting at the event start, so the first call counts
@@ -965,9 +965,9 @@ namespace TNTServerLogic.vLatest
             int islandMax = 0;
 
             if (spawnTownItems)
-                townMax = eventData.EventSpawnMaximumCounts[EventSpawnObjectType.COLLECTIBLE_TOWN];
+                townMax = eventData.EventSpawnMaximumCounts[EventSpawnObjectType.TownCollectibles];
             if (spawnIslandItems)
-                islandMax = eventData.EventSpawnMaximumCounts[EventSpawnObjectType.COLLECTIBLE_ISLAND];
+                islandMax = eventData.EventSpawnMaximumCounts[EventSpawnObjectType.IslandCollectibles];
 
             player.ObservePlayerChanges(result.InventoryChanges, result.QuestChanges, result.SocialChanges, () =>
             {
@@ -985,14 +985,14 @@ namespace TNTServerLogic.vLatest
                     oldTownCollectibleCount = m_inventoryService.GetItemValue(context.Player.Inventory, townCollectibleItemId);
                     // Spawns are capped at townMax minus the current count. Example: max 5,
                     // holding 3, 4 due give 2 spawned.
-                    m_serverLogic.ServerLogicInventory.AddItem(context, 1, townCollectibleItemId, Math.Min(result.TownItemsToAdd, townMax - oldTownCollectibleCount), "collectibles spawn", EquipmentSource.NONE, "");
+                    m_serverLogic.ServerLogicInventory.AddItem(context, 1, townCollectibleItemId, Math.Min(result.TownItemsToAdd, townMax - oldTownCollectibleCount), "collectibles spawn", EquipmentSource.NoValue, "");
                 }
                 if (spawnIslandItems)
                 {
                     var oldIslandCollectibleCount = m_inventoryService.GetItemValue(context.Player.Inventory, islandCollectibleItemId);
                     m_serverLogic.ServerLogicInventory.RemoveItem(context, islandCollectibleItemId, Math.Min(result.IslandItemsToRemove, oldIslandCollectibleCount), "collectible despawn", "");
                     oldIslandCollectibleCount = m_inventoryService.GetItemValue(context.Player.Inventory, islandCollectibleItemId);
-                    m_serverLogic.ServerLogicInventory.AddItem(context, 1, islandCollectibleItemId, Math.Min(result.IslandItemsToAdd, islandMax - oldIslandCollectibleCount), "collectibles spawn", EquipmentSource.NONE, "");
+                    m_serverLogic.ServerLogicInventory.AddItem(context, 1, islandCollectibleItemId, Math.Min(result.IslandItemsToAdd, islandMax - oldIslandCollectibleCount), "collectibles spawn", EquipmentSource.NoValue, "");
                 }
 
                 return true;

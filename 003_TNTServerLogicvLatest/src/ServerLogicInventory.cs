@@ -96,17 +96,17 @@ namespace TNTServerLogic.vLatest
         private void InitOnRemoveMethods()
         {
             AddOnRemoveAction(InventoryItemType.Currency.ToString().ToLower(), OnRemoveBase);
-            AddOnRemoveAction(InventoryItemType.AdBoard.ToString().ToLower(), OnRemoveBase);
-            AddOnRemoveAction(InventoryItemType.Placeable.ToString().ToLower(), OnRemoveBase);
-            AddOnRemoveAction(InventoryItemType.ItemLevelable.ToString().ToLower(), OnRemoveBase);
-            AddOnRemoveAction(InventoryItemType.Powerup.ToString().ToLower(), OnRemoveBase);
-            AddOnRemoveAction(InventoryItemType.SpecialCurrency.ToString().ToLower(), OnRemoveBase);
-            AddOnRemoveAction(InventoryItemType.ShopRequirement.ToString().ToLower(), OnRemoveBase);
-            AddOnRemoveAction(InventoryItemType.Parameter.ToString().ToLower(), OnRemoveBase);
+            AddOnRemoveAction(InventoryItemType.Container.ToString().ToLower(), OnRemoveBase);
+            AddOnRemoveAction(InventoryItemType.UnlockNpc.ToString().ToLower(), OnRemoveBase);
+            AddOnRemoveAction(InventoryItemType.Levelable.ToString().ToLower(), OnRemoveBase);
+            AddOnRemoveAction(InventoryItemType.PowerUp.ToString().ToLower(), OnRemoveBase);
+            AddOnRemoveAction(InventoryItemType.Currency.ToString().ToLower(), OnRemoveBase);
+            AddOnRemoveAction(InventoryItemType.Unlock.ToString().ToLower(), OnRemoveBase);
+            AddOnRemoveAction(InventoryItemType.Unlock.ToString().ToLower(), OnRemoveBase);
             AddOnRemoveAction(InventoryItemType.Quest.ToString().ToLower(), OnRemoveBase);
-            AddOnRemoveAction(InventoryItemType.ShopBundle.ToString().ToLower(), OnRemoveBase);
+            AddOnRemoveAction(InventoryItemType.Container.ToString().ToLower(), OnRemoveBase);
             AddOnRemoveAction(InventoryItemType.Flocker.ToString().ToLower(), OnRemoveBase);
-            AddOnRemoveAction(InventoryItemType.Points.ToString().ToLower(), OnRemoveBase);
+            AddOnRemoveAction(InventoryItemType.PointsNonStacking.ToString().ToLower(), OnRemoveBase);
             AddOnRemoveAction("OnEachRemove", OnEachRemove);
         }
 
@@ -138,7 +138,7 @@ namespace TNTServerLogic.vLatest
             if (!string.IsNullOrEmpty(keyId))
             {
                 NonStackableItemSharedGameData item = null;
-                if (m_inventoryService.TryGetNonStackableItem(player.Inventory, itemName, keyId, ref item))
+                if (m_inventoryService.TryGetNonStackableItem(player.Inventory, itemName, keyId, out item))
                 {
                     return RemoveItem(context, item, removed, removeTrackingInfo);
                 }
@@ -195,21 +195,21 @@ namespace TNTServerLogic.vLatest
 
         private void InitOnAddMethods()
         {
-            AddOnAddAction(InventoryItemType.SpecialCurrency.ToString().ToLower(), OnAddAnything);
-            AddOnAddAction(InventoryItemType.ShopRequirement.ToString().ToLower(), OnAddAnything);
-            AddOnAddAction(InventoryItemType.Parameter.ToString().ToLower(), OnAddAnything);
+            AddOnAddAction(InventoryItemType.Currency.ToString().ToLower(), OnAddAnything);
+            AddOnAddAction(InventoryItemType.Unlock.ToString().ToLower(), OnAddAnything);
+            AddOnAddAction(InventoryItemType.Unlock.ToString().ToLower(), OnAddAnything);
 
             AddOnAddAction(InventoryItemType.Currency.ToString().ToLower(), OnAddCurrency);
 
-            AddOnAddAction(InventoryItemType.ItemLevelable.ToString().ToLower(), OnAddExperience);
+            AddOnAddAction(InventoryItemType.Levelable.ToString().ToLower(), OnAddExperience);
             AddOnAddAction(InventoryItemType.Quest.ToString().ToLower(), OnAddNonStackableExperience);
             AddOnAddAction(InventoryItemType.Flocker.ToString().ToLower(), OnAddFlocker);
-            AddOnAddAction(InventoryItemType.Placeable.ToString().ToLower(), OnAddAnything);
-            AddOnAddAction(InventoryItemType.Powerup.ToString().ToLower(), OnAddAnything);
-            AddOnAddAction(InventoryItemType.AdBoard.ToString().ToLower(), OnAddAnything);
-            AddOnAddAction(InventoryItemType.ShopBundle.ToString().ToLower(), OnAddAnything);
+            AddOnAddAction(InventoryItemType.UnlockNpc.ToString().ToLower(), OnAddAnything);
+            AddOnAddAction(InventoryItemType.PowerUp.ToString().ToLower(), OnAddAnything);
+            AddOnAddAction(InventoryItemType.Container.ToString().ToLower(), OnAddAnything);
+            AddOnAddAction(InventoryItemType.Container.ToString().ToLower(), OnAddAnything);
 
-            AddOnAddAction(InventoryItemType.Points.ToString().ToLower(), OnAddNonStackablePoints);
+            AddOnAddAction(InventoryItemType.PointsNonStacking.ToString().ToLower(), OnAddNonStackablePoints);
             AddOnAddAction("OnEachAdd", OnEachAdd);
         }
 
@@ -232,8 +232,8 @@ namespace TNTServerLogic.vLatest
                     EventSetupBalancingData eventSetupBalancingData = null;
                     //2. Check if joined event exist
                     if (!player.SocialEnvironment.EventEnvironment.HasJoinedEvent() ||
-                        !player.SocialEnvironment.EventEnvironment.TryGetCurrentEventBalancing(ref eventBalancingData, m_eventSetupBalancingProvider, m_eventBalancingProvider) ||
-                        !player.SocialEnvironment.EventEnvironment.TryGetCurrentEventSetup(ref eventSetupBalancingData, m_eventSetupBalancingProvider))
+                        !player.SocialEnvironment.EventEnvironment.TryGetCurrentEventBalancing(out eventBalancingData, m_eventSetupBalancingProvider, m_eventBalancingProvider) ||
+                        !player.SocialEnvironment.EventEnvironment.TryGetCurrentEventSetup(out eventSetupBalancingData, m_eventSetupBalancingProvider))
                     {
                         if (player.SocialEnvironment.EventEnvironment.IsEventRunning(m_eventSetupBalancingProvider, m_timingService, m_inventoryService, player.Inventory))
                         {
@@ -312,8 +312,8 @@ namespace TNTServerLogic.vLatest
             if (levelups.m_LevelUpAmount > 0 && item.ItemBalancing.NameId == "item_levelable_player_rank")
             {
                 int level = m_inventoryService.GetItemValue(context.Player.Inventory, "item_levelable_player_rank");
-                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.Player_Rank, item.ItemBalancing.NameId));
-                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.Player_Rank_Level, "level_" + item.ItemData.Level, TriggerRequirementOperationType.HigherEqual, level));
+                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.LevelUp, item.ItemBalancing.NameId));
+                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.LevelReached, "level_" + item.ItemData.Level, TriggerRequirementOperationType.Set, level));
             }
 
             item.ItemData.Level += levelups.m_LevelUpAmount;
@@ -348,14 +348,14 @@ namespace TNTServerLogic.vLatest
                     {
                         case EquipmentSource.newHatchable:
                             break;
-                        case EquipmentSource.misc_shiny_gold:
+                        case EquipmentSource.ForcedShinyGold:
                             index.Data.IsShinyGold = true;
                             break;
-                        case EquipmentSource.misc_shiny_exp:
+                        case EquipmentSource.ForcedShinyXp:
                             index.Data.IsShinyExp = true;
                             break;
                         default:
-                            m_globalGamePlayValues.TryGetFloatList("shiny_chance_" + added.Source.ToString().ToLower(), ref chances);
+                            m_globalGamePlayValues.TryGetFloatList("shiny_chance_" + added.Source.ToString().ToLower(), out chances);
                             break;
                     }
                 }
@@ -383,7 +383,7 @@ namespace TNTServerLogic.vLatest
                     }
                 }
 
-                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.FlockerStars, index.BalancingData.NameId + $"|stars:{index.BalancingData.RarityStars.ToString()}"));
+                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.ObtainedFlocker, index.BalancingData.NameId + $"|stars:{index.BalancingData.RarityStars.ToString()}"));
             }
             //check cap overflow => send flocker as message
             if (context.Player.Inventory.GetCurrentInventoryLimit() >= context.Player.Inventory.Items[InventoryItemType.Flocker].Count)
@@ -436,7 +436,7 @@ namespace TNTServerLogic.vLatest
                     EventBalancingData eventBalancingData = null;
                     EventSetupBalancingData eventSetupBalancingData = null;
                     //2. Check if joined event exist
-                    if (!player.SocialEnvironment.EventEnvironment.HasJoinedEvent() || !player.SocialEnvironment.EventEnvironment.TryGetCurrentEventBalancing(ref eventBalancingData, m_eventSetupBalancingProvider, m_eventBalancingProvider) || !player.SocialEnvironment.EventEnvironment.TryGetCurrentEventSetup(ref eventSetupBalancingData, m_eventSetupBalancingProvider))
+                    if (!player.SocialEnvironment.EventEnvironment.HasJoinedEvent() || !player.SocialEnvironment.EventEnvironment.TryGetCurrentEventBalancing(out eventBalancingData, m_eventSetupBalancingProvider, m_eventBalancingProvider) || !player.SocialEnvironment.EventEnvironment.TryGetCurrentEventSetup(out eventSetupBalancingData, m_eventSetupBalancingProvider))
                     {
                         if (player.SocialEnvironment.EventEnvironment.IsEventRunning(m_eventSetupBalancingProvider, m_timingService, m_inventoryService, player.Inventory))
                         {
@@ -494,9 +494,9 @@ namespace TNTServerLogic.vLatest
         private int OnEachAdd(IServerContext context, IInventoryItemSharedGameData item, ItemAddInfo added, Dictionary<string, string> addreason)
         {
             var player = context.Player;
-            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.Reach_Item_Amount, item.ItemBalancing.NameId, TriggerRequirementOperationType.HigherEqual, item.ItemValue));
-            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.Increased_Item_Amount, item.ItemBalancing.NameId, TriggerRequirementOperationType.Add, added.Added));
-            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.Increased_Itemtype_Amount, item.ItemBalancing.ItemType.ToString(), TriggerRequirementOperationType.Add, added.Added));
+            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.OwnItem, item.ItemBalancing.NameId, TriggerRequirementOperationType.Set, item.ItemValue));
+            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.Collect, item.ItemBalancing.NameId, TriggerRequirementOperationType.AddValue, added.Added));
+            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(player.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.CollectType, item.ItemBalancing.ItemType.ToString(), TriggerRequirementOperationType.AddValue, added.Added));
 
             return item.ItemValue;
         }
@@ -558,7 +558,7 @@ namespace TNTServerLogic.vLatest
 
         private string GetNonStackableKeyIdForType(IServerContext context, InventoryItemType inventoryItemType, string itemNameId)
         {
-            if (inventoryItemType != InventoryItemType.Points)
+            if (inventoryItemType != InventoryItemType.PointsNonStacking)
             {
                 return string.Empty;
             }
@@ -572,7 +572,7 @@ namespace TNTServerLogic.vLatest
                         var cachedEventState = player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancingProvider, m_eventBalancingProvider, m_inventoryService, player.Inventory, m_timingService, m_logger, false);
 
                         //2. Check if event is running or future event leaderboard is active
-                        if (cachedEventState.m_EventState == PELVAVIO.Shared.vLatest.SharedGameData.EventState.Entering || cachedEventState.m_EventState == PELVAVIO.Shared.vLatest.SharedGameData.EventState.EnterRunning)
+                        if (cachedEventState.m_EventState == PELVAVIO.Shared.vLatest.SharedGameData.EventState.Running || cachedEventState.m_EventState == PELVAVIO.Shared.vLatest.SharedGameData.EventState.JoinedRunning)
                         {
                             if (player.SocialEnvironment.EventEnvironment.IsEventRunning(m_eventSetupBalancingProvider, m_timingService, m_inventoryService, player.Inventory))
                             {
@@ -600,7 +600,7 @@ namespace TNTServerLogic.vLatest
 
         private static bool IsNonStackableItemType(IInventoryItemBalancingData balancing)
         {
-            return balancing.ItemType == InventoryItemType.Quest || balancing.ItemType == InventoryItemType.Points;
+            return balancing.ItemType == InventoryItemType.Quest || balancing.ItemType == InventoryItemType.PointsNonStacking;
         }
 
         public IInventoryItemSharedGameData AddItem(IServerContext context, IInventoryItemSharedGameData item, ItemAddInfo addInfo, string addReason, EquipmentSource source = EquipmentSource.NoValue)
@@ -692,10 +692,10 @@ namespace TNTServerLogic.vLatest
 
                     switch (inventory.ContentTypes[kvp.Key])
                     {
-                        case ConditionalLootTableContentType.Items:
+                        case ConditionalLootTableContentType.Item:
                             EvaluateConditionalInventoryLootTableItems(context, inventory, lootDropTableList, lootService, inventoryService);
                             break;
-                        case ConditionalLootTableContentType.Timers:
+                        case ConditionalLootTableContentType.Timer:
                             EvaluateConditionalInventoryLootTableTimers(context, inventory, lootDropTableList, lootService, inventoryService);
                             break;
                         default:
@@ -887,7 +887,7 @@ namespace TNTServerLogic.vLatest
 			{
 				m_logger.Error("Unable to locate " + (isFlocker ? "flocker" : "pig") + " balancing: " + nameId);
 
-				data.Error = GenericSharedError.DatabaseMalfunction;
+				data.Error = GenericSharedError.RequestError;
 				callback(data);
 				return;
 			}
@@ -916,17 +916,17 @@ namespace TNTServerLogic.vLatest
 			if(string.IsNullOrEmpty(lootTableKey)) {
 				m_logger.Error("Unable to locate reward loot table for " + (isFlocker ? "flocker" : "pig") + " balancing: " + nameId);
 
-				data.Error = GenericSharedError.DatabaseMalfunction;
+				data.Error = GenericSharedError.RequestError;
 				callback(data);
 				return;
 			}
 
 			List<LootDropTable> lootTable = null; 
-			if(!m_globalGamePlayValues.TryGetLootTable(lootTableKey, ref lootTable))
+			if(!m_globalGamePlayValues.TryGetLootTable(lootTableKey, out lootTable))
 			{
 				m_logger.Error("Unable to locate loot table: " + lootTableKey);
 
-				data.Error = GenericSharedError.DatabaseMalfunction;
+				data.Error = GenericSharedError.RequestError;
 				callback(data);
 				return;
 			}
@@ -942,12 +942,12 @@ namespace TNTServerLogic.vLatest
                 if (isFlocker)
                 {
                     player.Inventory.ClaimFlockerCollectionReward(collectionId);
-                    m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.Flock_Collection_Claim, nameId));
+                    m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.CollectFlocker, nameId));
                 }
                 else
                 {
                     player.Inventory.ClaimPigCollectionReward(collectionId);
-                    m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.Pig__Collection_Claim, nameId));
+                    m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.CollectPig, nameId));
                 }
 
                 return true;

@@ -65,7 +65,7 @@ namespace TNTServerLogic.vLatest
             // A second join is refused and returns the existing ids, so the client can resync.
             if (leagueEnvironment.HasJoinedLeague())
             {
-                result.Error = LeagueJoinRequestError.AlreadyJoinedLeague;
+                result.Error = LeagueJoinRequestError.AlreadyJoined;
                 result.JoinedScheduleId = leagueEnvironment.Data.JoinedScheduleId;
                 result.PastJoinLeagueUniqueId = leagueEnvironment.Data.PastJoinedScheduleId;
                 m_logger.Error(GetType(), "Cannot Join Current League because player already joined league: " + leagueEnvironment.Data.JoinedScheduleId);
@@ -90,7 +90,7 @@ namespace TNTServerLogic.vLatest
             // player's data is left untouched.
             if (leagueSchedule == null)
             {
-                result.Error = LeagueJoinRequestError.NoSchedule;
+                result.Error = LeagueJoinRequestError.NoLeagueToJoin;
                 result.JoinedScheduleId = leagueEnvironment.Data.JoinedScheduleId;
                 result.PastJoinLeagueUniqueId = leagueEnvironment.Data.PastJoinedScheduleId;
                 m_logger.Error(GetType(), "Cannot Join Current League because no league is running currently.");
@@ -137,7 +137,7 @@ namespace TNTServerLogic.vLatest
         /// </summary>
         private void SubmitScoreCallback(LeagueRequestError error, string errorText, long score)
         {
-            if (error != LeagueRequestError.NoError)
+            if (error != LeagueRequestError.None)
             {
                 m_logger.Error(GetType(), "Failed to submit event score: " + errorText);
             }
@@ -151,7 +151,7 @@ namespace TNTServerLogic.vLatest
             
             if (!leagueEnvironment.HasJoinedLeague())
             {
-                resultDataObject.Error = LeagueRequestError.PlayerNotJoinedLeague;
+                resultDataObject.Error = LeagueRequestError.NotJoinedLeague;
                 callback(resultDataObject);
                 return;
             }
@@ -204,7 +204,7 @@ namespace TNTServerLogic.vLatest
         {
             var playerData = context.Player;
 
-            if (error != LeagueRequestError.NoError)
+            if (error != LeagueRequestError.None)
             {
                 resultDataObject.Error = error;
                 resultDataObject.ErrorText = errorText;
@@ -234,7 +234,7 @@ namespace TNTServerLogic.vLatest
         {
             var playerData = context.Player;
 
-            if (leagueRequestError != LeagueRequestError.NoError)
+            if (leagueRequestError != LeagueRequestError.None)
             {
                 resultDataObject.Error = leagueRequestError;
                 resultDataObject.ErrorText = leagueRequestErrorText;
@@ -318,7 +318,7 @@ namespace TNTServerLogic.vLatest
 
             // Level 0 or an idle league means the player never took part. The join fields are
             // cleared without any level change or reward.
-            if (currentLeagueLevel == 0 || leagueStateSetup.m_LeagueState == LeagueState.Idle)
+            if (currentLeagueLevel == 0 || leagueStateSetup.m_LeagueState == LeagueState.NoLeague)
             {
                 m_logger.Log(GetType(), "League not unlocked therefore you don't participate");
                 ResetLeagueSetupFinished(context, leagueEnvironment, resultDataObject);
@@ -328,7 +328,7 @@ namespace TNTServerLogic.vLatest
 
             // While the league is still running, the join state is echoed unchanged so the client
             // can ask again later.
-            if (leagueStateSetup.m_LeagueState != LeagueState.Ended)
+            if (leagueStateSetup.m_LeagueState != LeagueState.JoinedFinished)
             {
                 m_logger.Log(GetType(), "League not finished return");
                 SetLeagueResultUnchanged(resultDataObject, leagueEnvironment);
@@ -393,7 +393,7 @@ namespace TNTServerLogic.vLatest
         {
             var leagueEnvironment = context.Player.SocialEnvironment.LeagueEnvironment;
             
-            if (errorIn != LeagueRequestError.NoError)
+            if (errorIn != LeagueRequestError.None)
             {
                 resultDataObject.Error = errorIn;
                 resultDataObject.ErrorText = errorInText;
@@ -413,13 +413,13 @@ namespace TNTServerLogic.vLatest
         {
             var leagueEnvironment = context.Player.SocialEnvironment.LeagueEnvironment;
 
-            if (error != LeagueRequestError.NoError)
+            if (error != LeagueRequestError.None)
             {
                 // On a failed score fetch the result reports Unchanged, and no level or reward is
                 // applied.
                 var newLeagueLevel = new LeagueLevelChange()
                 {
-                    LevelChangeType = LeagueLevelChangeType.Unchanged
+                    LevelChangeType = LeagueLevelChangeType.None
                 };
                 resultDataObject.LeagueLevelChange = newLeagueLevel;
                 resultDataObject.Error = error;
@@ -490,18 +490,18 @@ namespace TNTServerLogic.vLatest
                     var demoteCount = Math.Max(1, passedLeaguesCount);
                     newLeagueLevel = Math.Max(newLeagueLevel - demoteCount, 1);
 
-                    returnValue.LevelChangeType = LeagueLevelChangeType.LevelDroppedMissedLeagues;
+                    returnValue.LevelChangeType = LeagueLevelChangeType.DemotionByMissedLeagues;
                 }
                 // no score achieved or league missed completely then demote!
                 else if (passedLeaguesCount == 1 || score == 0)
                 {
                     newLeagueLevel = Math.Max(newLeagueLevel - 1, 1);
-                    returnValue.LevelChangeType = LeagueLevelChangeType.LevelDroppedMissedLeague;
+                    returnValue.LevelChangeType = LeagueLevelChangeType.DemotionByNoParticipation;
                 }
                 else if (currentLeagueObtainedRank > leagueStateSetup.m_JoinedLeagueBalancing.RankNeededForStay)
                 {
                     newLeagueLevel = Math.Max(newLeagueLevel - 1, 1);
-                    returnValue.LevelChangeType = LeagueLevelChangeType.LevelDroppedBecauseOfRank;
+                    returnValue.LevelChangeType = LeagueLevelChangeType.DemotionByInsufficientRank;
                 }
                 else if (currentLeagueObtainedRank <= leagueStateSetup.m_JoinedLeagueBalancing.RankNeededForPromotion)
                 {
@@ -509,11 +509,11 @@ namespace TNTServerLogic.vLatest
                     // league a promotion result keeps the level, and ApplyPromotion then adds
                     // nothing.
                     newLeagueLevel = Math.Min(newLeagueLevel + 1, maximumLeague);
-                    returnValue.LevelChangeType = LeagueLevelChangeType.LevelIncreasedBecauseOfRank;
+                    returnValue.LevelChangeType = LeagueLevelChangeType.Promotion;
                 }
                 else
                 {
-                    returnValue.LevelChangeType = LeagueLevelChangeType.Unchanged;
+                    returnValue.LevelChangeType = LeagueLevelChangeType.None;
                 }
             }
 
@@ -529,15 +529,15 @@ namespace TNTServerLogic.vLatest
             var playerData = context.Player;
             switch (newLeagueLevel.LevelChangeType)
             {
-                case LeagueLevelChangeType.Unchanged:
+                case LeagueLevelChangeType.None:
                     //not changed, no changes to quests either.
                     break;
-                case LeagueLevelChangeType.LevelIncreasedBecauseOfRank:
+                case LeagueLevelChangeType.Promotion:
                     ApplyPromotion(context, newLeagueLevel, currentLeagueLevel, currentLeagueStateSetup, currentRank);
                     break;
-                case LeagueLevelChangeType.LevelDroppedMissedLeagues:
-                case LeagueLevelChangeType.LevelDroppedMissedLeague:
-                case LeagueLevelChangeType.LevelDroppedBecauseOfRank:
+                case LeagueLevelChangeType.DemotionByMissedLeagues:
+                case LeagueLevelChangeType.DemotionByNoParticipation:
+                case LeagueLevelChangeType.DemotionByInsufficientRank:
                     ApplyDemotion(context, newLeagueLevel, currentLeagueLevel);
                     break;
                 default:
@@ -546,8 +546,8 @@ namespace TNTServerLogic.vLatest
 
             // Apply loot for rank only if a league has been finished and no additional/total leagues were missed before.
             if (currentLeagueStateSetup.m_JoinedLeagueBalancing == null 
-                || newLeagueLevel.LevelChangeType == LeagueLevelChangeType.LevelDroppedMissedLeagues 
-                || newLeagueLevel.LevelChangeType == LeagueLevelChangeType.LevelDroppedMissedLeague)
+                || newLeagueLevel.LevelChangeType == LeagueLevelChangeType.DemotionByMissedLeagues 
+                || newLeagueLevel.LevelChangeType == LeagueLevelChangeType.DemotionByNoParticipation)
             {
                 return;
             }
@@ -600,9 +600,9 @@ namespace TNTServerLogic.vLatest
             var currentLeagueStateSetup = context.Player.SocialEnvironment.LeagueEnvironment.UpdateCurrentLeagueStateSetup(m_leagueSetupProvider, m_leagueProvider, 
                 m_leagueScheduleBalancingDataProvider, m_inventoryService, context.Player.Inventory,
                 m_timingService, m_logger, false);
-            if (currentLeagueStateSetup.m_LeagueState != LeagueState.Running && currentLeagueStateSetup.m_LeagueState != LeagueState.PreparationPhase)
+            if (currentLeagueStateSetup.m_LeagueState != LeagueState.Running && currentLeagueStateSetup.m_LeagueState != LeagueState.JoinedRunning)
             {
-                result.Error = GetPvPOpponentError.LeagueNotRunning;
+                result.Error = GetPvPOpponentError.InvalidLeagueSetup;
                 callback(result);
                 return;
             }
@@ -648,7 +648,7 @@ namespace TNTServerLogic.vLatest
                 {
                     if (!m_requirementService.CheckGenericRequirements(context.Player, changeRequirements))
                     {
-                        result.Error = GetPvPOpponentError.ChangeRequirementsNotMet;
+                        result.Error = GetPvPOpponentError.NotEnoughCurrency;
                         callback(result);
                         return;
                     }
@@ -689,7 +689,7 @@ namespace TNTServerLogic.vLatest
         {
             // On a matchmaking error the opponents stay empty, and the error text is passed
             // through.
-            if (error != GetPvPOpponentError.NoError)
+            if (error != GetPvPOpponentError.None)
             {
                 result.Error = error;
                 result.ErrorText = text;

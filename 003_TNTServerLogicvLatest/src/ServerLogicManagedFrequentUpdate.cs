@@ -74,10 +74,10 @@ namespace TNTServerLogic.vLatest
             // clan id lists that UpdateFriends and UpdateClans read, so those two must stay last.
             // The true flag marks a job as important: its remaining cooldown can pull the next
             // frequent update earlier.
-            frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.UpdateScoutTargets, TIMER_UPDATE_SCOUT_TARGETS_ID, true));
+            frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.SpawnScoutTargets, TIMER_UPDATE_SCOUT_TARGETS_ID, true));
             frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.UpdateScouts, TIMER_UPDATE_SCOUTS_ID, true));
             frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.FetchMessages, TIMER_FETCH_MESSAGES_ID, false));
-            frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.UpdateSpecialOffers, TIMER_UPDATE_SPECIALOFFERS_ID, false));
+            frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.UpdateSpecialOfferEnvironment, TIMER_UPDATE_SPECIALOFFERS_ID, false));
             frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.FetchEventCompetitors, TIMER_UPDATE_EVENT_COMPETITORS_ID, false));
             frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.FetchLeagueCompetitors, TIMER_UPDATE_LEAGUE_COMPETITORS_ID, false));
             frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.UpdateAcceptedFriends, TIMER_UPDATE_ACCEPTED_FRIENDS_ID, false));
@@ -133,7 +133,7 @@ namespace TNTServerLogic.vLatest
         {
             switch (currentFrequentUpdateJob.m_Job)
             {
-                case FrequentUpdateJob.UpdateScoutTargets:
+                case FrequentUpdateJob.SpawnScoutTargets:
                     StartSpawnScoutTargetsRequest(context, frequentUpdateJobStateObject, currentFrequentUpdateJob, callback);
                     break;
                 case FrequentUpdateJob.UpdateScouts:
@@ -142,7 +142,7 @@ namespace TNTServerLogic.vLatest
                 case FrequentUpdateJob.FetchMessages:
                     StartFetchMessagesRequest(context, frequentUpdateJobStateObject, currentFrequentUpdateJob, callback);
                     break;
-                case FrequentUpdateJob.UpdateSpecialOffers:
+                case FrequentUpdateJob.UpdateSpecialOfferEnvironment:
                     StartUpdateSpecialOfferEnvironment(context, frequentUpdateJobStateObject, currentFrequentUpdateJob, callback);
                     break;
                 case FrequentUpdateJob.FetchEventCompetitors:
@@ -330,7 +330,7 @@ namespace TNTServerLogic.vLatest
                 // A game-level error is recorded but the response is still applied below. Its
                 // changes are observed and its data is kept for the merge, even though the finish
                 // state is failed.
-                if (updateScoutsSharedDataObject.Error != UpdateScoutsError.NoError)
+                if (updateScoutsSharedDataObject.Error != UpdateScoutsError.None)
                 {
                     currentFrequentUpdateJob.m_Error = updateScoutsSharedDataObject.Error.ToString();
                 }
@@ -357,7 +357,7 @@ namespace TNTServerLogic.vLatest
                     }, m_logger);
 
                 FinishManagedFrequentUpdateJob(context, frequentUpdateJobStateObject, updateScoutsSharedDataObject,
-                    updateScoutsSharedDataObject.Error == UpdateScoutsError.NoError
+                    updateScoutsSharedDataObject.Error == UpdateScoutsError.None
                         ? ManagedFrequentUpdateJobFinishState.FinishedApplied
                         : ManagedFrequentUpdateJobFinishState.FinishedFailed, callback);
             }
@@ -381,7 +381,7 @@ namespace TNTServerLogic.vLatest
                     return;
                 }
 
-                if (readMessageSharedDataObject.Error != GenericSharedError.NoError)
+                if (readMessageSharedDataObject.Error != GenericSharedError.None)
                 {
                     currentFrequentUpdateJob.m_Error = readMessageSharedDataObject.Error.ToString();
                 }
@@ -401,7 +401,7 @@ namespace TNTServerLogic.vLatest
                 }
 
                 FinishManagedFrequentUpdateJob(context, frequentUpdateJobStateObject, readMessageSharedDataObject,
-                    readMessageSharedDataObject.Error == GenericSharedError.NoError
+                    readMessageSharedDataObject.Error == GenericSharedError.None
                         ? ManagedFrequentUpdateJobFinishState.FinishedApplied
                         : ManagedFrequentUpdateJobFinishState.FinishedFailed, callback);
             }
@@ -425,7 +425,7 @@ namespace TNTServerLogic.vLatest
                     return;
                 }
 
-                if (genericSharedDataObject.Error != GenericSharedError.NoError)
+                if (genericSharedDataObject.Error != GenericSharedError.None)
                 {
                     currentFrequentUpdateJob.m_Error = genericSharedDataObject.Error.ToString();
                 }
@@ -438,7 +438,7 @@ namespace TNTServerLogic.vLatest
                     }, m_logger);
 
                 FinishManagedFrequentUpdateJob(context, frequentUpdateJobStateObject, genericSharedDataObject,
-                    genericSharedDataObject.Error == GenericSharedError.NoError
+                    genericSharedDataObject.Error == GenericSharedError.None
                         ? ManagedFrequentUpdateJobFinishState.FinishedApplied
                         : ManagedFrequentUpdateJobFinishState.FinishedFailed, callback);
             }
@@ -464,8 +464,8 @@ namespace TNTServerLogic.vLatest
 
                 // NoError and AlreadyRunning are both left out of the recorded error, because both
                 // end in FinishedApplied below.
-                if (fetchCompetitorsRequestSharedDataObject.Error != PELVAVIO.Shared.vLatest.Generic.LeagueRequestError.NoError
-                    && fetchCompetitorsRequestSharedDataObject.Error != PELVAVIO.Shared.vLatest.Generic.LeagueRequestError.AlreadyRunning)
+                if (fetchCompetitorsRequestSharedDataObject.Error != PELVAVIO.Shared.vLatest.Generic.LeagueRequestError.None
+                    && fetchCompetitorsRequestSharedDataObject.Error != PELVAVIO.Shared.vLatest.Generic.LeagueRequestError.Pending)
                 {
                     currentFrequentUpdateJob.m_Error = fetchCompetitorsRequestSharedDataObject.Error.ToString();
                 }
@@ -476,7 +476,7 @@ namespace TNTServerLogic.vLatest
                 // finishes as applied, and it marks the job important. The next frequent update
                 // can then be scheduled by this job's timer so the pending request is checked
                 // again sooner.
-                if (fetchCompetitorsRequestSharedDataObject.Error == PELVAVIO.Shared.vLatest.Generic.LeagueRequestError.AlreadyRunning)
+                if (fetchCompetitorsRequestSharedDataObject.Error == PELVAVIO.Shared.vLatest.Generic.LeagueRequestError.Pending)
                 {
                     currentFrequentUpdateJob.m_Important = true;
                 }
@@ -491,8 +491,8 @@ namespace TNTServerLogic.vLatest
                     }, m_logger);
 
                 FinishManagedFrequentUpdateJob(context, frequentUpdateJobStateObject, fetchCompetitorsRequestSharedDataObject,
-                    fetchCompetitorsRequestSharedDataObject.Error == PELVAVIO.Shared.vLatest.Generic.LeagueRequestError.NoError
-                    || fetchCompetitorsRequestSharedDataObject.Error == PELVAVIO.Shared.vLatest.Generic.LeagueRequestError.AlreadyRunning
+                    fetchCompetitorsRequestSharedDataObject.Error == PELVAVIO.Shared.vLatest.Generic.LeagueRequestError.None
+                    || fetchCompetitorsRequestSharedDataObject.Error == PELVAVIO.Shared.vLatest.Generic.LeagueRequestError.Pending
                         ? ManagedFrequentUpdateJobFinishState.FinishedApplied
                         : ManagedFrequentUpdateJobFinishState.FinishedFailed, callback);
             }
@@ -518,8 +518,8 @@ namespace TNTServerLogic.vLatest
 
                 // NoError and AlreadyRunning are both left out of the recorded error, because both
                 // end in FinishedApplied below.
-                if (fetchEventCompetitorsSharedDataObject.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.FetchCompetitorRequestError.NoError
-                    && fetchEventCompetitorsSharedDataObject.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.FetchCompetitorRequestError.AlreadyRunning)
+                if (fetchEventCompetitorsSharedDataObject.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.FetchCompetitorRequestError.None
+                    && fetchEventCompetitorsSharedDataObject.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.FetchCompetitorRequestError.Pending)
                 {
                     currentFrequentUpdateJob.m_Error = fetchEventCompetitorsSharedDataObject.Error.ToString();
                 }
@@ -533,7 +533,7 @@ namespace TNTServerLogic.vLatest
                 // AlreadyRunning is handled like success here too. It records no error, finishes
                 // as applied, and makes the job important so its timer can bring the next update
                 // forward.
-                if (fetchEventCompetitorsSharedDataObject.Error == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.FetchCompetitorRequestError.AlreadyRunning)
+                if (fetchEventCompetitorsSharedDataObject.Error == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.FetchCompetitorRequestError.Pending)
                 {
                     currentFrequentUpdateJob.m_Important = true;
                 }
@@ -548,8 +548,8 @@ namespace TNTServerLogic.vLatest
                     }, m_logger);
 
                 FinishManagedFrequentUpdateJob(context, frequentUpdateJobStateObject, fetchEventCompetitorsSharedDataObject,
-                    fetchEventCompetitorsSharedDataObject.Error == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.FetchCompetitorRequestError.NoError
-                    || fetchEventCompetitorsSharedDataObject.Error == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.FetchCompetitorRequestError.AlreadyRunning
+                    fetchEventCompetitorsSharedDataObject.Error == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.FetchCompetitorRequestError.None
+                    || fetchEventCompetitorsSharedDataObject.Error == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.FetchCompetitorRequestError.Pending
                         ? ManagedFrequentUpdateJobFinishState.FinishedApplied
                         : ManagedFrequentUpdateJobFinishState.FinishedFailed, callback);
             }
@@ -574,7 +574,7 @@ namespace TNTServerLogic.vLatest
                     return;
                 }
 
-                if (updateEventCollectiblesSharedDataObject.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.SpawnEventItemsRequestError.NoError)
+                if (updateEventCollectiblesSharedDataObject.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.SpawnEventItemsRequestError.None)
                 {
                     currentFrequentUpdateJob.m_Error = updateEventCollectiblesSharedDataObject.Error.ToString();
                 }
@@ -589,7 +589,7 @@ namespace TNTServerLogic.vLatest
                     }, m_logger);
 
                 FinishManagedFrequentUpdateJob(context, frequentUpdateJobStateObject, updateEventCollectiblesSharedDataObject,
-                    updateEventCollectiblesSharedDataObject.Error == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.SpawnEventItemsRequestError.NoError
+                    updateEventCollectiblesSharedDataObject.Error == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League.SpawnEventItemsRequestError.None
                         ? ManagedFrequentUpdateJobFinishState.FinishedApplied
                         : ManagedFrequentUpdateJobFinishState.FinishedFailed, callback);
             }
@@ -612,7 +612,7 @@ namespace TNTServerLogic.vLatest
                     return;
                 }
 
-                if (fetchFriendsSharedDataObject.Error != FetchFriendsError.NoError)
+                if (fetchFriendsSharedDataObject.Error != FetchFriendsError.None)
                 {
                     currentFrequentUpdateJob.m_Error = fetchFriendsSharedDataObject.Error.ToString();
                 }
@@ -625,7 +625,7 @@ namespace TNTServerLogic.vLatest
                     }, m_logger);
 
                 FinishManagedFrequentUpdateJob(context, frequentUpdateJobStateObject, fetchFriendsSharedDataObject,
-                    fetchFriendsSharedDataObject.Error == FetchFriendsError.NoError
+                    fetchFriendsSharedDataObject.Error == FetchFriendsError.None
                         ? ManagedFrequentUpdateJobFinishState.FinishedApplied
                         : ManagedFrequentUpdateJobFinishState.FinishedFailed, callback);
             }
@@ -648,7 +648,7 @@ namespace TNTServerLogic.vLatest
                     return;
                 }
 
-                if (fetchClansSharedDataObject.Error != FetchClanRequestError.NoError)
+                if (fetchClansSharedDataObject.Error != FetchClanRequestError.None)
                 {
                     currentFrequentUpdateJob.m_Error = fetchClansSharedDataObject.Error.ToString();
                 }
@@ -661,7 +661,7 @@ namespace TNTServerLogic.vLatest
                     }, m_logger);
 
                 FinishManagedFrequentUpdateJob(context, frequentUpdateJobStateObject, fetchClansSharedDataObject,
-                    fetchClansSharedDataObject.Error == FetchClanRequestError.NoError
+                    fetchClansSharedDataObject.Error == FetchClanRequestError.None
                         ? ManagedFrequentUpdateJobFinishState.FinishedApplied
                         : ManagedFrequentUpdateJobFinishState.FinishedFailed, callback);
             }
@@ -684,7 +684,7 @@ namespace TNTServerLogic.vLatest
                     return;
                 }
 
-                if (spawnScoutTargetsSharedDataObject.Error != SpawnScoutTargetsError.NoError)
+                if (spawnScoutTargetsSharedDataObject.Error != SpawnScoutTargetsError.None)
                 {
                     currentFrequentUpdateJob.m_Error = spawnScoutTargetsSharedDataObject.Error.ToString();
                 }
@@ -708,7 +708,7 @@ namespace TNTServerLogic.vLatest
                     }, m_logger);
 
                 FinishManagedFrequentUpdateJob(context, frequentUpdateJobStateObject, spawnScoutTargetsSharedDataObject,
-                    spawnScoutTargetsSharedDataObject.Error == SpawnScoutTargetsError.NoError
+                    spawnScoutTargetsSharedDataObject.Error == SpawnScoutTargetsError.None
                         ? ManagedFrequentUpdateJobFinishState.FinishedApplied
                         : ManagedFrequentUpdateJobFinishState.FinishedFailed, callback);
             }
@@ -729,7 +729,7 @@ namespace TNTServerLogic.vLatest
         private bool GetAndHandleServerError(IServerContext context, SharedDataBaseObject sharedDataObject, ManagedFrequentUpdateJobManager frequentUpdateJobStateObject,
             ManagedFrequentUpdateJobStateObject currentFrequentUpdateJob, Action<ManagedFrequentUpdateSharedDataObject> callback)
         {
-            if (sharedDataObject.ServerError == SharedDataBaseObject.NetworkError.NoError)
+            if (sharedDataObject.ServerError == SharedDataBaseObject.NetworkError.Success)
             {
                 return false;
             }

@@ -195,7 +195,7 @@ namespace TNTServerLogic.vLatest
                 // Targets without a location, and automatic or tutorial targets, never block an
                 // area.
                 if (string.IsNullOrEmpty(scoutTarget.Data.SpawnLocationId) ||
-                    scoutTarget.BalancingData.MissionType == MissionTemplateType.Automatic ||
+                    scoutTarget.BalancingData.MissionType == MissionTemplateType.AutoCollect ||
                     scoutTarget.BalancingData.MissionType == MissionTemplateType.Tutorial)
                 {
                     continue;
@@ -270,7 +270,7 @@ namespace TNTServerLogic.vLatest
 
             // Both types are refilled before the shuffle, so the shuffle sees the new lists.
             RefillSessionSlots(player, sessionSpawnSetupBalancingData, SessionSlotTypes.Random);
-            RefillSessionSlots(player, sessionSpawnSetupBalancingData, SessionSlotTypes.Events);
+            RefillSessionSlots(player, sessionSpawnSetupBalancingData, SessionSlotTypes.Event);
 
             // shuffle if TRUE (server side)
             if (shuffle)
@@ -386,10 +386,10 @@ namespace TNTServerLogic.vLatest
                 case SessionSlotTypes.Random:
                     sessionSlotBalancing = setupBalancingData.RandomMarkerSessionSlots;
                     break;
-                case SessionSlotTypes.Events:
+                case SessionSlotTypes.Event:
                     sessionSlotBalancing = setupBalancingData.EventMarkerSessionSlots;
                     break;
-                case SessionSlotTypes.Story:
+                case SessionSlotTypes.Campaign:
                     break;
                 default:
                     // Only the Random, Events and Story types are accepted. Story leaves the slot
@@ -547,7 +547,7 @@ namespace TNTServerLogic.vLatest
                 //if random marker unlocked, 
 
                 // number currently spawned random mission
-                int noActiveRandomMission = inputPlayer.ScoutTargets.Count(t => t.BalancingData.MissionType == MissionTemplateType.Random);
+                int noActiveRandomMission = inputPlayer.ScoutTargets.Count(t => t.BalancingData.MissionType == MissionTemplateType.Combat);
 
                 // if 0 random mission currently spawned, spawn ONLY 1 random mission, else spawn 0 random mission
                 maximum = Math.Max(1-noActiveRandomMission, 0);
@@ -563,7 +563,7 @@ namespace TNTServerLogic.vLatest
                 int number = 0;
                 foreach (ScoutTargetSharedGameData target in inputPlayer.ScoutTargets)
                 {
-                    if (target.BalancingData.MissionType != MissionTemplateType.Automatic && target.BalancingData.MissionType != MissionTemplateType.Tutorial)
+                    if (target.BalancingData.MissionType != MissionTemplateType.AutoCollect && target.BalancingData.MissionType != MissionTemplateType.Tutorial)
                     {
                         if (!target.Data.IsScouted)
                             number++;
@@ -608,7 +608,7 @@ namespace TNTServerLogic.vLatest
             {
                 // Automatic, tutorial and sub-mission templates are never picked at random.
                 // Targets with no OpenFilters are skipped as well.
-                if (target.MissionType == MissionTemplateType.Automatic || target.MissionType == MissionTemplateType.Tutorial || target.MissionType == MissionTemplateType.SubMission)
+                if (target.MissionType == MissionTemplateType.AutoCollect || target.MissionType == MissionTemplateType.Tutorial || target.MissionType == MissionTemplateType.SubMission)
                     continue;
 
                 if (target.OpenFilters == null)
@@ -696,7 +696,7 @@ namespace TNTServerLogic.vLatest
                     foreach (QuestDependentLootAdjustments adjustment in
                         task.BalancingData.QuestDependentLootAdjustments)
                     {
-                        if (adjustment.SpawnObjectType != QuestSpawnObjectType.ScoutTargetZoneIndex)
+                        if (adjustment.SpawnObjectType != QuestSpawnObjectType.QuestRegion)
                             continue;
 
                         int zoneIndex = 0;
@@ -785,7 +785,7 @@ namespace TNTServerLogic.vLatest
             foreach (ScoutTargetSharedGameData scoutTargetSharedGameData in inputPlayer.ScoutTargets)
             {
                 if (string.IsNullOrEmpty(scoutTargetSharedGameData.Data.SpawnLocationId) ||
-                    scoutTargetSharedGameData.BalancingData.MissionType == MissionTemplateType.Automatic ||
+                    scoutTargetSharedGameData.BalancingData.MissionType == MissionTemplateType.AutoCollect ||
                     scoutTargetSharedGameData.BalancingData.MissionType == MissionTemplateType.Tutorial)
                 {
                     continue;

@@ -269,8 +269,8 @@ namespace TNTServerLogic.vLatest
             List<Requirement> requirements = null;
             // If the offer cannot be shown or bought, the empty change set is returned, so no
             // update happens.
-            if (!m_shopService.IsOfferShowable(inputPlayer, updateScoutOffer, ref requirements) ||
-                !m_shopService.IsOfferBuyable(inputPlayer, updateScoutOffer, ref requirements))
+            if (!m_shopService.IsOfferShowable(inputPlayer, updateScoutOffer, out requirements) ||
+                !m_shopService.IsOfferBuyable(inputPlayer, updateScoutOffer, out requirements))
             {
                 callback(updateData);
                 return;
@@ -279,7 +279,7 @@ namespace TNTServerLogic.vLatest
             Requirement cooldownRequirement = null;
             foreach (var requirement in updateScoutOffer.ShowRequirements)
             {
-                if (requirement.RequirementType == RequirementType.Cooldown)
+                if (requirement.RequirementType == RequirementType.CooldownFinished)
                 {
                     cooldownRequirement = requirement;
                 }

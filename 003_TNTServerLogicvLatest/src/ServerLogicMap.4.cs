@@ -65,19 +65,19 @@ namespace TNTServerLogic.vLatest {
                 // absent, so their weight does not draw rolls that would produce nothing. Rule
                 // types not listed here always take part.
                 switch (ruleBalancing.SpawnRuleType) {
-                    case HotspotSpawnRuleType.FixedQuest:
+                    case HotspotSpawnRuleType.QuestBased:
                         if (questDependencies.Count <= 0)
                             continue;
                         break;
-                    case HotspotSpawnRuleType.RegionBasedQuest:
+                    case HotspotSpawnRuleType.RegionQuestBased:
                         if (questDependencies.Count <= 0)
                             continue;
                         break;
-                    case HotspotSpawnRuleType.FixedEvent:
+                    case HotspotSpawnRuleType.EventBased:
                         if (string.IsNullOrEmpty(runningEvent))
                             continue;
                         break;
-                    case HotspotSpawnRuleType.RegionBasedEvent:
+                    case HotspotSpawnRuleType.RegionEventBased:
                         if (string.IsNullOrEmpty(runningEvent))
                             continue;
                         break;
@@ -114,21 +114,21 @@ namespace TNTServerLogic.vLatest {
             // succeeded were added to the candidate list.
             var ruleBalancingData = m_hotspotSpawnRuleBalancingDataProvider.GetBalancingData(selectedRuleTable.NameId);
 
-            var content = ruleBalancingData.SpawnContentType == ScoutTargetSpawnContentType.Combat
+            var content = ruleBalancingData.SpawnContentType == ScoutTargetSpawnContentType.Hotspot
                               ? combatContent
                               : collectableContent;
 
             switch (ruleBalancingData.SpawnRuleType) {
-                case HotspotSpawnRuleType.Fixed:
+                case HotspotSpawnRuleType.Basic:
                     content.AddRange(m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context,
                         ruleBalancingData.LootTableTemplates, level, context.Player));
                     break;
-                case HotspotSpawnRuleType.Region:
+                case HotspotSpawnRuleType.RegionBased:
                     var regionLootTables = AdjustRegionBasedLoot(regionIndex, ruleBalancingData.LootTableTemplates);
                     content.AddRange(m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context,
                         regionLootTables, level, context.Player));
                     break;
-                case HotspotSpawnRuleType.FixedQuest:
+                case HotspotSpawnRuleType.QuestBased:
                     // This check runs again even though quest rules were filtered before the roll,
                     // because a Recursive roll passes the same dependencies along.
                     if (questDependencies.Count <= 0)
@@ -136,14 +136,14 @@ namespace TNTServerLogic.vLatest {
 
                     var qests1 = new List<string>();
                     switch (ruleBalancingData.SpawnContentType) {
-                        case ScoutTargetSpawnContentType.Combat:
+                        case ScoutTargetSpawnContentType.Hotspot:
                             // TryGetValue sets qests1 to null when the key is missing, which the
                             // null check below handles. If the content type is neither Combat nor
                             // Collect, qests1 stays an empty list and the rule spawns nothing.
-                            questDependencies.TryGetValue(QuestSpawnObjectType.CombatScoutTargetHotspot, out qests1);
+                            questDependencies.TryGetValue(QuestSpawnObjectType.SpawnHotspot, out qests1);
                             break;
-                        case ScoutTargetSpawnContentType.Collect:
-                            questDependencies.TryGetValue(QuestSpawnObjectType.CollectScoutTargetHotspot, out qests1);
+                        case ScoutTargetSpawnContentType.Collectable:
+                            questDependencies.TryGetValue(QuestSpawnObjectType.SpawnMapItem, out qests1);
                             break;
                     }
 
@@ -154,17 +154,17 @@ namespace TNTServerLogic.vLatest {
                     content.AddRange(m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context,
                         questLoot1, level, context.Player));
                     break;
-                case HotspotSpawnRuleType.RegionBasedQuest:
+                case HotspotSpawnRuleType.RegionQuestBased:
                     if (questDependencies.Count <= 0)
                         break;
 
                     var qests2 = new List<string>();
                     switch (ruleBalancingData.SpawnContentType) {
-                        case ScoutTargetSpawnContentType.Combat:
-                            questDependencies.TryGetValue(QuestSpawnObjectType.CombatScoutTargetHotspot, out qests2);
+                        case ScoutTargetSpawnContentType.Hotspot:
+                            questDependencies.TryGetValue(QuestSpawnObjectType.SpawnHotspot, out qests2);
                             break;
-                        case ScoutTargetSpawnContentType.Collect:
-                            questDependencies.TryGetValue(QuestSpawnObjectType.CollectScoutTargetHotspot, out qests2);
+                        case ScoutTargetSpawnContentType.Collectable:
+                            questDependencies.TryGetValue(QuestSpawnObjectType.SpawnMapItem, out qests2);
                             break;
                     }
 
@@ -180,14 +180,14 @@ namespace TNTServerLogic.vLatest {
                     content.AddRange(m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context,
                         questLoot2, level, context.Player));
                     break;
-                case HotspotSpawnRuleType.FixedEvent:
+                case HotspotSpawnRuleType.EventBased:
                     if (string.IsNullOrEmpty(runningEvent))
                         break;
                     var eventLootTables = AdjustEventBasedLoot(runningEvent, ruleBalancingData.LootTableTemplates);
                     content.AddRange(m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context,
                         eventLootTables, level, context.Player));
                     break;
-                case HotspotSpawnRuleType.RegionBasedEvent:
+                case HotspotSpawnRuleType.RegionEventBased:
                     if (string.IsNullOrEmpty(runningEvent))
                         break;
                     var regionSpecificLootTables2 = AdjustRegionBasedLoot(regionIndex,
@@ -196,23 +196,23 @@ namespace TNTServerLogic.vLatest {
                     content.AddRange(m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context,
                         eventLootTables2, level, context.Player));
                     break;
-                case HotspotSpawnRuleType.ScoutingTarget:
+                case HotspotSpawnRuleType.FromScoutTarget:
                     content.AddRange(m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context,
-                        ruleBalancingData.SpawnContentType == ScoutTargetSpawnContentType.Combat
+                        ruleBalancingData.SpawnContentType == ScoutTargetSpawnContentType.Hotspot
                             ? scoutTarget.BalancingData.LootTableCombat
                             : scoutTarget.BalancingData.LootTableCollect, level, context.Player));
                     break;
-                case HotspotSpawnRuleType.VideoChest:
+                case HotspotSpawnRuleType.AdReward:
                     TryGenerateVideoChest(context, scoutTarget, context.Player, spawnScoutTargetHotspotsSharedData,
                         collectibleHotspots);
                     break;
-                case HotspotSpawnRuleType.AdventureMission:
+                case HotspotSpawnRuleType.Adventure:
                     var lootTable = AdjustRegionBasedLoot(regionIndex, ruleBalancingData.LootTableTemplates);
                     TryGenerateAdventureHotspot(context, ruleBalancingData.NameId, lootTable, scoutTarget,
                                                    context.Player,
                                                    spawnScoutTargetHotspotsSharedData, collectibleHotspots); 
                     break;
-                case HotspotSpawnRuleType.Recursive:
+                case HotspotSpawnRuleType.Alternative:
                     // The Key of the new pair is passed through unchanged. Only the list of rules
                     // is swapped for the slot's alternatives.
                     EvaluateSpawnRules(context, sessionSlotBalancing, scoutTarget, regionIndex, runningEvent,
@@ -221,7 +221,7 @@ namespace TNTServerLogic.vLatest {
                                        new KeyValuePair<int, List<LootDropTable>>(lootDropTables.Key,
                                                                                   sessionSlotBalancing.SpawnRuleAlternatives));
                     break;
-                case HotspotSpawnRuleType.FreeSlot:
+                case HotspotSpawnRuleType.Nothing:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -299,7 +299,7 @@ namespace TNTServerLogic.vLatest {
                 m_logger.Error("player inventory is null");
 
             var scoutTargetsSharedData = new SpawnScoutTargetHotspotsSharedDataObject {
-                Error = SpawnScoutTargetHotspotsError.NoError,
+                Error = SpawnScoutTargetHotspotsError.None,
                 NewScoutTargetHotspot = new List<ScoutTargetHotspotSharedDataObject>(),
                 InventoryChanges = new InventoryChangesSharedDataObject(),
                 QuestChanges = new QuestChangesSharedDataObject(),
@@ -325,13 +325,13 @@ namespace TNTServerLogic.vLatest {
             // Only the first scout offer is checked, and only whether it can be bought. Nothing is
             // bought in the code shown here.
             if (scoutOffers.Count < 1 || !m_shopService.IsOfferBuyable(inputPlayer, scoutOffers[0], out unmetRequirements)) {
-                scoutTargetsSharedData.Error = SpawnScoutTargetHotspotsError.FailedToBuy;
+                scoutTargetsSharedData.Error = SpawnScoutTargetHotspotsError.NoScouts;
                 callback(scoutTargetsSharedData);
                 return;
             }
 
             if (!m_requirementService.CheckGenericRequirements(inputPlayer, scoutTarget.BalancingData.OpenRequirements)){
-                scoutTargetsSharedData.Error = SpawnScoutTargetHotspotsError.MissionLocked;
+                scoutTargetsSharedData.Error = SpawnScoutTargetHotspotsError.MissingRequirements;
                 callback(scoutTargetsSharedData);
                 return;
             }
@@ -347,20 +347,20 @@ namespace TNTServerLogic.vLatest {
             List<SessionSlotsSharedDataObject> validSessionSlots = null;
 
             // RefillSessionSlotsIfNeccessary
-            if (CheckIfSessionSlotsNeedToBeRefilled(inputPlayer, SessionSlotTypes.ScoutMission))
+            if (CheckIfSessionSlotsNeedToBeRefilled(inputPlayer, SessionSlotTypes.Random))
                 RefillSessionSetup(context.Player, true);
 
             // DailyVideoChest and any type not listed leave validSessionSlots null. Those targets
             // fall back to the target's own combat and collect loot tables.
             switch (scoutTarget.BalancingData.MissionType) {
-                case MissionTemplateType.ScoutMissionStatic:
-                case MissionTemplateType.Void:
-                    inputPlayer.Data.CurrentAvailableScoutTargetSessionSlots.TryGetValue(SessionSlotTypes.ScoutMission,
+                case MissionTemplateType.Combat:
+                case MissionTemplateType.None:
+                    inputPlayer.Data.CurrentAvailableScoutTargetSessionSlots.TryGetValue(SessionSlotTypes.Random,
                                                                                      out validSessionSlots);
                     break;
-                case MissionTemplateType.DailyVideoChest:
+                case MissionTemplateType.CollectVideo:
                     break;
-                case MissionTemplateType.ScoutAdventureMission:
+                case MissionTemplateType.Adventure:
                     inputPlayer.Data.CurrentAvailableScoutTargetSessionSlots.TryGetValue(
                         SessionSlotTypes.Adventure, out validSessionSlots);
                     break;
@@ -373,8 +373,8 @@ namespace TNTServerLogic.vLatest {
                         continue;
                     for (int dependentLootAdjustment = 0; dependentLootAdjustment < task.BalancingData.QuestDependentLootAdjustments.Count; dependentLootAdjustment++) {
                         var questSpawnObjectType = task.BalancingData.QuestDependentLootAdjustments[dependentLootAdjustment].SpawnObjectType;
-                        if (questSpawnObjectType != QuestSpawnObjectType.CombatScoutTargetHotspot &&
-                            questSpawnObjectType != QuestSpawnObjectType.CollectScoutTargetHotspot)
+                        if (questSpawnObjectType != QuestSpawnObjectType.SpawnHotspot &&
+                            questSpawnObjectType != QuestSpawnObjectType.SpawnMapItem)
                             continue;
 
                         // Tasks that are already complete add no filter. The same FilterId can be
@@ -449,7 +449,7 @@ namespace TNTServerLogic.vLatest {
             for (int i = 0; i < scoutTargetsSharedData.NewScoutTargetHotspot.Count; i++)
                 freeIndexes.Add(i + 1);
 
-            if (scoutTarget.BalancingData.MissionType == MissionTemplateType.ScoutAdventureMission) {
+            if (scoutTarget.BalancingData.MissionType == MissionTemplateType.Adventure) {
                 var scoutTargetHotspotSharedGameData = new List<ScoutTargetHotspotSharedGameData>();
                 foreach (var newScoutTargetHotspot in scoutTargetsSharedData.NewScoutTargetHotspot) 
                     scoutTargetHotspotSharedGameData.Add(new ScoutTargetHotspotSharedGameData(newScoutTargetHotspot, m_scoutTargetHotspotBalancingData));
@@ -463,12 +463,12 @@ namespace TNTServerLogic.vLatest {
                                                                                                                               .BalancingData
                                                                                                                               .MissionType !=
                                                                                                                           MissionTemplateType
-                                                                                                                              .ScoutMissionStatic &&
+                                                                                                                              .Combat &&
                                                                                                                           h
                                                                                                                               .BalancingData
                                                                                                                               .MissionType !=
                                                                                                                           MissionTemplateType
-                                                                                                                              .Void && h.BalancingData.MissionType != MissionTemplateType.ScoutAdventureMission && h.BalancingData.MissionType != MissionTemplateType.DailyVideoChest).ToList();
+                                                                                                                              .None && h.BalancingData.MissionType != MissionTemplateType.Adventure && h.BalancingData.MissionType != MissionTemplateType.CollectVideo).ToList();
 
                 //move adventureMissions to slot 1
                 for (int i = 0; i < scoutTargetHotspotSharedGameData.Count; i++) {
@@ -565,7 +565,7 @@ namespace TNTServerLogic.vLatest {
                     // GetBalancingData is not checked. Every existing hotspot NameId must
                     // therefore have balancing data.
                     var balancing = m_scoutTargetHotspotBalancingData.GetBalancingData(scoutTargetHotspotSharedDataObject.NameId);
-                    if(balancing.MissionType != MissionTemplateType.ScoutAdventureMission)
+                    if(balancing.MissionType != MissionTemplateType.Adventure)
                         continue;
                     currentAdventureHotspotCount++;
                 }

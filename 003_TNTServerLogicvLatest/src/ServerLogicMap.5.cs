@@ -70,7 +70,7 @@ namespace TNTServerLogic.vLatest
 						});
 
 						break;
-					case MissionTemplateType.Coop:
+					case MissionTemplateType.CoOp:
 
 						m_playerSelectionStrategyCoopCombat.EvaluateSelectionStrategy(new EvaluateSelectionStrategyParams
 						{
@@ -88,7 +88,7 @@ namespace TNTServerLogic.vLatest
 						});
 
 						break;
-					case MissionTemplateType.SocialEncounter:
+					case MissionTemplateType.EncounterSocial:
 
 						m_playerSelectionStrategySocialEncounter.EvaluateSelectionStrategy(new EvaluateSelectionStrategyParams
 						{
@@ -216,12 +216,12 @@ namespace TNTServerLogic.vLatest
 				}
 				hotspotSharedGameData.Data.DroppedLoot = item.Content;
 			}
-			else if (containerItem != null && containerItem.BalancingData.ContainerType == ContainerType.WorldBossBox)
+			else if (containerItem != null && containerItem.BalancingData.ContainerType == ContainerType.NPC)
 			{
 				hotspotSharedGameData = new ScoutTargetHotspotSharedGameData("hotspot_npc_event", m_scoutTargetHotspotBalancingData);
 				hotspotSharedGameData.Data.DroppedLoot = item.Content;
 			}
-			else if (containerItem != null && containerItem.BalancingData.ContainerType == ContainerType.EventChest)
+			else if (containerItem != null && containerItem.BalancingData.ContainerType == ContainerType.EventCollectible)
 			{
 				EventStateSetup currentState = context.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancingDataProvider,
 					m_eventBalancingDataProvider,
@@ -259,8 +259,8 @@ namespace TNTServerLogic.vLatest
 				}
 
 			}
-			else if (containerItem != null && (containerItem.BalancingData.ContainerType == ContainerType.Lootbox ||
-											   containerItem.BalancingData.ContainerType == ContainerType.Goldbox))
+			else if (containerItem != null && (containerItem.BalancingData.ContainerType == ContainerType.ItemStack ||
+											   containerItem.BalancingData.ContainerType == ContainerType.CoinStack))
 			{
 				switch (containerItem.BalancingData.Rarity)
 				{
@@ -317,7 +317,7 @@ namespace TNTServerLogic.vLatest
 				hotspot.Data.UniqueId = player.Inventory.Data.LastMaxUniqueId;
 			}
 
-			if (hotspot.BalancingData.MissionType == MissionTemplateType.Collectable)
+			if (hotspot.BalancingData.MissionType == MissionTemplateType.Collect)
 			{
 				collectableList.Add(hotspot.Data);
 			}
@@ -408,7 +408,7 @@ namespace TNTServerLogic.vLatest
 				int timePerTick = 0;
 				var drops = new List<LootDropTable>();
 				bool errorTimePerTick = m_globalGamePlayValues.TryGetInt("goldmine_seconds_per_tick", out timePerTick);
-				bool errorLootTable = m_globalGamePlayValues.TryGetLootTable("goldmine_loot", ref drops);
+				bool errorLootTable = m_globalGamePlayValues.TryGetLootTable("goldmine_loot", out drops);
 				if (!errorTimePerTick || !errorLootTable)
 				{
 					m_logger.Error("CollectGoldmind: Failed! There is an error with the global balancing values!");
@@ -478,7 +478,7 @@ namespace TNTServerLogic.vLatest
 			if (newAdventure == null)
 			{
 				//Error
-				resultData.Error = StartAdventureError.NoAdventureGenerated;
+				resultData.Error = StartAdventureError.AdventureNotFound;
 				callback(resultData);
 				return;
 			}
@@ -493,7 +493,7 @@ namespace TNTServerLogic.vLatest
 			}
 			if (inputPlayer.Adventures.Count >= maxConcurrentAdventures)
 			{
-				resultData.Error = StartAdventureError.MaximumConcurrentAdventuresReached;
+				resultData.Error = StartAdventureError.MaximumAdventuresReached;
 				callback(resultData);
 				return;
 			}
@@ -506,7 +506,7 @@ namespace TNTServerLogic.vLatest
 				var currentAdventure = context.Player.Adventures.FirstOrDefault(obj => obj.Data.Flockers.Contains(currentFlockerId));
 				if (currentAdventure != null)
 				{
-					resultData.Error = StartAdventureError.FlockerAlreadyUsed;
+					resultData.Error = StartAdventureError.FlockerAlreadyOnAdventure;
 					callback(resultData);
 					return;
 				}
@@ -525,7 +525,7 @@ namespace TNTServerLogic.vLatest
 
 			if (isAlreadyStarted)
 			{
-				resultData.Error = StartAdventureError.AdventureAlreadyStarted;
+				resultData.Error = StartAdventureError.DuplicateAdventureActive;
 				callback(resultData);
 				return;
 			}
@@ -594,7 +594,7 @@ namespace TNTServerLogic.vLatest
 
 			if (powerIndexToUse <= 0)
 			{
-				resultData.Error = StartAdventureError.NotEnoughPower;
+				resultData.Error = StartAdventureError.InsufficientRequirements;
 				callback(resultData);
 				return;
 			}

@@ -29,7 +29,7 @@ namespace TNTServerLogic.vLatest
 
             FinishAdventureSharedDataObject sharedData = new FinishAdventureSharedDataObject()
             {
-                Error = FinishAdventureError.Success,
+                Error = FinishAdventureError.None,
                 InventoryChanges = new InventoryChangesSharedDataObject(),
                 QuestChanges = new QuestChangesSharedDataObject(),
                 SocialChanges = new SocialChangesSharedDataObject()
@@ -49,7 +49,7 @@ namespace TNTServerLogic.vLatest
             // finish gets this error.
             if (activeMission == null) //no active Mission with passed uniqueID
             {
-                sharedData.Error = FinishAdventureError.AdventureNotInProgress;
+                sharedData.Error = FinishAdventureError.AdventureNotFound;
                 callback(sharedData);
                 return;
             }
@@ -64,7 +64,7 @@ namespace TNTServerLogic.vLatest
                 {
                     return true;
                 }, m_logger);
-                sharedData.Error = FinishAdventureError.InvalidTimerConfiguration;
+                sharedData.Error = FinishAdventureError.TimerNotFound;
                 callback(sharedData);
                 return;
             }
@@ -79,7 +79,7 @@ namespace TNTServerLogic.vLatest
             //check if the adventure may be finished without hard currency
             if (useHardCurrency == false && adventureTimer.IsFinished(inputPlayer.Inventory) == false && adventureTimer.TimeLeftTillFinished(inputPlayer.Inventory).TotalSeconds > skipMinTime)
             {
-                sharedData.Error = FinishAdventureError.NotAllowedToUseHardCurrency;
+                sharedData.Error = FinishAdventureError.AdventureNotFinished;
                 callback(sharedData);
                 return;
             }
@@ -98,7 +98,7 @@ namespace TNTServerLogic.vLatest
                 float secondsLeft = (float)adventureTimer.TimeLeftTillFinished(inputPlayer.Inventory).TotalSeconds;
                 Requirement skipWithHardRequirement = new Requirement()
                 {
-                    RequirementType = RequirementType.Currency,
+                    RequirementType = RequirementType.PayItem,
                     NameId = "item_currency_hard",
                     Value = (int)Math.Ceiling((double)((secondsLeft - skipMinTime) / 3600f * DIAMONDS_PER_SKIP_HOUR))
                 };
@@ -111,7 +111,7 @@ namespace TNTServerLogic.vLatest
                 bool requirementChecked = m_requirementService.CheckGenericRequirements(inputPlayer, requirements, out failedRequirements);
                 if (requirementChecked == false)
                 {
-                    sharedData.Error = FinishAdventureError.HardCurrencyNotAvailable;
+                    sharedData.Error = FinishAdventureError.NotEnoughHardCurrency;
                     callback(sharedData);
                     return;
                 }
@@ -135,7 +135,7 @@ namespace TNTServerLogic.vLatest
 
                 //Handle quest-log registration
                 m_shared_QuestServices.RegisterServerTriggerAdventure(inputPlayer.QuestLog, activeMission.BalancingData);
-                m_shared_QuestServices.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.AdventuresComplete, activeMission.BalancingData.NameId));
+                m_shared_QuestServices.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.FinishAdventure, activeMission.BalancingData.NameId));
 
                 //Handle loot
                 m_shared_InventoryServices.AddLootAdvSO(inputPlayer.Inventory, activeMission.BalancingData, uniqueID.ToString());
@@ -237,8 +237,8 @@ namespace TNTServerLogic.vLatest
 
         private static bool IsForeverIneraraActive(ScoutTargetHotspotSharedGameData h)
         {
-            return (h.BalancingData.MissionType == MissionTemplateType.DuetAdventureHotspot || h.BalancingData.MissionType == MissionTemplateType.RoyaleAdventureHotspot || 
-                    h.BalancingData.MissionType == MissionTemplateType.ChestHotspot || h.BalancingData.MissionType == MissionTemplateType.AdventureHotspot) || h.BalancingData.MissionType == MissionTemplateType.LootHotspot;
+            return (h.BalancingData.MissionType == MissionTemplateType.Adventure || h.BalancingData.MissionType == MissionTemplateType.Adventure || 
+                    h.BalancingData.MissionType == MissionTemplateType.Collect || h.BalancingData.MissionType == MissionTemplateType.Adventure) || h.BalancingData.MissionType == MissionTemplateType.Collect;
         }
     }
 }

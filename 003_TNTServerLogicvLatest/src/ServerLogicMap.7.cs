@@ -61,7 +61,7 @@ namespace TNTServerLogic.vLatest
             }
 
             //trigger quests
-            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.STARTED_ADVENTURE, adventureBalancingData.NameId));
+            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.StartAdventure, adventureBalancingData.NameId));
 
             return true;
         }
@@ -101,7 +101,7 @@ namespace TNTServerLogic.vLatest
                         }
                     }
 
-                    m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.FINISHED_ADVENTURE, activeMission.BalancingData.NameId));
+                    m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.FinishAdventure, activeMission.BalancingData.NameId));
                 }
             }
             return true;

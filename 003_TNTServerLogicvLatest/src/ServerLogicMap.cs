@@ -230,7 +230,7 @@ namespace TNTServerLogic.vLatest
 
             EventState state = inputPlayer.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventState;
 
-            if (state != EventState.Active && state != EventState.Additional)
+            if (state != EventState.JoinedRunning && state != EventState.Running)
             {
                 // int.MaxValue means "no event spawn due" when no event is Active or Additional. A
                 // caller taking the minimum of several timers is never pulled forward by it.
@@ -244,7 +244,7 @@ namespace TNTServerLogic.vLatest
             // again.
             int nextEvUpdate = (int)inputPlayer.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventTimer.TimeLeftTillFinished(inputPlayer.Inventory).TotalSeconds;
 
-            if (!evBalancing.EventSpawnMaximumCounts.TryGetValue(EventSpawnObjectType.EventCollectibles, out int missingCount))
+            if (!evBalancing.EventSpawnMaximumCounts.TryGetValue(EventSpawnObjectType.IslandCollectibles, out int missingCount))
             {
                 m_logger.Error("current event has no EventScoutTargets");
                 return nextEvUpdate;
@@ -278,7 +278,7 @@ namespace TNTServerLogic.vLatest
             // This differs from the event fight markers, where only unscouted ones count.
             foreach (ScoutTargetSharedGameData ev in inputPlayer.ScoutTargets)
             {
-                if (ev.BalancingData.MissionType != MissionTemplateType.EventMarkerCollectible)
+                if (ev.BalancingData.MissionType != MissionTemplateType.EventCollectible)
                     continue;
 
                 missingCount -= 1;
@@ -292,7 +292,7 @@ namespace TNTServerLogic.vLatest
             List<LootDropTable> collectableEvents = new List<LootDropTable>();
             foreach (EventSpawnLootDropTable evDataProvider in evBalancing.EventSpawnLootDropTables)
             {
-                if (evDataProvider.SpawnObjectType == EventSpawnObjectType.EventCollectibles)
+                if (evDataProvider.SpawnObjectType == EventSpawnObjectType.IslandCollectibles)
                 {
                     // Collectibles always roll from this one fixed table id. The event's entry
                     // supplies only the amount, and because of the break only the first matching
@@ -326,7 +326,7 @@ namespace TNTServerLogic.vLatest
                 // This lookup throws if no balancing entry has this mission type, because the
                 // dictionary only has keys for types found when it was built. Entries with weight
                 // 0 do not appear in the per-type lists at all.
-                foreach (ScoutTargetBalancingData scoutTargetBalancingData in m_scoutTargetsByType[MissionTemplateType.EventMarkerCollectible])
+                foreach (ScoutTargetBalancingData scoutTargetBalancingData in m_scoutTargetsByType[MissionTemplateType.EventCollectible])
                 {
                     foreach (string tag in scoutTargetBalancingData.SpawnPositionTags)
                     {
@@ -395,7 +395,7 @@ namespace TNTServerLogic.vLatest
 
             EventState state = inputPlayer.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventState;
 
-            if (state != EventState.Active && state != EventState.Additional)
+            if (state != EventState.JoinedRunning && state != EventState.Running)
             {
                 return int.MaxValue;
             }
@@ -404,7 +404,7 @@ namespace TNTServerLogic.vLatest
             EventBalancingData evBalancing = inputPlayer.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventBalanicng;
             int nextEvUpdate = (int)inputPlayer.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventTimer.TimeLeftTillFinished(inputPlayer.Inventory).TotalSeconds;
 
-            if (!evBalancing.EventSpawnMaximumCounts.TryGetValue(EventSpawnObjectType.EventScounTarget, out int missingCount))
+            if (!evBalancing.EventSpawnMaximumCounts.TryGetValue(EventSpawnObjectType.EventScoutTarget, out int missingCount))
             {
                 m_logger.Error("current event has no EventScoutTargets");
                 return nextEvUpdate;
@@ -414,7 +414,7 @@ namespace TNTServerLogic.vLatest
             {
                 // Scouted fight markers are skipped, so only unscouted ones use up the event's
                 // maximum.
-                if (ev.Data.IsScouted || ev.BalancingData.MissionType != MissionTemplateType.EventMarkerDoTFight)
+                if (ev.Data.IsScouted || ev.BalancingData.MissionType != MissionTemplateType.Event)
                     continue;
 
                 missingCount -= 1;
@@ -429,7 +429,7 @@ namespace TNTServerLogic.vLatest
             List<LootDropTable> culledEvents = new List<LootDropTable>();
             foreach (EventSpawnLootDropTable evDataProvider in evBalancing.EventSpawnLootDropTables)
             {
-                if (evDataProvider.SpawnObjectType == EventSpawnObjectType.EventScounTarget)
+                if (evDataProvider.SpawnObjectType == EventSpawnObjectType.EventScoutTarget)
                 {
                     // Unlike collectibles, fight markers roll from the table named by the event
                     // entry. Only the first matching entry is used.
@@ -457,7 +457,7 @@ namespace TNTServerLogic.vLatest
                 validSpawnLocations = GetPossibleSpawnLocationsBeforeScoutSpawning(inputPlayer, maxUnlockedContinentZoneIndex, validSpawnLocations);
 
                 List<string> allValidScoutMissionTagsThatCanBeUsed = new List<string>();
-                foreach (ScoutTargetBalancingData scoutTargetBalancingData in m_scoutTargetsByType[MissionTemplateType.EventMarkerDoTFight])
+                foreach (ScoutTargetBalancingData scoutTargetBalancingData in m_scoutTargetsByType[MissionTemplateType.Event])
                 {
                     foreach (string tag in scoutTargetBalancingData.SpawnPositionTags)
                     {
@@ -518,7 +518,7 @@ namespace TNTServerLogic.vLatest
             var inputPlayer = context.Player;
             var scoutTargetsSharedData = new SpawnScoutTargetsSharedDataObject()
             {
-                Error = SpawnScoutTargetsError.NoError,
+                Error = SpawnScoutTargetsError.None,
                 NewScoutTargets = new List<ScoutTargetSharedDataObject>(),
                 RemoveScoutTargets = new List<ScoutTargetSharedDataObject>(),
                 InventoryChanges = new InventoryChangesSharedDataObject(),
@@ -544,14 +544,14 @@ namespace TNTServerLogic.vLatest
                 // A whitelist quest replaces the filter list, including "all", and ends the scan.
                 // Override quests seen before it are dropped. Override quests seen without any
                 // whitelist add their tags on top of "all".
-                if(quest.BalancingData.ScoutMarkerFiltersType == ScoutMarkerFilterType.WhiteList)
+                if(quest.BalancingData.ScoutMarkerFiltersType == ScoutMarkerFilterType.Additive)
                 {
                     // The quest's own list object is assigned here, not a copy.
                     allMarkersScoutTargetMissionTagsThatCanBeUsed = quest.BalancingData.ScoutMarkerFilters;
                     break;
                 }
                 
-                if(quest.BalancingData.ScoutMarkerFiltersType == ScoutMarkerFilterType.Override && quest.BalancingData.ScoutMarkerFilters != null)
+                if(quest.BalancingData.ScoutMarkerFiltersType == ScoutMarkerFilterType.Overwrite && quest.BalancingData.ScoutMarkerFilters != null)
                     allMarkersScoutTargetMissionTagsThatCanBeUsed.AddRange(quest.BalancingData.ScoutMarkerFilters);
             }
 
@@ -563,7 +563,7 @@ namespace TNTServerLogic.vLatest
                 validSpawnLocations = GetPossibleSpawnLocationsBeforeScoutSpawning(inputPlayer, maxUnlockedContinentZoneIndex, validSpawnLocations);
 
                 List<string> allValidScoutMissionTagsThatCanBeUsed = new List<string>();
-                foreach (ScoutTargetBalancingData scoutTargetBalancingData in m_scoutTargetsByType[MissionTemplateType.Scouting])
+                foreach (ScoutTargetBalancingData scoutTargetBalancingData in m_scoutTargetsByType[MissionTemplateType.Combat])
                 {
                     foreach (string tag in scoutTargetBalancingData.SpawnPositionTags)
                     {

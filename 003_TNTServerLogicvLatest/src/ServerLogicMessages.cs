@@ -59,14 +59,14 @@ namespace TNTServerLogic.vLatest
 
             switch (requestMessage.BalancingData.MessageType)
             {
-                case MessageType.None:
-                case MessageType.FlockerSlotBuffer:
+                case MessageType.BaseMailboxMessage:
+                case MessageType.FlockerInventoryBufferMessage:
                     break;
-                case MessageType.FriendInvitationRequest:
+                case MessageType.InviteFriendRequestMessage:
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, GenerateGenericMessage(context, uniqueId, "message_friend_invitation_response", player.SocialEnvironment.Data.SocialId));
-                case MessageType.FriendInvitationResponse:
-                case MessageType.FriendRemove:
-                case MessageType.FriendSendGiftBox:
+                case MessageType.InviteFriendResponseMessage:
+                case MessageType.RemoveFriendResponseMessage:
+                case MessageType.FriendSendGiftBoxMessage:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -80,7 +80,7 @@ namespace TNTServerLogic.vLatest
             var player = context.Player;
             switch (balancing.MessageType)
             {
-                case MessageType.None:
+                case MessageType.BaseMailboxMessage:
                     break;
                 default:
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, instance);
@@ -100,35 +100,35 @@ namespace TNTServerLogic.vLatest
             var player = context.Player;
             switch (mailboxMessageBalancing.MessageType)
             {
-                case MessageType.None:
+                case MessageType.BaseMailboxMessage:
                     break;
-                case MessageType.FlockerSlotBuffer:
+                case MessageType.FlockerInventoryBufferMessage:
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, GenerateFlockerInventoryBufferMessage(context, parameter2, null, uniqueId));
-                case MessageType.FriendInvitationRequest:
-                case MessageType.FriendInvitationResponse:
-                case MessageType.FriendRemove:
+                case MessageType.InviteFriendRequestMessage:
+                case MessageType.InviteFriendResponseMessage:
+                case MessageType.RemoveFriendResponseMessage:
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, GenerateGenericMessage(context, uniqueId, messageBalancingId, player.SocialEnvironment.Data.SocialId));
-                case MessageType.ClanInvitationRequest:
-                case MessageType.ClanJoinRequest:                    
+                case MessageType.ClanInviteRequestMessage:
+                case MessageType.ClanJoinRequestMessage:                    
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, GenerateClanMessage(context, uniqueId, messageBalancingId, parameter1, player.SocialEnvironment.Data.SocialId));
-                case MessageType.FriendsAwesomeUpdate:
+                case MessageType.FriendActivityMessage:
                 case MessageType.FriendsAwesomeRequest:
                 case MessageType.GenericGiftResponse:
                 case MessageType.GenericReward:
-                case MessageType.GenericNotification:
+                case MessageType.NotificationMessage:
                 case MessageType.GenericInfo:
                 case MessageType.GenericGift:
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, GenerateGenericMessage(context, uniqueId, messageBalancingId, player.SocialEnvironment.Data.SocialId, parameter1, parameter2));
                 case MessageType.FriendRequestGiveGiftBox:
-                case MessageType.DailyFriendshipEssence:
+                case MessageType.DailyFriendshipEssenceMessage:
                     // These types have no sender id.
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, GenerateGenericMessage(context, uniqueId, messageBalancingId, string.Empty));
-                case MessageType.FriendSendGiftBox:
+                case MessageType.FriendSendGiftBoxMessage:
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, GenerateFriendSendGiftBoxMessage(context, uniqueId, messageBalancingId, player.SocialEnvironment.Data.SocialId));
-                case MessageType.FriendBorrowed:
+                case MessageType.FriendUsedFlockerMessage:
                     // Here parameter1 is the creature name, and the unique id is left empty.
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, GenerateFlockerBorrowedMessage(context, parameter2, parameter1, string.Empty));
-                case MessageType.ClanPlayerKicked:
+                case MessageType.ClanPlayerKickedResponseMessage:
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, GenerateClanPlayerKickedMessage(context, uniqueId, parameter1, messageBalancingId, player.SocialEnvironment.Data.SocialId));
                 case MessageType.ChatMessage:
                     return player.SocialEnvironment.GenerateMessage(player.SocialEnvironment, GenerateChatMessage(context, uniqueId, parameter1, messageBalancingId, player.SocialEnvironment.Data.SocialId));
@@ -155,7 +155,7 @@ namespace TNTServerLogic.vLatest
                     var errors = new List<Requirement>();
                     if (TryReadMessage(context, socialMessage, out errors))
                     {
-                        if (socialMessage.BalancingData.MessageType == MessageType.ClanInvitationRequest)
+                        if (socialMessage.BalancingData.MessageType == MessageType.ClanInviteRequestMessage)
                         {
                             // Only the last successfully read clan invitation in the batch is
                             // joined.
@@ -177,7 +177,7 @@ namespace TNTServerLogic.vLatest
 
             if (!string.IsNullOrEmpty(clanIdToJoin))
             {
-                context.JoinMemberToClan(clanIdToJoin, ClanJoinType.PendingRequest, inputPlayer.SocialEnvironment.Data.SocialId, (error, errorText) => OnJoinClanFinished(context, error, errorText, clanIdToJoin, result, callback));
+                context.JoinMemberToClan(clanIdToJoin, ClanJoinType.Request, inputPlayer.SocialEnvironment.Data.SocialId, (error, errorText) => OnJoinClanFinished(context, error, errorText, clanIdToJoin, result, callback));
             }
             else
             {
@@ -194,7 +194,7 @@ namespace TNTServerLogic.vLatest
         {
             if (error != JoinClanRequestError.None)
             {
-                result.Error = GenericSharedError.InternalServerError;
+                result.Error = GenericSharedError.RequestError;
                 result.ErrorText = $"OnJoinClanFinished: {error}, {errorText}";
                 result.JoinedClanId = string.Empty;
                 m_logger.Error(GetType(), result.ErrorText);
@@ -276,7 +276,7 @@ namespace TNTServerLogic.vLatest
                     // If several are fetched, the last one wins.
                     if (TryAddMessage(context, socialMessage, out errors))
                     {
-                        if (socialMessage.BalancingData.MessageType == MessageType.ClanJoinResponse)
+                        if (socialMessage.BalancingData.MessageType == MessageType.ClanJoinResponseMessage)
                         {
                             clanToJoinId = socialMessage.Data.Parameter1;
                         }
@@ -305,7 +305,7 @@ namespace TNTServerLogic.vLatest
             // callback is delayed until OnJoinClanFinished. Otherwise it is called at once.
             if (!string.IsNullOrEmpty(clanToJoinId))
             {
-                context.JoinMemberToClan(clanToJoinId, ClanJoinType.DirectInvite, inputPlayer.SocialEnvironment.Data.SocialId, (error, s) => OnJoinClanFinished(context, error, s, clanToJoinId, result, callback));
+                context.JoinMemberToClan(clanToJoinId, ClanJoinType.Invitation, inputPlayer.SocialEnvironment.Data.SocialId, (error, s) => OnJoinClanFinished(context, error, s, clanToJoinId, result, callback));
             }
             else
             {
@@ -480,7 +480,7 @@ namespace TNTServerLogic.vLatest
                 message.Data.FriendshipXPOnReceive = new LootDropResult();
                 var senderId = message.Data.SenderId;
                 var item = default(NonStackableItemSharedGameData);
-                if (m_inventoryService.TryGetNonStackableItem(player.Inventory, "item_levelable_friendship", senderId, ref item))
+                if (m_inventoryService.TryGetNonStackableItem(player.Inventory, "item_levelable_friendship", senderId, out item))
                 {
                     message.Data.FriendshipXPOnReceive = new LootDropResult() { Level = item.Data.Level, NameId = "item_levelable_friendship", Value = item.ItemValue };
                 }
@@ -488,10 +488,10 @@ namespace TNTServerLogic.vLatest
                 {
                     message.Data.FriendshipXPOnReceive = new LootDropResult() { Level = 1, NameId = "item_levelable_friendship", Value = 0 };
                 }
-                m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_levelable_friendship", message.BalancingData.FriendshipXPToAdd, new Dictionary<string, string>(), EquipmentSource.Undefined, message.Data.SenderId);
+                m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_levelable_friendship", message.BalancingData.FriendshipXPToAdd, new Dictionary<string, string>(), EquipmentSource.NoValue, message.Data.SenderId);
             }
 
-            if (!message.IsAddMessageAllowed(player, ref failed))
+            if (!message.IsAddMessageAllowed(player, out failed))
             {
                 return false;
             }
@@ -505,37 +505,37 @@ namespace TNTServerLogic.vLatest
             message.Data.ReceivedAt = m_timingService.GetCurrentTimestamp();
             switch (message.BalancingData.MessageType)
             {
-                case MessageType.FriendInvitationResponse:
+                case MessageType.InviteFriendResponseMessage:
                     // A FriendInvitationResponse makes the sender a friend and clears the pending
                     // invitation timer that was keyed by that sender's id when the invitation was
                     // sent. The message itself is not stored in the mailbox.
                     player.SocialEnvironment.AddNewFriend(message.Data.SenderId);
                     m_inventoryService.RemoveTimer(player.Inventory, "timer_pending_friend_invitation", message.Data.SenderId);
                     break;
-                case MessageType.FriendRemove:
+                case MessageType.RemoveFriendResponseMessage:
                     player.SocialEnvironment.RemoveFriend(message.Data.SenderId);
                     // The friend is removed before the notice is stored.
                     AddGenericMessage(context, message, true);
                     break;
-                case MessageType.ClanJoinResponse:
+                case MessageType.ClanJoinResponseMessage:
                     // The pending clan-join timer is cleared, but the response is not stored.
                     // ContinueProcessingFetchedMessages uses its Parameter1 to join the clan.
                     m_inventoryService.RemoveTimer(player.Inventory, "timer_pending_clan_join", message.Data.SenderId);
                     break;
 
-                case MessageType.None:
-                case MessageType.FriendInvitationRequest:                    
-                case MessageType.FriendsAwesomeUpdate:
+                case MessageType.BaseMailboxMessage:
+                case MessageType.InviteFriendRequestMessage:                    
+                case MessageType.FriendActivityMessage:
                 case MessageType.FriendsAwesomeRequest:
-                case MessageType.FriendSendGiftBox:
-                case MessageType.FriendBorrowed:
-                case MessageType.FlockerSlotBuffer:                
-                case MessageType.DailyFriendshipEssence:
-                case MessageType.ClanInvitationRequest:
-                case MessageType.ClanJoinRequest:
+                case MessageType.FriendSendGiftBoxMessage:
+                case MessageType.FriendUsedFlockerMessage:
+                case MessageType.FlockerInventoryBufferMessage:                
+                case MessageType.DailyFriendshipEssenceMessage:
+                case MessageType.ClanInviteRequestMessage:
+                case MessageType.ClanJoinRequestMessage:
                 case MessageType.FriendRequestGiveGiftBox:
                 case MessageType.GenericGift:
-                case MessageType.ClanPlayerKicked:
+                case MessageType.ClanPlayerKickedResponseMessage:
                     AddGenericMessage(context, message, true);
                     break;
                 
@@ -565,7 +565,7 @@ namespace TNTServerLogic.vLatest
                     foreach (var receiver in receivers)
                     {
                         var playerId = receiver;
-                        m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_levelable_friendship", message.BalancingData.FriendshipXPToAdd, new Dictionary<string, string>(), EquipmentSource.Undefined, playerId);
+                        m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_levelable_friendship", message.BalancingData.FriendshipXPToAdd, new Dictionary<string, string>(), EquipmentSource.NoValue, playerId);
                     }
                     return true;
                 }, m_logger);
@@ -573,22 +573,22 @@ namespace TNTServerLogic.vLatest
 
             switch (message.BalancingData.MessageType)
             {
-                case MessageType.FriendSendGiftBox:
+                case MessageType.FriendSendGiftBoxMessage:
                     AdjustFriendSendGiftBoxMessage(context, receivers, message, player, genericSharedDataObject);
                     break;
-                case MessageType.FriendInvitationRequest:
+                case MessageType.InviteFriendRequestMessage:
                     AdjustInviteFriendRequestMessage(receivers, message, player, genericSharedDataObject);
                     break;
-                case MessageType.ClanInvitationRequest:
+                case MessageType.ClanInviteRequestMessage:
                     AdjustClanInviteRequestMessage(receivers, message, player, genericSharedDataObject);
                     break;
-                case MessageType.ClanJoinRequest:
+                case MessageType.ClanJoinRequestMessage:
                     AdjustClanJoinRequestMessage(receivers, message, player, genericSharedDataObject);
                     break;
-                case MessageType.FriendRemove:
+                case MessageType.RemoveFriendResponseMessage:
                     AdjustRemoveFriendResponseMessage(receivers, message, player, genericSharedDataObject);
                     break;
-                case MessageType.FriendInvitationResponse:
+                case MessageType.InviteFriendResponseMessage:
                 case MessageType.FriendRequestGiveGiftBox:
                     break;
             }
@@ -638,12 +638,12 @@ namespace TNTServerLogic.vLatest
                 {
                     var receiverId = receiver;
                     var nonStackableItemSharedGameData = default(NonStackableItemSharedGameData);
-                    if (m_inventoryService.TryGetNonStackableItem(inputPlayer.Inventory, "item_levelable_friendship", receiverId, ref nonStackableItemSharedGameData))
+                    if (m_inventoryService.TryGetNonStackableItem(inputPlayer.Inventory, "item_levelable_friendship", receiverId, out nonStackableItemSharedGameData))
                         message.Loot[0].Value = nonStackableItemSharedGameData.Data.Level;
 
                     // This reads nonStackableItemSharedGameData.Data.Level even when the lookup
                     // failed, so the call relies on the ref value being left set in that case.
-                    m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_currency_social", nonStackableItemSharedGameData.Data.Level, "gift_message", EquipmentSource.Undefined, string.Empty);
+                    m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_currency_social", nonStackableItemSharedGameData.Data.Level, "gift_message", EquipmentSource.NoValue, string.Empty);
                 }
 
                 foreach (var receiver in receivers)
@@ -699,11 +699,11 @@ namespace TNTServerLogic.vLatest
             // that callers can log a reason.
             if (message.IsUsed(m_timingService))
             {
-                failed.Add(new Requirement { NameId = "AlreadyUsed", RequirementType = RequirementType.OtherCondition, Value = 1 });
+                failed.Add(new Requirement { NameId = "AlreadyUsed", RequirementType = RequirementType.Generic, Value = 1 });
                 return false;
             }
 
-            if (!message.IsReadMessageAllowed(player, ref failed))
+            if (!message.IsReadMessageAllowed(player, out failed))
             {
                 m_logger.Error("[ServerLogicMessages] TryReadMessage: Read Messages is not allowed, player: " + context.Player.Data.SocialEnvironment.SocialId);
                 return false;
@@ -711,29 +711,29 @@ namespace TNTServerLogic.vLatest
 
             switch (message.BalancingData.MessageType)
             {
-                case MessageType.None:
+                case MessageType.BaseMailboxMessage:
                     break;
-                case MessageType.ClanInvitationRequest:
+                case MessageType.ClanInviteRequestMessage:
                     success = ReadClanInviteRequestMessage(context, message, out failed);
                     break;
-                case MessageType.ClanJoinRequest:
+                case MessageType.ClanJoinRequestMessage:
                     success = ReadClanJoinRequestMessage(context, message, out failed);
                     break;
-                case MessageType.FriendInvitationRequest:                    
+                case MessageType.InviteFriendRequestMessage:                    
                     success = ReadInviteFriendRequestMessage(context, message, out failed);                    
                     break;
-                case MessageType.FriendInvitationResponse:
-                case MessageType.FriendRemove:
-                case MessageType.ClanJoinResponse:
+                case MessageType.InviteFriendResponseMessage:
+                case MessageType.RemoveFriendResponseMessage:
+                case MessageType.ClanJoinResponseMessage:
                     //No-Op
                     break;
-                case MessageType.FlockerSlotBuffer:
+                case MessageType.FlockerInventoryBufferMessage:
                     success = ReadFlockerInventoryBufferMessage(context, message, out failed);
                     break;
-                case MessageType.FriendsAwesomeUpdate:
+                case MessageType.FriendActivityMessage:
                 case MessageType.FriendsAwesomeRequest:
-                case MessageType.FriendSendGiftBox:
-                case MessageType.FriendBorrowed:
+                case MessageType.FriendSendGiftBoxMessage:
+                case MessageType.FriendUsedFlockerMessage:
                 case MessageType.FriendRequestGiveGiftBox:
                 case MessageType.GenericGift:
                     success = ReadGenericMessage(context, message, out failed);
@@ -742,10 +742,10 @@ namespace TNTServerLogic.vLatest
                     success = ReadGenericMessage(context, message, out failed);
                     break;
                 
-                case MessageType.DailyFriendshipEssence:
+                case MessageType.DailyFriendshipEssenceMessage:
                     success = ReadDailyFriendshipEssenceMessage(context,message,out failed);
                     break;
-                case MessageType.ClanPlayerKicked:
+                case MessageType.ClanPlayerKickedResponseMessage:
                     success = ReadGenericMessage(context, message, out failed);
                     break;
                 default:
@@ -833,7 +833,7 @@ namespace TNTServerLogic.vLatest
             // Loot is optional for generic messages, whereas the daily essence read always rewards
             // its loot.
             if (message.Data.Loot != null && message.Data.Loot.Count > 0)
-                m_serverLogic.ServerLogicInventory.RewardLoot(context, message.Data.Loot, new Dictionary<string, string>(), EquipmentSource.Undefined, string.Empty);
+                m_serverLogic.ServerLogicInventory.RewardLoot(context, message.Data.Loot, new Dictionary<string, string>(), EquipmentSource.NoValue, string.Empty);
             return true;
         }
 
@@ -969,7 +969,7 @@ namespace TNTServerLogic.vLatest
             NonStackableItemSharedGameData nonStackableItemSharedGameData = default(NonStackableItemSharedGameData);
             foreach (var friendId in player.SocialEnvironment.Data.AcceptedFriendIds)
             {
-                if (m_inventoryService.TryGetNonStackableItem(player.Inventory, friendshipLevelUpItem, friendId, ref nonStackableItemSharedGameData))
+                if (m_inventoryService.TryGetNonStackableItem(player.Inventory, friendshipLevelUpItem, friendId, out nonStackableItemSharedGameData))
                 {
                     levelSum += nonStackableItemSharedGameData.Data.Level;
                 }
@@ -997,7 +997,7 @@ namespace TNTServerLogic.vLatest
 
             m_serverLogic.ServerLogicRequirements.ExecuteRequirements(context, message.BalancingData.ReadMessageRequirements, new Dictionary<string, string>() { { "MessageUse", message.BalancingData.NameId } });
 
-            m_serverLogic.ServerLogicInventory.RewardLoot(context, message.Data.Loot, new Dictionary<string, string>(), EquipmentSource.Undefined, string.Empty);
+            m_serverLogic.ServerLogicInventory.RewardLoot(context, message.Data.Loot, new Dictionary<string, string>(), EquipmentSource.NoValue, string.Empty);
             return true;
         }
 
@@ -1043,7 +1043,7 @@ namespace TNTServerLogic.vLatest
             };
 
             var item = default(NonStackableItemSharedGameData);
-            if (m_inventoryService.TryGetNonStackableItem(player.Inventory, "item_levelable_friendship", socialId, ref item))
+            if (m_inventoryService.TryGetNonStackableItem(player.Inventory, "item_levelable_friendship", socialId, out item))
                 result.Loot[0].Value = item.Data.Level;
             return result;
         }

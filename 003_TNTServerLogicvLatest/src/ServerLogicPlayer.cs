@@ -187,7 +187,7 @@ namespace TNTServerLogic.vLatest
             m_startWithExistingPlayerConditionalInventoryBalancing.Clear();
             foreach (ConditionalInventoryBalancingData condInventory in m_conditionalInventoryProvider.GetBalancingDataList())
             {
-                if (condInventory.Trigger == ConditionalLootTableDropTrigger.StartupExisting)
+                if (condInventory.Trigger == ConditionalLootTableDropTrigger.StartWithExistingPlayer)
                 {
                     m_startWithExistingPlayerConditionalInventoryBalancing.Add(condInventory);
                 }
@@ -347,7 +347,7 @@ namespace TNTServerLogic.vLatest
 
             inputPlayer.ObservePlayerChanges(serverResult.InventoryChanges, serverResult.QuestChanges, serverResult.SocialChanges, () =>
             {
-                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.SocialFriendAdde, "facebook"));
+                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.LoginOnExternalSocialService, "facebook"));
                 // Trigger a recheck of quest status
                 m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
 
@@ -378,7 +378,7 @@ namespace TNTServerLogic.vLatest
         public void SetSocialPlayerName(IServerContext context, string playerName, Action<SetPlayerNameSharedDataObject> callback)
         {
             var result = new SetPlayerNameSharedDataObject();
-            result.Error = SetPlayerNameError.SUCCESS;
+            result.Error = SetPlayerNameError.None;
 
             var inputPlayer = context.Player;
             bool useHardCurrency = false;
@@ -393,9 +393,9 @@ namespace TNTServerLogic.vLatest
             if (useHardCurrency)
             {
                 // Get cost        
-                if (!m_globalGamePlayValues.TryGetLootTable(GlobalGamePlayValues.SERVER_PARAMETERS_RENAME_COST, ref drops))
+                if (!m_globalGamePlayValues.TryGetLootTable(GlobalGamePlayValues.SERVER_PARAMETERS_RENAME_COST, out drops))
                 {
-                    result.Error = SetPlayerNameError.RENAME_NOT_POSSIBLE;
+                    result.Error = SetPlayerNameError.MissingBalancing;
                     callback(result);
                     return;
                 }
@@ -403,7 +403,7 @@ namespace TNTServerLogic.vLatest
                 // check the hard currency consumption
                 if (m_inventoryService.GetItemValue(inputPlayer.Inventory, drops[0].NameId) < drops[0].Amount)
                 {
-                    result.Error = SetPlayerNameError.INSUFFICIENT_FUNDS;
+                    result.Error = SetPlayerNameError.NotEnoughCurrency;
                     callback(result);
                     return;
                 }
@@ -434,7 +434,7 @@ namespace TNTServerLogic.vLatest
                 inputPlayer.SocialEnvironment.Data.SocialPlayerName = playerName;
                 result.PlayerName = playerName;
 
-                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.SocialNameChange, playerName)); //#E-20898
+                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.ChangeName, playerName)); //#E-20898
 
                 // Trigger a recheck of quest status
                 m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
@@ -565,7 +565,7 @@ namespace TNTServerLogic.vLatest
                 social.Data.SocialPlayerName = social.BalancingData.InitialPlayerName;
                 social.Data.CountyFlagAssetId = inputPlayer.SocialEnvironment.Data.CountyFlagAssetId;
                 social.Data.InternalAvatarName = social.BalancingData.InitialAvatarAsset;
-                social.Data.Source = AvatarSource.InternalAvatar; // we do not mind changing the values as we work on a copy only
+                social.Data.Source = AvatarSource.Internal; // we do not mind changing the values as we work on a copy only
                 social.FillMessages(social.Data, m_messageBalancingDataProvider); // call to load via balancing
                 playerGameData.SetSocialEnvironment(social);
             }
@@ -675,7 +675,7 @@ namespace TNTServerLogic.vLatest
         public void SetPlayerAvatar(IServerContext context, AvatarSource source, string internalAvatar, string externalAvatar, string frameSprite, Action<SetPlayerAvatarSharedDataObject> callback)
         {
             SetPlayerAvatarSharedDataObject serverResult = new SetPlayerAvatarSharedDataObject();
-            serverResult.Error = GenericSharedError.SUCCESS;
+            serverResult.Error = GenericSharedError.None;
             var inputPlayer = context.Player;
 
             // Set selected frame
@@ -684,20 +684,20 @@ namespace TNTServerLogic.vLatest
             serverResult.SelectedFrameSprite = frameSprite;
 
             //Set the source
-            if (source == AvatarSource.ExternalAvatar)
+            if (source == AvatarSource.External)
             {
                 // External avatar - we store this on our external social id and set the avatar source to that one
-                inputPlayer.SocialEnvironment.Data.Source = AvatarSource.ExternalAvatar;
+                inputPlayer.SocialEnvironment.Data.Source = AvatarSource.External;
                 inputPlayer.SocialEnvironment.Data.ExternalSocialId = externalAvatar;
-                serverResult.Source = AvatarSource.ExternalAvatar;
+                serverResult.Source = AvatarSource.External;
                 serverResult.ExternalSource = externalAvatar;
             }
             else
             {
                 // Internal avatar
-                inputPlayer.SocialEnvironment.Data.Source = AvatarSource.InternalAvatar;
+                inputPlayer.SocialEnvironment.Data.Source = AvatarSource.Internal;
                 inputPlayer.SocialEnvironment.Data.InternalAvatarName = internalAvatar;
-                serverResult.Source = AvatarSource.InternalAvatar;
+                serverResult.Source = AvatarSource.Internal;
                 serverResult.InternalSource = internalAvatar;
             }
 
@@ -710,7 +710,7 @@ namespace TNTServerLogic.vLatest
                 }
 
                 // lets quest log know that we changed
-                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.SocialAvatarFrameChanged, internalAvatar + "|" + externalAvatar));
+                m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.EditProfilePicture, internalAvatar + "|" + externalAvatar));
 
                 return true;
             }, m_logger);

@@ -66,7 +66,7 @@ namespace TNTServerLogic.vLatest
                     // unchanged.
                     switch (requirement.RequirementType)
                     {
-                        case RequirementType.ConsumeItem: // Check the consumption or requirement of an item in the players inventory
+                        case RequirementType.PayItem: // Check the consumption or requirement of an item in the players inventory
                             {
                                 // requirement.Value is truncated to int before removal, e.g. 2.9
                                 // becomes 2. With &= one failed removal makes the result false,
@@ -74,12 +74,12 @@ namespace TNTServerLogic.vLatest
                                 requirementSuccessful &= m_serverLogic.ServerLogicInventory.RemoveItem(context, requirement.NameId, (int)requirement.Value, removeReason);
                                 break;
                             }
-                        case RequirementType.Cooldown:
+                        case RequirementType.SetCooldown:
                             {
                                 requirementSuccessful &= ExecuteCooldownRequirement(context, requirement);
                                 break;
                             }
-                        case RequirementType.ConsumeCurrency:
+                        case RequirementType.PayAll:
                             {
                                 // The amount removed is whatever GetItemValue reports for this
                                 // NameId in the player's inventory, not requirement.Value, so the
@@ -130,17 +130,17 @@ namespace TNTServerLogic.vLatest
                 {
                     switch (requirement.RequirementType)
                     {
-                        case RequirementType.ConsumeItem: // Check the consumption or requirement of an item in the players inventory
+                        case RequirementType.PayItem: // Check the consumption or requirement of an item in the players inventory
                             {
                                 requirementSuccessful &= m_serverLogic.ServerLogicInventory.RemoveItem(context, requirement.NameId, (int)requirement.Value, trackingDictionary);
                                 break;
                             }
-                        case RequirementType.Cooldown:
+                        case RequirementType.SetCooldown:
                             {
                                 requirementSuccessful &= ExecuteCooldownRequirement(context, requirement);
                                 break;
                             }
-                        case RequirementType.ConsumeCurrency:
+                        case RequirementType.PayAll:
                             {
                                 // Same as the other overload: the removed amount is the player's
                                 // current value for this NameId, and the outcome does not affect

@@ -47,7 +47,7 @@ namespace TNTServerLogic.vLatest
 			m_conditionalInventoryShopUpdateBalancing.Clear();
 			foreach (ConditionalInventoryBalancingData conditionalInventoryBalancingData in balancing.GetBalancingDataProvider<ConditionalInventoryBalancingData>().GetBalancingDataList())
 			{
-			    if (conditionalInventoryBalancingData.Trigger == ConditionalLootTableDropTrigger.ShopUpdate)
+			    if (conditionalInventoryBalancingData.Trigger == ConditionalLootTableDropTrigger.UpdateSpecialOfferEnvironment)
 			    {
 			    	m_conditionalInventoryShopUpdateBalancing.Add(conditionalInventoryBalancingData);
 			    }
@@ -66,7 +66,7 @@ namespace TNTServerLogic.vLatest
 					List<IInventoryItemSharedGameData> boughtEquipment = m_serverLogic.ServerLogicInventory.RewardLoot(context, m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, offer.OfferContents,
 						m_shopService.GetOfferLevel(player.GetProgressionLevel(m_inventoryService), offer), player), new Dictionary<string, string>(), offer.EquipmentSourceType);
 					summedBoughtEquipment.AddRange(boughtEquipment);
-					if (offer.OfferType == OfferType.Flocker)
+					if (offer.OfferType == OfferType.Gacha)
 					{
 						List<FlockerSharedDataObject> boughtFlockers = new List<FlockerSharedDataObject>();
 						// Check all Flockers bought from GACHA to send out notification if any Star level is in it
@@ -175,7 +175,7 @@ namespace TNTServerLogic.vLatest
 					long specialOfferTimeStampFrom = 0;
 					foreach (Requirement requirement in offerBalancingData.ShowRequirements)
 					{
-						if (requirement.RequirementType == RequirementType.After && requirement.NameId == "after") specialOfferTimeStampFrom = (long)requirement.Value;
+						if (requirement.RequirementType == RequirementType.CheckTimestamp && requirement.NameId == "after") specialOfferTimeStampFrom = (long)requirement.Value;
 					}
 					ThirdPartyBalancingData thirdPartyBalancing = m_thirdPartyBalancing.GetBalancingData(offerBalancingData.NameId);
 					paymentHistoryElementsToAdd.Add(new PaymentHistoryElementDataObject()
@@ -202,7 +202,7 @@ namespace TNTServerLogic.vLatest
 				{
 					InventoryChanges = new InventoryChangesSharedDataObject(),
 					QuestChanges = new QuestChangesSharedDataObject(),
-					Error = BuyShopOfferError.NotEnoughSlots
+					Error = BuyShopOfferError.InvalidSlot
 				};
 				//should actually not happen as the balancing should be the same on client and server
 				m_logger.Error(this.GetType(), "Shop: " + shopId +" not enough slots " + slotId);
@@ -225,7 +225,7 @@ namespace TNTServerLogic.vLatest
 				{
 					InventoryChanges = new InventoryChangesSharedDataObject(),
 					QuestChanges = new QuestChangesSharedDataObject(),
-					Error = BuyShopOfferError.NotEnoughSlots
+					Error = BuyShopOfferError.InvalidSlot
 				};
 				//should actually not happen as the balancing should be the same on client and server
 				m_logger.Error(this.GetType(), "Shop: " + shopId +" not enough slots " + slotId);
@@ -261,7 +261,7 @@ namespace TNTServerLogic.vLatest
 				InventoryChanges = new InventoryChangesSharedDataObject(),
 				QuestChanges = new QuestChangesSharedDataObject(),
 				SocialChanges = new SocialChangesSharedDataObject(),
-				Error = BuyShopOfferError.Success,
+				Error = BuyShopOfferError.None,
 				AddedPaymentHistoryElement = paymentHistoryList
 			};
 			player.ObservePlayerChanges(result.InventoryChanges, result.QuestChanges, result.SocialChanges, delegate()
@@ -310,7 +310,7 @@ namespace TNTServerLogic.vLatest
 				InventoryChanges = new InventoryChangesSharedDataObject(),
 				QuestChanges = new QuestChangesSharedDataObject(),
 				SocialChanges = new SocialChangesSharedDataObject(),
-				Error = BuyShopOfferError.Success
+				Error = BuyShopOfferError.None
 			};
 
 			PlayerSharedGameData inputPlayer = context.Player;
@@ -318,7 +318,7 @@ namespace TNTServerLogic.vLatest
 			if (!m_offerBalancing.TryGetBalancingData(offer, out offerBalancing))
 			{
 				m_logger.Error(this.GetType(), "Offer: " + offer +" not in Balancing!");
-				result.Error = BuyShopOfferError.NotInBalancing;
+				result.Error = BuyShopOfferError.BalancingMissing;
 				callback(result);
 			}
 			else
@@ -327,7 +327,7 @@ namespace TNTServerLogic.vLatest
 				{
 					foreach (Requirement requirement in offerBalancing.BuyRequirements)
 					{
-						if (requirement.NameId == "item_currency_hard" && requirement.RequirementType == RequirementType.RemoveItem)
+						if (requirement.NameId == "item_currency_hard" && requirement.RequirementType == RequirementType.PayItem)
 						{
 							int cost = m_globalGamePlayValues.TryGetInt("arena_hc_price",
 							out cost) ? cost : 100;
@@ -336,7 +336,7 @@ namespace TNTServerLogic.vLatest
 					}
 				}
 				List<Requirement> failedRequirements = null;
-				if (!m_shopService.IsOfferShowable(inputPlayer, offerBalancing, ref failedRequirements))
+				if (!m_shopService.IsOfferShowable(inputPlayer, offerBalancing, out failedRequirements))
 				{
 					if (failedRequirements.Count > 0)
 					{
@@ -348,7 +348,7 @@ namespace TNTServerLogic.vLatest
 				}
 				else
 				{
-					if (!m_shopService.IsOfferBuyable(inputPlayer, offerBalancing, ref failedRequirements))
+					if (!m_shopService.IsOfferBuyable(inputPlayer, offerBalancing, out failedRequirements))
 					{
 						if (failedRequirements.Count > 0)
 						{
@@ -371,7 +371,7 @@ namespace TNTServerLogic.vLatest
 								itemString += ";";
 							}
 							itemString += offerBalancing.NameId+ ";";
-							m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.Offer, itemString));
+							m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyOffer, itemString));
 							m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
 							return (equipmentList != null) && (equipmentList.Count > 0);
 						}, m_logger);
@@ -388,7 +388,7 @@ namespace TNTServerLogic.vLatest
 				InventoryChanges = new InventoryChangesSharedDataObject(),
 				QuestChanges = new QuestChangesSharedDataObject(),
 				SocialChanges = new SocialChangesSharedDataObject(),
-				Error = BuyShopOfferError.Success
+				Error = BuyShopOfferError.None
 			};
 
 			if (count < 1)
@@ -404,7 +404,7 @@ namespace TNTServerLogic.vLatest
 			if (!m_offerBalancing.TryGetBalancingData(offer, out offerBalancing))
 			{
 				m_logger.Error(this.GetType(), "Offer: " + offer +" not in Balancing!");
-				result.Error = BuyShopOfferError.NotInBalancing;
+				result.Error = BuyShopOfferError.BalancingMissing;
 				callback(result);
 			}
 			else
@@ -413,7 +413,7 @@ namespace TNTServerLogic.vLatest
 				{
 					foreach (Requirement requirement in offerBalancing.BuyRequirements)
 					{
-						if (requirement.NameId == "item_currency_hard" && requirement.RequirementType == RequirementType.RemoveItem)
+						if (requirement.NameId == "item_currency_hard" && requirement.RequirementType == RequirementType.PayItem)
 						{
 							int cost = m_globalGamePlayValues.TryGetInt("arena_hc_price",
 							out cost) ? cost : 100;
@@ -422,7 +422,7 @@ namespace TNTServerLogic.vLatest
 					}
 				}
 				List<Requirement> failedRequirements = null;
-				if (!m_shopService.IsOfferShowable(inputPlayer, offerBalancing, ref failedRequirements))
+				if (!m_shopService.IsOfferShowable(inputPlayer, offerBalancing, out failedRequirements))
 				{
 					if (failedRequirements.Count > 0)
 					{
@@ -441,7 +441,7 @@ namespace TNTServerLogic.vLatest
 						newReq.NameId = req.NameId;
 						newReq.RequirementType = req.RequirementType;
 						newReq.Value = req.Value;
-						if (newReq.RequirementType == RequirementType.RemoveItem)
+						if (newReq.RequirementType == RequirementType.PayItem)
 						{
 							newReq.Value = checked(newReq.Value * count);
 						}
@@ -469,7 +469,7 @@ namespace TNTServerLogic.vLatest
 						OfferContents = scaledOfferContents
 					};
 
-					if (!m_shopService.IsOfferBuyable(inputPlayer, scaledBuyRequirements, ref failedRequirements))
+					if (!m_shopService.IsOfferBuyable(inputPlayer, scaledBuyRequirements, out failedRequirements))
 					{
 						if (failedRequirements.Count > 0)
 						{
@@ -494,7 +494,7 @@ namespace TNTServerLogic.vLatest
 									itemString += ";";
 								}
 								itemString += offerBalancing.NameId+ ";";
-								m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.Offer, itemString));
+								m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.BuyOffer, itemString));
 								m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
 								return scaledItemList != null && scaledItemList.Count > 0;
 						}, m_logger);
@@ -520,7 +520,7 @@ namespace TNTServerLogic.vLatest
 
 			if (cost > m_inventoryService.GetItemValue(context.Player.Inventory, "item_currency_hard"))
 			{
-				result.Error = GenericSharedError.CostumeNotEnoughCurrency;
+				result.Error = GenericSharedError.RequestError;
 				callback(result);
 			}
 			else

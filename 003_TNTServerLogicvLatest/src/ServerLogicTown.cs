@@ -94,12 +94,12 @@ namespace TNTServerLogic.vLatest
 			// The hard-currency price depends on how much of the level is already earned, so
 			// partial progress lowers the cost.
 			int requiredHardCurrency = m_inventoryService.GetLevelUpCostForItem("item_levelable_scouts", level, xpProgresed, neededXP);
-			Requirement payRequirement = new Requirement() { NameId = "item_currency_hard", RequirementType = RequirementType.InventoryValue, Value = requiredHardCurrency };
+			Requirement payRequirement = new Requirement() { NameId = "item_currency_hard", RequirementType = RequirementType.PayItem, Value = requiredHardCurrency };
 			// Affordability is checked before any change, so a failed check leaves the player
 			// untouched.
 			if (!m_requirementService.CheckGenericRequirements(player, new List<Requirement>() { payRequirement }))
 			{
-				result.Error = UpdateScoutLevelError.NotEnoughHardCurrency;
+				result.Error = UpdateScoutLevelError.NotEnoughCurrency;
 				callback(result);
 				return;
 			}
@@ -146,7 +146,7 @@ namespace TNTServerLogic.vLatest
 
 			if (npcItem.BalancingData.NpcType != NpcType.Talk)
 			{
-				result.Error = GenericSharedError.WrongType;
+				result.Error = GenericSharedError.RequestError;
 				result.ErrorText = "WrongType:" + npcItem.BalancingData.NpcType;
 				callback(result);
 				return;
@@ -177,7 +177,7 @@ namespace TNTServerLogic.vLatest
 							new Dictionary<string, string>(), EquipmentSource.Town);
 					}
 
-					m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.TalkWithObject, npcItem.ItemBalancing.NameId));
+					m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.TalkToNpc, npcItem.ItemBalancing.NameId));
 
 					m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
 
@@ -206,7 +206,7 @@ namespace TNTServerLogic.vLatest
 			if (sourceFlocker == null || targetFlocker == null)
 			{
 				m_logger.Error(GetType(), "Invalid flocker: source=" + (sourceFlocker != null ? sourceFlocker.BalancingData.NameId : "null") + ", target=" + (targetFlocker != null ? targetFlocker.BalancingData.NameId : "null"));
-				result.Error = FuseFlockerResult.InvalidInput;
+				result.Error = FuseFlockerResult.InvalidSourceOrTargetFlocker;
 			}
 			else
 			{
@@ -224,7 +224,7 @@ namespace TNTServerLogic.vLatest
 				payRequirements.Add(new Requirement()
 				{
 					NameId = "item_currency_soft",
-					RequirementType = RequirementType.InventoryValue,
+					RequirementType = RequirementType.PayItem,
 					Value = progressionBalances.FuseGoldCost,
 				});
 			}
@@ -234,62 +234,62 @@ namespace TNTServerLogic.vLatest
 			bool isTargetMaxLevel = targetFlocker.IsFlockerMaxLevel(m_globalGamePlayValues);
 			// Checks run in order and each runs only while no error is set, so the first failing
 			// check decides the reported error.
-			if (result.Error == FuseFlockerResult.OK && isPrestigeFusion && !targetFlocker.CanPrestigeFuse(sourceFlocker, m_globalGamePlayValues, m_requirementService))
+			if (result.Error == FuseFlockerResult.None && isPrestigeFusion && !targetFlocker.CanPrestigeFuse(sourceFlocker, m_globalGamePlayValues, m_requirementService))
 			{
 				m_logger.Error(GetType(), "Flockers cannot fuse for prestige");
-				result.Error = FuseFlockerResult.InvalidInput;
+				result.Error = FuseFlockerResult.InvalidSourceOrTargetFlocker;
 			}
 
-			if (result.Error == FuseFlockerResult.OK && !isPrestigeFusion && sourceFlocker.IsCrystalOfType("Prestige", m_combatSkillProvider))
+			if (result.Error == FuseFlockerResult.None && !isPrestigeFusion && sourceFlocker.IsCrystalOfType("Prestige", m_combatSkillProvider))
 			{
 				m_logger.Error(GetType(), "Prestige crystal cannot be used for normal fusions");
-				result.Error = FuseFlockerResult.Invalid;
+				result.Error = FuseFlockerResult.InvalidSourceOrTargetFlocker;
 			}
 
-			if (result.Error == FuseFlockerResult.OK && !isPrestigeFusion && isTargetMaxLevel)
+			if (result.Error == FuseFlockerResult.None && !isPrestigeFusion && isTargetMaxLevel)
 			{
 				// At max level a normal fusion is allowed only with a crystal source, whose effect
 				// does not depend on experience.
 				if (!isCrystalSource)
 				{
 					m_logger.Error(GetType(), "Flocker level has reached maximum");
-					result.Error = FuseFlockerResult.Invalid;
+					result.Error = FuseFlockerResult.InvalidSourceOrTargetFlocker;
 				}
 			}
 
-			if (result.Error == FuseFlockerResult.OK && sourceFlocker == targetFlocker)
+			if (result.Error == FuseFlockerResult.None && sourceFlocker == targetFlocker)
 			{
 				m_logger.Error(GetType(), "Unable to fuse with itself");
-				result.Error = FuseFlockerResult.FlockTooHigh;
+				result.Error = FuseFlockerResult.NoFusionWithSelf;
 			}
 
-			if (result.Error == FuseFlockerResult.OK && !m_requirementService.CheckGenericRequirements(inputPlayer, payRequirements))
+			if (result.Error == FuseFlockerResult.None && !m_requirementService.CheckGenericRequirements(inputPlayer, payRequirements))
 			{
 				m_logger.Error(GetType(), "Not enough money!");
-				result.Error = FuseFlockerResult.NotEnoughGold;
+				result.Error = FuseFlockerResult.NotEnoughCurrency;
 			}
 
-			if (result.Error == FuseFlockerResult.OK && inputPlayer.IsFlockerInEvolution(sourceFlocker))
+			if (result.Error == FuseFlockerResult.None && inputPlayer.IsFlockerInEvolution(sourceFlocker))
 			{
 				m_logger.Error(GetType(), "Fusion of evolving flocker to another not possible!");
-				result.Error = FuseFlockerResult.Invalid;
+				result.Error = FuseFlockerResult.InvalidSourceOrTargetFlocker;
 			}
 
 			bool makeShiny = sourceFlocker.IsCrystalOfType("Shiny", m_combatSkillProvider);
-			if (result.Error == FuseFlockerResult.OK && makeShiny && targetFlocker.IsShiny())
+			if (result.Error == FuseFlockerResult.None && makeShiny && targetFlocker.IsShiny())
 			{
 				m_logger.Error(GetType(), "Target is already shiny");
-				result.Error = FuseFlockerResult.Invalid;
+				result.Error = FuseFlockerResult.InvalidSourceOrTargetFlocker;
 			}
 
 			bool increaseSkillLevel = sourceFlocker.IsCrystalOfType("SkillLevel", m_combatSkillProvider);
-			if (result.Error == FuseFlockerResult.OK && increaseSkillLevel && targetFlocker.HasMaximumSkillLevel(m_globalGamePlayValues))
+			if (result.Error == FuseFlockerResult.None && increaseSkillLevel && targetFlocker.HasMaximumSkillLevel(m_globalGamePlayValues))
 			{
 				m_logger.Error(GetType(), "Target has already reached the maximum skill level");
-				result.Error = FuseFlockerResult.Invalid;
+				result.Error = FuseFlockerResult.InvalidSourceOrTargetFlocker;
 			}
 
-			if (result.Error == FuseFlockerResult.OK)
+			if (result.Error == FuseFlockerResult.None)
 			{
 				if (inputPlayer.Adventures != null)
 				{
@@ -307,7 +307,7 @@ namespace TNTServerLogic.vLatest
 							if (inputPlayer.Adventures[adventureIndex].Data.Flockers[flockerIndex] == sourceFlocker.Data.UniqueId)
 							{
 								m_logger.Error(GetType(), "SourceFlocker is on Adventure");
-								result.Error = FuseFlockerResult.SourceOnAdventure;
+								result.Error = FuseFlockerResult.SourceFlockerOnAdventure;
 							}
 						}
 					}
@@ -315,7 +315,7 @@ namespace TNTServerLogic.vLatest
 			}
 
 			// On failure the target's unchanged data is returned so the client can resync it.
-			if (result.Error != FuseFlockerResult.OK)
+			if (result.Error != FuseFlockerResult.None)
 			{
 				result.UpdatedFlocker = targetFlocker.Data;
 				m_logger.Error(GetType(), "Flocker Fuse invalid!");
@@ -393,14 +393,14 @@ namespace TNTServerLogic.vLatest
 					}
 
 					//register quests
-					m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.AddXpToPresigeFlocker : TargetType.AddXpToFlocker, targetFlocker.ItemBalancing.NameId, TriggerRequirementOperationType.CountAdd, (int)(isPrestigeFusion ? fuseValue.PrestigeFuseValue : fuseValue.FuseValue)));
-					m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.AddXpToSpecificPresigeFlocker : TargetType.AddXpToSpecificFlocker, targetFlocker.BalancingData.AssetBaseId));
+					m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.FlockerPrestigeAddXP : TargetType.FlockerAddXP, targetFlocker.ItemBalancing.NameId, TriggerRequirementOperationType.AddValue, (int)(isPrestigeFusion ? fuseValue.PrestigeFuseValue : fuseValue.FuseValue)));
+					m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.FlockerPrestigeFuse : TargetType.FlockerFuse, targetFlocker.BalancingData.AssetBaseId));
 					// Level-up and exact-level triggers fire only when the level differs from
 					// before the fusion.
 					if (oldLevel != targetFlocker.Level)
 					{
-						m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.PrestigeFlockerLevelUp : TargetType.FlockerLevelUp, targetFlocker.ItemBalancing.NameId));
-						m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.PrestigeFlockerLevelExactly : TargetType.FlockerLevelExactly, targetFlocker.ItemBalancing.NameId, TriggerRequirementOperationType.ExactLevel, isPrestigeFusion ? targetFlocker.PrestigeLevel : targetFlocker.Level));
+						m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.FlockerPrestigeLevelUp : TargetType.FlockerLevelUp, targetFlocker.ItemBalancing.NameId));
+						m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.FlockerPrestigeLevelReached : TargetType.FlockerLevelReached, targetFlocker.ItemBalancing.NameId, TriggerRequirementOperationType.Set, isPrestigeFusion ? targetFlocker.PrestigeLevel : targetFlocker.Level));
 						int levelHighscore = m_inventoryService.GetItemValue(context.Player.Inventory, "item_levelable_highest_flocker_level");
 
 						// The highscore item is raised by the difference. For example, highscore
@@ -438,7 +438,7 @@ namespace TNTServerLogic.vLatest
 			if (soldFlocker.Data.IsShinyGold)
 			{
 				float multiplierGold = 0f;
-				m_globalGamePlayValues.TryGetFloat("ShinyMultiplierGold", ref multiplierGold);
+				m_globalGamePlayValues.TryGetFloat("ShinyMultiplierGold", out multiplierGold);
 
 				// Shiny gold adds the configured fraction. For example, 100 gold with
 				// ShinyMultiplierGold 0.5 gives 150. A missing key leaves the multiplier at 0 and
@@ -485,19 +485,19 @@ namespace TNTServerLogic.vLatest
 
 			// The player must always keep at least one flocker, so selling is refused when one or
 			// none is left.
-			if (result.Error == SellFlockerError.OK && inventory.Items[InventoryItemType.Flocker].Count <= 1)
+			if (result.Error == SellFlockerError.None && inventory.Items[InventoryItemType.Flocker].Count <= 1)
 			{
 				m_logger.Error(GetType(), "Only one Flocker left!");
-				result.Error = SellFlockerError.MinOneFlocker;
+				result.Error = SellFlockerError.OnlyOneFlockerLeft;
 			}
 
-			if (result.Error == SellFlockerError.OK && inputPlayer.IsFlockerInEvolution(soldFlocker))
+			if (result.Error == SellFlockerError.None && inputPlayer.IsFlockerInEvolution(soldFlocker))
 			{
 				m_logger.Error(GetType(), "Sell of evolution flocker not possible!");
-				result.Error = SellFlockerError.EvolvingNotPossible;
+				result.Error = SellFlockerError.FlockerInEvolution;
 			}
 
-			if (result.Error == SellFlockerError.OK)
+			if (result.Error == SellFlockerError.None)
 			{
 				if (inputPlayer.Adventures != null)
 				{
@@ -513,14 +513,14 @@ namespace TNTServerLogic.vLatest
 							if (inputPlayer.Adventures[adventureIndex].Data.Flockers[flockerIndex] == soldFlocker.Data.UniqueId)
 							{
 								m_logger.Error(GetType(), "SourceFlocker is on Adventure");
-								result.Error = SellFlockerError.OnAdventure;
+								result.Error = SellFlockerError.FlockerOnAdventure;
 							}
 						}
 					}
 				}
 			}
 
-			if (result.Error != SellFlockerError.OK)
+			if (result.Error != SellFlockerError.None)
 			{
 				m_logger.Error(GetType(), "Flocker sell invalid!");
 				callback(result);
@@ -558,7 +558,7 @@ namespace TNTServerLogic.vLatest
 					});
 
 				//register quests
-				m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.SellFlocker, soldFlocker.BalancingData.AssetBaseId));
+				m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.FlockerSell, soldFlocker.BalancingData.AssetBaseId));
 				m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
 
 				if (teamChanged && AreFlockersInInventory(inputPlayer.Inventory, selectedFlockerIds))
@@ -580,7 +580,7 @@ namespace TNTServerLogic.vLatest
 				InventoryChanges = new InventoryChangesSharedDataObject(),
 				QuestChanges = new QuestChangesSharedDataObject(),
 				SocialChanges = new SocialChangesSharedDataObject(),
-				Error = EvolveFlockerResult.OK,
+				Error = EvolveFlockerResult.None,
 			};
 
 			PlayerSharedGameData inputPlayer = context.Player;
@@ -606,7 +606,7 @@ namespace TNTServerLogic.vLatest
 				// removed.
 				foreach (QuestSharedGameData quest in inputPlayer.QuestLog.Quests)
 				{
-					if (quest.BalancingData.QuestType != QuestType.FlockerEvolution)
+					if (quest.BalancingData.QuestType != QuestType.Evolution)
 					{
 						continue;
 					}
@@ -616,7 +616,7 @@ namespace TNTServerLogic.vLatest
 
 				if (evolveQuest != null)
 				{
-					evolveQuest.Data.Status = QuestStatusType.Deleted;
+					evolveQuest.Data.Status = QuestStatusType.Removed;
 					inputPlayer.QuestLog.RemoveQuestFromLog(evolveQuest);
 					inputPlayer.QuestLog.RaiseQuestChanged(evolveQuest.Data.Status, evolveQuest, new List<TaskSharedDataObject>());
 				}
@@ -646,29 +646,29 @@ namespace TNTServerLogic.vLatest
 			if (!evolvableFlocker.IsFlockerMaxLevel(m_globalGamePlayValues, m_logger))
 			{
 				m_logger.Log(GetType(), "Flocker is not fully leveled! Level: " + evolvableFlocker.Data.Level + " and max: " + evolvableFlocker.GetFlockerMaxLevel(m_globalGamePlayValues, m_logger));
-				result.Error = StartEvolveQuestError.FlockerNotLeveled;
+				result.Error = StartEvolveQuestError.NotMaxLevel;
 			}
 
-			if (result.Error == StartEvolveQuestError.OK && !evolvableFlocker.IsFlockerEvolvable(m_evolutionProgressionBalancing, m_logger))
+			if (result.Error == StartEvolveQuestError.None && !evolvableFlocker.IsFlockerEvolvable(m_evolutionProgressionBalancing, m_logger))
 			{
 				m_logger.Log(GetType(), "Flocker doesn't have a valid evolution!");
-				result.Error = StartEvolveQuestError.EvolveFailed;
+				result.Error = StartEvolveQuestError.NoValidEvolution;
 			}
 
 			// The cost is added even after an earlier error, but it is only checked while no error
 			// is set.
 			payRequirements.Add(evolvableFlocker.GetEvolutionCost(m_evolutionProgressionBalancing, m_logger));
-			if (result.Error == StartEvolveQuestError.OK && !m_requirementService.CheckGenericRequirements(inputPlayer, payRequirements))
+			if (result.Error == StartEvolveQuestError.None && !m_requirementService.CheckGenericRequirements(inputPlayer, payRequirements))
 			{
 				m_logger.Log(GetType(), "Not enough evolution material!");
 				result.Error = StartEvolveQuestError.NotEnoughEvolutionMaterial;
 			}
 
 			FlockerSharedGameData evolution = evolvableFlocker.GetFlockerEvoltion(m_inventoryService, branchIndex);
-			if (result.Error == StartEvolveQuestError.OK && evolution == null)
+			if (result.Error == StartEvolveQuestError.None && evolution == null)
 			{
 				m_logger.Log(GetType(), "Could not generate evolution flocker");
-				result.Error = StartEvolveQuestError.EvolveFailed;
+				result.Error = StartEvolveQuestError.NoValidEvolution;
 			}
 
 			QuestSharedGameData evolveQuest = null;
@@ -684,20 +684,20 @@ namespace TNTServerLogic.vLatest
 			}
 			else m_logger.Error(GetType(), "Unable to generate evolution flocker quest because there is no valid evolution!");
 
-			if (result.Error == StartEvolveQuestError.OK && evolveQuest == null)
+			if (result.Error == StartEvolveQuestError.None && evolveQuest == null)
 			{
 				m_logger.Log(GetType(), "Could not generate evolution flocker quest");
-				result.Error = StartEvolveQuestError.EvolveFailed;
+				result.Error = StartEvolveQuestError.NoValidEvolution;
 			}
 
 			// evolveQuest is non-null here, because a missing quest already set an error above.
-			if (result.Error == StartEvolveQuestError.OK && !m_questService.IsQuestSpawnPossible(inputPlayer.QuestLog, evolveQuest.BalancingData.QuestType))
+			if (result.Error == StartEvolveQuestError.None && !m_questService.IsQuestSpawnPossible(inputPlayer.QuestLog, evolveQuest.BalancingData.QuestType))
 			{
 				m_logger.Log(GetType(), "Maximum Limit for Quests of type: " + evolveQuest.BalancingData.QuestType + " reached.");
-				result.Error = StartEvolveQuestError.EvolveFailed;
+				result.Error = StartEvolveQuestError.NoValidEvolution;
 			}
 
-			if (result.Error != StartEvolveQuestError.OK)
+			if (result.Error != StartEvolveQuestError.None)
 			{
 				m_logger.Log(GetType(), "Flocker start evolution invalid! Error: " + result.Error);
 				callback(result);
@@ -756,22 +756,22 @@ namespace TNTServerLogic.vLatest
 			List<Requirement> payRequirements = new List<Requirement>();
 
 			FlockerSharedGameData evolvableFlocker = inputPlayer.GetFlockerInEvolutionProgress();
-			if (evolveFlockerResult.Error == EvolveFlockerResult.OK && evolvableFlocker == null)
+			if (evolveFlockerResult.Error == EvolveFlockerResult.None && evolvableFlocker == null)
 			{
 				m_logger.Log(GetType(), "No evolvable Flocker cached!");
-				evolveFlockerResult.Error = EvolveFlockerResult.FlockerInEvolutionIsNull;
+				evolveFlockerResult.Error = EvolveFlockerResult.NoEvolutionInProgress;
 			}
 
-			if (evolveFlockerResult.Error == EvolveFlockerResult.OK && !evolvableFlocker.IsFlockerMaxLevel(m_globalGamePlayValues, m_logger))
+			if (evolveFlockerResult.Error == EvolveFlockerResult.None && !evolvableFlocker.IsFlockerMaxLevel(m_globalGamePlayValues, m_logger))
 			{
 				m_logger.Log(GetType(), "Flocker is not fully leveled! Level: " + evolvableFlocker.Data.Level + ", Max: " + evolvableFlocker.GetFlockerMaxLevel(m_globalGamePlayValues, m_logger));
-				evolveFlockerResult.Error = EvolveFlockerResult.FlockerNotLeveled;
+				evolveFlockerResult.Error = EvolveFlockerResult.NotMaxLevel;
 			}
 
-			if (evolveFlockerResult.Error == EvolveFlockerResult.OK && !evolvableFlocker.IsFlockerEvolvable(m_evolutionProgressionBalancing, m_logger))
+			if (evolveFlockerResult.Error == EvolveFlockerResult.None && !evolvableFlocker.IsFlockerEvolvable(m_evolutionProgressionBalancing, m_logger))
 			{
 				m_logger.Log(GetType(), "Flocker '" + evolvableFlocker.BalancingData.NameId + "' doesn't have a valid evolution!");
-				evolveFlockerResult.Error = EvolveFlockerResult.EvolveFailed;
+				evolveFlockerResult.Error = EvolveFlockerResult.NoValidEvolution;
 			}
 
 			FlockerSharedGameData evolution = null;
@@ -779,10 +779,10 @@ namespace TNTServerLogic.vLatest
 			if (evolvableFlocker != null)
 				evolution = evolvableFlocker.GetFlockerEvoltion(m_inventoryService, inputPlayer.Data.CurrentEvolutionBranch);
 
-			if (evolveFlockerResult.Error == EvolveFlockerResult.OK && evolution == null)
+			if (evolveFlockerResult.Error == EvolveFlockerResult.None && evolution == null)
 			{
 				m_logger.Log(GetType(), "Could not generate evolution flocker");
-				evolveFlockerResult.Error = EvolveFlockerResult.EvolveFailed;
+				evolveFlockerResult.Error = EvolveFlockerResult.NoValidEvolution;
 			}
 
 			//Compare evolution with result of progress quest
@@ -811,18 +811,18 @@ namespace TNTServerLogic.vLatest
 				payRequirements.Add(inputPlayer.GetFlockerEvolveUnlockedRequirement(m_globalGamePlayValues));
 			}
 
-			if (evolveFlockerResult.Error == EvolveFlockerResult.OK && !m_requirementService.CheckGenericRequirements(inputPlayer, payRequirements))
+			if (evolveFlockerResult.Error == EvolveFlockerResult.None && !m_requirementService.CheckGenericRequirements(inputPlayer, payRequirements))
 			{
 				m_logger.Log(GetType(), "Evolution payment failed!");
 				if (byPremium)
 					evolveFlockerResult.Error = EvolveFlockerResult.NotEnoughPremium;
 				else if (evolutionWasInstant)
-					evolveFlockerResult.Error = EvolveFlockerResult.NotEnoughHardCurrency;
+					evolveFlockerResult.Error = EvolveFlockerResult.NotEnoughEvolutionMaterial;
 				else
-					evolveFlockerResult.Error = EvolveFlockerResult.NotEnoughSoftCurrency;
+					evolveFlockerResult.Error = EvolveFlockerResult.NotFinishedEvolutionQuest;
 			}
 
-			if (evolveFlockerResult.Error != EvolveFlockerResult.OK)
+			if (evolveFlockerResult.Error != EvolveFlockerResult.None)
 			{
 				m_logger.Log(GetType(), "Flocker evolution failed! Error: " + evolveFlockerResult.Error);
 
@@ -939,7 +939,7 @@ namespace TNTServerLogic.vLatest
 				QuestSharedGameData evolveQuest = null;
 				foreach (QuestSharedGameData quest in inputPlayer.QuestLog.Quests)
 				{
-					if (quest.BalancingData.QuestType != QuestType.FlockerEvolution)
+					if (quest.BalancingData.QuestType != QuestType.Evolution)
 					{
 						continue;
 					}
@@ -949,13 +949,13 @@ namespace TNTServerLogic.vLatest
 
 				if (evolveQuest != null)
 				{
-					evolveQuest.Data.Status = QuestStatusType.Deleted;
+					evolveQuest.Data.Status = QuestStatusType.Removed;
 					inputPlayer.QuestLog.RemoveQuestFromLog(evolveQuest);
 					inputPlayer.QuestLog.RaiseQuestChanged(evolveQuest.Data.Status, evolveQuest, new List<TaskSharedDataObject>());
 				}
 
 				//register quests
-				m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.EvolveFlocker, evolution.BalancingData.AssetBaseId));
+				m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.FlockerEvolve, evolution.BalancingData.AssetBaseId));
 				m_serverLogic.ServerLogicQuests.UpdateQuestLogStatus(context);
 
 				if (teamChanged && AreFlockersInInventory(inputPlayer.Inventory, selectedFlockerIds))
@@ -995,7 +995,7 @@ namespace TNTServerLogic.vLatest
 			if (cachedFlocker != null)
 			{
 				m_logger.Log(GetType(), "Another evolution is already in progress! (" + cachedFlocker.BalancingData.NameId + ", " + context.Player.Data.CurrentEvolutionProgressFlockerId + ")");
-				evolveFlockerResult.Error = EvolveFlockerResult.EvolveFailed;
+				evolveFlockerResult.Error = EvolveFlockerResult.NoValidEvolution;
 				callback(evolveFlockerResult);
 				return;
 			}
@@ -1004,7 +1004,7 @@ namespace TNTServerLogic.vLatest
 			if (evolvableFlocker == null)
 			{
 				m_logger.Log(GetType(), "Specified flocker is null, instant evolution failed!");
-				evolveFlockerResult.Error = EvolveFlockerResult.EvolveFailed;
+				evolveFlockerResult.Error = EvolveFlockerResult.NoValidEvolution;
 				callback(evolveFlockerResult);
 				return;
 			}

@@ -78,14 +78,14 @@ namespace TNTServerLogic.vLatest
             // cannot tell them apart.
             if (!m_tutorialBalancingDataProvider.TryGetBalancingData(tutorialId, out tutorialToFinish))
             {
-                result.Error = GenericSharedError.INVALID_REQUEST;
+                result.Error = GenericSharedError.RequestError;
                 callback(result);
                 return;
             }
 
             if (!m_requirementService.CheckGenericRequirements(context.Player, tutorialToFinish.TutorialFinishRequirment))
             {
-                result.Error = GenericSharedError.INVALID_REQUEST;
+                result.Error = GenericSharedError.RequestError;
                 callback(result);
                 return;
             }
@@ -110,7 +110,7 @@ namespace TNTServerLogic.vLatest
                     context,
                     m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, tutorialToFinish.TutorialFinishLoot, inputPlayer.GetProgressionLevel(m_inventoryService), inputPlayer),
                     new Dictionary<string, string>(),
-                    PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NONE,
+                    PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue,
                     "");
 
             // The quest log is updated last so that it sees both the executed requirements and the

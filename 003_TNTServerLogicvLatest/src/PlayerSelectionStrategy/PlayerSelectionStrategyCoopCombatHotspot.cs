@@ -136,7 +136,7 @@ namespace TNTServerLogic.vLatest.PlayerSelectionStrategy
             //get percentage from parameter string
             List<int> coopPercentageForFriendsPerDiffOfMax = new List<int>();
             float percentage = 0f;
-            if (parameters.GlobalBalancing.TryGetIntList("coop_percentage_for_friends_per_diff_of_max", ref coopPercentageForFriendsPerDiffOfMax))
+            if (parameters.GlobalBalancing.TryGetIntList("coop_percentage_for_friends_per_diff_of_max", out coopPercentageForFriendsPerDiffOfMax))
             {
                 // If the list is missing, too short, or the index is negative, percentage stays 0
                 // and the second slot is always a stranger.

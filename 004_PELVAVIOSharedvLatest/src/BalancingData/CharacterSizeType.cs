@@ -14,6 +14,7 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 		MediumPig = 101,
 		LargePig = 102,
 		HugePig = 103,
-		Custom = 104
+		Custom = 104,
+		Undefined,
 	}
 }

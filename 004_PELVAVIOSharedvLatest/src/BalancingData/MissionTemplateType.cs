@@ -21,5 +21,14 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
         Event,
         EventCollectible,
         EventCollectHotspot,
+        SideStory,
+        Dungeon,
+        CoOpLeague,
+        Tutorial,
+        SubMission,
+        MissionPool,
+        WorldBoss,
+        PathFindingOnly,
+        SteamEvent,
     }
 }

@@ -8,7 +8,8 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 		All,
 		PvP,
 		PvE,
-		Hidden = 999
+		Hidden = 999,
+		BossPig,
 	}
 
 }

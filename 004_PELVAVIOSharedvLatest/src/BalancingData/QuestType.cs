@@ -12,5 +12,6 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
         Event,
 	    Achievement,
         ClanTask,
+        Launch,
 	}
 }

@@ -7,6 +7,7 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 	{
 		Random, 
 		Event,
-		Campaign
+		Campaign,
+		Adventure,
 	}
 }

@@ -12,5 +12,6 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
         CooldownExternal = 3, //for community goals, the time of start is decided on the client but the duration is determined on the server
         CooldownInternal = 4, //both duration and finish time are determined on the client
         Forever = 5, //cannot finish twice, will remain forever once it ends
+        Calendar,
     }
 }

@@ -23,6 +23,12 @@ namespace PELVAVIO.Shared.vLatest.Generic
 		BoostedCombatLoot,
 		ForcedShinyGold,
 		ForcedShinyXp,
+		BufferMessage,
+		Dataconfig,
+		FallbackPlayer,
+		newHatchable,
+		Reward,
+		Town,
 
 	}
 #endregion
@@ -41,6 +47,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
 		CoinStack,
         NPC,
         EventCollectible,
+        Coachchest,
 	}
 #endregion
 
@@ -397,6 +404,12 @@ namespace PELVAVIO.Shared.vLatest.Generic
         ClanJoinResponseMessage,
         ClanPlayerKickedResponseMessage,
         ChatMessage,
+        FriendsAwesomeRequest,
+        GenericGiftResponse,
+        GenericReward,
+        GenericInfo,
+        GenericGift,
+        FriendRequestGiveGiftBox,
     }
 
     /// <summary>
@@ -447,6 +460,8 @@ namespace PELVAVIO.Shared.vLatest.Generic
         VisualOnly,
 
         PlayerRankPerk,
+        SpecialCombat,
+        LootSource,
     }
 	/// <summary>
 	/// What a perk applies to: one colour, all flockers or all pigs.
@@ -516,7 +531,8 @@ namespace PELVAVIO.Shared.vLatest.Generic
         PlayerRankings,
         ClanRankings,
         Collection,
-        GroupVsGroup
+        GroupVsGroup,
+        PLAYER_CLAN_COLLECTION,
     }
 
     /// <summary>
@@ -537,6 +553,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
         EventCombatTable,
 
         EventNpc, //Talking to a npc
+        EventChest,
     }
 #endregion
 

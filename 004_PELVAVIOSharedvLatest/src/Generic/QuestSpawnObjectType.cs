@@ -13,6 +13,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
         SpawnHotspot,
         SpawnMapItem,
         ScoutMarkerSpawnWeight,
-        QuestRegion
+        QuestRegion,
+        HotspotUniqueQuestDrop,
     }
 }

@@ -10,6 +10,11 @@ namespace PELVAVIO.Shared.vLatest.Logic
 	/// </summary>
 	public class GlobalGamePlayValues
 	{
+		// Item and value keys the server rules read; the client reads the same keys by name.
+		public const string ITEM_RENAME_TOKEN = "item_rename_token";
+		public const string ITEM_DAILY_RENAME_AVAILABLE = "item_daily_rename_available";
+		public const string SERVER_PARAMETERS_RENAME_COST = "profile_change_name_cost";
+
 		private Dictionary<string, string> m_stringDic = new Dictionary<string, string>();
 		private Dictionary<string, int> m_intDic = new Dictionary<string, int>();
 		private Dictionary<string, List<int>> m_intListDic = new Dictionary<string, List<int>>();
