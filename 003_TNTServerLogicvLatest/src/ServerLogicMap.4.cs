@@ -437,10 +437,14 @@ namespace TNTServerLogic.vLatest {
 
             inputPlayer.ObservePlayerChanges(scoutTargetsSharedData.InventoryChanges,
                                              scoutTargetsSharedData.QuestChanges, scoutTargetsSharedData.SocialChanges,
-                                             () => inputPlayer.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancingDataProvider, m_eventBalancingDataProvider,
+                                             () =>
+                                             {
+                                                 inputPlayer.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancingDataProvider, m_eventBalancingDataProvider,
                                                                                         m_inventoryService,
                                                                                         context.Player.Inventory,
-                                                                                        m_timingService, m_logger), m_logger);
+                                                                                        m_timingService, m_logger);
+                                                 return true;
+                                             }, m_logger);
 
 
             // The slots are numbered from 1 up to the number of hotspots spawned so far.
@@ -498,10 +502,14 @@ namespace TNTServerLogic.vLatest {
 
             inputPlayer.ObservePlayerChanges(scoutTargetsSharedData.InventoryChanges,
                                              scoutTargetsSharedData.QuestChanges, scoutTargetsSharedData.SocialChanges,
-                                             () => inputPlayer.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancingDataProvider, m_eventBalancingDataProvider,
+                                             () =>
+                                             {
+                                                 inputPlayer.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancingDataProvider, m_eventBalancingDataProvider,
                                                                                         m_inventoryService,
                                                                                         context.Player.Inventory,
-                                                                                        m_timingService, m_logger), m_logger);
+                                                                                        m_timingService, m_logger);
+                                                 return true;
+                                             }, m_logger);
 
             // hotspotsWithFriends is never filled in this method, so the callback runs directly.
             if (hotspotsWithFriends.Count > 0) {

@@ -140,7 +140,7 @@ namespace TNTServerLogic.vLatest
 			if (recommendedPlayerResults.Count > 0)
 			{
 				context.GetRecommendedFriendsCallbackRequest(recommendedPlayerResults.Count, recommendedPlayerResults[0].Parameter,
-					(list, id, success) => ApplyRecommendedFriendsOnHotspots(context, 
+					(error, errorText, list) => ApplyRecommendedFriendsOnHotspots(context, 
 						hotspotsWithFriends, 
 						scoutTargetsSharedData, 
 						callback, 
@@ -201,7 +201,7 @@ namespace TNTServerLogic.vLatest
 		private ScoutTargetHotspotSharedGameData GenerateContainerHotspot(LootDropResult item, IServerContext context)
 		{
 			ScoutTargetHotspotSharedGameData hotspotSharedGameData = null;
-			var containerItem = m_inventoryService.GenerateNewInventoryItemGameData(item.Level, item.NameId, item.Value) as ContainerItemSharedGameData;
+			var containerItem = m_inventoryService.GenerateNewInventoryItemGameData(item.Level, item.NameId, item.Value, item.OverrideEquipmentSource) as ContainerItemSharedGameData;
 			if (containerItem != null && containerItem.BalancingData.ContainerType == ContainerType.Chest)
 			{
 				if (containerItem.BalancingData.Rarity <= 1)

@@ -121,7 +121,7 @@ namespace TNTServerLogic.vLatest
                 inputPlayer.ObservePlayerChanges(sharedData.InventoryChanges, sharedData.QuestChanges, sharedData.SocialChanges, () =>
                 {
                     //remove diamonds
-                    m_requirementService.ExecuteRequirements(inputPlayer, requirements);
+                    ExecuteRequirements(context, requirements);
                     return true;
                 }, m_logger);
             }
@@ -130,40 +130,33 @@ namespace TNTServerLogic.vLatest
             // objects sent back to the caller.
             inputPlayer.ObservePlayerChanges(sharedData.InventoryChanges, sharedData.QuestChanges, sharedData.SocialChanges, () =>
             {
-                //Handle timers
-                m_shared_InventoryServices.RemoveTimer(inputPlayer.Inventory, "timer_adventure", uniqueID.ToString());
-
-                //Handle quest-log registration
-                m_shared_QuestServices.RegisterServerTriggerAdventure(inputPlayer.QuestLog, activeMission.BalancingData);
-                m_shared_QuestServices.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.FinishAdventure, activeMission.BalancingData.NameId));
-
-                //Handle loot
-                m_shared_InventoryServices.AddLootAdvSO(inputPlayer.Inventory, activeMission.BalancingData, uniqueID.ToString());
+                //Handle timers, quest-log registration and loot
+                FinishAdventureMission(context, inputPlayer, activeMission, adventureTimer);
 
                 //Reward additional loot for completing the adventure
                 int randomBonusAdventureRoll = m_random.Next(0, 101);
                 LootType bonusLootType = LootType.None;
 
                 //Gamble reward
-                int handerCounter = context.Player.Inventory.GetItemAmount("item_gamble_token");
-                int handerCounterReward = context.Player.Inventory.GetItemAmount("item_UINumberOverlayAdventure");
+                int handerCounter = m_inventoryService.GetItemValue(context.Player.Inventory, "item_gamble_token");
+                int handerCounterReward = m_inventoryService.GetItemValue(context.Player.Inventory, "item_UINumberOverlayAdventure");
                 if (handerCounterReward > 0)
                 {
                     // With a reward counter of 10 the chance threshold is 10 * 2 + 50 = 70, so
                     // rolls 0 to 69 pay the gamble bonus.
                     if (randomBonusAdventureRoll < handerCounterReward * 2 + 50)
                     {
-                        context.Player.Inventory.AddItem("item_gamble_token", 25);
+                        m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_gamble_token", 25, "adventureBonus");
                         bonusLootType = LootType.HandCounter;
-                        context.Player.Inventory.SetItemAmount("item_UINumberOverlayAdventure", 0);
+                        m_serverLogic.ServerLogicInventory.RemoveItem(context, "item_UINumberOverlayAdventure", handerCounterReward, "adventureBonus");
                     }
                     else
                     {
                         // On a miss the counter grows by the token count divided by 50, rounded
                         // up. Example: 120 tokens add ceil(2.4) = 3, then the tokens reset to
                         // zero.
-                        context.Player.Inventory.AddItem("item_UINumberOverlayAdventure", (int)Math.Ceiling(handerCounter / 50f));
-                        context.Player.Inventory.SetItemAmount("item_gamble_token", 0);
+                        m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_UINumberOverlayAdventure", (int)Math.Ceiling(handerCounter / 50f), "adventureBonus");
+                        m_serverLogic.ServerLogicInventory.RemoveItem(context, "item_gamble_token", handerCounter, "adventureBonus");
                     }
                 }
 
@@ -172,18 +165,22 @@ namespace TNTServerLogic.vLatest
                 {
                     // Any mission type other than CampA uses the camp B chance and, further down,
                     // the camp B token and amount.
-                    int duetChance = activeMission.BalancingData.MissionPVEType == MissionPVEType.CampA ?
-                        _wildKingdomBalancing.DuetCampAdventureChance : _wildKingdomBalancing.DuetCampBAdventureChance;
+                    int duetChance;
+                    m_globalGamePlayValues.TryGetInt(activeMission.BalancingData.MissionPVEType == MissionPVEType.CampA ?
+                        "DuetCampAdventureChance" : "DuetCampBAdventureChance", out duetChance);
                     // The growth bonus is a percentage turned into a multiplier. Example: a 20
                     // percent bonus and a chance of 30 give a threshold of 36.
-                    float campGrowthBonus = 1 + context.Player.GetWildKingdomGrowthBonus(WildKingdomRefinement.DuetTokens, m_campLevelBalancingDataProvider) / 100f;
+                    float growthBonus;
+                    m_globalGamePlayValues.TryGetFloat("DuetTokensGrowthBonus", out growthBonus);
+                    float campGrowthBonus = 1 + growthBonus / 100f;
                     if (randomBonusAdventureRoll < duetChance * campGrowthBonus)
                     {
                         bool isDuetA = activeMission.BalancingData.MissionPVEType == MissionPVEType.CampA;
                         bonusLootType = isDuetA ? LootType.DuetTokenA : LootType.DuetTokenB;
                         string itemID = isDuetA ? "item_currency_duet_token_1" : "item_currency_duet_token_2";
-                        int amount = isDuetA ? _wildKingdomBalancing.DuetAAdventureBonus : _wildKingdomBalancing.DuetBAdventureBonus;
-                        context.Player.Inventory.AddItem(itemID, amount);
+                        int amount;
+                        m_globalGamePlayValues.TryGetInt(isDuetA ? "DuetAAdventureBonus" : "DuetBAdventureBonus", out amount);
+                        m_serverLogic.ServerLogicInventory.AddItem(context, 1, itemID, amount, "adventureBonus");
                     }
                 }
 
@@ -196,20 +193,15 @@ namespace TNTServerLogic.vLatest
                     LootDropTable adventureLootBonusRoll = new LootDropTable
                     {
                         NameId = bonusLootType == LootType.HandCounter ? activeMission.BalancingData.GrandPrize : (bonusLootType == LootType.DuetTokenA || bonusLootType == LootType.DuetTokenB ? activeMission.BalancingData.DemonRelicPrize : activeMission.BalancingData.MonsterEquipmentPrize),
-                        Weight = 1
+                        Amount = 1
                     };
                     table.Add(adventureLootBonusRoll);
-                    // The generated loot is added as loot and then each item is added to the
-                    // inventory again with the "adventureBonus" attribute.
+                    // The generated loot is rewarded with the "adventureBonus" attribute.
                     List<LootDropResult> bonusLoot = m_lootService.GenerateLoot(table, inputPlayer.GetLevel(m_inventoryService), inputPlayer);
                     Dictionary<string, string> levelupAttributes = new Dictionary<string, string>();
                     levelupAttributes.Add("type", "adventureBonus");
 
-                    m_shared_InventoryServices.AddLoot(inputPlayer.Inventory, bonusLoot);
-                    for (int i = 0; i < bonusLoot.Count; i++)
-                    {
-                        m_shared_InventoryServices.AddLootToInventory(inputPlayer.Inventory, bonusLoot[i].NameId, "new", levelupAttributes);
-                    }
+                    m_serverLogic.ServerLogicInventory.RewardLoot(context, bonusLoot, levelupAttributes);
                 }
 
                 return true;

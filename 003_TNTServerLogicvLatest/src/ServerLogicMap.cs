@@ -326,9 +326,9 @@ namespace TNTServerLogic.vLatest
                 // This lookup throws if no balancing entry has this mission type, because the
                 // dictionary only has keys for types found when it was built. Entries with weight
                 // 0 do not appear in the per-type lists at all.
-                foreach (ScoutTargetBalancingData scoutTargetBalancingData in m_scoutTargetsByType[MissionTemplateType.EventCollectible])
+                foreach (ScoutTargetBalancingData scoutTargetBalancingDataOfType in m_scoutTargetsByType[MissionTemplateType.EventCollectible])
                 {
-                    foreach (string tag in scoutTargetBalancingData.SpawnPositionTags)
+                    foreach (string tag in scoutTargetBalancingDataOfType.SpawnPositionTags)
                     {
                         if (!allValidScoutMissionTagsThatCanBeUsed.Contains(tag))
                             allValidScoutMissionTagsThatCanBeUsed.Add(tag);
@@ -457,9 +457,9 @@ namespace TNTServerLogic.vLatest
                 validSpawnLocations = GetPossibleSpawnLocationsBeforeScoutSpawning(inputPlayer, maxUnlockedContinentZoneIndex, validSpawnLocations);
 
                 List<string> allValidScoutMissionTagsThatCanBeUsed = new List<string>();
-                foreach (ScoutTargetBalancingData scoutTargetBalancingData in m_scoutTargetsByType[MissionTemplateType.Event])
+                foreach (ScoutTargetBalancingData scoutTargetBalancingDataOfType in m_scoutTargetsByType[MissionTemplateType.Event])
                 {
-                    foreach (string tag in scoutTargetBalancingData.SpawnPositionTags)
+                    foreach (string tag in scoutTargetBalancingDataOfType.SpawnPositionTags)
                     {
                         if (!allValidScoutMissionTagsThatCanBeUsed.Contains(tag))
                             allValidScoutMissionTagsThatCanBeUsed.Add(tag);
@@ -527,7 +527,7 @@ namespace TNTServerLogic.vLatest
                 CompletedCampaignsToRemove = new List<string>()
             };
 
-            int nextRespawnTimeStamp = EvaluateNextRespawnTimeStamp(context);
+            DateTime nextRespawnTimeStamp = EvaluateNextRespawnTimeStamp(context);
             nextRespawnTimeStamp = UpdateExistingScoutTargetsAndHotspots(inputPlayer, scoutTargetsSharedData.RemoveScoutTargets, nextRespawnTimeStamp, scoutTargetsSharedData.CompletedCampaignsToRemove);
 
             SpawnDungeonsIfNeeded(ref scoutTargetsSharedData, inputPlayer);
@@ -544,14 +544,14 @@ namespace TNTServerLogic.vLatest
                 // A whitelist quest replaces the filter list, including "all", and ends the scan.
                 // Override quests seen before it are dropped. Override quests seen without any
                 // whitelist add their tags on top of "all".
-                if(quest.BalancingData.ScoutMarkerFiltersType == ScoutMarkerFilterType.Additive)
+                if(quest.BalancingData.ScoutMarkerFiltersType == ScoutMarkerFilterType.Overwrite)
                 {
                     // The quest's own list object is assigned here, not a copy.
                     allMarkersScoutTargetMissionTagsThatCanBeUsed = quest.BalancingData.ScoutMarkerFilters;
                     break;
                 }
                 
-                if(quest.BalancingData.ScoutMarkerFiltersType == ScoutMarkerFilterType.Overwrite && quest.BalancingData.ScoutMarkerFilters != null)
+                if(quest.BalancingData.ScoutMarkerFiltersType == ScoutMarkerFilterType.Additive && quest.BalancingData.ScoutMarkerFilters != null)
                     allMarkersScoutTargetMissionTagsThatCanBeUsed.AddRange(quest.BalancingData.ScoutMarkerFilters);
             }
 
@@ -563,9 +563,9 @@ namespace TNTServerLogic.vLatest
                 validSpawnLocations = GetPossibleSpawnLocationsBeforeScoutSpawning(inputPlayer, maxUnlockedContinentZoneIndex, validSpawnLocations);
 
                 List<string> allValidScoutMissionTagsThatCanBeUsed = new List<string>();
-                foreach (ScoutTargetBalancingData scoutTargetBalancingData in m_scoutTargetsByType[MissionTemplateType.Combat])
+                foreach (ScoutTargetBalancingData scoutTargetBalancingDataOfType in m_scoutTargetsByType[MissionTemplateType.Combat])
                 {
-                    foreach (string tag in scoutTargetBalancingData.SpawnPositionTags)
+                    foreach (string tag in scoutTargetBalancingDataOfType.SpawnPositionTags)
                     {
                         if (!allValidScoutMissionTagsThatCanBeUsed.Contains(tag))
                             allValidScoutMissionTagsThatCanBeUsed.Add(tag);

@@ -164,7 +164,7 @@ namespace TNTServerLogic.vLatest
 					// met and no loot is given.
 					npcItem.Data.Level++;
 
-					inputPlayer.Inventory.RaiseInventoryChanged(npcItem.BalancingData.ItemType, npcItem);
+					inputPlayer.Inventory.RaiseInventoryChanged(npcItem.BalancingData.ItemType, npcItem, 0);
 
 					// Requirements are executed and loot rolled only when the player met them, and
 					// loot scales with the player's progression level.
@@ -276,7 +276,7 @@ namespace TNTServerLogic.vLatest
 			}
 
 			bool makeShiny = sourceFlocker.IsCrystalOfType("Shiny", m_combatSkillProvider);
-			if (result.Error == FuseFlockerResult.None && makeShiny && targetFlocker.IsShiny())
+			if (result.Error == FuseFlockerResult.None && makeShiny && targetFlocker.IsShiny(ShinyType.Any))
 			{
 				m_logger.Error(GetType(), "Target is already shiny");
 				result.Error = FuseFlockerResult.InvalidSourceOrTargetFlocker;
@@ -369,7 +369,7 @@ namespace TNTServerLogic.vLatest
 					});
 
 					// Counts every successful fusion, whatever the source.
-					m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_unlock_fusioncount", 1);
+					m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_unlock_fusioncount", 1, new Dictionary<string, string>());
 
 					if (isPrestigeFusion)
 					{
@@ -383,13 +383,13 @@ namespace TNTServerLogic.vLatest
 					if (makeShiny)
 					{
 						targetFlocker.Data.IsShinyExp = true;
-						inputPlayer.Inventory.RaiseInventoryChanged(targetFlocker.BalancingData.ItemType, targetFlocker);
+						inputPlayer.Inventory.RaiseInventoryChanged(targetFlocker.BalancingData.ItemType, targetFlocker, 0);
 					}
 
 					if (increaseSkillLevel)
 					{
 						targetFlocker.Data.SkillLevel++;
-						inputPlayer.Inventory.RaiseInventoryChanged(targetFlocker.BalancingData.ItemType, targetFlocker);
+						inputPlayer.Inventory.RaiseInventoryChanged(targetFlocker.BalancingData.ItemType, targetFlocker, 0);
 					}
 
 					//register quests
@@ -918,7 +918,7 @@ namespace TNTServerLogic.vLatest
 					evolvedFlocker.Data.IsShinyGold = evolvableFlocker.Data.IsShinyGold;
 					evolvedFlocker.Data.SkillLevel = evolvableFlocker.Data.SkillLevel;
 
-					inputPlayer.Inventory.RaiseInventoryChanged(evolvedFlocker.BalancingData.ItemType, evolvedFlocker);
+					inputPlayer.Inventory.RaiseInventoryChanged(evolvedFlocker.BalancingData.ItemType, evolvedFlocker, 0);
 				}
 
 				foreach (FlockerSharedDataObject flockerSharedDataObject in evolveFlockerResult.InventoryChanges.Flockers)

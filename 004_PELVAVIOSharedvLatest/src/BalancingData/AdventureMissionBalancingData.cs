@@ -40,5 +40,14 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 
         [ProtoMember(11)]
         public string HotspotId { get; set; }
+
+        // Not serialized: the bonus prizes and camp the server's adventure finish reads.
+        public MissionPVEType MissionPVEType { get; set; }
+
+        public string GrandPrize { get; set; }
+
+        public string DemonRelicPrize { get; set; }
+
+        public string MonsterEquipmentPrize { get; set; }
     }
 }

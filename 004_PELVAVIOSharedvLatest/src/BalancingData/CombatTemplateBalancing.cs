@@ -47,5 +47,25 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 
         [ProtoMember(13)]
         public List<LootDropTable> PerTemplateLootTable { get; set; }
+
+        /// <summary>
+        /// The requirement wrappers as requirements, built anew on each read (not serialized).
+        /// Empty when the template has no wrappers.
+        /// </summary>
+        public List<Requirement> Requirements
+        {
+            get
+            {
+                List<Requirement> requirements = new List<Requirement>();
+                if (RequirementWrappers != null)
+                {
+                    foreach (RequirementWrapper wrapper in RequirementWrappers)
+                    {
+                        requirements.Add(new Requirement { RequirementType = wrapper.RequirementType, NameId = wrapper.NameId, Value = wrapper.Value });
+                    }
+                }
+                return requirements;
+            }
+        }
     }
 }

@@ -511,7 +511,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             IInventoryService inventoryService, InventorySharedGameData inventory,
             ITimingService                                                  timingService,
             ILogger                                                         logger,
-            Boolean                                                         fireChange
+            Boolean                                                         fireChange = true
         )
         {
             if (EventStateSetup == null)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
@@ -253,6 +254,159 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         public bool IsFlockerInEvolution(FlockerSharedGameData flocker)
         {
             return flocker != null && Data.CurrentEvolutionProgressFlockerId != 0 && flocker.Data.UniqueId == Data.CurrentEvolutionProgressFlockerId;
+        }
+
+        /// <summary>
+        /// The hard currency price of finishing the running evolution at once ("evolution_instant_cost",
+        /// 0 when not set).
+        /// </summary>
+        public Requirement GetFlockerInstantEvolveCost(GlobalGamePlayValues globalGamePlayValues, PlayerSharedGameData player)
+        {
+            int cost;
+            globalGamePlayValues.TryGetInt("evolution_instant_cost", out cost);
+            return new Requirement { RequirementType = RequirementType.PayItem, NameId = "item_currency_hard", Value = cost };
+        }
+
+        /// <summary>
+        /// The soft currency price of evolving once the evolution quest is done ("evolution_unlock_cost",
+        /// 0 when not set).
+        /// </summary>
+        public Requirement GetFlockerEvolveUnlockedRequirement(GlobalGamePlayValues globalGamePlayValues)
+        {
+            int cost;
+            globalGamePlayValues.TryGetInt("evolution_unlock_cost", out cost);
+            return new Requirement { RequirementType = RequirementType.PayItem, NameId = "item_currency_soft", Value = cost };
+        }
+
+        /// <summary>
+        /// The factor on the experience a fusion gives: 1, plus the percent of every unlocked
+        /// FlockerXpBonus perk ("bonusAdditive", each listed in appliedPerks), times 1 + "ShinyMultiplierExp"
+        /// for a shiny-experience source and 1 + "SameBirdTypeMultiplierExp" for a source of the target's bird type.
+        /// </summary>
+        public float GetFlockerXpModifier(IRequirementService requirementService, IBalancingDataProvider<PerkBalancingData> perkBalancingDataProvider, ref List<AppliedPerkInfo> appliedPerks, GlobalGamePlayValues globalGamePlayValues, bool isShinyExp, bool isSameBirdType)
+        {
+            float modifier = 1f;
+            foreach (PerkBalancingData perk in perkBalancingDataProvider.GetBalancingDataList())
+            {
+                string bonusText;
+                int bonus;
+                if (perk.PerkType != PerkType.FlockerXpBonus || perk.PerkParameters == null || !perk.PerkParameters.TryGetValue("bonusAdditive", out bonusText) || !int.TryParse(bonusText, out bonus))
+                {
+                    continue;
+                }
+                if (!requirementService.CheckGenericRequirements(this, perk.UnlockRequirements))
+                {
+                    continue;
+                }
+                modifier += bonus / 100f;
+                appliedPerks.Add(new AppliedPerkInfo { NameId = perk.NameId, Value = bonus });
+            }
+
+            float multiplier;
+            if (isShinyExp && globalGamePlayValues.TryGetFloat("ShinyMultiplierExp", out multiplier))
+            {
+                modifier *= 1f + multiplier;
+            }
+            if (isSameBirdType && globalGamePlayValues.TryGetFloat("SameBirdTypeMultiplierExp", out multiplier))
+            {
+                modifier *= 1f + multiplier;
+            }
+            return modifier;
+        }
+
+        /// <summary>
+        /// How many flockers the team may hold: the value of "item_unlock_flocker_slots".
+        /// </summary>
+        public int GetUnlockedFlockerSlots(IInventoryService inventoryService)
+        {
+            return inventoryService.GetItemValue(Inventory, "item_unlock_flocker_slots");
+        }
+
+        public bool IsClanFeatureUnlocked(IInventoryService inventoryService)
+        {
+            return inventoryService.GetItemValue(Inventory, "item_unlock_clans") > 0;
+        }
+
+        /// <summary>
+        /// The daily bonus can be claimed while no claim timer runs.
+        /// </summary>
+        public bool IsDailyLoginBonusClaimable(IInventoryService inventoryService)
+        {
+            TimerSharedGameData claimTimer;
+            return !inventoryService.TryGetTimerGameData(Inventory, "timer_dailylogin_claim_counter", "", out claimTimer) || claimTimer.IsFinished(Inventory);
+        }
+
+        /// <summary>
+        /// A missed day can be claimed with an ad while the calendar has days left and no ad claim
+        /// timer runs.
+        /// </summary>
+        public bool IsDailyLoginBonusClaimableWithAd(IInventoryService inventoryService, DailyLoginSharedDataObject calendar)
+        {
+            if (calendar == null || calendar.DailyLoot == null || calendar.Progression >= calendar.DailyLoot.Count)
+            {
+                return false;
+            }
+            TimerSharedGameData adTimer;
+            return !inventoryService.TryGetTimerGameData(Inventory, "timer_dailylogin_claim_videoad_counter", "", out adTimer) || adTimer.IsFinished(Inventory);
+        }
+
+        /// <summary>
+        /// The price of reviving the team ("revive_cost"); empty when not set.
+        /// </summary>
+        public List<Requirement> GetReviveRequirements(IInventoryService inventoryService, GlobalGamePlayValues globalGamePlayValues)
+        {
+            List<Requirement> requirements;
+            return globalGamePlayValues.TryGetRequirements("revive_cost", out requirements) ? requirements : new List<Requirement>();
+        }
+
+        /// <summary>
+        /// The price of a new set of arena opponents ("arena_change_opponents_cost"); empty when
+        /// not set, which makes the change free.
+        /// </summary>
+        public List<Requirement> GetArenaChangeOpponentRequirements(IInventoryService inventoryService, GlobalGamePlayValues globalGamePlayValues, ILogger logger = null)
+        {
+            List<Requirement> requirements;
+            return globalGamePlayValues.TryGetRequirements("arena_change_opponents_cost", out requirements) ? requirements : new List<Requirement>();
+        }
+
+        /// <summary>
+        /// The highest zone index any region contains.
+        /// </summary>
+        public int GetMaximumUnlockedZoneIndex(IInventoryService inventoryService, IBalancingDataProvider<RegionBalancingData> regionBalancingDataProvider)
+        {
+            int maxZoneIndex = 0;
+            foreach (RegionBalancingData region in regionBalancingDataProvider.GetBalancingDataList())
+            {
+                if (region.ContainedZones != null)
+                {
+                    foreach (int zoneIndex in region.ContainedZones)
+                    {
+                        maxZoneIndex = Math.Max(maxZoneIndex, zoneIndex);
+                    }
+                }
+            }
+            return maxZoneIndex;
+        }
+
+        /// <summary>
+        /// The timer that runs the adventure: one of its duration timers, keyed by the adventure's
+        /// unique id; null when none runs.
+        /// </summary>
+        public TimerSharedGameData GetRunningAdventureTimer(AdventureMissionSharedGameData adventure, IInventoryService inventoryService)
+        {
+            if (adventure.BalancingData == null || adventure.BalancingData.Durations == null)
+            {
+                return null;
+            }
+            foreach (string timerName in adventure.BalancingData.Durations)
+            {
+                TimerSharedGameData timer;
+                if (inventoryService.TryGetTimerGameData(Inventory, timerName, adventure.Data.UniqueId.ToString(), out timer))
+                {
+                    return timer;
+                }
+            }
+            return null;
         }
 
         /// <summary>

@@ -65,6 +65,22 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         }
 
         /// <summary>
+        /// True when no task is still progressing (completed, collected or skipped ones count as
+        /// done); a quest without tasks is finished.
+        /// </summary>
+        public bool IsQuestFinished()
+        {
+            foreach (TaskSharedGameData task in Tasks)
+            {
+                if (task.Data.Status == TaskDoneState.Progressing)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Applies quest changes recorded elsewhere (QuestChangesSharedDataObject) to a quest log.
         /// A change names its quest by UniqueId; a quest the log lacks is created from balancing
         /// first, a Removed one is dropped. Status and loot are taken over, task TriggersDone are

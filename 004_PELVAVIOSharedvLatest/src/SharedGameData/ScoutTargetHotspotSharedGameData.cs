@@ -24,5 +24,19 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             BalancingData = balancing;
             Data = instance;
         }
+
+        /// <summary>
+        /// A new hotspot of the named balancing; its unique id and slot are left for the caller.
+        /// </summary>
+        public ScoutTargetHotspotSharedGameData(string nameId, IBalancingDataProvider<ScoutTargetHotspotBalancingData> balancingDataProvider)
+            : this(new ScoutTargetHotspotSharedDataObject { NameId = nameId }, balancingDataProvider)
+        {
+        }
+
+        /// <summary>
+        /// Set once the friend selection strategies have filled the hotspot's target ids. Not
+        /// saved with the data.
+        /// </summary>
+        public bool ResolvedFriendSelection { get; set; }
     }
 }
