@@ -424,7 +424,7 @@ namespace TNTServerLogic.vLatest
                     // The quest is rewarded first. Its tasks are then reset to idle with zero
                     // triggers, so the same quest can be completed again.
                     m_serverLogic.ServerLogicQuests.ConfirmAndRewardQuest(context, questGameData);
-                    questGameData.Data.Status = QuestStatusType.Claimed;
+                    questGameData.Data.Status = QuestStatusType.Accepted;
 
                     foreach (var questTrigger in questGameData.Tasks)
                     {
@@ -440,7 +440,7 @@ namespace TNTServerLogic.vLatest
                         questTrigger.Data.TriggersDone = 0;
                     }
 
-                    context.Player.QuestLog.RaiseQuestChanged(QuestStatusType.Claimed, questGameData, listTasks);
+                    context.Player.QuestLog.RaiseQuestChanged(QuestStatusType.Accepted, questGameData, listTasks);
 
                     //Mark this player as having completed the task
                     clanEventTaskState.ResolvedPlayerIds.Add(inputPlayer.SocialEnvironment.Data.SocialId);
