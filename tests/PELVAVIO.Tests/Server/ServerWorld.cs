@@ -37,25 +37,51 @@ namespace PELVAVIO.Tests.Server
             {
                 Basic("item_currency_soft", InventoryItemType.Currency), Basic("item_currency_hard", InventoryItemType.Currency),
                 Basic("item_levelable_player_rank", InventoryItemType.Levelable), Basic("item_unlock_flocker_slots", InventoryItemType.Unlock),
-                Basic("item_unlock_fusioncount", InventoryItemType.Unlock), Basic("item_revive_token", InventoryItemType.Unlock), Basic("item_inventory_limit", InventoryItemType.Unlock),
-                Flocker("flocker_red"), Flocker("flocker_blue")
+                Basic("item_unlock_fusioncount", InventoryItemType.Unlock), Basic("item_revive_token", InventoryItemType.Unlock), Basic("item_inventory_limit", InventoryItemType.Unlock), Basic("item_levelable_highest_flocker_level", InventoryItemType.Unlock),
+                Basic("item_event_collectible_battle", InventoryItemType.Currency),
+                Flocker("flocker_red"), Flocker("flocker_blue"), Flocker("flocker_green")
             };
             Balancing.SetBalancingDataList(items)
                 .SetBalancingDataList(items.FindAll(i => i is BasicItemBalancingData).ConvertAll(i => (BasicItemBalancingData)i))
                 .SetBalancingDataList(items.FindAll(i => i is FlockerBalancingData).ConvertAll(i => (FlockerBalancingData)i))
                 .SetBalancingDataList(new List<InventoryBalancingData> { new InventoryBalancingData { NameId = "player_start_inventory", InitializingLevel = 1, InventoryStartingLimit = 50,
-                    DefaultInventoryContent = Tables("item_currency_soft", 100, "item_currency_hard", 10, "item_unlock_flocker_slots", 3, "item_inventory_limit", 20, "flocker_red", 1, "flocker_blue", 1) } })
+                    DefaultInventoryContent = Tables("item_currency_soft", 100, "item_currency_hard", 10, "item_unlock_flocker_slots", 3, "item_inventory_limit", 20, "flocker_red", 1, "flocker_blue", 1, "flocker_green", 1) } })
                 .SetBalancingDataList(new List<QuestLogBalancingData> { new QuestLogBalancingData { NameId = "player_start_questlog" } })
                 .SetBalancingDataList(new List<SocialEnvironmentBalancingData> { new SocialEnvironmentBalancingData { NameId = "player_start_socialenvironment", InitialAvatarAsset = "avatar_default" } })
                 .SetBalancingDataList(new List<TimerBalancingData>
                 {
                     new TimerBalancingData { NameId = "timer_dailylogin_day_counter", TimerType = TimerType.Cooldown, Duration = 86400 },
-                    new TimerBalancingData { NameId = "timer_dailylogin_claim_counter", TimerType = TimerType.Cooldown, Duration = 86400 }
+                    new TimerBalancingData { NameId = "timer_dailylogin_claim_counter", TimerType = TimerType.Cooldown, Duration = 86400 },
+                    new TimerBalancingData { NameId = ServerLogicManagedFrequentUpdate.TIMER_FETCH_MESSAGES_ID, TimerType = TimerType.Cooldown, Duration = 600 },
+                    new TimerBalancingData { NameId = ServerLogicManagedFrequentUpdate.TIMER_UPDATE_SCOUT_TARGETS_ID, TimerType = TimerType.Cooldown, Duration = 600 },
+                    new TimerBalancingData { NameId = ServerLogicManagedFrequentUpdate.TIMER_UPDATE_ACCEPTED_FRIENDS_ID, TimerType = TimerType.Cooldown, Duration = 600 },
+                    new TimerBalancingData { NameId = ServerLogicManagedFrequentUpdate.TIMER_NEXT_FREQUENT_UPDATE_ID, TimerType = TimerType.Cooldown, Duration = 0 }
                 })
+                .SetBalancingDataList(new List<OfferBalancingData>
+                {
+                    new OfferBalancingData { NameId = "offer_soft_pack", Level = 1, OfferContents = Tables("loot_day_soft", 1), BuyRequirements = new List<Requirement> { Pay("item_currency_hard", 5) } },
+                    new OfferBalancingData { NameId = "offer_big_pack", Level = 1, OfferContents = Tables("loot_day_soft", 10), BuyRequirements = new List<Requirement> { Pay("item_currency_hard", 50) } }
+                })
+                .SetBalancingDataList(new List<FlockerFuseValuesBalancingData> { new FlockerFuseValuesBalancingData { NameId = "fuse_1", FuseType = "fuse", Level = 1, FuseValue = 150, GoldValue = 40 } })
+                .SetBalancingDataList(new List<LevelProgressionBalancingData> { new LevelProgressionBalancingData { NameId = "flocker_2", ProgressionType = "flocker", Level = 2, PointsForLevel = 100, FuseGoldCost = 30 } })
+                .SetBalancingDataList(new List<TutorialBalancingData> { new TutorialBalancingData { NameId = "tutorial_intro", TutorialFinishLoot = Tables("loot_day_hard", 1),
+                    TutorialFinishRequirment = new List<Requirement> { new Requirement { RequirementType = RequirementType.HaveItem, NameId = "item_currency_soft", Value = 1 } } } })
+                .SetBalancingDataList(new List<TaskBalancingData> { new TaskBalancingData { NameId = "task_buy", TargetType = TargetType.BuyOffer, TargetFilter = "offer_soft_pack", AppliedFilterRule = FilterRule.Contain, TargetAmount = 1 } })
+                .SetBalancingDataList(new List<QuestBalancingData> { new QuestBalancingData { NameId = "quest_buy", QuestType = QuestType.Daily, QuestTasks = new List<string> { "task_buy" }, Loot = Tables("loot_day_hard", 1) } })
+                .SetBalancingDataList(new List<RegionBalancingData> { new RegionBalancingData { NameId = "region_1", RegionIndex = 1, ContainedZones = new List<int> { 1 } } })
+                .SetBalancingDataList(new List<SpawnLocationBalancingData> { new SpawnLocationBalancingData { NameId = "location_1", ZoneId = 1, SoutingAreaId = "area_1", HotspotSlotCount = 1 } })
+                .SetBalancingDataList(new List<ScoutTargetBalancingData> { new ScoutTargetBalancingData { NameId = "scout_pigs", MissionType = MissionTemplateType.Combat, Weight = 1,
+                    OpenFilters = new List<string> { "zone_01" }, SpawnPositionTags = new List<string> { "random" }, LifeTimeInSeconds = 3600 } })
+                .SetBalancingDataList(new List<PigBalancingData> { new PigBalancingData { NameId = "pig_small", SpawnType = PigTypeEnum.PvE, SizeType = CharacterSizeType.SmallPig, Power = 1, Tags = new List<string>(), PassiveSkill = new List<string>() } })
+                .SetBalancingDataList(new List<CombatTemplateBalancing> { new CombatTemplateBalancing { NameId = "template_pigs", Weight = 1, EntryFilters = new List<string> { "pigs" },
+                    CombatParticipants = new List<CombatParticipantBalancingEntry> { new CombatParticipantBalancingEntry { NameId = "pig_small", ParticipantType = ParticipantType.Pig } } } })
+                .SetBalancingDataList(new List<ScoutTargetHotspotBalancingData> { new ScoutTargetHotspotBalancingData { NameId = "hotspot_pigs", MissionType = MissionTemplateType.Combat, Level = 1,
+                    TemplateFilterList = new List<string> { "pigs" }, HiddenLootTable = Tables("loot_day_soft", 1) } })
                 .SetBalancingDataList(new List<DailyLoginBalancingData> { new DailyLoginBalancingData { NameId = "calendar_start", LootPerDay = Tables("loot_day_soft", 1, "loot_day_hard", 1) } })
                 .SetBalancingDataList(new List<LootBalancingData> { Loot("loot_day_soft", "item_currency_soft", 50), Loot("loot_day_hard", "item_currency_hard", 5) });
             Services = new SharedServices(Balancing, new Random(7), logger, Clock);
             Logic = new ServerLogic(logger, Services.Loot, Services.Inventory, Services.Requirements, Services.Shop, Clock, Services.Quests, Values, Balancing);
+            Values.AddAndParseValue("max_flocker_level_00", "10", GlobalGamePlayValuesType.Integer);
             Logic.ServerLogicPlayer.CreateNewPlayer(Context, "player_1", 0f, data => { });
         }
 
@@ -83,6 +109,11 @@ namespace PELVAVIO.Tests.Server
         private static FlockerBalancingData Flocker(string nameId)
         {
             return new FlockerBalancingData { NameId = nameId, ItemType = InventoryItemType.Flocker, RarityStars = 1, ProgressionType = "flocker", FuseValueType = "fuse", BirdType = nameId, AssetBaseId = nameId };
+        }
+
+        private static Requirement Pay(string nameId, int value)
+        {
+            return new Requirement { RequirementType = RequirementType.PayItem, NameId = nameId, Value = value };
         }
 
         private static LootBalancingData Loot(string nameId, string item, int amount)
