@@ -6,20 +6,14 @@ using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Interfaces;
 using PELVAVIO.Shared.vLatest.Logic;
-using PELVAVIO.Shared.vLatest.Logic.Interfaces.BalancingDataServices;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
-using PELVAVIO.Shared.vLatest.PlayerBattle;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.Enums;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using TNTServerLogic.vLatest.PlayerSelectionStrategy;
-using PELVAVIO.Shared.vLatest.Requests;
-using PELVAVIO.Shared.vLatest.Logic.CommonPlayerLogics.EventLogics;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
-using PELVAVIO.Shared.vLatest.Logic.CommonPlayerLogics.WildKingdom;
 
 namespace TNTServerLogic.vLatest
 {
@@ -35,7 +29,7 @@ namespace TNTServerLogic.vLatest
 
             FinishAdventureSharedDataObject sharedData = new FinishAdventureSharedDataObject()
             {
-                Error = FinishAdventureError.Success,
+                Error = FinishAdventureError.None,
                 InventoryChanges = new InventoryChangesSharedDataObject(),
                 QuestChanges = new QuestChangesSharedDataObject(),
                 SocialChanges = new SocialChangesSharedDataObject()
@@ -55,7 +49,7 @@ namespace TNTServerLogic.vLatest
             // finish gets this error.
             if (activeMission == null) //no active Mission with passed uniqueID
             {
-                sharedData.Error = FinishAdventureError.AdventureNotInProgress;
+                sharedData.Error = FinishAdventureError.AdventureNotFound;
                 callback(sharedData);
                 return;
             }
@@ -70,7 +64,7 @@ namespace TNTServerLogic.vLatest
                 {
                     return true;
                 }, m_logger);
-                sharedData.Error = FinishAdventureError.InvalidTimerConfiguration;
+                sharedData.Error = FinishAdventureError.TimerNotFound;
                 callback(sharedData);
                 return;
             }
@@ -85,7 +79,7 @@ namespace TNTServerLogic.vLatest
             //check if the adventure may be finished without hard currency
             if (useHardCurrency == false && adventureTimer.IsFinished(inputPlayer.Inventory) == false && adventureTimer.TimeLeftTillFinished(inputPlayer.Inventory).TotalSeconds > skipMinTime)
             {
-                sharedData.Error = FinishAdventureError.NotAllowedToUseHardCurrency;
+                sharedData.Error = FinishAdventureError.AdventureNotFinished;
                 callback(sharedData);
                 return;
             }
@@ -104,7 +98,7 @@ namespace TNTServerLogic.vLatest
                 float secondsLeft = (float)adventureTimer.TimeLeftTillFinished(inputPlayer.Inventory).TotalSeconds;
                 Requirement skipWithHardRequirement = new Requirement()
                 {
-                    RequirementType = RequirementType.Currency,
+                    RequirementType = RequirementType.PayItem,
                     NameId = "item_currency_hard",
                     Value = (int)Math.Ceiling((double)((secondsLeft - skipMinTime) / 3600f * DIAMONDS_PER_SKIP_HOUR))
                 };
@@ -117,7 +111,7 @@ namespace TNTServerLogic.vLatest
                 bool requirementChecked = m_requirementService.CheckGenericRequirements(inputPlayer, requirements, out failedRequirements);
                 if (requirementChecked == false)
                 {
-                    sharedData.Error = FinishAdventureError.HardCurrencyNotAvailable;
+                    sharedData.Error = FinishAdventureError.NotEnoughHardCurrency;
                     callback(sharedData);
                     return;
                 }
@@ -127,7 +121,7 @@ namespace TNTServerLogic.vLatest
                 inputPlayer.ObservePlayerChanges(sharedData.InventoryChanges, sharedData.QuestChanges, sharedData.SocialChanges, () =>
                 {
                     //remove diamonds
-                    m_requirementService.ExecuteRequirements(inputPlayer, requirements);
+                    ExecuteRequirements(context, requirements);
                     return true;
                 }, m_logger);
             }
@@ -136,40 +130,33 @@ namespace TNTServerLogic.vLatest
             // objects sent back to the caller.
             inputPlayer.ObservePlayerChanges(sharedData.InventoryChanges, sharedData.QuestChanges, sharedData.SocialChanges, () =>
             {
-                //Handle timers
-                m_shared_InventoryServices.RemoveTimer(inputPlayer.Inventory, "timer_adventure", uniqueID.ToString());
-
-                //Handle quest-log registration
-                m_shared_QuestServices.RegisterServerTriggerAdventure(inputPlayer.QuestLog, activeMission.BalancingData);
-                m_shared_QuestServices.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(TargetType.AdventuresComplete, activeMission.BalancingData.NameId));
-
-                //Handle loot
-                m_shared_InventoryServices.AddLootAdvSO(inputPlayer.Inventory, activeMission.BalancingData, uniqueID.ToString());
+                //Handle timers, quest-log registration and loot
+                FinishAdventureMission(context, inputPlayer, activeMission, adventureTimer);
 
                 //Reward additional loot for completing the adventure
                 int randomBonusAdventureRoll = m_random.Next(0, 101);
                 LootType bonusLootType = LootType.None;
 
                 //Gamble reward
-                int handerCounter = context.Player.Inventory.GetItemAmount("item_gamble_token");
-                int handerCounterReward = context.Player.Inventory.GetItemAmount("item_UINumberOverlayAdventure");
+                int handerCounter = m_inventoryService.GetItemValue(context.Player.Inventory, "item_gamble_token");
+                int handerCounterReward = m_inventoryService.GetItemValue(context.Player.Inventory, "item_UINumberOverlayAdventure");
                 if (handerCounterReward > 0)
                 {
                     // With a reward counter of 10 the chance threshold is 10 * 2 + 50 = 70, so
                     // rolls 0 to 69 pay the gamble bonus.
                     if (randomBonusAdventureRoll < handerCounterReward * 2 + 50)
                     {
-                        context.Player.Inventory.AddItem("item_gamble_token", 25);
+                        m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_gamble_token", 25, "adventureBonus");
                         bonusLootType = LootType.HandCounter;
-                        context.Player.Inventory.SetItemAmount("item_UINumberOverlayAdventure", 0);
+                        m_serverLogic.ServerLogicInventory.RemoveItem(context, "item_UINumberOverlayAdventure", handerCounterReward, "adventureBonus");
                     }
                     else
                     {
                         // On a miss the counter grows by the token count divided by 50, rounded
                         // up. Example: 120 tokens add ceil(2.4) = 3, then the tokens reset to
                         // zero.
-                        context.Player.Inventory.AddItem("item_UINumberOverlayAdventure", (int)Math.Ceiling(handerCounter / 50f));
-                        context.Player.Inventory.SetItemAmount("item_gamble_token", 0);
+                        m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_UINumberOverlayAdventure", (int)Math.Ceiling(handerCounter / 50f), "adventureBonus");
+                        m_serverLogic.ServerLogicInventory.RemoveItem(context, "item_gamble_token", handerCounter, "adventureBonus");
                     }
                 }
 
@@ -178,18 +165,22 @@ namespace TNTServerLogic.vLatest
                 {
                     // Any mission type other than CampA uses the camp B chance and, further down,
                     // the camp B token and amount.
-                    int duetChance = activeMission.BalancingData.MissionPVEType == MissionPVEType.CampA ?
-                        _wildKingdomBalancing.DuetCampAdventureChance : _wildKingdomBalancing.DuetCampBAdventureChance;
+                    int duetChance;
+                    m_globalGamePlayValues.TryGetInt(activeMission.BalancingData.MissionPVEType == MissionPVEType.CampA ?
+                        "DuetCampAdventureChance" : "DuetCampBAdventureChance", out duetChance);
                     // The growth bonus is a percentage turned into a multiplier. Example: a 20
                     // percent bonus and a chance of 30 give a threshold of 36.
-                    float campGrowthBonus = 1 + context.Player.GetWildKingdomGrowthBonus(WildKingdomRefinement.DuetTokens, m_campLevelBalancingDataProvider) / 100f;
+                    float growthBonus;
+                    m_globalGamePlayValues.TryGetFloat("DuetTokensGrowthBonus", out growthBonus);
+                    float campGrowthBonus = 1 + growthBonus / 100f;
                     if (randomBonusAdventureRoll < duetChance * campGrowthBonus)
                     {
                         bool isDuetA = activeMission.BalancingData.MissionPVEType == MissionPVEType.CampA;
                         bonusLootType = isDuetA ? LootType.DuetTokenA : LootType.DuetTokenB;
                         string itemID = isDuetA ? "item_currency_duet_token_1" : "item_currency_duet_token_2";
-                        int amount = isDuetA ? _wildKingdomBalancing.DuetAAdventureBonus : _wildKingdomBalancing.DuetBAdventureBonus;
-                        context.Player.Inventory.AddItem(itemID, amount);
+                        int amount;
+                        m_globalGamePlayValues.TryGetInt(isDuetA ? "DuetAAdventureBonus" : "DuetBAdventureBonus", out amount);
+                        m_serverLogic.ServerLogicInventory.AddItem(context, 1, itemID, amount, "adventureBonus");
                     }
                 }
 
@@ -202,20 +193,15 @@ namespace TNTServerLogic.vLatest
                     LootDropTable adventureLootBonusRoll = new LootDropTable
                     {
                         NameId = bonusLootType == LootType.HandCounter ? activeMission.BalancingData.GrandPrize : (bonusLootType == LootType.DuetTokenA || bonusLootType == LootType.DuetTokenB ? activeMission.BalancingData.DemonRelicPrize : activeMission.BalancingData.MonsterEquipmentPrize),
-                        Weight = 1
+                        Amount = 1
                     };
                     table.Add(adventureLootBonusRoll);
-                    // The generated loot is added as loot and then each item is added to the
-                    // inventory again with the "adventureBonus" attribute.
+                    // The generated loot is rewarded with the "adventureBonus" attribute.
                     List<LootDropResult> bonusLoot = m_lootService.GenerateLoot(table, inputPlayer.GetLevel(m_inventoryService), inputPlayer);
                     Dictionary<string, string> levelupAttributes = new Dictionary<string, string>();
                     levelupAttributes.Add("type", "adventureBonus");
 
-                    m_shared_InventoryServices.AddLoot(inputPlayer.Inventory, bonusLoot);
-                    for (int i = 0; i < bonusLoot.Count; i++)
-                    {
-                        m_shared_InventoryServices.AddLootToInventory(inputPlayer.Inventory, bonusLoot[i].NameId, "new", levelupAttributes);
-                    }
+                    m_serverLogic.ServerLogicInventory.RewardLoot(context, bonusLoot, levelupAttributes);
                 }
 
                 return true;
@@ -243,8 +229,8 @@ namespace TNTServerLogic.vLatest
 
         private static bool IsForeverIneraraActive(ScoutTargetHotspotSharedGameData h)
         {
-            return (h.BalancingData.MissionType == MissionTemplateType.DuetAdventureHotspot || h.BalancingData.MissionType == MissionTemplateType.RoyaleAdventureHotspot || 
-                    h.BalancingData.MissionType == MissionTemplateType.ChestHotspot || h.BalancingData.MissionType == MissionTemplateType.AdventureHotspot) || h.BalancingData.MissionType == MissionTemplateType.LootHotspot;
+            return (h.BalancingData.MissionType == MissionTemplateType.Adventure || h.BalancingData.MissionType == MissionTemplateType.Adventure || 
+                    h.BalancingData.MissionType == MissionTemplateType.Collect || h.BalancingData.MissionType == MissionTemplateType.Adventure) || h.BalancingData.MissionType == MissionTemplateType.Collect;
         }
     }
 }

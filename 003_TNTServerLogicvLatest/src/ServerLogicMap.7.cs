@@ -1,17 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using Chimera.Library.DotNet;
 
 using PELVAVIO.Shared;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.Data;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Interfaces;
-using PELVAVIO.Shared.vLatest.Logic.MessagePayload;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 
 namespace TNTServerLogic.vLatest
@@ -64,7 +61,7 @@ namespace TNTServerLogic.vLatest
             }
 
             //trigger quests
-            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.STARTED_ADVENTURE, adventureBalancingData.NameId));
+            m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.StartAdventure, adventureBalancingData.NameId));
 
             return true;
         }
@@ -104,7 +101,7 @@ namespace TNTServerLogic.vLatest
                         }
                     }
 
-                    m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.FINISHED_ADVENTURE, activeMission.BalancingData.NameId));
+                    m_serverLogic.ServerLogicQuests.RegisterServerTrigger(context.Player.QuestLog, new QuestTriggerSetup(TargetType.FinishAdventure, activeMission.BalancingData.NameId));
                 }
             }
             return true;
