@@ -108,25 +108,25 @@ namespace PELVAVIO.Shared.Models
                                     error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.None;
                                     break;
                                 case 1:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.ClanNotFound;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotUnlockedClanCreation;
                                     break;
                                 case 2:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.InvalidResource;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotRoleToEdit;
                                     break;
                                 case 3:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotEnoughEnergy;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NoClan;
                                     break;
                                 case 4:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.QuestNotFound;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotMemberInClan;
                                     break;
                                 case 5:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.QuestNotUnlocked;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.InvalidLevelRange;
                                     break;
                                 case 6:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.SuccessAlreadySent;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotRoleToChangeOtherRole;
                                     break;
                                 case 7:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.FailureCyclesAlreadySent;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.MemberToEditNotInClan;
                                     break;
                                 // Any number outside 0 to 7 throws, so an error code added on the
                                 // sender is rejected here until a case is added for it.
@@ -242,14 +242,14 @@ namespace PELVAVIO.Shared.Models
             if (error != 0)
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
-                // Only None and ClanNotFound have wire numbers. Any other ClanRequestError value,
+                // Only None and NoClan have wire numbers. Any other ClanRequestError value,
                 // including an undefined cast, throws rather than writing an unknown code.
                 switch (error)
                 {
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.None:
                         ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.ClanNotFound:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.NoClan:
                         ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
                     default:
@@ -277,7 +277,7 @@ namespace PELVAVIO.Shared.Models
         /// <summary>
         /// Reads a FetchClanSharedDataObject and merges into value when given. It uses the same
         /// field numbers as the edit-clan reader, but the error enum here has only None and
-        /// ClanNotFound.
+        /// NoClan.
         /// </summary>
         private static PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FetchClanSharedDataObject Read(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FetchClanSharedDataObject value, ProtoBuf.ProtoReader reader)
         {
@@ -364,7 +364,7 @@ namespace PELVAVIO.Shared.Models
                                     error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.None;
                                     break;
                                 case 1:
-                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.ClanNotFound;
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError.NoClan;
                                     break;
                                 default:
                                     reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.ClanRequestError), rawError);
@@ -449,17 +449,17 @@ namespace PELVAVIO.Shared.Models
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
                 PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError errorCode = error;
-                // Wire numbers are 0 None, 1 NoClansFound, and 2 MyClanNotFound. Any other value
+                // Wire numbers are 0 None, 1 ClanNotFound, and 2 Exception. Any other value
                 // throws during the write.
                 switch (errorCode)
                 {
                     case PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None:
                         ProtoBuf.ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.NoClansFound:
+                    case PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ClanNotFound:
                         ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.MyClanNotFound:
+                    case PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Exception:
                         ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
                     default:
@@ -557,10 +557,10 @@ namespace PELVAVIO.Shared.Models
                                     error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.None;
                                     break;
                                 case 1:
-                                    error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.NoClansFound;
+                                    error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.ClanNotFound;
                                     break;
                                 case 2:
-                                    error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.MyClanNotFound;
+                                    error = PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError.Exception;
                                     break;
                                 default:
                                     reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.FetchClanRequestError), rawError);

@@ -34,7 +34,7 @@ namespace PELVAVIO.Shared.Models {
             {
                 int val = a.InitialTurnCounterDelta;
                 if (val != default(int)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, b);
                     global::ProtoBuf.ProtoWriter.WriteInt32(val, b);
                 }
             }
@@ -96,7 +96,7 @@ namespace PELVAVIO.Shared.Models {
             {
                 int val = a.Power;
                 if (val != default(int)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Variant, b);
                     global::ProtoBuf.ProtoWriter.WriteInt32(val, b);
                 }
             }
@@ -106,7 +106,7 @@ namespace PELVAVIO.Shared.Models {
                 global::System.Collections.Generic.List<int> val = a.AllowedRegions;
                 if (val != null) {
                     foreach (int x in val) {
-                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.Varint, b);
+                        global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.Variant, b);
                         global::ProtoBuf.ProtoWriter.WriteInt32(x, b);
                     }
                 }
@@ -125,23 +125,23 @@ namespace PELVAVIO.Shared.Models {
             }
             {
                 global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum SpawnType = a.SpawnType;
-                // BASIC is only skipped here if it is the enum's default value. In that case a
-                // missing field 20 reads back as BASIC, because Read leaves SpawnType untouched.
+                // All is only skipped here if it is the enum's default value. In that case a
+                // missing field 20 reads back as All, because Read leaves SpawnType untouched.
                 if (SpawnType != default(global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.Variant, b);
                     switch (SpawnType) {
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BASIC:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.All:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BOSS:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvP:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.SPECIAL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvE:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.UNDEFINED:
-                        // UNDEFINED goes on the wire as 999, not 3, so the numbering here has a
-                        // gap. Any reader must map 999 back to UNDEFINED, as the Read switch does.
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.Hidden:
+                        // Hidden goes on the wire as 999, not 3, so the numbering here has a
+                        // gap. Any reader must map 999 back to Hidden, as the Read switch does.
                         global::ProtoBuf.ProtoWriter.WriteInt32(999, b);
                         break;
                     default:
@@ -167,39 +167,39 @@ namespace PELVAVIO.Shared.Models {
                 // Same rule as SpawnType: the default size writes nothing, and a reader that never
                 // sees field 28 keeps whatever SizeType the object was built with.
                 if (SizeType != default(global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(28, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(28, global::ProtoBuf.WireType.Variant, b);
                     switch (SizeType) {
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXS:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Small:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XS:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Regular:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.S:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Strong:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.M:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Fat:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.L:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Tall:
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XL:
-                        // From XL on, sizes are written as 100 to 104, not 5 onward. These numbers
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SmallPig:
+                        // From SmallPig on, sizes are written as 100 to 104, not 5 onward. These numbers
                         // must stay in step with the Read switch for field 28, or existing data
                         // will decode to the wrong size or throw.
                         global::ProtoBuf.ProtoWriter.WriteInt32(100, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.MediumPig:
                         global::ProtoBuf.ProtoWriter.WriteInt32(101, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXXL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.LargePig:
                         global::ProtoBuf.ProtoWriter.WriteInt32(102, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXXXL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.HugePig:
                         global::ProtoBuf.ProtoWriter.WriteInt32(103, b);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.ZZZZL:
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Custom:
                         global::ProtoBuf.ProtoWriter.WriteInt32(104, b);
                         break;
                     default:
@@ -211,14 +211,14 @@ namespace PELVAVIO.Shared.Models {
             {
                 int val = a.CollectionId;
                 if (val != default(int)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(29, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(29, global::ProtoBuf.WireType.Variant, b);
                     global::ProtoBuf.ProtoWriter.WriteInt32(val, b);
                 }
             }
             {
                 int val = a.SortPriority;
                 if (val != default(int)) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(30, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(30, global::ProtoBuf.WireType.Variant, b);
                     global::ProtoBuf.ProtoWriter.WriteInt32(val, b);
                 }
             }
@@ -426,7 +426,7 @@ namespace PELVAVIO.Shared.Models {
                                 while (b.TryReadFieldHeader(fieldNumber));
                             } else {
                                 global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(b);
-                                while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, b)) val.Add(b.ReadInt32());
+                                while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, b)) val.Add(b.ReadInt32());
                                 global::ProtoBuf.ProtoReader.EndSubItem(token, b);
                             }
                             val2 = (object)val2 == (object)val ? null : val;
@@ -467,18 +467,18 @@ namespace PELVAVIO.Shared.Models {
                             int raw = b.ReadInt32();
                             switch (raw) {
                                 case 0:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BASIC;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.All;
                                     break;
                                 case 1:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BOSS;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvP;
                                     break;
                                 case 2:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.SPECIAL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvE;
                                     break;
-                                // 999 is the wire number for UNDEFINED and pairs with the Write
+                                // 999 is the wire number for Hidden and pairs with the Write
                                 // switch. Any other unmatched number goes to ThrowEnumException.
                                 case 999:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.UNDEFINED;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.Hidden;
                                     break;
                                 default:
                                     // After ThrowEnumException, the default assignment only
@@ -521,36 +521,36 @@ namespace PELVAVIO.Shared.Models {
                             int raw = b.ReadInt32();
                             switch (raw) {
                                 case 0:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXS;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Small;
                                     break;
                                 case 1:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XS;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Regular;
                                     break;
                                 case 2:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.S;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Strong;
                                     break;
                                 case 3:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.M;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Fat;
                                     break;
                                 case 4:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.L;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Tall;
                                     break;
-                                // 100 to 104 are the wire numbers for XL through ZZZZL, matching
+                                // 100 to 104 are the wire numbers for SmallPig through Custom, matching
                                 // the Write switch. 5 to 99 are not accepted and throw.
                                 case 100:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SmallPig;
                                     break;
                                 case 101:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.MediumPig;
                                     break;
                                 case 102:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXXL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.LargePig;
                                     break;
                                 case 103:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.XXXXL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.HugePig;
                                     break;
                                 case 104:
-                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.ZZZZL;
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Custom;
                                     break;
                                 default:
                                     b.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType), raw);
@@ -654,7 +654,7 @@ namespace PELVAVIO.Shared.Models {
                 // False is the default and is omitted, so an absent field 14 reads back as
                 // whatever a new object holds.
                 if (val) {
-                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, b);
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, b);
                     global::ProtoBuf.ProtoWriter.WriteBoolean(val, b);
                 }
             }

@@ -23,7 +23,7 @@ namespace PELVAVIO.Shared.Models
     /// type is built. Only the derived types listed below are ever created here, never a plain
     /// TNTBaseResponse.
     /// </summary>
-    public sealed class Serialization : TypeModel
+    public sealed partial class Serialization : TypeModel
     {
         /// <summary>
         /// The value passed in may be null or an existing instance to merge into. The return value
@@ -1151,7 +1151,7 @@ namespace PELVAVIO.Shared.Models
 
                     // Field 240 is the result status, a plain varint on the base type. Its tag
                     // (240 << 3) | 0 = 1920 is written as the bytes 80 0F. For example, the bytes
-                    // 80 0F 05 set REST_RESULT_AUTHENTICATION_FAILED.
+                    // 80 0F 05 set DatabaseError.
                     case 240:
                         // The status can only be stored on an existing object. If it arrives
                         // before any subtype field and no instance was passed in, reading fails,
@@ -1167,51 +1167,51 @@ namespace PELVAVIO.Shared.Models
                         switch (resultValue)
                         {
                             case 0:
-                                enum2 = RESTResultEnum.REST_RESULT_OK;
+                                enum2 = RESTResultEnum.Unknown;
                                 break;
 
                             case 1:
-                                enum2 = RESTResultEnum.REST_RESULT_CATALOGVERSIONMISMATCH;
+                                enum2 = RESTResultEnum.Success;
                                 break;
 
                             case 2:
-                                enum2 = RESTResultEnum.REST_RESULT_APPVERSIONMISMATCH;
+                                enum2 = RESTResultEnum.TokenExpired;
                                 break;
 
                             case 3:
-                                enum2 = RESTResultEnum.REST_RESULT_ASSETMISMATCH;
+                                enum2 = RESTResultEnum.ForcedUpdate;
                                 break;
 
                             case 4:
-                                enum2 = RESTResultEnum.REST_RESULT_MALFORMED_REQUEST;
+                                enum2 = RESTResultEnum.DataNotFound;
                                 break;
 
                             case 5:
-                                enum2 = RESTResultEnum.REST_RESULT_AUTHENTICATION_FAILED;
+                                enum2 = RESTResultEnum.DatabaseError;
                                 break;
 
                             case 6:
-                                enum2 = RESTResultEnum.REST_RESULT_ACCEESS_FORBIDDEN;
+                                enum2 = RESTResultEnum.HatchStorageError;
                                 break;
 
                             case 7:
-                                enum2 = RESTResultEnum.REST_RESULT_INVALID_REQUEST;
+                                enum2 = RESTResultEnum.TooManyRequests;
                                 break;
 
                             case 8:
-                                enum2 = RESTResultEnum.REST_RESULT_TIMEOUT;
+                                enum2 = RESTResultEnum.Maintenance;
                                 break;
 
                             case 9:
-                                enum2 = RESTResultEnum.REST_RESULT_PAYLOAD_TOO_LARGE;
+                                enum2 = RESTResultEnum.AssetReloadRequired;
                                 break;
 
                             case 10:
-                                enum2 = RESTResultEnum.REST_RESULT_INTERNAL_ERROR;
+                                enum2 = RESTResultEnum.MissingArgument;
                                 break;
 
                             case 11:
-                                enum2 = RESTResultEnum.REST_RESULT_INVALID_TITLEID;
+                                enum2 = RESTResultEnum.SemanticError;
                                 break;
 
                             // This throws, so the assignment below is never reached with an

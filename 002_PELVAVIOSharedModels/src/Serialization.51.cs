@@ -18,45 +18,45 @@ namespace PELVAVIO.Shared.Models
 			#pragma warning disable 612
 			#pragma warning disable 618
 			// The enum's default member is never written. A reader therefore cannot tell
-			// "CollectibleTake" from "field absent". Both come back as the default only when the
+			// "EventScoutTarget" from "field absent". Both come back as the default only when the
 			// target object starts with it.
 			if(obj.SpawnObjectType != ((PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType val = obj.SpawnObjectType;
 				// Wire numbers are fixed per member, not taken from the enum's numeric values.
 				// Renumbering enum members keeps old data readable as long as these cases keep
 				// their numbers. A new member needs a case here and in Read, or writing it throws.
 				switch ((int)val)
 				{
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CollectibleTake:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventScoutTarget:
 					ProtoWriter.WriteInt32((int)0, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CollectibleGive:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.IslandCollectibles:
 					ProtoWriter.WriteInt32((int)1, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.InventoryTake:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.TownCollectibles:
 					ProtoWriter.WriteInt32((int)2, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.InventoryGive:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.BattleCollectibles:
 					ProtoWriter.WriteInt32((int)3, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemBox:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventDungeon:
 					ProtoWriter.WriteInt32((int)4, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemSlot1:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventTeam:
 					ProtoWriter.WriteInt32((int)5, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemSlot2:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventKillPig:
 					ProtoWriter.WriteInt32((int)6, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.BlacksmithGroundItem:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventKillPigWithTag:
 					ProtoWriter.WriteInt32((int)7, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.QuestItem:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventCombatTable:
 					ProtoWriter.WriteInt32((int)8, dest);
 					break;
-					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CrystalGroundItem:
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventNpc:
 					ProtoWriter.WriteInt32((int)9, dest);
 					break;
 					default:
@@ -80,7 +80,7 @@ namespace PELVAVIO.Shared.Models
 			// bytes. For example, -1 costs 11 bytes including the header, while 1 costs 2.
 			if (Amount != ((int)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 				ProtoWriter.WriteInt32(Amount, dest);
 			}
 		}
@@ -106,34 +106,34 @@ namespace PELVAVIO.Shared.Models
 					switch (arg)
 					{
 						case 0:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CollectibleTake;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventScoutTarget;
 						break;
 						case 1:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CollectibleGive;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.IslandCollectibles;
 						break;
 						case 2:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.InventoryTake;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.TownCollectibles;
 						break;
 						case 3:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.InventoryGive;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.BattleCollectibles;
 						break;
 						case 4:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemBox;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventDungeon;
 						break;
 						case 5:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemSlot1;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventTeam;
 						break;
 						case 6:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.ItemSlot2;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventKillPig;
 						break;
 						case 7:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.BlacksmithGroundItem;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventKillPigWithTag;
 						break;
 						case 8:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.QuestItem;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventCombatTable;
 						break;
 						case 9:
-						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.CrystalGroundItem;
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventNpc;
 						break;
 						default:
 						source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType), arg);
@@ -176,7 +176,7 @@ namespace PELVAVIO.Shared.Models
 			int PositionIndex = obj.PositionIndex;
 			if (PositionIndex != ((int)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				ProtoWriter.WriteInt32(PositionIndex, dest);
 			}
 			long Despawntime = obj.Despawntime;
@@ -184,7 +184,7 @@ namespace PELVAVIO.Shared.Models
 			// 0 for a fresh object.
 			if (Despawntime != ((long)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				// This is written as a plain signed varint, not zigzag. Large positive values stay
 				// compact, but negatives cost 10 bytes.
 				ProtoWriter.WriteInt64(Despawntime, dest);
@@ -198,7 +198,7 @@ namespace PELVAVIO.Shared.Models
 			int ZoneId = obj.ZoneId;
 			if (ZoneId != ((int)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 				ProtoWriter.WriteInt32(ZoneId, dest);
 			}
 		}
@@ -330,7 +330,7 @@ namespace PELVAVIO.Shared.Models
 			// reads back as zero only because that is the int default.
 			if (LeftAmountToTrigger != ((int)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 				ProtoWriter.WriteInt32(LeftAmountToTrigger, dest);
 			}
 		}
@@ -368,53 +368,53 @@ namespace PELVAVIO.Shared.Models
 
 			#pragma warning disable 612
 			#pragma warning disable 618
-			// Manual is the default member, so it is never written. Its absence on read yields
-			// Manual for a fresh object.
+			// Start is the default member, so it is never written. Its absence on read yields
+			// Start for a fresh object.
 			if(obj.TriggerType != ((global::PELVAVIO.Shared.Generic.TutorialStepTriggerType)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::PELVAVIO.Shared.Generic.TutorialStepTriggerType val = obj.TriggerType;
 				switch ((int)val)
 				{
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Manual:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Start:
 					ProtoWriter.WriteInt32((int)0, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Automatic:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepBack:
 					ProtoWriter.WriteInt32((int)1, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ComesIntoRangeOfCollectible:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Reset:
 					ProtoWriter.WriteInt32((int)2, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ComesIntoRangeOfAMap:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Pause:
 					ProtoWriter.WriteInt32((int)3, dest);
 					break;
 					// Cases map each member to its own fixed wire number, 0 through 12. These must
 					// match the Read switch exactly, or values change meaning across a round trip.
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.RanIntoAHUD:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Resume:
 					ProtoWriter.WriteInt32((int)4, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ReceivedSpecificDamageType:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepBackExcept:
 					ProtoWriter.WriteInt32((int)5, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.AmountOfItemsInInventory:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ResetExcept:
 					ProtoWriter.WriteInt32((int)6, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.KilledAmountOfNPCs:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.PauseExcept:
 					ProtoWriter.WriteInt32((int)7, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasCompletedTutorial:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ResumeExcept:
 					ProtoWriter.WriteInt32((int)8, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasNotCompletedTutorial:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Finish:
 					ProtoWriter.WriteInt32((int)9, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepCompleted:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.FinishExcept:
 					ProtoWriter.WriteInt32((int)10, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.MiningSuccess:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Restart:
 					ProtoWriter.WriteInt32((int)11, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasMined:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.RestartExcept:
 					ProtoWriter.WriteInt32((int)12, dest);
 					break;
 					default:
@@ -446,43 +446,43 @@ namespace PELVAVIO.Shared.Models
 					switch (arg)
 					{
 						case 0:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Manual;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Start;
 						break;
 						case 1:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Automatic;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepBack;
 						break;
 						case 2:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ComesIntoRangeOfCollectible;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Reset;
 						break;
 						case 3:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ComesIntoRangeOfAMap;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Pause;
 						break;
 						case 4:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.RanIntoAHUD;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Resume;
 						break;
 						case 5:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ReceivedSpecificDamageType;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepBackExcept;
 						break;
 						case 6:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.AmountOfItemsInInventory;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ResetExcept;
 						break;
 						case 7:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.KilledAmountOfNPCs;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.PauseExcept;
 						break;
 						case 8:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasCompletedTutorial;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.ResumeExcept;
 						break;
 						case 9:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasNotCompletedTutorial;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Finish;
 						break;
 						case 10:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.StepCompleted;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.FinishExcept;
 						break;
 						case 11:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.MiningSuccess;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.Restart;
 						break;
 						case 12:
-						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.HasMined;
+						TriggerType = global::PELVAVIO.Shared.Generic.TutorialStepTriggerType.RestartExcept;
 						break;
 						default:
 						// Wire numbers above 12, or negative ones, throw here. Data from a writer
@@ -517,36 +517,36 @@ namespace PELVAVIO.Shared.Models
 
 			#pragma warning disable 612
 			#pragma warning disable 618
-			// InfoPoint is the enum default and is never emitted. Members map to wire numbers 0
+			// Empty is the enum default and is never emitted. Members map to wire numbers 0
 			// through 7, and anything else throws.
 			if(obj.StepTemplate != ((global::PELVAVIO.Shared.Generic.TutorialStepType)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 				global::PELVAVIO.Shared.Generic.TutorialStepType val = obj.StepTemplate;
 				switch ((int)val)
 				{
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.InfoPoint:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.Empty:
 					ProtoWriter.WriteInt32((int)0, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.CollectibleHint:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.RegisterDialog:
 					ProtoWriter.WriteInt32((int)1, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.UIHint:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.ShowTutorialMarker:
 					ProtoWriter.WriteInt32((int)2, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.MapFogOfWar:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.SpawnDialog:
 					ProtoWriter.WriteInt32((int)3, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.CombatHint:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.ShowCombatHint:
 					ProtoWriter.WriteInt32((int)4, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.MapIcon:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.ShowTutorialDragToTeamMarker:
 					ProtoWriter.WriteInt32((int)5, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.ShovellingHint:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.SpawnCampaign:
 					ProtoWriter.WriteInt32((int)6, dest);
 					break;
-					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.NPCEncounter:
+					case (int)global::PELVAVIO.Shared.Generic.TutorialStepType.SpawnRandomMarkers:
 					ProtoWriter.WriteInt32((int)7, dest);
 					break;
 					default:
@@ -559,20 +559,20 @@ namespace PELVAVIO.Shared.Models
 			// 1-byte varint.
 			if(AutoStartStep != ((bool)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 				ProtoWriter.WriteBoolean(AutoStartStep, dest);
 			}
 			bool NonBlocking = obj.NonBlocking;
 			if(NonBlocking != ((bool)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 				ProtoWriter.WriteBoolean(NonBlocking, dest);
 			}
 			int StepBackWidth = obj.StepBackWidth;
 			// Zero is omitted. A negative width costs 10 bytes, as with any signed int32 varint.
 			if (StepBackWidth != ((int)(default)))
 			{
-				ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(StepBackWidth, dest);
 			}
 			// Like the collectible list, null and empty both write nothing here.

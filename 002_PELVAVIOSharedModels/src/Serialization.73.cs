@@ -5,11 +5,6 @@ using ProtoBuf.Meta;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Enums.Achievements;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Enums.Currencies;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Enums.Inventory;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Enums.Quests;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.InventoryRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League;
 
 namespace PELVAVIO.Shared.Models
@@ -369,13 +364,13 @@ namespace PELVAVIO.Shared.Models
           case CollectEventItemRequestError.None:
             ProtoWriter.WriteInt32(0, writer);
             break;
-          case CollectEventItemRequestError.ServerError:
+          case CollectEventItemRequestError.NoEventJoined:
             ProtoWriter.WriteInt32(1, writer);
             break;
-          case CollectEventItemRequestError.EventIsOver:
+          case CollectEventItemRequestError.NoEventRunning:
             ProtoWriter.WriteInt32(2, writer);
             break;
-          case CollectEventItemRequestError.NotInAnyLeagues:
+          case CollectEventItemRequestError.NoItemsToCollect:
             ProtoWriter.WriteInt32(3, writer);
             break;
           default:
@@ -439,21 +434,21 @@ namespace PELVAVIO.Shared.Models
               target = note;
             }
             field = reader.ReadInt32();
-            // The numbers must match the writer: 0 None, 1 ServerError, 2 EventIsOver, 3
-            // NotInAnyLeagues. Any other value throws.
+            // The numbers must match the writer: 0 None, 1 NoEventJoined, 2 NoEventRunning, 3
+            // NoItemsToCollect. Any other value throws.
             switch (field)
             {
               case 0:
                 eventItemRequestError = CollectEventItemRequestError.None;
                 break;
               case 1:
-                eventItemRequestError = CollectEventItemRequestError.ServerError;
+                eventItemRequestError = CollectEventItemRequestError.NoEventJoined;
                 break;
               case 2:
-                eventItemRequestError = CollectEventItemRequestError.EventIsOver;
+                eventItemRequestError = CollectEventItemRequestError.NoEventRunning;
                 break;
               case 3:
-                eventItemRequestError = CollectEventItemRequestError.NotInAnyLeagues;
+                eventItemRequestError = CollectEventItemRequestError.NoItemsToCollect;
                 break;
               default:
                 reader.ThrowEnumException(typeof (CollectEventItemRequestError), field);
@@ -564,30 +559,30 @@ namespace PELVAVIO.Shared.Models
       if (error != FetchCompetitorRequestError.None)
       {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        // The codes are 0 None, 1 ServerError, 2 EventIsOver, 3 EventIsNotOver, 4 NotInAnyLeagues,
-        // 5 NoCompetitorsAvailable, 6 LessThanMinimumTrophies. They are part of the wire format,
+        // The codes are 0 None, 1 UnableToFetchCompetitors, 2 InvalidGroupId, 3 UnableToFetchScores, 4 InvalidLeaderboardId,
+        // 5 Pending, 6 QueuedForPreviousEvent. They are part of the wire format,
         // so reordering the enum must not change these numbers.
         switch (error)
         {
           case FetchCompetitorRequestError.None:
             ProtoWriter.WriteInt32(0, writer);
             break;
-          case FetchCompetitorRequestError.ServerError:
+          case FetchCompetitorRequestError.UnableToFetchCompetitors:
             ProtoWriter.WriteInt32(1, writer);
             break;
-          case FetchCompetitorRequestError.EventIsOver:
+          case FetchCompetitorRequestError.InvalidGroupId:
             ProtoWriter.WriteInt32(2, writer);
             break;
-          case FetchCompetitorRequestError.EventIsNotOver:
+          case FetchCompetitorRequestError.UnableToFetchScores:
             ProtoWriter.WriteInt32(3, writer);
             break;
-          case FetchCompetitorRequestError.NotInAnyLeagues:
+          case FetchCompetitorRequestError.InvalidLeaderboardId:
             ProtoWriter.WriteInt32(4, writer);
             break;
-          case FetchCompetitorRequestError.NoCompetitorsAvailable:
+          case FetchCompetitorRequestError.Pending:
             ProtoWriter.WriteInt32(5, writer);
             break;
-          case FetchCompetitorRequestError.LessThanMinimumTrophies:
+          case FetchCompetitorRequestError.QueuedForPreviousEvent:
             ProtoWriter.WriteInt32(6, writer);
             break;
           default:

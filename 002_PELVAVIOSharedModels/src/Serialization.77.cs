@@ -14,7 +14,7 @@ namespace PELVAVIO.Shared.Models
         private static PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsSharedDataObject Read(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsSharedDataObject value, ProtoReader source)
         {
             // This holds the decoded error code. default(FetchFriendsError) is the enum's zero
-            // value, and the mapping below treats 0 as NONE.
+            // value, and the mapping below treats 0 as None.
             PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError val = default(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError);
             int num;
             // ReadFieldHeader returns 0 at the end of the message or sub-item, which ends the
@@ -43,10 +43,10 @@ namespace PELVAVIO.Shared.Models
                             switch (num2)
                             {
                                 case 0:
-                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.NONE;
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.None;
                                     break;
                                 case 1:
-                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.BACKUP_FAILED;
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.NotEnoughCurrency;
                                     break;
                                 default:
                                     source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError), num2);
@@ -229,19 +229,19 @@ namespace PELVAVIO.Shared.Models
                 Serialization.Write(playerSharedDataObject, dest);
                 ProtoWriter.EndSubItem(token, dest);
             }
-            // NONE is not written, so a successful response carries no error field, and the reader
+            // None is not written, so a successful response carries no error field, and the reader
             // falls back to the property's own initial value. Field 2 as a varint gives the tag
             // byte (2 << 3) | 0 = 16.
-            if (value.Error !=PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.NONE)
+            if (value.Error !=PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.None)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
                 PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError error = value.Error;
                 switch (error)
                 {
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.NONE:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.None:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.BACKUP_FAILED:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.DeviceSynch:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
                     default:
@@ -307,10 +307,10 @@ namespace PELVAVIO.Shared.Models
                             switch (num2)
                             {
                                 case 0:
-                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.NONE;
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.None;
                                     break;
                                 case 1:
-                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.BACKUP_FAILED;
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.DeviceSynch;
                                     break;
                                 default:
                                     source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError), num2);
@@ -396,27 +396,27 @@ namespace PELVAVIO.Shared.Models
                 Serialization.Write(socialChangesSharedDataObject, dest);
                 ProtoWriter.EndSubItem(token, dest);
             }
-            // A NONE error is not written. Error codes 1 to 4 are the wire values, and the reader
+            // A None error is not written. Error codes 1 to 4 are the wire values, and the reader
             // maps back using the same numbers.
-            if (value.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.NONE)
+            if (value.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.None)
             {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
                 PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError error = value.Error;
                 switch (error)
                 {
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.NONE:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.None:
                         ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.PLAYER_NOT_ON_ADVENTURE:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.AdventureNotFound:
                         ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.PLAYER_STUCK_IN_COMBAT:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.AdventureNotFinished:
                         ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.INAPROPRIATE_ADVENTURE_FINISH:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.NotEnoughHardCurrency:
                         ProtoWriter.WriteInt32(3, dest);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.EFFECT_REMOVAL_FAILED:
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.TimerNotFound:
                         ProtoWriter.WriteInt32(4, dest);
                         break;
                     default:
@@ -537,27 +537,27 @@ namespace PELVAVIO.Shared.Models
                                             }
                                             else
                                             {
-                                                val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.EFFECT_REMOVAL_FAILED;
+                                                val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.TimerNotFound;
                                             }
                                         }
                                         else
                                         {
-                                            val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.INAPROPRIATE_ADVENTURE_FINISH;
+                                            val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.NotEnoughHardCurrency;
                                         }
                                     }
                                     else
                                     {
-                                        val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.PLAYER_STUCK_IN_COMBAT;
+                                        val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.AdventureNotFinished;
                                     }
                                 }
                                 else
                                 {
-                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.PLAYER_NOT_ON_ADVENTURE;
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.AdventureNotFound;
                                 }
                             }
                             else
                             {
-                                val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.NONE;
+                                val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FinishAdventureError.None;
                             }
                             value.Error = val;
                             continue;

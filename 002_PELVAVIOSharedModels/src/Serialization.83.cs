@@ -7,11 +7,11 @@ namespace PELVAVIO.Shared.Models
     /// each Write must match the case labels in the paired Read, or data written by one side will
     /// be skipped or misread by the other.
     /// </summary>
-    public sealed class Serialization : global::ProtoBuf.Meta.TypeModel
+    public sealed partial class Serialization : global::ProtoBuf.Meta.TypeModel
     {
         /// <summary>
         /// Writes a collect-item reply as fields 1 to 10 in ascending order. Null references, a
-        /// zero target id and a Success error are left out entirely, so a reader cannot tell them
+        /// zero target id and a None error are left out entirely, so a reader cannot tell them
         /// apart from a field that was never sent.
         /// </summary>
         private static void Write(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleSharedDataObject obj, global::ProtoBuf.ProtoWriter dest)
@@ -52,18 +52,18 @@ namespace PELVAVIO.Shared.Models
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
                 global::ProtoBuf.ProtoWriter.WriteInt32(obj.AssociatedScoutTargetId, dest);
             }
-            // Success is the default and is omitted. Because of this guard, the Success case in
+            // None is the default and is omitted. Because of this guard, the None case in
             // the switch below never runs here.
-            if (obj.Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.Success)
+            if (obj.Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 var typedValue = obj.Error;
-                // Only Success has a wire number for this enum. Any other value reaching this
+                // Only None has a wire number for this enum. Any other value reaching this
                 // point throws through ThrowEnumException instead of being written as an unknown
                 // number.
                 switch(typedValue)
                 {
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.Success:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.None:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
                     default:
@@ -222,7 +222,7 @@ namespace PELVAVIO.Shared.Models
                     switch(enumValue)
                     {
                         case 0:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.Success;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError.None;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ResolveCollectibleError), enumValue);
@@ -406,8 +406,8 @@ namespace PELVAVIO.Shared.Models
                 Write(obj.SocialChanges, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(token, dest);
             }
-            // Success is omitted on the wire and restored by default on read.
-            if (obj.Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.Success)
+            // None is omitted on the wire and restored by default on read.
+            if (obj.Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.None)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
                 var typedValue = obj.Error;
@@ -416,19 +416,19 @@ namespace PELVAVIO.Shared.Models
                 // numbers and the ones in Read must stay in step.
                 switch(typedValue)
                 {
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.Success:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.None:
                         global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.NoFlockerFound:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.OnlyOneFlockerLeft:
                         global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.InsufficientSpace:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerInEvolution:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerNotConverted:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerNull:
                         global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerMarkedForDelete:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerOnAdventure:
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                         break;
                     // Values outside the five named members throw instead of being sent.
@@ -519,19 +519,19 @@ namespace PELVAVIO.Shared.Models
                     switch(enumValue)
                     {
                         case 0:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.Success;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.None;
                             break;
                         case 1:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.NoFlockerFound;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.OnlyOneFlockerLeft;
                             break;
                         case 2:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.InsufficientSpace;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerInEvolution;
                             break;
                         case 3:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerNotConverted;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerNull;
                             break;
                         case 4:
-                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerMarkedForDelete;
+                            obj.Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError.FlockerOnAdventure;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SellFlockerError), enumValue);

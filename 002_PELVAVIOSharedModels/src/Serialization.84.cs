@@ -47,16 +47,16 @@ namespace PELVAVIO.Shared.Models
                 // The enum is sent as its fixed wire number, not its C# value. Renumbering any
                 // case breaks compatibility with data already encoded, so the reader's table must
                 // change in step.
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 switch (var_Error)
                 {
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None:
                         ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.InternalSystemError:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed:
                         ProtoWriter.WriteInt32((int)1, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.Unknown:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError:
                         ProtoWriter.WriteInt32((int)2, writer);
                         break;
                     default:
@@ -160,16 +160,16 @@ namespace PELVAVIO.Shared.Models
                             ProtoReader.NoteObject(obj, reader);
                         }
                         // Wire numbers map back to enum members here; for example 1 becomes
-                        // InternalSystemError. Any other number throws, so a peer with a newer
+                        // AddFailed. Any other number throws, so a peer with a newer
                         // enum fails here instead of getting a wrong value.
                         int var_Error_Value = reader.ReadInt32();
                         switch (var_Error_Value)
                         {
                             case 0: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None;
                                 break;
-                            case 1: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.InternalSystemError;
+                            case 1: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed;
                                 break;
-                            case 2: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.Unknown;
+                            case 2: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), var_Error_Value);
@@ -260,16 +260,16 @@ namespace PELVAVIO.Shared.Models
             var var_Error = obj.Error;
             if ((var_Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None))
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 switch (var_Error)
                 {
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None:
                         ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.InternalSystemError:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed:
                         ProtoWriter.WriteInt32((int)1, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.Unknown:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError:
                         ProtoWriter.WriteInt32((int)2, writer);
                         break;
                     default:
@@ -287,7 +287,7 @@ namespace PELVAVIO.Shared.Models
             // Internal is the default and is omitted, so a missing field 6 reads back as Internal.
             if ((var_Source != global::PELVAVIO.Shared.vLatest.SharedDataObjects.AvatarSource.Internal))
             {
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 // Wire numbers: Internal is 0 and External is 1. These must match the reader's
                 // switch for field 6.
                 switch (var_Source)
@@ -395,9 +395,9 @@ namespace PELVAVIO.Shared.Models
                         {
                             case 0: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None;
                                 break;
-                            case 1: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.InternalSystemError;
+                            case 1: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed;
                                 break;
-                            case 2: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.Unknown;
+                            case 2: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), var_Error_Value);
@@ -528,8 +528,8 @@ namespace PELVAVIO.Shared.Models
             // None is omitted, so a reader sees an absent field 4 as no error.
             if ((var_Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.None))
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
-                // Wire numbers: NameTaken is 1, NameTooShort is 2, RequestAge is 3 and Unknown is
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+                // Wire numbers: NotEnoughCurrency is 1, ChangeTooOften is 2, MissingBalancing is 3 and InvalidName is
                 // 4. For example, a name rejected as too short is sent as varint 2. Reordering
                 // these cases changes the meaning of data already encoded.
                 switch (var_Error)
@@ -537,16 +537,16 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.None:
                         ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.NameTaken:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.NotEnoughCurrency:
                         ProtoWriter.WriteInt32((int)1, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.NameTooShort:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.ChangeTooOften:
                         ProtoWriter.WriteInt32((int)2, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.RequestAge:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.MissingBalancing:
                         ProtoWriter.WriteInt32((int)3, writer);
                         break;
-                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.Unknown:
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.InvalidName:
                         ProtoWriter.WriteInt32((int)4, writer);
                         break;
                     default:

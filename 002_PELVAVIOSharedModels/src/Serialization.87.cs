@@ -204,15 +204,15 @@ namespace PELVAVIO.Shared.Models {
             if(obj.GetType() != typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpgradeScoutLevelSharedDataObject)) ThrowUnexpectedSubtype(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpgradeScoutLevelSharedDataObject), obj.GetType());
             if (obj.Error != default(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError)) {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                // Two codes are known: None as 0 and InvalidPrediction as 1, matching the read
+                // Two codes are known: None as 0 and NotEnoughCurrency as 1, matching the read
                 // mapping. Adding a member means adding a case both here and in Read, or the new
                 // value throws on one side.
                 switch(obj.Error) {
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.None:
                         ProtoWriter.WriteInt32((int)(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.None), writer);
                         break;
-                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.InvalidPrediction:
-                        ProtoWriter.WriteInt32((int)(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.InvalidPrediction), writer);
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.NotEnoughCurrency:
+                        ProtoWriter.WriteInt32((int)(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.NotEnoughCurrency), writer);
                         break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, obj.Error);
@@ -252,11 +252,11 @@ namespace PELVAVIO.Shared.Models {
                 case 1: {
                     if(value == null) { value = new PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpgradeScoutLevelSharedDataObject(); ProtoReader.NoteObject(value, reader); }
                     int errorValue = reader.ReadInt32();
-                    // For example, a wire value of 1 becomes InvalidPrediction, while a value of 2
+                    // For example, a wire value of 1 becomes NotEnoughCurrency, while a value of 2
                     // throws.
                     switch(errorValue) {
                         case 0: value.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.None; break;
-                        case 1: value.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.InvalidPrediction; break;
+                        case 1: value.Error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError.NotEnoughCurrency; break;
                         default: reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UpdateScoutLevelError), errorValue); break;
                     }
                     break;

@@ -12,8 +12,8 @@ namespace PELVAVIO.Shared.Models
     {
         /// <summary>
         /// Reads a FilterRule from a varint already positioned by the caller. The parameter a is
-        /// never used; it only selects this overload. Wire values 0 to 7 map to None through
-        /// Contains, and anything else throws, so a peer sending a newer member fails the whole
+        /// never used; it only selects this overload. Wire values 0 to 7 map to Equal through
+        /// ContainAny, and anything else throws, so a peer sending a newer member fails the whole
         /// read instead of getting a default.
         /// </summary>
         private static FilterRule Read(FilterRule a, ProtoReader b)
@@ -25,28 +25,28 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = FilterRule.None;
-                    break;
-                case 1:
                     r = FilterRule.Equal;
                     break;
-                case 2:
+                case 1:
                     r = FilterRule.NotEqual;
                     break;
+                case 2:
+                    r = FilterRule.Contain;
+                    break;
                 case 3:
-                    r = FilterRule.Greater;
+                    r = FilterRule.NotContain;
                     break;
                 case 4:
-                    r = FilterRule.GreaterOrEqual;
+                    r = FilterRule.ContainParts;
                     break;
                 case 5:
-                    r = FilterRule.Less;
+                    r = FilterRule.NotContainParts;
                     break;
                 case 6:
-                    r = FilterRule.LessOrEqual;
+                    r = FilterRule.Always;
                     break;
                 case 7:
-                    r = FilterRule.Contains;
+                    r = FilterRule.ContainAny;
                     break;
                 // An unknown number such as 8 or -1 throws here rather than being cast. Adding a
                 // FilterRule member therefore needs a new case in this switch, and both sides must
@@ -68,19 +68,19 @@ namespace PELVAVIO.Shared.Models
         {
             // Field number 1 and Varint must agree with how the enclosing message is read back.
             // The Read overloads expect ReadInt32 to find a varint here.
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case TaskDifficulty.easy:
+                case TaskDifficulty.Any:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case TaskDifficulty.medium:
+                case TaskDifficulty.Normal:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case TaskDifficulty.hard:
+                case TaskDifficulty.Hard:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case TaskDifficulty.extreme:
+                case TaskDifficulty.Insane:
                     ProtoWriter.WriteInt32(3, b);
                     break;
                 // Any value outside the four named members, for example one cast from an int,
@@ -92,7 +92,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Reverse of the TaskDifficulty writer: 0 is easy, 1 medium, 2 hard, 3 extreme. The wire
+        /// Reverse of the TaskDifficulty writer: 0 is Any, 1 Normal, 2 Hard, 3 Insane. The wire
         /// numbers are fixed by this table, not by the enum's own underlying values, so reordering
         /// the enum does not change the format but renumbering here does.
         /// </summary>
@@ -103,16 +103,16 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = TaskDifficulty.easy;
+                    r = TaskDifficulty.Any;
                     break;
                 case 1:
-                    r = TaskDifficulty.medium;
+                    r = TaskDifficulty.Normal;
                     break;
                 case 2:
-                    r = TaskDifficulty.hard;
+                    r = TaskDifficulty.Hard;
                     break;
                 case 3:
-                    r = TaskDifficulty.extreme;
+                    r = TaskDifficulty.Insane;
                     break;
                 default:
                     b.ThrowEnumException(typeof (TaskDifficulty), d);
@@ -122,21 +122,21 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a PigAttackGroupType as field 1: Normal is 0, Group 1, Boss 2. This table and the
+        /// Writes a PigAttackGroupType as field 1: Individual is 0, TypeCombined 1, AllCombined 2. This table and the
         /// Read overload below must stay in step.
         /// </summary>
         private static void Write(PigAttackGroupType a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case PigAttackGroupType.Normal:
+                case PigAttackGroupType.Individual:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case PigAttackGroupType.Group:
+                case PigAttackGroupType.TypeCombined:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case PigAttackGroupType.Boss:
+                case PigAttackGroupType.AllCombined:
                     ProtoWriter.WriteInt32(2, b);
                     break;
                 default:
@@ -146,7 +146,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Reads a PigAttackGroupType. Values outside 0 to 2 throw, so a Boss-like value added on
+        /// Reads a PigAttackGroupType. Values outside 0 to 2 throw, so an AllCombined-like value added on
         /// one side only breaks reading on the other.
         /// </summary>
         private static PigAttackGroupType Read(PigAttackGroupType a, ProtoReader b)
@@ -156,13 +156,13 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = PigAttackGroupType.Normal;
+                    r = PigAttackGroupType.Individual;
                     break;
                 case 1:
-                    r = PigAttackGroupType.Group;
+                    r = PigAttackGroupType.TypeCombined;
                     break;
                 case 2:
-                    r = PigAttackGroupType.Boss;
+                    r = PigAttackGroupType.AllCombined;
                     break;
                 default:
                     b.ThrowEnumException(typeof (PigAttackGroupType), d);
@@ -178,25 +178,25 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(CombatBehaviourState a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case CombatBehaviourState.Neutral:
+                case CombatBehaviourState.None:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case CombatBehaviourState.Attack:
+                case CombatBehaviourState.Start:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case CombatBehaviourState.StartFlee:
+                case CombatBehaviourState.MovementStarted:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case CombatBehaviourState.Fleeing:
+                case CombatBehaviourState.MovementFinished:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case CombatBehaviourState.ComingBackFromFlee:
+                case CombatBehaviourState.Impact:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case CombatBehaviourState.StayAway:
+                case CombatBehaviourState.Finish:
                     ProtoWriter.WriteInt32(5, b);
                     break;
                 default:
@@ -207,7 +207,7 @@ namespace PELVAVIO.Shared.Models
 
         /// <summary>
         /// Reads a CombatBehaviourState from wire numbers 0 to 5. The numbers must mirror the
-        /// writer above exactly; for example, 3 must stay Fleeing on both sides.
+        /// writer above exactly; for example, 3 must stay MovementFinished on both sides.
         /// </summary>
         private static CombatBehaviourState Read(CombatBehaviourState a, ProtoReader b)
         {
@@ -216,22 +216,22 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = CombatBehaviourState.Neutral;
+                    r = CombatBehaviourState.None;
                     break;
                 case 1:
-                    r = CombatBehaviourState.Attack;
+                    r = CombatBehaviourState.Start;
                     break;
                 case 2:
-                    r = CombatBehaviourState.StartFlee;
+                    r = CombatBehaviourState.MovementStarted;
                     break;
                 case 3:
-                    r = CombatBehaviourState.Fleeing;
+                    r = CombatBehaviourState.MovementFinished;
                     break;
                 case 4:
-                    r = CombatBehaviourState.ComingBackFromFlee;
+                    r = CombatBehaviourState.Impact;
                     break;
                 case 5:
-                    r = CombatBehaviourState.StayAway;
+                    r = CombatBehaviourState.Finish;
                     break;
                 default:
                     b.ThrowEnumException(typeof (CombatBehaviourState), d);
@@ -246,31 +246,31 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(TutorialStepType a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case TutorialStepType.None:
+                case TutorialStepType.Empty:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case TutorialStepType.AvatarSelect:
+                case TutorialStepType.RegisterDialog:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case TutorialStepType.HumansMoveToLocation:
+                case TutorialStepType.ShowTutorialMarker:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case TutorialStepType.HumansInteract:
+                case TutorialStepType.SpawnDialog:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case TutorialStepType.SnuggleSnowmans:
+                case TutorialStepType.ShowCombatHint:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case TutorialStepType.Upgraded:
+                case TutorialStepType.ShowTutorialDragToTeamMarker:
                     ProtoWriter.WriteInt32(5, b);
                     break;
-                case TutorialStepType.JoinedClan:
+                case TutorialStepType.SpawnCampaign:
                     ProtoWriter.WriteInt32(6, b);
                     break;
-                case TutorialStepType.VisitClanHouse:
+                case TutorialStepType.SpawnRandomMarkers:
                     ProtoWriter.WriteInt32(7, b);
                     break;
                 default:
@@ -290,28 +290,28 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = TutorialStepType.None;
+                    r = TutorialStepType.Empty;
                     break;
                 case 1:
-                    r = TutorialStepType.AvatarSelect;
+                    r = TutorialStepType.RegisterDialog;
                     break;
                 case 2:
-                    r = TutorialStepType.HumansMoveToLocation;
+                    r = TutorialStepType.ShowTutorialMarker;
                     break;
                 case 3:
-                    r = TutorialStepType.HumansInteract;
+                    r = TutorialStepType.SpawnDialog;
                     break;
                 case 4:
-                    r = TutorialStepType.SnuggleSnowmans;
+                    r = TutorialStepType.ShowCombatHint;
                     break;
                 case 5:
-                    r = TutorialStepType.Upgraded;
+                    r = TutorialStepType.ShowTutorialDragToTeamMarker;
                     break;
                 case 6:
-                    r = TutorialStepType.JoinedClan;
+                    r = TutorialStepType.SpawnCampaign;
                     break;
                 case 7:
-                    r = TutorialStepType.VisitClanHouse;
+                    r = TutorialStepType.SpawnRandomMarkers;
                     break;
                 default:
                     b.ThrowEnumException(typeof (TutorialStepType), d);
@@ -321,30 +321,30 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a TimerType as field 1 with numbers 0 to 5. None is 0, which is also the varint
+        /// Writes a TimerType as field 1 with numbers 0 to 5. Cooldown is 0, which is also the varint
         /// that protobuf treats as a field's default.
         /// </summary>
         private static void Write(TimerType a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case TimerType.None:
+                case TimerType.Cooldown:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case TimerType.CombatState:
+                case TimerType.DailyUTC:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case TimerType.CombatStatePigs:
+                case TimerType.DailyLocal:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case TimerType.CombatTargetRadiusPigs:
+                case TimerType.CooldownExternal:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case TimerType.CombatPigAnimationChange:
+                case TimerType.CooldownInternal:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case TimerType.CombatPigTargetRadiusAutoRandom:
+                case TimerType.Forever:
                     ProtoWriter.WriteInt32(5, b);
                     break;
                 default:
@@ -364,22 +364,22 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = TimerType.None;
+                    r = TimerType.Cooldown;
                     break;
                 case 1:
-                    r = TimerType.CombatState;
+                    r = TimerType.DailyUTC;
                     break;
                 case 2:
-                    r = TimerType.CombatStatePigs;
+                    r = TimerType.DailyLocal;
                     break;
                 case 3:
-                    r = TimerType.CombatTargetRadiusPigs;
+                    r = TimerType.CooldownExternal;
                     break;
                 case 4:
-                    r = TimerType.CombatPigAnimationChange;
+                    r = TimerType.CooldownInternal;
                     break;
                 case 5:
-                    r = TimerType.CombatPigTargetRadiusAutoRandom;
+                    r = TimerType.Forever;
                     break;
                 default:
                     b.ThrowEnumException(typeof (TimerType), d);
@@ -389,21 +389,21 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a ClanTitle as field 1: None 0, Member 1, Officer 2, Leader 3. Only the mapping
+        /// Writes a ClanTitle as field 1: Member 0, Officer 1, CoLeader 2, Leader 3. Only the mapping
         /// is fixed here; nothing in this code orders or compares titles.
         /// </summary>
         private static void Write(ClanTitle a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case ClanTitle.None:
+                case ClanTitle.Member:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case ClanTitle.Member:
+                case ClanTitle.Officer:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case ClanTitle.Officer:
+                case ClanTitle.CoLeader:
                     ProtoWriter.WriteInt32(2, b);
                     break;
                 case ClanTitle.Leader:
@@ -416,7 +416,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Reads a ClanTitle. An unknown number throws instead of falling back to None, so a bad
+        /// Reads a ClanTitle. An unknown number throws instead of falling back to Member, so a bad
         /// value never silently strips a title.
         /// </summary>
         private static ClanTitle Read(ClanTitle a, ProtoReader b)
@@ -426,13 +426,13 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = ClanTitle.None;
-                    break;
-                case 1:
                     r = ClanTitle.Member;
                     break;
-                case 2:
+                case 1:
                     r = ClanTitle.Officer;
+                    break;
+                case 2:
+                    r = ClanTitle.CoLeader;
                     break;
                 case 3:
                     r = ClanTitle.Leader;
@@ -445,24 +445,24 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a ClanJoinType as field 1 with numbers Open 0 through Closed 3. The Read overload
+        /// Writes a ClanJoinType as field 1 with numbers Anyone 0 through Nobody 3. The Read overload
         /// below uses the same table.
         /// </summary>
         private static void Write(ClanJoinType a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case ClanJoinType.Open:
+                case ClanJoinType.Anyone:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case ClanJoinType.Request:
+                case ClanJoinType.Invitation:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case ClanJoinType.InviteOnly:
+                case ClanJoinType.Request:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case ClanJoinType.Closed:
+                case ClanJoinType.Nobody:
                     ProtoWriter.WriteInt32(3, b);
                     break;
                 default:
@@ -481,16 +481,16 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = ClanJoinType.Open;
+                    r = ClanJoinType.Anyone;
                     break;
                 case 1:
-                    r = ClanJoinType.Request;
+                    r = ClanJoinType.Invitation;
                     break;
                 case 2:
-                    r = ClanJoinType.InviteOnly;
+                    r = ClanJoinType.Request;
                     break;
                 case 3:
-                    r = ClanJoinType.Closed;
+                    r = ClanJoinType.Nobody;
                     break;
                 default:
                     b.ThrowEnumException(typeof (ClanJoinType), d);
@@ -500,18 +500,18 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a ClanRankingFetchMethod as field 1: Top is 0 and AroundPlayer is 1. Any other
+        /// Writes a ClanRankingFetchMethod as field 1: TopRanked is 0 and YourRank is 1. Any other
         /// value throws before a number is written.
         /// </summary>
         private static void Write(ClanRankingFetchMethod a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case ClanRankingFetchMethod.Top:
+                case ClanRankingFetchMethod.TopRanked:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case ClanRankingFetchMethod.AroundPlayer:
+                case ClanRankingFetchMethod.YourRank:
                     ProtoWriter.WriteInt32(1, b);
                     break;
                 default:
@@ -530,10 +530,10 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = ClanRankingFetchMethod.Top;
+                    r = ClanRankingFetchMethod.TopRanked;
                     break;
                 case 1:
-                    r = ClanRankingFetchMethod.AroundPlayer;
+                    r = ClanRankingFetchMethod.YourRank;
                     break;
                 default:
                     b.ThrowEnumException(typeof (ClanRankingFetchMethod), d);
@@ -543,22 +543,22 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a ClanSearchFilterRule as field 1: All 0, Joinable 1, Recommended 2. This table
+        /// Writes a ClanSearchFilterRule as field 1: StartsWithIgnoreCase 0, ContainsIgnoreCase 1, EqualsIgnoreCase 2. This table
         /// is separate from FilterRule's, so the same number can mean different things in the two
         /// enums.
         /// </summary>
         private static void Write(ClanSearchFilterRule a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case ClanSearchFilterRule.All:
+                case ClanSearchFilterRule.StartsWithIgnoreCase:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case ClanSearchFilterRule.Joinable:
+                case ClanSearchFilterRule.ContainsIgnoreCase:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case ClanSearchFilterRule.Recommended:
+                case ClanSearchFilterRule.EqualsIgnoreCase:
                     ProtoWriter.WriteInt32(2, b);
                     break;
                 default:
@@ -577,13 +577,13 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = ClanSearchFilterRule.All;
+                    r = ClanSearchFilterRule.StartsWithIgnoreCase;
                     break;
                 case 1:
-                    r = ClanSearchFilterRule.Joinable;
+                    r = ClanSearchFilterRule.ContainsIgnoreCase;
                     break;
                 case 2:
-                    r = ClanSearchFilterRule.Recommended;
+                    r = ClanSearchFilterRule.EqualsIgnoreCase;
                     break;
                 default:
                     b.ThrowEnumException(typeof (ClanSearchFilterRule), d);
@@ -598,37 +598,37 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(EventSpawnObjectType a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case EventSpawnObjectType.None:
+                case EventSpawnObjectType.EventScoutTarget:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case EventSpawnObjectType.Plane:
+                case EventSpawnObjectType.IslandCollectibles:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case EventSpawnObjectType.Boat:
+                case EventSpawnObjectType.TownCollectibles:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case EventSpawnObjectType.Helicopter:
+                case EventSpawnObjectType.BattleCollectibles:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case EventSpawnObjectType.Train:
+                case EventSpawnObjectType.EventDungeon:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case EventSpawnObjectType.ChristmasFirework:
+                case EventSpawnObjectType.EventTeam:
                     ProtoWriter.WriteInt32(5, b);
                     break;
-                case EventSpawnObjectType.FallingObjectFromSky:
+                case EventSpawnObjectType.EventKillPig:
                     ProtoWriter.WriteInt32(6, b);
                     break;
-                case EventSpawnObjectType.Snowflakes:
+                case EventSpawnObjectType.EventKillPigWithTag:
                     ProtoWriter.WriteInt32(7, b);
                     break;
-                case EventSpawnObjectType.Balloons:
+                case EventSpawnObjectType.EventCombatTable:
                     ProtoWriter.WriteInt32(8, b);
                     break;
-                case EventSpawnObjectType.WaterBalloons:
+                case EventSpawnObjectType.EventNpc:
                     ProtoWriter.WriteInt32(9, b);
                     break;
                 default:
@@ -648,34 +648,34 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = EventSpawnObjectType.None;
+                    r = EventSpawnObjectType.EventScoutTarget;
                     break;
                 case 1:
-                    r = EventSpawnObjectType.Plane;
+                    r = EventSpawnObjectType.IslandCollectibles;
                     break;
                 case 2:
-                    r = EventSpawnObjectType.Boat;
+                    r = EventSpawnObjectType.TownCollectibles;
                     break;
                 case 3:
-                    r = EventSpawnObjectType.Helicopter;
+                    r = EventSpawnObjectType.BattleCollectibles;
                     break;
                 case 4:
-                    r = EventSpawnObjectType.Train;
+                    r = EventSpawnObjectType.EventDungeon;
                     break;
                 case 5:
-                    r = EventSpawnObjectType.ChristmasFirework;
+                    r = EventSpawnObjectType.EventTeam;
                     break;
                 case 6:
-                    r = EventSpawnObjectType.FallingObjectFromSky;
+                    r = EventSpawnObjectType.EventKillPig;
                     break;
                 case 7:
-                    r = EventSpawnObjectType.Snowflakes;
+                    r = EventSpawnObjectType.EventKillPigWithTag;
                     break;
                 case 8:
-                    r = EventSpawnObjectType.Balloons;
+                    r = EventSpawnObjectType.EventCombatTable;
                     break;
                 case 9:
-                    r = EventSpawnObjectType.WaterBalloons;
+                    r = EventSpawnObjectType.EventNpc;
                     break;
                 default:
                     b.ThrowEnumException(typeof (EventSpawnObjectType), d);
@@ -685,17 +685,17 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes an AvatarSource as field 1: Default is 0 and Custom is 1.
+        /// Writes an AvatarSource as field 1: Internal is 0 and External is 1.
         /// </summary>
         private static void Write(AvatarSource a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case AvatarSource.Default:
+                case AvatarSource.Internal:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case AvatarSource.Custom:
+                case AvatarSource.External:
                     ProtoWriter.WriteInt32(1, b);
                     break;
                 default:
@@ -714,10 +714,10 @@ namespace PELVAVIO.Shared.Models
             switch (d)
             {
                 case 0:
-                    r = AvatarSource.Default;
+                    r = AvatarSource.Internal;
                     break;
                 case 1:
-                    r = AvatarSource.Custom;
+                    r = AvatarSource.External;
                     break;
                 default:
                     b.ThrowEnumException(typeof (AvatarSource), d);
@@ -733,37 +733,37 @@ namespace PELVAVIO.Shared.Models
         /// </summary>
         private static void Write(FrequentUpdateJob a, ProtoWriter b)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             switch (a)
             {
-                case FrequentUpdateJob.None:
+                case FrequentUpdateJob.SpawnScoutTargets:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case FrequentUpdateJob.UpdateEnergy:
+                case FrequentUpdateJob.UpdateScouts:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case FrequentUpdateJob.UpdateEvents:
+                case FrequentUpdateJob.FetchMessages:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case FrequentUpdateJob.UpdateShop:
+                case FrequentUpdateJob.UpdateSpecialOfferEnvironment:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case FrequentUpdateJob.UpdateClan:
+                case FrequentUpdateJob.FetchEventCompetitors:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case FrequentUpdateJob.UpdateMessages:
+                case FrequentUpdateJob.UpdateEventCollectibles:
                     ProtoWriter.WriteInt32(5, b);
                     break;
-                case FrequentUpdateJob.UpdateFriends:
+                case FrequentUpdateJob.FetchLeagueCompetitors:
                     ProtoWriter.WriteInt32(6, b);
                     break;
-                case FrequentUpdateJob.UpdateRankings:
+                case FrequentUpdateJob.UpdateAcceptedFriends:
                     ProtoWriter.WriteInt32(7, b);
                     break;
-                case FrequentUpdateJob.UpdateInbox:
+                case FrequentUpdateJob.UpdateFriends:
                     ProtoWriter.WriteInt32(8, b);
                     break;
-                case FrequentUpdateJob.UpdateBalancing:
+                case FrequentUpdateJob.UpdateClans:
                     ProtoWriter.WriteInt32(9, b);
                     break;
                 default:
