@@ -1,12 +1,22 @@
+using System;
 using System.Collections.Generic;
+using Chimera.Library.Components.Interfaces;
+using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;
+using PELVAVIO.Shared.vLatest.SharedGameData;
 using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat
 {
+    /// <summary>
+    /// Lists start empty, as in the other data objects, so a fresh instance or a message without
+    /// entries gives an empty list rather than null.
+    /// </summary>
     [ProtoContract]
-    public class CombatEndSharedDataObject
+    public class CombatEndSharedDataObject : SharedDataBaseObject
     {
         [ProtoMember(1)]
         public InventoryChangesSharedDataObject InventoryChanges { get; set; }
@@ -18,7 +28,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat
         public SocialChangesSharedDataObject SocialChanges { get; set; }
 
         [ProtoMember(4)]
-        public List<LootDropResult> RawDrops { get; set; }
+        public List<LootDropResult> RawDrops { get; set; } = new List<LootDropResult>();
 
         [ProtoMember(5)]
         public CombatEndError Error { get; set; }
@@ -33,6 +43,45 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat
         public int HotspotIdToRemove { get; set; }
 
         [ProtoMember(9)]
-        public List<LootDropResult> BonusClanEgg { get; set; }
+        public List<LootDropResult> BonusClanEgg { get; set; } = new List<LootDropResult>();
+
+        /// <summary>
+        /// Empty change sets let ApplyChangesOnPlayer run without null checks when the message
+        /// omits them.
+        /// </summary>
+        public CombatEndSharedDataObject()
+        {
+            InventoryChanges = new InventoryChangesSharedDataObject();
+            QuestChanges = new QuestChangesSharedDataObject();
+            SocialChanges = new SocialChangesSharedDataObject();
+        }
+
+        public void ApplyChangesOnPlayer(PlayerSharedGameData player, IInventoryService inventoryService, ITimingService timingService,
+            IBalancingDataProvider<QuestBalancingData> questBalancingDataProvider, IBalancingDataProvider<TaskBalancingData> taskBalancingDataProvider, ILogger logger)
+        {
+            InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
+            QuestChanges.ApplyChangesOnQuests(player.QuestLog, questBalancingDataProvider, taskBalancingDataProvider);
+            SocialChanges.ApplyChangesOnMessages(player.SocialEnvironment);
+        }
+
+        /// <summary>
+        /// An Error value this switch does not list throws instead of mapping to a result.
+        /// </summary>
+        public override RESTResultEnum ServerLogicErrorToRestResult()
+        {
+            switch (Error)
+            {
+                case CombatEndError.None:
+                    return RESTResultEnum.Success;
+                case CombatEndError.InvalidBattleOutcome:
+                case CombatEndError.InvalidVIPLevel:
+                case CombatEndError.InvalidTemplate:
+                    return RESTResultEnum.SemanticError;
+                case CombatEndError.AddLootFailed:
+                    return RESTResultEnum.DatabaseError;
+                default:
+                    throw new InvalidOperationException(String.Format("{0} unknown value: {1}", Error.GetType(), Error));
+            }
+        }
     }
 }
