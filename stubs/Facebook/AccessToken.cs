@@ -1,0 +1,16 @@
+// Stands in for the social SDK (Facebook.Unity): the logged-in user's token, of which there is none.
+namespace Facebook.Unity
+{
+    public class AccessToken
+    {
+        private AccessToken()
+        {
+        }
+
+        /// <summary>Always null: nobody is logged in.</summary>
+        public static AccessToken CurrentAccessToken
+        {
+            get { return null; }
+        }
+    }
+}
