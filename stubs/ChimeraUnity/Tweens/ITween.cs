@@ -1,3 +1,4 @@
+// Stands in for the maker's library (Chimera): the tween interface, moved here from 001 (src/ITween.cs) because the library's tweens implement it.
 using UnityEngine;
 
 /// <summary>
