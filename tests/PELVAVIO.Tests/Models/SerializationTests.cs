@@ -1,8 +1,8 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using Chimera.Library.Components.DotNet.Services;
+using Chimera.Library.Components.DotNet.Services.Serializer;
 using Chimera.Library.Components.Models;
 using PELVAVIO.Shared.DTO;
 using PELVAVIO.Shared.vLatest.BalancingData;
@@ -66,8 +66,7 @@ namespace PELVAVIO.Tests.Models
 
             SerializedBalancingDataContainer read = (SerializedBalancingDataContainer)FromBytes(ToBytes(container), typeof(SerializedBalancingDataContainer));
             Assert.Equal("0001", read.Version);
-            IEnumerable list = (IEnumerable)FromBytes(read.AllBalancingData[typeof(TimerBalancingData).FullName], typeof(List<TimerBalancingData>));
-            BalancingDataService balancing = new BalancingDataService().SetBalancingDataList(typeof(TimerBalancingData), list);
+            BalancingDataService balancing = new BalancingDataService().SetBalancingDataFromContainer(read, new BinarySerializerProtoBufPrecompiledImpl(new PELVAVIO.Shared.Models.Serialization()));
 
             Assert.Equal(60, balancing.GetBalancingDataProvider<TimerBalancingData>().GetBalancingData("timer_b").Duration);
             Assert.Equal(2, balancing.GetBalancingDataProvider<TimerBalancingData>().GetBalancingDataList().Count);

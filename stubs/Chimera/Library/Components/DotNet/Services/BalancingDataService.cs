@@ -2,7 +2,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using Chimera.Library.Components.Interfaces;
+using Chimera.Library.Components.Models;
 
 namespace Chimera.Library.Components.DotNet.Services
 {
@@ -41,6 +43,37 @@ namespace Chimera.Library.Components.DotNet.Services
             Type providerType = typeof(BalancingDataProvider<>).MakeGenericType(balancingType);
             m_providers[balancingType] = Activator.CreateInstance(providerType, list);
             return this;
+        }
+
+        /// <summary>
+        /// Fills the service from a balancing container: each entry's bytes are the list of the
+        /// type its key names, read with the given serializer. Entries whose type is not loaded are
+        /// skipped.
+        /// </summary>
+        public BalancingDataService SetBalancingDataFromContainer(SerializedBalancingDataContainer container, ISerializer serializer)
+        {
+            MethodInfo deserialize = typeof(ISerializer).GetMethod("DeserializeFromBytes");
+            foreach (KeyValuePair<string, byte[]> entry in container.AllBalancingData)
+            {
+                Type balancingType = FindType(entry.Key);
+                if (balancingType == null)
+                    continue;
+
+                Type listType = typeof(List<>).MakeGenericType(balancingType);
+                SetBalancingDataList(balancingType, (IEnumerable)deserialize.MakeGenericMethod(listType).Invoke(serializer, new object[] { entry.Value }));
+            }
+            return this;
+        }
+
+        private static Type FindType(string fullName)
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType(fullName);
+                if (type != null)
+                    return type;
+            }
+            return null;
         }
 
         public IBalancingDataProvider<T> GetBalancingDataProvider<T>()
