@@ -90,7 +90,7 @@ namespace PELVAVIO.Shared.Models {
                 case 8:
                     if(obj == null) { obj = new global::PELVAVIO.Shared.vLatest.BalancingData.LootBalancingData(); global::ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     int sourceValue = reader.ReadInt32();
-                    // Wire values 0 to 6 are the only accepted equipment sources; anything else
+                    // Wire values 0 to 12 are the only accepted equipment sources; anything else
                     // throws. The mapping is by number, so reordering these members changes what
                     // stored data means.
                     switch (sourceValue)
@@ -102,6 +102,12 @@ namespace PELVAVIO.Shared.Models {
                         case 4: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BoostedCombatLoot; break;
                         case 5: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold; break;
                         case 6: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp; break;
+                        case 7: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BufferMessage; break;
+                        case 8: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Dataconfig; break;
+                        case 9: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.FallbackPlayer; break;
+                        case 10: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.newHatchable; break;
+                        case 11: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Reward; break;
+                        case 12: obj.OverrideEquipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Town; break;
                         default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource), sourceValue); break;
                     }
                     break;

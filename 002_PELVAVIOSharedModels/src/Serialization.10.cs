@@ -109,7 +109,7 @@ namespace PELVAVIO.Shared.Models
                             global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PELVAVIO.Shared.vLatest.BalancingData.ContainerItemBalancingData(), reader);
                         }
                         var __enum__ContainerType__ = reader.ReadInt32();
-                        // ContainerType wire numbers 0 to 5 map in declaration order. Any other
+                        // ContainerType wire numbers 0 to 6 map in declaration order. Any other
                         // number throws.
                         switch (__enum__ContainerType__)
                         {
@@ -119,6 +119,7 @@ namespace PELVAVIO.Shared.Models
                             case 3: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.CoinStack; break;
                             case 4: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.NPC; break;
                             case 5: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.EventCollectible; break;
+                            case 6: typed___ContainerType__ = global::PELVAVIO.Shared.vLatest.Generic.ContainerType.Coachchest; break;
                             default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.ContainerType), __enum__ContainerType__); break;
                         }
                         obj.ContainerType = typed___ContainerType__;

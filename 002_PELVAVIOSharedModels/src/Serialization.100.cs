@@ -48,6 +48,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Event: ProtoBuf.ProtoWriter.WriteInt32(4, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Achievement: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.ClanTask: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Launch: ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, val1); break;
 			}
 			int val2 = obj.Value;
@@ -75,6 +76,7 @@ namespace PELVAVIO.Shared.Models
 							case 4: key = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Event; break;
 							case 5: key = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Achievement; break;
 							case 6: key = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.ClanTask; break;
+							case 7: key = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Launch; break;
 							default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.QuestType), @int); break;
 						}
 						break;
@@ -283,6 +285,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Random: ProtoBuf.ProtoWriter.WriteInt32(0, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Event: ProtoBuf.ProtoWriter.WriteInt32(1, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Campaign: ProtoBuf.ProtoWriter.WriteInt32(2, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Adventure: ProtoBuf.ProtoWriter.WriteInt32(3, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, val1); break;
 			}
 			global::System.Collections.Generic.List<global::PELVAVIO.Shared.vLatest.SharedDataObjects.SessionSlotsSharedDataObject> val2 = obj.Value;
@@ -312,6 +315,7 @@ namespace PELVAVIO.Shared.Models
 							case 0: key = global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Random; break;
 							case 1: key = global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Event; break;
 							case 2: key = global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Campaign; break;
+							case 3: key = global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Adventure; break;
 							default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes), @int); break;
 						}
 						break;

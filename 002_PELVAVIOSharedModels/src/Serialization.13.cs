@@ -88,6 +88,33 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.EventCollectHotspot:
                         global::ProtoBuf.ProtoWriter.WriteInt32(15, dest);
                         break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SideStory:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(16, dest);
+                        break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Dungeon:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(17, dest);
+                        break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.CoOpLeague:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(18, dest);
+                        break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Tutorial:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(19, dest);
+                        break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SubMission:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(20, dest);
+                        break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.MissionPool:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(21, dest);
+                        break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.WorldBoss:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(22, dest);
+                        break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PathFindingOnly:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(23, dest);
+                        break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SteamEvent:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(24, dest);
+                        break;
                     default:
                         // Any value outside the listed members, such as one made by casting an
                         // arbitrary int, throws here after the field header is already written, so

@@ -144,6 +144,9 @@ namespace PELVAVIO.Shared.Models {
                         // gap. Any reader must map 999 back to Hidden, as the Read switch does.
                         global::ProtoBuf.ProtoWriter.WriteInt32(999, b);
                         break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BossPig:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(1000, b);
+                        break;
                     default:
                         // Only enum values listed above can be serialized. A cast integer outside
                         // them throws here, after the field header has already been written.
@@ -185,7 +188,7 @@ namespace PELVAVIO.Shared.Models {
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, b);
                         break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SmallPig:
-                        // From SmallPig on, sizes are written as 100 to 104, not 5 onward. These numbers
+                        // From SmallPig on, sizes are written as 100 to 105, not 5 onward. These numbers
                         // must stay in step with the Read switch for field 28, or existing data
                         // will decode to the wrong size or throw.
                         global::ProtoBuf.ProtoWriter.WriteInt32(100, b);
@@ -201,6 +204,9 @@ namespace PELVAVIO.Shared.Models {
                         break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Custom:
                         global::ProtoBuf.ProtoWriter.WriteInt32(104, b);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Undefined:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(105, b);
                         break;
                     default:
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(b, SizeType);
@@ -480,6 +486,9 @@ namespace PELVAVIO.Shared.Models {
                                 case 999:
                                     val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.Hidden;
                                     break;
+                                case 1000:
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BossPig;
+                                    break;
                                 default:
                                     // After ThrowEnumException, the default assignment only
                                     // satisfies definite assignment. An unknown wire number makes
@@ -535,7 +544,7 @@ namespace PELVAVIO.Shared.Models {
                                 case 4:
                                     val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Tall;
                                     break;
-                                // 100 to 104 are the wire numbers for SmallPig through Custom, matching
+                                // 100 to 105 are the wire numbers for SmallPig through Undefined, matching
                                 // the Write switch. 5 to 99 are not accepted and throw.
                                 case 100:
                                     val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.SmallPig;
@@ -551,6 +560,9 @@ namespace PELVAVIO.Shared.Models {
                                     break;
                                 case 104:
                                     val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Custom;
+                                    break;
+                                case 105:
+                                    val = global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Undefined;
                                     break;
                                 default:
                                     b.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType), raw);

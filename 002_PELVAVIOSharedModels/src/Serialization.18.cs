@@ -397,7 +397,7 @@ namespace PELVAVIO.Shared.Models
               ProtoReader.NoteObject(obj1, source);
               obj = (global::PELVAVIO.Shared.vLatest.BalancingData.OfferBalancingData) obj1;
             }
-            // Wire contract for EquipmentSource: 0 Loot, then 1 to 6 for the Armory kinds in
+            // Wire contract for EquipmentSource: 0 Loot, then 1 to 12 for the other kinds in
             // the order shown. Any other value throws.
             switch (num2 = source.ReadInt32())
             {
@@ -421,6 +421,24 @@ namespace PELVAVIO.Shared.Models
                 break;
               case 6:
                 equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp;
+                break;
+              case 7:
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BufferMessage;
+                break;
+              case 8:
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Dataconfig;
+                break;
+              case 9:
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.FallbackPlayer;
+                break;
+              case 10:
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.newHatchable;
+                break;
+              case 11:
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Reward;
+                break;
+              case 12:
+                equipmentSource = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Town;
                 break;
               default:
                 source.ThrowEnumException(typeof (global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource), num2);
@@ -608,6 +626,16 @@ namespace PELVAVIO.Shared.Models
 		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.PlayerRankPerk:
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(21, dest);
+            break;
+          
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.SpecialCombat:
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
+            ProtoWriter.WriteInt32(22, dest);
+            break;
+          
+		  case global::PELVAVIO.Shared.vLatest.Generic.PerkType.LootSource:
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
+            ProtoWriter.WriteInt32(23, dest);
             break;
           
 		  // The header is written before the throw, so the output stream is left unusable. The

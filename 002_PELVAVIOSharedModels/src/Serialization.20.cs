@@ -237,7 +237,7 @@ namespace PELVAVIO.Shared.Models
                         }
                         int rawValue;
                         rawValue = source.ReadInt32();
-                        // Only raw values 0 to 6 are accepted. Any other number, such as 7 or -1,
+                        // Only raw values 0 to 7 are accepted. Any other number, such as 8 or -1,
                         // throws instead of being cast to an undefined QuestType.
                         switch (rawValue)
                         {
@@ -261,6 +261,9 @@ namespace PELVAVIO.Shared.Models
                             break;
                            case 6:
                             questType = QuestType.ClanTask;
+                            break;
+                           case 7:
+                            questType = QuestType.Launch;
                             break;
                            default:
                             source.ThrowEnumException(typeof(QuestType), rawValue);

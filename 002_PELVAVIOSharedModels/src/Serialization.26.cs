@@ -337,7 +337,7 @@ namespace PELVAVIO.Shared.Models{
 			if(val1 != default(PELVAVIO.Shared.vLatest.BalancingData.TimerType)){
 				ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 				PELVAVIO.Shared.vLatest.BalancingData.TimerType val2 = val1;
-				// The enum is mapped by name to fixed wire numbers 0 to 5, not cast, so reordering
+				// The enum is mapped by name to fixed wire numbers 0 to 6, not cast, so reordering
 				// the enum members does not change stored data. Any other value throws instead of
 				// writing an unknown number.
 				if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.Cooldown)
@@ -352,6 +352,8 @@ namespace PELVAVIO.Shared.Models{
 					ProtoWriter.WriteInt32((int) 4, b);
 				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.Forever)
 					ProtoWriter.WriteInt32((int) 5, b);
+				else if(val2 == PELVAVIO.Shared.vLatest.BalancingData.TimerType.Calendar)
+					ProtoWriter.WriteInt32((int) 6, b);
 				else
 					ProtoWriter.ThrowEnumException(b, (object) val2);
 			}
@@ -386,7 +388,7 @@ namespace PELVAVIO.Shared.Models{
 					case (int)2: {
 							if(((object)a == null))
 											ProtoReader.NoteObject((object) (a = new PELVAVIO.Shared.vLatest.BalancingData.TimerBalancingData()), b);
-							// Wire numbers 0 to 5 map back to the same members used when writing;
+							// Wire numbers 0 to 6 map back to the same members used when writing;
 							// any other number throws instead of storing an unnamed enum value.
 							int val2 = b.ReadInt32();
 							if(val2 == 0)
@@ -401,6 +403,8 @@ namespace PELVAVIO.Shared.Models{
 								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.CooldownInternal;
 							else if(val2 == 5)
 								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.Forever;
+							else if(val2 == 6)
+								val3 = PELVAVIO.Shared.vLatest.BalancingData.TimerType.Calendar;
 							else
 								b.ThrowEnumException(typeof (PELVAVIO.Shared.vLatest.BalancingData.TimerType), (int) val2);
 							// Set on every field 2 read, including when the value equals the

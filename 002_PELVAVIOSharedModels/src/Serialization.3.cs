@@ -489,6 +489,24 @@ namespace PELVAVIO.Shared.Models
 				case EquipmentSource.ForcedShinyXp:
 					ProtoWriter.WriteInt32(6, dest);
 					break;
+				case EquipmentSource.BufferMessage:
+					ProtoWriter.WriteInt32(7, dest);
+					break;
+				case EquipmentSource.Dataconfig:
+					ProtoWriter.WriteInt32(8, dest);
+					break;
+				case EquipmentSource.FallbackPlayer:
+					ProtoWriter.WriteInt32(9, dest);
+					break;
+				case EquipmentSource.newHatchable:
+					ProtoWriter.WriteInt32(10, dest);
+					break;
+				case EquipmentSource.Reward:
+					ProtoWriter.WriteInt32(11, dest);
+					break;
+				case EquipmentSource.Town:
+					ProtoWriter.WriteInt32(12, dest);
+					break;
 				default:
 					ProtoWriter.ThrowEnumException(dest, overrideEquipmentSource);
 					break;

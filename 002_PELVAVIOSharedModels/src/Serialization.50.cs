@@ -441,8 +441,8 @@ namespace PELVAVIO.Shared.Models
     }
 
     /// <summary>
-    /// Numbers 0 to 7 for both enums here form the wire contract with the Read below. Reordering
-    /// the enum members must not change these numbers.
+    /// Numbers 0 to 8 for the spawn object type and 0 to 7 for the filter rule form the wire
+    /// contract with the Read below. Reordering the enum members must not change these numbers.
     /// </summary>
     private static void Write(PELVAVIO.Shared.vLatest.Generic.QuestDependentLootAdjustments a, ProtoWriter b)
     {
@@ -477,6 +477,9 @@ namespace PELVAVIO.Shared.Models
                     break;
                 case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.QuestRegion:
                     ProtoWriter.WriteInt32((Int32)7, b);
+                    break;
+                case PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.HotspotUniqueQuestDrop:
+                    ProtoWriter.WriteInt32((Int32)8, b);
                     break;
                 default:
                     ProtoWriter.ThrowEnumException(b, f);
@@ -579,6 +582,9 @@ namespace PELVAVIO.Shared.Models
                         break;
                     case (Int32)7:
                         k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.QuestRegion;
+                        break;
+                    case (Int32)8:
+                        k = (PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType)QuestSpawnObjectType.HotspotUniqueQuestDrop;
                         break;
                     default:
                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType), m);

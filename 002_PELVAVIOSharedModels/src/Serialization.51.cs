@@ -59,6 +59,9 @@ namespace PELVAVIO.Shared.Models
 					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventNpc:
 					ProtoWriter.WriteInt32((int)9, dest);
 					break;
+					case (int)PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventChest:
+					ProtoWriter.WriteInt32((int)10, dest);
+					break;
 					default:
 					// Any value outside the listed members throws instead of writing an arbitrary
 					// integer, for example a value cast from int.
@@ -134,6 +137,9 @@ namespace PELVAVIO.Shared.Models
 						break;
 						case 9:
 						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventNpc;
+						break;
+						case 10:
+						SpawnObjectType = PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType.EventChest;
 						break;
 						default:
 						source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType), arg);

@@ -103,6 +103,24 @@ namespace PELVAVIO.Shared.Models
                         case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp:
                             ProtoBuf.ProtoWriter.WriteInt32((int)6, writer);
                             break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BufferMessage:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)7, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Dataconfig:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)8, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.FallbackPlayer:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)9, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.newHatchable:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)10, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Reward:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)11, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Town:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)12, writer);
+                            break;
                         default:
                             // An enum value outside the listed members fails here after the field
                             // header has already been written, so the writer is left partly
@@ -252,6 +270,24 @@ namespace PELVAVIO.Shared.Models
                                     break;
                                 case (int)6:
                                     source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp;
+                                    break;
+                                case (int)7:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BufferMessage;
+                                    break;
+                                case (int)8:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Dataconfig;
+                                    break;
+                                case (int)9:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.FallbackPlayer;
+                                    break;
+                                case (int)10:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.newHatchable;
+                                    break;
+                                case (int)11:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Reward;
+                                    break;
+                                case (int)12:
+                                    source = global::PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Town;
                                     break;
                                 default:
                                     // An unknown wire value throws instead of falling back to a

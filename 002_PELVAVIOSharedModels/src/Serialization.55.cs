@@ -308,6 +308,48 @@ namespace PELVAVIO.Shared.Models
                 return;
             }
 
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendsAwesomeRequest)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(21, writer);
+
+                return;
+            }
+
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GenericGiftResponse)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(22, writer);
+
+                return;
+            }
+
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GenericReward)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(23, writer);
+
+                return;
+            }
+
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GenericInfo)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(24, writer);
+
+                return;
+            }
+
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.GenericGift)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(25, writer);
+
+                return;
+            }
+
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.FriendRequestGiveGiftBox)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(26, writer);
+
+                return;
+            }
+
             // Any value not listed above, such as a cast integer with no named member, throws
             // rather than being written.
             ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
@@ -319,7 +361,7 @@ namespace PELVAVIO.Shared.Models
         private static PELVAVIO.Shared.vLatest.Generic.MessageType Read(PELVAVIO.Shared.vLatest.Generic.MessageType value, ProtoBuf.ProtoReader reader)
         {
             PELVAVIO.Shared.vLatest.Generic.MessageType result = default(PELVAVIO.Shared.vLatest.Generic.MessageType);
-            // Only 0 to 20 are accepted. A negative number or 21 and above throws, so a newer
+            // Only 0 to 26 are accepted. A negative number or 27 and above throws, so a newer
             // sender with extra kinds cannot be read here.
             int number = reader.ReadInt32();
             if (number == 0)
@@ -465,6 +507,48 @@ namespace PELVAVIO.Shared.Models
             if (number == 20)
             {
                 result = PELVAVIO.Shared.vLatest.Generic.MessageType.ChatMessage;
+
+                return result;
+            }
+
+            if (number == 21)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendsAwesomeRequest;
+
+                return result;
+            }
+
+            if (number == 22)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GenericGiftResponse;
+
+                return result;
+            }
+
+            if (number == 23)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GenericReward;
+
+                return result;
+            }
+
+            if (number == 24)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GenericInfo;
+
+                return result;
+            }
+
+            if (number == 25)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.GenericGift;
+
+                return result;
+            }
+
+            if (number == 26)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.FriendRequestGiveGiftBox;
 
                 return result;
             }

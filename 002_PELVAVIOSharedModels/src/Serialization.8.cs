@@ -282,7 +282,7 @@ namespace PELVAVIO.Shared.Models
 				case CharacterSizeType.Tall:
 					ProtoWriter.WriteInt32(4, b);
 					break;
-				// The special sizes use 100 to 104. Read must map these same numbers back, or
+				// The special sizes use 100 to 105. Read must map these same numbers back, or
 				// stored data will load as the wrong size or throw.
 				case CharacterSizeType.SmallPig:
 					ProtoWriter.WriteInt32(100, b);
@@ -298,6 +298,9 @@ namespace PELVAVIO.Shared.Models
 					break;
 				case CharacterSizeType.Custom:
 					ProtoWriter.WriteInt32(104, b);
+					break;
+				case CharacterSizeType.Undefined:
+					ProtoWriter.WriteInt32(105, b);
 					break;
 				// A value outside the listed members throws here, so an unnamed enum value is
 				// never put on the wire.
@@ -617,7 +620,7 @@ namespace PELVAVIO.Shared.Models
 						ProtoReader.NoteObject(flockerBalancingData15, b);
 						a = flockerBalancingData15;
 					}
-					// The wire values are not contiguous: 0 to 4, then 100 to 104. Any other
+					// The wire values are not contiguous: 0 to 4, then 100 to 105. Any other
 					// number, such as 5 or 99, raises an enum exception instead of producing an
 					// undefined CharacterSizeType.
 					int characterSizeValue = b.ReadInt32();
@@ -652,6 +655,9 @@ namespace PELVAVIO.Shared.Models
 						continue;
 					case 104:
 						a.CharacterSize = CharacterSizeType.Custom;
+						continue;
+					case 105:
+						a.CharacterSize = CharacterSizeType.Undefined;
 						continue;
 					default:
 						b.ThrowEnumException(typeof(CharacterSizeType), characterSizeValue);

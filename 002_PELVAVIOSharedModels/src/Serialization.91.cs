@@ -69,6 +69,7 @@ namespace PELVAVIO.Shared.Models
 				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.LargePig: ProtoWriter.WriteInt32((int)102, dest); break;
 				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.HugePig: ProtoWriter.WriteInt32((int)103, dest); break;
 				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Custom: ProtoWriter.WriteInt32((int)104, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Undefined: ProtoWriter.WriteInt32((int)105, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, key); break;
 			}
 			// The int value is always written, even when it is 0, so field 2 is never absent in
@@ -108,7 +109,8 @@ namespace PELVAVIO.Shared.Models
 							case ((int)102): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.LargePig; break;
 							case ((int)103): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.HugePig; break;
 							case ((int)104): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Custom; break;
-							// Any number not in the table, including 5..99 and anything above 104,
+							case ((int)105): result = PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Undefined; break;
+							// Any number not in the table, including 5..99 and anything above 105,
 							// raises an exception and aborts the whole read.
 							default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType), num2); break;
 						}
@@ -301,6 +303,12 @@ namespace PELVAVIO.Shared.Models
 				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BoostedCombatLoot: ProtoWriter.WriteInt32((int)4, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold: ProtoWriter.WriteInt32((int)5, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp: ProtoWriter.WriteInt32((int)6, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BufferMessage: ProtoWriter.WriteInt32((int)7, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Dataconfig: ProtoWriter.WriteInt32((int)8, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.FallbackPlayer: ProtoWriter.WriteInt32((int)9, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.newHatchable: ProtoWriter.WriteInt32((int)10, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Reward: ProtoWriter.WriteInt32((int)11, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Town: ProtoWriter.WriteInt32((int)12, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -316,6 +324,12 @@ namespace PELVAVIO.Shared.Models
 				case ((int)4): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BoostedCombatLoot; break;
 				case ((int)5): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold; break;
 				case ((int)6): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp; break;
+				case ((int)7): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.BufferMessage; break;
+				case ((int)8): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Dataconfig; break;
+				case ((int)9): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.FallbackPlayer; break;
+				case ((int)10): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.newHatchable; break;
+				case ((int)11): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Reward; break;
+				case ((int)12): result = PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Town; break;
 				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.EquipmentSource), num); break;
 			}
 			return result;

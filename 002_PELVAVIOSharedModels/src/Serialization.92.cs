@@ -103,7 +103,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Wire numbers 0 to 3 are assigned by name. Add new members with new numbers rather than
+        /// Wire numbers 0 to 4 are assigned by name. Add new members with new numbers rather than
         /// shifting these.
         /// </summary>
         private static void Write(EventScoreArchetype val, ProtoWriter dest)
@@ -126,12 +126,15 @@ namespace PELVAVIO.Shared.Models
                 case EventScoreArchetype.GroupVsGroup:
                     ProtoWriter.WriteInt32(3, dest);
                     return;
+                case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
+                    ProtoWriter.WriteInt32(4, dest);
+                    return;
             }
             ProtoWriter.ThrowEnumException(dest, val);
         }
 
         /// <summary>
-        /// Accepts exactly 0 to 3, in step with the writer above. Any other number throws.
+        /// Accepts exactly 0 to 4, in step with the writer above. Any other number throws.
         /// </summary>
         private static EventScoreArchetype Read(EventScoreArchetype _, ProtoReader reader)
         {
@@ -149,6 +152,8 @@ namespace PELVAVIO.Shared.Models
 
                 case 3:
                     return EventScoreArchetype.GroupVsGroup;
+                case 4:
+                    return EventScoreArchetype.PLAYER_CLAN_COLLECTION;
             }
             reader.ThrowEnumException(typeof(EventScoreArchetype), num);
             return default(EventScoreArchetype);
@@ -202,6 +207,10 @@ namespace PELVAVIO.Shared.Models
 
                 case EventSpawnObjectType.EventNpc:
                     ProtoWriter.WriteInt32(9, dest);
+                    break;
+
+                case EventSpawnObjectType.EventChest:
+                    ProtoWriter.WriteInt32(10, dest);
                     break;
 
                 default:
@@ -274,6 +283,10 @@ namespace PELVAVIO.Shared.Models
 
                                 case 9:
                                     val2 = EventSpawnObjectType.EventNpc;
+                                    break;
+
+                                case 10:
+                                    val2 = EventSpawnObjectType.EventChest;
                                     break;
 
                                 default:
@@ -376,9 +389,9 @@ namespace PELVAVIO.Shared.Models
                     ProtoWriter.WriteInt32(4, dest);
                     return;
 
-                // Wire numbers jump from 4 to 100 here, so SmallPig through Custom are sent as 100 to
-                // 104 whatever their C# values are. Because the mapping goes by member name, these
-                // numbers are the stored format. All of 100 to 104 are below 128, so each still
+                // Wire numbers jump from 4 to 100 here, so SmallPig through Undefined are sent as 100 to
+                // 105 whatever their C# values are. Because the mapping goes by member name, these
+                // numbers are the stored format. All of 100 to 105 are below 128, so each still
                 // fits in one varint byte; for example, 104 goes out as the single byte 0x68.
                 case CharacterSizeType.SmallPig:
                     ProtoWriter.WriteInt32(100, dest);
@@ -399,12 +412,15 @@ namespace PELVAVIO.Shared.Models
                 case CharacterSizeType.Custom:
                     ProtoWriter.WriteInt32(104, dest);
                     return;
+                case CharacterSizeType.Undefined:
+                    ProtoWriter.WriteInt32(105, dest);
+                    return;
             }
             ProtoWriter.ThrowEnumException(dest, val);
         }
 
         /// <summary>
-        /// Accepts exactly 0 to 4 and 100 to 104. Anything in the gap from 5 to 99, or outside both
+        /// Accepts exactly 0 to 4 and 100 to 105. Anything in the gap from 5 to 99, or outside both
         /// ranges, throws.
         /// </summary>
         private static CharacterSizeType Read(CharacterSizeType _, ProtoReader reader)
@@ -441,6 +457,8 @@ namespace PELVAVIO.Shared.Models
 
                 case 104:
                     return CharacterSizeType.Custom;
+                case 105:
+                    return CharacterSizeType.Undefined;
             }
             reader.ThrowEnumException(typeof(CharacterSizeType), num);
             return default(CharacterSizeType);
@@ -678,7 +696,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Numbers 0 to 5 are fixed per member name, and the reader below must stay in step with
+        /// Numbers 0 to 6 are fixed per member name, and the reader below must stay in step with
         /// them.
         /// </summary>
         private static void Write(ContainerType val, ProtoWriter dest)
@@ -709,12 +727,15 @@ namespace PELVAVIO.Shared.Models
                 case ContainerType.EventCollectible:
                     ProtoWriter.WriteInt32(5, dest);
                     return;
+                case ContainerType.Coachchest:
+                    ProtoWriter.WriteInt32(6, dest);
+                    return;
             }
             ProtoWriter.ThrowEnumException(dest, val);
         }
 
         /// <summary>
-        /// Accepts exactly 0 to 5.
+        /// Accepts exactly 0 to 6.
         /// </summary>
         private static ContainerType Read(ContainerType _, ProtoReader reader)
         {
@@ -738,6 +759,8 @@ namespace PELVAVIO.Shared.Models
 
                 case 5:
                     return ContainerType.EventCollectible;
+                case 6:
+                    return ContainerType.Coachchest;
             }
             reader.ThrowEnumException(typeof(ContainerType), num);
             return default(ContainerType);

@@ -321,7 +321,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a TimerType as field 1 with numbers 0 to 5. Cooldown is 0, which is also the varint
+        /// Writes a TimerType as field 1 with numbers 0 to 6. Cooldown is 0, which is also the varint
         /// that protobuf treats as a field's default.
         /// </summary>
         private static void Write(TimerType a, ProtoWriter b)
@@ -347,6 +347,9 @@ namespace PELVAVIO.Shared.Models
                 case TimerType.Forever:
                     ProtoWriter.WriteInt32(5, b);
                     break;
+                case TimerType.Calendar:
+                    ProtoWriter.WriteInt32(6, b);
+                    break;
                 default:
                     ProtoWriter.ThrowEnumException(b, a);
                     break;
@@ -354,7 +357,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Reads a TimerType from numbers 0 to 5 and throws on anything else, so it keeps the same
+        /// Reads a TimerType from numbers 0 to 6 and throws on anything else, so it keeps the same
         /// rule as the other enum readers.
         /// </summary>
         private static TimerType Read(TimerType a, ProtoReader b)
@@ -380,6 +383,9 @@ namespace PELVAVIO.Shared.Models
                     break;
                 case 5:
                     r = TimerType.Forever;
+                    break;
+                case 6:
+                    r = TimerType.Calendar;
                     break;
                 default:
                     b.ThrowEnumException(typeof (TimerType), d);
@@ -593,8 +599,8 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes an EventSpawnObjectType as field 1 with numbers 0 to 9. Seasonal members sit
-        /// inside the same fixed numbering, so adding one means appending 10 or higher.
+        /// Writes an EventSpawnObjectType as field 1 with numbers 0 to 10. Seasonal members sit
+        /// inside the same fixed numbering, so adding one means appending 11 or higher.
         /// </summary>
         private static void Write(EventSpawnObjectType a, ProtoWriter b)
         {
@@ -631,6 +637,9 @@ namespace PELVAVIO.Shared.Models
                 case EventSpawnObjectType.EventNpc:
                     ProtoWriter.WriteInt32(9, b);
                     break;
+                case EventSpawnObjectType.EventChest:
+                    ProtoWriter.WriteInt32(10, b);
+                    break;
                 default:
                     ProtoWriter.ThrowEnumException(b, a);
                     break;
@@ -638,7 +647,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Reads an EventSpawnObjectType from numbers 0 to 9. The numbers must match the writer
+        /// Reads an EventSpawnObjectType from numbers 0 to 10. The numbers must match the writer
         /// above one for one.
         /// </summary>
         private static EventSpawnObjectType Read(EventSpawnObjectType a, ProtoReader b)
@@ -676,6 +685,9 @@ namespace PELVAVIO.Shared.Models
                     break;
                 case 9:
                     r = EventSpawnObjectType.EventNpc;
+                    break;
+                case 10:
+                    r = EventSpawnObjectType.EventChest;
                     break;
                 default:
                     b.ThrowEnumException(typeof (EventSpawnObjectType), d);

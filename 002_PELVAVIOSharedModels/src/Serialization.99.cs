@@ -23,6 +23,15 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Event: ProtoBuf.ProtoWriter.WriteInt32((int)13, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.EventCollectible: ProtoBuf.ProtoWriter.WriteInt32((int)14, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.EventCollectHotspot: ProtoBuf.ProtoWriter.WriteInt32((int)15, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SideStory: ProtoBuf.ProtoWriter.WriteInt32((int)16, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Dungeon: ProtoBuf.ProtoWriter.WriteInt32((int)17, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.CoOpLeague: ProtoBuf.ProtoWriter.WriteInt32((int)18, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Tutorial: ProtoBuf.ProtoWriter.WriteInt32((int)19, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SubMission: ProtoBuf.ProtoWriter.WriteInt32((int)20, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.MissionPool: ProtoBuf.ProtoWriter.WriteInt32((int)21, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.WorldBoss: ProtoBuf.ProtoWriter.WriteInt32((int)22, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PathFindingOnly: ProtoBuf.ProtoWriter.WriteInt32((int)23, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SteamEvent: ProtoBuf.ProtoWriter.WriteInt32((int)24, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -48,6 +57,15 @@ namespace PELVAVIO.Shared.Models
 				case 13: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Event; break;
 				case 14: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.EventCollectible; break;
 				case 15: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.EventCollectHotspot; break;
+				case 16: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SideStory; break;
+				case 17: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Dungeon; break;
+				case 18: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.CoOpLeague; break;
+				case 19: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Tutorial; break;
+				case 20: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SubMission; break;
+				case 21: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.MissionPool; break;
+				case 22: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.WorldBoss; break;
+				case 23: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PathFindingOnly; break;
+				case 24: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SteamEvent; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType), num); break;
 			}
 			return result;
@@ -149,6 +167,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvP: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvE: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.Hidden: ProtoBuf.ProtoWriter.WriteInt32((int)999, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BossPig: ProtoBuf.ProtoWriter.WriteInt32((int)1000, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -162,6 +181,7 @@ namespace PELVAVIO.Shared.Models
 				case 1: result = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvP; break;
 				case 2: result = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.PvE; break;
 				case 999: result = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.Hidden; break;
+				case 1000: result = global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum.BossPig; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.PigTypeEnum), num); break;
 			}
 			return result;
@@ -245,6 +265,8 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.Generic.PerkType.ShinyFlockerBoostCombat: ProtoBuf.ProtoWriter.WriteInt32((int)19, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.PerkType.VisualOnly: ProtoBuf.ProtoWriter.WriteInt32((int)20, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.PerkType.PlayerRankPerk: ProtoBuf.ProtoWriter.WriteInt32((int)21, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.PerkType.SpecialCombat: ProtoBuf.ProtoWriter.WriteInt32((int)22, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.PerkType.LootSource: ProtoBuf.ProtoWriter.WriteInt32((int)23, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -276,6 +298,8 @@ namespace PELVAVIO.Shared.Models
 				case 19: result = global::PELVAVIO.Shared.vLatest.Generic.PerkType.ShinyFlockerBoostCombat; break;
 				case 20: result = global::PELVAVIO.Shared.vLatest.Generic.PerkType.VisualOnly; break;
 				case 21: result = global::PELVAVIO.Shared.vLatest.Generic.PerkType.PlayerRankPerk; break;
+				case 22: result = global::PELVAVIO.Shared.vLatest.Generic.PerkType.SpecialCombat; break;
+				case 23: result = global::PELVAVIO.Shared.vLatest.Generic.PerkType.LootSource; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.PerkType), num); break;
 			}
 			return result;
@@ -292,6 +316,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Event: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Achievement: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.ClanTask: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Launch: ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -308,6 +333,7 @@ namespace PELVAVIO.Shared.Models
 				case 4: result = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Event; break;
 				case 5: result = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Achievement; break;
 				case 6: result = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.ClanTask; break;
+				case 7: result = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Launch; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.QuestType), num); break;
 			}
 			return result;
@@ -677,6 +703,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.SpawnMapItem: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.ScoutMarkerSpawnWeight: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.QuestRegion: ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.HotspotUniqueQuestDrop: ProtoBuf.ProtoWriter.WriteInt32((int)8, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -694,6 +721,7 @@ namespace PELVAVIO.Shared.Models
 				case 5: result = global::PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.SpawnMapItem; break;
 				case 6: result = global::PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.ScoutMarkerSpawnWeight; break;
 				case 7: result = global::PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.QuestRegion; break;
+				case 8: result = global::PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType.HotspotUniqueQuestDrop; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.QuestSpawnObjectType), num); break;
 			}
 			return result;
@@ -1556,6 +1584,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Random: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Event: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Campaign: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Adventure: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1568,6 +1597,7 @@ namespace PELVAVIO.Shared.Models
 				case 0: result = global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Random; break;
 				case 1: result = global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Event; break;
 				case 2: result = global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Campaign; break;
+				case 3: result = global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes.Adventure; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.SessionSlotTypes), num); break;
 			}
 			return result;

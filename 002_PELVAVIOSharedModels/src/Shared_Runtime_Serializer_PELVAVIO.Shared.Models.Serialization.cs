@@ -474,7 +474,7 @@ namespace PELVAVIO.Shared.Models
                 }
             }
             {
-                // Wire numbers run from Chest = 0 to EventCollectible = 5 in declaration order. Stored records
+                // Wire numbers run from Chest = 0 to Coachchest = 6 in declaration order. Stored records
                 // depend on these numbers, so never renumber them.
                 PELVAVIO.Shared.vLatest.Generic.ContainerType tmp = obj.ContainerType;
                 if (tmp != (PELVAVIO.Shared.vLatest.Generic.ContainerType)0)
@@ -499,6 +499,9 @@ namespace PELVAVIO.Shared.Models
                             break;
                         case PELVAVIO.Shared.vLatest.Generic.ContainerType.EventCollectible:
                             ProtoBuf.ProtoWriter.WriteInt32((int)5, dest);
+                            break;
+                        case PELVAVIO.Shared.vLatest.Generic.ContainerType.Coachchest:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)6, dest);
                             break;
                         // An unmapped ContainerType aborts the write. Add a case here and in the
                         // matching reader together.
