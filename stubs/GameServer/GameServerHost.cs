@@ -200,7 +200,15 @@ namespace GameServer
                 }
                 else
                 {
-                    response = Run(endpoint, new InMemoryServerContext(this, record ?? new PlayerRecord()), dto, response);
+                    try
+                    {
+                        response = Run(endpoint, new InMemoryServerContext(this, record ?? new PlayerRecord()), dto, response);
+                    }
+                    catch (Exception e)
+                    {
+                        Logger.Error(GetType(), route + ": the server rules failed: " + e);
+                        response.OperationResult = RESTResultEnum.Unknown;
+                    }
                 }
             }
             status = endpoint.Handle == null && response.OperationResult == RESTResultEnum.DataNotFound ? 501 : StatusOf(response.OperationResult);

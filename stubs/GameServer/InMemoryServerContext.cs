@@ -9,7 +9,6 @@ using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Interfaces;
 using PELVAVIO.Shared.vLatest.Misc;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObjects;

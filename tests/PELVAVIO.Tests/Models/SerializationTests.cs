@@ -59,7 +59,7 @@ namespace PELVAVIO.Tests.Models
             List<TimerBalancingData> timers = new List<TimerBalancingData>
             {
                 new TimerBalancingData { NameId = "timer_a", Duration = 30 },
-                new TimerBalancingData { NameId = "timer_b", Duration = 60 }
+                new TimerBalancingData { NameId = "timer_b", Duration = 60, TimerType = TimerType.Calendar }
             };
             SerializedBalancingDataContainer container = new SerializedBalancingDataContainer { Version = "0001", AllBalancingData = new Dictionary<string, byte[]>() };
             container.AllBalancingData.Add(typeof(TimerBalancingData).FullName, ToBytes(timers));
@@ -69,6 +69,8 @@ namespace PELVAVIO.Tests.Models
             BalancingDataService balancing = new BalancingDataService().SetBalancingDataFromContainer(read, new BinarySerializerProtoBufPrecompiledImpl(new PELVAVIO.Shared.Models.Serialization()));
 
             Assert.Equal(60, balancing.GetBalancingDataProvider<TimerBalancingData>().GetBalancingData("timer_b").Duration);
+            // Calendar was appended to TimerType after the model was generated; it has its own wire number.
+            Assert.Equal(TimerType.Calendar, balancing.GetBalancingDataProvider<TimerBalancingData>().GetBalancingData("timer_b").TimerType);
             Assert.Equal(2, balancing.GetBalancingDataProvider<TimerBalancingData>().GetBalancingDataList().Count);
         }
     }
