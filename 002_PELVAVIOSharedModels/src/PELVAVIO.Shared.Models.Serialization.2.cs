@@ -73,7 +73,7 @@ namespace PELVAVIO.Shared.Models
             }
             EventScoreArchetype scoreArchetype = record.EventScoreArchetype;
             EventScoreArchetype scoreValue;
-            // Same rule as the objective archetype: 0 is omitted, 1 to 3 are written, and anything
+            // Same rule as the objective archetype: 0 is omitted, 1 to 4 are written, and anything
             // else throws.
             if (scoreArchetype != 0)
             {
@@ -95,9 +95,13 @@ namespace PELVAVIO.Shared.Models
                 {
                     ProtoWriter.WriteInt32(3, dest);
                 }
+                else if (scoreValue == (EventScoreArchetype)4)
+                {
+                    ProtoWriter.WriteInt32(4, dest);
+                }
                 else
                 {
-                    // Throws for any score archetype outside 0 to 3.
+                    // Throws for any score archetype outside 0 to 4.
                     ProtoWriter.ThrowEnumException(dest, (object)scoreValue);
                 }
             }
@@ -659,7 +663,7 @@ namespace PELVAVIO.Shared.Models
                                 obj = created;
                             }
                             number = source.ReadInt32();
-                            // The switch accepts 0 to 3. Any other number throws through
+                            // The switch accepts 0 to 4. Any other number throws through
                             // ThrowEnumException, so no unknown value is stored.
                             switch (number)
                             {
@@ -674,6 +678,9 @@ namespace PELVAVIO.Shared.Models
                                     break;
                                 case 3:
                                     scoreArchetype = (EventScoreArchetype)3;
+                                    break;
+                                case 4:
+                                    scoreArchetype = (EventScoreArchetype)4;
                                     break;
                                 default:
                                     source.ThrowEnumException(typeof(EventScoreArchetype), number);

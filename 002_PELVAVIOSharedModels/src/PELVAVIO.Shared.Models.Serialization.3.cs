@@ -58,7 +58,8 @@ namespace PELVAVIO.Shared.Models
                 case (PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType) 7: global::ProtoBuf.ProtoWriter.WriteInt32((int) 7, writer); break;
                 case (PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType) 8: global::ProtoBuf.ProtoWriter.WriteInt32((int) 8, writer); break;
                 case (PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType) 9: global::ProtoBuf.ProtoWriter.WriteInt32((int) 9, writer); break;
-                // Any value outside 0 to 9 makes the write throw, so a new enum member must be
+                case (PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType) 10: global::ProtoBuf.ProtoWriter.WriteInt32((int) 10, writer); break;
+                // Any value outside 0 to 10 makes the write throw, so a new enum member must be
                 // added both here and in the read switch.
                 default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, val); break;
                 }
@@ -93,6 +94,7 @@ namespace PELVAVIO.Shared.Models
                             case (int) 7: __pgen_val = (PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType) 7; break;
                             case (int) 8: __pgen_val = (PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType) 8; break;
                             case (int) 9: __pgen_val = (PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType) 9; break;
+                            case (int) 10: __pgen_val = (PELVAVIO.Shared.vLatest.Generic.EventSpawnObjectType) 10; break;
                             // Unknown numbers from the wire throw instead of being cast through,
                             // so an enum member added on the other side fails this read. The
                             // assignment after the throw only satisfies definite assignment.

@@ -334,9 +334,9 @@ namespace PELVAVIO.Shared.Models
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(21, ProtoBuf.WireType.Variant, writer);
                 int equipmentSourceValue = (int)equipmentSourceType;
-                // This enum accepts values up to 6, unlike the others here, which stop at 3.
+                // This enum accepts values up to 12, unlike the others here, which stop at 3.
                 // Adding a member means widening this bound or writes will throw.
-                if(equipmentSourceValue >= 0 && equipmentSourceValue <= 6)
+                if(equipmentSourceValue >= 0 && equipmentSourceValue <= 12)
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(equipmentSourceValue, writer);
                 }

@@ -224,7 +224,7 @@ namespace PELVAVIO.Shared.Models
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 messageType2 = messageType;
-                // Each known enum member is mapped explicitly to its wire number, 0 to 20. A value
+                // Each known enum member is mapped explicitly to its wire number, 0 to 26. A value
                 // outside that range, such as a cast int, throws instead of writing a number that
                 // Read would reject.
                 if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)0)
@@ -310,6 +310,30 @@ namespace PELVAVIO.Shared.Models
                 else if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)20)
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(20, b);
+                }
+                else if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)21)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(21, b);
+                }
+                else if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)22)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(22, b);
+                }
+                else if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)23)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(23, b);
+                }
+                else if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)24)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(24, b);
+                }
+                else if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)25)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(25, b);
+                }
+                else if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)26)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(26, b);
                 }
                 else
                     ProtoBuf.ProtoWriter.ThrowEnumException(b, (object)messageType2);
@@ -661,7 +685,7 @@ namespace PELVAVIO.Shared.Models
                                     ProtoBuf.ProtoReader.NoteObject(mailboxMessageBalancingData, b);
                                     a = mailboxMessageBalancingData;
                                 }
-                                // Only 0 to 20 are accepted, the same set that Write emits. Any
+                                // Only 0 to 26 are accepted, the same set that Write emits. Any
                                 // other number throws through the reader.
                                 num2 = b.ReadInt32();
                                 if (num2 == 0)
@@ -747,6 +771,30 @@ namespace PELVAVIO.Shared.Models
                                 else if (num2 == 20)
                                 {
                                     messageType = (PELVAVIO.Shared.vLatest.Generic.MessageType)20;
+                                }
+                                else if (num2 == 21)
+                                {
+                                    messageType = (PELVAVIO.Shared.vLatest.Generic.MessageType)21;
+                                }
+                                else if (num2 == 22)
+                                {
+                                    messageType = (PELVAVIO.Shared.vLatest.Generic.MessageType)22;
+                                }
+                                else if (num2 == 23)
+                                {
+                                    messageType = (PELVAVIO.Shared.vLatest.Generic.MessageType)23;
+                                }
+                                else if (num2 == 24)
+                                {
+                                    messageType = (PELVAVIO.Shared.vLatest.Generic.MessageType)24;
+                                }
+                                else if (num2 == 25)
+                                {
+                                    messageType = (PELVAVIO.Shared.vLatest.Generic.MessageType)25;
+                                }
+                                else if (num2 == 26)
+                                {
+                                    messageType = (PELVAVIO.Shared.vLatest.Generic.MessageType)26;
                                 }
                                 else
                                     b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.MessageType), num2);

@@ -200,9 +200,11 @@ namespace GameServer
                 }
                 else
                 {
+                    var context = new InMemoryServerContext(this, record ?? new PlayerRecord());
                     try
                     {
-                        response = Run(endpoint, new InMemoryServerContext(this, record ?? new PlayerRecord()), dto, response);
+                        response = Run(endpoint, context, dto, response);
+                        context.Record.Player = context.Player;
                     }
                     catch (Exception e)
                     {
