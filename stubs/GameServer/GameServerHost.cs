@@ -34,12 +34,13 @@ namespace GameServer
     /// "api/&lt;version&gt;" prefix or not. Each request body is the request DTO written with 002's
     /// model (as its base TNTBaseRequest, the subtype marking the DTO), and each answer is the
     /// response DTO written the same way (as TNTBaseResponse), with the shared data object 003's
-    /// rule gave in its one payload property and OperationResult from that object's error. Every
+    /// rule gave in its one payload property and OperationResult from that object's error. A body
+    /// that cannot be read or that fails the DTO's own Validate is answered MissingArgument. Every
     /// request but login needs the "accessToken" header to hold the token the player's last login
     /// issued; otherwise the answer is 401 with OperationResult TokenExpired. The request
     /// signature headers the client adds are not checked: the signing secret lives in the client,
     /// which the stand-in does not reference. HTTP status: 200 for success, 422 for a rule's
-    /// refusal (SemanticError), 400 for a body that cannot be read, 501 for an endpoint 003 has no
+    /// refusal (SemanticError, DataNotFound), 400 for MissingArgument, 501 for an endpoint 003 has no
     /// rule for, 500 when a rule failed or never answered. Requests are served one at a time.
     /// </summary>
     public partial class GameServerHost : IDisposable
@@ -156,6 +157,9 @@ namespace GameServer
             using (HttpListenerResponse response = http.Response)
             {
                 response.StatusCode = status;
+                // Each answer closes its connection: HttpListener here lost answers now and then on a
+                // reused one (the client saw the response end early).
+                response.KeepAlive = false;
                 response.ContentType = "application/x-protobuf";
                 response.ContentLength64 = body.Length;
                 response.OutputStream.Write(body, 0, body.Length);
@@ -194,7 +198,7 @@ namespace GameServer
                     response.OperationResult = RESTResultEnum.DataNotFound;
                     Logger.Warn(GetType(), route + ": the server rules have no method for this endpoint");
                 }
-                else if ((dto = endpoint.Read(data)) == null)
+                else if ((dto = endpoint.Read(data)) == null || !dto.Validate())
                 {
                     response.OperationResult = RESTResultEnum.MissingArgument;
                 }
@@ -277,6 +281,7 @@ namespace GameServer
                 case RESTResultEnum.Success:
                     return 200;
                 case RESTResultEnum.SemanticError:
+                case RESTResultEnum.DataNotFound:
                     return 422;
                 case RESTResultEnum.MissingArgument:
                     return 400;
