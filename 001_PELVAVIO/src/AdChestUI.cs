@@ -1,10 +1,7 @@
 using Chimera.UI;
 
-using Chimera.Library.Components.Unity3D;
 
-using Chimera.UI.MenuStates;
 
-using Chimera.Library.Components.Unity3D.GlobalInitializations;
 
 
 

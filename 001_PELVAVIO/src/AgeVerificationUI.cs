@@ -2,7 +2,6 @@ using System;
 
 using Chimera.UI;
 
-using MarchingBytes;
 
 using TMPro;
 

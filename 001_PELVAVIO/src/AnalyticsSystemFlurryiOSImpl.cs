@@ -1,7 +1,4 @@
 using UnityEngine;
-using PELVAVIO.Shared.vLatest.AnalyticsLogicAccess;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Analytics.Enums;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Analytics;
 using PELVAVIO.Client;
 
 /// <summary>

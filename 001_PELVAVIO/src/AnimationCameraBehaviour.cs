@@ -1,5 +1,3 @@
-using CommonUIElements;
-using TNTSharedModelsSerialization;
 using UnityEngine;
 
 

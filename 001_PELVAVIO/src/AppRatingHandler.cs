@@ -1,11 +1,9 @@
 using Chimera.Library.Components.DotNet;
-using Chimera.Library.Components.Unity3D;
 using Chimera.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using PELVAVIO.Client;
-using PELVAVIO.Client.Analytics;
 using PELVAVIO.Shared;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.Generic;

@@ -1,4 +1,3 @@
-using Chimera.Library.Components.Unity3D.UI.Button;
 using Chimera.UI;
 
 using TMPro;

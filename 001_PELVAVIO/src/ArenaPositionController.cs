@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using Chimera.GameScene;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedGameData.League;
 using Chimera.UI;
@@ -12,8 +11,6 @@ using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using UnityEngine.Events;
 using Chimera.Library.Components.Interfaces;
-using Chimera.Library.Components.UnityWrappers;
-using PELVAVIO.Shared.vLatest.SharedGameData.Tnt;
 using PELVAVIO.Shared.vLatest.Generic;
 
 /// <summary>

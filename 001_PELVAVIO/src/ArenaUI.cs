@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Chimera.GamePlay.LeadBeater.States;
 using TMPro;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;

@@ -2,6 +2,7 @@ using Chimera;
 using Chimera.UI;
 using TMPro;
 using UnityEngine;
+using Bellanor.UI;
 
 /// <summary>
 /// Empty element with no behaviour of its own.

@@ -1,12 +1,9 @@
 using UnityEngine;
 using PELVAVIO.Shared.vLatest;
 using System.Collections.Generic;
-using PELVAVIO.Client.RuntimeData;
 using PELVAVIO.Client.GameDatas;
-using PELVAVIO.Client.GlobalManagement.Helpers;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.Shared;
 
 /// <summary>
 /// Shared base for aim markers. It borrows the collision marker pools owned by the parent

@@ -1,8 +1,6 @@
 using UnityEngine;
 using PELVAVIO.Shared.vLatest;
 using System.Collections.Generic;
-using PELVAVIO.Client.RuntimeData;
-using PELVAVIO.Shared.vLatest.BaseComponents;
 
 public class AttackMarkerBlue : AttackMarkerBase
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PELVAVIO.Shared.vLatest;
 using System.Collections.Generic;
-using PELVAVIO.Client.RuntimeData;
 
 public class AttackMarkerDefault : AttackMarkerBase
 {

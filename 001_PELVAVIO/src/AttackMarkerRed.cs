@@ -1,13 +1,8 @@
 using UnityEngine;
 using PELVAVIO.Shared.vLatest;
 using System.Collections.Generic;
-using PELVAVIO.Client.RuntimeData;
 using PELVAVIO.Client.GameDatas;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Client.MetaDatas;
-using PELVAVIO.Client.GlobalManagement;
-using PELVAVIO.Client.GlobalManagement.Helpers;
-using PELVAVIO.Shared.vLatest.Shared;
 
 /// <summary>
 /// Skill version: the base line is drawn as an arrow with zero offsets, and bounce lines have zero

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TNT;
 
 /// <summary>
 /// Marker for skills that show a single impact area in front of the character instead of a path;

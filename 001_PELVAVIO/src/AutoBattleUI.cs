@@ -5,16 +5,13 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-using TNT;
 using PELVAVIO.Shared;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.DataObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
 using PELVAVIO.Shared.vLatest.Logic;
-using PELVAVIO.Shared.vLatest.Services;
 
 using TMPro;
 

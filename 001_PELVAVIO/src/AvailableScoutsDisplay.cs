@@ -7,6 +7,7 @@ using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FrequentUpdate;
 using UnityEngine.UI;
+using Bellanor.UI;
 
 public class AvailableScoutsDisplay : BaseUIElement
 {

@@ -1,10 +1,7 @@
-using Chimera.Autofac;
-using PELVAVIO.Shared.vLatest.PublicData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using UnityEngine;
 using UnityEngine.UI;
-using Chimera.Library.Components.Unity3D;
 
 /// <summary>
 /// Shows one player's avatar as either an internal sprite or an external texture, with an optional

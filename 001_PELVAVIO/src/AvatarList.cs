@@ -1,4 +1,3 @@
-using Chimera.Autofac;
 using UnityEngine;
 using UnityEngine.UI;
 

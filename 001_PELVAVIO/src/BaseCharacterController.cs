@@ -5,7 +5,6 @@ using PELVAVIO.Combat;
 using PELVAVIO.Combat.CharacterBehaviour;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
-using TNTSharedClient;
 using UnityEngine;
 
 public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable

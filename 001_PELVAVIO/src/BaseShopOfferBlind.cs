@@ -2,7 +2,6 @@ using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using TMPro;
 using UnityEngine;
-using Rcs.Payment;
 
 /// <summary>
 /// Base class for a shop offer card. It shows name, icon, amount, current and old price and an

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Chimera.UI;
 
-using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.Pig;
 
 using PELVAVIO.Client.Loot;
 

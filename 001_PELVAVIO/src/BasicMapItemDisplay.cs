@@ -7,6 +7,7 @@ using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 
 using PELVAVIO.Client.Loot;
+using Bellanor.UI;
 
 /// <summary>
 /// World map pickup that, on collection, spawns a UI copy at its screen position and waits for that

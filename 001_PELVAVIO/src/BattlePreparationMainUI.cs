@@ -1,16 +1,12 @@
-using Chimera.Library.Components.DotNet.EventLog;
 using Chimera.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using PELVAVIO.Client.Core;
 using PELVAVIO.Client.GameDatas;
-using PELVAVIO.Client.EventLogging.Helper;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.SharedGameData.Collection;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using UnityEngine;
 using UnityEngine.Events;

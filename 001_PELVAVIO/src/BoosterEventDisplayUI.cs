@@ -5,6 +5,7 @@ using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 using UnityEngine.UI;
+using Bellanor.UI;
 
 /// <summary>
 /// Banner for the booster event; it is hidden when the event state is Blank.

@@ -1,10 +1,8 @@
-using Chimera.Library.Components.UnityWrappers;
 using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using System.Collections;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
-using Chimera.Library.Components.ResourceProviders;
 
 /// <summary>
 /// Map campaign that forwards every call to the NEW or OLD implementation, depending on the

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Chimera.GameScene;
-using Chimera.Library.Components.UnityWrappers;
 
 /// <summary>
 /// Animation event receiver that drives the current campaign hotspot's quest animations.

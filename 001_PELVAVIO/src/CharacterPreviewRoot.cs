@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using Chimera.AssetManagement;
-using Chimera.Behaviours.Movement;
 using PELVAVIO.Client;
 using PELVAVIO.Client.AssetManagement;
 using UnityEngine;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine.UI;
 using System;
-using PELVAVIO.Client.DeveloperTools;
 
 /// <summary>
 /// Previews flocker, pig and prop models under m_spawnRoot, with a second copy under m_spawnRTRoot

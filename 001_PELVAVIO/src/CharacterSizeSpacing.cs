@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using TNT;
-using Chimera.Generic;
 
 using PELVAVIO.Shared.vLatest.BalancingData;
 

@@ -1,24 +1,16 @@
 using System;
 using System.Collections;
-using System.Collections.Chimera.Web;
-using System.Collections.Chimera.Web.ChatDataObjects;
 using System.Collections.Generic;
 using System.Text;
 
-using Chimera.Encoders.VariableLengthQuantity;
-using Chimera.Serialization;
 using Chimera.UI;
-using Chimera.Web.Interfaces;
 
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Misc.Chat.HighLevelXmppChat;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.SocialEnvironment;
-using PELVAVIO.Shared.Vtx;
-using PELVAVIO.Shared.Vtx.Games;
 
 using UnityEngine;
+using Bellanor.UI;
 
 /// <summary>
 /// Holds incoming chat messages in arrival order until the sender's profile is cached, then shows

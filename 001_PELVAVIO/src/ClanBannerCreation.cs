@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using PELVAVIO.Shared.vLatest.Generic;
-using Boomlagoon.JSON;
 
 /// <summary>
 /// Banner editor: one row of preview banners shows every option for the current category (icon,

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Chimera.Library.Extension;
 using Chimera.UI;
 using TMPro;
 using PELVAVIO.Shared.vLatest.BalancingData;

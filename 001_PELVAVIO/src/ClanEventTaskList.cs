@@ -1,17 +1,14 @@
 using System.Collections;
 using System.Collections.Generic;
 using TMPro;
-using TNT;
 using PELVAVIO.Client;
 using PELVAVIO.Client.GameDatas;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Clan;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Player;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Clan;
-using PELVAVIO.Shared.vLatest.SharedGameData.Events;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using Chimera.Library.Extension;
 using TMPro;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;

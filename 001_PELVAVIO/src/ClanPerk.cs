@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Chimera.UI;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Enums;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using TMPro;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.PlayerData;
 using UnityEngine;
 
 public class ClanSearchElement : MonoBehaviour

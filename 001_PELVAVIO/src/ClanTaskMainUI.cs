@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest;
-using PELVAVIO.Shared.vLatest.InventoryItemBalancingDatas;
-using PELVAVIO.Shared.vLatest.RequirementBalancingDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;

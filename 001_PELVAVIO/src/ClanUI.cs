@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Chimera;
 using TMPro;
 using PELVAVIO.Shared;
-using PELVAVIO.Shared.Models.Serialization;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems;

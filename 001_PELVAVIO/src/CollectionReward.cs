@@ -1,6 +1,4 @@
 using PELVAVIO.Shared.vLatest;
-using PELVAVIO.Shared.vLatest.InventoryItemBalancingDatas;
-using PELVAVIO.Shared.vLatest.RequirementBalancingDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;

@@ -6,6 +6,7 @@ using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
+using Bellanor.UI;
 
 /// <summary>
 /// Shows loot from a fight: each item spawns at the world position of its source and flies to the

@@ -4,9 +4,9 @@ using PELVAVIO.Client.GameDatas;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
-using PELVAVIO.Shared.vLatest.Shared.GameLogic.Combat;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
+using Bellanor.AssetManagement;
 
 /// <summary>
 /// Builds enemy pig characters: the shared "Pig" base object from an asset provider, a combatant

@@ -1,8 +1,6 @@
 using Chimera.UI;
-using Shared;
 using System.Collections.Generic;
 using System.Linq;
-using PELVAVIO.Shared.Models.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 using Chimera.UI;
-using I2.Loc;
-using TNT.Server.Handlers.Session;
 using PELVAVIO.Shared.Models;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
-using TntSharedClient.BalancingData;
 using UnityEngine;
 using RequestState = PELVAVIO.Client.Services.Hatch.Requests.RequestState;
 

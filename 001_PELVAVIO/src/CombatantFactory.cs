@@ -3,7 +3,6 @@ using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
-using PELVAVIO.Shared.vLatest.Shared.GameLogic.Combat;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 

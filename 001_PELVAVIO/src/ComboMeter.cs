@@ -6,10 +6,7 @@ using PELVAVIO.Shared.vLatest.BalancingData;
 
 
 using TMPro;
-using PELVAVIO.Shared.vLatest.Balancing;
 using Chimera.UI;
-using Chimera.Library.Components.Unity3D;
-using DIContainer = Chimera.Library.Components.Unity3D.DIContainer;
 /// <summary>
 /// Counts hits during a turn and turns the count into a damage multiplier when
 /// CalculateDamageModifier runs. The multiplier is 1 + bonus/100.

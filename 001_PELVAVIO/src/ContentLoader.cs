@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 using Chimera.UI;
 using Rcs;
 using PELVAVIO.Client.AssetManagement;
@@ -10,6 +9,7 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using UnityEngine;
 using UnityEngine.UI;
+using Bellanor.UI;
 using Application = UnityEngine.Application;
 using Debug = UnityEngine.Debug;
 using UIRoot = Chimera.UI.UIRoot;

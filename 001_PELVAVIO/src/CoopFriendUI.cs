@@ -1,11 +1,9 @@
-using Chimera.Library.Components.DotNet.Utils;
 using Chimera.UI;
 using System.Collections.Generic;
 using TMPro;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
-using PELVAVIO.Shared.vLatest.SharedGameData.Inventory;
 using UnityEngine;
 using UnityEngine.UI;
 

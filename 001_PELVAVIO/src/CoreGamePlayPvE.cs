@@ -3,7 +3,6 @@ using Chimera.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using TNT;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic;

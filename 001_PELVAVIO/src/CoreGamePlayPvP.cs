@@ -1,5 +1,3 @@
-using Chimera.Library.Components.Unity3D.MonoBehaviour.Interactables;
-using Chimera.Library.Components.Unity3D.Screen;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +5,6 @@ using System.Linq;
 using PELVAVIO.Combat.AI;
 using PELVAVIO.Combat.CharacterBehaviour;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.DataObjects;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;

@@ -4,6 +4,7 @@ using System.Collections;
 using PELVAVIO.Client.Loot;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
+using Bellanor.UI;
 
 /// <summary>
 /// Map pickup for a currency item: when resolved, a UI copy flies from the pickup's screen spot to

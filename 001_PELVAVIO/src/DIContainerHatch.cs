@@ -3,8 +3,6 @@ using Assets.Scripts.Infrastructure.Hatch;
 using Chimera.Library.Components.DotNet;
 using JetBrains.Annotations;
 using Rcs;
-using PELVAVIO.Shared.Models.Misc.Versions;
-using TNTSharedClient.Hatch;
 using UnityEngine;
 using Application = Rcs.Application;
 

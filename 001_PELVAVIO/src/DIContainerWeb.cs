@@ -1,19 +1,15 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Infrastructure.Serialization;
 using Assets.Scripts.Logic;
 using ChimeraWS.Shared.WebService.DTO;
 using ChimeraWS.Shared.WebService.DTO.IChDtos;
 using Chimera.Library.Components.Interfaces;
-using Chimera.Library.Components.Unity3D;
 using Chimera.UI;
 using JetBrains.Annotations;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.Misc;
 using PELVAVIO.Shared.vLatest.Misc.Chat;
-using PELVAVIO.Shared.vLatest.PlayerInfo;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
-using TNTSharedClient.Hatch;
 using ILogger = Chimera.Library.Components.Interfaces.ILogger;
 using ILoginResult = PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices.ILoginResult;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Chimera.UI;
 using TMPro;
 using UnityEngine;
-using Chimera.Library.Components.Unity3D;
 using System;
 using PELVAVIO.Client.Loot;
 using PELVAVIO.Shared.vLatest.Generic;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Chimera.Library.Components.DotNet;
-using Chimera.Library.Extensions;
 using Chimera.UI;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.FlockerData;
 using UnityEngine;
 
 public class DebugCombat : MonoBehaviour

@@ -1,8 +1,6 @@
 using UnityEngine;
 using PELVAVIO.Client.AssetManagement;
-using TNT;
 using System.Collections;
-using TNTUnityEditor;
 
 /// <summary>
 /// For easier debugging we allow switching between playing test combat scenes and editing the values in the inspector

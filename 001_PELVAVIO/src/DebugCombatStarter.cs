@@ -2,25 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using TNT;
 using PELVAVIO.Client;
 
-using TNTLoadingScreen;
-using TNT.Web.LogicLayer;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.Generic;
 using UnityEngine;
-using Chimera.Flockers.Things;
-using PELVAVIO.Shared.vLatest.SharedGameData.CombatValueProgression;
-using Chimera.Balancing.Balancing.DataProvider;
-using Chimera.Generic;
-using PELVAVIO.Shared.vLatest.Logic.Vanilla;
 using Chimera.UI;
-using Chimera.UI.ComplexElements;
-using PELVAVIO.Shared.vLatest.Generic.Items.Flocker;
-using PELVAVIO.Shared.vLatest.Translation;
 using PELVAVIO.Client.AssetManagement;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.GameAccess;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 
 /// <summary>

@@ -1,7 +1,4 @@
-using Chimera.Library.Extensions;
-using PELVAVIO.Shared.Models.Battle;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.FlockerData;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Chimera.Library.Extensions;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
 

@@ -1,15 +1,10 @@
 using System;
 using System.Collections;
 using PELVAVIO.Client.AssetManagement;
-using PELVAVIO.Client.ObjectModel;
-using PELVAVIO.Shared.Models.Serialization;
-using PELVAVIO.Shared.Models.Serialization.Responses.Services.Player;
 using PELVAVIO.Shared.vLatest;
 using UnityEngine;
 using Diag = System.Diagnostics;
-using Chimera.Library.Components.Unity3D;
 using Object = UnityEngine.Object;
-using PELVAVIO.Client.Services.Hatch.Responses;
 using Random = UnityEngine.Random;
 using Chimera.UI;
 

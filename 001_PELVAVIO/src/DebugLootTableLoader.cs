@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DIContainerLogicShared;
 using TMPro;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Chimera.UI;
-using DIContainerLogicShared;
 using Rcs;
 using TMPro;
 using PELVAVIO.Shared.vLatest.BalancingData;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Chimera.UI;
-using I2.Loc;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData;

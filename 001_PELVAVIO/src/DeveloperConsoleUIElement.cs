@@ -1,16 +1,15 @@
 using System.Collections;
 using System.Collections.Generic;
 using Chimera.UI;
-using PELVAVIO.Shared.ContentMock;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using PELVAVIO.Shared.Models.Serialization;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Bellanor.UI;
 
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 using Chimera.UI;
 using TMPro;
 using PELVAVIO.Client.GameDatas;
@@ -12,6 +11,7 @@ using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Bellanor.UI;
 using Object = UnityEngine.Object;
 
 public class DialogSequenceUI : BaseUIScene

@@ -1,11 +1,6 @@
 using System;
 using System.Collections;
-using TNTClient;
-using TNTClient.Models;
-using TNTSharedClient.Models.ProtoModels;
-using TNTSharedClient.Services;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using PELVAVIO.Shared.vLatest.SharedGameData.Worlds;
 using UnityEngine;
 using UnityEngine.UI;
 

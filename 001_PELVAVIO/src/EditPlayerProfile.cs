@@ -10,6 +10,7 @@ using Chimera.UI;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using Bellanor.UI;
 
 
 

@@ -1,6 +1,4 @@
 using Chimera.Library.Components;
-using Chimera.Library.Components.Application;
-using TNTSharedClient;
 using UnityEngine;
 
 /// <summary>

@@ -5,7 +5,6 @@ using Chimera.UI;
 using TMPro;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.TNTResultCodes;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Chimera.Library.Components.DotNet;
-using Chimera.Library.Components.Unity3D;
-using DataStorage.Data;
 using TMPro;
 using PELVAVIO.Client.Loot;
 using PELVAVIO.Shared.vLatest.Generic;
@@ -10,7 +8,6 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using PELVAVIO.Shared.vLatest.SharedGameData.Requirements;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using Chimera.Library.Components.DotNet;
-using Chimera.Library.Components.Unity3D;
-using Login_Controller_Types.Mailbox;
-using Mailbox_Controller_Types;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
-using PELVAVIO.Shared.vLatest.SharedGameData.Attributes;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using PELVAVIO.Shared.vLatest.SharedGameData.Requirements;
 using UnityEngine;
 
 /// <summary>

@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using DarkTonic.MasterAudio;
-using I2.Loc;
-using KitchenKnights.Generic;
-using KitchnekKnights.Social;
 using TMPro;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.GlobalDB;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 using UnityEngine.UI;

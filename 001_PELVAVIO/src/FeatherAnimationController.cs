@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Chimera.Library.Components.Services;
-using Chimera.Library.Components.ExtentionMethods;
 
 /// <summary>
 /// Sways feather materials by how far a smoothed point trails the child named "Head".

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-using TNT.VersionHandling.Client.SharedClient.vLatest.DataModel;
 using UnityEngine;
 using Chimera.UI;
 

@@ -1,7 +1,6 @@
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
 using UnityEngine.UI;
-using I2.Loc;
 using Bellanor.UI;
 using UnityEngine.Events;
 using Image = UnityEngine.UI.Image;

@@ -1,10 +1,8 @@
 using System;
 
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 
 using TMPro;
 
-using PELVAVIO.Shared.Models.Balancing;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 
 using UnityEngine;

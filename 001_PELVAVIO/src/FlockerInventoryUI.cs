@@ -2,16 +2,13 @@ using System.Collections;
 using System.Collections.Generic;
 using Chimera.UI;
 using TMPro;
-using TNT.Persistency;
 using PELVAVIO.Shared.Models;
 using UnityEngine;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.GameLogic;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using UnityEngine.UI;
-using PELVAVIO.Shared.Models.GameLogic.OperationManager.ScoreRewardUnion;
 using UnityEngine.EventSystems;
 
 /// <summary>

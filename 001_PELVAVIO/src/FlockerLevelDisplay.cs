@@ -1,11 +1,6 @@
-using Chimera.Library.Components.Math;
-using Chimera.Library.Unity3D.Math;
 using Chimera.UI;
 using TMPro;
-using TNT.Persistency;
-using PELVAVIO.Shared.Generated;
 using PELVAVIO.Shared.Models;
-using PELVAVIO.Shared.vLatest.GameLogic;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;

@@ -1,5 +1,3 @@
-using Chimera.Library.Components.Unity3D;
-using SharedLatest.Cloud;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

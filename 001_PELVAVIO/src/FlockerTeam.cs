@@ -2,16 +2,12 @@ using PELVAVIO.Shared.vLatest.Generic;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using PELVAVIO.Client.Combat;
-using PELVAVIO.Client.Combat.Objects.DataObjects.Combatants;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using System;
 using PELVAVIO.Client.GameDatas;
 using System.Linq;
-using PELVAVIO.Shared.vLatest.Generic.BalancingData;
-using PELVAVIO.Client.Structs;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 
 

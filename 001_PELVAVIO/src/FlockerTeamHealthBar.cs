@@ -1,5 +1,4 @@
 using UnityEngine;
-using Chimera.Audio;
 
 /// <summary>
 /// Handles changes of the team health bar in the game.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Chimera.Library.Resources;
 using Chimera.UI;
 using TMPro;
 using PELVAVIO.Shared.vLatest.BalancingData;

@@ -6,9 +6,7 @@ using System.Linq;
 using Chimera.Library.Components.Interfaces;
 using Chimera.UI;
 
-using DG.Tweening;
 
-using Garneto;
 
 using TMPro;
 

@@ -8,7 +8,6 @@ using Chimera.UI;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-using Rcs.Payment;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using PELVAVIO.Shared.vLatest.BalancingData;

@@ -1,5 +1,4 @@
 using System;
-using Logic;
 using TMPro;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Chimera;
 using Chimera.UI;
 using TMPro;
-using TNT.LocalizationService.Interfaces;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;

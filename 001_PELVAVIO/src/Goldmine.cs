@@ -6,8 +6,6 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 
-using QUAVOBEX.DIContainers;
-using QUAVOBEX.Interfaces.Balancing;
 
 /// <summary>
 /// Accumulates currency from a server-owned timer start; the amount is derived on demand from

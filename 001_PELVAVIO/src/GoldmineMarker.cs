@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 
-using QUAVOBEX.DIContainers;
 
 [RequireComponent(typeof(Animator))]
 public class GoldmineMarker : MonoBehaviour {

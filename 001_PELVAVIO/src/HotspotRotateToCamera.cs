@@ -1,4 +1,3 @@
-using Chimera.GameLogic.Heroes;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 using ProtoBuf;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Chimera.AssetManagement;
 using UnityEngine;
+using Bellanor.AssetManagement;
 
 public interface ILocaLoader
 {

@@ -7,19 +7,9 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using Chimera;
-using Chimera.Library.Components.Unity3D;
 using Chimera.UI;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
-using PELVAVIO.Shared.Models.Assets;
-using PELVAVIO.Shared.GameData;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.GameData.Client;
-using MobileFoundation.Util;
-using PELVAVIO.Shared.vLatest.BalancingData.Services;
-using PELVAVIO.Shared.vLatest.BalancingData.BalancingValues;
-using TNTSharedClient.iOSInterface;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.BalancingData.Services.Impl;
 
 /// <summary>
 /// Full-detail slot taken from the inventory pool and filled only while its proxy is on screen;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PELVAVIO.Shared.vLatest.BalancingData.BalancingValues;
 
 /// <summary>
 /// Lightweight placeholder that borrows a full InventoryFlockerSlot from the pool only while its

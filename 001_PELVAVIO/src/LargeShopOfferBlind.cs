@@ -3,7 +3,6 @@ using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using TMPro;
 using UnityEngine;
-using Rcs.Payment;
 
 /// <summary>
 /// Larger offer card that adds the player's owned amount and a percentage discount badge.

@@ -6,8 +6,6 @@ using PELVAVIO.Shared;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum LoadingBarState { LoadingBar, ErrorButton, ErrorText }
-
 public class LoadingBarStateSetup {
     public string Tag;
     public string Label;

@@ -3,6 +3,7 @@ using Chimera.UI;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using Bellanor.UI;
 
 /// <summary>
 ///     Holds every UI Elements connected to the "Loading Screen" Scene.

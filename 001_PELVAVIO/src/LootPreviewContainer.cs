@@ -1,7 +1,5 @@
-using DarkTonic.MasterAudio;
 using System.Collections.Generic;
 using PELVAVIO.Shared;
-using PELVAVIO.Shared.Encryption;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using PELVAVIO.Client.GameDatas.InventoryItems;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Logic.LootService;

@@ -6,12 +6,7 @@ using UnityEngine.UI;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using Chimera.Library.Components.Interfaces;
 using Chimera.UI;
-using Chimera.UI.Interfaces.Transitions;
-using Chimera.UI.Map;
-using Chimera.UI.Inventory;
-using Chimera.Library.Components.AssetDataProvider;
 using TMPro;
-using Chimera.Decorators.PoliceHatch.Ads;
 
 public class MapUI : BaseUIScene
 {

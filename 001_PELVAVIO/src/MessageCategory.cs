@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Chimera.UI;
 using UnityEngine.SceneManagement;
-using Chimera.Utility;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-using Chimera.Library.Components.Unity3D;
 using MonoBehaviour = UnityEngine.MonoBehaviour;
 using UnityEngine;
 

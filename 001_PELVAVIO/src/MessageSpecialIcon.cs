@@ -1,6 +1,5 @@
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
-using PELVAVIO.Shared.vLatest.SharedGameData.Player;
 using UnityEngine;
 
 /// <summary>

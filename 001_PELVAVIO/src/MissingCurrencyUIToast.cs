@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Chimera.UI;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.BalancingData.Sets;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces;
 
 public class MissingCurrencyUIToast : BaseUIToast

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using TNT;
 using PELVAVIO.Shared.vLatest.Generic;
 using UnityEngine;
 

@@ -6,13 +6,10 @@ using TMPro;
 using PELVAVIO.Client.GameDatas;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.InventoryDatas;
 using PELVAVIO.Shared.vLatest.Logic;
-using PELVAVIO.Shared.vLatest.ManagerDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using PELVAVIO.Shared.vLatest.Types;
 using UnityEngine;
 using UnityEngine.UI;
 

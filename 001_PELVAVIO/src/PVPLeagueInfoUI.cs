@@ -1,6 +1,5 @@
 using Chimera.UI;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.SharedGameData.Banner;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 using TMPro;

@@ -1,13 +1,10 @@
 using UnityEngine;
 using System.Linq;
-using Chimera.Library.Collections;
 using PELVAVIO.Client.GameDatas;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Gameplay.Managers;
 using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces;
-using TNT.Utils.Types;
 
 /// <summary>
 /// Pig-specific combatant data: one active skill plus a list of passive skills, both resolved from

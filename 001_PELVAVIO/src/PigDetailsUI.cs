@@ -1,6 +1,4 @@
-using Chimera.Abilities;
 using Chimera.UI;
-using RenderHeads.Media.AVProVideo;
 using System.Collections.Generic;
 using TMPro;
 using PELVAVIO.Client.GameDatas;

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using Chimera.UI;
 using TMPro;
-using PELVAVIO.Shared.vLatest.Generic.Server.ServerErrors;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using UnityEngine;
 using UnityEngine.UI;
+using Bellanor.UI;
 using DebugLog = PELVAVIO.Client.DebugLog;
 
 /// <summary>

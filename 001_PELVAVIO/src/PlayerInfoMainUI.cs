@@ -11,9 +11,7 @@ using PELVAVIO.Client.GameDatas;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using Balancing;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using Logic;
 
 
 public class PlayerInfoMainUI : BaseUIScene

@@ -1,4 +1,3 @@
-using TntWebservicesData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Chimera.UI;
-using Chimera.Library.Components.Unity3D;
 using UnityEngine.UI;
-using DIContainer = Chimera.Library.Components.Unity3D.DIContainer;
-using Chimera.Library.Logging;
-using FlockerUI;
 
 /// <summary>
 /// Rage is stored as one float, split into three fills of m_valueForAFill each; the value is capped

@@ -1,6 +1,4 @@
 using Chimera.Library.Components.DotNet;
-using Chimera.Library.Components.Unity3D;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 using System.Collections.Generic;
 using TMPro;
 using PELVAVIO.Client.GameDatas;

@@ -1,9 +1,7 @@
-using Chimera.Autofac;
 using TMPro;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 using UnityEngine.UI;
-using Chimera.Library.Components.Unity3D;
 
 /// <summary>
 /// Visualization of one Inventory Item for the client: its icon and its amount.

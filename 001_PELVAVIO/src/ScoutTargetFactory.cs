@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Linq;
-using PELVAVIO.Shared.Exceptions;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;

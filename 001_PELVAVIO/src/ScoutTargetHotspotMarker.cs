@@ -2,12 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Chimera.UI;
-using Chimera.UI.Interfaces;
 using TMPro;
 using PELVAVIO.Client.GameDatas;
 using PELVAVIO.Client.Loot;
-using PELVAVIO.Shared.Logic.Interfaces.LogicServices;
-using PELVAVIO.Shared.Models.Serialization.Inventory;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces;
@@ -17,10 +14,9 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using PELVAVIO.Shared.vLatest.SharedGameData.Player;
 using UnityEngine;
 using Chimera.Library.Components.Interfaces;
-using TNTShared;
+using Bellanor.UI;
 
 public class ScoutTargetHotspotMarker : MonoBehaviour
 {

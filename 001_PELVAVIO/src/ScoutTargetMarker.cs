@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using PELVAVIO.Client.DoubleSnake;
 using PELVAVIO.Client.Loot;
 using PELVAVIO.Shared;
 using PELVAVIO.Shared.vLatest.BalancingData;

@@ -9,7 +9,6 @@ using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using PELVAVIO.Client.Loot;
 using TMPro;
 using Chimera.UI;
-using Chimera.Library.Components.Unity3D;
 
 /// <summary>
 /// This class controlls the different scouting phases

@@ -5,14 +5,12 @@ using System.Linq;
 using Chimera.Library.Components.Interfaces;
 using Chimera.UI;
 using Chimera.Library.Components.DotNet;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 using PELVAVIO.Shared;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Logic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.WorldObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 

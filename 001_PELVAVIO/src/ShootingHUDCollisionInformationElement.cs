@@ -1,20 +1,4 @@
 using UnityEngine;
-using TNT;
-
-/// <summary>
-/// Kind of overlay element a marker should draw; markers log unhandled kinds instead of drawing
-/// them.
-/// </summary>
-public enum ShootingHUDInformationEnum : int
-{
-    BaseLinePreCollision,
-    BaseLineWithCollision,
-    BounceLine,
-    CollisionMarkerOther,
-    CollisionMarkerSelf,
-    TargetMarker,
-    Arc
-}
 
 public class ShootingHUDCollisionInformationElement
 {

@@ -16,12 +16,8 @@ using UnityEngine;
 
 #region TNTSHARED
 
-using PELVAVIO.Shared.SharedBalancing;
-using PELVAVIO.Shared.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.LogicInterface;
-using PELVAVIO.Shared.vLatest.Model;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 
 #endregion

@@ -3,6 +3,7 @@ using System.Collections;
 using Chimera.UI;
 using UnityEngine;
 using PELVAVIO.Shared.vLatest.BalancingData;
+using Bellanor.UI;
 
 public class ShopInvoker : MonoBehaviour
 {

@@ -1,21 +1,14 @@
 using System.Collections;
 using System.Collections.Generic;
 using Chimera.UI;
-using TNT;
-using TNT.Kernel.Generic;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Client;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.TimerHost;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Linq;
-using Scout.Analytics;
-using Chimera.Library.Components.Unity3D.Wrappers;
-using Scout.ErrrorReporting;
 
 public class ShopUI : BaseUIScene
 {

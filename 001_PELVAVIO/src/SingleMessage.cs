@@ -5,7 +5,6 @@ using TMPro;
 using PELVAVIO.Client.GameDatas;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BalancingReportEvents;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using UnityEngine;
 using UnityEngine.UI;

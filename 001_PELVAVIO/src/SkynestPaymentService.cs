@@ -6,7 +6,6 @@ using Chimera.UI;
 using Rcs;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.Models;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using Chimera.UI;
 using Facebook.Unity;
-using Fusion.Utlities.Extension;
 using System;
 using System.Collections;
 using System.Collections.Generic;

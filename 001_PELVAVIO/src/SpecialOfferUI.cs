@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Chimera.UI;
-using Rcs.Payment;
 using TMPro;
-using PELVAVIO.Shared.Helpers;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData;

@@ -4,9 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Chimera.UI;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.BalancingData.Sets;
-using PELVAVIO.Shared.vLatest.DistributionStrategies;
-using PELVAVIO.Shared.vLatest.DistributionStrategies.Variables;
 using PELVAVIO.Shared.vLatest.Generic;
 
 /// <summary>

@@ -1,17 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Chimera.Helper;
-using Chimera.State;
 using Chimera.UI;
-using Chimera.Util;
-using Chimera.Web;
-using I2.Loc;
-using TNT.Common.Algorithm;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using TNT.Util;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

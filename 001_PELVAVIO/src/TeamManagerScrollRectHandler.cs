@@ -4,7 +4,6 @@ using Chimera.UI;
 using PELVAVIO.Shared.Models;
 using PELVAVIO.Shared.vLatest.Interfaces;
 using PELVAVIO.Shared.vLatest.SharedGameData;
-using PELVAVIO.Shared.vLatest.TransactionalActions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Chimera.UI;
 using TMPro;
 using PELVAVIO.Client;
-using PELVAVIO.Client.DataAssets;
 using PELVAVIO.Client.GameDatas;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
@@ -18,7 +17,6 @@ using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
-using Chimera.Library.Components.Helpers;
 
 
 public class TeamManagerUIScene : BaseUIScene

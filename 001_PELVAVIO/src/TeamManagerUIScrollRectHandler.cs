@@ -1,5 +1,3 @@
-using Chimera.Util;
-using Chimera.TNTSharedClient;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 using UnityEngine.EventSystems;

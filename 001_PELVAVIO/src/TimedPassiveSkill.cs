@@ -1,4 +1,3 @@
-using CharacterBehaviourTNT;
 using System;
 using System.Collections.Generic;
 using PELVAVIO.Combat.CharacterBehaviour;

@@ -1,4 +1,3 @@
-using TNT.Castro;
 using Chimera.UI;
 using UnityEngine;
 

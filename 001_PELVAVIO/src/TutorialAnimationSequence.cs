@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Chimera.Library.Components.Unity3D;
 
 /// <summary>
 /// Base type for one step of a tutorial sequence. SequenceType tells which kind of step it is.

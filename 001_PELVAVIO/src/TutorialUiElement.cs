@@ -1,5 +1,6 @@
 using Chimera.UI;
 using UnityEngine;
+using Bellanor.UI;
 
 /// <summary>
 /// Tutorial element that registers itself so other code can reach it, and stays visible whatever

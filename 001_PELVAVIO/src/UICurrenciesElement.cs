@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Chimera.UI;
 using UnityEngine;
+using Bellanor.UI;
 
 /// <summary>
 /// Shows one UICurrency per currency substate and forwards refresh calls to them.

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
-using TNT;
-using PELVAVIO.Shared.Models.Serialization.Tasks;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Chimera.Library.Components.Unity3D;
 using System.Collections;
 using System.Collections.Generic;
 using PELVAVIO.Client.Loot;

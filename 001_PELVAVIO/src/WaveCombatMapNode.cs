@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PELVAVIO.Shared;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Effect;
 using UnityEngine;
 using UnityEngine.UI;
 

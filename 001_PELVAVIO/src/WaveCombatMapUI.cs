@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using TMPro;
 using PELVAVIO.Shared;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Messages.Combat;
 using UnityEngine;
 
 public class WaveCombatMapUI : BaseUIScene {

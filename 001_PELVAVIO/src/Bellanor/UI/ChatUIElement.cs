@@ -8,7 +8,6 @@ using PELVAVIO.Shared.vLatest.BalancingData;
 
 using UnityEngine;
 
-using I2.Loc;
 
 namespace Bellanor.UI{
     /// <summary>

@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using TNT.World;
 using PELVAVIO.Shared.vLatest.Generic;
 using UnityEngine;
 using PELVAVIO.Shared;
+using Bellanor.AssetManagement;
 
 
 namespace Chimera.AssetManagement

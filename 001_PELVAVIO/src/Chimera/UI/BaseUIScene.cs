@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.EventSystems;
 
-using Chimera.Library.Components.Unity3D;
 using System.Collections.Generic;
-using TNT;
 
 namespace Chimera.UI
 {

@@ -3,18 +3,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Chimera.Library.Components;
-using Chimera.Library.Observable;
 using TMPro;
 using PELVAVIO.Client.AssetManagement;
 using PELVAVIO.Shared;
-using PELVAVIO.Shared.Service.Social;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Commands;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 using UnityEngine.UI;
+using Bellanor.UI;
 
 namespace Chimera.UI
 {

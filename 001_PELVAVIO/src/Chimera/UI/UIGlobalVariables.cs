@@ -1,4 +1,3 @@
-using PELVAVIO.Shared.Models.Serialization;
 using System;
 using System.Collections.Generic;
 using Object = UnityEngine.Object;

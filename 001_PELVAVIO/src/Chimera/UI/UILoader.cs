@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Bellanor.UI;
 using Object = UnityEngine.Object;
 
 namespace Chimera.UI

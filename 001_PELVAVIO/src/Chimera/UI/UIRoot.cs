@@ -6,6 +6,7 @@ using PELVAVIO.Shared.vLatest.Generic;
 using UnityEngine;
 using Facebook.Unity;
 using UnityEngine.UI;
+using Bellanor.UI;
 
 namespace Chimera.UI
 {

@@ -1,18 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.DataObjectPools;
-using Assets.Scripts.Environment;
-using Assets.Scripts.HttpMessageHandling;
-using Assets.Scripts.Logging;
-using Assets.Scripts.Models.Companies;
 /*** Do not remove inserted usings. ***/
 using PELVAVIO.Shared.vLatest.DTO.Authentication;
-using PELVAVIO.Shared.vLatest.DTO.Endgame;
 using PELVAVIO.Shared.vLatest.DTO.Flocker;
 using PELVAVIO.Shared.vLatest.DTO.Messaging;
 using PELVAVIO.Shared.vLatest.DTO.Social;
-using PELVAVIO.Shared.vLatest.DTO.Stage;
 using PELVAVIO.Shared.vLatest.DTO.Worldmap;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;

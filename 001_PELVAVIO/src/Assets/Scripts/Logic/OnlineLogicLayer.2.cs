@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 
 using Chimera.Library.Components.Interfaces;
-using Chimera.Library.Components.Unity3D;
-using Chimera.Library.Models.Serialization;
 
 using PELVAVIO.Shared.vLatest.DTO;
-using PELVAVIO.Shared.vLatest.DTO.Debug;
 using PELVAVIO.Shared.vLatest.DTO.Authentication;
-using PELVAVIO.Shared.vLatest.DTO.Communication;
 using PELVAVIO.Shared.vLatest.DTO.Combat;
 using PELVAVIO.Shared.vLatest.DTO.Worldmap;
 using PELVAVIO.Shared.vLatest.DTO.Inventory;
 using PELVAVIO.Shared.vLatest.DTO.Flocker;
-using PELVAVIO.Shared.vLatest.DTO.Tutorial;
 using PELVAVIO.Shared.vLatest.DTO.Messaging;
 using PELVAVIO.Shared.vLatest.DTO.Social;
 using PELVAVIO.Shared.DTO.Event;
@@ -21,16 +16,6 @@ using PELVAVIO.Shared.DTO.Misc;
 using PELVAVIO.Shared.vLatest.DTO.League;
 using PELVAVIO.Shared.vLatest.DTO.Clan;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
-using PELVAVIO.Shared.vLatest.Models.Combat;
-using PELVAVIO.Shared.vLatest.Models.Player;
-using PELVAVIO.Shared.vLatest.Models.FightLog;
-using PELVAVIO.Shared.vLatest.Models.Scouting;
-using PELVAVIO.Shared.vLatest.Models.Inventory;
-using PELVAVIO.Shared.vLatest.Models.WorldMap;
-using PELVAVIO.Shared.vLatest.Models.Flocker;
-using PELVAVIO.Shared.Models.CombatQualification;
-using PELVAVIO.Shared.vLatest.Models.Messaging;
-using PELVAVIO.Shared.Models.Event;
 
 namespace Assets.Scripts.Logic {
     internal partial class OnlineLogicLayer : ILogicLayer {

@@ -3,56 +3,27 @@ using System.Collections.Generic;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
-using Assets.Scripts.LogicHelpers;
-using Assets.Scripts.States;
-using Assets.Scripts.Ui.Ingame.PrestigeAccountBonus;
 using Chimera.Library.Components.Interfaces;
-using Misc;
 using ProtoBuf;
-using TNT.Dispatcher.Common.DispatchedServices;
 using PELVAVIO.Shared;
 using PELVAVIO.Shared.DTO;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Clan;
-using PELVAVIO.Shared.vLatest.DailyChests;
-using PELVAVIO.Shared.vLatest.DispatchedServices.QuestTriggerable;
 using PELVAVIO.Shared.vLatest.DTO;
-using PELVAVIO.Shared.vLatest.DTO.Clan.Event;
-using PELVAVIO.Shared.vLatest.DTO.Common;
-using PELVAVIO.Shared.vLatest.DTO.Flockers;
 using PELVAVIO.Shared.vLatest.DTO.Inventory;
 using PELVAVIO.Shared.vLatest.DTO.League;
-using PELVAVIO.Shared.vLatest.DTO.MultiPlayer;
-using PELVAVIO.Shared.vLatest.DTO.PrestigeAccountBonus;
-using PELVAVIO.Shared.vLatest.DTO.Quests;
-using PELVAVIO.Shared.vLatest.DTO.ShuffleBonus;
-using PELVAVIO.Shared.vLatest.DTO.WebGame;
-using PELVAVIO.Shared.vLatest.Exceptions;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic;
-using PELVAVIO.Shared.vLatest.Logic.Interfaces.Exceptions;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.Misc;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.Extensions;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.Event;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DailyChests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FrequentUpdate;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.MultiPlayer;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.PrestigeAccountBonus;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.ShuffleBonus;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Tutorial;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.UserProfileExternal;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.WebGame;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.StaticObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using PELVAVIO.Shared.WebServiceDataObjects;
 using UnityEngine;
 
 namespace Assets.Scripts.Logic
@@ -64,23 +35,6 @@ namespace Assets.Scripts.Logic
     {
         static readonly TimeSpan m_chimeraAccessTokenRefreshInterval = TimeSpan.FromMinutes(15);
 
-        private readonly IChWebServiceClient m_webServiceClient;
-        private readonly ILogger m_logger;
-        private readonly IInternetConnectionChecker m_internetConnChecker;
-        private readonly string m_clientVersion;
-
-        private BaseState m_state;
-        private string m_chimeraAccessToken;
-        private readonly RoundTripTimeAggregator m_roundTripTimeAggregator;
-        private bool m_appJustResumed;
-
-        private string m_cytavikId;
-        private string m_cytavikAppEnv;
-        private string m_facebookId;
-        private float m_timeZoneOffset;
-        private string m_abGroupName;
-        private Func<string> m_cytavikAccessTokenRetriever;
-        private float m_lastStateChangeTime;
 
         public event Action ForcedUpdateDetected;
 

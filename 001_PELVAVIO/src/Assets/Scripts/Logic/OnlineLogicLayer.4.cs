@@ -1,34 +1,18 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Constants.Values;
-using Assets.Scripts.Logic.Environment;
-using Chimera.Library.Unity3D.Webservice.BestHTTPWrappers;
-using Chimera.Library.Unity3D.Webservice.BestHTTPWrappers.Options;
-using Chimera.Library.Unity3D.WrapperUtilities;
-using Chimera.Library.Unity3D.WrapperUtilities.Processing;
-using Chimera.Library.Unity3D.WrapperUtilities.Processing.Base;
 using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.DTO.Combat;
 using PELVAVIO.Shared.vLatest.DTO.Flocker;
 using PELVAVIO.Shared.vLatest.DTO.Inventory;
-using PELVAVIO.Shared.vLatest.DTO.Logging;
 using PELVAVIO.Shared.vLatest.DTO.Messaging;
-using PELVAVIO.Shared.vLatest.DTO.Player;
 using PELVAVIO.Shared.vLatest.DTO.Worldmap;
-using PELVAVIO.Shared.vLatest.Environment.SharedGameData;
-using PELVAVIO.Shared.Models.Serialization;
-using BestHTTP;
 using PELVAVIO.Shared.vLatest.DTO.Clan;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.Logging.Analytics.Generic;
-using PELVAVIO.Shared.vLatest.Logging.Analytics.Providers.Base;
-using PELVAVIO.Shared.vLatest.Logging.Analytics.Providers.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Event;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.PlayerData;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using UnityEngine;
@@ -44,7 +28,6 @@ namespace Assets.Scripts.Logic
         #region request send methods
         //****************************************************************************************
 
-        BaseState m_state;
 
         /// <summary>
         /// Get data required for the player to compare the last purchase special offers.

@@ -27,7 +27,6 @@ namespace Assets.Scripts.Logic
         /// object unchanged, so the state that sent a request also decides how its reply is
         /// handled.
         /// </summary>
-        private BaseState m_state;
 
         public void LevelUpFlockerCheat(IInventoryItemSharedGameData item,
             Action<GenericSharedDataObject> callback)

@@ -2,9 +2,6 @@ using PELVAVIO.Shared;
 using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.DTO.Authentication;
 using PELVAVIO.Shared.vLatest.DTO.Clan;
-using PELVAVIO.Shared.vLatest.DTO.External;
-using PELVAVIO.Shared.vLatest.DTO.Misc;
-using PELVAVIO.Shared.vLatest.DTO.Registration;
 using PELVAVIO.Shared.vLatest.DTO.Worldmap;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
@@ -15,25 +12,16 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FrequentUpdate;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
-using PELVAVIO.Shared.DTO.Clan;
 using PELVAVIO.Shared.DTO.Misc;
-using Assets.Scripts.Cooking_Gamecycle.BalancingDB;
-using PELVAVIO.Shared.vLatest.Logic.Interfaces.ClientLogicCallbacks;
 using System;
 using System.Collections.Generic;
-using PELVAVIO.Shared.vLatest.Generic.ServerTasks;
 using PELVAVIO.Shared.vLatest.DTO.Messaging;
-using TNT.ClientShared.vLatest.CombatCore;
-using TNT.ClientShared.vLatest.CombatCore.MSViSyncProtocoll.Client;
-using PELVAVIO.Shared.vLatest.Logic.Interfaces.CombatCore;
 using Chimera.Library.Components.DotNet;
-using Serialization;
 using PELVAVIO.Shared.vLatest.DTO.Flocker;
 using PELVAVIO.Shared.vLatest.DTO.Combat;
 using PELVAVIO.Shared.vLatest.DTO.Inventory;
 using PELVAVIO.Shared.vLatest.DTO.League;
 using PELVAVIO.Shared.DTO.Event;
-using PELVAVIO.Shared.vLatest.Generic.Offers;
 
 namespace Assets.Scripts.Logic
 {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Chimera.Library.Components.DotNet;
-using Chimera.Library.Components.Unity3D;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using UnityEngine;
-using WebServiceLayer;
 using Shared = PELVAVIO.Shared.vLatest;
 using SharedLogic = PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 

@@ -1,13 +1,8 @@
 using System;
 
 using Chimera.Library.Components.Interfaces;
-using Chimera.Library.Components.Unity3D;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
-using Chimera.Library.Models.Serialization;
 
-using PELVAVIO.Shared.vLatest.Client.Networking.TalkingWebServiceClientProxies;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
-using PELVAVIO.Shared.vLatest.Logic.Services;
 
 using UnityEngine;
 namespace Assets.Scripts.Logic {

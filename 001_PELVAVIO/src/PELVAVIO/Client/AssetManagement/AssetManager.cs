@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Chimera.AssetManagement;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
-using Rcs.Assets;
 using PELVAVIO.Shared.vLatest.Generic;
 using UnityEngine;
 
@@ -561,7 +559,7 @@ namespace PELVAVIO.Client.AssetManagement
     /// </summary>
     public class HatchAssetLoadError
     {
-        public ErrorCode m_ErrorCode;
+        public Rcs.Assets.ErrorCode m_ErrorCode;
         public string m_ErrorMessage = string.Empty;
         public List<string> m_AssetsFailed = new List<string>();
 

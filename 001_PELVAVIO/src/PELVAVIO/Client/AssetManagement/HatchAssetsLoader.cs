@@ -5,17 +5,9 @@ using Rcs;
 using PELVAVIO.Shared.vLatest.Generic;
 using UnityEngine;
 using System.Collections;
-using Bellanor.Library.Components.Interfaces;
 
 namespace PELVAVIO.Client.AssetManagement
 {
-    public class HatchAssetLoadError
-    {
-        public List<string> m_AssetsFailed;
-        public Rcs.Assets.ErrorCode m_ErrorCode;
-        public string m_ErrorMessage;
-    }
-
     /// <summary>
     /// Loads external assets through one Rcs.Assets service, one request at a time; m_loading
     /// serializes all load coroutines on this instance.

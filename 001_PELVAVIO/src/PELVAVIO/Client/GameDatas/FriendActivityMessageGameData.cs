@@ -1,6 +1,4 @@
 using System;
-using PELVAVIO.Shared.vLatest.GameDataBaseInterfaces;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.MessageSharedDataObjects;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using PELVAVIO.Shared.vLatest.SharedGameData;

@@ -1,5 +1,3 @@
-using PELVAVIO.Shared.vLatest.GameDataBaseInterfaces;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.MessageSharedDataObjects;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;

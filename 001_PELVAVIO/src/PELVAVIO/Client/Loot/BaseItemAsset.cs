@@ -3,7 +3,6 @@ using UnityEngine.Events;
 
 using System.Collections;
 
-using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.Pig;
 
 namespace PELVAVIO.Client.Loot
 {

@@ -3,10 +3,10 @@ using Chimera.Library.Components;
 using Chimera.Library.Components.Interfaces;
 using Chimera.UI;
 using TMPro;
-using PELVAVIO.Client.Aura;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 using UnityEngine.UI;
+using Bellanor.UI;
 
 namespace PELVAVIO.Client.Loot
 {

@@ -4,7 +4,6 @@ using Chimera.AssetManagement;
 
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
-using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.Pig;
 
 namespace PELVAVIO.Client.Loot
 {

@@ -1,5 +1,4 @@
 using PELVAVIO.Combat;
-using Shared;
 using UnityEngine;
 
 namespace PELVAVIO.Combat.ArenaProps

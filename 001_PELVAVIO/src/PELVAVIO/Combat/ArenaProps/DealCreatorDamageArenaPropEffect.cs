@@ -1,5 +1,4 @@
 using UnityEngine;
-using Shared;
 using PELVAVIO.Combat;
 
 namespace PELVAVIO.Combat.ArenaProps

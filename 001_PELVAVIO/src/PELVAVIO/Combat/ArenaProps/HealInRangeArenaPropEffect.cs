@@ -1,6 +1,5 @@
 using PELVAVIO.Combat;
 using UnityEngine;
-using Shared;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ namespace PELVAVIO.Combat.ArenaProps {
   using UnityEngine;
   using PELVAVIO.Shared;
   using PELVAVIO.Shared.vLatest.BalancingData;
-  using PELVAVIO.Shared.vLatest.BalancingData.StaticData;
   using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 
   /// <summary>

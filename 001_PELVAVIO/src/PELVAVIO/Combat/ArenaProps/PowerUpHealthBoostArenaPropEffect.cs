@@ -3,7 +3,6 @@ namespace PELVAVIO.Combat.ArenaProps {
   using UnityEngine;
   using PELVAVIO.Shared;
   using PELVAVIO.Shared.vLatest.BalancingData;
-  using PELVAVIO.Shared.vLatest.BalancingData.StaticData;
 
   /// <summary>
   /// Heals the collecting team by a random percentage of its maximum group health.

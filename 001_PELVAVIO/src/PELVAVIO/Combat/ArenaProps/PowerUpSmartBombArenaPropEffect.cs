@@ -4,7 +4,6 @@ namespace PELVAVIO.Combat.ArenaProps {
   using UnityEngine;
   using PELVAVIO.Shared;
   using PELVAVIO.Shared.vLatest.BalancingData;
-  using PELVAVIO.Shared.vLatest.BalancingData.StaticData;
 
   /// <summary>
   /// Deals damage to all enemies around the arena origin, scaled by the collector's current damage.

@@ -3,7 +3,6 @@ namespace PELVAVIO.Combat.ArenaProps {
   using UnityEngine;
   using PELVAVIO.Shared;
   using PELVAVIO.Shared.vLatest.BalancingData;
-  using PELVAVIO.Shared.vLatest.BalancingData.StaticData;
 
   /// <summary>
   /// Adds a random amount to the collector's speed along its current heading.

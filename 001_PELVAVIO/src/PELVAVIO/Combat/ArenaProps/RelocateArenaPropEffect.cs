@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PELVAVIO.Shared.vLatest.ArenaProps;
 using UnityEngine;
 
 namespace PELVAVIO.Combat.ArenaProps

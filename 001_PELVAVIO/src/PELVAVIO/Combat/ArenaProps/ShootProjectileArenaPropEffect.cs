@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using PELVAVIO.Shared.vLatest.ArenaProps;
 using UnityEngine;
 
 namespace PELVAVIO.Combat.ArenaProps

@@ -1,4 +1,3 @@
-using PELVAVIO.Shared.vLatest.ArenaProps;
 using UnityEngine;
 
 namespace PELVAVIO.Combat.ArenaProps

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
-using PELVAVIO.Shared.vLatest.UniversalLogic.BalancingData;
-using PELVAVIO.Survey.vLatest;
 using UnityEngine;
 
 namespace PELVAVIO.Combat.CharacterBehaviour

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.UniversalLogic.BalancingData;
-using PELVAVIO.Survey.vLatest;
 using UnityEngine;
 
 namespace PELVAVIO.Combat.CharacterBehaviour

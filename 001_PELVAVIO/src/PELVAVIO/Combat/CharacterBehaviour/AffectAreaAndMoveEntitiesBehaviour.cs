@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using TNT.Lib;
 
 namespace PELVAVIO.Combat.CharacterBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using TNT.Lib;
 
 namespace PELVAVIO.Combat.CharacterBehaviour
 {

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Chimera.Library.Components.DotNet;
-using Chimera.Library.Components.Unity3D.Patterns;
-using PELVAVIO.Combat.ActionPoints;
-using PELVAVIO.Combat.CharacterBehaviour.Steering;
-using PELVAVIO.Combat.Modes;
 using PELVAVIO.Shared;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;

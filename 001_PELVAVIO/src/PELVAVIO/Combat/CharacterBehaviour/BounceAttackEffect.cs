@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TNT;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 namespace PELVAVIO.Combat.CharacterBehaviour
 {
 	using PELVAVIO.Shared.vLatest.BalancingData;
-	using PELVAVIO.Shared.vLatest.Effects;
 	using UnityEngine;
 
 	/// <summary>

@@ -1,6 +1,5 @@
 namespace PELVAVIO.Combat.CharacterBehaviour
 {
-	using PELVAVIO.Shared.vLatest.Effects;
 	using UnityEngine;
 
     /// <summary>

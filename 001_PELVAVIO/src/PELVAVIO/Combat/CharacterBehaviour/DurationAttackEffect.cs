@@ -2,7 +2,6 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 {
     using System.Collections.Generic;
     using PELVAVIO.Shared.vLatest.BalancingData;
-    using PELVAVIO.Shared.vLatest.Effects;
 
 	/// <summary>
 	/// Balancing Parameters

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Constants;
 
 namespace PELVAVIO.Combat.CharacterBehaviour
 {

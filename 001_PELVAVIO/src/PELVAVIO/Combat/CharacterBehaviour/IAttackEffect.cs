@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Chimera.Library.DotNet;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Chimera.Library.DotNet;
 using UnityEngine;
 
 namespace PELVAVIO.Combat.CharacterBehaviour

@@ -1,4 +1,3 @@
-using Chimera.Library.DotNet;
 using UnityEngine;
 
 using PELVAVIO.Shared.vLatest.Generic;

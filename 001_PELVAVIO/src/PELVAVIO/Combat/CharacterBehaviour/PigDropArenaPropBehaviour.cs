@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using PELVAVIO.Shared.vLatest.Balancing;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;

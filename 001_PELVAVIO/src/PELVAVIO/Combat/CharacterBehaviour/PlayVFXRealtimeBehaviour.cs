@@ -1,4 +1,3 @@
-using CombatSystem;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Chimera.Library.Components.DotNet;
-using Chimera.Library.Components.Unity3D.Patterns;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
 

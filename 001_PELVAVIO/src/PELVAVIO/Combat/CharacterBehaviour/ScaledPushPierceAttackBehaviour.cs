@@ -1,4 +1,3 @@
-using PELVAVIO.Combat.CharacterBehaviour.Steering;
 using PELVAVIO.Shared.vLatest.BalancingData;
 
 using UnityEngine;

@@ -6,7 +6,6 @@ using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
 using PELVAVIO.Shared.vLatest.Generic;
 
-using PELVAVIO.Shared.vLatest.GameLogic;
 
 namespace PELVAVIO.Combat.CharacterBehaviour
 {

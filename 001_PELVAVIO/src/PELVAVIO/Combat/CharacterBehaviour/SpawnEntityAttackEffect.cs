@@ -3,7 +3,6 @@ using UnityEngine;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
-using PELVAVIO.Shared.vLatest.Internationalization;
 
 namespace PELVAVIO.Combat.CharacterBehaviour
 {

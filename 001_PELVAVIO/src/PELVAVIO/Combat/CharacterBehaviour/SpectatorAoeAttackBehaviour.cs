@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using PELVAVIO.Combat.CharacterBehaviour.Steering;
-using PELVAVIO.Combat.Modes;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 
-using PELVAVIO.Combat.CharacterBehaviour.Steering;
-using PELVAVIO.Combat.Modes;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
 

@@ -5,8 +5,6 @@ using UnityEngine;
 
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
-using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.EndCombatTurn;
-using PELVAVIO.Shared.vLatest.Exceptions;
 
 namespace PELVAVIO.Combat.CharacterBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using PELVAVIO.Combat.ArenaProps;
-using PELVAVIO.Shared.Models.Serialization.JSON;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using PELVAVIO.Shared.vLatest.BalancingData;
-using TNT.Lib;
 
 namespace PELVAVIO.Combat.CharacterBehaviour
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 using Chimera.UI;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 using Chimera.UI;
-using TNT.Misc;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Chimera.UI;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 using PELVAVIO.Shared.vLatest.Generic;
 
 namespace PELVAVIO.Tutorial.Steps

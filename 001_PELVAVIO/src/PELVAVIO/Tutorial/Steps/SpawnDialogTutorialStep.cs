@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Chimera.UI;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 
 namespace PELVAVIO.Tutorial.Steps
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Chimera.UI;
 using PELVAVIO.Tutorial;
-using Chimera.Library.Components.Unity3D.BestHTTPWrappers;
 
 namespace PELVAVIO.Tutorial.Steps
 {

@@ -1,6 +1,5 @@
 using System;
 using PELVAVIO.Client.GameDatas;
-using PELVAVIO.Client.GameDatas.InventoryItems;
 using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
