@@ -23,10 +23,10 @@ public class AssetController : MonoBehaviour
     public Animator m_Animator;
     protected bool m_frameTrapped;
 
-    [HideIfNameContains(new string[] {"_UI"})]
+    [HideIfNameContains("_UI")]
     public Vector2 SnapshotZoom = new Vector2(0.6f, 1.1f);
 
-    [HideIfNameContains(new string[] {"_UI"})]
+    [HideIfNameContains("_UI")]
     public Vector2 SnapshotDelay = new Vector2(0.08f, 0.15f);
 
     public bool IsFrameTrapNotAllowed;

@@ -12,8 +12,6 @@ using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using Chimera.UI;
 using Bellanor.UI;
 using Debug = UnityEngine.Debug;
-using IURCameraManager = Chimera.Library.Components.Unity3D.IUnityRendererCameraManager;
-using UnityRendererCamera = Chimera.Library.Components.Unity3D.UnityRendererCamera;
 
 public class GameStateNavigation : MonoBehaviour
 {

@@ -7,7 +7,6 @@ using Chimera.UI;
 using Rcs;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Client.AssetManagement;
-using Version = PELVAVIO.Shared.vLatest.BalancingData.Version;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Chimera.AssetManagement;

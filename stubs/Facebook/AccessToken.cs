@@ -12,5 +12,8 @@ namespace Facebook.Unity
         {
             get { return null; }
         }
+
+        /// <summary>The token text the SDK hands to servers.</summary>
+        public string TokenString { get; private set; }
     }
 }

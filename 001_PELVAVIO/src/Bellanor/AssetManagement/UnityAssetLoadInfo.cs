@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Chimera.AssetManagement;
 
 namespace Bellanor.AssetManagement
 {

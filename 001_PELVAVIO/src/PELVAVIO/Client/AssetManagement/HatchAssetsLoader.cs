@@ -1,5 +1,6 @@
 using System;
 using Bellanor.AssetManagement;
+using Chimera.AssetManagement;
 using System.Collections.Generic;
 using Rcs;
 using PELVAVIO.Shared.vLatest.Generic;
@@ -16,7 +17,7 @@ namespace PELVAVIO.Client.AssetManagement
     {
         private bool m_loading;
         private HatchAssetLoadError m_hatchAssetLoadError;
-        private Bellanor.Library.Components.Interfaces.ILogger m_Logger;
+        private Chimera.Library.Components.Interfaces.ILogger m_Logger;
 
         public HatchAssetsLoader()
         {
@@ -440,7 +441,7 @@ namespace PELVAVIO.Client.AssetManagement
         /// Restores the saved setup, adds or refreshes entries for current asset providers, drops
         /// stale ones for this stage, and saves the result.
         /// </summary>
-        public IExternalAssetLoader InitAssetLoader(AssetManager assetManager, AssetLoadingStage loadingStage, Bellanor.Library.Components.Interfaces.ILogger logger)
+        public IExternalAssetLoader InitAssetLoader(AssetManager assetManager, AssetLoadingStage loadingStage, Chimera.Library.Components.Interfaces.ILogger logger)
         {
             m_Logger = logger;
 
