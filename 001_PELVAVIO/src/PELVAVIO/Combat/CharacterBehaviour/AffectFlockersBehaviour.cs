@@ -93,7 +93,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
       return GetTargetsByTeamRule(m_selectionRule);
     }
 
-    protected List<FlockerCharacterController> GetTargetsByTeamRule(TNT.FlockerTeamSelectionRule rule)
+    protected List<FlockerCharacterController> GetTargetsByTeamRule(FlockerTeamSelectionRule rule)
     {
       // Fetched on demand, since this can run before m_coreGame is set.
       if (m_coreGame == null)

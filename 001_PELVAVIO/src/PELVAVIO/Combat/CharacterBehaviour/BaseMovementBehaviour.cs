@@ -5,8 +5,6 @@ using UnityEngine;
 
 namespace PELVAVIO.Combat.CharacterBehaviour
 {
-    public delegate void MovementHandler(Transform character);
-
     /// <summary>
     /// Default movement: the character slides with an active speed or is pushed with a push speed,
     /// and both decelerate each frame.

@@ -5,15 +5,15 @@ using UnityEngine;
 namespace PELVAVIO.Combat.CharacterBehaviour
 {
 	/// <summary>
-	/// Scales push strength on pigs by their size between Piglet and standard, mapped through a
+	/// Scales push strength on pigs by their size between SmallPig and HugePig, mapped through a
 	/// curve.
 	/// </summary>
 	public class ScaledPushPierceAttackBehaviour : PierceAttackBehaviour
 	{
 		#region Member variables
 
-		const CharacterSizeType m_pigSizeSmallest = CharacterSizeType.Piglet;
-		const CharacterSizeType m_pigSizeLargest = CharacterSizeType.standard;
+		const CharacterSizeType m_pigSizeSmallest = CharacterSizeType.SmallPig;
+		const CharacterSizeType m_pigSizeLargest = CharacterSizeType.HugePig;
 
 		private int m_indexLargest;
 
@@ -55,7 +55,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
 			m_scaleCurve = m_coreGame.GetCurve( paramString );
 
-			// Relies on the enum values from Piglet to standard being contiguous; if they were
+			// Relies on the enum values from SmallPig to HugePig being contiguous; if they were
 			// equal this would be zero and the division below would not be finite.
 			m_indexLargest = (int) m_pigSizeLargest - (int) m_pigSizeSmallest;
 
