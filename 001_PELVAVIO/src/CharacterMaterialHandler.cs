@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PELVAVIO.Combat;
+using PELVAVIO.Combat.CharacterBehaviour;
 
 public class CharacterMaterialHandler : MonoBehaviour
 {

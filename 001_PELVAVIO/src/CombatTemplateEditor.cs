@@ -6,7 +6,6 @@ using PELVAVIO.Shared.vLatest;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using UnityEngine;
-using RequestState = PELVAVIO.Client.Services.Hatch.Requests.RequestState;
 
 /// <summary>
 /// Combat template editor.

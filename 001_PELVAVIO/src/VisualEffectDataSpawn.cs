@@ -91,7 +91,7 @@ public class VisualEffectDataSpawn : VisualEffectDataBase
     // Missing prefab data, or a chosen target kind with nothing to spawn on, skips the effect
     // silently and never calls the callback.
     if (string.IsNullOrEmpty(m_SpawnEffect) || string.IsNullOrEmpty(m_SpawnEffectAssetProvider)
-      || (m_SpawnTarget == VisualEffectTarget.Invoker && data.Invoker == null)
+      || (m_SpawnTarget == VisualEffectTarget.Origin && data.Invoker == null)
       || (m_SpawnTarget == VisualEffectTarget.Target && (data.Targets == null || data.Targets.Count < 1))
       ) {
       return;
@@ -127,7 +127,7 @@ public class VisualEffectDataSpawn : VisualEffectDataBase
   protected Dictionary<Transform, GameObject> GetTargetTransforms(GameObject invoker, List<GameObject> targets) {
     Dictionary<Transform, GameObject> targetTransforms = new Dictionary<Transform, GameObject>();
 
-    if (m_SpawnTarget == VisualEffectTarget.Invoker) {
+    if (m_SpawnTarget == VisualEffectTarget.Origin) {
       // The caller has already checked that the invoker is not null.
       targetTransforms.Add(invoker.transform, invoker);
 
@@ -141,7 +141,7 @@ public class VisualEffectDataSpawn : VisualEffectDataBase
     }
 
     // Walks the list from the end and swaps each root transform for its named anchor.
-    if (m_TargetAnchor != AssetControllerAnchor.ROOT) {
+    if (m_TargetAnchor != AssetControllerAnchor.AnchorRoot) {
       List<Transform> targetTransformsKeys = new List<Transform>(targetTransforms.Keys);
 
       for (int i = targetTransformsKeys.Count-1; i >= 0; --i) {
