@@ -108,6 +108,8 @@ namespace UnityEngine
 		private static readonly Touch[] s_noTouches = new Touch[0];
 
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		// The device lies still, face up: only gravity along -z.
+		public static Vector3 acceleration { get { return new Vector3(0f, 0f, -1f); } }
 		public static int touchCount { get { return 0; } }
 		public static Touch[] touches { get { return s_noTouches; } }
 		public static bool multiTouchEnabled { get; set; } = true;
