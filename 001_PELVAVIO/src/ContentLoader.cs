@@ -285,7 +285,7 @@ public class ContentLoader : MonoBehaviour
 			DebugLog.Error(e);
 		}
 		yield return StartCoroutine(m_LoadingChain
-			.AddChain(() => m_GameStateNavigation.GoToGame(m_LoadingChain, albumState: true))
+			.AddChain(() => m_GameStateNavigation.GoToGame(m_LoadingChain, ignoreTown: true))
 			.AddSynchronous(() => DIContainer.LoadingBar.UpdateLoadingInfoProgress("startup_loading", DIContainer.GetLocaService().Tr("startup_loadisland"), 1.0f))
 			.AddSynchronous(DestroySplashScreen)
 			.Execute());
@@ -460,7 +460,7 @@ public class ContentLoader : MonoBehaviour
 			rating.BlockNextPrompt();
 		}
 		yield return StartCoroutine(m_LoadingChain
-			.AddChain(() => m_GameStateNavigation.GoToMap(m_LoadingChain, isFromPlayground:true))
+			.AddChain(() => m_GameStateNavigation.GoToMap(m_LoadingChain, ignoreArena:true))
 			.Execute());
 
 		if (root != null) {
@@ -565,7 +565,7 @@ public class ContentLoader : MonoBehaviour
 
         if (succes) {
             switch (registerClientQuestTriggerSharedDataObject.Error) {
-                case RegisterClientQuestTriggerError.Success :
+                case RegisterClientQuestTriggerError.None :
                     break;
                 case RegisterClientQuestTriggerError.InvalidParameters :
                     break;

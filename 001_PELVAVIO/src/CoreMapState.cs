@@ -1988,13 +1988,13 @@ public class CoreMapState : MonoBehaviour
             {
                 case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.None:
                     break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.BalancingDataMissing:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.BalancingMissing:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, balancing missing");
                     break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.NotShowable:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.OfferNotShowable:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, not showable");
                     break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.NotBuyable:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.OfferNotBuyable:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, not buyable");
                     break;
                 case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.InvalidSlot:

@@ -81,19 +81,19 @@ public class FirstTimeUserExperienceManager : MonoBehaviour
         {
             switch (buyShopOfferSharedDataObject.Error)
             {
-                case BuyShopOfferError.NoError:
+                case BuyShopOfferError.None:
                     break;
                 case BuyShopOfferError.BalancingMissing:
                     DIContainer.Logger.Log(GetType(), "Buy failed balancing missing");
                     succes = false;
                     break;
 
-                case BuyShopOfferError.NotShowable:
+                case BuyShopOfferError.OfferNotShowable:
                     DIContainer.Logger.Log(GetType(), "Buy failed not show-able");
                     succes = false;
                     break;
 
-                case BuyShopOfferError.NotBuyable:
+                case BuyShopOfferError.OfferNotBuyable:
                     DIContainer.Logger.Log(GetType(), "Buy failed not buy-able");
                     succes = false;
                     break;

@@ -759,7 +759,7 @@ public class GameStateNavigation : MonoBehaviour
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement("CurrenciesDisplay.item_currency_soft");
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<PvPArenaUI>().UpdateTickets();
 
-        if (buyResult.Error != BuyShopOfferError.NoError)
+        if (buyResult.Error != BuyShopOfferError.None)
         {
             SetWebRequestRunning(false);
             var message = "Error received " + buyResult.Error;
@@ -794,9 +794,9 @@ public class GameStateNavigation : MonoBehaviour
         yield return StartCoroutine(loader.m_LoadingChain.DoCoroutineUntilSuccesfullElseShowError(
             () => (
                 (m_leaguePvPOpponentsResult != null)
-                && m_leaguePvPOpponentsResult.ServerError == SharedDataBaseObject.NetworkError.NoError
-                && m_leaguePvPOpponentsResult.Error == GetPvPOpponentError.NoError
-            ) ? CriticalCoroutineRunningState.Successful : CriticalCoroutineRunningState.Failed,
+                && m_leaguePvPOpponentsResult.ServerError == SharedDataBaseObject.NetworkError.Success
+                && m_leaguePvPOpponentsResult.Error == GetPvPOpponentError.None
+            ) ? CriticalCoroutineRunningState.Succesfull : CriticalCoroutineRunningState.Failed,
             () => GetLeaguePvPOpponentsServerRequest(),
             () => loader.m_LoadingChain.ShowWarningPopupTillClicked(
                 DIContainer.GetLocaService().Tr("common_getleaguepvpopponents_failed_header"),
@@ -847,13 +847,13 @@ public class GameStateNavigation : MonoBehaviour
             () => m_leaguePvPOpponentsResult == null
         );
 
-        if (m_leaguePvPOpponentsResult.ServerError != SharedDataBaseObject.NetworkError.NoError)
+        if (m_leaguePvPOpponentsResult.ServerError != SharedDataBaseObject.NetworkError.Success)
         {
             DIContainer.Logger.Error(GetType(), "ServerError while receiving league opponents: " + m_leaguePvPOpponentsResult.ServerError);
             yield break;
         }
 
-        if (m_leaguePvPOpponentsResult.Error != GetPvPOpponentError.NoError)
+        if (m_leaguePvPOpponentsResult.Error != GetPvPOpponentError.None)
         {
             Debug.LogError("OnLeagueOpponentsReceived Error : " + m_leaguePvPOpponentsResult.Error);
             yield break;

@@ -322,7 +322,7 @@ public class LoadingChain : MonoBehaviour
         yield return StartCoroutine(LoadLevelCoroutine(CachedBattleground, additive, asynch));
     }
 
-    public IEnumerator LoadLevelCoroutine(string level, bool additive, bool asynch)
+    public IEnumerator LoadLevelCoroutine(string level, bool additive = false, bool asynch = false)
     {
         DebugLog.Log(GetType(), "Load Level Started: " + level);
 
@@ -390,9 +390,9 @@ public class LoadingChain : MonoBehaviour
             yield return null;
         }
 
-        if (!DIContainerWeb.GetAndHandleServerErrors(m_combatStartData.ServerError) || m_combatStartData.Error != CombatStartError.NoError)
+        if (!DIContainerWeb.GetAndHandleServerErrors(m_combatStartData.ServerError) || m_combatStartData.Error != CombatStartError.None)
         {
-            if (m_combatStartData.Error != CombatStartError.NoError)
+            if (m_combatStartData.Error != CombatStartError.None)
             {
                 DIContainer.Logger.Error(this.GetType(), "Error while fetching combat start: " + m_combatStartData.Error + ((String.IsNullOrEmpty(m_combatStartData.ErrorText)) ? String.Empty : " - " + m_combatStartData.ErrorText));
             }
@@ -785,7 +785,7 @@ public class LoadingChain : MonoBehaviour
                     {
                         if ((DIContainerWeb.LoginResult.Success &&
                             DIContainerWeb.LoginResult.FetchPlayerSharedData != null && 
-                            DIContainerWeb.LoginResult.FetchPlayerSharedData.Error == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.NoError)
+                            DIContainerWeb.LoginResult.FetchPlayerSharedData.Error == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchPlayerError.None)
                             || DIContainerWeb.LoginResult.ForceUpdate)
                         {
                             return CriticalCoroutineRunningState.Succesfull;
@@ -819,13 +819,13 @@ public class LoadingChain : MonoBehaviour
         }
         
         DIContainer.Player = null;
-        if (DIContainerWeb.LoginResult.FetchPlayerSharedData == null || (DIContainerWeb.LoginResult.FetchPlayerSharedData != null && DIContainerWeb.LoginResult.FetchPlayerSharedData.ServerError != PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.NoError))
+        if (DIContainerWeb.LoginResult.FetchPlayerSharedData == null || (DIContainerWeb.LoginResult.FetchPlayerSharedData != null && DIContainerWeb.LoginResult.FetchPlayerSharedData.ServerError != PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.Success))
         {
             string error = DIContainer.GetLocaService().Tr("startup_error_playerprofile");
             yield break;
         }
 
-        if (DIContainerWeb.LoginResult.FetchPlayerSharedData.ServerError == PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.NoError
+        if (DIContainerWeb.LoginResult.FetchPlayerSharedData.ServerError == PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.Success
             && DIContainerWeb.LoginResult.FetchPlayerSharedData.PlayerSharedDataObject == null)
         {
             var error = DIContainer.GetLocaService().Tr("startup_error_playerprofileinvalid");
@@ -934,7 +934,7 @@ public class LoadingChain : MonoBehaviour
         if (DIContainer.Player.SocialEnvironment.CurrentClan != null &&
             !string.IsNullOrEmpty(DIContainer.Player.SocialEnvironment.CurrentClan.Data.ChatRoomName))
         {
-            DIContainerWeb.Chat.ConnectToChatRoom(DIContainer.Player.SocialEnvironment.CurrentClan.Data.ChatRoomName);
+            DIContainerWeb.Chat.ConnectToChatRoom(DIContainer.Player.SocialEnvironment.CurrentClan.Data.ChatRoomName, false);
         }
 
         for (int i = DIContainer.Player.SelectedFlockerList.Count - 1; i >= 0; i--)
@@ -951,7 +951,7 @@ public class LoadingChain : MonoBehaviour
             DIContainer.PersistantKeyValueStorage.SetInt("UnlockedFlockerSlots", DIContainer.Player.GetUnlockedFlockerSlots(DIContainerLogic.InventoryService));
         }
 
-        foreach (var item in DIContainer.Player.Inventory.Items[PELVAVIO.Shared.vLatest.Generic.InventoryItemType.itFlocker])
+        foreach (var item in DIContainer.Player.Inventory.Items[PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker])
         {
             var flocker = item as FlockerSharedGameData;
             if (flocker == null)
@@ -1031,7 +1031,7 @@ public class LoadingChain : MonoBehaviour
         connectAction = () =>
         {
             DIContainerWeb.Chat.Connected -= connectAction;
-            DIContainerWeb.Chat.ConnectToChatRoom(DIContainerWeb.LoginResult.GlobalChatRoomName);
+            DIContainerWeb.Chat.ConnectToChatRoom(DIContainerWeb.LoginResult.GlobalChatRoomName, false);
         };
 
         DIContainerWeb.Chat.Connected += connectAction;
@@ -1172,7 +1172,7 @@ public class LoadingChain : MonoBehaviour
         yield return StartCoroutine(UILoader.Init());
     }
 
-    internal IEnumerator ShowTutorial(string trigger, string additionalParameter)
+    internal IEnumerator ShowTutorial(string trigger, string additionalParameter = "")
     {
 
         yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary(trigger,additionalParameter));
@@ -1360,7 +1360,7 @@ public class LoadingChain : MonoBehaviour
             DateTime trustedTime;
             return DIContainer.TimingService.TryGetTrustedTime(out trustedTime) ? CriticalCoroutineRunningState.Succesfull : CriticalCoroutineRunningState.Running;
         },
-        ()=> DIContainer.TimingService.GetTrustedTime(time => { }),
+        ()=> CoroutineStub(() => DIContainer.TimingService.GetTrustedTime(time => { })),
         () => ShowStartupErrorPromptTillClicked("startup_inittiming",DIContainer.GetLocaService().Tr("startup_inittiming_error"),DIContainer.GetLocaService().Tr("startup_label_retry"))));
 
         TimeSynchronizer timeSynchronizer = GetComponent<TimeSynchronizer>();
@@ -1473,10 +1473,10 @@ public class LoadingChain : MonoBehaviour
     public void InitializeClientConfigBalancing()
     {
         IdentitySessionParameters hatchParams = DIContainerHatch.ServiceSession.GetParams();
-        var buildType = BuildType.Release;
+        var buildType = BuildType.Live;
 
         //For debugging etc we are using DevRelease app on real devices
-        buildType = BuildType.DevRelease;
+        buildType = BuildType.Test;
          DIContainerBalancing.InitializeClientConfigBalancing(hatchParams.ClientId, hatchParams.DistributionChannel, buildType);
     }
 

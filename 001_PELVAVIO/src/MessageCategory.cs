@@ -309,7 +309,7 @@ public class MessageCategory : MonoBehaviour
         // NoError and Other both continue to apply the changes. Any other value throws.
         switch (messageReadSharedDataObject.Error)
         {
-            case GenericSharedError.NoError:
+            case GenericSharedError.None:
                 break;
             case GenericSharedError.Other:
                 break;
@@ -341,7 +341,7 @@ public class MessageCategory : MonoBehaviour
 
         switch (messageReadSharedDataObject.Error)
         {
-            case GenericSharedError.NoError:
+            case GenericSharedError.None:
                 break;
             case GenericSharedError.Other:
                 break;

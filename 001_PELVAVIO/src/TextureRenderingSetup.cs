@@ -155,7 +155,7 @@ public class TextureRenderingSetup : BaseRenderTextureSetup
 				assetTransform.localPosition = Vector3.zero;
 				assetTransform.localScale = Vector3.one;
 			}
-			if (model != null && model.IsShiny(ShinyType.Normal))
+			if (model != null && model.IsShiny(ShinyType.None))
 			{
 				SkinnedMeshRenderer[] skinnedMeshRenderers = list[i].GetComponentsInChildren<SkinnedMeshRenderer>();
 				foreach (SkinnedMeshRenderer skinnedMeshRenderer in skinnedMeshRenderers)

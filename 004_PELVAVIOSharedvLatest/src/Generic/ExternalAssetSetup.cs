@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using ProtoBuf;
 
 namespace PELVAVIO.Shared.vLatest.Generic
@@ -22,5 +24,43 @@ namespace PELVAVIO.Shared.vLatest.Generic
 
         [ProtoMember(6)]
         public string LastChecksum { get; set; }
+
+        private const string FileScheme = "file:";
+
+        /// <summary>
+        /// The download path, with a local file address written as "file:///path" however many
+        /// slashes followed "file:" (downloads need the three).
+        /// </summary>
+        public string GetFilePathWithPixedFileTripleSlashes()
+        {
+            string path = AssetDownloadPath;
+            if (string.IsNullOrEmpty(path) || !path.StartsWith(FileScheme, StringComparison.OrdinalIgnoreCase))
+            {
+                return path;
+            }
+            return FileScheme + "///" + path.Substring(FileScheme.Length).TrimStart('/');
+        }
+
+        /// <summary>
+        /// False when the download path names a local file that is not there; a web address
+        /// cannot be checked here and counts as present.
+        /// </summary>
+        public bool FileExistsCheck()
+        {
+            string path = AssetDownloadPath;
+            if (string.IsNullOrEmpty(path))
+            {
+                return false;
+            }
+            if (path.StartsWith(FileScheme, StringComparison.OrdinalIgnoreCase))
+            {
+                return File.Exists(new Uri(GetFilePathWithPixedFileTripleSlashes()).LocalPath);
+            }
+            if (path.Contains("://"))
+            {
+                return true;
+            }
+            return File.Exists(path);
+        }
     }
 }

@@ -422,6 +422,15 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
                 Inventory, logger);
         }
 
+        /// <summary>
+        /// Starts the session's offline values empty.
+        /// </summary>
+        public PlayerSharedGameData SetOfflineRequirements()
+        {
+            OfflineRequirements = new Dictionary<string, int>();
+            return this;
+        }
+
         public void ResetAllOfflineRequirements()
         {
             OfflineRequirements.Clear();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.Interfaces;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 
 namespace PELVAVIO.Shared.vLatest.SharedGameData
@@ -52,6 +53,18 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         /// <summary>
         /// Wraps every quest of the instance data with its balancing, replacing Quests.
         /// </summary>
+        /// <summary>
+        /// Where the client keeps what only it knows about the quests (e.g. which were seen); null
+        /// on the server.
+        /// </summary>
+        public IPersistentKeyValueStorage ClientPersistence { get; private set; }
+
+        public QuestLogSharedGameData SetClientPersistenceStrategy(IPersistentKeyValueStorage clientPersistence)
+        {
+            ClientPersistence = clientPersistence;
+            return this;
+        }
+
         public void FillQuestLog(QuestLogSharedDataObject instance, IBalancingDataProvider<QuestBalancingData> questBalancingDataProvider, IBalancingDataProvider<TaskBalancingData> taskBalancingDataProvider)
         {
             Quests = new List<QuestSharedGameData>();

@@ -234,7 +234,7 @@ namespace Chimera.UI
                         //we add up the DailyBonusType count of each task that is done to compute the current progress for daily quests
                         foreach (TaskSharedGameData task in quest.Tasks)
                         {
-                            if (task.Data.Status == TaskDoneState.NotDone)
+                            if (task.Data.Status == TaskDoneState.Progressing)
                                 continue;
 
                             tempDailyBonusProgress += task.BalancingData.DailyBonusType;
@@ -536,7 +536,7 @@ namespace Chimera.UI
                 if (eventState.m_AssetCompletionState == AssetCompletionState.Invalid)
                 {
                     DIContainer.Player.SocialEnvironment.EventEnvironment.SetEventSetupAssetCompletionState(
-                        AssetCompletionState.Started);
+                        AssetCompletionState.Loading);
                     // This still reads the state captured before
                     // SetEventSetupAssetCompletionState, so it is true and the loading indicator
                     // shows.

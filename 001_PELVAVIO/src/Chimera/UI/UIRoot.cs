@@ -590,7 +590,7 @@ namespace Chimera.UI
                 BaseUIDisabler uiDisabler = uiChild != null ? uiChild.GetComponent<BaseUIDisabler>() : null;
                 if (uiDisabler != null)
                 {
-                    uiDisabler.EnableUI();
+                    uiDisabler.EnableUI(true);
                 }
                 EnqueueTransition(MenuTransition.Show, nextState, menuTransition);
             }
@@ -617,7 +617,7 @@ namespace Chimera.UI
                     BaseUIDisabler uiDisabler = uiChild.GetComponent<BaseUIDisabler>();
                     if (uiDisabler != null)
                     {
-                        uiDisabler.EnableUI();
+                        uiDisabler.EnableUI(true);
                     }
 
                     if (m_previousStateUiChild != null)
@@ -838,7 +838,7 @@ namespace Chimera.UI
                 var uiDisabler = nextUIChild.GetComponent<BaseUIDisabler>();
                 if (uiDisabler != null)
                 {
-                   uiDisabler.EnableUI();
+                   uiDisabler.EnableUI(true);
                 }
             }
 
@@ -1073,7 +1073,7 @@ namespace Chimera.UI
             var uiDisabler = GetComponent<BaseUIDisabler>();
             if (uiDisabler)
             {
-                uiDisabler.EnableUI();
+                uiDisabler.EnableUI(true);
             }
             else
             {

@@ -59,13 +59,13 @@ namespace PELVAVIO.Client.AssetManagement
             // still looked up by the exact key below.
             foreach(KeyValuePair<string, ExternalAssetSetup> setup in m_ExternalAssetManagment.ExternalAssetSetups)
             {
-                if(setup.Key.StartsWith("assetproviderinfrastructure") && setup.Value.AssetLoadingStage != AssetLoadingStage.NeverLoad)
+                if(setup.Key.StartsWith("assetproviderinfrastructure") && setup.Value.AssetLoadingStage != AssetLoadingStage.OnDemand)
                 {
                     externalAssetSetup = setup.Value;
                     break;
                 }
             }
-            if(externalAssetSetup != null && externalAssetSetup.ExternalAssetType == ExternalAssetType.AssetBundle)
+            if(externalAssetSetup != null && externalAssetSetup.ExternalAssetType == ExternalAssetType.Bundle)
             {
                 GenericAssetProvider assetProvider;
                 if(m_assetProviderDictionary.TryGetValue("assetproviderinfrastructure", out assetProvider))
@@ -84,7 +84,7 @@ namespace PELVAVIO.Client.AssetManagement
                         ap.Initialize(false, GenerateResources);
                         // Setups are rebuilt for the Loading stage now that the additional
                         // provider is registered.
-                        DIContainer.ExternalAssetLoader.InitAssetLoader(this, AssetLoadingStage.Loading, DIContainer.Logger);
+                        DIContainer.ExternalAssetLoader.InitAssetLoader(this, AssetLoadingStage.AdditionalFirstPass, DIContainer.Logger);
                     }
                     else
                     {
@@ -106,13 +106,13 @@ namespace PELVAVIO.Client.AssetManagement
             {
                 // Same selection rule as the infrastructure stage, applied to the
                 // additional-provider setup.
-                if(setup.Key.StartsWith("assetprovideradditional") && setup.Value.AssetLoadingStage != AssetLoadingStage.NeverLoad)
+                if(setup.Key.StartsWith("assetprovideradditional") && setup.Value.AssetLoadingStage != AssetLoadingStage.OnDemand)
                 {
                     externalAssetSetup = setup.Value;
                     break;
                 }
             }
-            if(externalAssetSetup != null && externalAssetSetup.ExternalAssetType == ExternalAssetType.AssetBundle)
+            if(externalAssetSetup != null && externalAssetSetup.ExternalAssetType == ExternalAssetType.Bundle)
             {
                 GenericAssetProvider assetProvider;
                 if(m_assetProviderDictionary.TryGetValue("assetprovideradditional", out assetProvider))
@@ -163,7 +163,7 @@ namespace PELVAVIO.Client.AssetManagement
 
                     // This re-runs setup registration for the PostLoading stage so the newly added
                     // providers get their entries.
-                    DIContainer.ExternalAssetLoader.InitAssetLoader(this, AssetLoadingStage.PostLoading, DIContainer.Logger);
+                    DIContainer.ExternalAssetLoader.InitAssetLoader(this, AssetLoadingStage.AdditionalSecondPass, DIContainer.Logger);
                 }
                 else
                 {
@@ -191,8 +191,8 @@ namespace PELVAVIO.Client.AssetManagement
                     // stage), and the infrastructure provider unless it is marked NeverLoad, since
                     // the infrastructure stage already loaded it. This filter must match the one
                     // in the loading loop below, or total will not agree with done.
-                    if (externalAssetSetup.Value.ExternalAssetType != ExternalAssetType.AssetBundle
-                        || externalAssetSetup.Key == "assetprovideradditional" || (externalAssetSetup.Key == "assetproviderinfrastructure" && externalAssetSetup.Value.AssetLoadingStage != AssetLoadingStage.NeverLoad))
+                    if (externalAssetSetup.Value.ExternalAssetType != ExternalAssetType.Bundle
+                        || externalAssetSetup.Key == "assetprovideradditional" || (externalAssetSetup.Key == "assetproviderinfrastructure" && externalAssetSetup.Value.AssetLoadingStage != AssetLoadingStage.OnDemand))
                         continue;
 
                     GenericAssetProvider assetProvider;
@@ -206,8 +206,8 @@ namespace PELVAVIO.Client.AssetManagement
 
             foreach(KeyValuePair<string, ExternalAssetSetup> externalAssetSetup in m_ExternalAssetManagment.ExternalAssetSetups)
             {
-                if(externalAssetSetup.Value.ExternalAssetType != ExternalAssetType.AssetBundle 
-                || externalAssetSetup.Key == "assetprovideradditional" || (externalAssetSetup.Key == "assetproviderinfrastructure" && externalAssetSetup.Value.AssetLoadingStage != AssetLoadingStage.NeverLoad))
+                if(externalAssetSetup.Value.ExternalAssetType != ExternalAssetType.Bundle 
+                || externalAssetSetup.Key == "assetprovideradditional" || (externalAssetSetup.Key == "assetproviderinfrastructure" && externalAssetSetup.Value.AssetLoadingStage != AssetLoadingStage.OnDemand))
                 continue;
                 
                 GenericAssetProvider assetProvider;
@@ -216,7 +216,7 @@ namespace PELVAVIO.Client.AssetManagement
                     
                     // A NeverLoad setup stays registered but is only loaded through the on-demand
                     // paths.
-                    if( externalAssetSetup.Value.AssetLoadingStage != AssetLoadingStage.NeverLoad)
+                    if( externalAssetSetup.Value.AssetLoadingStage != AssetLoadingStage.OnDemand)
                     {
                         // Bundles load one at a time, each waiting for the previous one to finish.
                         yield return StartCoroutine(assetProvider.LoadAssetBundleIfNecessary(externalAssetSetup.Value));
@@ -449,7 +449,7 @@ namespace PELVAVIO.Client.AssetManagement
             {
                 // Stale bundle setups for this stage that no longer have a provider are dropped.
                 // Web setups are kept, because their keys are asset names, not provider names.
-                if(assetSetupPair.Value.AssetLoadingStage != AssetLoadingStage.NeverLoad)
+                if(assetSetupPair.Value.AssetLoadingStage != AssetLoadingStage.OnDemand)
                 {
                     if(assetSetupPair.Value.AssetLoadingStage == loadingStage)
                     {
@@ -518,8 +518,8 @@ namespace PELVAVIO.Client.AssetManagement
                         AssetDownloadPath = GetAssetBundlePath(assetProvider.name.ToLower()),
                         AssetExternalReferenceId = assetProvider.name.ToLower(),
                         IncrementalVersionNumber = assetProvider.m_EditorBundleVersion,
-                        ExternalAssetType = ExternalAssetType.AssetBundle,
-                        AssetLoadingStage = assetProvider.m_OnDemandLoad ? AssetLoadingStage.NeverLoad : loadingStage
+                        ExternalAssetType = ExternalAssetType.Bundle,
+                        AssetLoadingStage = assetProvider.m_OnDemandLoad ? AssetLoadingStage.OnDemand : loadingStage
                     });
             }
             else
@@ -529,7 +529,7 @@ namespace PELVAVIO.Client.AssetManagement
                 assetSetup.AssetExternalReferenceId = assetProvider.name.ToLower();
                 // The editor bundle version overwrites any stored version on every call.
                 assetSetup.IncrementalVersionNumber = assetProvider.m_EditorBundleVersion;
-                assetSetup.ExternalAssetType = ExternalAssetType.AssetBundle;
+                assetSetup.ExternalAssetType = ExternalAssetType.Bundle;
             }
         }
 

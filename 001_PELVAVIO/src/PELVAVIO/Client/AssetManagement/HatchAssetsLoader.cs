@@ -42,7 +42,7 @@ namespace PELVAVIO.Client.AssetManagement
             {
                 // Picks every non-bundle (WWW) setup that is not on-demand; bundles are loaded by
                 // the other methods.
-                if(setup.ExternalAssetType!=ExternalAssetType.AssetBundle && setup.AssetLoadingStage!=AssetLoadingStage.AsDemand)
+                if(setup.ExternalAssetType!=ExternalAssetType.Bundle && setup.AssetLoadingStage!=AssetLoadingStage.OnDemand)
                 {
                     assetNamesToLoad.Add(setup.AssetExternalReferenceId);
                 }
@@ -125,7 +125,7 @@ namespace PELVAVIO.Client.AssetManagement
                 // Takes only the first non-on-demand key starting with
                 // "assetproviderinfrastructure"; dictionary order decides which one if several
                 // match.
-                if(!setup.Key.StartsWith("assetproviderinfrastructure") || setup.Value.AssetLoadingStage==AssetLoadingStage.AsDemand)
+                if(!setup.Key.StartsWith("assetproviderinfrastructure") || setup.Value.AssetLoadingStage==AssetLoadingStage.OnDemand)
                 {
                     continue;
                 }
@@ -134,7 +134,7 @@ namespace PELVAVIO.Client.AssetManagement
             }
             // Returns without calling callback when no matching bundle setup exists, so the caller
             // gets no result in that case.
-            if(assetProviderSetup==null || assetProviderSetup.ExternalAssetType!=ExternalAssetType.AssetBundle)
+            if(assetProviderSetup==null || assetProviderSetup.ExternalAssetType!=ExternalAssetType.Bundle)
             {                
                 m_loading = false;
                 yield break;
@@ -197,7 +197,7 @@ namespace PELVAVIO.Client.AssetManagement
             {
                 // Same selection as the infrastructure provider, but for keys starting with
                 // "assetprovideradditional".
-                if (!setup.Key.StartsWith("assetprovideradditional") || setup.Value.AssetLoadingStage == AssetLoadingStage.AsDemand)
+                if (!setup.Key.StartsWith("assetprovideradditional") || setup.Value.AssetLoadingStage == AssetLoadingStage.OnDemand)
                 {
                     continue;
                 }
@@ -205,7 +205,7 @@ namespace PELVAVIO.Client.AssetManagement
                 break;
             }
             // As with the infrastructure provider, callback is not invoked when nothing matches.
-            if (assetProviderSetup == null || assetProviderSetup.ExternalAssetType != ExternalAssetType.AssetBundle)
+            if (assetProviderSetup == null || assetProviderSetup.ExternalAssetType != ExternalAssetType.Bundle)
             {
                 m_loading = false;
                 yield break;
@@ -268,7 +268,7 @@ namespace PELVAVIO.Client.AssetManagement
             {
                 // Matches on-demand bundles whose id starts with the lowercased provider id, since
                 // setup keys and ids are stored lowercased.
-                if (setup.ExternalAssetType == ExternalAssetType.AssetBundle && setup.AssetExternalReferenceId.StartsWith(assetProviderId.ToLower()) && setup.AssetLoadingStage == AssetLoadingStage.AsDemand)
+                if (setup.ExternalAssetType == ExternalAssetType.Bundle && setup.AssetExternalReferenceId.StartsWith(assetProviderId.ToLower()) && setup.AssetLoadingStage == AssetLoadingStage.OnDemand)
                 {
                     assetNamesToLoad.Add(setup.AssetExternalReferenceId);
                 }
@@ -328,10 +328,10 @@ namespace PELVAVIO.Client.AssetManagement
             {
                 // Excludes the provider bundles loaded by LoadExternalAdditionalAssetsProvider and
                 // LoadExternalAdditionalAssetsProviderContent, and all on-demand bundles.
-                if (setup.ExternalAssetType == ExternalAssetType.AssetBundle && 
+                if (setup.ExternalAssetType == ExternalAssetType.Bundle && 
                     !setup.AssetExternalReferenceId.StartsWith("assetproviderinfrastructure")&&
                     setup.AssetExternalReferenceId != "assetprovideradditional.bundle" &&
-                    setup.AssetLoadingStage != AssetLoadingStage.AsDemand)
+                    setup.AssetLoadingStage != AssetLoadingStage.OnDemand)
                 {
                     assetNamesToLoad.Add(setup.AssetExternalReferenceId);
                 }
@@ -481,7 +481,7 @@ namespace PELVAVIO.Client.AssetManagement
             {
                 // Only removes entries of the current stage; on-demand and WWW entries are kept
                 // even without a provider.
-                if(assetSetup.Value.AssetLoadingStage!=AssetLoadingStage.AsDemand && assetSetup.Value.AssetLoadingStage==loadingStage &&
+                if(assetSetup.Value.AssetLoadingStage!=AssetLoadingStage.OnDemand && assetSetup.Value.AssetLoadingStage==loadingStage &&
                     !assetManager.HasAssetProvider(assetSetup.Key) && assetSetup.Value.ExternalAssetType != ExternalAssetType.WWW)
                 {
                     toRemove.Add(assetSetup.Key);
@@ -544,8 +544,8 @@ namespace PELVAVIO.Client.AssetManagement
                     assetManager.m_ExternalAssetManagment.ExternalAssetSetups.Add(assetProvider.name.ToLower(), new ExternalAssetSetup
                     {
                         AssetExternalReferenceId = assetProvider.name.ToLower() + ".bundle",
-                        ExternalAssetType = ExternalAssetType.AssetBundle,
-                        AssetLoadingStage = assetProvider.m_OnDemandLoad ? AssetLoadingStage.AsDemand : loadingStage
+                        ExternalAssetType = ExternalAssetType.Bundle,
+                        AssetLoadingStage = assetProvider.m_OnDemandLoad ? AssetLoadingStage.OnDemand : loadingStage
                     });
                 }
                 else
@@ -555,7 +555,7 @@ namespace PELVAVIO.Client.AssetManagement
                     assetManager.m_ExternalAssetManagment.ExternalAssetSetups[assetProvider.name.ToLower()].AssetExternalReferenceId = assetProvider.name.ToLower() + ".bundle";
                     // The loading stage of an existing entry is left as saved, so changing
                     // m_OnDemandLoad later does not move it.
-                    assetManager.m_ExternalAssetManagment.ExternalAssetSetups[assetProvider.name.ToLower()].ExternalAssetType = ExternalAssetType.AssetBundle;
+                    assetManager.m_ExternalAssetManagment.ExternalAssetSetups[assetProvider.name.ToLower()].ExternalAssetType = ExternalAssetType.Bundle;
                 }
             }
         }
