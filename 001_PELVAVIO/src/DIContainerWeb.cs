@@ -18,6 +18,12 @@ public partial class DIContainerWeb
 {
 	private static IChWebRequestFactory m_webRequestFactory = null;
 
+	public static IChWebRequestFactory WebRequestFactory
+	{
+		get { return m_webRequestFactory ?? (m_webRequestFactory = new ChHttpClientWebRequestFactory()); }
+		set { m_webRequestFactory = value; }
+	}
+
 	private static IChWebServiceClient m_webServiceClient;
 
     public static IChWebServiceClient WebServiceClient

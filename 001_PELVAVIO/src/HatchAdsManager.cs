@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using Random = UnityEngine.Random;
 using Rcs;
+using Chimera.PiggyMonetizationPlus;
 
 /// <summary>
 /// Manages ad placements and the video channel for one service session. StartSession must run

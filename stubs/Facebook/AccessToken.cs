@@ -7,6 +7,9 @@ namespace Facebook.Unity
         {
         }
 
+        /// <summary>The Facebook id of the user the token belongs to.</summary>
+        public string UserId { get; private set; }
+
         /// <summary>Always null: nobody is logged in.</summary>
         public static AccessToken CurrentAccessToken
         {

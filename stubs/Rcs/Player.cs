@@ -30,6 +30,24 @@ namespace Rcs
 
         internal string AccountId { get; private set; }
 
+        /// <summary>The player's id in the sign-in service.</summary>
+        public string GetPlayerId()
+        {
+            return AccountId;
+        }
+
+        /// <summary>The player's customer id; one customer per local player.</summary>
+        public string GetCustomerId()
+        {
+            return "customer-" + AccountId;
+        }
+
+        /// <summary>The provider numbers of the linked networks, one per network.</summary>
+        public List<int> GetNetworks()
+        {
+            return new List<int>(m_networks.Keys);
+        }
+
         public void AddNetwork(NetworkCredentials credentials, Action onSuccess, Action<ErrorCode> onError)
         {
             if (credentials == null || string.IsNullOrEmpty(credentials.Token))

@@ -20,7 +20,6 @@ using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
-using EmptyValidatorDTO = PELVAVIO.Shared.vLatest.DTO.EmptyValidatorDTO;
 
 namespace Assets.Scripts.Logic
 {

@@ -1,0 +1,18 @@
+using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems;
+using PELVAVIO.Shared.vLatest.SharedGameData;
+using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
+
+namespace PELVAVIO.Client.GameDatas
+{
+    /// <summary>
+    /// Client wrapper of a flocker part item; pairs its balancing entry with the player's saved item.
+    /// </summary>
+    public class FlockerPartItemGameData : FlockerPartItemSharedGameData
+    {
+        public FlockerPartItemGameData(FlockerPartItemBalancingData balancing, FlockerPartItemSharedDataObject data) : base(balancing, data)
+        {
+        }
+    }
+}

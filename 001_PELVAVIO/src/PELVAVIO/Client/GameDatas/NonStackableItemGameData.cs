@@ -1,0 +1,18 @@
+using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems;
+using PELVAVIO.Shared.vLatest.SharedGameData;
+using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
+
+namespace PELVAVIO.Client.GameDatas
+{
+    /// <summary>
+    /// Client wrapper of a non-stacking item; pairs its balancing entry with the player's saved item.
+    /// </summary>
+    public class NonStackableItemGameData : NonStackableItemSharedGameData
+    {
+        public NonStackableItemGameData(NonStackableItemBalancingData balancing, NonStackableItemSharedDataObject data) : base(balancing, data)
+        {
+        }
+    }
+}
