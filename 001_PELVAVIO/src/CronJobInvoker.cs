@@ -259,7 +259,7 @@ public class CronJobInvoker : MonoBehaviour
         {
             yield return new WaitForSeconds(0.5f);
             ManagedFrequentUpdateSharedDataObject errorObject = new ManagedFrequentUpdateSharedDataObject();
-            errorObject.ServerError = SharedDataBaseObject.NetworkError.VersionMismatch;
+            errorObject.ServerError = SharedDataBaseObject.NetworkError.ForceUpdate;
             yield return StartCoroutine(OnManagedFrequentUpdateFinished(errorObject));
             yield break;
         }
@@ -289,7 +289,7 @@ public class CronJobInvoker : MonoBehaviour
     /// </summary>
     private IEnumerator OnManagedFrequentUpdateFinished(ManagedFrequentUpdateSharedDataObject managedFrequentUpdateSharedDataObject)
     {
-        if (managedFrequentUpdateSharedDataObject.ServerError == SharedDataBaseObject.NetworkError.VersionMismatch)
+        if (managedFrequentUpdateSharedDataObject.ServerError == SharedDataBaseObject.NetworkError.ForceUpdate)
         {
             UIRoot uiRoot = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>();
             UIRoot.ShowBlockingLinkNotificationPopup(
@@ -303,7 +303,7 @@ public class CronJobInvoker : MonoBehaviour
             yield break;
         }
 
-        if (managedFrequentUpdateSharedDataObject.ServerError != SharedDataBaseObject.NetworkError.NoError)
+        if (managedFrequentUpdateSharedDataObject.ServerError != SharedDataBaseObject.NetworkError.Success)
         {
             DIContainer.Logger.Error(GetType(), "Frequent Update Failed with Error: " + managedFrequentUpdateSharedDataObject.ServerError);
             CancelInvoke("InvokeManagedFrequentUpdateJob");
@@ -311,7 +311,7 @@ public class CronJobInvoker : MonoBehaviour
             yield break;
         }
 
-        if (managedFrequentUpdateSharedDataObject.Error != GenericSharedError.NoError)
+        if (managedFrequentUpdateSharedDataObject.Error != GenericSharedError.None)
         {
             DIContainer.Logger.Error(GetType(), "Frequent Update Failed with Error");
             CancelInvoke("InvokeManagedFrequentUpdateJob");
@@ -332,13 +332,13 @@ public class CronJobInvoker : MonoBehaviour
         UpdateFriendsAndCompetitors(managedFrequentUpdateSharedDataObject);
         UpdateRankingUi(managedFrequentUpdateSharedDataObject);
 
-        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.GlobalNews))
+        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.UpdateSpecialOfferEnvironment))
         {
             DIContainer.PersistantKeyValueStorage.SetInt("RefreshNewsTimer", 0);
             DIContainer.PersistantKeyValueStorage.Save(b => { });
         }
 
-        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.ScoutTarget))
+        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.UpdateScouts))
         {
             MapUI mapUi = MonoBehaviourRegistry.Instance.GetMonoBehaviour<MapUI>();
             if (mapUi != null)
@@ -347,7 +347,7 @@ public class CronJobInvoker : MonoBehaviour
             }
         }
 
-        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.MailboxMessage))
+        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.FetchMessages))
         {
             UpdateMailboxAdditionalFriends();
         }
@@ -357,7 +357,7 @@ public class CronJobInvoker : MonoBehaviour
             UpdateAcceptedFriendsAndTownNPCs();
         }
 
-        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.SpawnTownScoutTarget))
+        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.SpawnScoutTargets))
         {
             foreach (ScoutTargetSharedGameData scoutTargetGameData in newScoutTargets)
             {
@@ -406,7 +406,7 @@ public class CronJobInvoker : MonoBehaviour
 
     private void UpdateRankingUi(ManagedFrequentUpdateSharedDataObject managedFrequentUpdateSharedDataObject)
     {
-        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.League))
+        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.FetchLeagueCompetitors))
         {
             PvPArenaUI pvPArenaUI = MonoBehaviourRegistry.Instance.GetMonoBehaviour<PvPArenaUI>();
             if (pvPArenaUI != null)
@@ -415,7 +415,7 @@ public class CronJobInvoker : MonoBehaviour
             }
         }
 
-        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.EventDetails))
+        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.FetchEventCompetitors))
         {
             UIRoot uiRoot = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>();
             // uiRoot is not null-checked here, unlike the other UI lookups.
@@ -435,7 +435,7 @@ public class CronJobInvoker : MonoBehaviour
         List<string> eventOtherCompetitors = new List<string>();
         List<string> eventOtherClans = new List<string>();
 
-        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.League))
+        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.FetchLeagueCompetitors))
         {
             if (managedFrequentUpdateSharedDataObject.LeagueGroupMembers != null)
             {
@@ -446,7 +446,7 @@ public class CronJobInvoker : MonoBehaviour
             }
         }
 
-        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.EventDetails))
+        if (managedFrequentUpdateSharedDataObject.CheckIfJobHasApplied(FrequentUpdateJob.FetchEventCompetitors))
         {
             if (managedFrequentUpdateSharedDataObject.EventOwnGroupMembers != null)
             {
@@ -462,7 +462,7 @@ public class CronJobInvoker : MonoBehaviour
                 // In clan-scored events the "other" leaderboard holds clan IDs rather than player
                 // IDs, so they go to a separate list that is matched against PublicClanDatas
                 // below.
-                if (currentEventStateSetup.m_EventBalanicng.EventScoreArchetype != EventScoreArchetype.Clan)
+                if (currentEventStateSetup.m_EventBalanicng.EventScoreArchetype != EventScoreArchetype.ClanRankings)
                 {
                     foreach (LeaderBoardScore score in managedFrequentUpdateSharedDataObject.EventOtherGroupMembers.LeaderBoardEntries)
                     {
@@ -536,7 +536,7 @@ public class CronJobInvoker : MonoBehaviour
     {
         response.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider, DIContainer.Logger);
 
-        if (response.Error != SpawnEventItemsRequestError.NoError)
+        if (response.Error != SpawnEventItemsRequestError.None)
         {
             DebugLog.Error(GetType(), "Unable to spawn items: " + response.Error);
             return;
@@ -572,9 +572,9 @@ public class CronJobInvoker : MonoBehaviour
     /// </summary>
     private void EvaluateClanEventQuestFetch(EventStateSetup currentEventState, EventSetupBalancingData runningEventSetupBalancingData)
     {
-        if (currentEventState.m_EventState == EventState.Running || currentEventState.m_EventState == EventState.Finished)
+        if (currentEventState.m_EventState == EventState.Running || currentEventState.m_EventState == EventState.JoinedFinished)
         {
-            if (currentEventState.m_EventBalanicng.EventScoreArchetype == EventScoreArchetype.Clan)
+            if (currentEventState.m_EventBalanicng.EventScoreArchetype == EventScoreArchetype.ClanRankings)
             {
                 if (!DIContainer.Player.SocialEnvironment.EventEnvironment.HasFetchedClanEventTasks(currentEventState.m_EventSetup.NameId))
                 {
@@ -603,7 +603,7 @@ public class CronJobInvoker : MonoBehaviour
 
     private void OnCleanupEventTasksFinished(FetchEventTasksFromRunningEventSharedDataObject fetchEventTasksFromRunningEventSharedDataObject)
     {
-        if (fetchEventTasksFromRunningEventSharedDataObject.ServerError == SharedDataBaseObject.NetworkError.NoError)
+        if (fetchEventTasksFromRunningEventSharedDataObject.ServerError == SharedDataBaseObject.NetworkError.Success)
         {
             fetchEventTasksFromRunningEventSharedDataObject.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService,
                 DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider,
@@ -613,7 +613,7 @@ public class CronJobInvoker : MonoBehaviour
 
     private void OnFetchedEventTasksFromRunningEventFinished(FetchEventTasksFromRunningEventSharedDataObject fetchEventTasksFromRunningEventSharedDataObject)
     {
-        if (fetchEventTasksFromRunningEventSharedDataObject.ServerError == SharedDataBaseObject.NetworkError.NoError)
+        if (fetchEventTasksFromRunningEventSharedDataObject.ServerError == SharedDataBaseObject.NetworkError.Success)
         {
             fetchEventTasksFromRunningEventSharedDataObject.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService,
                 DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider,
@@ -639,7 +639,7 @@ public class CronJobInvoker : MonoBehaviour
         }
 
         int eventScore = DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_points_eventscore", runningEventSetupBalancingData.NameId);
-        if (eventScore <= 0 && currentEventState.m_EventBalanicng.EventScoreArchetype == EventScoreArchetype.Clan)
+        if (eventScore <= 0 && currentEventState.m_EventBalanicng.EventScoreArchetype == EventScoreArchetype.ClanRankings)
         {
             if (DIContainer.Player.SocialEnvironment.IsInClan())
             {
@@ -670,17 +670,17 @@ public class CronJobInvoker : MonoBehaviour
     /// </summary>
     private void OnJoinEventFinished(JoinEventSharedDataObject joinEventSharedDataObject)
     {
-        if (joinEventSharedDataObject.Error != JoinEventRequestError.NoError)
+        if (joinEventSharedDataObject.Error != JoinEventRequestError.None)
         {
             switch (joinEventSharedDataObject.Error)
             {
-                case JoinEventRequestError.NoError:
+                case JoinEventRequestError.None:
                     break;
                 case JoinEventRequestError.EventNotRunning:
                     break;
                 case JoinEventRequestError.MinimumEventPointThresholdNotReached:
                     break;
-                case JoinEventRequestError.AlreadyJoined:
+                case JoinEventRequestError.AlreadyJoinedEvent:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -760,19 +760,19 @@ public class CronJobInvoker : MonoBehaviour
         // Restarts the 10-second poll that was paused before the join request, whatever the
         // outcome.
         InvokeRepeating("InvokeUpdateLeagueEnvironment", 10f, 10f);
-        if (joinLeagueSharedDataObject.Error != LeagueJoinRequestError.NoError)
+        if (joinLeagueSharedDataObject.Error != LeagueJoinRequestError.None)
         {
             switch (joinLeagueSharedDataObject.Error)
             {
-                case LeagueJoinRequestError.NoError:
+                case LeagueJoinRequestError.None:
                     break;
-                case LeagueJoinRequestError.AlreadyJoinedLeague:
+                case LeagueJoinRequestError.AlreadyJoined:
                     break;
                 case LeagueJoinRequestError.MinimumThresholdOfLastLeagueNotReached:
                     break;
                 case LeagueJoinRequestError.NoTrophiesInLastLeague:
                     break;
-                case LeagueJoinRequestError.LeagueNotRunning: 
+                case LeagueJoinRequestError.NoLeagueToJoin: 
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -828,9 +828,9 @@ public class CronJobInvoker : MonoBehaviour
 
         switch (genericSharedDataObject.Error)
         {
-            case GenericSharedError.NoError:
+            case GenericSharedError.None:
                 break;
-            case GenericSharedError.GenericError:
+            case GenericSharedError.RequestError:
                 break;
             default:
                 throw new ArgumentOutOfRangeException();
@@ -871,7 +871,7 @@ public class CronJobInvoker : MonoBehaviour
     {
         // Goes through the container's instance rather than this, so the coroutine runs on
         // whichever invoker the container holds.
-        DIContainer.CronJobInvoker.InvokeManagedFrequentUpdateJob(new List<FrequentUpdateJob> { FrequentUpdateJob.League });
+        DIContainer.CronJobInvoker.InvokeManagedFrequentUpdateJob(new List<FrequentUpdateJob> { FrequentUpdateJob.FetchLeagueCompetitors });
     }
 
     public void InvokeFetchMessagesJob()
@@ -939,7 +939,7 @@ public class CronJobInvoker : MonoBehaviour
     public void ClanScoutRemoved(BuyShopOfferSharedDataObject response)
     {
         DIContainerWeb.IsRequestRunningOnServer = false;
-        if (response.Error != BuyShopOfferError.NoError)
+        if (response.Error != BuyShopOfferError.None)
         {
             DebugLog.Error(GetType(), "Removing clan scout perk failed: " + response.Error);
             return;
@@ -990,7 +990,7 @@ public class CronJobInvoker : MonoBehaviour
             yield break;
         }
 
-        if (competitors.Error != FetchCompetitorRequestError.NoError)
+        if (competitors.Error != FetchCompetitorRequestError.None)
         {
             yield break;
         }
@@ -1056,7 +1056,7 @@ public class CronJobInvoker : MonoBehaviour
     /// </summary>
     private void OnClanDataReceived(FetchClanSharedDataObject fetchClanSharedDataObject)
     {
-        if (fetchClanSharedDataObject.Error != ClanRequestError.NoError)
+        if (fetchClanSharedDataObject.Error != ClanRequestError.None)
         {
             DebugLog.Error(GetType(), "No clan fetched with error: " + fetchClanSharedDataObject.Error);
         }
@@ -1071,7 +1071,7 @@ public class CronJobInvoker : MonoBehaviour
         if (DIContainer.Player.SocialEnvironment.CurrentClan == null &&
             fetchClanSharedDataObject.ClanData != null)
         {
-            DIContainerWeb.Chat.ConnectToChatRoom(fetchClanSharedDataObject.ClanData.ChatRoomName, sendOnlineStatus: false);
+            DIContainerWeb.Chat.ConnectToChatRoom(fetchClanSharedDataObject.ClanData.ChatRoomName, false);
             // The current level is stored when a clan is first seen, so joining a clan does not
             // count as a level-up.
             DIContainer.PersistantKeyValueStorage.SetInt("ClanLastSeenLevel", fetchClanSharedDataObject.ClanData.Level);
@@ -1151,9 +1151,9 @@ public class CronJobInvoker : MonoBehaviour
 
         switch (messageReadSharedDataObject.Error)
         {
-            case GenericSharedError.NoError:
+            case GenericSharedError.None:
                 break;
-            case GenericSharedError.GenericError:
+            case GenericSharedError.RequestError:
                 break;
             default:
                 throw new ArgumentOutOfRangeException();

@@ -137,11 +137,11 @@ public partial class DIContainerWeb
 		bool success = false;
 		switch (serverError)
 		{
-				case SharedDataBaseObject.NetworkError.Ok:
+				case SharedDataBaseObject.NetworkError.Success:
 				success = true;
 				break;
 
-				case SharedDataBaseObject.NetworkError.ServerBusy:
+				case SharedDataBaseObject.NetworkError.TryAgain:
 				UIRoot.ShowToast("Generic",
 					new Dictionary<string, string>
 					{
@@ -151,7 +151,7 @@ public partial class DIContainerWeb
 				success = false;
 				break;
 
-				case SharedDataBaseObject.NetworkError.ServerError:
+				case SharedDataBaseObject.NetworkError.Critical:
 				UIRoot.ShowToast("Generic",
 					new Dictionary<string, string>
 					{
@@ -161,7 +161,7 @@ public partial class DIContainerWeb
 				success = false;
 				break;
 
-				case SharedDataBaseObject.NetworkError.RequestDataCorrupt:
+				case SharedDataBaseObject.NetworkError.BadRequest:
 				UIRoot.ShowToast("Generic",
 					new Dictionary<string, string>
 					{
@@ -181,7 +181,7 @@ public partial class DIContainerWeb
 				success = false;
 				break;
 
-				case SharedDataBaseObject.NetworkError.ConnectionError:
+				case SharedDataBaseObject.NetworkError.NoInternet:
 				UIRoot.ShowToast("Generic",
 					new Dictionary<string, string>
 					{
@@ -191,27 +191,27 @@ public partial class DIContainerWeb
 				success = false;
 				break;
 
-				case SharedDataBaseObject.NetworkError.ClientIsOutdated:
+				case SharedDataBaseObject.NetworkError.ForceUpdate:
 				UIRoot.ShowBlockingLinkNotificationPopup(DIContainer.GetLocaService().Tr("common_notification_forcedupdate_header"),
 					DIContainer.GetLocaService().Tr("common_notification_forcedupdate_desc"),
 					DIContainer.ClientUpdateService.OpenAppropriateStoreForNewVersion, DIContainer.GetLocaService().Tr("common_checkout_label"));
 				success = false;
 				break;
 
-				case SharedDataBaseObject.NetworkError.ServerInMaintenance:
+				case SharedDataBaseObject.NetworkError.Maintenance:
 				UIRoot.ShowBlockingNotificationPopup(DIContainer.GetLocaService().Tr("common_notification_maintainance_header"),
 					DIContainer.GetLocaService().Tr("common_notification_maintainance_desc"));
 				success = false;
 				break;
 
-				case SharedDataBaseObject.NetworkError.AuthTokenInvalid:
+				case SharedDataBaseObject.NetworkError.InvalidToken:
 				UIRoot.ShowBlockingLinkNotificationPopup(DIContainer.GetLocaService().Tr("common_notification_invalidtoken_header"),
 					DIContainer.GetLocaService().Tr("common_notification_invalidtoken_desc"),
 					MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().Restart, DIContainer.GetLocaService().Tr("common_restart_label"));
 				success = false;
 				break;
 		}
-		if (serverError != SharedDataBaseObject.NetworkError.Ok)
+		if (serverError != SharedDataBaseObject.NetworkError.Success)
 			DIContainer.GetAnalyticsHelper().TrackServerError(serverError.ToString(), DIContainer.Player);
 		return success;
 	}
@@ -221,13 +221,13 @@ public partial class DIContainerWeb
 		bool success;
 		switch (serverError)
 		{
-			case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.Ok:
+			case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.Success:
 				success = true;
 				break;
-			case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.ServerBusy:
+			case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.TryAgain:
 				success = false;
 				break;
-			case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.ServerError:
+			case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.Critical:
 				success = false;
 				break;
 			default:

@@ -8,7 +8,7 @@ public class NetworkConnectionFakedError
 {
     public bool m_resolved = false;
     public ServerRequestType m_ServerRequestType = ServerRequestType.ExecuteManagedFrequentUpdate;
-    public SharedDataBaseObject.NetworkError m_ServerError = SharedDataBaseObject.NetworkError.Fatal;
+    public SharedDataBaseObject.NetworkError m_ServerError = SharedDataBaseObject.NetworkError.Critical;
     /// <summary>
     /// Seconds before the faked error is reported, default 5.
     /// </summary>

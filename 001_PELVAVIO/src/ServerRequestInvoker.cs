@@ -70,7 +70,7 @@ public class ServerRequestInvoker : MonoBehaviour
     // a task refresh.
     foreach (var quest in
       from quest in DIContainer.Player.QuestLog.Quests
-      where quest.BalancingData.QuestType == QuestType.Clan
+      where quest.BalancingData.QuestType == QuestType.ClanTask
       select quest)
     {
       this.QuestLogOnQuestChanged(quest.Data.Status, quest, null);
@@ -146,19 +146,18 @@ public class ServerRequestInvoker : MonoBehaviour
       this.StartCoroutine(this.ExecuteUpdateClanEventTasks(OnExecuteUpdateClanEventTasksFinished));
     }
 
-    // Finishing the event only proceeds while the map is shown. Its states are NotFinished,
-    // Finishing, ClientFinishReceived or ClientFinishFailed, then Resolved, and back to
-    // NotFinished after the retry delay.
-    if (DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventState == EventState.Finished && this.m_uiRoot.CurrentState == "Map")
+    // Finishing the event only proceeds while the map is shown. Its states are NotStarted,
+    // Pending, Succesful or Failed, then Retry, and back to NotStarted after the retry delay.
+    if (DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventState == EventState.JoinedFinished && this.m_uiRoot.CurrentState == "Map")
     {
       switch (DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState)
       {
-        case EventFinishState.NotFinished:
+        case EventFinishState.NotStarted:
           // Finishing is set at once, so later frames skip this case while the request is pending.
-          DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.Finishing;
+          DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.Pending;
           MonoBehaviourRegistry.Instance.GetMonoBehaviour<ServerRequestInvoker>().InvokeFinishCurrentEvent(false, this.OnFinishedCurrentEvent);
           break;
-        case EventFinishState.ClientFinishReceived:
+        case EventFinishState.Succesful:
           {
             EventResultUI eventResultUi = this.m_uiRoot.GetUiChildForState("EventResult").GetComponent<EventResultUI>();
             // The result screen is added only from the base UI state. Otherwise this case is
@@ -170,18 +169,18 @@ public class ServerRequestInvoker : MonoBehaviour
 
             break;
           }
-        case EventFinishState.ClientFinishFailed:
-          // A failed finish moves to Resolved, so it is retried after m_timeUntilRetryOfEventJoin
+        case EventFinishState.Failed:
+          // A failed finish moves to Retry, so it is retried after m_timeUntilRetryOfEventJoin
           // seconds.
-          DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.Resolved;
+          DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.Retry;
           break;
-        case EventFinishState.Resolved:
+        case EventFinishState.Retry:
           // The countdown only advances while the event is finished, the map is shown and the
-          // state is Resolved.
+          // state is Retry.
           if (this.m_timeLeftTillRetryOfEventJoin <= 0f)
           {
             this.m_timeLeftTillRetryOfEventJoin = this.m_timeUntilRetryOfEventJoin;
-            DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.NotFinished;
+            DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.NotStarted;
           }
           else
           {
@@ -203,7 +202,7 @@ public class ServerRequestInvoker : MonoBehaviour
   /// </summary>
   private void OnExecuteUpdateClanEventTasksFinished(FetchClanSharedDataObject fetchClanSharedDataObject)
   {
-    if (fetchClanSharedDataObject.Error != ClanRequestError.None || fetchClanSharedDataObject.ServerError != SharedDataBaseObject.NetworkError.None)
+    if (fetchClanSharedDataObject.Error != ClanRequestError.None || fetchClanSharedDataObject.ServerError != SharedDataBaseObject.NetworkError.Success)
     {
       this.m_clanEventTaskResolveState = ClanEventTaskResolveState.RequestFailed;
       this.m_resolveClanQuestUpdateTimeLeft = this.m_resolveClanQuestUpdateTimer;
@@ -226,7 +225,7 @@ public class ServerRequestInvoker : MonoBehaviour
     {
       callback.Invoke(new FetchClanSharedDataObject
       {
-        Error = ClanRequestError.ClanNotFound
+        Error = ClanRequestError.NoClan
       });
       yield break;
     }
@@ -253,7 +252,7 @@ public class ServerRequestInvoker : MonoBehaviour
         case ClanRequestError.None:
           break;
 
-        case ClanRequestError.ClanNotFound:
+        case ClanRequestError.NoClan:
           break;
 
         default:
@@ -299,7 +298,7 @@ public class ServerRequestInvoker : MonoBehaviour
   /// </summary>
   private void QuestLogOnQuestChanged(QuestStatusType questStatusType, QuestSharedGameData questSharedGameData, List<TaskSharedDataObject> list)
   {
-    if (questSharedGameData.BalancingData.QuestType != QuestType.Clan || questStatusType != QuestStatusType.Finished || this.m_clanEventTaskResolveState != ClanEventTaskResolveState.NotNeeded)
+    if (questSharedGameData.BalancingData.QuestType != QuestType.ClanTask || questStatusType != QuestStatusType.Resolved || this.m_clanEventTaskResolveState != ClanEventTaskResolveState.NotNeeded)
     {
       return;
     }
@@ -358,7 +357,7 @@ public class ServerRequestInvoker : MonoBehaviour
     if (!DIContainerWeb.GetAndHandleServerErrors(finishEventSharedDataObject.ServerError))
     {
       DIContainer.Logger.Error(GetType(), "ServerError while finish current league setup: " + finishEventSharedDataObject.ServerError);
-      DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.ClientFinishFailed;
+      DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.Failed;
 
       yield break;
     }
@@ -371,7 +370,7 @@ public class ServerRequestInvoker : MonoBehaviour
         case FinishEventRequestError.None:
           break;
 
-        case FinishEventRequestError.EventNotFound:
+        case FinishEventRequestError.EventNotExisting:
           break;
 
         case FinishEventRequestError.UsersJoinedEventBiggerThanServerUsersJoined:
@@ -398,7 +397,7 @@ public class ServerRequestInvoker : MonoBehaviour
     }
     else
     {
-      DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = finishEventSharedDataObject.Error == FinishEventRequestError.None ? EventFinishState.ClientFinishReceived : EventFinishState.ClientFinishFailed;
+      DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = finishEventSharedDataObject.Error == FinishEventRequestError.None ? EventFinishState.Succesful : EventFinishState.Failed;
       DIContainer.Player.SocialEnvironment.EventEnvironment.FinishEventSharedData = finishEventSharedDataObject;
       // The joined event is switched to the setup the server resolved.
       DIContainer.Player.SocialEnvironment.EventEnvironment.Data.JoinedEventSetupNameId = DIContainer.Player.SocialEnvironment.EventEnvironment.FinishEventSharedData.ResolvedEventSetupNameId;

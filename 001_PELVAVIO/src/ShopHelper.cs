@@ -143,17 +143,16 @@ public class ShopHelper : MonoBehaviour
 		List<Requirement> missingRequirements = null;
 		// Only the first missing requirement decides which message is shown; other requirement
 		// types return false without any UI feedback.
-		DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, offer.BuyRequirements, ref missingRequirements);
+		DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, offer.BuyRequirements, out missingRequirements);
 		if (missingRequirements.Count > 0)
 		{
 			switch (missingRequirements[0].RequirementType)
 			{
-				case RequirementType.IAPCurrency:
-				case RequirementType.VirtualCurrency:
+				case RequirementType.HaveItem:
 					UIRoot.ShowMissingCurrencyInfo(missingRequirements[0]);
 					break;
 
-				case RequirementType.Offer:
+				case RequirementType.CheckTimestamp:
 					UIRoot.ShowNotificationPopup(DIContainer.GetLocaService().Tr("shop_toast_offerexpired_header"), DIContainer.GetLocaService().Tr("shop_toast_offerexpired_desc"));
 					break;
 			}
@@ -220,26 +219,26 @@ public class ShopHelper : MonoBehaviour
 
 
 		// Do error handling
-		if (result.Error != BuyShopOfferError.INVALID)
+		if (result.Error != BuyShopOfferError.None)
 		{
 			switch (result.Error)
 			{
-				case BuyShopOfferError.INVALID:
+				case BuyShopOfferError.None:
 					break;
 
-				case BuyShopOfferError.BALANCING_MISSING:
+				case BuyShopOfferError.BalancingMissing:
 					DIContainer.Logger.Error(GetType(), "Purchase failed, balancing missing");
 					break;
 
-				case BuyShopOfferError.NOT_SHOWABLE:
+				case BuyShopOfferError.OfferNotShowable:
 					DIContainer.Logger.Error(GetType(), "Purchase failed, not showable");
 					break;
 
-				case BuyShopOfferError.NOT_BUYABLE:
+				case BuyShopOfferError.OfferNotBuyable:
 					DIContainer.Logger.Error(GetType(), "Purchase failed, not buyable");
 					break;
 
-				case BuyShopOfferError.INVALID_SLOT:
+				case BuyShopOfferError.InvalidSlot:
 					DIContainer.Logger.Error(GetType(), "Purchase failed, invalid slot");
 					break;
 

@@ -292,13 +292,13 @@ public class SkynestPaymentService
             yield break;
         }
 
-        if (result.Error != BuyShopOfferError.NoError)
+        if (result.Error != BuyShopOfferError.None)
         {
             // Each known error is only logged; all of them end with ServerPurchaseFailed. An
             // unknown enum value throws instead.
             switch (result.Error)
             {
-                case BuyShopOfferError.NoError:
+                case BuyShopOfferError.None:
                     break;
                 case BuyShopOfferError.BalancingMissing:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, balancing missing");
@@ -309,7 +309,7 @@ public class SkynestPaymentService
                 case BuyShopOfferError.OfferNotBuyable:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, not buyable");
                     break;
-                case BuyShopOfferError.ShopEntryInvalid:
+                case BuyShopOfferError.InvalidSlot:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, invalid slot");
                     break;
                 default:
@@ -679,11 +679,11 @@ public class SkynestPaymentService
             return;
         }
 
-        if (result.Error != BuyShopOfferError.NoError)
+        if (result.Error != BuyShopOfferError.None)
         {
             switch (result.Error)
             {
-                case BuyShopOfferError.NoError:
+                case BuyShopOfferError.None:
                     break;
                 case BuyShopOfferError.BalancingMissing:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, balancing missing");
@@ -694,7 +694,7 @@ public class SkynestPaymentService
                 case BuyShopOfferError.OfferNotBuyable:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, not buyable");
                     break;
-                case BuyShopOfferError.ShopEntryInvalid:
+                case BuyShopOfferError.InvalidSlot:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, invalid slot");
                     break;
                 default:
@@ -741,7 +741,7 @@ public class SkynestPaymentService
                 switch (status)
                 {
                     case Payment.ErrorCode.NoError:
-                        DIContainerWeb.GetAndHandleServerErrors(SharedDataBaseObject.NetworkError.None);
+                        DIContainerWeb.GetAndHandleServerErrors(SharedDataBaseObject.NetworkError.Success);
                         break;
                     case Payment.ErrorCode.ErrorNotInitialized:
                     case Payment.ErrorCode.ErrorMethodNotAvailable:
@@ -750,7 +750,7 @@ public class SkynestPaymentService
                         break;
                     case Payment.ErrorCode.ErrorOperationRunning:
                     case Payment.ErrorCode.ErrorOperationCanceled:
-                        DIContainerWeb.GetAndHandleServerErrors(SharedDataBaseObject.NetworkError.Timeout);
+                        DIContainerWeb.GetAndHandleServerErrors(SharedDataBaseObject.NetworkError.TryAgain);
                         break;
                     case Payment.ErrorCode.ErrorOperationFailed:
                         UIRoot.ShowToast("Generic", new Dictionary<string,string>(){{"Header",DIContainer.GetLocaService().Tr("shop_toast_restorepurchasefailed_header", "Restore Offers not successfull!")},{"Content",DIContainer.GetLocaService().Tr("shop_toast_restorepurchasefailed_desc","There was either an error on restore or the process was cancelled!")}});
@@ -819,11 +819,11 @@ public class SkynestPaymentService
             yield break;
         }
 
-        if (result.Error != BuyShopOfferError.NoError)
+        if (result.Error != BuyShopOfferError.None)
         {
             switch (result.Error)
             {
-                case BuyShopOfferError.NoError:
+                case BuyShopOfferError.None:
                     DebugLog.Debug(GetType(), "Success");
                     break;
                 case BuyShopOfferError.BalancingMissing:
@@ -835,7 +835,7 @@ public class SkynestPaymentService
                 case BuyShopOfferError.OfferNotBuyable:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, not buyable");
                     break;
-                case BuyShopOfferError.ShopEntryInvalid:
+                case BuyShopOfferError.InvalidSlot:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, invalid slot");
                     break;
                 default:

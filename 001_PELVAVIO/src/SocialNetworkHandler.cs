@@ -160,7 +160,7 @@ public class SocialNetworkHandler : MonoBehaviour
     public void OnSetPlayerNameCallback(SetPlayerNameSharedDataObject playerNameSharedDataObject)
     {
         // Any server error leaves the stored social name unchanged.
-        if (playerNameSharedDataObject.ServerError != SharedDataBaseObject.NetworkError.Ok)
+        if (playerNameSharedDataObject.ServerError != SharedDataBaseObject.NetworkError.Success)
         {
             DIContainer.Logger.Error(GetType(), "Failed to add Social Player Name!");
             return;
@@ -266,7 +266,7 @@ public class SocialNetworkHandler : MonoBehaviour
     {
 
         Debug.LogError("OnSetSocialIdSuccess " + socialIdObject.ServerError);
-        if (socialIdObject.ServerError != SharedDataBaseObject.NetworkError.Ok)
+        if (socialIdObject.ServerError != SharedDataBaseObject.NetworkError.Success)
         {
             DIContainer.Logger.Error(GetType(), "Failed to add external Social id!");
             return;

@@ -31,7 +31,7 @@ public class TownInvoker : MonoBehaviour
 
         // The tutorial counts as unfinished while the first-arrival dialog trigger still has
         // queued entries; an empty or absent list means it is done.
-        bool isInTutorial = (DIContainer.Player.DialogRegistry.ContainsKey(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnArrivedInHubFirstTime) && DIContainer.Player.DialogRegistry[PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnArrivedInHubFirstTime].Count > 0);
+        bool isInTutorial = (DIContainer.Player.DialogRegistry.ContainsKey(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown) && DIContainer.Player.DialogRegistry[PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown].Count > 0);
         // Each check gates the jump: a null MapUI or UIRoot, the town substate, a transition,
         // locked or non-base input, or any held lock item all block it.
         return mapUi != null && !mapUi.IsInTownSubstate() && uiRoot != null && !uiRoot.IsInTransition() && !uiRoot.IsInputLockedInBaseState && uiRoot.IsInBaseState() && DIContainer.Player != null && !isInTutorial && DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_unlock_lock_mapui") <= 0;

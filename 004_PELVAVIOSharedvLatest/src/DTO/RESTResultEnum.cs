@@ -17,5 +17,7 @@ namespace PELVAVIO.Shared.vLatest.DTO
 		AssetReloadRequired = 9,
 		MissingArgument = 10,
 		SemanticError = 11,
+		// Set by the client when no response arrived; never sent.
+		ConnectionError = 12,
     }
 }

@@ -331,6 +331,8 @@ namespace PELVAVIO.Shared.vLatest.Generic
         AlreadyJoined,
         NoLeagueToJoin,
         LeagueResultPending,
+        MinimumThresholdOfLastLeagueNotReached,
+        NoTrophiesInLastLeague,
     }
 
 

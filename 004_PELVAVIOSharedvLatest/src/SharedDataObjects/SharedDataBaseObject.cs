@@ -25,6 +25,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
            AssetReloadRequired,
            TooManyRequests,
            InvalidToken,
+           UserBanned,
         }
 
         /// <summary>

@@ -50,6 +50,58 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         /// </summary>
         public Dictionary<string, int> OfflineRequirements { get; private set; }
 
+        private readonly Dictionary<DialogTrigger, List<string>> m_dialogRegistry = new Dictionary<DialogTrigger, List<string>>();
+
+        /// <summary>
+        /// Dialogs waiting to be shown, per trigger, in the order they were registered
+        /// (RegisterDialog); SpawnNextDialog takes them out one at a time. A trigger whose list
+        /// is empty has nothing left to show.
+        /// </summary>
+        public Dictionary<DialogTrigger, List<string>> DialogRegistry
+        {
+            get { return m_dialogRegistry; }
+        }
+
+        /// <summary>
+        /// The flocker the dialog being shown presents (presenter "cached_flocker"); the client
+        /// sets it before such a dialog and clears it afterwards.
+        /// </summary>
+        public FlockerSharedGameData CachedDialogFlocker { get; set; }
+
+        /// <summary>
+        /// Queues a dialog behind those already waiting for the trigger; an empty id is ignored.
+        /// </summary>
+        public void RegisterDialog(DialogTrigger trigger, string dialogId)
+        {
+            if (string.IsNullOrEmpty(dialogId))
+            {
+                return;
+            }
+            List<string> queued;
+            if (!m_dialogRegistry.TryGetValue(trigger, out queued))
+            {
+                queued = new List<string>();
+                m_dialogRegistry.Add(trigger, queued);
+            }
+            queued.Add(dialogId);
+        }
+
+        /// <summary>
+        /// Takes the oldest dialog waiting for the trigger out of the queue and returns it, or null
+        /// when none is waiting.
+        /// </summary>
+        public string SpawnNextDialog(DialogTrigger trigger)
+        {
+            List<string> queued;
+            if (!m_dialogRegistry.TryGetValue(trigger, out queued) || queued.Count == 0)
+            {
+                return null;
+            }
+            string next = queued[0];
+            queued.RemoveAt(0);
+            return next;
+        }
+
         public PlayerSharedGameData()
         {
             ScoutTargets = new List<ScoutTargetSharedGameData>();

@@ -227,12 +227,12 @@ namespace Assets.Scripts.Logic
             {
                 // A forced update is reported but not treated as final; execution continues into
                 // the failure branch below, since it is not SUCCESS.
-                if (res.OperationResult == RESTResultEnum.MUST_FORCE_UPDATE)
+                if (res.OperationResult == RESTResultEnum.ForcedUpdate)
                 {
                     m_owner.FireForcedUpdateDetected();
                 }
 
-                if (res.OperationResult != RESTResultEnum.SUCCESS)
+                if (res.OperationResult != RESTResultEnum.Success)
                 {
                     m_owner.m_logger.Error(GetType(), "Response error: "+res.OperationResult);
 
@@ -398,7 +398,7 @@ namespace Assets.Scripts.Logic
 
                 // Handlers never receive a null response; a missing reply becomes a fresh response
                 // whose result is CONNECTION_ERROR.
-                var protobufResult = response ?? new TResponse { OperationResult = RESTResultEnum.CONNECTION_ERROR };
+                var protobufResult = response ?? new TResponse { OperationResult = RESTResultEnum.ConnectionError };
 
                 // The handler runs before the round-trip time is recorded, so an exception thrown
                 // by a handler skips the AddRtt call for this reply.

@@ -344,8 +344,8 @@ namespace Assets.Scripts.Logic
                     available =>
                         {
                             SharedDataBaseObject.NetworkError netErr = available
-                                                                           ? SharedDataBaseObject.NetworkError.Timeout
-                                                                           : SharedDataBaseObject.NetworkError.NoConnection;
+                                                                           ? SharedDataBaseObject.NetworkError.TryAgain
+                                                                           : SharedDataBaseObject.NetworkError.NoInternet;
                             callback(netErr);
                         });
 
@@ -356,43 +356,43 @@ namespace Assets.Scripts.Logic
             switch (statusCode)
             {
                 case 200:
-                    err = SharedDataBaseObject.NetworkError.NoError;
+                    err = SharedDataBaseObject.NetworkError.Success;
                     break;
                 case 403:
                     err = SharedDataBaseObject.NetworkError.UserBanned;
                     break;
                 case 410:
-                    err = SharedDataBaseObject.NetworkError.VersionMismatch;
+                    err = SharedDataBaseObject.NetworkError.ForceUpdate;
                     break;
                 // 400 and 422 are logged as semantic errors but still reported as NoError, so
                 // callers treat the response as a normal result.
                 case 400:
                 case 422:
                     m_logger.Warn(GetType(), typeof (T) + " had a semantic error");
-                    err = SharedDataBaseObject.NetworkError.NoError;
+                    err = SharedDataBaseObject.NetworkError.Success;
                     break;
                 case 404:
                     err = SharedDataBaseObject.NetworkError.Maintenance;
                     break;
                 case 429:
-                    err = SharedDataBaseObject.NetworkError.ClientBlock;
+                    err = SharedDataBaseObject.NetworkError.TooManyRequests;
                     break;
                 case 412:
-                    err = SharedDataBaseObject.NetworkError.ChimeraSessionBlocked;
+                    err = SharedDataBaseObject.NetworkError.InvalidToken;
                     break;
                 case 500:
-                    err = SharedDataBaseObject.NetworkError.ServerError;
+                    err = SharedDataBaseObject.NetworkError.Critical;
                     break;
                 case 502:
-                    err = SharedDataBaseObject.NetworkError.ServerError;
+                    err = SharedDataBaseObject.NetworkError.Critical;
                     break;
                 case 508:
-                    err = SharedDataBaseObject.NetworkError.MaintenanceMode;
+                    err = SharedDataBaseObject.NetworkError.Maintenance;
                     break;
                 // Any unlisted code, including other 2xx and 5xx codes, is reported as
                 // ServerError.
                 default:
-                    err = SharedDataBaseObject.NetworkError.ServerError;
+                    err = SharedDataBaseObject.NetworkError.Critical;
                     break;
             }
 
@@ -454,7 +454,7 @@ namespace Assets.Scripts.Logic
                         ex.StackTrace));
                 // The fallback object comes from T's parameterless constructor, so apart from
                 // ServerError it holds only default values.
-                var sharedData = new T {ServerError = SharedDataBaseObject.NetworkError.ServerError};
+                var sharedData = new T {ServerError = SharedDataBaseObject.NetworkError.Critical};
                 callback(sharedData);
             }
         }

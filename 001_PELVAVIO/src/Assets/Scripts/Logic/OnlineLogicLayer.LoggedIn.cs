@@ -313,7 +313,7 @@ namespace Assets.Scripts.Logic
                 m_callback(new SharedLogic.LoginResult
                 {
                     Success = success,
-                    ForceUpdate = res.OperationResult == Shared.DTO.RESTResultEnum.clientVersionUpdateRequired,
+                    ForceUpdate = res.OperationResult == Shared.DTO.RESTResultEnum.ForcedUpdate,
                     ChatUsername = res.JabberId,
                     ChatPassword = res.JabberPassword,
                     ChatHost = res.JabberHost,

@@ -14,5 +14,6 @@ public enum FinishEventRequestError
     EventNotExisting,
     EventFetchCompetitorsFailed,
     EventFetchCompetitorsScoresFailed,
+    UsersJoinedEventBiggerThanServerUsersJoined,
 }
 }

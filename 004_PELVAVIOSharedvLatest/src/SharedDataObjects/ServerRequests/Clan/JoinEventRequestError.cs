@@ -13,5 +13,6 @@ public enum JoinEventRequestError
     EventNotRunning,
     EventNotExisting,
     AlreadyJoinedEvent,
+    MinimumEventPointThresholdNotReached,
 }
 }

@@ -44,9 +44,9 @@ namespace Assets.Scripts.Infrastructure.Hatch
             // delays the next periodic attempt by a full interval, not a single frame.
             m_lastTokenTime = DateTime.Now;
 
-            // Requests are sent only while the state is Idle, which the caller controls through
+            // Requests are sent only while the state is Default, which the caller controls through
             // SetState. This class never changes its own state.
-            if(m_state == HatchTokenRetriverState.Idle)
+            if(m_state == HatchTokenRetriverState.Default)
             {
                 m_logger.Error(GetType(), "HatchTokenRetriever.ForcedUpdate");
                 m_sessionService.UpdateAccessToken(

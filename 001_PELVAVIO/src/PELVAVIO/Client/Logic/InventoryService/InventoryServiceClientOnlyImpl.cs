@@ -25,7 +25,7 @@ namespace PELVAVIO.Client.Logic.InventoryService
         /// Returns null when no balancing exists for nameId, and throws ArgumentOutOfRangeException
         /// for an item type with no case below.
         /// </summary>
-        public override IInventoryItemSharedGameData GenerateNewInventoryItemGameData(int level, string nameId, int value, EquipmentSource source = EquipmentSource.Unknown)
+        public override IInventoryItemSharedGameData GenerateNewInventoryItemGameData(int level, string nameId, int value, EquipmentSource source = EquipmentSource.NoValue)
         {
             var balancing = m_itemBalancingDataProvider.GetBalancingData(nameId);
 
@@ -40,13 +40,14 @@ namespace PELVAVIO.Client.Logic.InventoryService
             // yields null if the balancing object is not of the expected subtype.
             switch (balancing.ItemType)
             {
-                case InventoryItemType.Collectible:
-                case InventoryItemType.GenericItem:
-                case InventoryItemType.CraftMaterial:
-                case InventoryItemType.Generic:
-                // Unique is handled here when generating but has no case in
-                // ReinitNewInventoryItemGameData, where it reaches the default and throws.
-                case InventoryItemType.Unique:
+                case InventoryItemType.None:
+                case InventoryItemType.Currency:
+                case InventoryItemType.Unlock:
+                case InventoryItemType.Levelable:
+                // PowerUp is handled here when generating but has no case in
+                // ReinitNewInventoryItemGameData, where it reaches the default and throws; power-ups
+                // have no saved list, so no saved one is ever rebuilt.
+                case InventoryItemType.PowerUp:
 
                     equipment = new BasicItemGameData(balancing as BasicItemBalancingData, GenerateBasicItem(level, nameId, value));
                     
@@ -54,19 +55,19 @@ namespace PELVAVIO.Client.Logic.InventoryService
 
                 // Npc items are generated with the same basic item data as the cases above, only
                 // the wrapper differs.
-                case InventoryItemType.Npc:
+                case InventoryItemType.UnlockNpc:
 
                     equipment = new NpcItemGameData(balancing as NpcItemBalancingData, GenerateBasicItem(level, nameId, value));
 
                     break;
                     
-                case InventoryItemType.Craftable:
+                case InventoryItemType.Flocker:
 
                     equipment = new FlockerGameData(balancing as FlockerBalancingData, GenerateFlocker(level, nameId, value));
 
                     break;
 
-                case InventoryItemType.QuestItem:
+                case InventoryItemType.Quest:
 
                     equipment = new QuestItemGameData(balancing as QuestItemBalancingData, GenerateQuestItem(level, nameId, value));
 
@@ -77,13 +78,13 @@ namespace PELVAVIO.Client.Logic.InventoryService
                     equipment = new ContainerItemGameData(balancing as ContainerItemBalancingData, GenerateContainerItem(level, nameId, value));
 
                     break;
-                case InventoryItemType.CraftablePart:
+                case InventoryItemType.FlockerParts:
 
                     equipment = new FlockerPartItemGameData(balancing as FlockerPartItemBalancingData, GenerateFlockerPartItem(level, nameId, value));
 
                     break;
-                case InventoryItemType.Weapon:
-                case InventoryItemType.FlockerPart:
+                case InventoryItemType.LevelableNonStacking:
+                case InventoryItemType.PointsNonStacking:
 
                     equipment = new NonStackableItemGameData(balancing as NonStackableItemBalancingData, GenerateNonStackingItem(level, nameId, value));
 
@@ -111,22 +112,22 @@ namespace PELVAVIO.Client.Logic.InventoryService
             }
             switch (balancing.ItemType)
             {
-                case InventoryItemType.Collectible:
-                case InventoryItemType.GenericItem:
-                case InventoryItemType.CraftMaterial:
-                case InventoryItemType.Generic:
+                case InventoryItemType.None:
+                case InventoryItemType.Currency:
+                case InventoryItemType.Unlock:
+                case InventoryItemType.Levelable:
 
                     return new BasicItemGameData(balancing as BasicItemBalancingData, item as BasicItemSharedDataObject);
                     
-                case InventoryItemType.Npc:
+                case InventoryItemType.UnlockNpc:
 
                     return new NpcItemGameData(balancing as NpcItemBalancingData, item as BasicItemSharedDataObject);
 
-                case InventoryItemType.Craftable:
+                case InventoryItemType.Flocker:
 
                     return new FlockerGameData(balancing as FlockerBalancingData, item as FlockerSharedDataObject);
 
-                case InventoryItemType.QuestItem:
+                case InventoryItemType.Quest:
 
                     return new QuestItemGameData(balancing as QuestItemBalancingData, item as QuestItemSharedDataObject);
 
@@ -134,12 +135,12 @@ namespace PELVAVIO.Client.Logic.InventoryService
 
                     return new ContainerItemGameData(balancing as ContainerItemBalancingData, item as ContainerItemSharedDataObject);
 
-                case InventoryItemType.CraftablePart:
+                case InventoryItemType.FlockerParts:
 
                     return new FlockerPartItemGameData(balancing as FlockerPartItemBalancingData, item as FlockerPartItemSharedDataObject);
 
-                case InventoryItemType.Weapon:
-                case InventoryItemType.FlockerPart:
+                case InventoryItemType.LevelableNonStacking:
+                case InventoryItemType.PointsNonStacking:
 
                     return new NonStackableItemGameData(balancing as NonStackableItemBalancingData, item as NonStackableItemSharedDataObject);
 
