@@ -92,6 +92,9 @@ namespace PELVAVIO.Shared.Models
                     case CombatBehaviourState.Finish:
                         ProtoWriter.WriteInt32(5, writer);
                         break;
+                    case CombatBehaviourState.CT:
+                        ProtoWriter.WriteInt32(6, writer);
+                        break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, tmp_exittrigger);
                         break;
@@ -173,7 +176,7 @@ namespace PELVAVIO.Shared.Models
                         {
                             if (obj == null) ProtoReader.NoteObject(obj = new global::PELVAVIO.Shared.vLatest.BalancingData.PigAttackExecutionBalancingData(), reader);
                             // Same rule as field 3: the enum's underlying values must match the
-                            // wire numbers 0 to 5 used by the writer, or reading throws.
+                            // wire numbers 0 to 6 used by the writer, or reading throws.
                             var tmp_exittrigger = (CombatBehaviourState)reader.ReadInt32();
                             switch (tmp_exittrigger)
                             {
@@ -194,6 +197,9 @@ namespace PELVAVIO.Shared.Models
                                     break;
                                 case CombatBehaviourState.Finish:
                                     tmp_exittrigger = CombatBehaviourState.Finish;
+                                    break;
+                                case CombatBehaviourState.CT:
+                                    tmp_exittrigger = CombatBehaviourState.CT;
                                     break;
                                 default:
                                     reader.ThrowEnumException(typeof (CombatBehaviourState), (int)tmp_exittrigger);

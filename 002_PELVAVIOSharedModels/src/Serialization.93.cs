@@ -172,7 +172,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Writes a CombatBehaviourState as field 1, covering six states numbered 0 to 5 in
+        /// Writes a CombatBehaviourState as field 1, covering seven states numbered 0 to 6 in
         /// flee-cycle order. Inserting a state in the middle would shift every later number and
         /// break older peers, so new states belong at the end with a new number.
         /// </summary>
@@ -199,6 +199,9 @@ namespace PELVAVIO.Shared.Models
                 case CombatBehaviourState.Finish:
                     ProtoWriter.WriteInt32(5, b);
                     break;
+                case CombatBehaviourState.CT:
+                    ProtoWriter.WriteInt32(6, b);
+                    break;
                 default:
                     ProtoWriter.ThrowEnumException(b, a);
                     break;
@@ -206,7 +209,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Reads a CombatBehaviourState from wire numbers 0 to 5. The numbers must mirror the
+        /// Reads a CombatBehaviourState from wire numbers 0 to 6. The numbers must mirror the
         /// writer above exactly; for example, 3 must stay MovementFinished on both sides.
         /// </summary>
         private static CombatBehaviourState Read(CombatBehaviourState a, ProtoReader b)
@@ -232,6 +235,9 @@ namespace PELVAVIO.Shared.Models
                     break;
                 case 5:
                     r = CombatBehaviourState.Finish;
+                    break;
+                case 6:
+                    r = CombatBehaviourState.CT;
                     break;
                 default:
                     b.ThrowEnumException(typeof (CombatBehaviourState), d);

@@ -25,6 +25,7 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 		DealAnyHit,
 		GetAnyHit,
 		OnExecute,
-		OnAdd
+		OnAdd,
+		None
 	}
 }

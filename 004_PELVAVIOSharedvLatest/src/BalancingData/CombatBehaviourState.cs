@@ -11,5 +11,6 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
         MovementFinished,
         Impact,
         Finish,
+        CT,
     }
 }

@@ -30,8 +30,8 @@ namespace PELVAVIO.Combat
         private Action<GameObject, bool> m_influenceAction;
         private Coroutine m_stoppingCoroutine;
 
-        private CombatBehaviourState m_startState = CombatBehaviourState.Part1;
-        private CombatBehaviourState m_finishState = CombatBehaviourState.Part3;
+        private CombatBehaviourState m_startState = CombatBehaviourState.Start;
+        private CombatBehaviourState m_finishState = CombatBehaviourState.Finish;
 
         private List<IPushable> m_ignoreList = new List<IPushable>();
 
@@ -248,7 +248,7 @@ namespace PELVAVIO.Combat
             var pig = target as PigCharacterController;
             // Only huge pigs get start and stop animations. All others move without animation
             // changes.
-            if (pig != null && pig.GetBalancing().SizeType == CharacterSizeType.Huge)
+            if (pig != null && pig.GetBalancing().SizeType == CharacterSizeType.HugePig)
             {
                 start = () =>
                 {

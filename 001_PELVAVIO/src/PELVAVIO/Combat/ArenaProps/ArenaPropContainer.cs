@@ -201,7 +201,7 @@ namespace PELVAVIO.Combat.ArenaProps
 
             // Get item representation of loot results
             List<IInventoryItemSharedGameData> itemData = DIContainerLogic.LootService
-               .GetItemsFromLoot(m_results, false, EquipmentSource.Unknown);
+               .GetItemsFromLoot(m_results, false, EquipmentSource.NoValue);
 
             // Spawn item representations
             m_results = SpawnLootAsset(itemData);
@@ -291,11 +291,11 @@ namespace PELVAVIO.Combat.ArenaProps
                 else if (item as ContainerItemSharedGameData != null)
                 {
                     ContainerItemSharedGameData containerItem = item as ContainerItemSharedGameData;
-                    // White containers are opened recursively, and their content decides what is
+                    // Item and coin stacks are opened recursively, and their content decides what is
                     // spawned. Their nested results are attached under this container's own
                     // result. If the content spawns nothing, the loop moves on to the next item.
-                    if (containerItem.BalancingData.ContainerType == ContainerType.White ||
-                        containerItem.BalancingData.ContainerType == ContainerType.White_NoGold)
+                    if (containerItem.BalancingData.ContainerType == ContainerType.ItemStack ||
+                        containerItem.BalancingData.ContainerType == ContainerType.CoinStack)
                     {
                         // Loot loose containers if unlocked
                         List<LootDropResult> containerResults = SpawnLootAsset(containerItem.Content);

@@ -66,7 +66,7 @@ namespace PELVAVIO.Combat.ArenaProps {
       }
       ApplyEffect(controller);
 
-      MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.PowerUP, m_prop.BalancingData.NameId));
+      MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.Collect, m_prop.BalancingData.NameId));
     }
 
     protected virtual void ApplyEffect(FlockerCharacterController flocker) {

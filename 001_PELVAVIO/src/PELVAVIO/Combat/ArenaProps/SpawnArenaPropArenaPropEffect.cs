@@ -52,7 +52,7 @@ namespace PELVAVIO.Combat.ArenaProps
                     CombatParticipantSharedDataObject data = new CombatParticipantSharedDataObject();
                     data.NameId = loot2.NameId;
                     data.Level = 1;
-                    data.PartType = PELVAVIO.Shared.vLatest.Generic.ParticipantType.Player;
+                    data.PartType = PELVAVIO.Shared.vLatest.Generic.ParticipantType.Prop;
                     data.Defeated = false;
                     data.Loot = new List<LootDropResult>();
 

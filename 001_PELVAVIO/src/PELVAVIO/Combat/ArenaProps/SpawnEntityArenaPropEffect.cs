@@ -149,7 +149,7 @@ namespace PELVAVIO.Combat.ArenaProps
             // shared data along with the original participants.
             core.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.Participants.Add(controller.CombatParticipantData);
 
-            controller.TriggerPassiveSkills(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.PigAdded, core.m_CurrentFlockerTeam, new Dictionary<string, object>());
+            controller.TriggerPassiveSkills(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd, core.m_CurrentFlockerTeam, new Dictionary<string, object>());
         }
         
         protected void SpawnProp(ArenaPropBalancingData propBalancing, CoreGamePlayBase core)
@@ -159,7 +159,7 @@ namespace PELVAVIO.Combat.ArenaProps
             CombatParticipantSharedDataObject resultData = new CombatParticipantSharedDataObject();
             resultData.NameId = propBalancing.NameId;
             resultData.Level = m_prop.Level;
-            resultData.PartType = ParticipantType.ArenaProp;
+            resultData.PartType = ParticipantType.Prop;
             resultData.Defeated = false;
             resultData.Loot = new List<LootDropResult>();
             
@@ -179,7 +179,7 @@ namespace PELVAVIO.Combat.ArenaProps
             // All leftover loot is recorded as additional dropped loot even if no visual items
             // come from it.
             core.m_persistentCombatContainer.CombatStartSharedDataObject.AdditionalDroppedLoot.AddRange(loot);
-            var lootItems = DIContainerLogic.LootService.GetItemsFromLoot(loot, false, EquipmentSource.None);
+            var lootItems = DIContainerLogic.LootService.GetItemsFromLoot(loot, false, EquipmentSource.NoValue);
             if (lootItems == null || lootItems.Count <= 0) return;
             core.CreateVisualLoot(m_prop.transform.position, 0f, lootItems, false);
         }

@@ -338,7 +338,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
       parameters["flocker"] = flocker;
       // The flocker is dereferenced here, before the null check below, so it must be non-null.
       parameters["hitpoint"] = flocker.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorFace, true).position;
-      TriggerAttackEffects(AttackEffectTriggers.OnHit, parameters);
+      TriggerAttackEffects(AttackEffectTriggers.ImpactPlayer, parameters);
 
       if (flocker != null)
         flocker.PlayGetHit();

@@ -24,7 +24,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         parameters.Add("damage", CharacterController.CurrentDamage);
         parameters.Add("flocker", parameters["attacker"]);
         parameters.Add("hitpoint", (parameters["attacker"] as FlockerCharacterController).GetAssetController().GetAnchor(AssetControllerAnchor.AnchorFace, true).position);
-        TriggerAttackEffects(AttackEffectTriggers.OnHit, parameters);
+        TriggerAttackEffects(AttackEffectTriggers.ImpactPlayer, parameters);
       }
       else
       {
@@ -33,7 +33,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         parameters["target"] = (parameters["attacker"] as BaseCharacterController).gameObject;
       }
 
-      TriggerAttackEffects(AttackEffectTriggers.OnAttackPlayer, parameters);
+      TriggerAttackEffects(AttackEffectTriggers.AffectTarget, parameters);
     }
   }
 }

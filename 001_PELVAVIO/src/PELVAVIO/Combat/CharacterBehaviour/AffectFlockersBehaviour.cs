@@ -74,7 +74,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
         pars = new Dictionary<string, object>(parameters);
         pars["target"] = flockerCharacterController.gameObject;
-        TriggerAttackEffects(AttackEffectTriggers.OnAttackFlocker, pars);
+        TriggerAttackEffects(AttackEffectTriggers.AffectTarget, pars);
       }
 
       // The visual impact also includes the attacker, when no colour is set, even with IgnoreSelf.

@@ -83,7 +83,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             parameters["target"] = CharacterController.gameObject;
 
             this.AddAdditionalParameters(ref parameters);
-            TriggerAttackEffects(AttackEffectTriggers.AttackCharacterThrow, parameters);
+            TriggerAttackEffects(AttackEffectTriggers.AffectSelf, parameters);
             TriggerVisualEffect(VFXTrigger.Special);
 
             // Wait a while

@@ -100,7 +100,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             // Overwrites any existing "target" with the acting character, so the self effects hit
             // the caster.
             parameters["target"] = CharacterController.gameObject;           
-            TriggerAttackEffects(AttackEffectTriggers.OnAffectSelf, parameters);
+            TriggerAttackEffects(AttackEffectTriggers.AffectSelf, parameters);
         }
 
         public override void KnockBack(BaseCharacterController other, bool critical)

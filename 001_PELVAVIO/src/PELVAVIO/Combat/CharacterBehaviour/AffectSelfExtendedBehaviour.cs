@@ -113,7 +113,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 base.AffectTarget(new Dictionary<string, object>(parameters));
 
             if (m_affectTarget)
-                TriggerAttackEffects(AttackEffectTriggers.OnAffectTarget, new Dictionary<string, object>(parameters));
+                TriggerAttackEffects(AttackEffectTriggers.AffectTarget, new Dictionary<string, object>(parameters));
         }
     }
 }

@@ -20,7 +20,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         /// </summary>
         protected override void AffectTarget(Dictionary<string, object> parameters)
         {
-            TriggerAttackEffects(AttackEffectTriggers.OnAffectTarget, parameters);
+            TriggerAttackEffects(AttackEffectTriggers.AffectTarget, parameters);
         }
     }
 }

@@ -59,13 +59,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             var mod = Mathf.Clamp(ary, m_effectAmplificationMinimum, m_effectAmplificationMaximum);
             switch (m_effectAmplificationType)
             {
-                case AttackEffectAmplificationType.LinearAdditiveMax:
+                case AttackEffectAmplificationType.Add:
                     return damage + damage * (mod * m_effectAmplificationBase);
-                case AttackEffectAmplificationType.LinearSubtractiveMax:
+                case AttackEffectAmplificationType.Subtract:
                     return damage - damage * (mod * m_effectAmplificationBase);
-                case AttackEffectAmplificationType.LinearMultiplicativeMax:
+                case AttackEffectAmplificationType.Multiply:
                     return damage * (mod * m_effectAmplificationBase);
-                case AttackEffectAmplificationType.LinearDivisiveMax:
+                case AttackEffectAmplificationType.Divide:
                     // Tests the raw count rather than mod, so a zero product of a clamped mod and
                     // the base is not caught here.
                     if (ary != 0.0f)
@@ -73,7 +73,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                         return damage / (mod * m_effectAmplificationBase);
                     }
                     return damage;
-                case AttackEffectAmplificationType.PeakDividedLinearAdditiveMax:
+                case AttackEffectAmplificationType.SplitSum:
                     // Example: mod 2, base 0.5 turns damage 10 into (10 + 10) / 2 = 10.
                     return (damage + damage * (mod * m_effectAmplificationBase)) / mod;
                 default:

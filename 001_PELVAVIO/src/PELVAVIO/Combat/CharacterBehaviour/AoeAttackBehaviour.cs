@@ -177,7 +177,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             }
 
             TriggerVisualEffect(VFXTrigger.MovementStarted, m_targetPosition);
-            FireStateReachedEvent(CombatBehaviourState.MoveStart);
+            FireStateReachedEvent(CombatBehaviourState.MovementStarted);
 
             yield return CharacterController.StartCoroutine(PerformJumpToTarget(m_targetPosition));
 
@@ -195,8 +195,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         protected virtual void UpdateCollisionWrapper()
         {
             TriggerVisualEffect(VFXTrigger.MovementFinished);
-            TriggerAttackEffects(AttackEffectTriggers.BattleActionPerformYourAttackBegins, new Dictionary<string, object>());
-            FireStateReachedEvent(CombatBehaviourState.AttackStart);
+            TriggerAttackEffects(AttackEffectTriggers.PositionReached, new Dictionary<string, object>());
+            FireStateReachedEvent(CombatBehaviourState.MovementFinished);
             // Runs on the core game object, so the explosion and its delays are not tied to the
             // character's own coroutines.
             m_coreGame.StartCoroutine(PerformRadialExplosionCoroutine(m_delayBefore, m_delayAfter, m_radius, CharacterController.transform));
@@ -242,7 +242,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                     {
                         if (SkillBalancing.Parameters.ContainsKey("IgnorePowerUpCollection"))
                         {
-                            UpdateHitImpactPowerUp(prop, AttackEffectTriggers.BlackHitImpactPowerUp);
+                            UpdateHitImpactPowerUp(prop, AttackEffectTriggers.AffectPowerUp);
                         }
                         else
                         {
@@ -333,7 +333,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             }
 
             CharacterController.MoveSpeed = Vector3.zero;
-            TriggerAttackEffects(AttackEffectTriggers.BlackHitCompleted, new Dictionary<string, object>());
+            TriggerAttackEffects(AttackEffectTriggers.AfterExplosion, new Dictionary<string, object>());
         }
 
         public void ClearTargetList()

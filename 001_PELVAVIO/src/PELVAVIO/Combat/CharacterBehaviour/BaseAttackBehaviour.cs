@@ -380,9 +380,9 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
 
             this.TriggerVisualEffect(VFXTrigger.Start);
             this.TriggerVisualEffect(VFXTrigger.MovementStarted);
-            this.FireStateReachedEvent(CombatBehaviourState.Execute);
-            // Effects are prepared and the First trigger fires only after the start VFX and the
-            // Execute state event.
+            this.FireStateReachedEvent(CombatBehaviourState.MovementStarted);
+            // Effects are prepared and the StartUse trigger fires only after the start VFX and the
+            // MovementStarted state event.
             this.PrepareAttackEffects(speed, lastAttackInTurn, parameters);
             yield break;
         }
@@ -411,7 +411,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
             this.m_firstVFXImpact = true;
             this.m_firstVFXCollision = true;
             this.m_firstVFXKnockOut = true;
-            // Clearing the list lets the same character fire OnKnockOut again in the next attack.
+            // Clearing the list lets the same character fire PigKO again in the next attack.
             this.m_pigKOs.Clear();
         }
 
@@ -457,22 +457,22 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
                 forwardPropCollision.Forward(this.CharacterController.gameObject);
             }
             else {
-                this.TriggerAttackEffects(AttackEffectTriggers.BaseObject, new Dictionary<string, object>() { { "target", hitInfo.collider.gameObject } });
+                this.TriggerAttackEffects(AttackEffectTriggers.Collision, new Dictionary<string, object>() { { "target", hitInfo.collider.gameObject } });
                 ColliderPiece piece = hitInfo.collider.gameObject.GetComponent<ColliderPiece>();
                 if (piece != null) {
                     piece.OnCollision(hitInfo);
                 }
             }
 
-            // Pig-on-pig hits fire Hit passives on both sides, with each side getting the other as
+            // Pig-on-pig hits fire PigCollision passives on both sides, with each side getting the other as
             // "target". The same dictionary is reused after its target is changed.
             if (otherCharacter != null && otherCharacter is PigCharacterController) {
                 Dictionary<string, object> passiveParameters = new Dictionary<string, object>();
                 passiveParameters.Add("target", otherCharacter.gameObject);
-                this.CharacterController.TriggerPassiveSkills(BehaviourTriggers.Hit, this.m_coreGame.m_CurrentFlockerTeam, passiveParameters);
+                this.CharacterController.TriggerPassiveSkills(BehaviourTriggers.PigCollision, this.m_coreGame.m_CurrentFlockerTeam, passiveParameters);
                 if (this.CharacterController is PigCharacterController) {
                     passiveParameters["target"] = this.CharacterController.gameObject;
-                    otherCharacter.TriggerPassiveSkills(BehaviourTriggers.Hit, this.m_coreGame.m_CurrentFlockerTeam, passiveParameters);
+                    otherCharacter.TriggerPassiveSkills(BehaviourTriggers.PigCollision, this.m_coreGame.m_CurrentFlockerTeam, passiveParameters);
                 }
             }
 
@@ -495,16 +495,16 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
         }
 
         public virtual void UpdateHitImpactFlocker(BaseCharacterController otherCharacter, Vector3 hitPoint) {
-            this.TriggerVisualEffect(VFXTrigger.FirstImpactOther, new List<GameObject> { otherCharacter.gameObject }, new Dictionary<GameObject, Vector3> { { otherCharacter.gameObject, this.GetVisualHitPoint(otherCharacter.GetCapsuleCollider(), hitPoint) } });
+            this.TriggerVisualEffect(VFXTrigger.FirstImpact, new List<GameObject> { otherCharacter.gameObject }, new Dictionary<GameObject, Vector3> { { otherCharacter.gameObject, this.GetVisualHitPoint(otherCharacter.GetCapsuleCollider(), hitPoint) } });
             Dictionary<string, object> parameters = new Dictionary<string, object>();
             parameters.Add("target", otherCharacter.gameObject);
             parameters.Add("hitpoint", hitPoint);
-            this.TriggerAttackEffects(AttackEffectTriggers.FlockerHit, parameters);
+            this.TriggerAttackEffects(AttackEffectTriggers.ImpactFlocker, parameters);
         }
 
         public virtual void UpdateHitImpactSpectator(Spectator spectator, Vector3 hitPoint) {
-            this.TriggerVisualEffect(VFXTrigger.FirstImpactOther, new List<GameObject> { spectator.gameObject }, new Dictionary<GameObject, Vector3> { { spectator.gameObject, this.GetVisualHitPoint(spectator.GetComponentInChildren<CapsuleCollider>(), hitPoint) } });
-            this.CharacterController.TriggerPassiveSkills(BehaviourTriggers.HitSpectators, this.m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object>() { { "target", spectator.gameObject }, { "spectator", spectator } });
+            this.TriggerVisualEffect(VFXTrigger.FirstImpact, new List<GameObject> { spectator.gameObject }, new Dictionary<GameObject, Vector3> { { spectator.gameObject, this.GetVisualHitPoint(spectator.GetComponentInChildren<CapsuleCollider>(), hitPoint) } });
+            this.CharacterController.TriggerPassiveSkills(BehaviourTriggers.SpectatorCollision, this.m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object>() { { "target", spectator.gameObject }, { "spectator", spectator } });
             Dictionary<string, object> parameters = new Dictionary<string, object>();
             parameters.Add("target", spectator.gameObject);
             parameters.Add("hitpoint", hitPoint);
@@ -517,13 +517,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
         /// </summary>
         public virtual void UpdateHitImpactPvP(FlockerTeam pvpTeam, float damage, Vector3 hitPoint) {
             if (pvpTeam != null) {
-                this.TriggerVisualEffect(VFXTrigger.FirstImpactOther, new List<GameObject> { pvpTeam.gameObject }, new Dictionary<GameObject, Vector3> { { pvpTeam.gameObject, this.GetVisualHitPoint(null, hitPoint) } });
+                this.TriggerVisualEffect(VFXTrigger.FirstImpact, new List<GameObject> { pvpTeam.gameObject }, new Dictionary<GameObject, Vector3> { { pvpTeam.gameObject, this.GetVisualHitPoint(null, hitPoint) } });
             }
             Dictionary<string, object> parameters = new Dictionary<string, object>();
             parameters.Add("target", pvpTeam.gameObject);
             parameters.Add("damage", damage);
             parameters.Add("hitpoint", hitPoint);
-            this.TriggerAttackEffects(AttackEffectTriggers.PvPHit, parameters);
+            this.TriggerAttackEffects(AttackEffectTriggers.ImpactPVP, parameters);
         }
 
         /// <summary>
@@ -532,18 +532,18 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
         /// </summary>
         public virtual void UpdateHitImpactPig(BaseCharacterController otherCharacter, Vector3 hitPoint, bool forceImpact = false, Dictionary<string, object> parameters = null) {
             if (this.CharacterController.AttackBehaviour is PigShooterAttackBehaviour || !(this.CharacterController is PigCharacterController) || forceImpact) {
-                this.TriggerVisualEffect(VFXTrigger.FirstImpactOther, new List<GameObject> { otherCharacter.gameObject }, new Dictionary<GameObject, Vector3> { { otherCharacter.gameObject, this.GetVisualHitPoint(otherCharacter.GetCapsuleCollider(), hitPoint) } });
+                this.TriggerVisualEffect(VFXTrigger.FirstImpact, new List<GameObject> { otherCharacter.gameObject }, new Dictionary<GameObject, Vector3> { { otherCharacter.gameObject, this.GetVisualHitPoint(otherCharacter.GetCapsuleCollider(), hitPoint) } });
                 if (parameters == null) {
                     parameters = new Dictionary<string, object>();
                 }
                 parameters["target"] = otherCharacter.gameObject;
                 parameters["hitpoint"] = hitPoint;
                 bool isCrit = this.CheckIfCriticalAttack(hitPoint, otherCharacter);
-                this.TriggerAttackEffects(isCrit ? AttackEffectTriggers.OtherCriticalHit : AttackEffectTriggers.OtherHit, parameters);
-                // OnKnockOut fires once per defeated character per attack, and only after the hit
+                this.TriggerAttackEffects(isCrit ? AttackEffectTriggers.ImpactPigCritical : AttackEffectTriggers.ImpactPig, parameters);
+                // PigKO fires once per defeated character per attack, and only after the hit
                 // effects have run.
                 if (otherCharacter.IsDefeated && !this.m_pigKOs.Contains(otherCharacter)) {
-                    this.TriggerAttackEffects(AttackEffectTriggers.OnKnockOut, parameters);
+                    this.TriggerAttackEffects(AttackEffectTriggers.PigKO, parameters);
                     this.m_pigKOs.Add(otherCharacter);
                 }
             }
@@ -560,7 +560,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
         }
 
         /// <summary>
-        /// The prop's default Hit runs only when no effect reported handling the PropImpact
+        /// The prop's default Hit runs only when no effect reported handling the ImpactProp
         /// trigger. It uses 0 damage and the attack element.
         /// </summary>
         public virtual void UpdateHitImpactProp(ArenaProp prop, Vector3 hitPoint) {
@@ -568,7 +568,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
                 return;
             }
             this.TriggerPropCollisionSkills(prop);
-            this.TriggerVisualEffect(VFXTrigger.FirstImpactOther, new List<GameObject> { prop.gameObject }, new Dictionary<GameObject, Vector3> { { prop.gameObject, this.GetVisualHitPoint(null, hitPoint) } });
+            this.TriggerVisualEffect(VFXTrigger.FirstImpact, new List<GameObject> { prop.gameObject }, new Dictionary<GameObject, Vector3> { { prop.gameObject, this.GetVisualHitPoint(null, hitPoint) } });
             Dictionary<string, object> parameters = new Dictionary<string, object>();
             parameters.Add("target", prop.gameObject);
             parameters.Add("hitPoint", hitPoint);
@@ -577,7 +577,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
             // A pig's non-shooter attack triggers prop effects only while the attack is still
             // running, unless the skill has an "ImpactProps" parameter.
             if (!(this.CharacterController is PigCharacterController) || this is PigShooterAttackBehaviour || !this.m_attackFinished || this.SkillBalancing.Parameters.ContainsKey("ImpactProps")) {
-                wasUsedDefault = this.TriggerAttackEffects(AttackEffectTriggers.PropImpact, parameters);
+                wasUsedDefault = this.TriggerAttackEffects(AttackEffectTriggers.ImpactProp, parameters);
             }
             if (!prop.IsDestroyed && !wasUsedDefault) {
                 prop.Hit(this.CharacterController.gameObject, 0f, this.m_attackElement);
@@ -585,7 +585,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
         }
 
         /// <summary>
-        /// Rate-limits HitProp passives per prop to one every m_minPropCollisionIntervall seconds
+        /// Rate-limits PropCollision passives per prop to one every m_minPropCollisionIntervall seconds
         /// (0.1 by default). For example, hits at 1.00s and 1.05s fire once. A rejected hit does
         /// not move the timestamp forward.
         /// </summary>
@@ -600,7 +600,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
             else {
                 m_lastPropCollisions.Add(prop, Time.time);
             }
-            this.CharacterController.TriggerPassiveSkills(BehaviourTriggers.HitProp, this.m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object>() { { "target", prop.gameObject } });
+            this.CharacterController.TriggerPassiveSkills(BehaviourTriggers.PropCollision, this.m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object>() { { "target", prop.gameObject } });
         }
 
         /// <summary>
@@ -902,20 +902,20 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
         /// </summary>
         protected void FireStateReachedEvent(AttackEffectTriggers trigger) {
             switch(trigger) {
-                case AttackEffectTriggers.First:
-                    this.FireStateReachedEvent(CombatBehaviourState.AttackEffectFirst);
+                case AttackEffectTriggers.StartUse:
+                    this.FireStateReachedEvent(CombatBehaviourState.Start);
                     break;
-                case AttackEffectTriggers.Finished:
-                    this.FireStateReachedEvent(CombatBehaviourState.AttackEffectFinished);
+                case AttackEffectTriggers.FinishUse:
+                    this.FireStateReachedEvent(CombatBehaviourState.Finish);
                     break;
-                case AttackEffectTriggers.OtherCriticalHit:
-                case AttackEffectTriggers.OtherHit:
-                case AttackEffectTriggers.FlockerHit:
-                case AttackEffectTriggers.PvPHit:
-                case AttackEffectTriggers.PropImpact:
-                case AttackEffectTriggers.SpectatorHit:
-                case AttackEffectTriggers.SpectatorCriticalHit:
-                    this.FireStateReachedEvent(CombatBehaviourState.AttackEffectCollision);
+                case AttackEffectTriggers.ImpactPigCritical:
+                case AttackEffectTriggers.ImpactPig:
+                case AttackEffectTriggers.ImpactFlocker:
+                case AttackEffectTriggers.ImpactPVP:
+                case AttackEffectTriggers.ImpactProp:
+                case AttackEffectTriggers.ImpactSpectator:
+                case AttackEffectTriggers.ImpactSpectatorPig:
+                    this.FireStateReachedEvent(CombatBehaviourState.Impact);
                     break;
             }
             return;
@@ -985,7 +985,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
             foreach(IAttackEffect effect in this.Effects) {
                 effect.Prepare(speed, lastInTurn);
             }
-            this.TriggerAttackEffects(AttackEffectTriggers.First, parameters);
+            this.TriggerAttackEffects(AttackEffectTriggers.StartUse, parameters);
         }
 
         /// <summary>
@@ -1018,7 +1018,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
         }
 
         protected void FinishAttackEffects(Dictionary<string, object> parameters) {
-            this.TriggerAttackEffects(AttackEffectTriggers.Finished, parameters);
+            this.TriggerAttackEffects(AttackEffectTriggers.FinishUse, parameters);
             foreach (IAttackEffect effect in this.Effects) {
                 effect.Finish();
             }

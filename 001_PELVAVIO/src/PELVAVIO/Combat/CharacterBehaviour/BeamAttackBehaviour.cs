@@ -263,7 +263,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             CharacterController.GetAssetController().SetTrigger(SkillBalancing.AnimStart);
             // trigger sounds
             TriggerVisualEffect(VFXTrigger.MovementStarted);
-            FireStateReachedEvent(CombatBehaviourState.Startup);
+            FireStateReachedEvent(CombatBehaviourState.Start);
         }
 
         protected Vector3 GetEndPoint(Vector3 origin, Vector3 direction)
@@ -285,8 +285,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         // Start to fire the beam
         private void StartActualExecution()
         {
-            // Start, Project and Hit all fire together because the beam has no travel time.
-            TriggerAttackEffects(AttackEffectTriggers.Start | AttackEffectTriggers.Project | AttackEffectTriggers.Hit, m_lastParameters);
+            // The beam has no travel time, so it reaches its position as soon as it fires.
+            TriggerAttackEffects(AttackEffectTriggers.PositionReached, m_lastParameters);
             TriggerVisualEffect(VFXTrigger.MovementFinished);
 
             // trigger animation
@@ -299,7 +299,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             // Unsubscribes at once so the next finished movement does not start the beam again.
             CharacterController.GetAssetController().OnFinishMovement -= StartActualExecution;
 
-            FireStateReachedEvent(CombatBehaviourState.Execution);
+            FireStateReachedEvent(CombatBehaviourState.Impact);
 
             CharacterController.StartCoroutine(ExecuteBeam(m_speed));
         }
@@ -336,7 +336,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                         if (SkillBalancing.Parameters.ContainsKey("IgnorePowerUpCollection"))
                         {
                             // We deal with the prop as if we do not interact with it but flower...
-                            UpdateHitImpactPowerUp(prop, AttackEffectTriggers.PropDataChange);
+                            UpdateHitImpactPowerUp(prop, AttackEffectTriggers.AffectPowerUp);
                         }
                         else
                         {

@@ -182,7 +182,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 FireStateReachedEvent(state);
             }
             if (behaviour == m_attackBehaviours[m_movementBehaviour]) {
-                if (state == CombatBehaviourState.Move || state == CombatBehaviourState.Throw) {
+                if (state == CombatBehaviourState.MovementStarted || state == CombatBehaviourState.Impact) {
                     FireStateReachedEvent(state);
                 }
             }

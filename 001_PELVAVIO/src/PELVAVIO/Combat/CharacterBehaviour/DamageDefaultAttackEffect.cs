@@ -433,7 +433,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         {
 
             spectator.Hit(Character.GetCapsuleCollider());
-            attacker.TriggerPassiveSkills(BehaviourTriggers.OnEnemyHit,
+            attacker.TriggerPassiveSkills(BehaviourTriggers.DealHit,
                                                     m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object> { { "target", spectator.gameObject } });
         }
 
@@ -442,7 +442,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             if (pvpTeam)
             {
                 pvpTeam.Hit(damage, false, Character.transform.position);
-                Character.TriggerPassiveSkills(BehaviourTriggers.OnEnemyHit,
+                Character.TriggerPassiveSkills(BehaviourTriggers.DealHit,
                                                 m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object> { { "target", pvpTeam.gameObject } });
             }
         }
@@ -501,14 +501,14 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             pig.GetHit(attacker, damage, hitPoint, false, critical, true);
 
-            attacker.TriggerPassiveSkills(critical ? BehaviourTriggers.OnEnemyCriticalHit : BehaviourTriggers.OnEnemyHit, 
+            attacker.TriggerPassiveSkills(critical ? BehaviourTriggers.DealCriticalHit : BehaviourTriggers.DealHit, 
                                             m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object> { { "target", pig.gameObject}, { "damage", damage}, { "isCritical", critical}, {"lastHitPoint", hitPoint} });
 
             // Checks both flags, since health can reach zero before the defeat flag is set.
             if (pig.IsDefeated || pig.CurrentHealth <= 0f)
             {
                 //pig knockout
-                attacker.TriggerVisualEffect(VFXTrigger.OnEnemyKill, new List<GameObject>() { pig.gameObject }, new Dictionary<GameObject, Vector3>() { { pig.gameObject, hitPoint } }, Skill);
+                attacker.TriggerVisualEffect(VFXTrigger.KO, new List<GameObject>() { pig.gameObject }, new Dictionary<GameObject, Vector3>() { { pig.gameObject, hitPoint } }, Skill);
             }
 
             return critical;
@@ -520,7 +520,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             // The team hit gets a zero position rather than the hit point.
             playerTeam.Hit(damage, lastAttack, default(Vector3));
 
-            Character.TriggerPassiveSkills(BehaviourTriggers.OnEnemyHit,
+            Character.TriggerPassiveSkills(BehaviourTriggers.DealHit,
                                         m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object> { { "target", playerTeam.gameObject }, { "damage", damage }, { "lastHitPoint", hitPoint } });
 
 
@@ -558,7 +558,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             // Criticality for the passive trigger uses the owning character's transform, even when
             // the attacker is the originator.
-            attacker.TriggerPassiveSkills(ForceCritical || prop.IsCriticalAttack(Character.transform) ? BehaviourTriggers.OnEnemyCriticalHit : BehaviourTriggers.OnEnemyHit,
+            attacker.TriggerPassiveSkills(ForceCritical || prop.IsCriticalAttack(Character.transform) ? BehaviourTriggers.DealCriticalHit : BehaviourTriggers.DealHit,
                                                     m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object>{ { "target", prop.gameObject} });
         }
 

@@ -61,7 +61,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 flocker.TriggerVisualHitEffect(flocker.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorFace, true).position, false);
             }
 
-            attacker.TriggerPassiveSkills(BehaviourTriggers.OnEnemyHit,
+            attacker.TriggerPassiveSkills(BehaviourTriggers.DealHit,
                                                     m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object> { { "target", targetTeam.gameObject } });
             return true;
         }

@@ -37,7 +37,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
 			// The integer that comes back is the number of remove-trigger hits needed before the
 			// effects are removed.
-			m_removeBound = (int)GetEnumFromParameters<AttackEffectTriggers>("RemoveTrigger", out m_removeTrigger, AttackEffectTriggers.FINISHED, balancingData.Parameters, skillBalancing.Parameters);
+			m_removeBound = (int)GetEnumFromParameters<AttackEffectTriggers>("RemoveTrigger", out m_removeTrigger, AttackEffectTriggers.FinishUse, balancingData.Parameters, skillBalancing.Parameters);
 
 			art = 0;
 			m_applied = new Dictionary<BaseCharacterController, string>();

@@ -113,47 +113,47 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			// The list is copied so that the defaults added below never change the balancing
 			// data's own trigger list.
 			m_conditionalTriggers = new List<AttackEffectTriggers>(triggers);
-			// With no triggers, or with only ON_FIRST_ATTACK_HIT, the effect falls back to firing
-			// on this character's own attacks, ON_PIG_ATTACK for pigs and ON_FLOCKER_ATTACK for
+			// With no triggers, or with only FirstEnemyHit, the effect falls back to firing
+			// on this character's own attacks, ImpactPlayer for pigs and StartUse for
 			// everyone else.
 			if (m_conditionalTriggers.Count == 0 || 
-			    (m_conditionalTriggers.Count == 1 && m_conditionalTriggers[0] == AttackEffectTriggers.ON_FIRST_ATTACK_HIT)) {
+			    (m_conditionalTriggers.Count == 1 && m_conditionalTriggers[0] == AttackEffectTriggers.FirstEnemyHit)) {
 				if (Character is PigCharacterController) {
-					m_conditionalTriggers.Add(AttackEffectTriggers.ON_PIG_ATTACK);
+					m_conditionalTriggers.Add(AttackEffectTriggers.ImpactPlayer);
 				}
 				else {
-					m_conditionalTriggers.Add(AttackEffectTriggers.ON_FLOCKER_ATTACK);
+					m_conditionalTriggers.Add(AttackEffectTriggers.StartUse);
 				}
 			}
 			// in case the the effect shall be enabled on any kind of attack
-			if (m_conditionalTriggers.Contains(AttackEffectTriggers.ON_FLOCKER_ATTACK)) {
+			if (m_conditionalTriggers.Contains(AttackEffectTriggers.StartUse)) {
 				// apply effect on every attack hit
-				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ON_FLOCKER_ATTACK_HIT)) {
-					m_conditionalTriggers.Add(AttackEffectTriggers.ON_FLOCKER_ATTACK_HIT);
+				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ImpactPig)) {
+					m_conditionalTriggers.Add(AttackEffectTriggers.ImpactPig);
 				}
-				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ON_KILL)) {
-					m_conditionalTriggers.Add(AttackEffectTriggers.ON_KILL);
+				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.PigKO)) {
+					m_conditionalTriggers.Add(AttackEffectTriggers.PigKO);
 				}
-				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ON_ENEMY_ATTACK_HIT)) {
-					m_conditionalTriggers.Add(AttackEffectTriggers.ON_ENEMY_ATTACK_HIT);
+				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ImpactEnemy)) {
+					m_conditionalTriggers.Add(AttackEffectTriggers.ImpactEnemy);
 				}
-				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ON_ATTACK_FINISHED)) {
-					m_conditionalTriggers.Add(AttackEffectTriggers.ON_ATTACK_FINISHED);
+				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.FinishUse)) {
+					m_conditionalTriggers.Add(AttackEffectTriggers.FinishUse);
 				}
-				if (Character is FlockerCharacterController && !m_conditionalTriggers.Contains(AttackEffectTriggers.ON_FLOCKER_ENEMY_ATTACK_HIT)) {
-					m_conditionalTriggers.Add(AttackEffectTriggers.ON_FLOCKER_ENEMY_ATTACK_HIT);
+				if (Character is FlockerCharacterController && !m_conditionalTriggers.Contains(AttackEffectTriggers.ImpactPigCritical)) {
+					m_conditionalTriggers.Add(AttackEffectTriggers.ImpactPigCritical);
 				}
-				if (Character is PigCharacterController && !m_conditionalTriggers.Contains(AttackEffectTriggers.ON_PIG_ATTACK)) {
-					m_conditionalTriggers.Add(AttackEffectTriggers.ON_PIG_ATTACK);
+				if (Character is PigCharacterController && !m_conditionalTriggers.Contains(AttackEffectTriggers.ImpactPlayer)) {
+					m_conditionalTriggers.Add(AttackEffectTriggers.ImpactPlayer);
 				}
 			}
 			// in case the effect shall be enabled on any kind of defense
-			if (m_conditionalTriggers.Contains(AttackEffectTriggers.ON_ENEMY_ATTACK_HIT)) {
-				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ON_ANY_DEFENSE_SUCCESS)) {
-					m_conditionalTriggers.Add(AttackEffectTriggers.ON_ANY_DEFENSE_SUCCESS);
+			if (m_conditionalTriggers.Contains(AttackEffectTriggers.ImpactEnemy)) {
+				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ImpactPig)) {
+					m_conditionalTriggers.Add(AttackEffectTriggers.ImpactPig);
 				}
-				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ON_ANY_DEFENSE_FAIL)) {
-					m_conditionalTriggers.Add(AttackEffectTriggers.ON_ANY_DEFENSE_FAIL);
+				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ImpactPigCritical)) {
+					m_conditionalTriggers.Add(AttackEffectTriggers.ImpactPigCritical);
 				}
 			}
 		}
@@ -187,7 +187,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 		/// </param>
 		public virtual void Prepare(Vector3 speed, bool lastAttackInTurn)
 		{
-			// Resets the hit count so the ON_FIRST_ATTACK_HIT limit applies per attack rather than
+			// Resets the hit count so the FirstEnemyHit limit applies per attack rather than
 			// per battle.
 			m_hitCount = 0;
 		}
@@ -207,30 +207,30 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 		/// The trigger.
 		/// </param>
 		protected bool CanTrigger(AttackEffectTriggers trigger) {
-			// A trigger missing from the list still passes when ON_ANY_ATTACK is registered,
-			// except ON_ALL_ATTACK_HITS, which must be listed explicitly.
+			// A trigger missing from the list still passes when Always is registered,
+			// except Never, which must be listed explicitly.
 			if (!m_conditionalTriggers.Contains(trigger)) {
 				// in case this effect is triggered on all types of attacks
-				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.ON_ANY_ATTACK)) {
+				if (!m_conditionalTriggers.Contains(AttackEffectTriggers.Always)) {
 					return false;
 				}
 				// in case the individual hits are triggered instead of all hits combined
-				if (trigger == AttackEffectTriggers.ON_ALL_ATTACK_HITS) {
+				if (trigger == AttackEffectTriggers.Never) {
 					return false;
 				}
 			}
 			// if we are hitting an enemy, count since the last time we attacked
-			if (trigger == AttackEffectTriggers.ON_FLOCKER_ATTACK_HIT 
-			    || trigger == AttackEffectTriggers.ON_KILL
-			    || trigger == AttackEffectTriggers.ON_ENEMY_ATTACK_HIT
-			    || trigger == AttackEffectTriggers.ON_PIG_ENEMY_ATTACK_HIT
-			    || trigger == AttackEffectTriggers.ON_PIG_ATTACK) {
+			if (trigger == AttackEffectTriggers.ImpactPig 
+			    || trigger == AttackEffectTriggers.PigKO
+			    || trigger == AttackEffectTriggers.ImpactEnemy
+			    || trigger == AttackEffectTriggers.ImpactFlocker
+			    || trigger == AttackEffectTriggers.ImpactPlayer) {
 				// Calling CanTrigger has a side effect, so each trigger call should check it
 				// exactly once; Prepare and Init reset the counter to zero.
 				m_hitCount++;
 			}
 			// only apply this effect on the first attack hit
-			if (m_conditionalTriggers.Contains(AttackEffectTriggers.ON_FIRST_ATTACK_HIT)) {
+			if (m_conditionalTriggers.Contains(AttackEffectTriggers.FirstEnemyHit)) {
 				if (m_hitCount > 1) {
 					return false;
 				}
@@ -383,7 +383,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			}
 			float a = m_amplifyableValues[name];
 			float b = a;
-			AttackEffectAmplificationType amplificationType = AttackEffectAmplificationType.NONE;
+			AttackEffectAmplificationType amplificationType = AttackEffectAmplificationType.None;
 			float amplificationModifier = 0f;
 			object argumentValue = null;
 			// Without both AmplificationType and AmplificationModifier the stored value is
@@ -402,22 +402,22 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 				b = (float)argumentValue;
 			}
 			switch (amplificationType) {
-			case AttackEffectAmplificationType.ADD:
-				// Example with a = 10, modifier 0.5 and no base: ADD gives 10 + 0.5 * 10 = 15,
-				// MULTIPLY gives 10 * 5 = 50.
+			case AttackEffectAmplificationType.Add:
+				// Example with a = 10, modifier 0.5 and no base: Add gives 10 + 0.5 * 10 = 15,
+				// Multiply gives 10 * 5 = 50.
 				return a + (amplificationModifier * b);
-			case AttackEffectAmplificationType.SUBSTRACT:
+			case AttackEffectAmplificationType.Subtract:
 				return a - (amplificationModifier * b);
-			case AttackEffectAmplificationType.MULTIPLY:
+			case AttackEffectAmplificationType.Multiply:
 				return a * (amplificationModifier * b);
-			case AttackEffectAmplificationType.DIVIDE:
+			case AttackEffectAmplificationType.Divide:
 				// Only the modifier is guarded against zero here; a zero base still reaches the
 				// division.
 				if (amplificationModifier != 0f) {
 					return a / (amplificationModifier * b);
 				}
 				return a;
-			case AttackEffectAmplificationType.ADD_PERCENTAGE:
+			case AttackEffectAmplificationType.SplitSum:
 				// Example with a = 10, modifier 0.5 and b = 10: (10 + 5) / 0.5 = 30.
 				return (a + (amplificationModifier * b)) / amplificationModifier;
 			default:

@@ -10,7 +10,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
     public class IncreasePowerUpEffectivenessAttackEffect : EmptyAttackEffect
     {
         private string m_effectIdentificationGuid;
-        private AttackEffectTriggers m_removeTrigger = AttackEffectTriggers.CombatTurnEnd;
+        private AttackEffectTriggers m_removeTrigger = AttackEffectTriggers.FinishUse;
         private int m_increaseInPercent;
 
         public IncreasePowerUpEffectivenessAttackEffect()
@@ -31,7 +31,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 m_increaseInPercent = 0;
             }
 
-            GetEnumFromParameters("RemoveTrigger", out m_removeTrigger, AttackEffectTriggers.CombatTurnEnd, balancingData.Parameters, skillBalancing.Parameters);
+            GetEnumFromParameters("RemoveTrigger", out m_removeTrigger, AttackEffectTriggers.FinishUse, balancingData.Parameters, skillBalancing.Parameters);
             // A fresh GUID per instance, so each instance writes and removes only its own entry on
             // the team.
             m_effectIdentificationGuid = System.Guid.NewGuid().ToString();

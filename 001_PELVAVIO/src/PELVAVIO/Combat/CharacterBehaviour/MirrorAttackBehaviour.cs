@@ -218,7 +218,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             TriggerVisualEffect(VFXTrigger.MovementFinished, charactersPlayAffectedEffect, new Dictionary<GameObject, Vector3>());
 
-            FireStateReachedEvent(CombatBehaviourState.Execution);
+            FireStateReachedEvent(CombatBehaviourState.Impact);
             foreach (var bird in m_mirrorList)
             {
                 if (bird == null)

@@ -137,7 +137,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             TriggerVisualEffect(VFXTrigger.MovementStarted, CharacterController.transform.position);
             
             // Set start move state
-            FireStateReachedEvent(CombatBehaviourState.Move);
+            FireStateReachedEvent(CombatBehaviourState.MovementStarted);
 
             // Trigger attack effects for new target (bump/paw)
             // Prepare effects for attacking
@@ -159,7 +159,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             TriggerVisualEffect(VFXTrigger.MovementFinished);
 
             // Set end move state
-            FireStateReachedEvent(CombatBehaviourState.Throw);
+            FireStateReachedEvent(CombatBehaviourState.Impact);
 
             TriggerVisualEffect(VFXTrigger.Finish);
 
@@ -215,13 +215,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             CharacterController.PushSpeed = direction * speed;
 
             TriggerVFXForActiveBehaviour(VFXTrigger.MovementStarted);
-            FireStateReachedEvent(CombatBehaviourState.Move);
+            FireStateReachedEvent(CombatBehaviourState.MovementStarted);
         }
 
         private void StopMovement()
         {
             TriggerVFXForActiveBehaviour(VFXTrigger.MovementFinished);
-            FireStateReachedEvent(CombatBehaviourState.Throw);
+            FireStateReachedEvent(CombatBehaviourState.Impact);
             
             CharacterController.PushModifier = m_pushModifier;
         }

@@ -340,7 +340,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 parameters["damage"] = CharacterController.CurrentDamage;
                 parameters["flocker"] = flocker;
                 parameters["hitpoint"] = flocker.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorFace, true).position;
-                TriggerAttackEffects(PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.PigImpactDamage|PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.Impact, parameters);
+                TriggerAttackEffects(PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactPlayer, parameters);
             }
             else
             {
@@ -349,7 +349,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 {
                     parameters["target"] = m_target.gameObject;
                     parameters["hitpoint"] = m_target.position;
-                    TriggerAttackEffects(PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.Impact, parameters);
+                    TriggerAttackEffects(PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactPig, parameters);
                 }
             }
 
@@ -367,7 +367,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 target += offset;
             }
 
-            VFXTrigger trigger = VFXTrigger.Impact | VFXTrigger.Activated;
+            VFXTrigger trigger = VFXTrigger.Impact;
             List<GameObject> targetList = new List<GameObject> { m_target.gameObject };
             Dictionary<GameObject, Vector3> targetPointLookup = new Dictionary<GameObject, Vector3>
             {

@@ -193,7 +193,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             //Create representation object for prop
             var serverDataObject = new CombatParticipantSharedDataObject();
             serverDataObject.NameId = propTypeId;
-            serverDataObject.PartType = ParticipantType.ArenaProp;
+            serverDataObject.PartType = ParticipantType.Prop;
             serverDataObject.Level = CharacterController.Level;
 
             var prop = CombatArenaPropFactory.CreateArenaProp(serverDataObject, CharacterController.gameObject);
@@ -235,7 +235,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             }
 
             TriggerDropVFX(projectile, VFXTrigger.MovementStarted);
-            FireStateReachedEvent(CombatBehaviourState.SpawnProjectileStarted);
+            FireStateReachedEvent(CombatBehaviourState.MovementStarted);
 
             //Select a target position for the drop
             Vector3 targetPosition = GetDropPosition(projectile);
@@ -260,12 +260,12 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             m_coreGame.SpaceManager.Free(guid);
 
             TriggerDropVFX(projectile, VFXTrigger.MovementFinished);
-            FireStateReachedEvent(CombatBehaviourState.SpawnProjectileFinished);
+            FireStateReachedEvent(CombatBehaviourState.MovementFinished);
             TriggerDropVFX(projectile, VFXTrigger.Impact);
 
             Dictionary<string, object> parameters = new Dictionary<string, object>();
             parameters.Add("target", projectile);
-            TriggerAttackEffects(AttackEffectTriggers.Impact | AttackEffectTriggers.PropsLanded | AttackEffectTriggers.PigThrow, parameters);
+            TriggerAttackEffects(AttackEffectTriggers.PositionReached, parameters);
             
             TriggerDropVFX(projectile, VFXTrigger.Finish);
 

@@ -84,7 +84,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             PrepareAttackEffects(speed, lastAttackInTurn, parameters);
             TriggerDropVFX(projectile, VFXTrigger.MovementStarted);
 
-            FireStateReachedEvent(PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.ProjectileAnimationStarted);
+            FireStateReachedEvent(PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.MovementStarted);
 
             // The indexer throws KeyNotFoundException if PrepareAttackEffects did not register a
             // tween for this projectile; a registered null entry only skips the animation.
@@ -95,7 +95,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             TriggerDropVFX(projectile, VFXTrigger.MovementFinished);
 
-            FireStateReachedEvent(PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.ProjectileImpact);
+            FireStateReachedEvent(PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.Impact);
 
             if (projectileAnim != null)
             {
@@ -103,11 +103,10 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             }
 
             TriggerDropVFX(projectile, VFXTrigger.Impact);
-            // All four triggers are fired together at impact because the drop has no separate
-            // preparation and finish phases.
+            // The drop has no separate preparation and finish phases, so its effects fire once, when
+            // the projectile reaches its position.
             TriggerAttackEffects(
-                AttackEffectTriggers.AfterDrop | AttackEffectTriggers.AfterPreparation
-                | AttackEffectTriggers.BeforeFinish | AttackEffectTriggers.BeforePreparation,
+                AttackEffectTriggers.PositionReached,
                 parameters);
 
             TriggerDropVFX(projectile, VFXTrigger.Finish);

@@ -103,7 +103,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             TriggerVisualEffect(VFXTrigger.MovementStarted);
 
-            FireStateReachedEvent(PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.ProjectileAnimationStarted);
+            FireStateReachedEvent(PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.MovementStarted);
 
             // Move the pig up
             if (m_jumpHandler != null && !string.IsNullOrEmpty(m_jumpSettings))
@@ -114,7 +114,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             TriggerVisualEffect(VFXTrigger.MovementFinished);
 
-            FireStateReachedEvent(PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.ProjectileImpact);
+            FireStateReachedEvent(PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.Impact);
 
             // Leave the battle afterwards
             pig.LeaveBattle();

@@ -223,10 +223,10 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 m_impacted ? GetJumpRetreatPosition(m_target) : GetJumpApproachPosition(m_target),
                 settings, false));
 
-            TriggerVisualEffect(m_impacted ? VFXTrigger.MovementBack : VFXTrigger.MovementStarted);
+            TriggerVisualEffect(m_impacted ? VFXTrigger.MovementFinished : VFXTrigger.MovementStarted);
             FireStateReachedEvent(m_impacted
-                ? PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.ProjectileImpact
-                : PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.ProjectileAnimationStarted);
+                ? PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.Impact
+                : PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.MovementStarted);
         }
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             this.TriggerVisualEffect(VFXTrigger.Start);
             this.TriggerVisualEffect(VFXTrigger.MovementStarted);
 
-            this.FireStateReachedEvent(PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.Action);
+            this.FireStateReachedEvent(PELVAVIO.Shared.vLatest.BalancingData.CombatBehaviourState.Impact);
 
             this.PrepareAttackEffects(speed, lastAttackInTurn, parameters);
 

@@ -174,7 +174,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 }
                 else if (DIContainerBalancing.ArenaPropBalancingDataProvider.GetBalancingData(result.NameId) != null)
                 {
-                    participant.PartType = Shared.vLatest.Generic.ParticipantType.ArenaProp;
+                    participant.PartType = Shared.vLatest.Generic.ParticipantType.Prop;
                 }
 
                 participant.NameId = result.NameId;
@@ -208,7 +208,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
                     spawnPigAmount++;
                 }
-                else if (participant.PartType == Shared.vLatest.Generic.ParticipantType.ArenaProp)
+                else if (participant.PartType == Shared.vLatest.Generic.ParticipantType.Prop)
                 {
                     ArenaPropBalancingData arenaBalance = DIContainerBalancing.ArenaPropBalancingDataProvider.GetBalancingData(participant.NameId);
                     if (arenaBalance != null)
@@ -243,10 +243,10 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             // its way there.
             m_coreGame.SpaceManager.Reserve(guid, finalPosition, pig.GetCapsuleCollider().radius);
 
-            // Only the first spawned pig raises the Action state.
+            // Only the first spawned pig raises the Impact state.
             if (index == 0)
             {
-                this.FireStateReachedEvent(Shared.vLatest.BalancingData.CombatBehaviourState.Action);
+                this.FireStateReachedEvent(Shared.vLatest.BalancingData.CombatBehaviourState.Impact);
             }
 
             PigSpawnHandler handler = pig.GetComponent<PigSpawnHandler>();
@@ -259,17 +259,17 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 m_coreGame.AddPig(pig);
                 m_coreGame.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.Participants.Add(pig.CombatParticipantData);
 
-                pig.TriggerPassiveSkills(Shared.vLatest.BalancingData.BehaviourTriggers.OnPigSpawned, m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object>());
+                pig.TriggerPassiveSkills(Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd, m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object>());
             }
             else
             {
                 pig.transform.localPosition = finalPosition;
             }
 
-            // The OutroEarly state fires once, from whichever spawn has the last index.
+            // The Finish state fires once, from whichever spawn has the last index.
             if (index == m_spawnCoroutines.Count - 1)
             {
-                this.FireStateReachedEvent(Shared.vLatest.BalancingData.CombatBehaviourState.OutroEarly);
+                this.FireStateReachedEvent(Shared.vLatest.BalancingData.CombatBehaviourState.Finish);
             }
 
             m_coreGame.SpaceManager.Free(guid);

@@ -128,7 +128,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             if(prop != null)
             {
                 parameters.Add("target", prop.gameObject);
-                TriggerAttackEffects(AttackEffectTriggers.OnHitArenaProp, parameters);
+                TriggerAttackEffects(AttackEffectTriggers.ImpactProp, parameters);
                 TriggerImpactEffect(target, hitPoint);
                 return;
             }
@@ -148,7 +148,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 parameters.Add("flocker", charController);
                 parameters.Add("hitpoint", hitPoint);
 
-                TriggerAttackEffects(AttackEffectTriggers.OnHitFlocker, parameters);
+                TriggerAttackEffects(AttackEffectTriggers.ImpactFlocker, parameters);
                 TriggerImpactEffect(target, hitPoint);
                 return;
             }
@@ -165,7 +165,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 // Pig hits report the pig's face anchor as hit point, not the point passed in.
                 parameters.Add("hitpoint", pigController.GetAssetController().m_AnchorFace);
 
-                TriggerAttackEffects(AttackEffectTriggers.OnHitPig, parameters);
+                TriggerAttackEffects(AttackEffectTriggers.ImpactPig, parameters);
                 TriggerImpactEffect(target, hitPoint);
                 return;
             }
@@ -173,7 +173,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
         private void TriggerImpactEffect(GameObject target, Vector3 hitPoint)
         {
-            VFXTrigger targetTrigger = VFXTrigger.OnAttachProjectile; //Throwing projectiles used for attacks almost always attach.
+            VFXTrigger targetTrigger = VFXTrigger.CharacterImpact; //Throwing projectiles used for attacks almost always attach.
             List<GameObject> targetTriggerTargets = new List<GameObject>() { target }; //We use only the target as trigger target.
             Dictionary<GameObject, Vector3> targetTriggerPositions = new Dictionary<GameObject, Vector3>(); //We also set the appropriate position for the effect spawn.
             targetTriggerPositions.Add(target, hitPoint);

@@ -210,7 +210,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             // that will never come.
             if (m_projectilePrefab == null || m_projectileHandler == null) {
                 CleanUpExecution();
-                FireStateReachedEvent(CombatBehaviourState.AttackEnded);
+                FireStateReachedEvent(CombatBehaviourState.Finish);
                 return;
             }
 
@@ -262,7 +262,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             // behaviour hanging.
             if (m_throwObjects == null || m_throwObjects.Count < 1) {
                 CleanUpExecution();
-                FireStateReachedEvent(CombatBehaviourState.AttackEnded);
+                FireStateReachedEvent(CombatBehaviourState.Finish);
                 return;
             }
 
@@ -362,9 +362,9 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 Dictionary<string, object> effectParams = new Dictionary<string, object>();
                 effectParams["target"] = target.gameObject;
                 effectParams["hitpoint"] = hitPoint;
-                TriggerAttackEffects(AttackEffectTriggers.DamagePhysical, effectParams);
+                TriggerAttackEffects(AttackEffectTriggers.ImpactPig, effectParams);
 
-                VFXTrigger vTrigger = VFXTrigger.Hit;
+                VFXTrigger vTrigger = VFXTrigger.CharacterImpact;
                 List<GameObject> objs = new List<GameObject>() { target.gameObject };
                 Dictionary<GameObject, Vector3> hitPoints = new Dictionary<GameObject, Vector3>();
                 hitPoints.Add(target.gameObject, hitPoint);
@@ -388,9 +388,9 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             effectParams.Add("damage", CharacterController.CurrentDamage);
             effectParams.Add("flocker", flocker);
             effectParams.Add("hitpoint", hitPoint);
-            TriggerAttackEffects(AttackEffectTriggers.DamageFlocker, effectParams);
+            TriggerAttackEffects(AttackEffectTriggers.ImpactPlayer, effectParams);
 
-            VFXTrigger vTrigger = VFXTrigger.Hit;
+            VFXTrigger vTrigger = VFXTrigger.CharacterImpact;
             List<GameObject> objs = new List<GameObject> { flocker.gameObject };
             Dictionary<GameObject, Vector3> hitPoints = new Dictionary<GameObject, Vector3>();
             hitPoints.Add(flocker.gameObject, hitPoint);
@@ -414,7 +414,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             FinishAttackEffects(new Dictionary<string, object>());
 
             // set attack end state for the team controller
-            FireStateReachedEvent(CombatBehaviourState.AttackEnded);
+            FireStateReachedEvent(CombatBehaviourState.Finish);
 
             // unsubscribe from events
             CharacterController.GetAssetController().OnProjectileSpawn -= SpawnProjectile;

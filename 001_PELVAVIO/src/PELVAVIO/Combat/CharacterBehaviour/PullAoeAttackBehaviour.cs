@@ -32,13 +32,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 m_helper.ParseParameters(skillBalancing.Parameters);
             }
 
-            // Defaults to CastStart and CastFinish when the parameters are missing or do not
+            // Defaults to Start and Finish when the parameters are missing or do not
             // parse.
             if (!TryGetEnumFromParameters("MovementTriggerStart", out m_startTrigger, skillBalancing.Parameters))
-                m_startTrigger = CombatBehaviourState.CastStart;
+                m_startTrigger = CombatBehaviourState.Start;
 
             if (!TryGetEnumFromParameters("MovementTriggerFinish", out m_finishTrigger, skillBalancing.Parameters))
-                m_finishTrigger = CombatBehaviourState.CastFinish;
+                m_finishTrigger = CombatBehaviourState.Finish;
 
             return this;
         }

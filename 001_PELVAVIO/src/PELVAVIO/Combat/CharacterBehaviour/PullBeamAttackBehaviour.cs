@@ -28,10 +28,10 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             }
 
             if (!TryGetEnumFromParameters("MovementTriggerStart", out m_startTrigger, skillBalancing.Parameters))
-                m_startTrigger = CombatBehaviourState.CastStart;
+                m_startTrigger = CombatBehaviourState.Start;
 
             if (!TryGetEnumFromParameters("MovementTriggerFinish", out m_finishTrigger, skillBalancing.Parameters))
-                m_finishTrigger = CombatBehaviourState.CastFinish;
+                m_finishTrigger = CombatBehaviourState.Finish;
 
             return this;
         }

@@ -38,9 +38,9 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         {
             base.CleanUpAttackState(moved, callBase);
 
-            // The Invalid state is passed to stop any movement that is still running.
+            // The Finish state is passed to stop any movement that is still running.
             if (m_helper != null)
-                m_helper.ControlMovement(this, CombatBehaviourState.Invalid);
+                m_helper.ControlMovement(this, CombatBehaviourState.Finish);
 
             GameObject.Destroy(m_targetPoint);
         }
@@ -53,7 +53,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
                 // Invalid as finish trigger means no state ends the pull; it is stopped in the
                 // clean-up.
-                m_helper.SetTriggers(CombatBehaviourState.Start, CombatBehaviourState.Invalid);
+                m_helper.SetTriggers(CombatBehaviourState.Start, CombatBehaviourState.Finish);
 
                 m_helper.SetInfluenceAction(OnInfluenceTarget);
 

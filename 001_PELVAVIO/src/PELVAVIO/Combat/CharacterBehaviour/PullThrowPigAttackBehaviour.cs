@@ -55,7 +55,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
 			if( !TryGetEnumFromParameters(  "MovementTriggerFinish",  out m_finishTrigger, skillBalancing.Parameters ) )
 			{
-				m_finishTrigger = CombatBehaviourState.Finished;
+				m_finishTrigger = CombatBehaviourState.Finish;
 			}
 
 			// Missing or unparsable delays fall back to zero, meaning the movement step runs

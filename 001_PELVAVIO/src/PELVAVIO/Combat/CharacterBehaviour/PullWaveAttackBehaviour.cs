@@ -52,7 +52,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			m_helper.ClearIgnoreList();
 			// Start trigger None is fired by hand at once, so the pull begins as soon as the wave
 			// exists and ends on Finished.
-			m_helper.SetTriggers( CombatBehaviourState.None, CombatBehaviourState.Finished );
+			m_helper.SetTriggers( CombatBehaviourState.None, CombatBehaviourState.Finish );
 			m_helper.PreparePoint( m_waveObject.transform );
 			m_helper.SetInfluenceAction( OnInfluenceTarget );
 			m_helper.ControlMovement( this, CombatBehaviourState.None );

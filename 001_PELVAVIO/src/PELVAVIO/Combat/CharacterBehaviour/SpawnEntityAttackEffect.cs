@@ -74,7 +74,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 // A name known to the pig balancing counts as a pig even if the arena prop
                 // balancing also has it.
                 if (DIContainerBalancing.PigBalancingDataProvider.GetBalancingData(entity.NameId) != null) part.PartType = ParticipantType.Pig;
-                else if (DIContainerBalancing.ArenaPropBalancingDataProvider.GetBalancingData(entity.NameId) != null) part.PartType = ParticipantType.ArenaProp;
+                else if (DIContainerBalancing.ArenaPropBalancingDataProvider.GetBalancingData(entity.NameId) != null) part.PartType = ParticipantType.Prop;
 
                 part.NameId = entity.NameId;
                 part.Defeated = false;
@@ -111,9 +111,9 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                     // This records the new pig as a participant in the combat start data.
                     m_coreGame.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.Participants.Add(pig.CombatParticipantData);
                     // OnPigSpawned passives fire only after the pig has been added to the game.
-                    pig.TriggerPassiveSkills(BehaviourTriggers.OnPigSpawned, m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object>());
+                    pig.TriggerPassiveSkills(BehaviourTriggers.OnAdd, m_coreGame.m_CurrentFlockerTeam, new Dictionary<string, object>());
                 }
-                else if (part.PartType == ParticipantType.ArenaProp)
+                else if (part.PartType == ParticipantType.Prop)
                 {
                     ArenaPropBalancingData prop = DIContainerBalancing.ArenaPropBalancingDataProvider.GetBalancingData(part.NameId);
                     if (prop != null)

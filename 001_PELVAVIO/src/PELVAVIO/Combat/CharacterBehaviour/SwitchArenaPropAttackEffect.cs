@@ -88,7 +88,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             // Create a new prop to replace the old prop
             CombatParticipantSharedDataObject participant = new CombatParticipantSharedDataObject();
             participant.NameId = m_propBalancing.NameId;
-            participant.PartType = ParticipantType.ArenaProp;
+            participant.PartType = ParticipantType.Prop;
             // The replacement keeps the level and creator of the prop it replaces.
             participant.Level = target.ParticipantData.Level;
             ArenaProp newProp = CombatArenaPropFactory.CreateArenaProp(participant, target.Creator);

@@ -172,12 +172,12 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             parameters.Add("target", otherCharacter.gameObject);
             parameters.Add("hitpoint", hitPoint);
      
-            TriggerAttackEffects(CheckIfCriticalAttack(hitPoint, otherCharacter) ? AttackEffectTriggers.CriticalPlayerHitPig : AttackEffectTriggers.PlayerHitPig, parameters);
+            TriggerAttackEffects(CheckIfCriticalAttack(hitPoint, otherCharacter) ? AttackEffectTriggers.ImpactPigCritical : AttackEffectTriggers.ImpactPig, parameters);
 			
             // m_pigKOs stops the defeat effect from firing twice for the same target.
             if (otherCharacter.IsDefeated && !m_pigKOs.Contains(otherCharacter))
             {
-                TriggerAttackEffects(AttackEffectTriggers.PigDefeated, parameters);
+                TriggerAttackEffects(AttackEffectTriggers.PigKO, parameters);
                 m_pigKOs.Add(otherCharacter);
             }
             #endregion
@@ -250,7 +250,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
         protected virtual void TriggerImpactVFX(BaseCharacterController otherCharacter)
         {
-            VFXTrigger imapctTrigger = VFXTrigger.ImpactRed;
+            VFXTrigger imapctTrigger = VFXTrigger.CharacterImpact;
             List<GameObject> controller = new List<GameObject> {otherCharacter.gameObject};
             Dictionary<GameObject, Vector3> anchors = new Dictionary<GameObject, Vector3>();
             anchors.Add(otherCharacter.gameObject, CharacterController.GetAssetController()
@@ -380,7 +380,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         /// </summary>
         protected virtual void HitTarget()
         {
-            TriggerAttackEffects(AttackEffectTriggers.ThrowPig, new Dictionary<string, object>());
+            TriggerAttackEffects(AttackEffectTriggers.PositionReached, new Dictionary<string, object>());
             if (asa != null)
             {
                 SetSpecialAnchorOrientation(asa.transform.position);

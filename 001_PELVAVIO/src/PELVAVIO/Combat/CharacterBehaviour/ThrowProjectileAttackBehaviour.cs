@@ -196,7 +196,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			if (m_projectilePrefab == null || m_projectileHandler == null)
 			{
 				m_attackFinished = true;
-				FireStateReachedEvent(CombatBehaviourState.HitTarget);
+				FireStateReachedEvent(CombatBehaviourState.Impact);
 				return;
 			}
 
@@ -257,7 +257,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			if (m_throwObjects == null || m_throwObjects.Count < 1)
 			{
 				m_attackFinished = true;
-				FireStateReachedEvent(CombatBehaviourState.HitTarget);
+				FireStateReachedEvent(CombatBehaviourState.Impact);
 				return;
 			}
 
@@ -353,7 +353,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			TriggerVisualEffect(VFXTrigger.Finish);
 			FinishAttackEffects(new Dictionary<string, object>());
 
-			FireStateReachedEvent(CombatBehaviourState.HitTarget);
+			FireStateReachedEvent(CombatBehaviourState.Impact);
 
 			// Remove animation event handlers
 			CharacterController.GetAssetController().OnProjectileSpawn -= SpawnProjectile;
@@ -368,7 +368,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 		/// </summary>
 		protected override void TriggerImpactVFX(BaseCharacterController otherCharacter = null)
 		{
-			var m_VFXTrigger = VFXTrigger.ImpactToTarget;
+			var m_VFXTrigger = VFXTrigger.CharacterImpact;
 			// Throws if called without a character, since the default argument is null.
 			var effectedObjects = new List<GameObject>() { otherCharacter.gameObject };
 			var parameters = new Dictionary<GameObject, Vector3>();

@@ -103,7 +103,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			// create
 			var data = new CombatParticipantSharedDataObject();
 			data.NameId = m_propBalancing.NameId;
-			data.PartType = PELVAVIO.Shared.vLatest.Generic.ParticipantType.PROP;
+			data.PartType = PELVAVIO.Shared.vLatest.Generic.ParticipantType.Prop;
 			data.Level = CharacterController.Level;
 			// The prop stays inactive and attached to the projectile until it lands, so it moves
 			// with the throw.

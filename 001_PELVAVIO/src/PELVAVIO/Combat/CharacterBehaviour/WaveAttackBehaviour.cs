@@ -308,7 +308,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			}
 
 			TriggerVisualEffect(VFXTrigger.MovementStarted);
-			FireStateReachedEvent(CombatBehaviourState.Animation);
+			FireStateReachedEvent(CombatBehaviourState.MovementStarted);
 
 			CharacterController.StartCoroutine(ExecuteWave(m_speed));
 		}
@@ -354,7 +354,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
 			// When the motion has stopped trigger the next behaviour state.
 			TriggerVisualEffect(VFXTrigger.MovementFinished);
-			FireStateReachedEvent(CombatBehaviourState.Effects);
+			FireStateReachedEvent(CombatBehaviourState.MovementFinished);
 
 			// Clean up after you are done the motion.
 			UnityEngine.Object.Destroy(motion);
@@ -428,7 +428,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 							// instead of being collected.
 							if(SkillBalancing.Parameters.ContainsKey("IgnorePowerUpCollection"))
 							{
-								UpdateHitImpactPowerUp(prop, AttackEffectTriggers.CloseLookingAt);
+								UpdateHitImpactPowerUp(prop, AttackEffectTriggers.AffectPowerUp);
 							}
 							else
 							{
