@@ -170,10 +170,10 @@ public class ArenaProp : MonoBehaviour, ICollidable, IPushable
                     try
                     {
                         // The key is turned into a class name. For example, "Push" becomes
-                        // "TNT.Combat.ArenaProps.PushArenaPropEffect", with case ignored. If the
+                        // "PELVAVIO.Combat.ArenaProps.PushArenaPropEffect", with case ignored. If the
                         // type is missing, GetType throws and the effect is only logged and
                         // skipped.
-                        var effect = Activator.CreateInstance(Type.GetType("TNT.Combat.ArenaProps." + item.Key + "ArenaPropEffect", true, true)) as IArenaPropEffect;
+                        var effect = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.ArenaProps." + item.Key + "ArenaPropEffect", true, true)) as IArenaPropEffect;
                         effect.Init(this, item.Value, participantData.Level);
                         m_hitEffectList.Add(effect);
                     }
@@ -312,7 +312,7 @@ public class ArenaProp : MonoBehaviour, ICollidable, IPushable
             {
                 try
                 {
-                    var effect = Activator.CreateInstance(Type.GetType("TNT.Combat.ArenaProps." + item.Key + "ArenaPropEffect", true, true)) as IArenaPropEffect;
+                    var effect = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.ArenaProps." + item.Key + "ArenaPropEffect", true, true)) as IArenaPropEffect;
                     effect.Init(this, item.Value, level);
                     result.Add(effect);
                 }

@@ -1091,8 +1091,8 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
 
     public void AddRealtimeBehaviour(string behaviourName, Dictionary<string, string> behaviourParameters)
     {
-        Type type = Type.GetType("TNT.Combat.CharacterBehaviour." + behaviourName + "RealtimeBehaviour");
-        // The type name is built as "TNT.Combat.CharacterBehaviour.<name>RealtimeBehaviour". It is
+        Type type = Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + behaviourName + "RealtimeBehaviour");
+        // The type name is built as "PELVAVIO.Combat.CharacterBehaviour.<name>RealtimeBehaviour". It is
         // skipped when the type is unknown or the component already exists, so each behaviour type
         // is added at most once.
         if (type == null || base.gameObject.GetComponent(type) != null)
@@ -1195,7 +1195,7 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
         }
 
         ICombatBehaviour combatBehaviour = null;
-        combatBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + skillBalancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
+        combatBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + skillBalancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
         combatBehaviour.Init(this, skillBalancing);
         // The originator's SkillOriginator is stored, not the originator itself. This lets skills
         // passed on through other characters credit the source character.
@@ -1262,7 +1262,7 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
         }
 
         ICombatBehaviour combatBehaviour = null;
-        combatBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + skillBalancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
+        combatBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + skillBalancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
         combatBehaviour.Init(this, skillBalancing);
         PassiveCombatBehaviours.Add(referenceGuid, new TimedPassiveSkill(combatBehaviour, originator.SkillOriginator, constrain, duration, countdownTriggers));
         CreateLastingVFX(combatBehaviour, "OnAdd");
@@ -2379,7 +2379,7 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
                     continue;
                 }
 
-                IReactionStrategy behaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + skill.Type + "ReactionStrategy", true, true)) as IReactionStrategy;
+                IReactionStrategy behaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + skill.Type + "ReactionStrategy", true, true)) as IReactionStrategy;
                 if (behaviour == null)
                 {
                     continue;

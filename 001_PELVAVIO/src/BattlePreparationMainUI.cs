@@ -217,10 +217,10 @@ public class BattlePreparationMainUI : BaseUIScene
     /// </summary>
     protected override IEnumerator AddUiStateCoroutine(MenuAnimationTransition menuTransition)
     {
-        if (bki.runtimeAnimatorController != null)
+        if (anim.runtimeAnimatorController != null)
         {
             yield return null;
-            bki.SetTrigger("Show");
+            anim.SetTrigger("Show");
 
             if (m_impacter != null)
             {
@@ -228,8 +228,8 @@ public class BattlePreparationMainUI : BaseUIScene
             }
             // Rereads the state every frame. If the Visibility layer never reaches a Visible
             // state, this loop never ends.
-            for (AnimatorStateInfo _stateInfo = bki.GetCurrentAnimatorStateInfo(bki.GetLayerIndex("Visibility")); !_stateInfo.IsName("Visible")
-                        && !_stateInfo.IsTag("Visible"); _stateInfo = bki.GetCurrentAnimatorStateInfo(bki.GetLayerIndex("Visibility")))
+            for (AnimatorStateInfo _stateInfo = anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")); !_stateInfo.IsName("Visible")
+                        && !_stateInfo.IsTag("Visible"); _stateInfo = anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")))
             {
                 yield return null;
             }
@@ -342,7 +342,7 @@ public class BattlePreparationMainUI : BaseUIScene
                 break;
             case MissionTemplateType.LeaguePvP:
                 m_combatStartState = CombatStartState.LeaguePvP;
-                bki.SetBool("WaitForPlayersLoaded", true);
+                anim.SetBool("WaitForPlayersLoaded", true);
                 break;
             default:
                 m_combatStartState = CombatStartState.Random;
@@ -383,7 +383,7 @@ public class BattlePreparationMainUI : BaseUIScene
     /// </summary>
     private void SetAvailableDifficulties()
     {
-        this.bki.SetInteger(
+        this.anim.SetInteger(
             "Difficulties", 
             this.IsInArenaTutorial() 
                 ? 1
@@ -1351,7 +1351,7 @@ public class BattlePreparationMainUI : BaseUIScene
         }
 
         // Ends the waiting state that SetData turned on for LeaguePvP.
-        this.bki.SetBool("WaitForPlayersLoaded", false);
+        this.anim.SetBool("WaitForPlayersLoaded", false);
 
         ResetUIState();
     }

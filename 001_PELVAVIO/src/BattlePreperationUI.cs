@@ -137,11 +137,11 @@ public class BattlePreperationUI : BaseUIScene
             m_EditTeamButton.interactable = IsEditTeamUnlocked();
         }
 
-        if (roota.runtimeAnimatorController != null)
+        if (anim.runtimeAnimatorController != null)
         {
             yield return null;
 
-            roota.SetTrigger("Show");
+            anim.SetTrigger("Show");
 
             if (m_impacter != null)
             {
@@ -149,7 +149,7 @@ public class BattlePreperationUI : BaseUIScene
             }
 
             // OnAddFinished must only run once the Visibility layer has actually reached Visible.
-            while (!roota.GetCurrentAnimatorStateInfo(roota.GetLayerIndex("Visibility")).IsName("Visible"))
+            while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Visible"))
             {
                 yield return null;
             }
@@ -1099,11 +1099,11 @@ public class BattlePreperationUI : BaseUIScene
 
     private IEnumerator RemoveUiStateCoroutine(MenuAnimationTransition menuTransition)
     {
-        if (roota.runtimeAnimatorController != null)
+        if (anim.runtimeAnimatorController != null)
         {
-            roota.SetTrigger("Hide");
+            anim.SetTrigger("Hide");
 
-            while (!roota.GetCurrentAnimatorStateInfo(roota.GetLayerIndex("Visibility")).IsName("Hidden"))
+            while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Hidden"))
             {
                 yield return null;
             }
@@ -1117,8 +1117,8 @@ public class BattlePreperationUI : BaseUIScene
     {
         if (m_hotspot.BalancingData.MissionType != MissionTemplateType.Cooperative)
         {
-            roota.SetBool("LeftCoop", false);
-            roota.SetBool("RightCoop", false);
+            anim.SetBool("LeftCoop", false);
+            anim.SetBool("RightCoop", false);
             return;
         }
 
@@ -1130,7 +1130,7 @@ public class BattlePreperationUI : BaseUIScene
             }
         }
 
-        roota.SetBool("ChoosePlayer", false);
+        anim.SetBool("ChoosePlayer", false);
 
         // While setting up, the selected side's flag is shown. After a click, the other partner is
         // hidden instead. With no selection (-1), both partners are shown.
@@ -1138,8 +1138,8 @@ public class BattlePreperationUI : BaseUIScene
         {
             if (set)
             {
-                roota.SetBool("LeftCoop", true);
-                roota.SetBool("RightCoop", false);
+                anim.SetBool("LeftCoop", true);
+                anim.SetBool("RightCoop", false);
             }
             else
             {
@@ -1150,8 +1150,8 @@ public class BattlePreperationUI : BaseUIScene
         {
             if (set)
             {
-                roota.SetBool("LeftCoop", false);
-                roota.SetBool("RightCoop", true);
+                anim.SetBool("LeftCoop", false);
+                anim.SetBool("RightCoop", true);
             }
             else
             {
@@ -1160,8 +1160,8 @@ public class BattlePreperationUI : BaseUIScene
         }
         else
         {
-            roota.SetBool("LeftCoop", true);
-            roota.SetBool("RightCoop", true);
+            anim.SetBool("LeftCoop", true);
+            anim.SetBool("RightCoop", true);
         }
 
         SetFlockerPowerLevel();

@@ -141,11 +141,11 @@ public class CombatPauseUI : BaseUIScene
 
         // Without a controller the "Hide" wait is skipped and removal finishes right after the
         // delay.
-        if (bki.runtimeAnimatorController != null)
+        if (anim.runtimeAnimatorController != null)
         {
-            bki.SetTrigger("Hide");
+            anim.SetTrigger("Hide");
 
-            while (!bki.GetCurrentAnimatorStateInfo(bki.GetLayerIndex("Visibility")).IsName("Hidden"))
+            while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Hidden"))
             {
                 yield return null;
             }

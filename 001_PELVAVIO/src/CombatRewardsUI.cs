@@ -191,7 +191,7 @@ public class CombatRewardsUI : BaseUIScene
         yield return new WaitForSeconds(m_initialDelay);
 
         // reset animator
-        m_mainAnimator.SetTrigger("ResetLevelUp");
+        anim.SetTrigger("ResetLevelUp");
 
         m_rewardScrollRect.enabled = false;
         // reset scroll position
@@ -332,7 +332,7 @@ public class CombatRewardsUI : BaseUIScene
         // The finish trigger is only fired when there are more than three rewards.
         if(m_rewardRoot.childCount > 3)
         {
-            m_mainAnimator.SetTrigger("RewardSequenceFinished");
+            anim.SetTrigger("RewardSequenceFinished");
         }
     }
 
@@ -389,16 +389,16 @@ public class CombatRewardsUI : BaseUIScene
 
         // Without an animator controller the screen is marked finished right away, with no Show
         // animation.
-        if (m_mainAnimator.runtimeAnimatorController != null)
+        if (anim.runtimeAnimatorController != null)
         {
             yield return null;
-            m_mainAnimator.SetTrigger("Show");
+            anim.SetTrigger("Show");
             if(m_impacter != null)
             {
                 m_impacter.enabled = true;
             }
             // OnAddFinished is held back until the Visibility layer reaches Visible.
-            while (!m_mainAnimator.GetCurrentAnimatorStateInfo(m_mainAnimator.GetLayerIndex("Visibility")).IsName("Visible"))
+            while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Visible"))
             {
                 yield return null;
             }
@@ -411,9 +411,9 @@ public class CombatRewardsUI : BaseUIScene
     {
         // The reset is forced through in a zero-time update and the trigger cleared, so it can't
         // carry over into the next show.
-        m_mainAnimator.SetTrigger("RewardSequenceReset");
-        m_mainAnimator.Update(0f);
-        m_mainAnimator.ResetTrigger("RewardSequenceReset");
+        anim.SetTrigger("RewardSequenceReset");
+        anim.Update(0f);
+        anim.ResetTrigger("RewardSequenceReset");
 
         m_windowInPlace = false;
 
@@ -965,7 +965,7 @@ public class CombatRewardsUI : BaseUIScene
         // leaves the screen.
         if (m_onFrontSide)
         {
-            m_mainAnimator.SetTrigger("Flip");
+            anim.SetTrigger("Flip");
             foreach (Transform child in m_rewardRoot)
             {
                 child.gameObject.SetActive(false);
@@ -1082,7 +1082,7 @@ public class CombatRewardsUI : BaseUIScene
         }
 
         yield return new WaitForSeconds(0.25f);
-        m_mainAnimator.SetTrigger("ConsumeXp");
+        anim.SetTrigger("ConsumeXp");
         m_consumingXP = true;
 
         float endPos = 0f;
@@ -1104,7 +1104,7 @@ public class CombatRewardsUI : BaseUIScene
         {
             while (levelUp)
             {
-                var stateInfo = m_mainAnimator.GetCurrentAnimatorStateInfo(m_mainAnimator.GetLayerIndex("LevelUp"));
+                var stateInfo = anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("LevelUp"));
                 if (stateInfo.IsName("Idle"))
                 {
                     levelUp = false;
@@ -1117,7 +1117,7 @@ public class CombatRewardsUI : BaseUIScene
             {
                 if (m_consumingXP)
                 {
-                    var stateInfo = m_mainAnimator.GetCurrentAnimatorStateInfo(m_mainAnimator.GetLayerIndex("Experience"));
+                    var stateInfo = anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Experience"));
 
                     if (stateInfo.IsName("XP_Consume"))
                     {
@@ -1146,7 +1146,7 @@ public class CombatRewardsUI : BaseUIScene
                 m_barRemainingLevels--;
 
                 levelUp = true;
-                m_mainAnimator.SetTrigger("LevelUp");
+                anim.SetTrigger("LevelUp");
 
                 // update bar for each level
                 m_barCurrentLevel++;

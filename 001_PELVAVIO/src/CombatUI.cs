@@ -122,13 +122,13 @@ public class CombatUI : BaseUIScene
 
         // make sure to show the combat UI
         SetSubstate("Default");
-        // bki is not shown here; this only passes whether the match is PvP.
-        bki.SetBool("PvP", coreGamePlayPvP != null);
+        // anim is not shown here; this only passes whether the match is PvP.
+        anim.SetBool("PvP", coreGamePlayPvP != null);
     }
 
     public void Hide()
     {
-        bki.SetTrigger("Hide");
+        anim.SetTrigger("Hide");
         if(IsAutoBattleUnlocked())
         {
             m_autoBattleAnimator.SetTrigger("Hide");

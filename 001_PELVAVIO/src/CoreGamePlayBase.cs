@@ -1994,6 +1994,80 @@ public partial class CoreGamePlayBase : MonoBehaviour {
         return false;
     }
 
+    public bool GetUnoccupiedPosition(Vector3 center, float radius, float size, out Vector3 position)
+    {
+        return GetUnoccupiedPosition(center, 0f, radius, size, out position);
+    }
+
+    /// <summary>
+    /// Looks for a spot free of living pigs, arena props and reserved space at a random distance
+    /// between radiusMin and radiusMax from center, in any direction. Candidates are clamped inside
+    /// x in [-10, 10] and z in [-6, 6], inset by size. With a radius of zero only the center itself
+    /// is tested. On failure the position is the center and false is returned.
+    /// </summary>
+    public bool GetUnoccupiedPosition(Vector3 center, float radiusMin, float radiusMax, float size, out Vector3 position)
+    {
+        Vector2 xRange = new Vector2(-10f + size, 10f - size);
+        Vector2 zRange = new Vector2(-6f + size, 6f - size);
+
+        int tryCount = radiusMax > 0f ? 1000 : 1;
+        for (int i = 0; i < tryCount; i++)
+        {
+            float randomAngle = UnityEngine.Random.Range(0f, 360f);
+            position = center + Quaternion.AngleAxis(randomAngle, Vector3.up) * Vector3.forward * UnityEngine.Random.Range(radiusMin, radiusMax);
+
+            position.x = Mathf.Clamp(position.x, xRange.x, xRange.y);
+            position.z = Mathf.Clamp(position.z, zRange.x, zRange.y);
+
+            if (GetAllEnemiesWithinDistance(position, size, false).Count > 0 ||
+              GetAllArenaPropsWithinDistance(position, size, null).Count > 0 ||
+              SpaceManager.IsReserved(position, size))
+            {
+                continue;
+            }
+            return true;
+        }
+
+        position = center;
+        return false;
+    }
+
+    /// <summary>
+    /// Looks for a spot free of living pigs, arena props and reserved space inside the box around
+    /// center with the given half extents on x (extents.x) and z (extents.y), kept inside the
+    /// battlefield of [-10, 10] on both axes, inset by size. On failure the position is the center
+    /// and false is returned.
+    /// </summary>
+    public bool GetUnoccupiedPositionWithinBox(Vector3 center, Vector2 extents, float size, out Vector3 position)
+    {
+        Vector2 xRange = new Vector2(
+            Mathf.Max(center.x - extents.x, -10f + size),
+            Mathf.Min(center.x + extents.x, 10f - size)
+        );
+
+        Vector2 zRange = new Vector2(
+            Mathf.Max(center.z - extents.y, -10f + size),
+            Mathf.Min(center.z + extents.y, 10f - size)
+        );
+
+        int tryCount = 1000;
+        for (int i = 0; i < tryCount; i++)
+        {
+            position = new Vector3(UnityEngine.Random.Range(xRange.x, xRange.y), center.y, UnityEngine.Random.Range(zRange.x, zRange.y));
+
+            if (GetAllEnemiesWithinDistance(position, size, false).Count > 0 ||
+              GetAllArenaPropsWithinDistance(position, size, null).Count > 0 ||
+              SpaceManager.IsReserved(position, size))
+            {
+                continue;
+            }
+            return true;
+        }
+
+        position = center;
+        return false;
+    }
+
     public List<BaseCharacterController> GetAllEnemiesWithinDistance(Vector3 point, float distance, bool requireInteractableLayer = false)
     {
         List<BaseCharacterController> result = new List<BaseCharacterController>();

@@ -64,6 +64,12 @@ public class FlockerCharacterController : BaseCharacterController
 
     public bool TurnAvailable { get; set; }
 
+    /// <summary>
+    /// Set while a forced status change (a jump back to the start position) may interrupt the
+    /// motion the flocker is in.
+    /// </summary>
+    public bool InterruptStatusChange { get; set; }
+
     public override void Awake()
     {
         base.Awake();
@@ -117,12 +123,12 @@ public class FlockerCharacterController : BaseCharacterController
         var defaultMovementData = DIContainerBalancing.MovementBehaviourBalancingDataProvider.GetBalancingData(DefaultMovementBehaviour);
         // The type name is built from the balancing template plus "Behaviour" and looked up
         // ignoring case; an unknown name throws instead of returning null.
-        MovementBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + defaultMovementData.BehaviourTemplate + "Behaviour", true, true)) as BaseMovementBehaviour;
+        MovementBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + defaultMovementData.BehaviourTemplate + "Behaviour", true, true)) as BaseMovementBehaviour;
         MovementBehaviour.Init(this, defaultMovementData);
 
         // This dereferences DefaultSkillBalancing before the null check below, so that check only
         // decides which data Init receives.
-        AttackBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + FlockerCombatant.DefaultSkillBalancing.TargetingBehaviour + "Behaviour", true, true)) as BaseAttackBehaviour;
+        AttackBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + FlockerCombatant.DefaultSkillBalancing.TargetingBehaviour + "Behaviour", true, true)) as BaseAttackBehaviour;
         if (FlockerCombatant.DefaultSkillBalancing == null)
         {
             DIContainer.Logger.Error(GetType(), "Flocker has no default skill balancing; the basic attack will have no effects!");
@@ -257,11 +263,11 @@ public class FlockerCharacterController : BaseCharacterController
 
         m_behaviourCache = new BehaviourCache(this);
 
-        AttackBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + SkillBalancingData.TargetingBehaviour + "Behaviour", true, true)) as BaseAttackBehaviour;
+        AttackBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + SkillBalancingData.TargetingBehaviour + "Behaviour", true, true)) as BaseAttackBehaviour;
         AttackBehaviour.Init(this, SkillBalancingData);
 
         var movementData = DIContainerBalancing.MovementBehaviourBalancingDataProvider.GetBalancingData(SkillBalancingData.MovementBehaviour);
-        MovementBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + movementData.BehaviourTemplate + "Behaviour", true, true)) as BaseMovementBehaviour;
+        MovementBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + movementData.BehaviourTemplate + "Behaviour", true, true)) as BaseMovementBehaviour;
         MovementBehaviour.Init(this, movementData);
     }
 

@@ -327,7 +327,7 @@ public class GamePlayInitalization : MonoBehaviour
   {
     // instantiate matching attack effect
     AddPassiveSkillAttackEffect attackEffect = Activator.CreateInstance(Type.GetType(
-      "TNT.Combat.CharacterBehaviour." + effectBalancing.Component + "AttackEffect", true)) as AddPassiveSkillAttackEffect;
+      "PELVAVIO.Combat.CharacterBehaviour." + effectBalancing.Component + "AttackEffect", true)) as AddPassiveSkillAttackEffect;
 
     if (attackEffect == null)
     {
@@ -366,7 +366,7 @@ public class GamePlayInitalization : MonoBehaviour
   {
     // instantiate matching attack effect
     SpawnArenaPropAttackEffect attackEffect = Activator.CreateInstance(Type.GetType(
-      "TNT.Combat.CharacterBehaviour." + effectBalancing.Component + "AttackEffect", true)) as SpawnArenaPropAttackEffect;
+      "PELVAVIO.Combat.CharacterBehaviour." + effectBalancing.Component + "AttackEffect", true)) as SpawnArenaPropAttackEffect;
 
     if (attackEffect == null)
     {

@@ -208,13 +208,13 @@ public class PigCharacterController : BaseCharacterController, IPushable
 		{
 			// The behaviour type is resolved by name from balancing data, case-insensitively.
 			// Type.GetType with throwOnError set to true throws if no type named
-			// "TNT.Combat.CharacterBehaviour.<TargetingBehaviour>Behaviour" exists.
-			AttackBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + PigCombatant.SkillBalancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
+			// "PELVAVIO.Combat.CharacterBehaviour.<TargetingBehaviour>Behaviour" exists.
+			AttackBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + PigCombatant.SkillBalancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
 			AttackBehaviour.Init(this, PigCombatant.SkillBalancing);
 		}
 		else
 		{
-			AttackBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour.PigAttackBehaviour", true, true)) as ICombatBehaviour;
+			AttackBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour.PigAttackBehaviour", true, true)) as ICombatBehaviour;
 			AttackBehaviour.Init(this, new PigCombatSkillBalancingData());
 		}
 
@@ -229,12 +229,12 @@ public class PigCharacterController : BaseCharacterController, IPushable
 		var movementBehaviourBalancing = DIContainerBalancing.MovementBehaviourBalancingDataProvider.GetBalancingData(PigCombatant.SkillBalancing.MovementBehaviour);
 		if (movementBehaviourBalancing != null)
 		{
-			MovementBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + movementBehaviourBalancing.BehaviourTemplate + "Behaviour", true, true)) as BaseMovementBehaviour;
+			MovementBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + movementBehaviourBalancing.BehaviourTemplate + "Behaviour", true, true)) as BaseMovementBehaviour;
 			MovementBehaviour.Init(this, movementBehaviourBalancing);
 		}
 		else
 		{
-			MovementBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour.PigMovementBehaviour", true, true)) as BaseMovementBehaviour;
+			MovementBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour.PigMovementBehaviour", true, true)) as BaseMovementBehaviour;
 			MovementBehaviour.Init(this, new MovementBehaviourBalancingData());
 		}
 
