@@ -19,7 +19,7 @@ public class CampaignSteps : MonoBehaviour
     [SerializeField, Header("New Campaign Step")]
     private Transform m_hotspotRoot = null;
     private Animator m_animator = null;
-    private SharedGameData.ScoutTargetSharedGameData m_data = null;
+    private PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetSharedGameData m_data = null;
     private int m_progress;
     private int m_campaignStepIndex;
     private bool m_markerCreated = false;
@@ -47,7 +47,7 @@ public class CampaignSteps : MonoBehaviour
         Resolved
     }
 
-    internal void Init(SharedGameData.ScoutTargetSharedGameData scoutTargetData, int progress, int campaignStepIndex)
+    internal void Init(PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetSharedGameData scoutTargetData, int progress, int campaignStepIndex)
     {
         if (m_IsNewCampaign)
         {
@@ -59,7 +59,7 @@ public class CampaignSteps : MonoBehaviour
         }
     }
 
-    internal void InitCompletedCampaign(SharedGameData.ScoutTargetSharedGameData scoutTargetData)
+    internal void InitCompletedCampaign(PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetSharedGameData scoutTargetData)
     {
         if (m_IsNewCampaign)
         {
@@ -115,14 +115,14 @@ public class CampaignSteps : MonoBehaviour
         }
     }
 
-    public SharedGameData.ScoutTargetSharedGameData GetSharedGameData()
+    public PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetSharedGameData GetSharedGameData()
     {
         return m_data;
     }
 
     #region New Campaign Step
 
-    internal void Init_NEW(SharedGameData.ScoutTargetSharedGameData scoutTargetData, int progress, int campaignStepIndex)
+    internal void Init_NEW(PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetSharedGameData scoutTargetData, int progress, int campaignStepIndex)
     {
         m_animator = GetComponent<Animator>();
         m_data = scoutTargetData;
@@ -130,7 +130,7 @@ public class CampaignSteps : MonoBehaviour
         m_campaignStepIndex = campaignStepIndex;
     }
 
-    internal void InitCompletedCampaign_NEW(SharedGameData.ScoutTargetSharedGameData scoutTargetData)
+    internal void InitCompletedCampaign_NEW(PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetSharedGameData scoutTargetData)
     {
         m_data = scoutTargetData;
     }
@@ -328,7 +328,7 @@ public class CampaignSteps : MonoBehaviour
     #region Old Campaign Step
 
 
-    internal void Init_OLD(SharedGameData.ScoutTargetSharedGameData scoutTargetData, int progress, int campaignStepIndex)
+    internal void Init_OLD(PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetSharedGameData scoutTargetData, int progress, int campaignStepIndex)
     {
         m_data = scoutTargetData;
         m_progress = progress;
@@ -340,12 +340,12 @@ public class CampaignSteps : MonoBehaviour
     }
 
 
-    internal void InitCompletedCampaign_OLD(SharedGameData.ScoutTargetSharedGameData scoutTargetData)
+    internal void InitCompletedCampaign_OLD(PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetSharedGameData scoutTargetData)
     {
         m_data = scoutTargetData;
     }
 
-    public SharedGameData.ScoutTargetSharedGameData GetSharedGameData_OLD()
+    public PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetSharedGameData GetSharedGameData_OLD()
     {
         return m_data;
     }

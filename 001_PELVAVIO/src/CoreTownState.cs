@@ -15,7 +15,6 @@ using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Logger = Chimera.Library.Components.Unity3D.Logger;
 using Random = UnityEngine.Random;
 
 public class CoreTownState : MonoBehaviour

@@ -1,7 +1,6 @@
 using System.Collections;
 using Chimera.UI;
 using UnityEngine;
-using EventMessages = PELVAVIO.Shared.Models.Serialization.EventService.Messages;
 
 /// <summary>
 /// Tutorial marker that tracks a UI or world target on the canvas and can hide or destroy itself
