@@ -81,12 +81,12 @@ public class AgeVerificationUI : BaseUIScene
         {
             switch (callback.Error)
             {
-                case GenericSharedError.NoError:
+                case GenericSharedError.None:
                     break;
                 case GenericSharedError.SegregatedRegion:
                     result = false;
                     break;
-                case GenericSharedError.UnknownError:
+                case GenericSharedError.RequestError:
                     result = false;
                     break;
                 default: throw new ArgumentOutOfRangeException ();

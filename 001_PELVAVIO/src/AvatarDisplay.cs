@@ -246,7 +246,7 @@ public class AvatarDisplay : MonoBehaviour
     {
         HideDisplayElements(hideSocial, hideFlag, hideRank);
 
-        if (DIContainer.Player.SocialEnvironment.Data.Source == AvatarSource.EXTERNAL)
+        if (DIContainer.Player.SocialEnvironment.Data.Source == AvatarSource.External)
         {
         }
         else
@@ -267,6 +267,14 @@ public class AvatarDisplay : MonoBehaviour
 
         SetCountryFlag(DIContainer.Player.Data.SocialEnvironment.CountyFlagAssetId);
         SetFrameSprite(DIContainer.Player.Data.SocialEnvironment.SelectedAvatarFrame);
+    }
+
+    /// <summary>
+    /// Hides the social icon, the flag and the rank together.
+    /// </summary>
+    public void HideDisplayElements()
+    {
+        HideDisplayElements(true, true, true);
     }
 
     /// <summary>

@@ -6,6 +6,7 @@ using System.Text;
 using Chimera.UI;
 
 using PELVAVIO.Shared.vLatest.BalancingData;
+using static PELVAVIO.Shared.vLatest.Misc.Chat.HighLevelXmppChat;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 
@@ -443,7 +444,7 @@ public class ChatHandler : MonoBehaviour
             if (chatMessage.fromPlayer)
             {
                 chatMessage.senderName = DIContainer.Player.SocialEnvironment.Data.SocialPlayerName;
-                chatMessage.country = DIContainer.Player.SocialEnvironment.Data.Country;
+                chatMessage.country = DIContainer.Player.SocialEnvironment.Data.CountyFlagAssetId;
                 chatMessage.avatar = DIContainer.Player.SocialEnvironment.Data.InternalAvatarName;
                 chatMessage.rank = DIContainer.Player.GetLevel(DIContainerLogic.InventoryService);
             }

@@ -89,9 +89,9 @@ public class ClanEventTaskList : MonoBehaviour
         // that gets built and refreshed below.
         yield return new WaitForEndOfFrame();
 
-        EventStateSetup currentEventState = DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(DIContainerBalancing.EventSetupBalancingDataProvider, DIContainerBalancing.EventBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger, updateClanTasks: true);
+        EventStateSetup currentEventState = DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(DIContainerBalancing.EventSetupBalancingDataProvider, DIContainerBalancing.EventBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger, fireChange: true);
 
-        if (currentEventState.m_EventState == EventState.Unset)
+        if (currentEventState.m_EventState == EventState.NoEvent)
         {
             yield break;
         }
@@ -155,7 +155,7 @@ public class ClanEventTaskList : MonoBehaviour
     {
         // Cleared before the error check, so a failed fetch does not block later ones.
         m_fetchPlayersRunning = false;
-        if (fetchFriendsSharedDataObject.ServerError != SharedDataBaseObject.NetworkError.None)
+        if (fetchFriendsSharedDataObject.ServerError != SharedDataBaseObject.NetworkError.Success)
         {
             return;
         }

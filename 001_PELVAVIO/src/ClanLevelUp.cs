@@ -50,6 +50,8 @@ public class ClanLevelUp : Chimera.UI.BaseUIScene
 
 	private List<ClanMember> m_clanMembers = new List<ClanMember> ();
 
+	private Animator m_animator;
+
 	private void Start ()
 	{
 		m_animator = GetComponent<Animator> ();
@@ -204,7 +206,7 @@ public class ClanLevelUp : Chimera.UI.BaseUIScene
 			// other value throws.
 			switch (getFriendsResponse.Error)
 			{
-				case FetchFriendsError.NoError:
+				case FetchFriendsError.None:
 					break;
 
 				case FetchFriendsError.ServerRequestError:
@@ -271,7 +273,7 @@ public class ClanLevelUp : Chimera.UI.BaseUIScene
 			return;
 		}
 
-		if (friends.Error != FetchFriendsError.NoError)
+		if (friends.Error != FetchFriendsError.None)
 		{
 			DebugLog.Error (GetType (), "Unable to fetch clan player info. Error: " + friends.Error.ToString ());
 			return;

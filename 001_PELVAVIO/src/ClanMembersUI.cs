@@ -17,6 +17,8 @@ using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using Chimera.Library.Components.DotNet;
 
 using PELVAVIO.Shared.vLatest.SharedGameData.Clan;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedGameData;
 
 public class ClanMembersUI : MonoBehaviour
 {
@@ -142,8 +144,8 @@ public class ClanMembersUI : MonoBehaviour
             if (alreadyReadmessages.Contains(message.Data.UniqueId))
                 continue;
             if (message.BalancingData.MessageType == MessageType.ClanRankChanged ||
-                message.BalancingData.MessageType == MessageType.ClanRequest ||
-                message.BalancingData.MessageType == MessageType.ClanInvite)
+                message.BalancingData.MessageType == MessageType.ClanJoinRequestMessage ||
+                message.BalancingData.MessageType == MessageType.ClanInviteRequestMessage)
             {
                 if (!message.IsUsed(DIContainer.TimingService))
                 {
@@ -340,7 +342,7 @@ public class ClanMembersUI : MonoBehaviour
         int bonusNext = 0;
         foreach (PerkBalancingData balancingData in DIContainerBalancing.PerkBalancingDataProvider.GetBalancingDataList())
         {
-            if (balancingData.PerkType != PerkType.XpBonus || !balancingData.NameId.Contains("clan"))
+            if (balancingData.PerkType != PerkType.FlockerXpBonus || !balancingData.NameId.Contains("clan"))
                 continue;
             if (DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, balancingData.UnlockRequirements) && balancingData.PerkParameters.ContainsKey("bonusAdditive"))
             {

@@ -235,9 +235,9 @@ public class ClanPerk : MonoBehaviour
     {
         // Cleared before the error check, so failed requests also release the flag.
         DIContainerWeb.IsRequestRunningOnServer = false;
-        if (response.Error != ActivateClanPerkRequestError.NONE)
+        if (response.Error != ActivateClanPerkRequestError.None)
         {
-            if (response.Error == ActivateClanPerkRequestError.NOT_ENOUGH_REMAINING_PERK_POINTS)
+            if (response.Error == ActivateClanPerkRequestError.NotEnoughCurrency)
             {
                 // Only this error asks for a clan refresh; other errors are only logged.
                 DIContainer.CronJobInvoker.InvokeUpdateClan();

@@ -44,7 +44,7 @@ public class ClanSearchElement : MonoBehaviour
         DIContainerWeb.IsRequestRunningOnServer = true;
 
         // The query is taken from the label, so it is whatever the keyboard last showed.
-        DIContainerWeb.LogicLayer.FetchSpecificPublicClansFiltered(ClanSearchFilterRule.Matching, m_clanSearchLabel.text, SendSearchRequestResponse);
+        DIContainerWeb.LogicLayer.FetchSpecificPublicClansFiltered(ClanSearchFilterRule.ContainsIgnoreCase, m_clanSearchLabel.text, SendSearchRequestResponse);
     }
 
     public void SendSearchRequestResponse(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchSpecificPublicClansSharedDataObject response)
@@ -52,7 +52,7 @@ public class ClanSearchElement : MonoBehaviour
         DIContainerWeb.IsRequestRunningOnServer = false;
 
         // Any error stops here and the clan list keeps its previous contents.
-        if (response.Error != FetchClanRequestError.Okay)
+        if (response.Error != FetchClanRequestError.None)
         {
             DebugLog.Error(GetType(), "Fetching specific clans failed: " + response.Error);
             return;

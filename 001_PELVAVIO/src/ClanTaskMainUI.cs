@@ -13,6 +13,7 @@ using PELVAVIO.Client;
 using System.Linq;
 using TMPro;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Clan;
+using PELVAVIO.Shared.vLatest.SharedGameData.Clan;
 using PELVAVIO.Client.GameDatas;
 
 /// <summary>
@@ -214,7 +215,7 @@ public class ClanTaskMainUI : MonoBehaviour
     private void OnFetchedClanFriends(FetchFriendsSharedDataObject fetchFriendsSharedDataObject)
     {
         m_fetchPlayersRunning = false;
-        if (fetchFriendsSharedDataObject.ServerError != SharedDataBaseObject.NetworkError.None)
+        if (fetchFriendsSharedDataObject.ServerError != SharedDataBaseObject.NetworkError.Success)
         {
             return;
         }

@@ -234,7 +234,7 @@ public class ClanUI : MonoBehaviour
             SetJoinType(m_joinTypeCurrent);
 
             // Only players whose role compares at Leader or above see the edit button.
-            if (DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(DIContainer.Player.SocialEnvironment.Data.SocialId) < PlayerRoleInClan.Leader)
+            if (DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(DIContainer.Player.SocialEnvironment.Data.SocialId) < ClanTitle.Leader)
             {
                 m_editClanButton.SetActive(false);
             }
@@ -385,7 +385,7 @@ public class ClanUI : MonoBehaviour
     {
         if (DIContainer.Player.SocialEnvironment.CurrentClan.IsClanLeaderAndLastMember(DIContainer.Player.SocialEnvironment.Data.SocialId))
         {
-            Chimera.UI.UIRoot.ShowConfirmationPopup(DIContainer.GetLocaService().Tr("social_clan_disband_warning_header"), DIContainer.GetLocaService().Tr("social_clan_disband_warning_content"), LeaveClan);
+            Chimera.UI.UIRoot.ShowConfirmationPopup(DIContainer.GetLocaService().Tr("social_clan_disband_warning_header"), DIContainer.GetLocaService().Tr("social_clan_disband_warning_content"), LeaveClan, null);
         }
         else if (DIContainer.Player.SocialEnvironment.CurrentClan.IsClanLeaderAndNotLastMember(DIContainer.Player.SocialEnvironment.Data.SocialId))
         {
@@ -393,7 +393,7 @@ public class ClanUI : MonoBehaviour
         }
         else
         {
-            Chimera.UI.UIRoot.ShowConfirmationPopup(DIContainer.GetLocaService().Tr("social_clan_leave_warning_header"), DIContainer.GetLocaService().Tr("social_clan_leave_warning_content"), LeaveClan);
+            Chimera.UI.UIRoot.ShowConfirmationPopup(DIContainer.GetLocaService().Tr("social_clan_leave_warning_header"), DIContainer.GetLocaService().Tr("social_clan_leave_warning_content"), LeaveClan, null);
         }
     }
 
@@ -432,7 +432,7 @@ public class ClanUI : MonoBehaviour
                 case LeaveClanRequestError.None:
                     // no error
                     break;
-                case LeaveClanRequestError.PlayerNotInClan:
+                case LeaveClanRequestError.IsNotInClan:
                     DebugLog.Error("ClanUI: Player is trying to leave a clan but is not a part of one");
                     break;
                 case LeaveClanRequestError.ServerError:
@@ -620,18 +620,18 @@ public class ClanUI : MonoBehaviour
                 case CreateClanRequestError.None:
                     // no error
                     break;
-                case CreateClanRequestError.PlayerLevelTooLow:
+                case CreateClanRequestError.NotUnlockedClanCreation:
                     DebugLog.Error("ClanUI: Player is attempting to create clan but has not reached the required level");
                     break;
-                case CreateClanRequestError.NotValidName:
+                case CreateClanRequestError.InvalidClanName:
                     Chimera.UI.UIRoot.ShowNotificationPopup(DIContainer.GetLocaService().Tr("social_clan_create_name_invalid_header"), DIContainer.GetLocaService().Tr("social_clan_create_name_invalid_content"));
                     success = false;
                     break;
-                case CreateClanRequestError.NameTaken:
+                case CreateClanRequestError.SameNameExists:
                     Chimera.UI.UIRoot.ShowNotificationPopup(DIContainer.GetLocaService().Tr("social_clan_create_name_taken_header"), DIContainer.GetLocaService().Tr("social_clan_create_name_taken_content"));
                     success = false;
                     break;
-                case CreateClanRequestError.PlayerAlreadyInClan:
+                case CreateClanRequestError.AlreadyInClan:
                     DebugLog.Error("ClanUI: Player is attempting to create clan but they are already in a clan");
                     break;
                 default:
@@ -691,9 +691,9 @@ public class ClanUI : MonoBehaviour
                 case EditClanRequestError.None:
                     // no error
                     break;
-                case EditClanRequestError.ClanNotFound:
-                case EditClanRequestError.PlayerNotInClan:
-                case EditClanRequestError.NotClanLeader:
+                case EditClanRequestError.NoClan:
+                case EditClanRequestError.NotMemberInClan:
+                case EditClanRequestError.NotRoleToEdit:
                 case EditClanRequestError.UploadError:
                 case EditClanRequestError.ServerError:
                     success = false;
@@ -807,7 +807,7 @@ public class ClanUI : MonoBehaviour
             case ClanJoinType.Anyone:
                 joinText = DIContainer.GetLocaService().Tr("social_clan_join_type_anyone");
                 break;
-            case ClanJoinType.InvitationOnly:
+            case ClanJoinType.Invitation:
                 joinText = DIContainer.GetLocaService().Tr("social_clan_join_type_invitation");
                 break;
             case ClanJoinType.Nobody:
@@ -965,7 +965,7 @@ public class ClanUI : MonoBehaviour
 
         // The purchase starts only when the first clan shop offer is buyable; otherwise the
         // missing currency popup opens.
-        if (offers.Count > 0 && DIContainerLogic.ShopService.IsOfferBuyable(DIContainer.Player, offers[0], ref missingBuyRequirements))
+        if (offers.Count > 0 && DIContainerLogic.ShopService.IsOfferBuyable(DIContainer.Player, offers[0], out missingBuyRequirements))
         {
             StartCoroutine(EvaluateBuyContributionOnServer());
         }
@@ -1007,17 +1007,17 @@ public class ClanUI : MonoBehaviour
         {
             switch (buyShopOfferSharedDataObject.Error)
             {
-                case BuyShopOfferError.NONE:
+                case BuyShopOfferError.None:
                     break;
-                case BuyShopOfferError.SHOP_INVALID_BALANCING_MISSING:
+                case BuyShopOfferError.BalancingMissing:
                     DIContainer.Logger.Log(GetType(), "Buy failed balancing missing");
                     succes = false;
                     break;
-                case BuyShopOfferError.SHOP_INVALID_NOT_SHOWABLE:
+                case BuyShopOfferError.OfferNotShowable:
                     DIContainer.Logger.Log(GetType(), "Buy failed not show-able");
                     succes = false;
                     break;
-                case BuyShopOfferError.SHOP_INVALID_NOT_BUYABLE:
+                case BuyShopOfferError.OfferNotBuyable:
                     DIContainer.Logger.Log(GetType(), "Buy failed not buy-able");
                     succes = false;
                     break;

@@ -52,6 +52,6 @@ public class DebugDialogLoader : ComboBoxAction
     public void ShowDialogSequence(string dialogId)
     {
         // Puts back the prefix that was stripped for the display name.
-        UIRoot.ShowDialogSequence("dialog_story_" + dialogId);
+        UIRoot.ShowDialogSequence("dialog_story_" + dialogId, null);
     }
 }

@@ -26,7 +26,7 @@ public class DebugDungeonLoader : ComboBoxAction
         {
             // Keeps a hotspot if it is MultiWave or its NameId contains "wave" or "dungeon". All
             // others are skipped.
-            if (balancing.MissionType != MissionTemplateType.MultiWave && !balancing.NameId.Contains("wave") && !balancing.NameId.Contains("dungeon"))
+            if (balancing.MissionType != MissionTemplateType.Wave && !balancing.NameId.Contains("wave") && !balancing.NameId.Contains("dungeon"))
             {
                 continue;
             }

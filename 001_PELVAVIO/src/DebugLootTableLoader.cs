@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using TMPro;
 using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 

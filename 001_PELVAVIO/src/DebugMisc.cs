@@ -215,11 +215,11 @@ public class DebugMisc : MonoBehaviour
                     DIContainer.Logger.Log( GetType(), "Buy failed balancing missing" );
                     succes = false;
                     break;
-                case BuyShopOfferError.NotShowAble:
+                case BuyShopOfferError.OfferNotShowable:
                     DIContainer.Logger.Log( GetType(), "Buy failed not show-able" );
                     succes = false;
                     break;
-                case BuyShopOfferError.NotBuyAble:
+                case BuyShopOfferError.OfferNotBuyable:
                     DIContainer.Logger.Log( GetType(), "Buy failed not buy-able" );
                     succes = false;
                     break;

@@ -87,11 +87,11 @@ public class DebugOfferLoader : ComboBoxAction
                     DIContainer.Logger.Log(GetType(), "Buy failed balancing missing");
                     succes = false;
                     break;
-                case BuyShopOfferError.NotShowable:
+                case BuyShopOfferError.OfferNotShowable:
                     DIContainer.Logger.Log(GetType(), "Buy failed not show-able");
                     succes = false;
                     break;
-                case BuyShopOfferError.NotBuyable:
+                case BuyShopOfferError.OfferNotBuyable:
                     DIContainer.Logger.Log(GetType(), "Buy failed not buy-able");
                     succes = false;
                     break;

@@ -329,11 +329,11 @@ public class DebugShop : MonoBehaviour
 					DIContainer.Logger.Log(GetType(), "Buy failed balancing missing");
 					success = false;
 					break;
-				case BuyShopOfferError.NotShowAble:
+				case BuyShopOfferError.OfferNotShowable:
 					DIContainer.Logger.Log(GetType(), "Buy failed not show-able");
 					success = false;
 					break;
-				case BuyShopOfferError.NotBuyAble:
+				case BuyShopOfferError.OfferNotBuyable:
 					DIContainer.Logger.Log(GetType(), "Buy failed not buy-able");
 					success = false;
 					break;
@@ -379,7 +379,7 @@ public class DebugShop : MonoBehaviour
 		// Only the first quest of type EvolveFlocker in the quest log is confirmed.
 		foreach (QuestSharedGameData quest in DIContainer.Player.QuestLog.Quests)
 		{
-			if (quest.BalancingData.QuestType == QuestType.EvolveFlocker)
+			if (quest.BalancingData.QuestType == QuestType.Evolution)
 			{
 				evoQuest = quest;
 				break;
@@ -565,7 +565,7 @@ public class DebugShop : MonoBehaviour
 					break;
 				case ClaimTaskRewardError.QuestOrTaskNotFound:
 					break;
-				case ClaimTaskRewardError.NoRequiredRequirementsAccomplished:
+				case ClaimTaskRewardError.TaskNotFinished:
 					break;
 				default:
 					throw new ArgumentOutOfRangeException();
@@ -682,10 +682,10 @@ public class DebugShop : MonoBehaviour
 			case BuyShopOfferError.BalancingMissing:
 				DIContainer.Logger.Log(GetType(), "Buy failed balancing missing");
 				return;
-			case BuyShopOfferError.NotShowAble:
+			case BuyShopOfferError.OfferNotShowable:
 				DIContainer.Logger.Log(GetType(), "Buy failed not showable");
 				return;
-			case BuyShopOfferError.NotBuyAble:
+			case BuyShopOfferError.OfferNotBuyable:
 				DIContainer.Logger.Log(GetType(), "Buy failed not buyable");
 				return;
 			default:

@@ -35,7 +35,7 @@ public class DebugTeamLoader : ComboBoxAction
             "flocker_02dummy",
             "flocker_02dummy",
             "flocker_02dummy" };
-        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, flockerDrivers: strings));
+        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, coopPartner: null, flockerNameIDList: strings, persitentCombatContainer: null));
         m_label.text = "Red";
         m_coreGame.RestartGameLoop();
     }
@@ -48,7 +48,7 @@ public class DebugTeamLoader : ComboBoxAction
             "flocker_05dummy",
             "flocker_05dummy" };
 
-        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, flockerDrivers: strings));
+        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, coopPartner: null, flockerNameIDList: strings, persitentCombatContainer: null));
         m_label.text = "Yellow";
         m_coreGame.RestartGameLoop();
     }
@@ -61,7 +61,7 @@ public class DebugTeamLoader : ComboBoxAction
             "flocker_01dummy",
             "flocker_01dummy" };
 
-        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, flockerDrivers: strings));
+        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, coopPartner: null, flockerNameIDList: strings, persitentCombatContainer: null));
         m_label.text = "Blue";
         m_coreGame.RestartGameLoop();
     }
@@ -74,7 +74,7 @@ public class DebugTeamLoader : ComboBoxAction
             "flocker_03dummy",
             "flocker_03dummy" };
 
-        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, flockerDrivers: strings));
+        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, coopPartner: null, flockerNameIDList: strings, persitentCombatContainer: null));
         m_label.text = "White";
         m_coreGame.RestartGameLoop();
     }
@@ -87,7 +87,7 @@ public class DebugTeamLoader : ComboBoxAction
             "flocker_04dummy",
             "flocker_04dummy" };
 
-        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, flockerDrivers: strings));
+        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, coopPartner: null, flockerNameIDList: strings, persitentCombatContainer: null));
         m_label.text = "Black";
         m_coreGame.RestartGameLoop();
     }
@@ -103,7 +103,7 @@ public class DebugTeamLoader : ComboBoxAction
             "flocker_04dummy",
             "flocker_05dummy" };
 
-        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, flockerDrivers: strings));
+        StartCoroutine(m_coreGame.m_PlayerFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, true, coopPartner: null, flockerNameIDList: strings, persitentCombatContainer: null));
         m_label.text = "Mixed";
         m_coreGame.RestartGameLoop();
     }

@@ -80,13 +80,13 @@ public class DebugTestOfferLoader : ComboBoxAction
                         success = false;
                         break;
                     }
-                case BuyShopOfferError.NotShowable:
+                case BuyShopOfferError.OfferNotShowable:
                     {
                         DIContainer.Logger.Log(GetType(), "Buy failed not show-able");
                         success = false;
                         break;
                     }
-                case BuyShopOfferError.NotBuyable:
+                case BuyShopOfferError.OfferNotBuyable:
                     {
                         DIContainer.Logger.Log(GetType(), "Buy failed not buy-able");
                         success = false;

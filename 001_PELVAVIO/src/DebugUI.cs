@@ -335,7 +335,7 @@ public class DebugUI : MonoBehaviour
 				var myFlockerList = new List<FlockerSharedGameData>();
 				// Only flocker entries are passed to the team manager; other item types in the
 				// list are skipped.
-				foreach (var item in DIContainer.Player.Inventory.Items[InventoryItemType.Flockers])
+				foreach (var item in DIContainer.Player.Inventory.Items[InventoryItemType.Flocker])
 				{
 					var flocker = item as FlockerSharedGameData;
 

@@ -114,7 +114,7 @@ public class EditPlayerProfile : BaseUIScene
                 () =>
                 {
                     SendNameChangeRequest(changeParams["{name}"]);
-                });
+                }, null);
 
             // Dropping the keyboard stops the done branch from raising another popup next frame.
             m_keyboard = null;            
@@ -134,7 +134,7 @@ public class EditPlayerProfile : BaseUIScene
 
     public void SetModel()
     {
-        bki.SetBool("FramesUnlocked", true);
+        anim.SetBool("FramesUnlocked", true);
         SetPlayerName();
         SetNameChangeCost();
         SetPlayerAvatar();
@@ -159,17 +159,17 @@ public class EditPlayerProfile : BaseUIScene
         // With a rename token the cost display is hidden; the price label is still filled below.
         if (DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_rename_token") > 0)
         {
-            bki.SetBool("ChangeNameIsFree", true);
+            anim.SetBool("ChangeNameIsFree", true);
             m_nameChangeCostObject.SetActive(false);
         }
         else
         {
-            bki.SetBool("ChangeNameIsFree", false);
+            anim.SetBool("ChangeNameIsFree", false);
             m_nameChangeCostObject.SetActive(true);
         }
 
         var renameTokenLootTable = new List<LootDropTable>();
-        var successLootTable = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetLootTable("profile_change_name_cost", ref renameTokenLootTable);
+        var successLootTable = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetLootTable("profile_change_name_cost", out renameTokenLootTable);
 
         // Only the first loot entry is used as the price: its amount for the label and its item id
         // for the icon.
@@ -326,7 +326,7 @@ public class EditPlayerProfile : BaseUIScene
         if (DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_rename_token") <= 0)
         {
             var lootTableRenameList = new List<LootDropTable>();
-            var lootTableRename = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetLootTable("profile_change_name_cost", ref lootTableRenameList);
+            var lootTableRename = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetLootTable("profile_change_name_cost", out lootTableRenameList);
 
             if (!lootTableRename)
             {
@@ -338,7 +338,7 @@ public class EditPlayerProfile : BaseUIScene
             // Short on currency shows the shop popup and the keyboard is not opened.
             if (acquiredLootAmount < lootTableRenameList[0].Amount)
             {
-                UIRoot.ShowMissingCurrencyPopup(lootTableRenameList[0].NameId, lootTableRenameList[0].Amount, "shop_hardcurrency");
+                UIRoot.ShowMissingCurrencyPopup(lootTableRenameList[0].NameId, lootTableRenameList[0].Amount, "shop_hardcurrency", null);
                 return;
             }
         }
@@ -536,7 +536,7 @@ public class EditPlayerProfile : BaseUIScene
                 case SetPlayerNameError.NameContainsInvalidCharacters:
                     success = false;
                     break;
-                case SetPlayerNameError.NameIsMalenicouslyFormed:
+                case SetPlayerNameError.InvalidName:
                     // Only this error gives the player a notice; other rejections fail silently.
                     UIRoot.ShowNotificationPopup(DIContainer.GetLocaService().Tr("social_player__name_invalid_header"), DIContainer.GetLocaService().Tr("social_player_name_invalid_content"));
                     success = false;

@@ -2,6 +2,7 @@ using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
 using UnityEngine.UI;
 using Bellanor.UI;
+using Chimera.UI;
 using UnityEngine.Events;
 using Image = UnityEngine.UI.Image;
 

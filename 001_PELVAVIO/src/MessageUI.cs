@@ -50,22 +50,22 @@ public class MessageUI : MonoBehaviour
             }
             switch (messages[i].BalancingData.MessageSortingCategory)
             {
-                case MessageSortingCategory.Friend:
+                case MessageSortingCategory.FriendInvitation:
                 {
                     friendMessages.Add(messages[i]);
                     break;
                 }
-                case MessageSortingCategory.Default:
+                case MessageSortingCategory.GeneralMessage:
                 {
                     defaultMessages.Add(messages[i]);
                     break;
                 }
-                case MessageSortingCategory.Clan:
+                case MessageSortingCategory.ClanInvitation:
                 {
                     clanMessages.Add(messages[i]);
                     break;
                 }
-                case MessageSortingCategory.Invalid:
+                case MessageSortingCategory.Hidden:
                 case MessageSortingCategory.WasMaxInvalidDoNotUse:
                 {
                     // This continue leaves the loop iteration, so invalid categories are not
@@ -148,9 +148,9 @@ public class MessageUI : MonoBehaviour
                 continue;
             }
             if (
-                message.BalancingData.MessageType == MessageType.ClanApplicationSend 
-                || message.BalancingData.MessageType == MessageType.ClanApplicationAccepted 
-                || message.BalancingData.MessageType == MessageType.ClanApplicationDeclined 
+                message.BalancingData.MessageType == MessageType.ClanJoinRequestMessage 
+                || message.BalancingData.MessageType == MessageType.ClanJoinResponseMessage 
+                || message.BalancingData.MessageType == MessageType.ClanJoinResponseMessage 
                 || message.BalancingData.MessageType == MessageType.ClanApplicationRetracted
                 )
             {

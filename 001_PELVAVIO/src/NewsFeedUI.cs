@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest.Generic;
+using Chimera.PiggyMonetizationPlus;
 using UnityEngine;
 
 /// <summary>

@@ -494,13 +494,13 @@ public class NewsSummaryUI : BaseUIScene
     {
         m_speechBubbleAnimator.SetTrigger("UpdateBubble");
 
-        int layer = NewsBubbleAnimator.GetLayerIndex("Visibility");
+        int layer = m_speechBubbleAnimator.GetLayerIndex("Visibility");
 
-        yield return new WaitWhile(() => { return !NewsBubbleAnimator.GetCurrentAnimatorStateInfo(layer).IsName("Hidden_Switch"); });
+        yield return new WaitWhile(() => { return !m_speechBubbleAnimator.GetCurrentAnimatorStateInfo(layer).IsName("Hidden_Switch"); });
 
         SetComment(comment, hasAction);
 
-        NewsBubbleAnimator.SetTrigger("Show");
+        m_speechBubbleAnimator.SetTrigger("Show");
     }
 
     public void SetComment()

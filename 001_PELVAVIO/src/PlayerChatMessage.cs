@@ -5,7 +5,6 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using UnityEngine;
 using UnityEngine.UI;
 using Bellanor.UI;
-using DebugLog = PELVAVIO.Client.DebugLog;
 
 /// <summary>
 /// Chat entry showing the sender's name, level, flag and avatar; a tap on the avatar opens the
@@ -160,7 +159,7 @@ public class PlayerChatMessage : ChatMessage
             return;
         }
 
-        if (friends.Error != FetchFriendsError.NoError)
+        if (friends.Error != FetchFriendsError.None)
         {
             DebugLog.Error(GetType(), "Unable to fetch chat player info. Error: " + friends.Error.ToString());
             return;

@@ -271,7 +271,7 @@ public class PlayerInfoMainUI : BaseUIScene
         // The flag is cleared before the error checks so a failed or ambiguous fetch does not
         // leave the client marked busy.
         DIContainerWeb.IsRequestRunningOnServer = false;
-        if (response.Error != FetchClanRequestError.NONE)
+        if (response.Error != FetchClanRequestError.None)
         {
             return;
         }
@@ -308,8 +308,8 @@ public class PlayerInfoMainUI : BaseUIScene
         {
             // Offering a clan invite needs a rank above HATCHLING and a clan that is not
             // invite-only; otherwise the later checks fall back to the normal view.
-            if (DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(DIContainer.Player.SocialEnvironment.Data.SocialId) > ClanTitle.HATCHLING &&
-                DIContainer.Player.SocialEnvironment.CurrentClan.Data.JoinType != ClanJoinType.INVITE_ONLY)
+            if (DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(DIContainer.Player.SocialEnvironment.Data.SocialId) > ClanTitle.Member &&
+                DIContainer.Player.SocialEnvironment.CurrentClan.Data.JoinType != ClanJoinType.Invitation)
             {
                 m_animator.SetTrigger("Clan_NotInClan");
                 return;
@@ -318,8 +318,8 @@ public class PlayerInfoMainUI : BaseUIScene
 
         // A player with no clan, a HATCHLING, or a member of an invite-only clan only gets the
         // plain view, before the same-clan leader check below.
-        if (!DIContainer.Player.SocialEnvironment.IsInClan() || DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(DIContainer.Player.SocialEnvironment.Data.SocialId) == ClanTitle.HATCHLING ||
-            (DIContainer.Player.SocialEnvironment.IsInClan() && DIContainer.Player.SocialEnvironment.CurrentClan.Data.JoinType == ClanJoinType.INVITE_ONLY))
+        if (!DIContainer.Player.SocialEnvironment.IsInClan() || DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(DIContainer.Player.SocialEnvironment.Data.SocialId) == ClanTitle.Member ||
+            (DIContainer.Player.SocialEnvironment.IsInClan() && DIContainer.Player.SocialEnvironment.CurrentClan.Data.JoinType == ClanJoinType.Invitation))
         {
             m_animator.SetTrigger("Clan_ViewNormal");
             return;
@@ -399,7 +399,7 @@ public class PlayerInfoMainUI : BaseUIScene
         UIRoot.ShowConfirmationPopup(DIContainer.GetLocaService().Tr("common_warning_confirmation_kickfriend_header"), DIContainer.GetLocaService().Tr("common_warning_confirmation_kickfriend_label", replacements), () =>
         {
             RemoveFriend();
-        });
+        }, null);
     }
 
     public void RemoveFriend()
@@ -477,7 +477,7 @@ public class PlayerInfoMainUI : BaseUIScene
         UIRoot.ShowConfirmationPopup(DIContainer.GetLocaService().Tr("social_clan_kick_member_confirm_header"), DIContainer.GetLocaService().Tr("social_clan_kick_member_confirm_label", replacements), () =>
         {
             ConfirmKickMember();
-        });
+        }, null);
     }
 
     public void ConfirmKickMember()
@@ -501,7 +501,7 @@ public class PlayerInfoMainUI : BaseUIScene
     private void EditClanResponse(EditClanSharedDataObject response)
     {
         DIContainerWeb.IsRequestRunningOnServer = false;
-        if (response.Error != EditClanRequestError.NONE)
+        if (response.Error != EditClanRequestError.None)
         {
             return;
         }
@@ -625,7 +625,7 @@ public class PlayerInfoMainUI : BaseUIScene
         {
             // A HATCHLING should never reach the edit view; if it does, this is logged and the
             // animator falls back to the "Flockers" trigger.
-            case ClanTitle.HATCHLING:
+            case ClanTitle.Member:
                 {
                     DebugLog.Error(GetType(), "Hatchling is in the edit clan status. How is this possible?");
                     m_animator.SetTrigger("Flockers");
@@ -633,14 +633,14 @@ public class PlayerInfoMainUI : BaseUIScene
                 }
             // A FLOCKER may assign only the lowest rank, so toggles 1 to 3 are disabled; an ELDER
             // loses only the top rank.
-            case ClanTitle.FLOCKER:
+            case ClanTitle.Officer:
                 {
                     m_clanRankToggles[1].gameObject.GetComponent<Animator>().SetBool("Disabled", true);
                     m_clanRankToggles[2].gameObject.GetComponent<Animator>().SetBool("Disabled", true);
                     m_clanRankToggles[3].gameObject.GetComponent<Animator>().SetBool("Disabled", true);
                     break;
                 }
-            case ClanTitle.ELDER:
+            case ClanTitle.CoLeader:
                 {
                     m_clanRankToggles[3].gameObject.GetComponent<Animator>().SetBool("Disabled", true);
                     break;

@@ -79,7 +79,7 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 			}
 		}
 		bool flag = global::DIContainer.Player.SocialEnvironment.Friends.ContainsKey(this.m_friend.Data.SocialId);
-		this.animator.SetBool("IsFriend", flag);
+		this.anim.SetBool("IsFriend", flag);
 		// The pending flag is set only for non-friends, so for friends it keeps whatever value it
 		// held before.
 		if (!flag)
@@ -87,7 +87,7 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 			TimerSharedGameData timerGameData;
 			// An invite counts as pending only while its timer exists and has not finished. An
 			// expired timer enables the invite again.
-			this.animator.SetBool("IsFriendInvitePending", global::DIContainerLogic.InventoryService.TryGetTimerGameData(global::DIContainer.Player.Inventory, "timer_pending_friend_invitation", this.m_friend.Data.SocialId, out timerGameData) && !timerGameData.IsFinished(null));
+			this.anim.SetBool("IsFriendInvitePending", global::DIContainerLogic.InventoryService.TryGetTimerGameData(global::DIContainer.Player.Inventory, "timer_pending_friend_invitation", this.m_friend.Data.SocialId, out timerGameData) && !timerGameData.IsFinished(null));
 		}
 		this.m_friendinfo.SetData(this.m_friend);
 		if (global::DIContainer.Player.SocialEnvironment.IsInClan() && this.m_friend.Data.ClanID == global::DIContainer.Player.SocialEnvironment.Data.CurrentClanId)
@@ -117,17 +117,17 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 	{
 		if (string.IsNullOrEmpty(this.m_friend.Data.ClanID))
 		{
-			this.animator.SetTrigger("ClanStatus_NotInClan");
+			this.anim.SetTrigger("ClanStatus_NotInClan");
 			this.m_clanTrophyObject.SetActive(false);
 		}
 		else if (global::DIContainer.Player.SocialEnvironment.Data.CurrentClanId == string.Empty || global::DIContainer.Player.SocialEnvironment.Data.CurrentClanId != this.m_friend.Data.ClanID)
 		{
-			this.animator.SetTrigger("ClanStatus_InOtherClan");
+			this.anim.SetTrigger("ClanStatus_InOtherClan");
 			this.m_clanTrophyObject.SetActive(true);
 		}
 		else if (global::DIContainer.Player.SocialEnvironment.IsInClan() && this.m_friend.Data.ClanID == global::DIContainer.Player.SocialEnvironment.CurrentClan.Data.UniqueId)
 		{
-			this.animator.SetTrigger("ClanStatus_InYourClan");
+			this.anim.SetTrigger("ClanStatus_InYourClan");
 			this.m_clanTrophyObject.SetActive(true);
 		}
 	}
@@ -137,20 +137,20 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 		TimerSharedGameData timerGameData;
 		if (global::DIContainerLogic.InventoryService.TryGetTimerGameData(global::DIContainer.Player.Inventory, "timer_pending_clan_invitation", this.m_friend.Data.SocialId, out timerGameData) && !timerGameData.IsFinished(null))
 		{
-			this.animator.SetTrigger("ClanInviteStatus_InvitePending");
+			this.anim.SetTrigger("ClanInviteStatus_InvitePending");
 			return;
 		}
 		// Order matters. A pending invite wins first. Next the invite is offered when the player
 		// ranks above Hatchling, the friend is outside the clan, and the clan is not Closed. Only
 		// after that are the disabled cases checked.
-		if (global::DIContainer.Player.SocialEnvironment.IsInClan() && this.m_friend.Data.ClanID != global::DIContainer.Player.SocialEnvironment.CurrentClan.Data.UniqueId && global::DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(global::DIContainer.Player.SocialEnvironment.Data.SocialId) > ClanTitle.Hatchling && global::DIContainer.Player.SocialEnvironment.CurrentClan.Data.JoinType != ClanJoinType.Closed)
+		if (global::DIContainer.Player.SocialEnvironment.IsInClan() && this.m_friend.Data.ClanID != global::DIContainer.Player.SocialEnvironment.CurrentClan.Data.UniqueId && global::DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(global::DIContainer.Player.SocialEnvironment.Data.SocialId) > ClanTitle.Member && global::DIContainer.Player.SocialEnvironment.CurrentClan.Data.JoinType != ClanJoinType.Nobody)
 		{
-			this.animator.SetTrigger("ClanInviteStatus_Invite");
+			this.anim.SetTrigger("ClanInviteStatus_Invite");
 			return;
 		}
-		if (!global::DIContainer.Player.SocialEnvironment.IsInClan() || global::DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(global::DIContainer.Player.SocialEnvironment.Data.SocialId) == ClanTitle.Hatchling || (global::DIContainer.Player.SocialEnvironment.IsInClan() && global::DIContainer.Player.SocialEnvironment.CurrentClan.Data.JoinType == ClanJoinType.Closed))
+		if (!global::DIContainer.Player.SocialEnvironment.IsInClan() || global::DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(global::DIContainer.Player.SocialEnvironment.Data.SocialId) == ClanTitle.Member || (global::DIContainer.Player.SocialEnvironment.IsInClan() && global::DIContainer.Player.SocialEnvironment.CurrentClan.Data.JoinType == ClanJoinType.Nobody))
 		{
-			this.animator.SetTrigger("ClanInviteStatus_Disabled");
+			this.anim.SetTrigger("ClanInviteStatus_Disabled");
 			return;
 		}
 		if (global::DIContainer.Player.SocialEnvironment.IsInClan() && this.m_friend.Data.ClanID == global::DIContainer.Player.SocialEnvironment.CurrentClan.Data.UniqueId)
@@ -161,10 +161,10 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 			// which relies on ClanTitle ordering by rank.
 			if (playerRoleInClan <= playerRoleInClan2)
 			{
-				this.animator.SetTrigger("ClanInviteStatus_Disabled");
+				this.anim.SetTrigger("ClanInviteStatus_Disabled");
 				return;
 			}
-			this.animator.SetTrigger("ClanInviteStatus_EditClan");
+			this.anim.SetTrigger("ClanInviteStatus_EditClan");
 		}
 	}
 
@@ -174,7 +174,7 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 		// invite is sent per SetData.
 		if (!this.m_clanInviteSent && global::DIContainer.Player.SocialEnvironment.IsInClan())
 		{
-			this.animator.SetTrigger("ClanInviteStatus_InvitePending");
+			this.anim.SetTrigger("ClanInviteStatus_InvitePending");
 			global::DIContainerWeb.LogicLayer.SendMessages("message_clan_invitation_request", global::DIContainer.Player.SocialEnvironment.Data.CurrentClanId, 0, new List<string>
 			{
 				this.m_friend.Data.SocialId
@@ -215,7 +215,7 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 	{
 		if (!this.m_friendInviteSent)
 		{
-			this.animator.SetBool("IsFriendInvitePending", true);
+			this.anim.SetBool("IsFriendInvitePending", true);
 			global::DIContainerWeb.LogicLayer.SendMessages("message_friend_invitation_request", string.Empty, 0, new List<string>
 			{
 				this.m_friend.Data.SocialId
@@ -272,7 +272,7 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 		{
 			this.m_friend.Data.SocialId
 		}, new Action<GenericSharedDataObject>(this.OnRemoveMessagesSend));
-		this.animator.SetTrigger("Friend_NotFriend");
+		this.anim.SetTrigger("Friend_NotFriend");
 	}
 
 	private void OnRemoveMessagesSend(GenericSharedDataObject genericSharedDataObject)
@@ -303,7 +303,7 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 
 	public void EditClanStatus()
 	{
-		this.animator.SetTrigger("Rights");
+		this.anim.SetTrigger("Rights");
 		base.StartCoroutine(this.SetEditClanStatusData());
 	}
 
@@ -324,21 +324,21 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 		this.m_roleCheckboxes[3].gameObject.GetComponent<Animator>().SetBool("Disabled", false);
 		switch (global::DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(global::DIContainer.Player.SocialEnvironment.Data.SocialId))
 		{
-		case ClanTitle.Hatchling:
+		case ClanTitle.Member:
 			global::DebugLog.Error("Hatchling is in the edit clan status. How is this possible?");
-			this.animator.SetTrigger("Flockers");
+			this.anim.SetTrigger("Flockers");
 			break;
 		// Each case disables the toggles for roles that the editor's own rank may not grant.
 		// Indices are ClanTitle values.
-		case ClanTitle.Lead:
+		case ClanTitle.Officer:
 			this.m_roleCheckboxes[1].gameObject.GetComponent<Animator>().SetBool("Disabled", true);
 			this.m_roleCheckboxes[2].gameObject.GetComponent<Animator>().SetBool("Disabled", true);
 			this.m_roleCheckboxes[3].gameObject.GetComponent<Animator>().SetBool("Disabled", true);
 			break;
-		case ClanTitle.Sergeant:
+		case ClanTitle.CoLeader:
 			this.m_roleCheckboxes[3].gameObject.GetComponent<Animator>().SetBool("Disabled", true);
 			break;
-		case ClanTitle.General:
+		case ClanTitle.Leader:
 			break;
 		}
 		this.m_intialRole = global::DIContainer.Player.SocialEnvironment.CurrentClan.GetPlayerRoleInClan(this.m_friend.Data.SocialId);
@@ -381,7 +381,7 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 		// An unchanged role closes the rights view without a request.
 		if (num == (int)this.m_intialRole)
 		{
-			this.animator.SetTrigger("Flockers");
+			this.anim.SetTrigger("Flockers");
 			return;
 		}
 		global::DIContainerWeb.IsRequestRunningOnServer = true;
@@ -445,13 +445,13 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 		// data.
 		if (!global::DIContainer.Player.SocialEnvironment.CurrentClan.IsMember(friendSharedGameData.Data.SocialId))
 		{
-			this.animator.SetTrigger("Flockers");
+			this.anim.SetTrigger("Flockers");
 			this.m_uiChild.RemoveCurrentUiState();
 			global::DebugLog.Error("Player is removed and is empty");
 		}
 		else
 		{
-			this.animator.SetTrigger("Flockers");
+			this.anim.SetTrigger("Flockers");
 			this.SetData(friendSharedGameData, false);
 		}
 		// Schedules a clan refresh 0.1 seconds later, on both the close path and the refresh path.
@@ -465,7 +465,7 @@ public class PlayerInfoUI : global::Chimera.UI.BaseUIScene
 
 	public void CloseWindow()
 	{
-		this.animator.SetTrigger("Flockers");
+		this.anim.SetTrigger("Flockers");
 		// Passes true only when the previous UI shares this overlay type; in that case the
 		// transparent overlay's depth is moved to the state before it.
 		bool flag = this.m_uiChild.PreviousUIChild != null && !string.IsNullOrEmpty(this.m_uiChild.PreviousUIChild.OverlayType) && this.m_uiChild.PreviousUIChild.OverlayType == this.m_uiChild.OverlayType;

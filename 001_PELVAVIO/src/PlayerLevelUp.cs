@@ -51,7 +51,7 @@ public class PlayerLevelUp : MonoBehaviour
         // not the first; with no match m_newPerk stays null and setup stops below.
         foreach (var perk in DIContainerBalancing.PerkBalancingDataProvider.GetBalancingDataList())
         {
-            if (perk.PerkType != PerkType.Perk || !DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, perk.UnlockRequirements))
+            if (perk.PerkType != PerkType.PlayerRankPerk || !DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, perk.UnlockRequirements))
                 continue;
 
             m_newPerk = perk;

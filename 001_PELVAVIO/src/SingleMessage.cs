@@ -83,7 +83,7 @@ public class SingleMessage : MonoBehaviour
             }
             else
             {
-                var lootList = DIContainerLogic.LootService.GetItemsFromLoot(m_data.Loot);
+                var lootList = DIContainerLogic.LootService.GetItemsFromLoot(m_data.Loot, false);
                 m_lootIcon.gameObject.SetActive(true);
                 m_checkMark.SetActive(true);
                 // Only the first loot item is shown; an empty loot list would throw here.
@@ -100,11 +100,11 @@ public class SingleMessage : MonoBehaviour
         // Only DIRECT messages are marked read on click; POST and CLAN do nothing here.
         switch (m_data.BalancingData.MessageSortingCategory)
         {
-            case MessageSortingCategory.POST:
+            case MessageSortingCategory.GeneralMessage:
                 break;
-            case MessageSortingCategory.CLAN:
+            case MessageSortingCategory.ClanInvitation:
                 break;
-            case MessageSortingCategory.DIRECT:
+            case MessageSortingCategory.FriendInvitation:
                 DIContainerWeb.LogicLayer.ReadMessages(new List<IMailboxMessageSharedGameData> { m_data }, OnMessagesRead);
                 break;
         }
@@ -121,9 +121,9 @@ public class SingleMessage : MonoBehaviour
         // Both known results fall through to apply the changes; any other value throws.
         switch (messageReadSharedDataObject.Error)
         {
-            case GenericSharedError.NONE:
+            case GenericSharedError.None:
                 break;
-            case GenericSharedError.ERROR:
+            case GenericSharedError.RequestError:
                 break;
             default:
                 throw new ArgumentOutOfRangeException();

@@ -28,5 +28,13 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 
         [ProtoMember(7)]
         public int PvPPigLevel { get; set; }
+
+        /// <summary>
+        /// Levelable item ids whose level rows the client looks up by name.
+        /// </summary>
+        public static class LevelableItemIdsContainer
+        {
+            public const string LevelableItemId_ClanSharedLevel = "clan_shared_level";
+        }
     }
 }

@@ -410,6 +410,8 @@ namespace PELVAVIO.Shared.vLatest.Generic
         GenericInfo,
         GenericGift,
         FriendRequestGiveGiftBox,
+        ClanRankChanged,
+        ClanApplicationRetracted,
     }
 
     /// <summary>
@@ -419,6 +421,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
     public enum MessageSortingCategory
     {
         Hidden = 0, GeneralMessage = 1, FriendInvitation = 2, ClanInvitation = 3, ClanJoinMessage = 4, ClanPlayerKickedMessage = 5,
+        WasMaxInvalidDoNotUse = 6,
     }
 
     /// <summary>
@@ -505,6 +508,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
         UnlockNpc,
         PowerUp,
 		PointsNonStacking,
+		CampaignProgress,
 }
 
 

@@ -54,6 +54,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
         Session = 48,
         HasPlayerAge = 49,
         IsConnectedToSocial = 50,
+        OfferVisible = 51,
         /// <summary>
         /// Entries from 500 up form their own block; PayItem and PayAll take 501 and 502 implicitly
         /// by following it.

@@ -328,6 +328,27 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         }
 
         /// <summary>
+        /// The age the player must have stated to use the clan features.
+        /// </summary>
+        public const int AgeGateMinimumAge = 13;
+
+        /// <summary>
+        /// Passes once the stated age reaches AgeGateMinimumAge (a HasPlayerAge requirement).
+        /// </summary>
+        public bool CanPassAgeGate(IRequirementService requirementService)
+        {
+            return requirementService.CheckGenericRequirements(this, new List<Requirement> { new Requirement { RequirementType = RequirementType.HasPlayerAge, Value = AgeGateMinimumAge } });
+        }
+
+        /// <summary>
+        /// The player has stated an age; 0 means the question was never answered.
+        /// </summary>
+        public bool IsAgeGateCheckAlreadyDone()
+        {
+            return Data.PlayerInputAge > 0;
+        }
+
+        /// <summary>
         /// The daily bonus can be claimed while no claim timer runs.
         /// </summary>
         public bool IsDailyLoginBonusClaimable(IInventoryService inventoryService)

@@ -19,5 +19,10 @@ public enum EvolveFlockerResult
     NotEnoughPremium,
     NotFinishedEvolutionQuest,
     NotEnoughEvolutionMaterial,
+    FlockerNotFound,
+    NoRequirements,
+    AlreadyMaximumStars,
+    NameIdMissmatch,
+    BalancingMissing,
 }
 }

@@ -10,6 +10,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
 public enum FetchFriendsError
 {
     None,
-    NotEnoughCurrency
+    NotEnoughCurrency,
+    ServerRequestError,
 }
 }

@@ -12,6 +12,11 @@ public enum GenericSharedError
 {
     None,
     AddFailed,
-    RequestError
+    RequestError,
+    SegregatedRegion,
+    NotAllowed,
+    CouldnotFindMyPlayerInformation,
+    CommandNotAllow,
+    SendTooManyMessagesAtATime,
 }
 }

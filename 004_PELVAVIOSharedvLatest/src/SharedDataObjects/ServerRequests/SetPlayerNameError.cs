@@ -14,5 +14,8 @@ public enum SetPlayerNameError
     ChangeTooOften,
     MissingBalancing,
     InvalidName,
+    CommandNotAllow,
+    CouldnotRetrievePlayerData,
+    NameContainsInvalidCharacters,
 }
 }

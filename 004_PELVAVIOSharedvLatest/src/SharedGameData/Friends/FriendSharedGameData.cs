@@ -43,6 +43,14 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData.Friends
         }
 
         /// <summary>
+        /// The trophies of the other player: their score in the current PvP league.
+        /// </summary>
+        public int GetTrophyScore()
+        {
+            return Data.CurrentLeagueScore;
+        }
+
+        /// <summary>
         /// Sums the power of the friend's selected flockers. They are looked up in the inventory
         /// when one is set, otherwise in the public inventory data, which needs the flocker
         /// balancing; flockers found in neither count nothing.

@@ -17,5 +17,7 @@ public enum EditClanRequestError
     InvalidLevelRange,
     NotRoleToChangeOtherRole,
     MemberToEditNotInClan,
+    UploadError,
+    ServerError,
 }
 }

@@ -12,5 +12,6 @@ public enum LeaveClanRequestError
     None,
     IsNotInClan,
     IsClanLeader,
+    ServerError,
 }
 }

@@ -12,5 +12,6 @@ public enum ClaimTaskRewardError
     None,
     NoReward,
     TaskNotFinished,
+    QuestOrTaskNotFound,
 }
 }

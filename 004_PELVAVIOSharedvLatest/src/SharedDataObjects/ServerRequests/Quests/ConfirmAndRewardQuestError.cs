@@ -11,5 +11,6 @@ public enum ConfirmAndRewardQuestError
 {
     None,
     QuestNotFinished,
+    QuestNotFound,
 }
 }
