@@ -412,6 +412,8 @@ namespace PELVAVIO.Shared.vLatest.Generic
         GenericInfo,
         GenericGift,
         FriendRequestGiveGiftBox,
+        ClanRankChanged,
+        ClanApplicationRetracted,
     }
 
     /// <summary>
@@ -421,6 +423,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
     public enum MessageSortingCategory
     {
         Hidden = 0, GeneralMessage = 1, FriendInvitation = 2, ClanInvitation = 3, ClanJoinMessage = 4, ClanPlayerKickedMessage = 5,
+        WasMaxInvalidDoNotUse = 6,
     }
 
     /// <summary>
@@ -507,6 +510,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
         UnlockNpc,
         PowerUp,
 		PointsNonStacking,
+		CampaignProgress,
 }
 
 
