@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest;
+using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
 
 public class FlockerEggRenderHelper : MonoBehaviour
@@ -42,11 +43,11 @@ public class FlockerEggRenderHelper : MonoBehaviour
 		}
 	}
 
-	public void SetShiny(BalancingData.ShinyType shinyType)
+	public void SetShiny(ShinyType shinyType)
 	{
-		// NONE and GOLD5 both take the off branch. GOLD1000 gets the gold settings, and every
-		// other type gets the XP settings.
-		if (shinyType != BalancingData.ShinyType.NONE && shinyType != BalancingData.ShinyType.GOLD5)
+		// None and Any (no particular shiny kind) both take the off branch. Gold gets the gold
+		// settings, and every other type gets the XP settings.
+		if (shinyType != ShinyType.None && shinyType != ShinyType.Any)
 		{
 			foreach (Renderer current in this.m_shinyRendererList)
 			{
@@ -56,7 +57,7 @@ public class FlockerEggRenderHelper : MonoBehaviour
 					material.DisableKeyword("SHINY_OFF");
 					if (DIContainer.ShinyFxManager != null)
 					{
-						if (shinyType == BalancingData.ShinyType.GOLD1000)
+						if (shinyType == ShinyType.Gold)
 						{
 							DIContainer.ShinyFxManager.ApplyGoldShinyEffectSettings(material);
 						}
