@@ -638,8 +638,8 @@ public class ArenaUI : MonoBehaviour
             // requirements just stop the start.
             switch (missingRequirements[0].RequirementType)
             {
-                case RequirementType.Resource:
-                case RequirementType.Item:
+                case RequirementType.PayItem:
+                case RequirementType.HaveItem:
                     UIRoot.ShowMissingCurrencyInfo(missingRequirements[0]);
                     break;
             }

@@ -54,11 +54,11 @@ public class BoosterEventDetailsUI : BaseUIScene
 	public void Init()
 	{
 		UpdateBoosterEvent();
-		if (m_boosterSetup.m_EventState == EventState.Finished)
+		if (m_boosterSetup.m_EventState == EventState.Teasing)
 		{
 			SetTeasingState();
 		}
-		else if (m_boosterSetup.m_EventState == EventState.SettingUp || m_boosterSetup.m_EventState == EventState.Running)
+		else if (m_boosterSetup.m_EventState == EventState.JoinedRunning || m_boosterSetup.m_EventState == EventState.Running)
 		{
 			SetRunningState();
 		}
@@ -76,7 +76,7 @@ public class BoosterEventDetailsUI : BaseUIScene
 
 	private void SetRunningState()
 	{
-		m_animator.SetBool("EventIsRunning", value: true);
+		anim.SetBool("EventIsRunning", value: true);
 		m_timerLabel = m_runningTimerLabel;
 		// Cancels any pending tick before restarting, so switching state never leaves two timer
 		// loops running.
@@ -87,7 +87,7 @@ public class BoosterEventDetailsUI : BaseUIScene
 
 	private void SetTeasingState()
 	{
-		m_animator.SetBool("EventIsRunning", value: false);
+		anim.SetBool("EventIsRunning", value: false);
 		m_timerLabel = m_teasingTimerLabel;
 		CancelInvoke("UpdateTimer");
 		UpdateTimer();
@@ -111,7 +111,7 @@ public class BoosterEventDetailsUI : BaseUIScene
 		// XP and Shiny show a 3D render; any other type shows a loot sprite in m_contentImage.
 		if (eventTypeString == "XP" || eventTypeString == "Shiny")
 		{
-			m_animator.SetBool("UseRendering", value: true);
+			anim.SetBool("UseRendering", value: true);
 			m_renderTextureObject = (UnityEngine.Object.Instantiate(DIContainer.GetAssetProvider("AssetProviderMap").GetObject("BoosterEventRendering_" + eventTypeString)) as GameObject);
 			m_renderTextureObject.transform.SetParent(m_renderContentRoot, worldPositionStays: false);
 			m_uiChild.m_RenderTextureManager.RenderContent("BoosterContent", new List<ContentNameAndModelPair>(), m_renderTextureImage);

@@ -42,18 +42,18 @@ public class BoosterEventDisplayUI : BaseUIElement
 		{
 			// Reading this property refreshes the event state as a side effect.
 			UpdateBoosterEvent();
-			return m_boosterSetup.m_EventState != EventState.Blank;
+			return m_boosterSetup.m_EventState != EventState.NoEvent;
 		}
 	}
 
 	public void Init()
 	{
 		UpdateBoosterEvent();
-		if (m_boosterSetup.m_EventState == EventState.Finished)
+		if (m_boosterSetup.m_EventState == EventState.Teasing)
 		{
 			SetTeasingState();
 		}
-		else if (m_boosterSetup.m_EventState == EventState.SettingUp || m_boosterSetup.m_EventState == EventState.Running)
+		else if (m_boosterSetup.m_EventState == EventState.JoinedRunning || m_boosterSetup.m_EventState == EventState.Running)
 		{
 			SetRunningState();
 		}

@@ -44,7 +44,7 @@ public class CollectionAchievementsUI : CollectionBaseUI
 				{
 					// A completed step that has a followup is hidden, and its followup becomes the
 					// next step allowed to show.
-					if (quest.Data.Status == PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Complete)
+					if (quest.Data.Status == PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Claimed)
 					{
 						SetChainStep(true, true);
 					}
@@ -75,7 +75,7 @@ public class CollectionAchievementsUI : CollectionBaseUI
 				{
 					if (m_preceedingQuestDone)
 					{
-						if (quest.Data.Status == PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Complete)
+						if (quest.Data.Status == PELVAVIO.Shared.vLatest.SharedDataObjects.QuestStatusType.Claimed)
 						{
 							SetChainStep(true, true);
 						}

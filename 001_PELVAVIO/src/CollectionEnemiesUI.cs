@@ -68,7 +68,7 @@ public class CollectionEnemiesUI : CollectionBaseUI
 
 			// Entries with an unknown spawn type or a CollectionId of zero or less are never
 			// listed.
-			if (data.SpawnType == PigSpawnType.Unknown)
+			if (data.SpawnType == PigTypeEnum.Hidden)
 			{
 				continue;
 			}
@@ -195,11 +195,11 @@ public class CollectionEnemiesUI : CollectionBaseUI
 
 	private IEnumerator SwitchDataCoroutine(string color)
 	{
-		m_animator.SetTrigger("Enemies");
-		int layerIndex = m_animator.GetLayerIndex("Base Layer");
+		anim.SetTrigger("Enemies");
+		int layerIndex = anim.GetLayerIndex("Base Layer");
 		// Data is swapped only once the animator has reached the ToEnemies state, so the list
 		// changes during the transition.
-		yield return new WaitWhile(() => !m_animator.GetCurrentAnimatorStateInfo(layerIndex).IsName("ToEnemies"));
+		yield return new WaitWhile(() => !anim.GetCurrentAnimatorStateInfo(layerIndex).IsName("ToEnemies"));
 
 		SetData(color);
 		m_switchDataCoroutine = null;

@@ -112,11 +112,11 @@ public class CollectionUI : BaseUIScene {
 
 		if (success) {
 			switch (resultData.Error) {
-				case GenericSharedError.NoError:
+				case GenericSharedError.None:
 					
 					break;
-				case GenericSharedError.CouldNotFindOrModifyData:
-				case GenericSharedError.CouldNotFindAccount:
+				case GenericSharedError.AddFailed:
+				case GenericSharedError.RequestError:
 					DIContainer.Logger.Log(GetType(), "There was a server request error while claiming a collection.");
 					success = false;
 					break;

@@ -127,9 +127,9 @@ public class DailyLoginUI : BaseUIScene
             m_buttonClaim.SetActive(true);
         }
 
-        if (bki != null)
+        if (anim != null)
         {
-            bki.SetBool("OkVisible", false);
+            anim.SetBool("OkVisible", false);
         }
 
         RefreshDayCount();
@@ -495,7 +495,7 @@ public class DailyLoginUI : BaseUIScene
             switch (result.ServerError)
             {
 
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.NetworkError:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.NoInternet:
 
                     // Out of retries, so the screen closes instead of trying again.
                     if (serverRequests >= m_retryRequestMaximum)
@@ -518,8 +518,8 @@ public class DailyLoginUI : BaseUIScene
                         }
                     }
                     break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.SessionError:
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.SecurityError:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.InvalidToken:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.Critical:
                     // Session and security errors close the screen without retrying.
                     m_uiChild.RemoveCurrentUiState();
                     break;
@@ -589,9 +589,9 @@ public class DailyLoginUI : BaseUIScene
                 m_buttonClaim.SetActive(false);
             }
 
-            if (bki != null)
+            if (anim != null)
             {
-                bki.SetBool("OKVisible", true);
+                anim.SetBool("OKVisible", true);
             }
 
             SetActiveReward();
@@ -610,9 +610,9 @@ public class DailyLoginUI : BaseUIScene
                 m_buttonClaim.SetActive(false);
             }
 
-            if (bki != null)
+            if (anim != null)
             {
-                bki.SetBool("OKVisible", true);
+                anim.SetBool("OKVisible", true);
             }
 
             SetActiveReward(false);

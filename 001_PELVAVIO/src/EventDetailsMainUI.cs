@@ -56,14 +56,14 @@ public class EventDetailsMainUI : BaseUIScene
         // layout.
         switch(m_currentEventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
-            case PELVAVIO.Shared.vLatest.Generic.EventScoreArchetype.AllTabs:
-                uiRootAnimatorBridge.SetTrigger("AllTabs");
+            case PELVAVIO.Shared.vLatest.Generic.EventScoreArchetype.PLAYER_CLAN_COLLECTION:
+                anim.SetTrigger("AllTabs");
                 break;
-            case PELVAVIO.Shared.vLatest.Generic.EventScoreArchetype.OnlyEvent:
-                uiRootAnimatorBridge.SetTrigger("OnlyEvent");
+            case PELVAVIO.Shared.vLatest.Generic.EventScoreArchetype.GroupVsGroup:
+                anim.SetTrigger("OnlyEvent");
                 break;
-            case PELVAVIO.Shared.vLatest.Generic.EventScoreArchetype.NoClan:
-                uiRootAnimatorBridge.SetTrigger("NoClan");
+            case PELVAVIO.Shared.vLatest.Generic.EventScoreArchetype.PlayerRankings:
+                anim.SetTrigger("NoClan");
                 break;
             default:
             break;

@@ -63,7 +63,7 @@ public class EventDetailsUI : BaseUIScene
     private void OnRemoveFinished()
     {
         // Layouts with two or fewer tabs use a separate set of toggles from the three-tab layout.
-        if(uiRootAnimatorBridge.GetInteger("NumberOfTabs") <= 2)
+        if(anim.GetInteger("NumberOfTabs") <= 2)
         {
             m_eventTabToggle2.Select();
             m_eventTabToggle2.isOn = true;
@@ -96,28 +96,28 @@ public class EventDetailsUI : BaseUIScene
         m_currentEventEnvironment.EventSetupChanged -= CurrentEventEnvironmentOnEventSetupChanged;
         m_currentEventEnvironment.EventSetupChanged += CurrentEventEnvironmentOnEventSetupChanged;
 
-        // Tab count per archetype: NoClan 2, AllTabs 3, OnlyEvent 1, OnlyClan 2. Any other value
-        // throws, so a new archetype needs a case here.
+        // Tab count per archetype: PlayerRankings 2, PLAYER_CLAN_COLLECTION 3, GroupVsGroup 1,
+        // ClanRankings 2. Any other value throws, so a new archetype needs a case here.
         switch(m_currentEventEnvironment.EventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
-            case EventScoreArchetype.NoClan:
-                uiRootAnimatorBridge.SetInteger("NumberOfTabs", 2);
+            case EventScoreArchetype.PlayerRankings:
+                anim.SetInteger("NumberOfTabs", 2);
                 break;
-            case EventScoreArchetype.AllTabs:
-                uiRootAnimatorBridge.SetInteger("NumberOfTabs", 3);
+            case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
+                anim.SetInteger("NumberOfTabs", 3);
                 break;
-            case EventScoreArchetype.OnlyEvent:
-                uiRootAnimatorBridge.SetInteger("NumberOfTabs", 1);
+            case EventScoreArchetype.GroupVsGroup:
+                anim.SetInteger("NumberOfTabs", 1);
                 break;
-            case EventScoreArchetype.OnlyClan:
-                uiRootAnimatorBridge.SetInteger("NumberOfTabs", 2);
+            case EventScoreArchetype.ClanRankings:
+                anim.SetInteger("NumberOfTabs", 2);
                 break;
             default:
                 throw new ArgumentOutOfRangeException();
         }
 
         // Must run after NumberOfTabs is set, because it reads that value back to choose a toggle.
-        if (uiRootAnimatorBridge.GetInteger("NumberOfTabs") <= 2)
+        if (anim.GetInteger("NumberOfTabs") <= 2)
         {
             m_eventTabToggle2.Select();
         }
@@ -136,18 +136,18 @@ public class EventDetailsUI : BaseUIScene
         if(index == 0)
         {
             m_tabAnimator.SetTrigger("Left");
-            uiRootAnimatorBridge.SetTrigger("State_EventOverview");
+            anim.SetTrigger("State_EventOverview");
         }
         if(index == 1)
         {
             m_tabAnimator.SetTrigger("Middle");
-            uiRootAnimatorBridge.SetTrigger("State_Clan");
+            anim.SetTrigger("State_Clan");
             OnClanTasksClicked();
         }
         if(index == 2)
         {
             m_tabAnimator.SetTrigger("Right");
-            uiRootAnimatorBridge.SetTrigger("State_Ranking");
+            anim.SetTrigger("State_Ranking");
             OnRankingClicked();
         }
     }
@@ -162,7 +162,7 @@ public class EventDetailsUI : BaseUIScene
 
     public void OnRankingClicked()
     {
-        if (uiRootAnimatorBridge.GetInteger("NumberOfTabs") <= 2)
+        if (anim.GetInteger("NumberOfTabs") <= 2)
         {
             m_rankingTabToggle2.Select();
             m_rankingTabToggle2.isOn = true;
@@ -216,8 +216,8 @@ public class EventDetailsUI : BaseUIScene
 
         // The screen stays open only while the event is scoring or waiting for rewards; in any
         // other state it closes itself, and this is checked every frame.
-        if(m_currentEventStateSetup.m_EventState != PELVAVIO.Shared.vLatest.SharedGameData.EventState.scoring &&
-           m_currentEventStateSetup.m_EventState != PELVAVIO.Shared.vLatest.SharedGameData.EventState.waitingforrewards )
+        if(m_currentEventStateSetup.m_EventState != PELVAVIO.Shared.vLatest.SharedGameData.EventState.JoinedRunning &&
+           m_currentEventStateSetup.m_EventState != PELVAVIO.Shared.vLatest.SharedGameData.EventState.JoinedFinished )
         {
             if(m_UiRoot.CurrentState == name)
             {

@@ -113,7 +113,7 @@ public class EventInfo : MonoBehaviour
     {
         switch (m_currentEventEnvironment.EventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
-            case EventScoreArchetype.PlayerRanking:
+            case EventScoreArchetype.PlayerRankings:
                 {
                     // hide the other ranking
                     m_otherRankingRoot.SetActive(false);
@@ -123,7 +123,7 @@ public class EventInfo : MonoBehaviour
                     break;
                 }
 
-            case EventScoreArchetype.PlayerAndClanRanking:
+            case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
                 {
                     m_otherRankingRoot.SetActive(true);
                     m_ownRankingRoot.SetActive(true);
@@ -223,7 +223,7 @@ public class EventInfo : MonoBehaviour
     {
         switch (currentEventEnvironment.EventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
-            case EventScoreArchetype.PlayerAndClanRanking:
+            case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
             {
                 // A player without a clan shows a clan score of 0, and so does a clan with no
                 // points entry for this event.
@@ -241,7 +241,7 @@ public class EventInfo : MonoBehaviour
             }
             
             case EventScoreArchetype.Collection:
-            case EventScoreArchetype.PlayerRanking:
+            case EventScoreArchetype.PlayerRankings:
             case EventScoreArchetype.GroupVsGroup:
                 return 0;
             default:
@@ -260,10 +260,10 @@ public class EventInfo : MonoBehaviour
             case EventScoreArchetype.Collection:
                 return DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_points_eventscore", currentEventEnvironment.Data.JoinedEventSetupNameId);
 
-            case EventScoreArchetype.PlayerRanking:
+            case EventScoreArchetype.PlayerRankings:
                 return DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_points_eventscore", currentEventEnvironment.Data.JoinedEventSetupNameId);
 
-            case EventScoreArchetype.PlayerAndClanRanking:
+            case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
                 return DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_points_eventscore", currentEventEnvironment.Data.JoinedEventSetupNameId);
 
             case EventScoreArchetype.GroupVsGroup:
@@ -290,9 +290,9 @@ public class EventInfo : MonoBehaviour
         {
             case EventScoreArchetype.Collection:
                 return currentEventEnvironment.EventStateSetup.m_EventBalanicng.OtherRankingMaxMembers;
-            case EventScoreArchetype.PlayerRanking:
+            case EventScoreArchetype.PlayerRankings:
                 return currentEventEnvironment.EventStateSetup.m_EventBalanicng.OtherRankingMaxMembers;
-            case EventScoreArchetype.PlayerAndClanRanking:
+            case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
                 return GetRankingFromClanRankings(currentEventEnvironment);
             case EventScoreArchetype.GroupVsGroup:
                 return currentEventEnvironment.EventStateSetup.m_EventBalanicng.OtherRankingMaxMembers;
@@ -311,9 +311,9 @@ public class EventInfo : MonoBehaviour
         {
             case EventScoreArchetype.Collection:
                 return GetOwnRankingFromCollection(currentEventEnvironment, score);
-            case EventScoreArchetype.PlayerRanking:
+            case EventScoreArchetype.PlayerRankings:
                 return GetOwnRankingFromPlayerRankings(currentEventEnvironment);
-            case EventScoreArchetype.PlayerAndClanRanking:
+            case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
                 return GetOwnRankingFromPlayerRankings(currentEventEnvironment);
             case EventScoreArchetype.GroupVsGroup:
                 return currentEventEnvironment.EventStateSetup.m_EventBalanicng.OwnRankingMaxMembers;

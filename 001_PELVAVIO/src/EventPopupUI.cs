@@ -124,7 +124,7 @@ public class EventPopupUI : BaseUIScene
             DIContainer.Player.SocialEnvironment.EventEnvironment.OtherCompetitors = new Dictionary<string, FriendSharedGameData>();
             DIContainer.Player.SocialEnvironment.EventEnvironment.CompetingClans = new Dictionary<string, PublicClanSharedDataObject>();
             DIContainer.Player.SocialEnvironment.EventEnvironment.FinishEventSharedData = null;
-            DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.Open;
+            DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.NotStarted;
 
             m_finishEventData.ApplyChangesOnPlayer(
                 DIContainer.Player,
@@ -137,7 +137,7 @@ public class EventPopupUI : BaseUIScene
 
             // The finish state is set to Open again after ApplyChangesOnPlayer and before the
             // event setup is recomputed.
-            DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.Open;
+            DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.NotStarted;
             DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(
                 DIContainerBalancing.EventSetupBalancingDataProvider,
                 DIContainerBalancing.EventBalancingDataProvider,
@@ -180,7 +180,7 @@ public class EventPopupUI : BaseUIScene
         int i = 0;
         foreach (LootDropResult drop in m_finishEventData.OwnRawDrops)
         {
-            IInventoryItemSharedGameData item = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(drop.Level, drop.NameId, drop.Value, EquipmentSource.None);
+            IInventoryItemSharedGameData item = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(drop.Level, drop.NameId, drop.Value, EquipmentSource.NoValue);
             if (item == null)
             {
                 continue;
@@ -205,7 +205,7 @@ public class EventPopupUI : BaseUIScene
 
         foreach (LootDropResult drop in m_finishEventData.OtherRawDrops)
         {
-            IInventoryItemSharedGameData item = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(drop.Level, drop.NameId, drop.Value, EquipmentSource.None);
+            IInventoryItemSharedGameData item = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(drop.Level, drop.NameId, drop.Value, EquipmentSource.NoValue);
             if (item == null)
             {
                 continue;
@@ -344,8 +344,8 @@ public class EventPopupUI : BaseUIScene
         base.StartAddUiStateTransition(_eMenuTransition);
         SetEventIconAndDescription();
 
-        // Teaser and Preview events show the countdown view, whatever the archetype.
-        if (m_currentEventStateSetup.m_EventState == EventState.Teaser || m_currentEventStateSetup.m_EventState == EventState.Preview)
+        // Teasing events show the countdown view, whatever the archetype.
+        if (m_currentEventStateSetup.m_EventState == EventState.Teasing)
         {
             SetSubstate("State_Preview");
             RefreshStateTeaser();
@@ -354,10 +354,10 @@ public class EventPopupUI : BaseUIScene
 
         switch (m_currentEventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
-            case EventScoreArchetype.OtherLeaderboard:
+            case EventScoreArchetype.PlayerRankings:
                 RefreshStatePlayerRankings();
                 break;
-            case EventScoreArchetype.ClanLeaderboard:
+            case EventScoreArchetype.ClanRankings:
                 RefreshStateClanRankings();
                 break;
             case EventScoreArchetype.Collection:

@@ -28,7 +28,7 @@ public class EventProgressCollection : MonoBehaviour
             List<LootDropTable> lootDropList = new List<LootDropTable>();
             lootDropList.Add(new LootDropTable() { NameId = lootDrop.NameId, Amount = lootDrop.Amount});
             // Each slot expects exactly one generated item, and only reward[0] is shown.
-            var reward = DIContainerLogic.LootService.GetItemsFromLoot(DIContainerLogic.LootService.GenerateLoot(lootDropList, 1, DIContainer.Player), true, EquipmentSource.None);
+            var reward = DIContainerLogic.LootService.GetItemsFromLoot(DIContainerLogic.LootService.GenerateLoot(lootDropList, 1, DIContainer.Player), true, EquipmentSource.NoValue);
             if (reward.Count != 1) Debug.LogError("There are more then 1 items generated - that should not happen");
             // Keys 2 and 1 are passed as separate flags to the slot.
             m_rewardSlots[startAmount].SetData(rankDrop.Amount, percent, reward[0], i == 2, i == 1);

@@ -40,7 +40,7 @@ public class EventProgressPlayer : MonoBehaviour
         if (m_rewards == null) return;
         
         var finalRewards = DIContainerLogic.LootService.GenerateLoot(rewardList, 1, DIContainer.Player);
-        var rewards = DIContainerLogic.LootService.GetItemsFromLoot(finalRewards, true, EquipmentSource.None);
+        var rewards = DIContainerLogic.LootService.GetItemsFromLoot(finalRewards, true, EquipmentSource.NoValue);
         for (int i = 0; i < m_rewards.Count; i++)
         {
             if (rewards.Count > i)

@@ -99,7 +99,7 @@ public class EventProgressPlayerAndClan : MonoBehaviour
         // Loot is rolled once from the tables only to get display items; three generated items on
         // four slots show three and hide the fourth.
         List<LootDropResult> lootResult = DIContainerLogic.LootService.GenerateLoot(rewardList, 1, DIContainer.Player);
-        List<IInventoryItemSharedGameData> itemList = DIContainerLogic.LootService.GetItemsFromLoot(lootResult, true, EquipmentSource.Normal);
+        List<IInventoryItemSharedGameData> itemList = DIContainerLogic.LootService.GetItemsFromLoot(lootResult, true, EquipmentSource.NoValue);
 
         for (int i = 0; i < m_rewards.Count; i++)
         {

@@ -97,10 +97,10 @@ public class EventResultUI : BaseUIScene
             case EventScoreArchetype.ClanRankings:
                 GenerateClanRanking();
                 break;
-            case EventScoreArchetype.ItemCollection:
+            case EventScoreArchetype.Collection:
                 GenerateCollectionRanking();
                 break;
-            case EventScoreArchetype.ShortTimeAssault:
+            case EventScoreArchetype.GroupVsGroup:
                 break;
             case EventScoreArchetype.PlayerRankings:
                 GeneratePlayerRankings();
@@ -186,13 +186,13 @@ public class EventResultUI : BaseUIScene
     {
         switch (m_eventBalancing.EventScoreArchetype)
         {
-            case EventScoreArchetype.ItemCollection:
+            case EventScoreArchetype.Collection:
                 return DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_points_eventscore", m_eventData.ResolvedEventSetupNameId);
             case EventScoreArchetype.PlayerRankings:
                 return DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_points_eventscore", m_eventData.ResolvedEventSetupNameId);
             case EventScoreArchetype.ClanRankings:
                 return DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_points_eventscore", m_eventData.ResolvedEventSetupNameId);
-            case EventScoreArchetype.ShortTimeAssault:
+            case EventScoreArchetype.GroupVsGroup:
                 return 0;
             default:
                 throw new ArgumentOutOfRangeException();
@@ -224,13 +224,13 @@ public class EventResultUI : BaseUIScene
     {
         switch (m_eventBalancing.EventScoreArchetype)
         {
-            case EventScoreArchetype.ItemCollection:
+            case EventScoreArchetype.Collection:
                 return GetOwnRankingFromCollection(score);
             case EventScoreArchetype.PlayerRankings:
                 return GetOwnRankingFromPlayerRankings();
             case EventScoreArchetype.ClanRankings:
                 return GetOwnRankingFromPlayerRankings();
-            case EventScoreArchetype.ShortTimeAssault:
+            case EventScoreArchetype.GroupVsGroup:
                 return 0;
             default:
                 throw new ArgumentOutOfRangeException();
@@ -263,7 +263,7 @@ public class EventResultUI : BaseUIScene
     {
         switch (m_eventBalancing.EventScoreArchetype)
         {
-            case EventScoreArchetype.ShortTimeAssault:
+            case EventScoreArchetype.GroupVsGroup:
                 return 0;
             case EventScoreArchetype.PlayerRankings:
                 return 0;
@@ -277,7 +277,7 @@ public class EventResultUI : BaseUIScene
                 }
 
                 return 0;
-            case EventScoreArchetype.ItemCollection:
+            case EventScoreArchetype.Collection:
                 return 0;
             default:
                 throw new ArgumentOutOfRangeException();
@@ -296,13 +296,13 @@ public class EventResultUI : BaseUIScene
         }
         switch (m_eventBalancing.EventScoreArchetype)
         {
-            case EventScoreArchetype.ShortTimeAssault:
+            case EventScoreArchetype.GroupVsGroup:
                 return m_eventBalancing.OtherRankingMaxMembers;
             case EventScoreArchetype.PlayerRankings:
                 return m_eventBalancing.OtherRankingMaxMembers;
             case EventScoreArchetype.ClanRankings:
                 return GetRankingFromClanRankings();
-            case EventScoreArchetype.ItemCollection:
+            case EventScoreArchetype.Collection:
                 return m_eventBalancing.OtherRankingMaxMembers;
             default:
                 throw new ArgumentOutOfRangeException();

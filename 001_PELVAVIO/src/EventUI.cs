@@ -42,16 +42,16 @@ public class EventUI : MonoBehaviour
         // most one ranking object under m_rankingRoot.
         switch (m_currentEventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
-            case EventScoreArchetype.ClanScore:
+            case EventScoreArchetype.ClanRankings:
                 GenerateClanRanking();
                 break;
-            case EventScoreArchetype.CollectionScore:
+            case EventScoreArchetype.Collection:
                 GenerateCollectionRanking();
                 break;
-            case EventScoreArchetype.NoRankingScore:
+            case EventScoreArchetype.GroupVsGroup:
                 //do nothing! No ranking UI
                 break;
-            case EventScoreArchetype.PlayerScore:
+            case EventScoreArchetype.PlayerRankings:
                 GeneratePlayerRankings();
                 break;
             default:
@@ -217,13 +217,13 @@ public class EventUI : MonoBehaviour
     {
         switch (currentEventEnvironment.EventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
-            case EventScoreArchetype.CollectionScore:
+            case EventScoreArchetype.Collection:
                 return DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_points_eventscore", currentEventEnvironment.Data.JoinedEventSetupNameId);
-            case EventScoreArchetype.PlayerScore:
+            case EventScoreArchetype.PlayerRankings:
                 return DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_points_eventscore", currentEventEnvironment.Data.JoinedEventSetupNameId);
-            case EventScoreArchetype.ClanScore:
+            case EventScoreArchetype.ClanRankings:
                 return DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_points_eventscore", currentEventEnvironment.Data.JoinedEventSetupNameId);
-            case EventScoreArchetype.NoRankingScore:
+            case EventScoreArchetype.GroupVsGroup:
                 return 0;
             default:
                 throw new System.ArgumentOutOfRangeException();
@@ -238,13 +238,13 @@ public class EventUI : MonoBehaviour
     {
         switch (currentEventEnvironment.EventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
-            case EventScoreArchetype.CollectionScore:
+            case EventScoreArchetype.Collection:
                 return GetOwnRankingFromCollection(currentEventEnvironment, score);
-            case EventScoreArchetype.PlayerScore:
+            case EventScoreArchetype.PlayerRankings:
                 return GetOwnRankingFromPlayerRankings(currentEventEnvironment);
-            case EventScoreArchetype.ClanScore:
+            case EventScoreArchetype.ClanRankings:
                 return GetOwnRankingFromPlayerRankings(currentEventEnvironment);
-            case EventScoreArchetype.NoRankingScore:
+            case EventScoreArchetype.GroupVsGroup:
                 return currentEventEnvironment.EventStateSetup.m_EventBalanicng.OwnRankingMaxMembers;
             default:
                 throw new System.ArgumentOutOfRangeException();
@@ -279,11 +279,11 @@ public class EventUI : MonoBehaviour
     {
         switch (currentEventEnvironment.EventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
-            case EventScoreArchetype.CollectionScore:
+            case EventScoreArchetype.Collection:
                 return 0;
-            case EventScoreArchetype.PlayerScore:
+            case EventScoreArchetype.PlayerRankings:
                 return 0;
-            case EventScoreArchetype.ClanScore:
+            case EventScoreArchetype.ClanRankings:
                 {
                     if (DIContainer.Player.SocialEnvironment.CurrentClan == null)
                         return 0;
@@ -293,7 +293,7 @@ public class EventUI : MonoBehaviour
                     else
                         return 0;
                 }
-            case EventScoreArchetype.NoRankingScore:
+            case EventScoreArchetype.GroupVsGroup:
                 return 0;
             default:
                 throw new System.ArgumentOutOfRangeException();
@@ -309,13 +309,13 @@ public class EventUI : MonoBehaviour
         }
         switch (currentEventEnvironment.EventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
-            case EventScoreArchetype.CollectionScore:
+            case EventScoreArchetype.Collection:
                 return currentEventEnvironment.EventStateSetup.m_EventBalanicng.OtherRankingMaxMembers;
-            case EventScoreArchetype.PlayerScore:
+            case EventScoreArchetype.PlayerRankings:
                 return currentEventEnvironment.EventStateSetup.m_EventBalanicng.OtherRankingMaxMembers;
-            case EventScoreArchetype.ClanScore:
+            case EventScoreArchetype.ClanRankings:
                 return GetRankingFromClanRankings(currentEventEnvironment);
-            case EventScoreArchetype.NoRankingScore:
+            case EventScoreArchetype.GroupVsGroup:
                 return currentEventEnvironment.EventStateSetup.m_EventBalanicng.OtherRankingMaxMembers;
             default:
                 throw new System.ArgumentOutOfRangeException();

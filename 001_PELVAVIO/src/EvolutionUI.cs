@@ -263,7 +263,7 @@ public class EvolutionUI : MonoBehaviour {
     if (flockerToEvolve != null) {
       foreach (string evolvableFlocker in flockerToEvolve.BalancingData.EvolvableFlockersList) {
         // Each result is generated at the base flocker's level so stats compare like for like.
-        FlockerSharedGameData flocker = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(flockerToEvolve.Data.Level, evolvableFlocker, 1, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.None) as FlockerSharedGameData;
+        FlockerSharedGameData flocker = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(flockerToEvolve.Data.Level, evolvableFlocker, 1, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue) as FlockerSharedGameData;
         
         if (flocker != null) {
           // Shiny flags are copied from the base so the preview matches what the player would

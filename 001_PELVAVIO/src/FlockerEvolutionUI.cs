@@ -59,7 +59,7 @@ public class FlockerEvolutionUI : Chimera.UI.BaseUIScene
         yield return new WaitForSeconds(m_startWaitTime);
         // The animation is expected to call SwitchFlockers at its swap point; nothing here calls
         // it.
-        bki.SetTrigger("StartEvolution");
+        anim.SetTrigger("StartEvolution");
     }
     
     public void SwitchFlockers()

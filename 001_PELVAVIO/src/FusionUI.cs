@@ -185,7 +185,7 @@ public class FusionUI : MonoBehaviour
         }
         IRequirement requirement = new Requirement
         {
-            RequirementType = RequirementType.IsEventIdActive,
+            RequirementType = RequirementType.IsBoosterEventWithTagActive,
             NameId = "XpDoublerEvent",
             Value = 1
         };
@@ -1304,7 +1304,7 @@ public class FusionUI : MonoBehaviour
             EnableInput(true);
             yield break;
         }
-        if(targetFlocker.IsShiny() && flocker.IsCrystalOfType("Shiny", DIContainerBalancing.CombatSkillBalancingDataProvider))
+        if(targetFlocker.IsShiny(ShinyType.Any) && flocker.IsCrystalOfType("Shiny", DIContainerBalancing.CombatSkillBalancingDataProvider))
         {
             m_fusionSlots[1].ShowWarning(DIContainer.GetLocaService().Tr("teammanager_toast_fuseerroralreadyshiny_desc"));
             DeactivateScourceFlockerSlot();
@@ -1611,13 +1611,13 @@ public class FusionUI : MonoBehaviour
         //handle error code from server
         switch (fuseResult.Error)
         {
-            case FuseFlockerResult.Success:
+            case FuseFlockerResult.None:
                 break;
-            case FuseFlockerResult.FlockerCannotSelfFuse:
-            case FuseFlockerResult.CannotFuseUnknownFlocker:
-            case FuseFlockerResult.CannotFuseFlockerInInventory:
-            case FuseFlockerResult.CannotFuseEvolvingFlocker:
-            case FuseFlockerResult.NotEnoughMoney:
+            case FuseFlockerResult.NoFusionWithSelf:
+            case FuseFlockerResult.InvalidSourceOrTargetFlocker:
+            case FuseFlockerResult.SourceFlockerOnAdventure:
+            case FuseFlockerResult.NotInEvolution:
+            case FuseFlockerResult.NotEnoughCurrency:
                 MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement("CurrenciesDisplay.item_currency_hard");
                 MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement("CurrenciesDisplay.item_currency_soft");
                 break;
@@ -1628,7 +1628,7 @@ public class FusionUI : MonoBehaviour
         }
         Debug.LogError("ErrorHandling Done");
         //handle player data from server
-        if (fuseResult.Error != FuseFlockerResult.Success)
+        if (fuseResult.Error != FuseFlockerResult.None)
         {
             UIRoot.ShowToast("Generic",
                             new Dictionary<string, string>

@@ -112,12 +112,12 @@ public class GachaRollOption : MonoBehaviour
             m_costLabel.gameObject.SetActive(true);
         }
 
-        // Only the first Item_Min or Item_Exact requirement sets the price and currency; later
+        // Only the first PayItem or PayAll requirement sets the price and currency; later
         // ones are ignored.
         foreach (var buyReq in m_offer.BuyRequirements)
         {
-            if (buyReq.RequirementType == RequirementType.Item_Min ||
-                buyReq.RequirementType == RequirementType.Item_Exact)
+            if (buyReq.RequirementType == RequirementType.PayItem ||
+                buyReq.RequirementType == RequirementType.PayAll)
             {
                 m_costLabel.text = buyReq.Value.ToString();
                 itemToPay = buyReq.NameId;
@@ -290,7 +290,7 @@ public class GachaRollOption : MonoBehaviour
         {
             foreach (var buyRequirement in offer.BuyRequirements)
             {
-                if (buyRequirement.RequirementType == RequirementType.Item_Min || buyRequirement.RequirementType == RequirementType.Item_Exact)
+                if (buyRequirement.RequirementType == RequirementType.PayItem || buyRequirement.RequirementType == RequirementType.PayAll)
                 {
                     return false;
                 }
@@ -310,8 +310,8 @@ public class GachaRollOption : MonoBehaviour
         {
             foreach (var showRequirement in m_offer.ShowRequirements)
             {
-                if (showRequirement.RequirementType == RequirementType.Time_After_Condition_In_Game ||
-                    showRequirement.RequirementType == RequirementType.Time_After_Condition_Server)
+                if (showRequirement.RequirementType == RequirementType.CooldownFinished ||
+                    showRequirement.RequirementType == RequirementType.NotHasTimer)
                 {
                     return showRequirement.NameId;
                 }
@@ -322,8 +322,8 @@ public class GachaRollOption : MonoBehaviour
         {
             foreach (var buyRequirement in m_offer.BuyRequirements)
             {
-                if (buyRequirement.RequirementType == RequirementType.Time_After_Condition_In_Game ||
-                    buyRequirement.RequirementType == RequirementType.Time_After_Condition_Server)
+                if (buyRequirement.RequirementType == RequirementType.CooldownFinished ||
+                    buyRequirement.RequirementType == RequirementType.NotHasTimer)
                 {
                     return buyRequirement.NameId;
                 }

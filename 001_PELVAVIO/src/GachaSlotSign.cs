@@ -62,7 +62,7 @@ public class GachaSlotSign : MonoBehaviour
         {
             switch (requirement.RequirementType)
             {
-                case RequirementType.ItemDefinition:
+                case RequirementType.PayItem:
                     if (targetedSlotState.m_YouHaveLabel != null)
                     {
                         // The label is only switched on here and never back off. A currency
@@ -82,7 +82,7 @@ public class GachaSlotSign : MonoBehaviour
                     // it. The int cast drops any fraction.
                     targetedSlotState.m_PriceLabel.UpdateValue((int)requirement.Value);
                     break;
-                case RequirementType.CashItemDefinition:
+                case RequirementType.HaveItem:
                     if (targetedSlotState.m_YouHaveLabel != null)
                     {
                         targetedSlotState.m_YouHaveLabel.gameObject.SetActive(true);
@@ -90,12 +90,12 @@ public class GachaSlotSign : MonoBehaviour
                     }
 
                     break;
-                case RequirementType.TimerDefinition:
+                case RequirementType.SetCooldown:
                     TimerBalancingData timerBalancingData = DIContainerBalancing.TimerBalancingDataProvider.GetBalancingData(requirement.NameId);
                     // Add throws if a second timer requirement adds this key again.
                     replacements.Add("{cooldownfinish}", DIContainer.NumberFormatProvider.GetDurationFormatHours(TimeSpan.FromSeconds(timerBalancingData.Duration), true));
                     break;
-                case RequirementType.Time:
+                case RequirementType.CooldownFinished:
                     TimerSharedGameData startTimer = null;
                     if (DIContainerLogic.InventoryService.TryGetTimerGameData(DIContainer.Player.Inventory, requirement.NameId, string.Empty, out startTimer)
                         && targetedSlotState.m_TimerText != null)

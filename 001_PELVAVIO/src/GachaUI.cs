@@ -187,7 +187,7 @@ public class GachaUI : BaseUIScene
 
         // The third machine may only start from ChooseGachaMachine, because it drives the fast
         // hatch path.
-        if (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("ChooseGachaMachine") == false)
+        if (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("ChooseGachaMachine") == false)
         {
             LogWithState("Unable to start gacha machine in this animator state!");
             return; 
@@ -226,7 +226,7 @@ public class GachaUI : BaseUIScene
             );
          
             m_videoGachaAnimator.SetTrigger("Hide");
-            GetState().StateMachineBehaviour.Animator.SetBool("HatchingProcess", true);
+            anim.SetBool("HatchingProcess", true);
             m_WaitForHatch = true;
             // Index 2 uses the fast visualization that can loop over several results; the others
             // show one egg at a time.
@@ -251,8 +251,8 @@ public class GachaUI : BaseUIScene
             Requirement missingReq = missingRequirements[0];
             switch (missingReq.RequirementType)
             {
-                case RequirementType.Currency:
-                case RequirementType.Inventory:
+                case RequirementType.PayItem:
+                case RequirementType.HaveItem:
                     if(missingReq.NameId == "item_currency_hard")
                     {
                         GetComponent<ShopInvoker>().OpenShop("shop_hardcurrency");
@@ -293,9 +293,9 @@ public class GachaUI : BaseUIScene
         {
             switch (buyDataObj.Error)
             {
-                case BuyShopOfferError.OK:
+                case BuyShopOfferError.None:
                     break;
-                case BuyShopOfferError.OfferNotFound:
+                case BuyShopOfferError.BalancingMissing:
                     DIContainer.Logger.Log(GetType(), "Buy failed balancing missing");
                     succes = false;
                     break;
@@ -348,7 +348,7 @@ public class GachaUI : BaseUIScene
         {
             IMailboxMessageSharedGameData messageGameData = DIContainer.Player.SocialEnvironment.GenerateMessage(
                 DIContainer.Player.SocialEnvironment, message);
-            if (messageGameData.BalancingData.MessageType == MessageType.LootReward)
+            if (messageGameData.BalancingData.MessageType == MessageType.GenericReward)
             {
                 List<IInventoryItemSharedGameData> lootItems =
                     DIContainerLogic.LootService.GetItemsFromLoot(messageGameData.Loot, false);
@@ -386,8 +386,8 @@ public class GachaUI : BaseUIScene
 
         if (m_abortHatchingProcess)
         {
-            GetState().StateMachineBehaviour.Animator.SetBool("HatchingProcess", false);
-            GetState().StateMachineBehaviour.Animator.SetTrigger("EndHatching");
+            anim.SetBool("HatchingProcess", false);
+            anim.SetTrigger("EndHatching");
 
             RefreshSignStates(true);
             m_abortHatchingProcess = false;
@@ -415,7 +415,7 @@ public class GachaUI : BaseUIScene
 
         
 
-        GetState().StateMachineBehaviour.Animator.SetBool("HatchingProcess", false);
+        anim.SetBool("HatchingProcess", false);
         m_currentHatchIndex++;
     }
 
@@ -440,8 +440,8 @@ public class GachaUI : BaseUIScene
 
         if (m_abortHatchingProcess)
         {
-            GetState().StateMachineBehaviour.Animator.SetBool("HatchingProcess", false);
-            GetState().StateMachineBehaviour.Animator.SetTrigger("EndHatching");
+            anim.SetBool("HatchingProcess", false);
+            anim.SetTrigger("EndHatching");
 
             RefreshSignStates(true);
             m_abortHatchingProcess = false;
@@ -468,23 +468,23 @@ public class GachaUI : BaseUIScene
         // last result.
         m_currentHatchIndex++;
         // Forces the animator to apply pending triggers now rather than on the next frame.
-        GetState().StateMachineBehaviour.Animator.Update(0);
-        GetState().StateMachineBehaviour.Animator.SetBool("HatchingProcess", false);
+        anim.Update(0);
+        anim.SetBool("HatchingProcess", false);
         if (m_currentHatchIndex > m_hatchedFlockers.Count)
         {
             Invoke("FinishCurrentHatch", 1.0f);
         } 
         else
         {
-            GetState().StateMachineBehaviour.Animator.Update(0);
+            anim.Update(0);
         }
     }
 
     public void OnCloseButtonPressed()
     {
-        if (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("ChooseGachaMachine") == false)
+        if (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("ChooseGachaMachine") == false)
         {
-            if (!m_firstGachaHatch || !GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("ShowGachaMachines"))
+            if (!m_firstGachaHatch || !anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("ShowGachaMachines"))
             {
                 LogWithState("Unable to leave gacha machine in this animator state!");
                 return;
@@ -515,8 +515,8 @@ public class GachaUI : BaseUIScene
         m_WaitForHatch = false;
         if (m_currentHatchIndex < m_hatchedFlockers.Count)
         {
-            GetState().StateMachineBehaviour.Animator.SetTrigger("ShowNextResult");
-            GetState().StateMachineBehaviour.Animator.SetBool("HatchingProcess", true);
+            anim.SetTrigger("ShowNextResult");
+            anim.SetBool("HatchingProcess", true);
             StartCoroutine(EvaluateHatchingProcessFast());
 
         }
@@ -540,11 +540,11 @@ public class GachaUI : BaseUIScene
         yield return new WaitForSeconds(delay);
         // EndHatching is only sent from GachaResult; waiting here keeps the trigger from being
         // consumed in an earlier state.
-        while (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("GachaResult") == false)
+        while (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("GachaResult") == false)
         {
             yield return null;
         }
-        GetState().StateMachineBehaviour.Animator.SetTrigger("EndHatching");
+        anim.SetTrigger("EndHatching");
         
         if (DIContainer.TutorialMgr != null)
         {
@@ -558,9 +558,9 @@ public class GachaUI : BaseUIScene
 
     private void FinalizeGacha()
     {
-        if(GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("GachaResult"))
+        if(anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("GachaResult"))
         {
-            GetState().StateMachineBehaviour.Animator.SetTrigger("EndHatching");
+            anim.SetTrigger("EndHatching");
             IsBuying = false;
             UpdateVideoGachaSign();
             if (DIContainer.TutorialMgr != null)
@@ -575,7 +575,7 @@ public class GachaUI : BaseUIScene
 
     private IEnumerator WaitTillEndOfHatching()
     {
-        while (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("ShowGachaMachines") == false)
+        while (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("ShowGachaMachines") == false)
         {
             yield return null;
         }
@@ -588,31 +588,31 @@ public class GachaUI : BaseUIScene
         // Later matches win, so HatchingProcess or a result state overrides ChooseGachaMachine and
         // StartHatching.
         string state = "n/a";
-        if (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("ChooseGachaMachine"))
+        if (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("ChooseGachaMachine"))
         {
             state = "ChooseGachaMachine";
         }
-        else if (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("StartHatching"))
+        else if (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("StartHatching"))
         {
             state = "StartHatching";
         }
-        if (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("HatchingProcess"))
+        if (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("HatchingProcess"))
         {
             state = "HatchingProcess";
         }
-        else if (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("ShowGachaResult"))
+        else if (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("ShowGachaResult"))
         {
             state = "ShowGachaResult";
         }
-        else if (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("GachaResult"))
+        else if (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("GachaResult"))
         {
             state = "GachaResult";
         }
-        else if (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("HideGachaResult"))
+        else if (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("HideGachaResult"))
         {
             state = "HideGachaResult";
         }
-        else if (GetState().StateMachineBehaviour.Animator.GetCurrentAnimatorStateInfo(GetState().StateMachineBehaviour.Animator.GetLayerIndex("States")).IsName("ShowGachaMachines"))
+        else if (anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("ShowGachaMachines"))
         {
             state = "ShowGachaMachines";
         }

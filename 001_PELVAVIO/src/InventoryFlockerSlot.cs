@@ -261,7 +261,7 @@ public class InventoryFlockerSlot : SeperatedAxisScrollRectContent
             m_shinyGoldMarker.GetComponent<Animator>().SetTrigger("Show");
         }
 
-        else if(m_shinyXPMarkerPrefab != null && m_flocker.IsShiny(ShinyType.XP))
+        else if(m_shinyXPMarkerPrefab != null && m_flocker.IsShiny(ShinyType.Xp))
         {
             if (m_shinyXPMarker == null)
             {

@@ -187,7 +187,7 @@ public class PvPArenaUI : BaseUIScene
         m_arenaTabToggle.Select();
 
         // Trigger arena quests
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.Scene, "arena"));
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.VisitScreen, "arena"));
     }
 
     public override void StartRefreshUiTransition()
@@ -203,22 +203,22 @@ public class PvPArenaUI : BaseUIScene
     /// </summary>
     protected override IEnumerator AddUiStateCoroutine(MenuAnimationTransition menuTransition)
     {
-        if (bki.runtimeAnimatorController != null)
+        if (anim.runtimeAnimatorController != null)
         {
             yield return null;
-            bki.SetTrigger("Show");
+            anim.SetTrigger("Show");
 
             if (m_impacter != null)
             {
                 m_impacter.enabled = true;
             }
 
-            AnimatorStateInfo stateInfo = bki.GetCurrentAnimatorStateInfo(bki.GetLayerIndex("Visibility"));
+            AnimatorStateInfo stateInfo = anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility"));
 
             while (!stateInfo.IsName("Visible") && !stateInfo.IsTag("Visible"))
             {
                 yield return null;
-                stateInfo = bki.GetCurrentAnimatorStateInfo(bki.GetLayerIndex("Visibility"));
+                stateInfo = anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility"));
             }
         }
 
@@ -239,12 +239,12 @@ public class PvPArenaUI : BaseUIScene
 
     private IEnumerator RemoveUiStateCoroutine(MenuAnimationTransition menuTransition)
     {
-        if (bki.runtimeAnimatorController != null)
+        if (anim.runtimeAnimatorController != null)
         {
-            bki.SetTrigger("Hide");
+            anim.SetTrigger("Hide");
 
             // Blocks until the Visibility layer is in "Hidden"; the tab is reset only after that.
-            while (!bki.GetCurrentAnimatorStateInfo(bki.GetLayerIndex("Visibility")).IsName("Hidden"))
+            while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Hidden"))
             {
                 yield return null;
             }

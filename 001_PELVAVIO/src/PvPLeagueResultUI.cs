@@ -70,7 +70,7 @@ public class PvPLeagueResultUI : BaseUIScene {
 		m_previousLeagueLevel = DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_unlock_league");
 
 		// A missing balancing, missing result or inactivity all take the inactive view.
-		if(m_finishedLeague == null || finishLeagueSharedDataObject == null || finishLeagueSharedDataObject.LeagueLevelChange == null || finishLeagueSharedDataObject.LeagueLevelChange.LevelChangeType == LeagueLevelChangeType.Inactive || finishLeagueSharedDataObject.LeagueLevelChange.LevelChangeType == LeagueLevelChangeType.InactiveWarning)
+		if(m_finishedLeague == null || finishLeagueSharedDataObject == null || finishLeagueSharedDataObject.LeagueLevelChange == null || finishLeagueSharedDataObject.LeagueLevelChange.LevelChangeType == LeagueLevelChangeType.DemotionByNoParticipation || finishLeagueSharedDataObject.LeagueLevelChange.LevelChangeType == LeagueLevelChangeType.DemotionByMissedLeagues)
 		{
 			SetInactiveData();
 		}
@@ -81,7 +81,7 @@ public class PvPLeagueResultUI : BaseUIScene {
 
 		//Only apply changes after we perform set data, because we still need the old ids for the framing score ids etc...
 
-		if(fetchCompetitorsRequestSharedDataObject != null && fetchCompetitorsRequestSharedDataObject.Error == LeagueRequestError.NoError)
+		if(fetchCompetitorsRequestSharedDataObject != null && fetchCompetitorsRequestSharedDataObject.Error == LeagueRequestError.None)
 		{
 			fetchCompetitorsRequestSharedDataObject.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider, DIContainer.Logger);
 		}
@@ -161,7 +161,7 @@ public class PvPLeagueResultUI : BaseUIScene {
 		{
 			newLeague = DIContainer.GetLocaService().Tr("pvp_result_promotion_desc", new Dictionary<string, string>() { { "{newleague}", newLeague } });
 		}
-		else if(m_finishLeagueData.LeagueLevelChange.LevelChangeType == LeagueLevelChangeType.Stay)
+		else if(m_finishLeagueData.LeagueLevelChange.LevelChangeType == LeagueLevelChangeType.None)
 		{
 			newLeague = DIContainer.GetLocaService().Tr("pvp_result_stay_desc", new Dictionary<string, string>() { { "{newleague}", newLeague } });
 		}
@@ -189,7 +189,7 @@ public class PvPLeagueResultUI : BaseUIScene {
 		// several, the last one wins.
 		foreach(PELVAVIO.Shared.vLatest.Generic.LootDropResult result in m_finishLeagueData.RawDrops)
 		{
-			PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData newData = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(result.Level, result.NameId, result.Value, EquipmentSource.Unknown);
+			PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData newData = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(result.Level, result.NameId, result.Value, EquipmentSource.NoValue);
 			
 			if(newData == null)
 			{
@@ -197,7 +197,7 @@ public class PvPLeagueResultUI : BaseUIScene {
 				continue;
 			}
 
-			if(newData.ItemBalancing.ItemType == InventoryItemType.FramingScore)
+			if(newData.ItemBalancing.ItemType == InventoryItemType.PointsNonStacking)
 			{
 				newFramingScoreData = newData;
 				continue;
@@ -238,7 +238,7 @@ public class PvPLeagueResultUI : BaseUIScene {
 			}
 		}
 
-		m_animator.SetBool("PortraitFrame", frameType == 0);
+		anim.SetBool("PortraitFrame", frameType == 0);
 	}
 
 	private void SetInactiveData()

@@ -101,9 +101,9 @@ public class RankingListElementClan : MonoBehaviour
                 break;
             }
 
-            IInventoryItemSharedGameData item = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(results[j].Level, results[j].NameId, results[j].Value, EquipmentSource.None);
+            IInventoryItemSharedGameData item = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(results[j].Level, results[j].NameId, results[j].Value, EquipmentSource.NoValue);
 
-            if(item.ItemBalancing.ItemType == InventoryItemType.Nothing)
+            if(item.ItemBalancing.ItemType == InventoryItemType.None)
             {
                 continue;
             }

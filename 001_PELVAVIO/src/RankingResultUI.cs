@@ -43,7 +43,7 @@ public class RankingResultUI : BaseUIScene
         m_rankingContent.SetEventData(eventId, scores, participants, playerRankRewards, clanScores, clans, clanRankRewards);
 
         // Only events have a clans tab; leagues turn the tabs off.
-        bki.SetBool("HasTabs", true);
+        anim.SetBool("HasTabs", true);
     }
 
     public void SetLeagueData(LeaderboardScores scores, Dictionary<string, FriendSharedGameData> participants,
@@ -52,8 +52,8 @@ public class RankingResultUI : BaseUIScene
         m_previousUI = previousUI;
         m_rankingContent.SetLeagueData(scores, participants, playerRankRewards, league, leagueLevel, finishedLeagueStateSetup);
 
-        bki.SetTrigger("State_League");
-        bki.SetBool("HasTabs", false);
+        anim.SetTrigger("State_League");
+        anim.SetBool("HasTabs", false);
     }
 
     public override void StartAddUiStateTransition(MenuAnimationTransition _eMenuTransition)

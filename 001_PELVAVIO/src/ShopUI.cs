@@ -265,7 +265,7 @@ public class ShopUI : BaseUIScene
         base.StartAddUiStateTransition(_eMenuTransition);
         SetSubstate("Default");
 		// m_usedShopState is set by SetModel, so SetModel has to run before the screen is shown.
-		animator.SetTrigger(m_usedShopState.m_AnimationTrigger);
+		anim.SetTrigger(m_usedShopState.m_AnimationTrigger);
         m_refreshTimer = 0;
         m_doRefresh = true;
         RefreshOfferBlinds(false);
@@ -287,13 +287,13 @@ public class ShopUI : BaseUIScene
 
     private IEnumerator RemoveUiStateCoroutine(MenuAnimationTransition menuTransition)
 	{
-        if(animator.runtimeAnimatorController != null)
+        if(anim.runtimeAnimatorController != null)
 		{
-            animator.SetTrigger("Hide");
+            anim.SetTrigger("Hide");
 
             // Waits until the Visibility layer reaches Hidden before turning off the special
             // blinds and finishing removal.
-            while(!animator.GetCurrentAnimatorStateInfo(animator.GetLayerIndex("Visibility")).IsName("Hidden"))
+            while(!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Hidden"))
             {
                 yield return null;
             }
@@ -391,14 +391,14 @@ public class ShopUI : BaseUIScene
             // The NoOffers trigger, empty comment and state removal run only once, while the
             // States layer is not yet in State_NoOffers. They are skipped during a UI transition
             // or when the shop is not the current state, and the next timer tick retries them.
-            if(!animator.GetCurrentAnimatorStateInfo(animator.GetLayerIndex("States")).IsName("State_NoOffers"))
+            if(!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("States")).IsName("State_NoOffers"))
             {
                 if(m_UiRoot.IsInTransition() || m_UiRoot.CurrentState != "Shop")
                 {
                     return;
                 }
 
-                animator.SetTrigger("NoOffers");
+                anim.SetTrigger("NoOffers");
                 SetShopkeeperComment(null, CommentType.Empty);
                 MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RemoveUiState(false, MenuAnimationTransition.None);
                 return;

@@ -116,12 +116,12 @@ public class SpecialOfferUI : BaseUIScene
 		// timestamp or a player timer; requirements of any other type are skipped.
 		foreach (Requirement current in this.m_offer.ShowRequirements)
 		{
-			if (current.RequirementType == RequirementType.PlayerStorageValueLessOrEqual && current.NameId.EqualsIgnoreCase("before"))
+			if (current.RequirementType == RequirementType.CheckTimestamp && current.NameId.EqualsIgnoreCase("before"))
 			{
 				this.SetOfferTimerTimestamp((long)current.Value);
 				return;
 			}
-			if (current.RequirementType == RequirementType.PlayerTimerCountdownReached)
+			if (current.RequirementType == RequirementType.CooldownActive)
 			{
 				this.SetOfferTimerCooldown(current.NameId);
 				return;
@@ -235,10 +235,10 @@ public class SpecialOfferUI : BaseUIScene
 					{
 						if (!(current2 == null))
 						{
-							// Diamond items and null entries never take a slot, and the index does
+							// Currency items and null entries never take a slot, and the index does
 							// not advance, so that slot stays hidden and the next slot tries the
 							// same item again.
-							if (num >= shopOfferContent.Count || shopOfferContent[num] == null || shopOfferContent[num].ItemBalancing.ItemType == InventoryItemType.Diamond)
+							if (num >= shopOfferContent.Count || shopOfferContent[num] == null || shopOfferContent[num].ItemBalancing.ItemType == InventoryItemType.Currency)
 							{
 								current2.gameObject.SetActive(false);
 							}

@@ -72,7 +72,7 @@ public class TeamManagerMainUI : BaseUIScene {
             return;
         }
         this.m_currentSubstate = substate;
-        this.bki.SetTrigger(substate);
+        this.anim.SetTrigger(substate);
         StartCoroutine(SetSubstateTutorial(substate));
     }
 
@@ -157,16 +157,16 @@ public class TeamManagerMainUI : BaseUIScene {
         yield return new WaitForSeconds(0.33f);
         yield return this.StartCoroutine(this.m_flockerInventory.GenerateInventorySlots());
 
-        if (this.bki.runtimeAnimatorController != null) {
+        if (this.anim.runtimeAnimatorController != null) {
             // Waiting one frame lets the animator take the controller before the trigger is set.
             yield return null;
-            this.bki.SetTrigger("Show");
+            this.anim.SetTrigger("Show");
 
             if (this.m_impacter != null) {
                 this.m_impacter.enabled = true;
             }
 
-            while (!this.bki.GetCurrentAnimatorStateInfo(this.bki.GetLayerIndex("Visibility")).IsName("Visible")) {
+            while (!this.anim.GetCurrentAnimatorStateInfo(this.anim.GetLayerIndex("Visibility")).IsName("Visible")) {
                 yield return null;
             }
         }
@@ -270,7 +270,7 @@ public class TeamManagerMainUI : BaseUIScene {
     }
 
     public void SetTab(string subState) {
-        this.bki.SetTrigger("Set" + subState);
+        this.anim.SetTrigger("Set" + subState);
         this.TabClicked(subState);
     }
 

@@ -300,7 +300,7 @@ public class TeamManagerUIScene : BaseUIScene
 
 	private void UpdateInventoryLimitText()
 	{
-		m_inventorySlotValue.text = DIContainer.Player.Inventory.Items[InventoryItemType.InventoryItem].Count + "/" + DIContainer.Player.Inventory.GetCurrentInventoryLimit();
+		m_inventorySlotValue.text = DIContainer.Player.Inventory.Items[InventoryItemType.Flocker].Count + "/" + DIContainer.Player.Inventory.GetCurrentInventoryLimit();
 	}
 
 	public override void SetSubstate(string substate)
@@ -325,14 +325,14 @@ public class TeamManagerUIScene : BaseUIScene
 				break;
 		}
 
-		if (cachedAnimator == null)
+		if (anim == null)
 		{
-			cachedAnimator = GetComponent<Animator>();
+			anim = GetComponent<Animator>();
 		}
-		cachedAnimator.SetTrigger(substate);
-		cachedAnimator.SetBool(TeamTabState, substate == TeamTabState);
-		cachedAnimator.SetBool(FusionTabState, substate == FusionTabState);
-		cachedAnimator.SetBool(EvolutionTabState, substate == EvolutionTabState);
+		anim.SetTrigger(substate);
+		anim.SetBool(TeamTabState, substate == TeamTabState);
+		anim.SetBool(FusionTabState, substate == FusionTabState);
+		anim.SetBool(EvolutionTabState, substate == EvolutionTabState);
 
         m_fusionTabAnimator.SetBool("Active", substate == FusionTabState);
         m_evolutionTabAnimator.SetBool("Active", substate == EvolutionTabState);
@@ -381,7 +381,7 @@ public class TeamManagerUIScene : BaseUIScene
 		}
 
 		UpdateFusion();
-		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.ContextVisit, "fusion"));
+		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.VisitScreen, "fusion"));
 
 	}
 
@@ -432,7 +432,7 @@ public class TeamManagerUIScene : BaseUIScene
 		m_scrollRectHandler.SetState(m_state);
 		UpdateTeam();
 		ReactivateAllPoolElements();
-		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.ContextVisit, "teammanager"));
+		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.VisitScreen, "teammanager"));
 	}
 
 	private void UpdateFusionStatAnimators()
@@ -1125,7 +1125,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 			m_evolvableFlockerTeamSlot.SetEmpty();
 		}
 
-		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.ContextVisit, "evolution"));
+		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.VisitScreen, "evolution"));
 	}
 
 	public void UpdateEvolutionDragStart(FlockerDragElement draggedElement)
@@ -1192,7 +1192,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 
 	public void OnInventoryChanged(InventoryItemType type, IInventoryItemSharedGameData data, int amount)
 	{
-		if (data.ItemBalancing.ItemType == InventoryItemType.InventoryItem)
+		if (data.ItemBalancing.ItemType == InventoryItemType.Flocker)
 		{
 			if (amount < 0)
 			{
@@ -1392,7 +1392,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		{
             // Only a QuestValid result changes the player. For other results, the code below still
             // leaves the screen and starts the quest spawn sequence.
-            if (startEvolveFlockerQuestSharedDataObject.Error == StartEvolveQuestError.QuestValid)
+            if (startEvolveFlockerQuestSharedDataObject.Error == StartEvolveQuestError.None)
 			{
 				startEvolveFlockerQuestSharedDataObject.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider);
 				SetEvolutionProgressState();
@@ -1453,7 +1453,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		{
 			// Previews are generated at the current flocker's level so that the stat deltas below
 			// compare like with like.
-			FlockerSharedGameData evoBird = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(m_selectedEvolvableFlocker.Data.Level, birdName, 1, EquipmentSource.None) as FlockerSharedGameData;
+			FlockerSharedGameData evoBird = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(m_selectedEvolvableFlocker.Data.Level, birdName, 1, EquipmentSource.NoValue) as FlockerSharedGameData;
 			if(evoBird != null)
             {
 				m_evolutionResultFlockers.Add(evoBird);
@@ -1601,7 +1601,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		}
 
 		// allways allow normal flockers
-		if (m_selectedFusionTargetFlocker.IsShiny(ShinyType.Shiny) && flockerData.IsCrystalOfType("Shiny", DIContainerBalancing.CombatSkillBalancingDataProvider))
+		if (m_selectedFusionTargetFlocker.IsShiny(ShinyType.Any) && flockerData.IsCrystalOfType("Shiny", DIContainerBalancing.CombatSkillBalancingDataProvider))
         {
 			Chimera.UI.UIRoot.ShowToast("Generic", new Dictionary<string, string>() { { "Header", DIContainer.GetLocaService().Tr("teammanager_toast_fuseerroralreadyshiny_header", "Invalid crystal fusion") }, { "Content", DIContainer.GetLocaService().Tr("teammanager_toast_fuseerroralreadyshiny_desc", "The target flocker is already shiny!") } });
 			m_selectedFusionSourceFlocker = null;
@@ -1803,8 +1803,8 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		{
 			// This branch also handles missing progress data (myData null) but then reads its gold
 			// cost.
-			var req = new Requirement() { RequirementType = RequirementType.InventoryItemFilled, NameId = "item_currency_soft", Value = (float)myData.FuseGoldCost };
-			UIRoot.ShowMissingCurrencyPopup(req.NameId, (int)req.Value, "shop_softcurrency");
+			var req = new Requirement() { RequirementType = RequirementType.PayItem, NameId = "item_currency_soft", Value = (float)myData.FuseGoldCost };
+			UIRoot.ShowMissingCurrencyPopup(req.NameId, (int)req.Value, "shop_softcurrency", null);
 			DeactivateSourceBird();
 		}
 	}
@@ -1852,19 +1852,19 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		}
 		switch (fuseResultSharedDataObject.Error)
 		{
-			case FuseFlockerResult.Success: break;
-			case FuseFlockerResult.ErrorFlockerLocked: MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencyHardPath); MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencySoftPath); break;
-			case FuseFlockerResult.ErrorNotEnoughSoftCurrency: MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencyHardPath); MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencySoftPath); break;
-			case FuseFlockerResult.ErrorNoCharacter:
-			case FuseFlockerResult.ErrorSourceMatchesTarget:
-			case FuseFlockerResult.ErrorTargetMaxLevel: MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencyHardPath); MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencySoftPath); break;
+			case FuseFlockerResult.None: break;
+			case FuseFlockerResult.SourceFlockerOnAdventure: MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencyHardPath); MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencySoftPath); break;
+			case FuseFlockerResult.NotEnoughCurrency: MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencyHardPath); MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencySoftPath); break;
+			case FuseFlockerResult.InvalidSourceOrTargetFlocker:
+			case FuseFlockerResult.NoFusionWithSelf:
+			case FuseFlockerResult.MaxLevel: MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencyHardPath); MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencySoftPath); break;
 		    default:
 				// Any fusion result not listed above throws. A new result value therefore needs
 				// its own case here.
 				throw new ArgumentOutOfRangeException();
 		}
 
-		if(fuseResultSharedDataObject.Error != FuseFlockerResult.Success)
+		if(fuseResultSharedDataObject.Error != FuseFlockerResult.None)
 		{
 			Chimera.UI.UIRoot.ShowToast("Generic", new Dictionary<string, string>() { { "Header", DIContainer.GetLocaService().Tr("common_error_toast_fusefailed_header") }, { "Content", DIContainer.GetLocaService().Tr("common_error_toast_fusefailed_label") } });
 		}
@@ -1882,7 +1882,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 			m_sourceBirdLeaveAnimator.Update(0);
 			// This waits until the leave animation has fully played, with no transition running,
 			// before resetting it and clearing the source.
-			while (m_sourceBirdLeaveAnimator.IsInTransition(cachedAnimator.GetLayerIndex("Visibility")) || m_sourceBirdLeaveAnimator.GetCurrentAnimatorStateInfo(cachedAnimator.GetLayerIndex("Visibility")).normalizedTime < 1)
+			while (m_sourceBirdLeaveAnimator.IsInTransition(anim.GetLayerIndex("Visibility")) || m_sourceBirdLeaveAnimator.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).normalizedTime < 1)
 			{
 				yield return null;
 			}
@@ -1994,7 +1994,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		}
 
 		m_flockers = new List<FlockerSharedGameData>();
-		foreach (IInventoryItemSharedGameData item in DIContainer.Player.Inventory.Items[InventoryItemType.InventoryItem])
+		foreach (IInventoryItemSharedGameData item in DIContainer.Player.Inventory.Items[InventoryItemType.Flocker])
 		{
 			var flockerSharedGameData = item as FlockerSharedGameData;
 			if (flockerSharedGameData != null)
@@ -2034,9 +2034,9 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		// list once a flocker was added, so it then renders the team instead of recursing again.
 		if (DIContainer.Player.SelectedFlockerList.Count == 0) // workaround since there is a case where the team is empty after fusing (since the top flocker existed twice and got fused from the pool)
 		{
-			if (DIContainer.Player.Inventory.Items[InventoryItemType.InventoryItem].Count < 1)
+			if (DIContainer.Player.Inventory.Items[InventoryItemType.Flocker].Count < 1)
 				return;
-			var birdData = DIContainer.Player.Inventory.Items[InventoryItemType.InventoryItem][0] as FlockerSharedGameData;
+			var birdData = DIContainer.Player.Inventory.Items[InventoryItemType.Flocker][0] as FlockerSharedGameData;
 			if (birdData != null)
 			{
 				DIContainer.Player.SelectedFlockerList.Add(birdData.Data.UniqueId);
@@ -2086,14 +2086,14 @@ private IEnumerator ShowHealthChangeQueued(int change)
 	private IEnumerator AddUiStateCoroutine(MenuAnimationTransition menuTransition)
 	{
 		yield return new WaitForEndOfFrame();
-		cachedAnimator.SetTrigger("Show");
+		anim.SetTrigger("Show");
 		if (m_impacter != null)
 		{
 			m_impacter.enabled = true;
 		}
 		// The screen reports add finished only once the visibility layer rests in Visible, not
 		// while it is still blending in.
-		while (cachedAnimator.IsInTransition(cachedAnimator.GetLayerIndex("Visibility")) || !cachedAnimator.GetCurrentAnimatorStateInfo(cachedAnimator.GetLayerIndex("Visibility")).IsName("Visible"))
+		while (anim.IsInTransition(anim.GetLayerIndex("Visibility")) || !anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Visible"))
 		{
 			yield return null;
 		}
@@ -2103,7 +2103,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 	public override void StartRemoveUiStateTransition(MenuAnimationTransition _eMenuTransition)
 	{
 		Input.multiTouchEnabled = true;
-		foreach (IInventoryItemSharedGameData item in DIContainer.Player.Inventory.Items[InventoryItemType.InventoryItem])
+		foreach (IInventoryItemSharedGameData item in DIContainer.Player.Inventory.Items[InventoryItemType.Flocker])
 		{
 			if (item == null) continue;
 			// Leaving the screen clears the "new" flag on every inventory item. It also deletes
@@ -2124,7 +2124,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 
 	private IEnumerator RemoveUiStateCoroutine(MenuAnimationTransition menuTransition)
 	{
-		cachedAnimator.SetTrigger("Hide");
+		anim.SetTrigger("Hide");
 		// Only the fusion tab is fully cleared on hide. Evolution and team state are kept for the
 		// next visit.
 		if (m_subState == FusionTabState)
@@ -2133,7 +2133,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		}
 		// Render content is stopped only once the screen is fully hidden, so the models stay
 		// visible during the hide animation.
-		while (!cachedAnimator.GetCurrentAnimatorStateInfo(cachedAnimator.GetLayerIndex("Visibility")).IsName("Hidden"))
+		while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Hidden"))
 		{
 			yield return null;
 		}
@@ -2261,7 +2261,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		{
 			switch (requirement.RequirementType)
 			{
-				case RequirementType.PrestigeRarity:
+				case RequirementType.HasMinimumRarity:
 					int maxFlockerRarity;
 					if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetInt("max_flocker_rarity", out maxFlockerRarity))
 						maxFlockerRarity = 5;
@@ -2271,12 +2271,12 @@ private IEnumerator ShowHealthChangeQueued(int change)
 					// the max rarity the "or more" is left out.
 					colorTag = requirement.Value.ToString("0") + (requirement.Value < maxFlockerRarity ? (" " + DIContainer.GetLocaService().Tr("teammanager_helpmessage_prestigesourceormore", "or more")) : string.Empty) + " " + DIContainer.GetLocaService().Tr("teammanager_helpmessage_prestigesourcerarity", "star");
 					break;
-				case RequirementType.PrestigeBirdType:
+				case RequirementType.HasFlockerColor:
 					colorStartTag = GetColorForBirdType(requirement.NameId);
 					rarityTag = "{color}";
 					colorTag = DIContainer.GetLocaService().Tr("teammanager_helpmessage_prestigesource" + requirement.NameId.ToLower(), requirement.NameId);
 					break;
-				case RequirementType.PrestigeUniqueFlocker:
+				case RequirementType.HasFlockerName:
 					var flockerBalancing = DIContainerBalancing.FlockerBalancingDataProvider.GetBalancingData(requirement.NameId);
 					// Unknown flocker ids are skipped, so the tag keeps its previous or empty
 					// value.
@@ -2285,7 +2285,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 					rarityTag = "{name}";
 					colorTag = DIContainer.GetLocaService().Tr(flockerBalancing.LocaBaseId);
 					break;
-				case RequirementType.PrestigeCrystal:
+				case RequirementType.HasCrystalFlocker:
 					// Crystal requirements name a base id; the suffix selects its default
 					// balancing entry.
 					var crystalBalancing = DIContainerBalancing.FlockerBalancingDataProvider.GetBalancingData(requirement.NameId + FlockerDefaultLevelSuffix);
@@ -2355,7 +2355,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		if (m_flockers == null || m_flockers.Count <= 0)
 		{
 			m_flockers = new List<FlockerSharedGameData>();
-			foreach (IInventoryItemSharedGameData item in DIContainer.Player.Inventory.Items[InventoryItemType.InventoryItem])
+			foreach (IInventoryItemSharedGameData item in DIContainer.Player.Inventory.Items[InventoryItemType.Flocker])
 			{
 				var flockerSharedGameData = item as FlockerSharedGameData;
 				if (flockerSharedGameData == null)
