@@ -567,7 +567,7 @@ public class ContentLoader : MonoBehaviour
             switch (registerClientQuestTriggerSharedDataObject.Error) {
                 case RegisterClientQuestTriggerError.None :
                     break;
-                case RegisterClientQuestTriggerError.InvalidParameters :
+                case RegisterClientQuestTriggerError.NotAllowedTrigger :
                     break;
                 default:
                     throw new System.ArgumentOutOfRangeException();

@@ -177,7 +177,7 @@ public class CoreMapState : MonoBehaviour
 
         // Spawns only on the transition into SPAWN, not on every setup change while the state
         // stays SPAWN.
-        if (currentState != m_oldEventState && currentState == EventState.SPAWN)
+        if (currentState != m_oldEventState && currentState == EventState.Running)
             InvokeSpawnScoutTargets(false, true);
 
         m_oldEventState = currentState;
@@ -373,7 +373,7 @@ public class CoreMapState : MonoBehaviour
         }
 
         yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().GetComponent<CronJobInvoker>().ManagedFrequentUpdateJob(
-                        new List<FrequentUpdateJob>() { FrequentUpdateJob.Reset, FrequentUpdateJob.LoadShopConstraints, FrequentUpdateJob.LoadFacebookFriends, FrequentUpdateJob.LoadLeagueInformation }));
+                        new List<FrequentUpdateJob>() { FrequentUpdateJob.SpawnScoutTargets, FrequentUpdateJob.UpdateSpecialOfferEnvironment, FrequentUpdateJob.UpdateFriends, FrequentUpdateJob.FetchLeagueCompetitors }));
 
         // Check if any dialog for the map scene spawn is registered, which did not trigger or where missed and the trigger map scene by player has not yet been registered!
         string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.MapScene);
@@ -402,7 +402,7 @@ public class CoreMapState : MonoBehaviour
         m_uiRoot.RegisterPreviousInput(m_uiRoot.CurrentState);
 
         // Register in social environment that we are on map :)
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.Map, "map"));
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "map"));
 
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<PlayerIcon>().UpdateUnreadMessageAmount();
 
@@ -435,22 +435,22 @@ public class CoreMapState : MonoBehaviour
     private IEnumerator TriggerQuestSpawnDialogues()
     {
         // Check if any dialog for the trigger quest spawn is registered, which did not trigger or where missed!
-        string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.QuestSpawn);
+        string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.SpawnQuest);
         while (!string.IsNullOrEmpty(spawnableDialog))
         {
             yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog));
-            spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.QuestSpawn);
+            spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.SpawnQuest);
         }
     }
 
     private IEnumerator TriggerHotspotFinishDialogues()
     {
         // Check if any dialog for the hotspont finish is registered, which did not trigger or where missed and the spot trigger map scene by player has not yet been registered!
-        string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.MissionFinished);
+        string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.FinishHotspot);
         while (!string.IsNullOrEmpty(spawnableDialog))
         {
             yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog));
-            spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.MissionFinished);
+            spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.FinishHotspot);
         }
     }
 
@@ -606,7 +606,7 @@ public class CoreMapState : MonoBehaviour
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowUIElement("QuestLog");
 
         // Register in social environment that we are on map :)
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.Map, "map"));
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "map"));
     }
 
     public IEnumerator Leave()
@@ -1055,7 +1055,7 @@ public class CoreMapState : MonoBehaviour
 		{
 			// Campaign targets are created by the campaign objects. Only scouted targets with at
 			// least one hotspot get a marker in this early pass.
-			if (scout.BalancingData.MissionType == MissionTemplateType.CAMPAIGN || !scout.Data.IsScouted || scout.Data.ScoutTargetHotspots == null
+			if (scout.BalancingData.MissionType == MissionTemplateType.Story || !scout.Data.IsScouted || scout.Data.ScoutTargetHotspots == null
 			    || scout.Data.ScoutTargetHotspots.Count == 0)
 			{
 				continue;
@@ -1076,7 +1076,7 @@ public class CoreMapState : MonoBehaviour
         {
             // Unscouted, non-campaign targets are created later in NonBlockingInitialization,
             // after the daily login screens.
-            if (scout.BalancingData.MissionType == MissionTemplateType.CAMPAIGN || scout.Data.IsScouted)
+            if (scout.BalancingData.MissionType == MissionTemplateType.Story || scout.Data.IsScouted)
             {
                 continue;
             }
@@ -1103,7 +1103,7 @@ public class CoreMapState : MonoBehaviour
 
         foreach (ScoutTargetSharedGameData scout in DIContainer.Player.ScoutTargets)
         {
-            if (scout.BalancingData.MissionType == MissionTemplateType.CAMPAIGN)
+            if (scout.BalancingData.MissionType == MissionTemplateType.Story)
             {
                 continue;
             }
@@ -1347,15 +1347,15 @@ public class CoreMapState : MonoBehaviour
 
         if (serverResult.NewCampaign)
         {
-            if (campaignData.DialogTriggers.ContainsKey(DialogTrigger.OnCampaignStart))
+            if (campaignData.DialogTriggers.ContainsKey(DialogTrigger.SpawnCampaign))
             {
-                DIContainer.Player.RegisterDialog(DialogTrigger.OnCampaignStart, campaignData.DialogTriggers[DialogTrigger.OnCampaignStart]);
+                DIContainer.Player.RegisterDialog(DialogTrigger.SpawnCampaign, campaignData.DialogTriggers[DialogTrigger.SpawnCampaign]);
             }
-            string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.OnCampaignStart);
+            string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.SpawnCampaign);
             while (!string.IsNullOrEmpty(spawnableDialog))
             {
                 yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog));
-                spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.OnCampaignStart);
+                spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.SpawnCampaign);
             }
 
             int cloudIndex = DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_cloud_reveal", string.Empty);
@@ -1369,9 +1369,9 @@ public class CoreMapState : MonoBehaviour
 
             yield return StartCoroutine(campaignController.AnimateCampaign(serverResult.NewCampaign));
 
-            if (campaignData.DialogTriggers.ContainsKey(DialogTrigger.OnCampaignFinish))
+            if (campaignData.DialogTriggers.ContainsKey(DialogTrigger.FinishCampaign))
             {
-                DIContainer.Player.RegisterDialog(DialogTrigger.OnCampaignFinish, campaignData.DialogTriggers[DialogTrigger.OnCampaignFinish]);
+                DIContainer.Player.RegisterDialog(DialogTrigger.FinishCampaign, campaignData.DialogTriggers[DialogTrigger.FinishCampaign]);
             }
 
             AppRatingHandler rating = MonoBehaviourRegistry.Instance.GetMonoBehaviour<AppRatingHandler>();
@@ -1434,7 +1434,7 @@ public class CoreMapState : MonoBehaviour
         }
 
         // Register this in the social environment
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.Zone, "cloud_index_" + cloudUnlockState.ToString()));
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.UnlockRegion, "cloud_index_" + cloudUnlockState.ToString()));
 
         // Clears the pending-reveal flag, so InitClouds hides this area directly on the next load.
         PlayerPrefs.SetInt("cloudReveal", 0);
@@ -1528,7 +1528,7 @@ public class CoreMapState : MonoBehaviour
 
         foreach (ScoutTargetMarker marker in markers)
         {
-            if (marker.Model.BalancingData.MissionType != PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.CAMPAIGN)
+            if (marker.Model.BalancingData.MissionType != PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Story)
             {
                 continue;
             }
@@ -1885,7 +1885,7 @@ public class CoreMapState : MonoBehaviour
             long startDate = 0L;
             foreach (Requirement req in offer.ShowRequirements)
             {
-                if (req.RequirementType == RequirementType.Time && req.NameId == "after")
+                if (req.RequirementType == RequirementType.CheckTimestamp && req.NameId == "after")
                 {
                     startDate = (long)req.Value;
                 }

@@ -222,7 +222,7 @@ public class GameStateNavigation : MonoBehaviour
         if (combatStart == null)
         {
             if (scoutTargetHotspotBalancingData.MissionType == MissionTemplateType.PvP ||
-                scoutTargetHotspotBalancingData.MissionType == MissionTemplateType.LeaguePvP)
+                scoutTargetHotspotBalancingData.MissionType == MissionTemplateType.Arena)
             {
                 //PVP combat
                 nextGameState = GameState.CombatPvP;
@@ -337,7 +337,7 @@ public class GameStateNavigation : MonoBehaviour
                 var scoutTarget = DIContainerBalancing.ScoutTargetHotspotBalancingDataProvider.GetBalancingData(combatStart.MissionBalancingId);
                 // The arena is reopened after a league PvP fight only once the free tutorial
                 // ticket item is used up.
-                if (scoutTarget.MissionType == MissionTemplateType.LeaguePvP &&
+                if (scoutTarget.MissionType == MissionTemplateType.Arena &&
                     DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_unlock_tutorial_free_ticket") <= 0)
                 {
                     openArenaOnReturn = true;
@@ -765,7 +765,7 @@ public class GameStateNavigation : MonoBehaviour
             var message = "Error received " + buyResult.Error;
             DIContainer.Logger.Error(message);
 
-            if (buyResult.Error == BuyShopOfferError.NotEnoughCurrency)
+            if (buyResult.Error == BuyShopOfferError.OfferNotBuyable)
             {
                 UIRoot.ShowMissingCurrencyInfo(usedRequirement);
             }
@@ -886,12 +886,12 @@ public class GameStateNavigation : MonoBehaviour
 
         yield return StartCoroutine(tempLoadingChain.AddChain(() => GoToMap(tempLoadingChain, false, false, false)).Execute());
 
-        var spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.New_Quest);
+        var spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.SpawnQuest);
 
         while (!string.IsNullOrEmpty(spawnableDialog))
         {
             yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog, false, false));
-            spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.New_Quest);
+            spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.SpawnQuest);
         }
 
         var questDetailsUiChild = uiRoot.GetUiChildForState("QuestDetails");
@@ -935,12 +935,12 @@ public class GameStateNavigation : MonoBehaviour
             spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.Quest_Step_Finished);
         }
 
-        spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.New_Quest);
+        spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.SpawnQuest);
 
         while (!string.IsNullOrEmpty(spawnableDialog))
         {
             yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog, false, false));
-            spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.New_Quest);
+            spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.SpawnQuest);
         }
     }
 

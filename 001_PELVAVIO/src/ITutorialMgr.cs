@@ -18,7 +18,7 @@ public interface ITutorialMgr
 
     void Init(UIRoot uiRoot, ContentLoader contentLoader);
 
-    IEnumerator ShowTutorialGuideIfNecessary(string trigger, string parameter);
+    IEnumerator ShowTutorialGuideIfNecessary(string trigger, string parameter = "");
 
     void ShowTutorialGuideIfNecessaryInstant(string trigger, string parameter = "");
 

@@ -401,7 +401,7 @@ public class LoadingChain : MonoBehaviour
                 DIContainer.Logger.Error(this.GetType(), "ServerError while fetching combat start: " + m_combatStartData.ServerError);    
             }
 
-            if (m_combatStartData != null && m_combatStartData.ServerError == PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.LoginFailed)
+            if (m_combatStartData != null && m_combatStartData.ServerError == PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.InvalidToken)
             {
                 m_combatStartData = null;
                 callback(CriticalCoroutineRunningState.Failed);

@@ -46,27 +46,27 @@ public class QuestDialogHandler : MonoBehaviour
 
     private void OnQuestsChanges(QuestStatusType statusType, QuestSharedGameData quest, List<TaskSharedDataObject> taskType)
     {
-        if (statusType == QuestStatusType.Finished)
+        if (statusType == QuestStatusType.Resolved)
         {
             // The Finished dialog is queued on every Finished event, with no check against the
             // snapshot.
-            if (quest.BalancingData.DialogTriggers.ContainsKey(Generic.DialogTrigger.Quest_Finished)) 
+            if (quest.BalancingData.DialogTriggers.ContainsKey(Generic.DialogTrigger.FinishQuest)) 
             {
                 DebugLog.Log(GetType(), "Registered quest finished dialog");
-                m_player.RegisterDialog(Generic.DialogTrigger.Quest_Finished, quest.BalancingData.DialogTriggers[Generic.DialogTrigger.Quest_Finished]);
+                m_player.RegisterDialog(Generic.DialogTrigger.FinishQuest, quest.BalancingData.DialogTriggers[Generic.DialogTrigger.FinishQuest]);
             }
         }
 
-        if (statusType == QuestStatusType.Active 
+        if (statusType == QuestStatusType.Accepted 
             || statusType == QuestStatusType.Claimed)
         {
             // A quest counts as spawned only if its id was absent from the last snapshot.
             if (m_questIds.Contains(quest.Data.UniqueId) == false)
             {
-                if (quest.BalancingData.DialogTriggers.ContainsKey(Generic.DialogTrigger.Quest_Spawned))
+                if (quest.BalancingData.DialogTriggers.ContainsKey(Generic.DialogTrigger.SpawnQuest))
                 {
                     DebugLog.Log(GetType(), "Registered quest spawn dialog");
-                    m_player.RegisterDialog(Generic.DialogTrigger.Quest_Spawned, quest.BalancingData.DialogTriggers[Generic.DialogTrigger.Quest_Spawned]);
+                    m_player.RegisterDialog(Generic.DialogTrigger.SpawnQuest, quest.BalancingData.DialogTriggers[Generic.DialogTrigger.SpawnQuest]);
                 }
             }
         }

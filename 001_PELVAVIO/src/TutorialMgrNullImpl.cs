@@ -23,7 +23,7 @@ public class TutorialMgrNullImpl : MonoBehaviour, ITutorialMgr
     {
     }
 
-    public IEnumerator ShowTutorialGuideIfNecessary(string trigger, string parameter)
+    public IEnumerator ShowTutorialGuideIfNecessary(string trigger, string parameter = "")
     {
         yield break;
     }

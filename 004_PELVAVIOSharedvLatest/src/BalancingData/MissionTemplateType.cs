@@ -30,5 +30,6 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
         WorldBoss,
         PathFindingOnly,
         SteamEvent,
+        PUZZLE,
     }
 }

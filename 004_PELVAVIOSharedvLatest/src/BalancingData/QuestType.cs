@@ -13,5 +13,7 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 	    Achievement,
         ClanTask,
         Launch,
+        Invalid,
+        Artefact_SubQuest,
 	}
 }

@@ -111,6 +111,9 @@ namespace PELVAVIO.Shared.vLatest.Generic
         FinishQuest,
         TalkToNpc,
         EnterTown,
+        MapScene,
+        Quest_Chapter_FullyUnlocked,
+        Quest_Step_Finished,
     }
 
     /// <summary>

@@ -7,6 +7,8 @@ public enum QuestNewState
 {
     New,
     NewSeenInLog,
-    Seen
+    Seen,
+    Complete,
+    Completed
 }
 }

@@ -17,6 +17,17 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         public List<TaskSharedGameData> Tasks { get; set; }
 
         /// <summary>
+        /// What the client has shown of this quest (new, seen, completed); only the client keeps it.
+        /// </summary>
+        public QuestNewState NewState { get; set; }
+
+        public QuestSharedGameData SetNewState(QuestNewState newState)
+        {
+            NewState = newState;
+            return this;
+        }
+
+        /// <summary>
         /// A new quest from its balancing: every task of QuestTasks starts progressing at zero.
         /// UniqueId and Level are left for the quest log to set.
         /// </summary>

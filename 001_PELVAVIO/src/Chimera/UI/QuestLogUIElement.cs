@@ -229,7 +229,7 @@ namespace Chimera.UI
                     // Once the status is Rewarded_2, the sum is skipped and stays 0. Completion
                     // then depends only on the timer: it is complete if the timer exists and has
                     // finished, and incomplete otherwise.
-                    if (quest.Data.Status != QuestStatusType.Rewarded_2)
+                    if (quest.Data.Status != QuestStatusType.Claimed)
                     {
                         //we add up the DailyBonusType count of each task that is done to compute the current progress for daily quests
                         foreach (TaskSharedGameData task in quest.Tasks)
@@ -288,7 +288,7 @@ namespace Chimera.UI
                     {
                         // Achievements are handled only while they are Claimable. Any other status
                         // is skipped without queuing.
-                        if (quest.Data.Status != QuestStatusType.Claimable) continue;
+                        if (quest.Data.Status != QuestStatusType.Resolved) continue;
 
                         // achievements are an exception here since we finish them as soon as their tasks are completed (which can even happen at app start e.g. if some initial progress was given as in_app_purchase_buyer) no matter if the player already knew about this or not.
                         // however, we do not want to show a popup directly after the player downloaded the app and started it for the first time, which is why we show the achievement popup only once and prevent it from being shown on consequent app starts by remembering its ShownUp state here.
@@ -503,7 +503,7 @@ namespace Chimera.UI
             EventStateSetup eventState = DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup;
             // hasRelevantEvent can later be set to true by an Event quest in the log, even when
             // the event state is Invalid.
-            bool hasRelevantEvent = eventState.m_EventState != EventState.Invalid;
+            bool hasRelevantEvent = eventState.m_EventState != EventState.NoEvent;
 
             QuestLogEventButton eventButton = GetButtonFromEnum(QuestType.Event) as QuestLogEventButton;
             if (hasRelevantEvent)
@@ -515,25 +515,25 @@ namespace Chimera.UI
                 }
 
                 eventButton.m_Animator.SetTrigger(setTriggers ? "SetVisible" : "Show");
-                eventButton.ShowTimer(eventState.m_EventState == EventState.Started || eventState.m_EventState == EventState.BeforeEnd);
+                eventButton.ShowTimer(eventState.m_EventState == EventState.Running || eventState.m_EventState == EventState.JoinedRunning);
                 switch (eventState.m_EventState)
                 {
-                    case EventState.BeforeStarted:
+                    case EventState.Teasing:
                         eventButton.m_Animator.SetTrigger("State_Preview");
                         eventButton.SetState(DIContainer.GetLocaService().Tr("quest_thumbnail_preview_label"));
                         break;
-                    case EventState.BeforeEnd:
-                    case EventState.Started:
+                    case EventState.JoinedRunning:
+                    case EventState.Running:
                         eventButton.m_Animator.SetTrigger("State_Running");
                         break;
-                    case EventState.Ended:
+                    case EventState.JoinedFinished:
                         eventButton.m_Animator.SetTrigger("State_Finished");
                         eventButton.SetState(DIContainer.GetLocaService().Tr("quest_thumbnail_finished_label"));
                         break;
                 }
                 // The first time, the state is marked Started before the asynchronous load. This
                 // stops later refreshes from starting a second load.
-                if (eventState.m_AssetCompletionState == AssetCompletionState.Invalid)
+                if (eventState.m_AssetCompletionState == AssetCompletionState.NotStarted)
                 {
                     DIContainer.Player.SocialEnvironment.EventEnvironment.SetEventSetupAssetCompletionState(
                         AssetCompletionState.Loading);
@@ -554,7 +554,7 @@ namespace Chimera.UI
                                     DIContainer.GetAssetProvider("AssetProvider" +
                                                                  eventState.m_EventBalanicng.AssetBaseId) != null
                                         ? AssetCompletionState.Completed
-                                        : AssetCompletionState.Invalid);
+                                        : AssetCompletionState.NotStarted);
 
                                 // instead of simply asking for the new state - recalculate the full state in case it changed during the loading call
                                 UpdateQuestIcons(false);
@@ -821,11 +821,11 @@ namespace Chimera.UI
         {
             switch (eventState)
             {
-                case EventState.Invalid:
+                case EventState.NoEvent:
                     DIContainer.Logger.Error(GetType(), "No event available to show Popup for!");
                     yield break;
 
-                case EventState.Ended:
+                case EventState.JoinedFinished:
                     // The UI scene is loaded if needed before the state is pushed, so the state
                     // has a view to show.
                     yield return StartCoroutine(uiroot.LoadUISceneOnDemandIfNecessary("EventResult"));
@@ -841,8 +841,8 @@ namespace Chimera.UI
                     }
                     break;
 
-                case EventState.BeforeEnd:
-                case EventState.Started:
+                case EventState.JoinedRunning:
+                case EventState.Running:
                     yield return StartCoroutine(uiroot.LoadUISceneOnDemandIfNecessary("EventDetails"));
 
                     // Running event details always reset the toggles, even when switching.
@@ -858,7 +858,7 @@ namespace Chimera.UI
                     }
                     break;
 
-                case EventState.BeforeStarted:
+                case EventState.Teasing:
                     yield return StartCoroutine(uiroot.LoadUISceneOnDemandIfNecessary("EventPreview"));
 
                     // The preview popup only exists after its scene has loaded, so it is looked up

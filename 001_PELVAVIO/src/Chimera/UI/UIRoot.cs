@@ -15,6 +15,12 @@ namespace Chimera.UI
     {
         #region UI_Members
 
+        /// <summary>
+        /// The requirement that pays a hard currency cost, and the item it pays with.
+        /// </summary>
+        public const RequirementType HardCurrencyRequirementType = RequirementType.PayItem;
+        public const string HardCurrencyInventoryId = "item_currency_hard";
+
         [SerializeField]
         private float m_asyncSpinnerDelayInSec = 0.5f;
 
@@ -119,7 +125,7 @@ namespace Chimera.UI
             warningPopupUI.ShowMissingCurrency(itemId, missingAmount, shopId, onOfferBoughtAction);
         }
 
-        public static void ShowConfirmationPopup(string header, string content, System.Action confirmAction, System.Action declineAction, bool showCurrency = false)
+        public static void ShowConfirmationPopup(string header, string content, System.Action confirmAction, System.Action declineAction = null, bool showCurrency = false)
         {
             var warningPopupUI = GetWarningPopupUI();
             if (warningPopupUI == null)

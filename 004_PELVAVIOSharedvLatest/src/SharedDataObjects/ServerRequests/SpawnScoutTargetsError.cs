@@ -13,6 +13,9 @@ public enum SpawnScoutTargetsError
     None,
     NotMaxLevel,
     NoValidEvolution,
-    NotEnoughEvolutionMaterial
+    NotEnoughEvolutionMaterial,
+    PreconditionUpdatable,
+    BalancingNotFound,
+    NotEnoughEmptyScoutPositions
 }
 }
