@@ -179,6 +179,8 @@ namespace UnityEngine
 
 	public class Mesh : Object
 	{
+		/// <summary>Bounding box of the vertices in local space; no vertices are held here, so it is set by whoever builds the mesh.</summary>
+		public Bounds bounds { get; set; }
 	}
 
 	public class MeshFilter : Component

@@ -14,6 +14,10 @@ namespace PELVAVIO.Shared.vLatest.Logic
 		public const string ITEM_RENAME_TOKEN = "item_rename_token";
 		public const string ITEM_DAILY_RENAME_AVAILABLE = "item_daily_rename_available";
 		public const string SERVER_PARAMETERS_RENAME_COST = "profile_change_name_cost";
+		// Combat movement values the client reads.
+		public const string MAX_PUSH_SPEED = "MaxPushSpeed";
+		public const string COLLISION_SPEED_REDUCTION = "CollisionSpeedReduction";
+		public const string MAX_ACTIVE_SPEED = "MaxActiveSpeed";
 
 		private Dictionary<string, string> m_stringDic = new Dictionary<string, string>();
 		private Dictionary<string, int> m_intDic = new Dictionary<string, int>();

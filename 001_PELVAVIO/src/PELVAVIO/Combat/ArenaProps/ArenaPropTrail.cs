@@ -211,7 +211,7 @@ namespace PELVAVIO.Combat.ArenaProps
 
             if (m_lastSegment != null)
             {
-                m_lastSegment.SetActions(m_prop.OnTriggerEnter, m_prop.OnTriggerStay);
+                m_lastSegment.SetActions(m_prop.OnTriggerEnter, m_prop.OnTriggerStay, null);
             }
 
             // reset trail, so the next visual segment does not get stretched anymore (its an independent segment)

@@ -67,7 +67,7 @@ namespace PELVAVIO.Combat.ArenaProps
                     if (enemy != null && enemy != friendly)
                     {
                         next.PlayGetHit();
-                        enemy.Hit(m_creatorController.ModifiedDamage * m_flockerDamage);
+                        enemy.Hit(m_creatorController.ModifiedDamage * m_flockerDamage, false);
                         hitTarget = true;
                     }
                 }

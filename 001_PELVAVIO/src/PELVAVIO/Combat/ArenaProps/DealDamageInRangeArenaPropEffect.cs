@@ -136,7 +136,7 @@ namespace PELVAVIO.Combat.ArenaProps
         private IEnumerator HitFlockerTeamWithDelay(FlockerTeam team, float damage, float delay)
         {
             yield return new WaitForSeconds(delay);
-            team.Hit(damage);
+            team.Hit(damage, false);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace PELVAVIO.Combat.ArenaProps {
       int perkLevel = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().GetPerkLevel(perk);
       // Without the perk, the power-up is removed.
       if (perkLevel <= 0) {
-        m_prop.DestroyInstantly();
+        m_prop.DestroyInstantly(null);
         return;
       }
       // Perk keys use a two-digit level suffix, so level 3 becomes perk_03.

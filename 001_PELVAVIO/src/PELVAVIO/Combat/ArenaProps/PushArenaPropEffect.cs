@@ -57,7 +57,7 @@ namespace PELVAVIO.Combat.ArenaProps {
 
       character.PushSpeed = direction.normalized * m_damage;
       if (character is PigCharacterController) {
-        (character as PigCharacterController).KnockBack(character.PushSpeed, character.IsCriticalAttack(m_prop.transform.position), true, false);
+        (character as PigCharacterController).KnockBack(character.PushSpeed, character.IsCriticalAttack(m_prop.transform.position, null), true, false);
       }
 
       return true;

@@ -95,7 +95,7 @@ namespace PELVAVIO.Combat.ArenaProps {
     IEnumerator PushCharacterDelayed(PigCharacterController pig, Vector3 speed, float delay) {
       yield return new WaitForSeconds(delay);
       pig.PushSpeed = speed;
-      pig.KnockBack(speed, pig.IsCriticalAttack(m_prop.transform.position), true, false);
+      pig.KnockBack(speed, pig.IsCriticalAttack(m_prop.transform.position, null), true, false);
     }
 
     IEnumerator PushRubbleDelayed(Rigidbody body, float force, Vector3 pos, float delay) {

@@ -259,7 +259,7 @@ namespace PELVAVIO.Combat.ArenaProps
                 return;
             }
 
-            GameObject throwObj = Instantiate(m_projectilePrefab);
+            GameObject throwObj = GameObject.Instantiate(m_projectilePrefab);
 
             // Projectiles are queued, and StartProjectile fires the oldest first.
             m_throwObjects.Add(throwObj);

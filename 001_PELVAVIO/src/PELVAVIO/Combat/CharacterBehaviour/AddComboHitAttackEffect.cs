@@ -60,7 +60,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 }
             }
             // The combo increase still happens when no target is given or no visual is set.
-            m_comboMeter.IncreaseComboHits(m_comboIncrease);
+            m_comboMeter.IncreaseComboHits(m_comboIncrease, true);
             return true;
         }
     }

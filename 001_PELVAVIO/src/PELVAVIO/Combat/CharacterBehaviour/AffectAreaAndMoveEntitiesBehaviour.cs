@@ -310,7 +310,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			Vector3 destination = GetBounceDestination(projectile.transform.position, size);
 
 			// Reserve the destination
-			string reservationKey = Guid.NewGuid().ToString();
+			string reservationKey = System.Guid.NewGuid().ToString();
 			// The spot is reserved for the flight so other bounces do not pick it as well; a fresh
 			// GUID keeps keys unique.
 			m_coreGame.SpaceManager.Reserve(reservationKey, destination, size);

@@ -91,7 +91,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         center = CharacterController.transform;
       }
       List<GameObject> list = new List<GameObject>() { center.gameObject };
-      TriggerVisualEffect(TNT.VFXTrigger.Start, list, new Dictionary<GameObject, Vector3>());
+      TriggerVisualEffect(VFXTrigger.Start, list, new Dictionary<GameObject, Vector3>());
 
       PrepareAttackEffects(speed, lastAttackInTurn, parameters);
 
@@ -199,7 +199,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
       float delay = 0.0f;
 
       //do ArenaProps first
-      List<ArenaProp> props = m_coreGame.GetAllArenaPropsWithinDistance(origin.position, radius);
+      List<ArenaProp> props = m_coreGame.GetAllArenaPropsWithinDistance(origin.position, radius, null);
       if (props != null)
       {
         foreach (ArenaProp prop in props)

@@ -76,7 +76,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
       if (m_triggerTeamVFX)
       {
-        TriggerTeamVFX(TNT.VFXTrigger.Special);
+        TriggerTeamVFX(VFXTrigger.Special);
       }
     }
 

@@ -30,7 +30,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 }
                 return true;
             }   
-            if (attacker.HasPassiveSkillParameter("GuaranteedCritical"))
+            if (attacker.HasPassiveSkillParameter("GuaranteedCritical", attacker))
             {
                 return true;
             }
@@ -57,7 +57,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 }
                 return true;
             }
-            if (attacker.HasPassiveSkillParameter("GuaranteedCritical"))
+            if (attacker.HasPassiveSkillParameter("GuaranteedCritical", attacker))
             {
                 return true;
             }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.Logic;
 using UnityEngine;
 
 namespace PELVAVIO.Combat.CharacterBehaviour
@@ -116,7 +117,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 // again on every read.
                 if (m_maxPushSpeed <= 0)
                 {
-                    DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat(GlobalGamePlayValuesBalancingData.MAX_PUSH_SPEED, out m_maxPushSpeed);
+                    DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat(GlobalGamePlayValues.MAX_PUSH_SPEED, out m_maxPushSpeed);
                 }
                 return m_maxPushSpeed;
             }
@@ -161,13 +162,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             }
             float reduction = 1f;
             // Without a global value, collisions keep the full speed.
-            if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat(GlobalGamePlayValuesBalancingData.COLLISION_SPEED_REDUCTION, out reduction))
+            if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat(GlobalGamePlayValues.COLLISION_SPEED_REDUCTION, out reduction))
             {
                 reduction = 1f;
             }
             CollisionSpeedReduction = reduction;
             float maxActiveSpeed = 1f;
-            if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat(GlobalGamePlayValuesBalancingData.MAX_ACTIVE_SPEED, out maxActiveSpeed))
+            if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat(GlobalGamePlayValues.MAX_ACTIVE_SPEED, out maxActiveSpeed))
             {
                 // Without a global maximum, this character's own balancing maximum is used.
                 maxActiveSpeed = MaxActiveSpeed;

@@ -158,7 +158,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                     continue;
                 }
 
-                candidate.ShowTurnCounter(enable: true, playAnimation: false);
+                candidate.ShowTurnCounter(hideAutomatically: true, showInitial: false);
                 m_targetedCharacters.Add(candidate);
             }
             
@@ -470,8 +470,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             {
                 // Both ends are flattened to y = 0, so the length is the distance on the ground
                 // plane.
-                Vector3 origin = CharacterController.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorSpecial).position.WithY(0);
-                Vector3 endPos = ((Vector3) m_lastParameters["endpoint"]).WithY(0);
+                Vector3 origin = UnityHelper.WithY(CharacterController.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorSpecial).position, 0);
+                Vector3 endPos = UnityHelper.WithY((Vector3) m_lastParameters["endpoint"], 0);
                 parameters.Add("length", (endPos - origin).magnitude);
             }
 

@@ -462,7 +462,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             AttackDirectionType attackDirection = pig.GetIncomingAttackDirection(hitPoint);
             // Critical and normal hits check separate passive parameters for knockback immunity.
-            if (!otherCharacter.HasPassiveSkillParameter(criticalAttack ? "IgnoreKnockbackCritical" : "IgnoreKnockback"))
+            if (!otherCharacter.HasPassiveSkillParameter(criticalAttack ? "IgnoreKnockbackCritical" : "IgnoreKnockback", attacker))
             {
                 Skill.KnockBack(otherCharacter, criticalAttack);
             }
@@ -548,12 +548,12 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             if (prop.UsesHitPoints)
             {
                 prop.Hit(attacker.gameObject, PropDamageInHits, m_attackElement, false, ForceCritical, true);
-                prop.ApplyForce((prop.transform.position - attacker.transform.position).normalized * Skill.GetPushMagnitude());
+                prop.ApplyForce((prop.transform.position - attacker.transform.position).normalized * Skill.GetPushMagnitude(null));
             }
             else
             {
                 prop.Hit(attacker.gameObject, GetEstimatedDamage(attacker, attacker.CurrentDamage, null, false), m_attackElement, false, ForceCritical, false);
-                prop.ApplyForce((prop.transform.position - attacker.transform.position).normalized * Skill.GetPushMagnitude());
+                prop.ApplyForce((prop.transform.position - attacker.transform.position).normalized * Skill.GetPushMagnitude(null));
             }
 
             // Criticality for the passive trigger uses the owning character's transform, even when

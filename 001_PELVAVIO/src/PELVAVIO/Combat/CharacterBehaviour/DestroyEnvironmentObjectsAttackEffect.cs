@@ -59,7 +59,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
 		protected void DestroyPropsInRange(Vector3 center)
 		{
-			var inRange = m_coreGame.GetAllArenaPropsWithinDistance(center, m_distance);
+			var inRange = m_coreGame.GetAllArenaPropsWithinDistance(center, m_distance, null);
 
 			foreach (var item in inRange)
 			{

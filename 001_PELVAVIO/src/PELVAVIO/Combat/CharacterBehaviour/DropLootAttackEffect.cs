@@ -137,7 +137,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 				m_lootDropHandler = Character.GetAssetController().GetComponent<CharacterLootDropHandler>();
 			}
 
-			var visualLoot = DIContainerLogic.LootService.GetItemsFromLoot(loot);
+			var visualLoot = DIContainerLogic.LootService.GetItemsFromLoot(loot, false);
 			m_coreGame.CreateVisualLoot(m_lootDropHandler != null ? m_lootDropHandler.LootAnchor.position : Character.transform.position, Character.GetCapsuleCollider().radius, visualLoot, false);
 			TriggerSpecialVFX(attacker);
 

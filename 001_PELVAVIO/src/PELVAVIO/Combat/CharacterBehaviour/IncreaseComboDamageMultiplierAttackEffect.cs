@@ -51,7 +51,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             // For example, 0.1 per hit with a combo hit increase of 3 adds 0.3 to the bonus. The
             // increase is set by IncreaseComboHitsAttackEffect, so it is 0 or stale if that effect
             // has not run.
-            comboMeter.OneTimeEffectDamageBonus += m_increasePerHit * Character.GetComboHitIncrease();
+            comboMeter.OneTimeEffectDamageBonus += m_increasePerHit * Character.GetComboHitIncrease(ComboMeter.ComboHitType.Default);
         }
     }
 }

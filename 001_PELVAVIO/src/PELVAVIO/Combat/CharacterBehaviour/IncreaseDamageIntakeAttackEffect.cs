@@ -42,7 +42,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             m_preferOriginator = GetFlagFromParameters("PreferOriginator", balancingData.Parameters, skillBalancing.Parameters);
 
             // The returned count is the number of remove triggers needed before removal.
-            m_removeBound = GetEnumFromParameters<AttackEffectTriggers>("RemoveTrigger", out m_removeTrigger, AttackEffectTriggers.FinishUse, balancingData.Parameters, skillBalancing.Parameters);
+            m_removeBound = (int)GetEnumFromParameters<AttackEffectTriggers>("RemoveTrigger", out m_removeTrigger, AttackEffectTriggers.FinishUse, balancingData.Parameters, skillBalancing.Parameters);
             
             m_removeCount = 0;
             m_applied = new Dictionary<BaseCharacterController, string>();

@@ -269,7 +269,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 				filteredTargets = new List<PigCharacterController>();
 				foreach (var currentPig in availablePigs)
 				{
-					if (currentPig.HasPassiveSkillParameter(avoidedSkillTag))
+					if (currentPig.HasPassiveSkillParameter(avoidedSkillTag, CharacterController))
 					{
 						continue;
 					}

@@ -336,9 +336,9 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             }
 
             var duration = tween.m_DurationInSeconds;
-            // For timings other than LocalSpace, time runs from 0 to 1 and the curves set the
+            // For timings other than Duration, time runs from 0 to 1 and the curves set the
             // pace.
-            if (tween.m_Timing != TweenTiming.LocalSpace)
+            if (tween.m_Timing != CHTween.TimingTypes.Duration)
             {
                 //Use a unified scale and rely on the animation curves to ensure proper durations
                 duration = 1f;

@@ -142,8 +142,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             // Get the tween duration
             float duration = tween.m_DurationInSeconds;
-            // Any timing other than Fixed falls back to a one second drop.
-            if (tween.m_Timing != CHMotionTween.TweenDurationTiming.Fixed)
+            // Any timing other than Duration falls back to a one second drop.
+            if (tween.m_Timing != CHMotionTween.TimingTypes.Duration)
             {
                 duration = 1.0f;
             }

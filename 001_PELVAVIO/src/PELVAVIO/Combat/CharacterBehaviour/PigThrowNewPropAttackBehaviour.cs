@@ -154,7 +154,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             m_spawnedProps[projectile].transform.rotation = Quaternion.LookRotation(touchdownDirection.normalized);
 
             // reserve bounce off position 
-            string reservationKey = Guid.NewGuid().ToString();
+            string reservationKey = System.Guid.NewGuid().ToString();
             // The spot is reserved under a unique key for the whole bounce, so other placements
             // avoid it until EndBounce frees it.
             m_coreGame.SpaceManager.Reserve(reservationKey, bouncePosition, m_spawnedProps[projectile].GetColliderRadius());

@@ -275,7 +275,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 				destination = CharacterController.transform.position;
 			}
 			
-			string key = Guid.NewGuid().ToString();
+			string key = System.Guid.NewGuid().ToString();
 			
 			m_coreGame.SpaceManager.Reserve(key, destination, m_targetProp.GetColliderRadius());
 			

@@ -31,7 +31,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         {
             m_helper.ClearIgnoreList();
 
-            m_helper.SetTriggers(CombatBehaviourState.Start, CombatBehaviourState.Destroy);
+            m_helper.SetTriggers(CombatBehaviourState.Start, CombatBehaviourState.Finish);
 
             // The shooter's own transform is the pull point, so targets follow it while it moves.
             m_helper.PreparePoint(CharacterController.transform);

@@ -112,7 +112,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
                 ColliderPiece collider = tile.GetComponent<ColliderPiece>();
                 // Tile colliders forward their trigger events to the owning prop.
-                if (collider != null && prop != null) collider.SetActions(prop.OnTriggerEnter, prop.OnTriggerStay);                
+                if (collider != null && prop != null) collider.SetActions(prop.OnTriggerEnter, prop.OnTriggerStay, null);                
                 PELVAVIO.Combat.ArenaProps.ArenaPropTile propTile = tile.GetComponent<PELVAVIO.Combat.ArenaProps.ArenaPropTile>();
                 if (propTile == null) propTile = tile.AddComponent<PELVAVIO.Combat.ArenaProps.ArenaPropTile>();
                 prop.AddTile(propTile);

@@ -89,7 +89,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             {
                 BaseCharacterController targetController = target.GetComponent<BaseCharacterController>();
                 Transform anchor = null;
-                if (targetController != null) anchor = targetController.GetAssetController().GetAnchor(m_anchor, raiseErrors: true);
+                if (targetController != null) anchor = targetController.GetAssetController().GetAnchor(m_anchor, true);
                 else anchor = target;
                 GameObject curObj = SpawnArenaProp(target, true, m_participant);
                 ArenaProp curProp = curObj.GetComponent<ArenaProp>();

@@ -65,7 +65,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             List<Requirement> req = new List<Requirement>();
             List<LootDropResult> ldr = DIContainerLogic.LootService.GenerateLoot(new List<LootDropTable>() { ldt }, Character.Level, DIContainer.Player, out req);
             List<IInventoryItemSharedGameData> rewards = DIContainerLogic.LootService.GetItemsFromLoot(ldr, false);
-            coreGame.CreateVisualLoot(position, 0f, rewards, deQueueSilent: false);
+            coreGame.CreateVisualLoot(position, 0f, rewards);
         }
 
         private IEnumerator SpawnAfterDelay(float delay, Vector3 position)

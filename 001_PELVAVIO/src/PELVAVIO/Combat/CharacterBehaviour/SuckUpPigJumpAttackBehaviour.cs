@@ -139,13 +139,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                         CharacterController.StartCoroutine(SuctionMotion(gOb, suckedObjects[i]));
                     }
 
-                    TriggerVisualEffect(VFXTrigger.MovementStarted, suckedObjects);
+                    TriggerVisualEffect(VFXTrigger.MovementStarted, suckedObjects, new Dictionary<GameObject, Vector3>());
 
                     // Only finishes once every SuctionMotion has removed its projectile; a
                     // coroutine that never ends its tween would hold the attack here.
                     yield return new WaitUntil(() => { return m_suckedObjects.Count <= 0; });
 
-                    TriggerVisualEffect(VFXTrigger.MovementFinished, suckedObjects);
+                    TriggerVisualEffect(VFXTrigger.MovementFinished, suckedObjects, new Dictionary<GameObject, Vector3>());
 
                     if (m_suctionDelay > 0f)
                     {
@@ -297,7 +297,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         /// </summary>
         protected void FinishSuction(GameObject projectile, GameObject entity)
         {
-            TriggerVisualEffect(VFXTrigger.Special, new List<GameObject>() { projectile });
+            TriggerVisualEffect(VFXTrigger.Special, new List<GameObject>() { projectile }, new Dictionary<GameObject, Vector3>());
             Animator anim = projectile.GetComponent<Animator>();
             if (anim != null)
             {

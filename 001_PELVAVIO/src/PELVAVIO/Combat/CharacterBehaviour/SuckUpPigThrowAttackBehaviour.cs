@@ -119,13 +119,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                         CharacterController.StartCoroutine(SuctionMotion(gOb, suckedObjects[i]));
                     }
 
-                    TriggerVisualEffect(VFXTrigger.MovementStarted, suckedObjects);
+                    TriggerVisualEffect(VFXTrigger.MovementStarted, suckedObjects, new Dictionary<GameObject, Vector3>());
 
                     // Suction projectiles share the base class's throw lists, so this waits until
                     // every SuctionMotion has removed its entry.
                     yield return new WaitUntil(() => { return m_throwObjects.Count <= 0; });
 
-                    TriggerVisualEffect(VFXTrigger.MovementFinished, suckedObjects);
+                    TriggerVisualEffect(VFXTrigger.MovementFinished, suckedObjects, new Dictionary<GameObject, Vector3>());
 
                     if (m_suctionDelay > 0f)
                     {
@@ -147,7 +147,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             GetTarget();
             if (m_target == null)
             {
-                Finish();
+                Finish(false);
                 yield break;
             }
 
@@ -272,7 +272,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         /// </summary>
         protected void FinishSuction(GameObject projectile, GameObject entity)
         {
-            TriggerVisualEffect(VFXTrigger.Special, new List<GameObject>() { projectile });
+            TriggerVisualEffect(VFXTrigger.Special, new List<GameObject>() { projectile }, new Dictionary<GameObject, Vector3>());
             Animator anim = projectile.GetComponent<Animator>();
             if (anim != null)
             {

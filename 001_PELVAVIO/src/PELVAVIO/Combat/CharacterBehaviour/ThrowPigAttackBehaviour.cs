@@ -237,7 +237,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 otherCharacter.PushSpeed = speed.normalized * otherCharacter.PushModifier
                                            * m_pushModifier * FactorSpeedAmount;
 
-                (otherCharacter as PigCharacterController).KnockBack(-otherCharacter.PushSpeed);
+                (otherCharacter as PigCharacterController).KnockBack(-otherCharacter.PushSpeed, false);
             }
             // Set after the knockback so that push still applies, but no later push can interrupt
             // the swapped skill; ResetPigBehaviour turns it back on.

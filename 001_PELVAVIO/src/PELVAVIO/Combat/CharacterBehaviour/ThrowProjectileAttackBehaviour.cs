@@ -20,6 +20,10 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 		protected GameObject m_projectilePrefab;
 		protected AssetControllerAnchor m_projectileSpawnAnchor;
 		protected Vector3 m_projectileTargetPosition;
+		/// <summary>
+		/// The object the aim ray hit, or null; the thrower turns to face it.
+		/// </summary>
+		protected GameObject m_attackTargetObject;
 		protected System.Action<GameObject> m_motionEndAction;
 		/// <summary>
 		/// Projectiles spawned but not yet launched, oldest first; StartProjectile always takes
@@ -330,7 +334,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			{
 				// Only destroyed when no animator is present; otherwise the animator's Remove
 				// trigger handles it.
-				Destroy(projectile);
+				GameObject.Destroy(projectile);
 			}
 
 			// Finish the attack if all projectiles are hit

@@ -172,7 +172,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 return;
             }
 
-            VisualEffectPlayData playData = new VisualEffectPlayData(gameObject);
+            VisualEffectPlayData playData = new VisualEffectPlayData(gameObject, null);
             m_vfxPlayer.TryPlayEffectSetting(playData, m_vfxId, trigger);
         }
     }

@@ -584,8 +584,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			if (m_lastParameters != null && m_lastParameters.ContainsKey("endpoint") && m_lastParameters["endpoint"] is Vector3)
 			{
 				// Calculate length as the remaining distance between the character and the other end point of the wave!
-				Vector3 sourcePoint = CharacterController.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorSpecial).position.WithY(0);
-				Vector3 targetPoint = ((Vector3)m_lastParameters["endpoint"]).WithY(0);
+				Vector3 sourcePoint = UnityHelper.WithY(CharacterController.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorSpecial).position, 0);
+				Vector3 targetPoint = UnityHelper.WithY((Vector3)m_lastParameters["endpoint"], 0);
 				float length = (targetPoint - sourcePoint).magnitude;
 				parameters.Add("length", length);
 			}
