@@ -42,7 +42,7 @@ namespace PELVAVIO.Combat.ArenaProps
                 {
                     cont.PlayGetHit();
                     // Any flocker touched damages the player's team, whichever team it belongs to.
-                    MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().GetPlayerFlockerTeam().Hit(m_flockerDamage);
+                    MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().GetPlayerFlockerTeam().Hit(m_flockerDamage, false);
                 }
             }
             else

@@ -215,7 +215,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 {
                     continue;
                 }
-                object_.Init(0, null, balancing, balanceData, SkillLevel);
+                object_.Init(0, null, balancing, balanceData, SkillLevel, Skill);
                 Dictionary<string, string> subTags = new Dictionary<string, string>();
                 object_.GetLocaTags(combatant, ref subTags, controller, recursionLevel + 1, obfuscate);
                 effects.Add(object_, subTags);

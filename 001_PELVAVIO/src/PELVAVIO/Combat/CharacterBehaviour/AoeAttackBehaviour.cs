@@ -45,8 +45,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             m_delayExecution = skillBalancing.Parameters.ContainsKey("DelayExecution");
 
             // Leaves the inherited range untouched when the global value is absent.
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeAOE", ref m_shootingMaxRange);
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeAOE", ref m_shootingMinRange);
+            m_shootingMaxRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeAOE", out float maxRange) ? maxRange : m_shootingMaxRange;
+            m_shootingMinRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeAOE", out float minRange) ? minRange : m_shootingMinRange;
             return this;
         }
 

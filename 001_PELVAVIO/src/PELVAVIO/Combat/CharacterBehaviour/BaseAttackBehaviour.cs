@@ -202,10 +202,10 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
             // stays fixed for this instance.
             characterController.VFXTriggerGroup.AddEffect(this.Guid, skillBalancing.VisualEffectAssetId);
 
-            // TryGetFloat works by ref, so if a key is missing the field keeps its 0 default.
+            // TryGetFloat sets the field to 0 when a key is missing.
             // ShootingMaxRange and ShootingMinRange are then 0.
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeBasic", ref this.m_shootingMaxRange);
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeBasic", ref this.m_shootingMinRange);
+            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeBasic", out this.m_shootingMaxRange);
+            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeBasic", out this.m_shootingMinRange);
 
             this.GetEffectAmplificationParameters();
 

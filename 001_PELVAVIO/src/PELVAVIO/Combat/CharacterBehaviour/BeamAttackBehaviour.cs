@@ -47,8 +47,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             ICombatBehaviour result = base.Init(characterController, skillBalancing);
             // TryGetFloat only writes on success, so the fields keep their earlier values when a
             // key is absent.
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeBeam", ref m_shootingMaxRange);
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeBeam", ref m_shootingMinRange);
+            m_shootingMaxRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeBeam", out float maxRange) ? maxRange : m_shootingMaxRange;
+            m_shootingMinRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeBeam", out float minRange) ? minRange : m_shootingMinRange;
 
             string strTemp;
             // A missing or unparsable BeamDuration gives 0, so ExecuteBeam does not wait before

@@ -74,8 +74,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             m_noBounceLine = skillBalancing.Parameters.ContainsKey("NoBounceLine");
             // The global values override the inherited ranges only when found; otherwise the
             // inherited values stay.
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeKick", ref m_shootingMaxRange);
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeKick", ref m_shootingMinRange);
+            m_shootingMaxRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeKick", out float maxRange) ? maxRange : m_shootingMaxRange;
+            m_shootingMinRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeKick", out float minRange) ? minRange : m_shootingMinRange;
             return this;
         }
 

@@ -83,8 +83,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 		{
 			ICombatBehaviour b = base.Init(characterController, skillBalancing);
 
-			DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeBeam", ref m_shootingMaxRange);
-			DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeBeam", ref m_shootingMinRange);
+			m_shootingMaxRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeBeam", out float maxRange) ? maxRange : m_shootingMaxRange;
+			m_shootingMinRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeBeam", out float minRange) ? minRange : m_shootingMinRange;
 
 			// A missing or unparsable radius leaves the wave at radius zero, so the distance
 			// queries during the motion find nothing.
