@@ -440,14 +440,14 @@ public class AutoBattleUI: Chimera.UI.BaseUIScene
 
     private bool IsPigTeamPowerCapped()
     {
-        // The cap applies only on difficulty 1 for the MultiSupply and MultiDefense mission types.
-        return m_selectedDifficulty == 1 && (m_hotspot.BalancingData.MissionType == MissionTemplateType.MultiSupply || m_hotspot.BalancingData.MissionType == MissionTemplateType.MultiDefense);
+        // The cap applies only on difficulty 1 for the Combat and CoOp mission types.
+        return m_selectedDifficulty == 1 && (m_hotspot.BalancingData.MissionType == MissionTemplateType.Combat || m_hotspot.BalancingData.MissionType == MissionTemplateType.CoOp);
     }
 
     private float GetPigPowerCapIncreasePercentage()
     {
         float capIncreasePercentage = 1;
-        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.MultiDefense)
+        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.CoOp)
         {
             int globalModifierPercentage = 0;
             if (DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetInt("teampowercap_coop_increasepercentage", out globalModifierPercentage))

@@ -163,9 +163,9 @@ public class BattlePreparationMainUI : BaseUIScene
     /// </summary>
     public void OnClickedClose()
     {
-        if (m_hotSpot.BalancingData.MissionType != MissionTemplateType.LeaguePvP || (this.m_usedBuyRequirement == null))
+        if (m_hotSpot.BalancingData.MissionType != MissionTemplateType.Arena || (this.m_usedBuyRequirement == null))
         {
-            if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+            if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Arena)
             {
                 ReturnToArena();
             }
@@ -291,7 +291,7 @@ public class BattlePreparationMainUI : BaseUIScene
 
     public void SetNormalButtonState()
     {
-        if (this.m_hotSpot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+        if (this.m_hotSpot.BalancingData.MissionType == MissionTemplateType.Arena)
         {
             this.m_pvpNormalToggle.isOn = true;
             this.m_pvpNormalToggle.Select();
@@ -325,22 +325,22 @@ public class BattlePreparationMainUI : BaseUIScene
         DIContainer.Player.SetCurrentZoneAndRegion(hotspot.Data.ZoneIndex, DIContainerBalancing.RegionBalancingDataProvider);
         switch (hotspot.BalancingData.MissionType)
         {
-            case MissionTemplateType.RandomMission:
+            case MissionTemplateType.Combat:
                 m_combatStartState = CombatStartState.Random;
                 break;
-            case MissionTemplateType.Storymission:
+            case MissionTemplateType.Story:
                 m_combatStartState = CombatStartState.Story;
                 break;
             case MissionTemplateType.Dungeon:
                 m_combatStartState = CombatStartState.Dungeon;
                 break;
-            case MissionTemplateType.WorldPvP:
+            case MissionTemplateType.PvP:
                 m_combatStartState = CombatStartState.WorldPvP;
                 break;
-            case MissionTemplateType.Coop:
+            case MissionTemplateType.CoOp:
                 m_combatStartState = CombatStartState.Coop;
                 break;
-            case MissionTemplateType.LeaguePvP:
+            case MissionTemplateType.Arena:
                 m_combatStartState = CombatStartState.LeaguePvP;
                 anim.SetBool("WaitForPlayersLoaded", true);
                 break;
@@ -441,16 +441,16 @@ public class BattlePreparationMainUI : BaseUIScene
     {
         switch (m_hotSpot.BalancingData.MissionType)
         {
-            case MissionTemplateType.LeaguePvP:
+            case MissionTemplateType.Arena:
                 m_labelSpeechBubble.text = DIContainer.GetLocaService().Tr("startcombat_bubble_arena_desc");
                 break;
-            case MissionTemplateType.WorldPvP:
+            case MissionTemplateType.PvP:
                 m_labelSpeechBubble.text = DIContainer.GetLocaService().Tr("startcombat_bubble_pvpencounter_desc_01");
                 // WorldPvP always uses difficulty 0 here, because SetRootState forces it to 0
                 // before this runs.
                 m_labelSpeechBubble.text = m_labelSpeechBubble.text.Replace("{playername}", m_hotSpot.ConnectedFriends[m_currentSelectedDifficulty].Data.SocialPlayerName);
                 break;
-            case MissionTemplateType.Storymission:
+            case MissionTemplateType.Story:
                 m_labelSpeechBubble.text = DIContainer.GetLocaService().Tr(m_hotSpot.BalancingData.LocaId);
                 break;
         }
@@ -474,7 +474,7 @@ public class BattlePreparationMainUI : BaseUIScene
     public void SetDifficulty(int diff)
     {
         m_currentSelectedDifficulty = diff;
-        if (m_hotSpot == null || m_hotSpot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+        if (m_hotSpot == null || m_hotSpot.BalancingData.MissionType == MissionTemplateType.Arena)
         {
             // only play change animation for pvp or not yet initialized m_hotSpot
             if(m_blockInitalChange)
@@ -517,7 +517,7 @@ public class BattlePreparationMainUI : BaseUIScene
     {
         string iconName = string.Empty;
 
-        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.WorldPvP)
+        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.PvP)
         {
             if (m_hotSpot.ConnectedFriends.Count < 1)
             {
@@ -530,7 +530,7 @@ public class BattlePreparationMainUI : BaseUIScene
                 iconName = f.BalancingData.AssetBaseId;
             }
         }
-        else if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+        else if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Arena)
         {
             // In the arena the portrait comes from the opponent in the slot selected by the
             // difficulty index. This method returns early so the shared SetSprite call below is
@@ -687,7 +687,7 @@ public class BattlePreparationMainUI : BaseUIScene
     private void SetLootIcon()
     {
         int index = m_currentSelectedDifficulty;
-        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Storymission || m_hotSpot.BalancingData.MissionType == MissionTemplateType.WorldPvP)
+        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Story || m_hotSpot.BalancingData.MissionType == MissionTemplateType.PvP)
         {
             index = 0;
         }
@@ -701,7 +701,7 @@ public class BattlePreparationMainUI : BaseUIScene
             }
             if (lootTable!=null && lootTable.Count > index)
             {
-                if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.EventMission)
+                if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Event)
                 {
                     var fillValues = new Dictionary<string, string>();
                     fillValues.Add("{event}", DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventBalanicng.AssetBaseId);
@@ -757,7 +757,7 @@ public class BattlePreparationMainUI : BaseUIScene
     {
         m_pigPower = 0;
 
-        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.WorldPvP)
+        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.PvP)
         {
             // Power level is display for friend chosen in m_currentSelectedDifficulty.
             if (m_hotSpot.ConnectedFriends.Count < 1)
@@ -772,7 +772,7 @@ public class BattlePreparationMainUI : BaseUIScene
                                           m_hotSpot.ConnectedFriends[m_currentSelectedDifficulty].Inventory);
             }
         }
-        else if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+        else if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Arena)
         {
             if (m_arenaOpponents[m_currentSelectedDifficulty] == null)
             {
@@ -823,7 +823,7 @@ public class BattlePreparationMainUI : BaseUIScene
 
     private bool IsPigTeamPowerCapped()
     {
-        return m_currentSelectedDifficulty == 0 && (m_hotSpot.BalancingData.MissionType == MissionTemplateType.RandomMission || m_hotSpot.BalancingData.MissionType == MissionTemplateType.Coop);
+        return m_currentSelectedDifficulty == 0 && (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Combat || m_hotSpot.BalancingData.MissionType == MissionTemplateType.CoOp);
     }
     
     /// <summary>
@@ -833,7 +833,7 @@ public class BattlePreparationMainUI : BaseUIScene
     private float GetPigPowerCapIncreasePercentage()
     {
         float percentage = 1;
-        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Coop)
+        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.CoOp)
         {
             int increasePercentage = 0;
             if(!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetInt("teampowercap_coop_increasepercentage", out increasePercentage))
@@ -981,16 +981,16 @@ public class BattlePreparationMainUI : BaseUIScene
 
         switch (m_hotSpot.BalancingData.MissionType)
         {
-            case MissionTemplateType.RandomMission:
-            case MissionTemplateType.Coop:
-            case MissionTemplateType.EventMission:
+            case MissionTemplateType.Combat:
+            case MissionTemplateType.CoOp:
+            case MissionTemplateType.Event:
                 m_rootAnimator.SetBool("AutoBattle", m_hotSpot.BalancingData.AllowQuickBattle);
                 break;
 
-            case MissionTemplateType.Storymission:
+            case MissionTemplateType.Story:
             case MissionTemplateType.Dungeon:
-            case MissionTemplateType.WorldPvP:
-            case MissionTemplateType.LeaguePvP:
+            case MissionTemplateType.PvP:
+            case MissionTemplateType.Arena:
                 m_rootAnimator.SetBool("AutoBattle", false);
                 break;
 
@@ -1014,18 +1014,18 @@ public class BattlePreparationMainUI : BaseUIScene
         }
         switch (m_hotSpot.BalancingData.MissionType)
         {
-            case MissionTemplateType.RandomMission:
-            case MissionTemplateType.Storymission:
-            case MissionTemplateType.WorldPvP:
-            case MissionTemplateType.Coop:
-            case MissionTemplateType.EventMission:
+            case MissionTemplateType.Combat:
+            case MissionTemplateType.Story:
+            case MissionTemplateType.PvP:
+            case MissionTemplateType.CoOp:
+            case MissionTemplateType.Event:
                 m_specialRuleLabel.text = GetZoneBonusDescription();
                 // The visibility flag is set from the bonus text before the region placeholder is
                 // filled, so an empty bonus hides the rule.
                 m_rootAnimator.SetBool("SpecialRule", !String.IsNullOrEmpty(m_specialRuleLabel.text));
                 m_specialRuleLabel.text = m_specialRuleLabel.text.Replace("{regionname}", DIContainer.GetLocaService().Tr("common_region" + DIContainer.Player.RegionIndex + "_name"));
                 break;
-            case MissionTemplateType.LeaguePvP:
+            case MissionTemplateType.Arena:
                 m_rootAnimator.SetBool("SpecialRule", true);
                 m_specialRuleLabel.text = DIContainer.GetLocaService().Tr("startcombat_arenainfo_label");
                 if (m_hotSpot.ConnectedFriends != null && m_hotSpot.ConnectedFriends.Count > m_currentSelectedDifficulty && m_hotSpot.ConnectedFriends[m_currentSelectedDifficulty] != null)
@@ -1056,7 +1056,7 @@ public class BattlePreparationMainUI : BaseUIScene
     /// </summary>
     public bool IsInArenaTutorial()
     {
-        return m_hotSpot.BalancingData.MissionType == MissionTemplateType.LeaguePvP && DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_unlock_first_arena_pvp_combat") > 0;
+        return m_hotSpot.BalancingData.MissionType == MissionTemplateType.Arena && DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_unlock_first_arena_pvp_combat") > 0;
     }
 
     private void SetRootState()
@@ -1065,23 +1065,23 @@ public class BattlePreparationMainUI : BaseUIScene
 
         // m_wordPvPAvatarDisplay is only visible for WorldPvP. The enemy info button shows for
         // both PvP types.
-        m_wordPvPAvatarDisplay.gameObject.SetActive(m_hotSpot.BalancingData.MissionType == MissionTemplateType.WorldPvP);
-        m_enemyInfoButton.SetActive(m_hotSpot.BalancingData.MissionType == MissionTemplateType.WorldPvP || m_hotSpot.BalancingData.MissionType == MissionTemplateType.LeaguePvP);
+        m_wordPvPAvatarDisplay.gameObject.SetActive(m_hotSpot.BalancingData.MissionType == MissionTemplateType.PvP);
+        m_enemyInfoButton.SetActive(m_hotSpot.BalancingData.MissionType == MissionTemplateType.PvP || m_hotSpot.BalancingData.MissionType == MissionTemplateType.Arena);
         switch (m_hotSpot.BalancingData.MissionType)
         {
-            case MissionTemplateType.LeaguePvP:
+            case MissionTemplateType.Arena:
                 m_rootAnimator.SetBool("PvP", true);
                 m_rootAnimator.SetBool("OpponentChangeable", true);
                 m_rootAnimator.SetBool("Tutorial", IsInArenaTutorial());
                 break;
-            case MissionTemplateType.Coop:
+            case MissionTemplateType.CoOp:
                 m_rootAnimator.SetBool("Coop", true);
                 SetCoopPartnerData();
                 break;
-            case MissionTemplateType.RandomMission:
-            case MissionTemplateType.EventMission:
+            case MissionTemplateType.Combat:
+            case MissionTemplateType.Event:
                 break;
-            case MissionTemplateType.WorldPvP:
+            case MissionTemplateType.PvP:
                 // WorldPvP has a single opponent, so difficulty is forced to 0 before the labels
                 // that read it are built.
                 m_currentSelectedDifficulty = 0;
@@ -1095,7 +1095,7 @@ public class BattlePreparationMainUI : BaseUIScene
                     Debug.LogError("Try to set the avatar dispaly for pvp but no enemy is here");
                 }
                 break;
-            case MissionTemplateType.Storymission:
+            case MissionTemplateType.Story:
                 m_rootAnimator.SetBool("Story", true);
                 break;
             case MissionTemplateType.Dungeon:
@@ -1503,7 +1503,7 @@ public class BattlePreparationMainUI : BaseUIScene
             avatarDisplay.SetModel(null);
         }
         StartCoroutine(this.SetArenaData(result.Opponents, this.m_usedBuyRequirement));
-        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Arena)
         {
             // StopCoroutine with a string stops only coroutines started with that same string,
             // which is how the start call below does it. This prevents a second quick change from
@@ -1561,7 +1561,7 @@ public class BattlePreparationMainUI : BaseUIScene
         // started while the battle loads.
         uiRoot.DeRegisterInput();
         uiRoot.IsInMenuTransitionRunning = true;
-        if (m_hotSpot.BalancingData.MissionType != MissionTemplateType.Storymission)
+        if (m_hotSpot.BalancingData.MissionType != MissionTemplateType.Story)
         {
             DIContainer.PersistantKeyValueStorage.SetInt("lastDifficulty", m_currentSelectedDifficulty);
             DIContainer.PersistantKeyValueStorage.Save((bool b) => { });
@@ -1573,7 +1573,7 @@ public class BattlePreparationMainUI : BaseUIScene
         }
         FriendSharedGameData coopPartner = null;
         
-        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Coop)
+        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.CoOp)
         {
             if (m_selectedFriendIndex >= 0 && m_selectedFriendIndex < m_hotSpot.ConnectedFriends.Count)
             {
@@ -1584,14 +1584,14 @@ public class BattlePreparationMainUI : BaseUIScene
                 Debug.LogError("Invalid friend selected! " + (m_selectedFriendIndex + 1) + " of " + m_hotSpot.ConnectedFriends.Count);
             }
         }
-        else if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.WorldPvP)
+        else if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.PvP)
         {
             if (m_hotSpot.ConnectedFriends.Count > 0)
             {
                 coopPartner = m_hotSpot.ConnectedFriends[0];
             }
         }
-        else if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+        else if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Arena)
         {
             coopPartner = m_arenaOpponents[m_currentSelectedDifficulty].GetModel();
         }
@@ -1612,9 +1612,9 @@ public class BattlePreparationMainUI : BaseUIScene
     /// </summary>
     public void OnAutoBattleStart()
     {
-        if ((m_hotSpot.BalancingData.MissionType != MissionTemplateType.RandomMission
-            && m_hotSpot.BalancingData.MissionType != MissionTemplateType.Coop
-            && m_hotSpot.BalancingData.MissionType != MissionTemplateType.EventMission)
+        if ((m_hotSpot.BalancingData.MissionType != MissionTemplateType.Combat
+            && m_hotSpot.BalancingData.MissionType != MissionTemplateType.CoOp
+            && m_hotSpot.BalancingData.MissionType != MissionTemplateType.Event)
             || !m_hotSpot.BalancingData.AllowQuickBattle)
         {
             // cannot use auto battle feature for this mission type or hotspot!
@@ -1630,7 +1630,7 @@ public class BattlePreparationMainUI : BaseUIScene
 
 
         FriendSharedGameData coopPartner = null;
-        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.Coop)
+        if (m_hotSpot.BalancingData.MissionType == MissionTemplateType.CoOp)
         {
             if (m_selectedFriendIndex >= 0 && m_selectedFriendIndex < m_hotSpot.ConnectedFriends.Count)
             {

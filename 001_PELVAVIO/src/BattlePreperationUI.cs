@@ -309,7 +309,7 @@ public class BattlePreperationUI : BaseUIScene
             // reverse order.
             m_rootAnimator.SetInteger("Difficulty", 2 - m_selectedDifficulty);
             m_rootAnimator.SetTrigger("SetDifficulty");
-            m_rootAnimator.SetBool("ChoosePlayer", m_hotspot.BalancingData.MissionType == MissionTemplateType.Cooperative);
+            m_rootAnimator.SetBool("ChoosePlayer", m_hotspot.BalancingData.MissionType == MissionTemplateType.CoOp);
 
             if (m_labelLifetimeTimer != null)
                 m_labelLifetimeTimer.transform.parent.gameObject.SetActive(true);
@@ -317,24 +317,23 @@ public class BattlePreperationUI : BaseUIScene
             m_leverTween.transform.localEulerAngles = new Vector3(0, 0, m_leverPositions[m_selectedDifficulty]);
             switch (m_hotspot.BalancingData.MissionType)
             {
-                case MissionTemplateType.Undefined:
-                case MissionTemplateType.Progression:
-                case MissionTemplateType.Quest:
-                case MissionTemplateType.Default:
+                case MissionTemplateType.None:
+                case MissionTemplateType.SideStory:
+                case MissionTemplateType.SubMission:
                 case MissionTemplateType.Tutorial:
                     m_rootAnimator.SetTrigger("CombatType_Default");
                     break;
-                case MissionTemplateType.RandomPlacement:
-                case MissionTemplateType.NumberChange:
+                case MissionTemplateType.Combat:
+                case MissionTemplateType.Event:
                     m_labelMissionObjective.text = DIContainer.GetLocaService().Tr("startcombat_goal_defeatpigs_label");
                     m_rootAnimator.SetTrigger("CombatType_Default");
                     break;
-                case MissionTemplateType.PlayerChallenge:
+                case MissionTemplateType.PvP:
                     m_rootAnimator.SetTrigger("CombatType_PVP");
                     m_labelMissionObjective.text = DIContainer.GetLocaService().Tr("startcombat_goal_pvp_label");
                     m_labelSpeechBubble.text = DIContainer.GetLocaService().Tr("startcombat_bubble_pvp_desc");
                     break;
-                case MissionTemplateType.StoryMode:
+                case MissionTemplateType.Story:
                     m_rootAnimator.SetTrigger("CombatType_Story");
                     m_labelMissionObjective.text = DIContainer.GetLocaService().Tr("startcombat_goal_defeatpigs_label");
                     m_labelSpeechBubble.text = DIContainer.GetLocaService().Tr(m_hotspot.BalancingData.LocaId);
@@ -374,12 +373,12 @@ public class BattlePreperationUI : BaseUIScene
                     }
 
                     break;
-                case MissionTemplateType.Cooperative:
+                case MissionTemplateType.CoOp:
                     SetCoopPartnerData();
                     m_labelMissionObjective.text = DIContainer.GetLocaService().Tr("startcombat_goal_defeatpigs_label");
                     m_rootAnimator.SetTrigger("CombatType_Coop");
                     break;
-                case MissionTemplateType.LeaguePvP:
+                case MissionTemplateType.Arena:
                     m_rootAnimator.SetTrigger("CombatType_Arena");
                     m_labelMissionObjective.text = DIContainer.GetLocaService().Tr("startcombat_goal_arena_label");
                     m_labelSpeechBubble.text = DIContainer.GetLocaService().Tr("startcombat_bubble_arena_desc");
@@ -412,7 +411,7 @@ public class BattlePreperationUI : BaseUIScene
         m_hotspot = hotspot;
         // Story missions always start on normal (index 2). Other missions use the last difficulty
         // the player confirmed.
-        m_selectedDifficulty = (hotspot != null && hotspot.BalancingData.MissionType == MissionTemplateType.StoryMode) ? 2 : DIContainer.PersistantKeyValueStorage.GetInt("lastDifficulty", 2);
+        m_selectedDifficulty = (hotspot != null && hotspot.BalancingData.MissionType == MissionTemplateType.Story) ? 2 : DIContainer.PersistantKeyValueStorage.GetInt("lastDifficulty", 2);
         m_leverPositionIndex = m_selectedDifficulty;
 
         m_selectedFriend = -1;
@@ -428,22 +427,22 @@ public class BattlePreperationUI : BaseUIScene
         {
             switch (hotspot.BalancingData.MissionType)
             {
-                case MissionTemplateType.RandomPlacement:
+                case MissionTemplateType.Combat:
                     m_combatStartState = CombatStartState.Random;
                     break;
-                case MissionTemplateType.StoryMode:
+                case MissionTemplateType.Story:
                     m_combatStartState = CombatStartState.Story;
                     break;
                 case MissionTemplateType.Dungeon:
                     m_combatStartState = CombatStartState.Dungeon;
                     break;
-                case MissionTemplateType.PlayerChallenge:
+                case MissionTemplateType.PvP:
                     m_combatStartState = CombatStartState.WorldPvP;
                     break;
-                case MissionTemplateType.Cooperative:
+                case MissionTemplateType.CoOp:
                     m_combatStartState = CombatStartState.Coop;
                     break;
-                case MissionTemplateType.LeaguePvP:
+                case MissionTemplateType.Arena:
                     m_combatStartState = CombatStartState.LeaguePvP;
                     break;
                 default:
@@ -491,7 +490,7 @@ public class BattlePreperationUI : BaseUIScene
     {
                 m_pigPower = 0;
 
-        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.PlayerChallenge)
+        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.PvP)
         {
             if (m_hotspot.ConnectedFriends.Count < 1)
             {
@@ -502,7 +501,7 @@ public class BattlePreperationUI : BaseUIScene
                 m_pigPower = GetTeamPower(m_hotspot.ConnectedFriends[0].Data.SelectedFlockers, m_hotspot.ConnectedFriends[0].Inventory);
             }
         }
-        else if (m_hotspot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+        else if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Arena)
         {
             if (m_arenaOpponents[m_selectedDifficulty] == null)
             {
@@ -593,7 +592,7 @@ public class BattlePreperationUI : BaseUIScene
         int index = 2 - m_selectedDifficulty;
         // Story and player challenge missions always preview the first loot table, whatever the
         // difficulty.
-        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.StoryMode || m_hotspot.BalancingData.MissionType == MissionTemplateType.PlayerChallenge)
+        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Story || m_hotspot.BalancingData.MissionType == MissionTemplateType.PvP)
         {
             index = 0;
         }
@@ -612,7 +611,7 @@ public class BattlePreperationUI : BaseUIScene
 
             if (lootTables != null && lootTables.Count > index)
             {
-                if (m_hotspot.BalancingData.MissionType == MissionTemplateType.NumberChange)
+                if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Event)
                 {
                     Dictionary<string, string> replacements = new Dictionary<string, string>();
                     replacements.Add("{event}", DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventBalanicng.AssetBaseId);
@@ -638,7 +637,7 @@ public class BattlePreperationUI : BaseUIScene
     {
         string assetId = string.Empty;
 
-        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.PlayerChallenge)
+        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.PvP)
         {
             if (m_hotspot.ConnectedFriends.Count < 1)
             {
@@ -653,7 +652,7 @@ public class BattlePreperationUI : BaseUIScene
             }
 
         }
-        else if (m_hotspot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+        else if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Arena)
         {
             // Sets an icon for each of the three arena slots from that opponent's strongest
             // flocker. assetId is cleared afterwards, so the shared enemy icons are left
@@ -897,7 +896,7 @@ public class BattlePreperationUI : BaseUIScene
     {
         if (m_hotspot != null)
         {
-            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.StoryMode || m_hotspot.BalancingData.MissionType == MissionTemplateType.PlayerChallenge)
+            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Story || m_hotspot.BalancingData.MissionType == MissionTemplateType.PvP)
             {
                 return;
             }
@@ -919,7 +918,7 @@ public class BattlePreperationUI : BaseUIScene
     {
         if (m_hotspot != null)
         {
-            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.StoryMode || m_hotspot.BalancingData.MissionType == MissionTemplateType.PlayerChallenge)
+            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Story || m_hotspot.BalancingData.MissionType == MissionTemplateType.PvP)
             {
                 return;
             }
@@ -941,7 +940,7 @@ public class BattlePreperationUI : BaseUIScene
     {
         if (m_hotspot != null)
         {
-            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.StoryMode || m_hotspot.BalancingData.MissionType == MissionTemplateType.PlayerChallenge)
+            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Story || m_hotspot.BalancingData.MissionType == MissionTemplateType.PvP)
             {
                 return;
             }
@@ -977,7 +976,7 @@ public class BattlePreperationUI : BaseUIScene
         }
 
         // Story missions force normal, so their choice is not stored as the last difficulty.
-        if (m_hotspot.BalancingData.MissionType != MissionTemplateType.StoryMode) 
+        if (m_hotspot.BalancingData.MissionType != MissionTemplateType.Story) 
         {
             DIContainer.PersistantKeyValueStorage.SetInt("lastDifficulty", m_selectedDifficulty);
             DIContainer.PersistantKeyValueStorage.Save((bool b) => { });
@@ -990,7 +989,7 @@ public class BattlePreperationUI : BaseUIScene
         }
 
         FriendSharedGameData coopPartner = null;
-        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Cooperative)
+        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.CoOp)
         {
             // m_selectedFriend stays -1 until a partner button is pressed. In that case the battle
             // starts without a coop partner.
@@ -1003,14 +1002,14 @@ public class BattlePreperationUI : BaseUIScene
                 Debug.LogError("Invalid friend selected! " + (m_selectedFriend + 1) + " of " + m_hotspot.ConnectedFriends.Count);
             }
         }
-        else if (m_hotspot.BalancingData.MissionType == MissionTemplateType.PlayerChallenge)
+        else if (m_hotspot.BalancingData.MissionType == MissionTemplateType.PvP)
         {
             if (m_hotspot.ConnectedFriends.Count > 0)
             {
                 coopPartner = m_hotspot.ConnectedFriends[0];
             }
         }
-        else if (m_hotspot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+        else if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Arena)
         {
             coopPartner = m_arenaOpponents[2 - m_selectedDifficulty].GetPlayerData();
         }
@@ -1025,7 +1024,7 @@ public class BattlePreperationUI : BaseUIScene
 
     public void OnAutoBattleStart()
     {
-        if (m_hotspot.BalancingData.MissionType != MissionTemplateType.RandomPlacement && m_hotspot.BalancingData.MissionType != MissionTemplateType.Cooperative)
+        if (m_hotspot.BalancingData.MissionType != MissionTemplateType.Combat && m_hotspot.BalancingData.MissionType != MissionTemplateType.CoOp)
         {
             Debug.LogError("Cannot use auto battle feature for mission type " + m_hotspot.BalancingData.MissionType);
             return;
@@ -1038,7 +1037,7 @@ public class BattlePreperationUI : BaseUIScene
         }
 
         FriendSharedGameData coopPartner = null;
-        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Cooperative)
+        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.CoOp)
         {
             if (m_selectedFriend >= 0 && m_selectedFriend < m_hotspot.ConnectedFriends.Count)
             {
@@ -1065,7 +1064,7 @@ public class BattlePreperationUI : BaseUIScene
 
     public void OnCoopPartnerRight()
     {
-        if (m_hotspot.BalancingData.MissionType != MissionTemplateType.Cooperative)
+        if (m_hotspot.BalancingData.MissionType != MissionTemplateType.CoOp)
         {
             return;
         }
@@ -1076,7 +1075,7 @@ public class BattlePreperationUI : BaseUIScene
 
     public void OnCoopPartnerLeft()
     {
-        if (m_hotspot.BalancingData.MissionType != MissionTemplateType.Cooperative)
+        if (m_hotspot.BalancingData.MissionType != MissionTemplateType.CoOp)
         {
             return;
         }
@@ -1115,7 +1114,7 @@ public class BattlePreperationUI : BaseUIScene
 
     private void SetCoopFriendSelectionState(bool set)
     {
-        if (m_hotspot.BalancingData.MissionType != MissionTemplateType.Cooperative)
+        if (m_hotspot.BalancingData.MissionType != MissionTemplateType.CoOp)
         {
             anim.SetBool("LeftCoop", false);
             anim.SetBool("RightCoop", false);
@@ -1271,7 +1270,7 @@ public class BattlePreperationUI : BaseUIScene
 
         // Leaving an arena match asks for confirmation, showing the buy cost taken from
         // m_usedBuyRequirement. If that item has no balancing data, the screen simply closes.
-        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.LeaguePvP && m_usedBuyRequirement != null)
+        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Arena && m_usedBuyRequirement != null)
         {
             BasicItemBalancingData bibd = DIContainerBalancing.BasicItemBalancingDataProvider.GetBalancingData(m_usedBuyRequirement.NameId);
 
@@ -1405,7 +1404,7 @@ public class BattlePreperationUI : BaseUIScene
     {
         if (m_hotspot != null)
         {
-            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.StoryMode || m_hotspot.BalancingData.MissionType == MissionTemplateType.PlayerChallenge)
+            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Story || m_hotspot.BalancingData.MissionType == MissionTemplateType.PvP)
             {
                 return;
             }
@@ -1435,7 +1434,7 @@ public class BattlePreperationUI : BaseUIScene
     {
         if (m_hotspot != null)
         {
-            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.StoryMode || m_hotspot.BalancingData.MissionType == MissionTemplateType.PlayerChallenge)
+            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Story || m_hotspot.BalancingData.MissionType == MissionTemplateType.PvP)
             {
                 return;
             }
@@ -1459,7 +1458,7 @@ public class BattlePreperationUI : BaseUIScene
     {
         if (m_hotspot != null)
         {
-            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.StoryMode || m_hotspot.BalancingData.MissionType == MissionTemplateType.PlayerChallenge)
+            if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Story || m_hotspot.BalancingData.MissionType == MissionTemplateType.PvP)
             {
                 return;
             }
@@ -1649,7 +1648,7 @@ public class BattlePreperationUI : BaseUIScene
             DIContainer.Logger);
 
         StartCoroutine(SetArenaData(result.Opponents, m_usedBuyRequirement));
-        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.LeaguePvP)
+        if (m_hotspot.BalancingData.MissionType == MissionTemplateType.Arena)
         {
             // Stopping by name only affects coroutines started by name. That is why
             // WaitForOpponents is started with a string here.

@@ -701,8 +701,8 @@ public class CombatRewardsUI : BaseUIScene
             if (terrainBalancing != null)
             {
                 //no video ad reward in training arena
-                if (terrainBalancing.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SCOUT_SCENARIO
-                        || terrainBalancing.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.COMBAT_TUTORIAL)
+                if (terrainBalancing.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Tutorial
+                        || terrainBalancing.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Tutorial)
                 {
                     return;
                 }

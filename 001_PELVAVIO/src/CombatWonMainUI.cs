@@ -363,7 +363,7 @@ public class CombatWonMainUI : BaseUIScene
 
         // The invite shows only for coop battles with a partner who is not yet a friend and has no
         // unfinished pending invitation timer.
-        m_showFriendInvite = hotspotBalancing != null && hotspotBalancing.MissionType == MissionTemplateType.Coop;
+        m_showFriendInvite = hotspotBalancing != null && hotspotBalancing.MissionType == MissionTemplateType.CoOp;
         if(m_showFriendInvite)
         {
             FriendSharedGameData partner = coreGame.CoopPartner;
@@ -886,7 +886,7 @@ public class CombatWonMainUI : BaseUIScene
             ScoutTargetHotspotBalancingData balancing = DIContainerBalancing.ScoutTargetHotspotBalancingDataProvider.GetBalancingData(coreGame.m_persistentCombatContainer.CombatStartSharedDataObject.MissionBalancingId);
             if (balancing != null)
             {
-                if(balancing.MissionType == MissionTemplateType.Arena || balancing.MissionType == MissionTemplateType.Pawnhalla)
+                if(balancing.MissionType == MissionTemplateType.Arena || balancing.MissionType == MissionTemplateType.CoOpLeague)
                 {
                     return;
                 }

@@ -98,9 +98,9 @@ public class CoreGamePlayPvP : CoreGamePlayBase
 		m_opponentAI = new PvPAIPlayer();
 		m_opponentAI.Initialize(this, m_opponentFlockerTeam);
 		ScoutTargetHotspotBalancingData balancingData = DIContainerBalancing.ScoutTargetHotspotBalancingDataProvider.GetBalancingData(m_persistentCombatContainer.CombatStartSharedDataObject.MissionBalancingId);
-		// The key piece is created only for Exploring and GroupRaid missions. In all other cases
+		// The key piece is created only for PvP and CoOpLeague missions. In all other cases
 		// the animator stays null and AnimateKeyPiece returns at once.
-		if (balancingData.MissionType == MissionTemplateType.Exploring || balancingData.MissionType == MissionTemplateType.GroupRaid)
+		if (balancingData.MissionType == MissionTemplateType.PvP || balancingData.MissionType == MissionTemplateType.CoOpLeague)
 		{
 			SetupKeyPiece();
 		}
