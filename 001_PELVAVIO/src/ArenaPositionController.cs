@@ -220,7 +220,7 @@ public class ArenaPositionController : MonoBehaviour
 			}
 		}
 		// Otherwise the server-side state must already be OperationResolve.
-		return (leagueStateSetup.m_LeagueState == LeagueState.OperationResolve);
+		return (leagueStateSetup.m_LeagueState == LeagueState.JoinedFinished);
 	}
 	
 	void UpdateArenaState()
@@ -304,7 +304,7 @@ public class ArenaPositionController : MonoBehaviour
 		yield return new WaitWhile(() => fetchCompetitorsSharedDataObject == null); 
 		
 		// If fetching rivals fails to update the environment, the league is not finished at all.
-		if(fetchCompetitorsSharedDataObject.Error == LeagueRequestError.FailedToUpdateEnvironment)
+		if(fetchCompetitorsSharedDataObject.Error == LeagueRequestError.UnableToFetchCompetitors)
 		{
 			DIContainerWeb.IsRequestRunningOnServer = false;
 			yield break;

@@ -29,9 +29,9 @@ public class ArenaPropToggleAnimation : MonoBehaviour
 
         if (m_prop != null)
         {
-            // OnCollision is the only supported mode; any other value only logs an error and
+            // Occupied is the only supported mode; any other value only logs an error and
             // subscribes nothing.
-            if (m_triggerEventMask == ToggleEvents.OnCollision)
+            if (m_triggerEventMask == ToggleEvents.Occupied)
             {
                 m_prop.OnHit -= CheckOccupied;
                 m_prop.OnHit += CheckOccupied;

@@ -280,7 +280,7 @@ public class AutoBattleUI: Chimera.UI.BaseUIScene
 
         // A combat-level error closes the screen, but the visual fight coroutine is not stopped
         // here.
-        if (m_endDataObject.Error != CombatEndError.NoError)
+        if (m_endDataObject.Error != CombatEndError.None)
         {
             DIContainer.Logger.Log("AutoBattle result: " + (m_endDataObject.Victory ? m_victoryString : m_defeatString) + " (Error: " + m_endDataObject.Error + ": " + m_endDataObject.ErrorText + ")");
             m_uiChild.RemoveCurrentUiState();

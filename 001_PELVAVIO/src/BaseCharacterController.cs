@@ -1071,7 +1071,7 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
     {
         // Only special skills use the combatant's skill level. Every other skill type counts as
         // level 1.
-        if (skill.Type == SkillTypes.SpecialSkill)
+        if (skill.Type == SkillTypes.Special)
         {
             return Combatant.SkillLevel;
         }
@@ -1333,13 +1333,13 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
         }
         
         bool terminated = false;
-        if(skill.CanExecute(BehaviourTriggers.WhileOnAdd, null, new Dictionary<string, object>()))
+        if(skill.CanExecute(BehaviourTriggers.OnAdd, null, new Dictionary<string, object>()))
         {
-            MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().StartCoroutine(ExecutePassiveSkill(BehaviourTriggers.WhileOnAdd, skill, new Dictionary<string, object>()));
+            MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().StartCoroutine(ExecutePassiveSkill(BehaviourTriggers.OnAdd, skill, new Dictionary<string, object>()));
             terminated = true;
         }
 
-        UpdatePassiveSkillDuration(key, skill, BehaviourTriggers.WhileOnAdd, null, terminated);
+        UpdatePassiveSkillDuration(key, skill, BehaviourTriggers.OnAdd, null, terminated);
     }
     
     public bool ContainsPassiveSkillOfType(CombatSkillBalancingData skillBalancing, BaseCharacterController originator)
@@ -1513,7 +1513,7 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
         foreach (KeyValuePair<string, TimedPassiveSkill> entry in PassiveCombatBehaviours)
         {
             if (entry.Value.CombatBehaviour == null || entry.Value.CombatBehaviour.SkillBalancing.Timer <= 0 ||
-                entry.Value.CombatBehaviour.SkillBalancing.Type != SkillTypes.PassiveSkill)
+                entry.Value.CombatBehaviour.SkillBalancing.Type != SkillTypes.Passive)
             {
                 continue;
             }

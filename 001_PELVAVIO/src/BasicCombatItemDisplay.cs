@@ -71,7 +71,7 @@ public class BasicCombatItemDisplay : BaseItemAsset
         }
 
         // Gold and XP drops get the shiny shader variant; every other item has it switched off.
-        if (item.EquipmentSource == PELVAVIO.Shared.vLatest.Generic.EquipmentSource.GoldLootDrop || item.EquipmentSource == PELVAVIO.Shared.vLatest.Generic.EquipmentSource.XpLootDrop)
+        if (item.EquipmentSource == PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold || item.EquipmentSource == PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyXp)
         {
 			foreach(MeshRenderer renderer in m_shinyAffetctedRenderers)
 			{
@@ -84,7 +84,7 @@ public class BasicCombatItemDisplay : BaseItemAsset
 
 					if(DIContainer.ShinyFxManager != null)
 					{
-						if(item.EquipmentSource ==  PELVAVIO.Shared.vLatest.Generic.EquipmentSource.GoldLootDrop)
+						if(item.EquipmentSource ==  PELVAVIO.Shared.vLatest.Generic.EquipmentSource.ForcedShinyGold)
 						{
 							DIContainer.ShinyFxManager.ApplyGoldShinyEffectSettings(mat);
 						}

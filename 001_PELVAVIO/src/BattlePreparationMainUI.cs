@@ -604,7 +604,7 @@ public class BattlePreparationMainUI : BaseUIScene
 
         foreach (var singlePerkBalancingData in DIContainerBalancing.PerkBalancingDataProvider.GetBalancingDataList())
         {
-            if (singlePerkBalancingData.PerkType != PerkType.AddedEffectsPerPlayerZoneAction 
+            if (singlePerkBalancingData.PerkType != PerkType.RegionCombatBonus 
                 || !DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, singlePerkBalancingData.UnlockRequirements))
             {
                 // skill not added to balancing fetch loop
@@ -636,13 +636,13 @@ public class BattlePreparationMainUI : BaseUIScene
             return string.Empty;
         }
 
-        var perkType2Bonus = PerkApplicationType.HealBonus;
+        var perkType2Bonus = PerkApplicationType.AllFlockers;
         CombatSkillBalancingData balancingData = null;
         foreach (var singlePerkType2Bonus in perkType2BonusBalancingList)
         {
             // Relies on enum order, where every bonus type is declared before Heal. If only
             // non-bonus types exist, balancingData stays null.
-            if (singlePerkType2Bonus.Key >= PerkApplicationType.Heal)
+            if (singlePerkType2Bonus.Key >= PerkApplicationType.AllFlockers)
             {
                 // it is only possible to use bonus types, so we have to skip other types
                 continue;
@@ -800,7 +800,7 @@ public class BattlePreparationMainUI : BaseUIScene
                     level += DIContainer.Player.GetLevel(DIContainerLogic.InventoryService);
                     m_pigPower = (int)TeamPowerByDifficulty(m_currentSelectedDifficulty + 1, level);
                     break;
-                case RelativeLevelType.RelativeToPlayerProgression:
+                case RelativeLevelType.RelativeToProgression:
                     level += DIContainer.Player.GetProgressionLevel(DIContainerLogic.InventoryService);
                     m_pigPower = (int)TeamPowerByDifficulty(m_currentSelectedDifficulty + 1, level);
                     float increasePercentage = GetPigPowerCapIncreasePercentage();
@@ -945,7 +945,7 @@ public class BattlePreparationMainUI : BaseUIScene
             bool costFree = false;
             foreach (Requirement requirement in m_hotSpot.BalancingData.OpenRequirements)
             {
-                if (requirement.RequirementType == RequirementType.RequireAmount &&
+                if (requirement.RequirementType == RequirementType.PayItem &&
                     requirement.NameId == "item_key_dungeon" &&
                     key == 0)
                 {
@@ -1234,7 +1234,7 @@ public class BattlePreparationMainUI : BaseUIScene
             teamManagerToActivate[0].SetBattlePrepReturn();
 
         }
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.OpenUi, "teammanager"));
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.EnterUiState, "teammanager"));
         
     }
 
@@ -1441,8 +1441,8 @@ public class BattlePreparationMainUI : BaseUIScene
                 // type just aborts silently.
                 switch (_missingRequirements[0].RequirementType)
                 {
-                    case RequirementType.RequireBasicResource:
-                    case RequirementType.RequireHardCurrency:
+                    case RequirementType.HaveItem:
+                    case RequirementType.PayItem:
                         UIRoot.ShowMissingCurrencyInfo(_missingRequirements[0]); // open missing requirements window
                         break;
                 }

@@ -248,7 +248,7 @@ public class BattlePreperationUI : BaseUIScene
             yield break;
         }
 
-        if (friendsResult.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.NoError)
+        if (friendsResult.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.None)
         {
             DIContainer.Logger.Error(GetType(), "Error while getting league competitor friend data: " + friendsResult.Error + " - " + friendsResult.ErrorText);
             yield break;
@@ -531,13 +531,13 @@ public class BattlePreperationUI : BaseUIScene
             switch (m_hotspot.BalancingData.LevelType)
             {
                 // Dynamic level based
-                case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.Relative:
+                case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.RelativeToPlayer:
                     level += DIContainer.Player.GetLevel(DIContainerLogic.InventoryService);
                     m_pigPower = (int)TeamPowerByDifficulty(m_selectedDifficulty + 1, level);
                     break;
 
                 // Dynamic progression based
-                case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.ProgressionBased:
+                case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.RelativeToProgression:
                     level += DIContainer.Player.GetProgressionLevel(DIContainerLogic.InventoryService);
                     m_pigPower = (int)TeamPowerByDifficulty(m_selectedDifficulty + 1, level);
                     break;
@@ -724,7 +724,7 @@ public class BattlePreperationUI : BaseUIScene
 
         foreach (PerkBalancingData perk in DIContainerBalancing.PerkBalancingDataProvider.GetBalancingDataList())
         {
-            if (perk.PerkType != PELVAVIO.Shared.vLatest.Generic.PerkType.ClientTrigger || !DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, perk.UnlockRequirements))
+            if (perk.PerkType != PELVAVIO.Shared.vLatest.Generic.PerkType.RegionCombatBonus || !DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, perk.UnlockRequirements))
             {
                 continue;
             }
@@ -762,14 +762,14 @@ public class BattlePreperationUI : BaseUIScene
         m_zoneBonusRoot.SetActive(true);
 
         //set zone bonus infos
-        PerkApplicationType pApplicationType = PerkApplicationType.ClientTrigger;
+        PerkApplicationType pApplicationType = PerkApplicationType.AllFlockers;
         CombatSkillBalancingData bestCombatSkill = null;
 
         foreach (KeyValuePair<PerkApplicationType, List<CombatSkillBalancingData>> skillCategory in regionBonus)
         {
             // Application types from ColorBonusSliceGen upward are skipped. The first remaining
             // category and its first skill provide the label.
-            if (skillCategory.Key >= PerkApplicationType.ColorBonusSliceGen)
+            if (skillCategory.Key >= PerkApplicationType.AllFlockers)
             {
                 continue;
             }
@@ -1509,7 +1509,7 @@ public class BattlePreperationUI : BaseUIScene
             teamManager[0].SetBattlePrepReturn();
         }
 
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices.QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.OpenUI, "teammanager"));
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices.QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.EnterUiState, "teammanager"));
     }
 
 
@@ -1631,7 +1631,7 @@ public class BattlePreperationUI : BaseUIScene
             DIContainer.Logger.Error("OnLeagueOpponentsReceived ServerError : " + result.ServerError);
             return;
         }
-        if (result.Error != PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.NoError)
+        if (result.Error != PELVAVIO.Shared.vLatest.Generic.GetPvPOpponentError.None)
         {
             DIContainer.Logger.Error("OnLeagueOpponentsReceived Error : " + result.Error);
             return;

@@ -183,17 +183,17 @@ public class CombatLootUIElement: BaseUIElement
                 continue;
             }
 
-            items.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(participant.Loot, false, EquipmentSource.NormalLoot));
+            items.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(participant.Loot, false, EquipmentSource.Loot));
         }
 
         if (chestLoot != null)
         {
-            items.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(chestLoot, false, EquipmentSource.NormalLoot));
+            items.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(chestLoot, false, EquipmentSource.Loot));
         }
 
         if (additionalLoot != null)
         {
-            items.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(additionalLoot, false, EquipmentSource.NormalLoot));
+            items.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(additionalLoot, false, EquipmentSource.Loot));
         }
 
         foreach (IInventoryItemSharedGameData item in items)
@@ -204,8 +204,8 @@ public class CombatLootUIElement: BaseUIElement
             {
                 // For these store types each content item is counted and the container itself is
                 // not.
-                if (container.BalancingData.ContainerType == ContainerType.CheatingChestStore ||
-                    container.BalancingData.ContainerType == ContainerType.NormalStore)
+                if (container.BalancingData.ContainerType == ContainerType.Coachchest ||
+                    container.BalancingData.ContainerType == ContainerType.Chest)
                 {
                     foreach (IInventoryItemSharedGameData storeitem in container.Content)
                         AddLootInstantly(storeitem);

@@ -204,7 +204,7 @@ public class CombatLostHintUI : MonoBehaviour
 		SetDisplayedHint(hintBalancingData);
 		// The hint is recorded as shown only after it has been displayed; the ";" terminator after
 		// each name is what the lookup in CheckHintCondition searches for.
-		if (hintBalancingData.Condition == HintCondition.HintOncePerSession)
+		if (hintBalancingData.Condition == HintCondition.OncePerSession)
 		{
 			string shownHints = DIContainer.PersistantKeyValueStorage.GetString("Hint_OncePerSession", string.Empty);
 			shownHints = shownHints + hintBalancingData.NameId + ";";
@@ -259,13 +259,13 @@ public class CombatLostHintUI : MonoBehaviour
 				}
 			}
 		}
-		List<HintBalancingData> hints = BalancingHelper.GetBalancingDatasOfType(DIContainerBalancing.HintBalancingDataProvider, HintType.Story, DIContainer.Logger);
+		List<HintBalancingData> hints = BalancingHelper.GetBalancingDatasOfType(DIContainerBalancing.HintBalancingDataProvider, HintType.Dynamic, DIContainer.Logger);
 		hintBalancingData = GetPrioritizedDisplayableHint(hints, true);
 		if (hintBalancingData != null)
 		{
 			return hintBalancingData;
 		}
-		hints = BalancingHelper.GetBalancingDatasOfType(DIContainerBalancing.HintBalancingDataProvider, HintType.General, DIContainer.Logger);
+		hints = BalancingHelper.GetBalancingDatasOfType(DIContainerBalancing.HintBalancingDataProvider, HintType.Generic, DIContainer.Logger);
 		return GetPrioritizedDisplayableHint(hints, true);
 	}
 
@@ -315,36 +315,36 @@ public class CombatLostHintUI : MonoBehaviour
 		}
 		switch (hint.Condition)
 		{
-		case HintCondition.HintAlways:
+		case HintCondition.None:
 			result = true;
 			break;
-		case HintCondition.HintOncePerSession:
+		case HintCondition.OncePerSession:
 			// The leading ";" on the stored list makes the first entry match too; with "a;b;"
 			// stored, "a" is found in ";a;b;" only because of the added prefix, and a NameId that
 			// is a suffix of another never matches by accident.
 			result = !(";" + DIContainer.PersistantKeyValueStorage.GetString("Hint_OncePerSession", string.Empty)).Contains(";" + hint.NameId + ";");
 			break;
-		case HintCondition.FreeHatch:
+		case HintCondition.FreeGachaAvailable:
 			result = IsFreeGachaAvailable();
 			break;
-		case HintCondition.PaidHatch:
+		case HintCondition.CanBuyGacha:
 			result = IsGachaBuyable();
 			break;
-		case HintCondition.NoClan:
+		case HintCondition.CanJoinClan:
 			result = (DIContainer.Player.IsClanFeatureUnlocked(DIContainerLogic.InventoryService) && !DIContainer.Player.SocialEnvironment.IsInClan());
 			break;
-		case HintCondition.ClanPerk:
+		case HintCondition.CanActivateClanPerk:
 			result = CanActivateClanPerk();
 			break;
-		case HintCondition.BirdLevelAffordable:
+		case HintCondition.BirdLevelUp:
 		{
 			result = CanLevelUpBirdInTeam(false);
 			break;
 		}
-		case HintCondition.BirdEvolutionAvailable:
-		case HintCondition.BirdEvolutionAffordable:
+		case HintCondition.BirdEvolveNoMaterial:
+		case HintCondition.BirdEvolve:
 		{
-			FlockerSharedGameData evolvableFlocker = CanEvolveBird(hint.Condition == HintCondition.BirdEvolutionAffordable);
+			FlockerSharedGameData evolvableFlocker = CanEvolveBird(hint.Condition == HintCondition.BirdEvolve);
 			result = (evolvableFlocker != null);
 			if (result && replacementTags != null)
 			{
@@ -352,7 +352,7 @@ public class CombatLostHintUI : MonoBehaviour
 			}
 			break;
 		}
-		case HintCondition.TeamSameColor:
+		case HintCondition.SingleColorTeam:
 		{
 			string colorName = HasSingleTeamColor();
 			result = !string.IsNullOrEmpty(colorName);
@@ -362,7 +362,7 @@ public class CombatLostHintUI : MonoBehaviour
 			}
 			break;
 		}
-		case HintCondition.HasRegionBird:
+		case HintCondition.NoRegionBirdInTeam:
 		{
 			RegionBalancingData regionBalancingData = HasRegionBirdInTeam();
 			result = (regionBalancingData != null);
@@ -400,7 +400,7 @@ public class CombatLostHintUI : MonoBehaviour
 			{
 				// A buy requirement that is neither soft nor hard currency marks the offer as
 				// free. Offers in slot 4 count only while the gacha reward video reports "Ready".
-				if (requirement.RequirementType != RequirementType.Soft && requirement.RequirementType != RequirementType.Hard)
+				if (requirement.RequirementType != RequirementType.PayItem && requirement.RequirementType != RequirementType.PayItem)
 				{
 					if (offer.SlotId == 4)
 					{
@@ -430,7 +430,7 @@ public class CombatLostHintUI : MonoBehaviour
 			{
 				// Any soft or hard currency requirement counts, since the offer's requirements as
 				// a whole have already passed above, meaning the player can pay.
-				if (requirement.RequirementType == RequirementType.Soft || requirement.RequirementType == RequirementType.Hard)
+				if (requirement.RequirementType == RequirementType.PayItem || requirement.RequirementType == RequirementType.PayItem)
 				{
 					return true;
 				}
@@ -489,7 +489,7 @@ public class CombatLostHintUI : MonoBehaviour
 				Requirement requirement = new Requirement
 				{
 					NameId = "item_currency_soft",
-					RequirementType = RequirementType.Soft,
+					RequirementType = RequirementType.PayItem,
 					Value = nextLevel.FuseGoldCost
 				};
 				if (DIContainerLogic.RequirementService.CheckRequirement(DIContainer.Player, requirement))
@@ -502,7 +502,7 @@ public class CombatLostHintUI : MonoBehaviour
 		// Checks whether any owned creature outside the team could be fused into an affordable
 		// team member to reach its next level. Team members and prestige crystals are never used
 		// as fodder.
-		foreach (FlockerSharedGameData fodder in DIContainer.Player.Inventory.Items[InventoryItemType.Gacha])
+		foreach (FlockerSharedGameData fodder in DIContainer.Player.Inventory.Items[InventoryItemType.Flocker])
 		{
 			if (DIContainer.Player.SelectedFlockerList.Contains(fodder.Data.UniqueId) || fodder.IsCrystalOfType("Prestige", DIContainerBalancing.CombatSkillBalancingDataProvider))
 			{
@@ -532,7 +532,7 @@ public class CombatLostHintUI : MonoBehaviour
 	{
 		List<FlockerSharedGameData> candidates = new List<FlockerSharedGameData>();
 		Dictionary<FlockerSharedGameData, float> power = new Dictionary<FlockerSharedGameData, float>();
-		foreach (FlockerSharedGameData item in DIContainer.Player.Inventory.Items[InventoryItemType.Gacha])
+		foreach (FlockerSharedGameData item in DIContainer.Player.Inventory.Items[InventoryItemType.Flocker])
 		{
 			// Only creatures that can evolve, are at their max level and are not already at the
 			// highest level qualify.
@@ -640,11 +640,11 @@ public class CombatLostHintUI : MonoBehaviour
 		}
 		switch (m_hintActionType)
 		{
-		case HintActionType.Gacha:
-		case HintActionType.Equip:
-		case HintActionType.RegionStoryMode:
-		case HintActionType.Evolve:
-		case HintActionType.Levelup:
+		case HintActionType.GoToGacha:
+		case HintActionType.GoToTeam:
+		case HintActionType.GoToClan:
+		case HintActionType.GoToEvolution:
+		case HintActionType.GoToFusion:
 			// The UI is removed without a transition because the town load follows at once; the
 			// hint action runs only after the town state exists.
 			LeaveCombat(null, true);
@@ -657,7 +657,7 @@ public class CombatLostHintUI : MonoBehaviour
 				}
 			});
 			break;
-		case HintActionType.RegionMap:
+		case HintActionType.GoToMap:
 			OnMapButtonClicked();
 			break;
 		}

@@ -102,7 +102,7 @@ public class CombatRewardsUI : BaseUIScene
 
     public void OnClaimVideoCoinDoublerCallback(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedDataObject data)
     {
-        if (data.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.ERROR_NONE)
+        if (data.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None)
         {
             Debug.LogError("expected error " + data.Error + "  " + data.ErrorText);
             return;
@@ -137,24 +137,24 @@ public class CombatRewardsUI : BaseUIScene
             yield break;
         }
 
-        if (result.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.OK)
+        if (result.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.None)
         {
             // OK is already excluded by the if, so its case is never hit here. Any unlisted error
             // value throws.
             switch (result.Error)
             {
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.OK:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.None:
                     break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.BALANCING_MISSING:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.BalancingMissing:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, balancing missing");
                     break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.NOT_SHOWABLE:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.OfferNotShowable:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, not showable");
                     break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.NOT_BUYABLE:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.OfferNotBuyable:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, not buyable");
                     break;
-                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.INVALID_SLOT:
+                case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.BuyShopOfferError.InvalidSlot:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, invalid slot");
                     break;
                 default:
@@ -244,7 +244,7 @@ public class CombatRewardsUI : BaseUIScene
 
                 yield return StartCoroutine(rewardDisplay.WaitTillFinishedOpen());
 
-                if (IsOfContainerType(PELVAVIO.Shared.vLatest.Generic.ContainerType.EGG, rewardDisplay.GetItem()))
+                if (IsOfContainerType(PELVAVIO.Shared.vLatest.Generic.ContainerType.Egg, rewardDisplay.GetItem()))
                 {
                     PELVAVIO.Shared.vLatest.SharedGameData.FlockerSharedGameData flocker = rewardDisplay.GetContainedBird();
                     if (flocker != null && flocker.IsSetFlocker(DIContainerBalancing.FlockerSetBalancingDataProvider))
@@ -255,7 +255,7 @@ public class CombatRewardsUI : BaseUIScene
                         yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("GotSetFlocker"));
                         DIContainer.Player.CachedDialogFlocker = flocker;
                     }
-                    if (flocker != null && flocker.IsShiny(PELVAVIO.Shared.vLatest.BalancingData.ShinyType.SHINY))
+                    if (flocker != null && flocker.IsShiny(PELVAVIO.Shared.vLatest.BalancingData.ShinyType.Any))
                     {
                         DIContainer.Player.CachedDialogFlocker = flocker;
                         yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("GotShiny"));
@@ -493,7 +493,7 @@ public class CombatRewardsUI : BaseUIScene
         }
 
         // get all loot items excluding currencies and convert them to TNT classes
-        var drops = DIContainerLogic.LootService.GetItemsFromLoot(nonCurrencyLoot, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NONE);
+        var drops = DIContainerLogic.LootService.GetItemsFromLoot(nonCurrencyLoot, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue);
         m_rewardItems = drops;
 
         // Containers may hold currencies. Their amounts join the totals before the currency
@@ -551,7 +551,7 @@ public class CombatRewardsUI : BaseUIScene
         // sees the clan egg items in that case.
         if (m_endDataObject.BonusClanEgg != null)
         {
-            drops = DIContainerLogic.LootService.GetItemsFromLoot(m_endDataObject.BonusClanEgg, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NONE);
+            drops = DIContainerLogic.LootService.GetItemsFromLoot(m_endDataObject.BonusClanEgg, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue);
             foreach (var itemData in drops)
             {
                 eggAmount = HandleClanEggLoot(itemData, eggAmount, gainedFlockers, chestAmount);
@@ -781,7 +781,7 @@ public class CombatRewardsUI : BaseUIScene
     private int HandleEggLoot(PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData itemData, int eggAmount, int chestAmount, List<PELVAVIO.Shared.vLatest.SharedGameData.FlockerSharedGameData> gainedFlockers, out CombatRewardDisplay eggReward, string renderId = "")
     {
         eggReward = null;
-        if (IsOfContainerType(PELVAVIO.Shared.vLatest.Generic.ContainerType.EGG, itemData))
+        if (IsOfContainerType(PELVAVIO.Shared.vLatest.Generic.ContainerType.Egg, itemData))
         {
             eggReward = UnityEngine.Object.Instantiate(m_eggRewardDisplayPrefab) as CombatRewardDisplay;
             var content = itemData as PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.ContainerItemSharedGameData;
@@ -885,7 +885,7 @@ public class CombatRewardsUI : BaseUIScene
     private int HandleChestLoot(PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData itemData, int chestAmount, out CombatRewardDisplay chestReward, string renderId = "")
     {
         chestReward = null;
-        if (IsOfContainerType(PELVAVIO.Shared.vLatest.Generic.ContainerType.CHEST, itemData))
+        if (IsOfContainerType(PELVAVIO.Shared.vLatest.Generic.ContainerType.Chest, itemData))
         {
             chestReward = UnityEngine.Object.Instantiate(m_chestRewardDisplayPrefab) as CombatRewardDisplay;
             var content = itemData as PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.ContainerItemSharedGameData;

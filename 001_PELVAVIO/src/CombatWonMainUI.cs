@@ -164,7 +164,7 @@ public class CombatWonMainUI : BaseUIScene
 
         // On a server error the coroutine ends without a result; the loading chain in
         // AddUiStateCoroutine sees the failure and shows its warning popup.
-        if (m_endDataObject.ServerError != SharedDataBaseObject.NetworkError.OK)
+        if (m_endDataObject.ServerError != SharedDataBaseObject.NetworkError.Success)
         {
             yield break;
         }
@@ -207,8 +207,8 @@ public class CombatWonMainUI : BaseUIScene
             // Retries EndCombatServerRequest until the result is present and error-free, otherwise
             // shows the failure popup.
             StartCoroutine(loadingChain.DoCoroutineUntilSuccesfullElseShowError(
-                () => (m_endDataObject != null && m_endDataObject.ServerError == SharedDataBaseObject.NetworkError.OK)
-                    ? CriticalCoroutineRunningState.Success
+                () => (m_endDataObject != null && m_endDataObject.ServerError == SharedDataBaseObject.NetworkError.Success)
+                    ? CriticalCoroutineRunningState.Succesfull
                     : CriticalCoroutineRunningState.Failed,
                 EndCombatServerRequest,
                 () => loadingChain.ShowWarningPopupTillClicked(
@@ -536,7 +536,7 @@ public class CombatWonMainUI : BaseUIScene
             // After arena battles the daily task rewards job is triggered.
             DIContainer.CronJobInvoker.InvokeManagedFrequentUpdateJob(new List<FrequentUpdateJob>()
             {
-                FrequentUpdateJob.OpenDailyTaskRewards
+                FrequentUpdateJob.FetchLeagueCompetitors
             });
         }
     }
@@ -810,19 +810,19 @@ public class CombatWonMainUI : BaseUIScene
         }
 
         // Success is already filtered out here; an unknown error value throws.
-        if (result.Error != BuyShopOfferError.Success)
+        if (result.Error != BuyShopOfferError.None)
         {
             switch (result.Error)
             {
-                case BuyShopOfferError.Success:
+                case BuyShopOfferError.None:
                     break;
                 case BuyShopOfferError.BalancingMissing:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, balancing missing");
                     break;
-                case BuyShopOfferError.NotShowable:
+                case BuyShopOfferError.OfferNotShowable:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, not showable");
                     break;
-                case BuyShopOfferError.NotBuyable:
+                case BuyShopOfferError.OfferNotBuyable:
                     DIContainer.Logger.Error(GetType(), "Purchase failed, not buyable");
                     break;
                 case BuyShopOfferError.InvalidSlot:

@@ -444,7 +444,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
                 pig.StartPos = pig.transform.position;
                 pig.OptionalParameter = participantDataObject.OptionalParameter;
             }
-            else if (participantDataObject.PartType == ParticipantType.ArenaProp)
+            else if (participantDataObject.PartType == ParticipantType.Prop)
             {
                 // apply-level item by participant.NameId for ArenaProp
                 // abort creating the participant if there is no apply level item for it
@@ -573,7 +573,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
     private bool PreparePowerUpClanPerk(string perkId, out string asset, out int spawnTime)
     {
         Requirement perkRequirement = new Requirement();
-        perkRequirement.RequirementType = RequirementType.HasNewestItemEquipped;
+        perkRequirement.RequirementType = RequirementType.IsPerkActive;
         perkRequirement.NameId = perkId;
         perkRequirement.Value = 1f;
 
@@ -615,22 +615,22 @@ public partial class CoreGamePlayBase : MonoBehaviour {
     {
         foreach (FlockerCharacterController flocker in m_PlayerFlockerTeam.GetFlockerList())
         {
-            flocker.TriggerPassiveSkills(BehaviourTriggers.BattleStart, null, new Dictionary<string, object>());
+            flocker.TriggerPassiveSkills(BehaviourTriggers.CombatStart, null, new Dictionary<string, object>());
         }
 
         foreach (PigCharacterController pig in m_pigList)
         {
-            pig.TriggerPassiveSkills(BehaviourTriggers.BattleStart, null, new Dictionary<string, object>());
+            pig.TriggerPassiveSkills(BehaviourTriggers.CombatStart, null, new Dictionary<string, object>());
         }
     }
 
     protected virtual IEnumerator GameEnd()
     {
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.Hits, string.Empty, TriggerRequirementOperationType.Add, m_hitCount));
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.CriticalHits, string.Empty, TriggerRequirementOperationType.Add, m_critCount));
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.UseFlockerSkill, string.Empty, TriggerRequirementOperationType.Add, m_skillsUsedCount));
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.HitEnemy, string.Empty, TriggerRequirementOperationType.AddValue, m_hitCount));
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.CritEnemy, string.Empty, TriggerRequirementOperationType.AddValue, m_critCount));
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.UseFlockerSkill, string.Empty, TriggerRequirementOperationType.AddValue, m_skillsUsedCount));
 
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.NumberOfObjectsDestroyed, string.Empty, TriggerRequirementOperationType.Add, m_arenaPropsDestroyed));
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.DestroyArenaProp, string.Empty, TriggerRequirementOperationType.AddValue, m_arenaPropsDestroyed));
         if (IsAutoBattleUnlocked() && AutoBattleActive)
         {
             // The speed choice is saved only when auto battle is active at game end. The speed is
@@ -2115,7 +2115,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
     {
         WaveType waveType = m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType;
 
-        return waveType != WaveType.FinalBoss;
+        return waveType != WaveType.Boss;
     }
 
     public virtual FlockerTeam GetTeamForFlocker(FlockerCharacterController flocker)
@@ -2261,7 +2261,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
             yield return null;
         }
 
-        if (m_endDataObject.ServerError != SharedDataBaseObject.NetworkError.OK)
+        if (m_endDataObject.ServerError != SharedDataBaseObject.NetworkError.Success)
         {
             yield break;
         }
@@ -2271,9 +2271,9 @@ public partial class CoreGamePlayBase : MonoBehaviour {
             combatSharedDataObject.MissionBalancingId, out hotspotBalancing))
         {
             string finishHotspotDialog = string.Empty;
-            if (hotspotBalancing.DialogTriggers.TryGetValue(DialogTrigger.HOTSPOT_COMPLETED, out finishHotspotDialog))
+            if (hotspotBalancing.DialogTriggers.TryGetValue(DialogTrigger.FinishHotspot, out finishHotspotDialog))
             {
-                DIContainer.Player.RegisterDialog(DialogTrigger.HOTSPOT_COMPLETED, finishHotspotDialog);
+                DIContainer.Player.RegisterDialog(DialogTrigger.FinishHotspot, finishHotspotDialog);
             }
         }
 
@@ -2426,14 +2426,14 @@ public partial class CoreGamePlayBase : MonoBehaviour {
                 }
             }
             else if (item is ContainerItemSharedGameData &&
-                ((((ContainerItemSharedGameData)item).BalancingData).ContainerType == ContainerType.Crate ||
-                ((ContainerItemSharedGameData)item).BalancingData.ContainerType == ContainerType.ResourceContainer))
+                ((((ContainerItemSharedGameData)item).BalancingData).ContainerType == ContainerType.ItemStack ||
+                ((ContainerItemSharedGameData)item).BalancingData.ContainerType == ContainerType.CoinStack))
             {
                 CreateItemStackLoot(position, (ContainerItemSharedGameData)item);
             }
             else
             {
-                var itemNew = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, 1, EquipmentSource.BattleLoot);
+                var itemNew = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, 1, EquipmentSource.Loot);
                 CreateVisualLootForItem(position, item);
             }
         }
@@ -2486,7 +2486,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
 
             foreach (var amount in newStack)
             {
-                var itemNew = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(1, pair.Key, amount, EquipmentSource.BattleLoot);
+                var itemNew = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(1, pair.Key, amount, EquipmentSource.Loot);
                 BaseItemAsset asset = DIContainer.ItemAssetFactory.LoadItemAsset(itemNew, ItemVisualizationType.Combat);
 
                 if (asset == null)

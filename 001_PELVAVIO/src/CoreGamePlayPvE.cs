@@ -560,8 +560,8 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 			Requirement firstFailedRequirement = unmetRequirements[0];
 			switch (firstFailedRequirement.RequirementType)
 			{
-			case RequirementType.Currency:
-			case RequirementType.Item:
+			case RequirementType.PayItem:
+			case RequirementType.HaveItem:
 				UIRoot.ShowMissingCurrencyInfo(firstFailedRequirement, showAdAlways: false);
 				break;
 			}
@@ -653,7 +653,7 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 	{
 		// Chest, value-carrier and resource waves end only when forced, always as a win, and the
 		// flag is reset so the loop's wait can complete.
-		if (m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.ChestLoot || m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.ValueCarrier || m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.Resource)
+		if (m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.TreasureBig || m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.Special || m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.TreasureSmall)
 		{
 			if (m_forcedGameEnd)
 			{

@@ -141,7 +141,7 @@ public class CoreGamePlayPvP : CoreGamePlayBase
 		dummyPig.Defeated = false;
 		dummyPig.Loot = DIContainerLogic.LootService.GenerateLoot(balancing.LootTables, participant.Level, DIContainer.Player);
 		dummyPig.NameId = participant.NameId;
-		dummyPig.PartType = ParticipantType.Normal;
+		dummyPig.PartType = ParticipantType.Pig;
 		dummyPig.Position = new SerializedVector3();
 		dummyPig.Position.X = position.x;
 		dummyPig.Position.Y = position.y;
@@ -381,7 +381,7 @@ public class CoreGamePlayPvP : CoreGamePlayBase
 		yield return StartCoroutine(base.TriggerFlockerPassiveSkills(firstTurn));
 		foreach (FlockerCharacterController flocker in m_opponentFlockerTeam.GetFlockerList())
 		{
-			yield return StartCoroutine(flocker.TriggerPassiveSkillsBlocking(BehaviourTriggers.BattleStart, m_CurrentFlockerTeam, new Dictionary<string, object>()));
+			yield return StartCoroutine(flocker.TriggerPassiveSkillsBlocking(BehaviourTriggers.CombatStart, m_CurrentFlockerTeam, new Dictionary<string, object>()));
 		}
 	}
 

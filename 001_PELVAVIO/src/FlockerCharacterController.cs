@@ -348,19 +348,19 @@ public class FlockerCharacterController : BaseCharacterController
     {
         switch (perkApplicationType)
         {
-            case PerkApplicationType.Red:
+            case PerkApplicationType.ColorBonusRed:
                 return this.BalancingData.BirdType == "Red";
-            case PerkApplicationType.Yellow:
+            case PerkApplicationType.ColorBonusYellow:
                 return this.BalancingData.BirdType == "Yellow";
-            case PerkApplicationType.White:
+            case PerkApplicationType.ColorBonusWhite:
                 return this.BalancingData.BirdType == "White";
-            case PerkApplicationType.Black:
+            case PerkApplicationType.ColorBonusBlack:
                 return this.BalancingData.BirdType == "Black";
-            case PerkApplicationType.Blue:
+            case PerkApplicationType.ColorBonusBlue:
                 return this.BalancingData.BirdType == "Blue";
-            case PerkApplicationType.Normal:
+            case PerkApplicationType.AllFlockers:
                 return true;
-            case PerkApplicationType.None:
+            case PerkApplicationType.AllPigs:
                 return false;
             default:
                 throw new ArgumentOutOfRangeException("perkApplicationType");
@@ -397,7 +397,7 @@ public class FlockerCharacterController : BaseCharacterController
     {
         if (this.AttackBehaviour != null)
         {
-            (this.AttackBehaviour as BaseAttackBehaviour).UpdateHitImpactPowerUp(prop, AttackEffectTriggers.CollisionPropTrigger);
+            (this.AttackBehaviour as BaseAttackBehaviour).UpdateHitImpactPowerUp(prop, AttackEffectTriggers.ImpactProp);
 
             // A skill with "IgnorePowerUpCollection" still gets the impact update but reports
             // false.

@@ -127,7 +127,7 @@ public class ForceController : MonoBehaviour
         Vector3 direction = Vector3.zero;
         // For any other target type the push points away from m_target. With no target the
         // direction is zero and no force results.
-        if (this.m_targetType == ForceControllerTargetType.GlobalVector)
+        if (this.m_targetType == ForceControllerTargetType.Direction)
         {
             direction = this.m_direction;
         }

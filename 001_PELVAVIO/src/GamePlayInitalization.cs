@@ -184,10 +184,10 @@ public class GamePlayInitalization : MonoBehaviour
     {
       switch (participant.PartType)
       {
-        case ParticipantType.PIG:
+        case ParticipantType.Pig:
           this.CacheNecessaryVisualEffectsForPig(participant);
           break;
-        case ParticipantType.ARENA_PROP:
+        case ParticipantType.Prop:
           this.CacheNecessaryVisualEffectsForProp(participant);
           break;
       }
@@ -392,7 +392,7 @@ public class GamePlayInitalization : MonoBehaviour
           // and type.
           participant = new CombatParticipantSharedDataObject();
           participant.NameId = prop.NameId;
-          participant.PartType = ParticipantType.ARENA_PROP;
+          participant.PartType = ParticipantType.Prop;
           this.CacheNecessaryVisualEffectsForProp(participant, recursion + 1);
         }
       }

@@ -175,10 +175,9 @@ public class PigCharacterController : BaseCharacterController, IPushable
 	{
 		switch (perkApplicationType)
 		{
-		case PerkApplicationType.WorldMap:
-		case PerkApplicationType.Combat:
+		case PerkApplicationType.AllFlockers:
 			return false;
-		case PerkApplicationType.Pig:
+		case PerkApplicationType.AllPigs:
 			return true;
 		default:
 			return false;
@@ -359,7 +358,7 @@ public class PigCharacterController : BaseCharacterController, IPushable
 			StartAllRealtimeBehaviours();
 
 			CoreGamePlayBase core = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>();
-			yield return StartCoroutine(TriggerPassiveSkillsBlocking(BehaviourTriggers.OnAttackExecuted, core != null ? core.m_CurrentFlockerTeam : null, new Dictionary<string, object>()));
+			yield return StartCoroutine(TriggerPassiveSkillsBlocking(BehaviourTriggers.AttackFinished, core != null ? core.m_CurrentFlockerTeam : null, new Dictionary<string, object>()));
 		}
 	}
 
@@ -583,7 +582,7 @@ public class PigCharacterController : BaseCharacterController, IPushable
 
 	public override void GetHit(BaseCharacterController attacker, float damage, Vector3 hitPoint, bool ignoreDirection = false, bool isCritical = false, bool addCombo = true)
 	{
-		AttackDirectionType direction = ignoreDirection ? AttackDirectionType.Any : GetIncomingAttackDirection(hitPoint);
+		AttackDirectionType direction = ignoreDirection ? AttackDirectionType.None : GetIncomingAttackDirection(hitPoint);
 
 		// The critical factor is applied first and the intake modifier adds to that. For example,
 		// damage 100, factor 2 and modifier 0.5 give 300 before GetEstimatedReceivedDamage.
@@ -611,7 +610,7 @@ public class PigCharacterController : BaseCharacterController, IPushable
 			// trigger pig impact skill
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add("attacker", attacker);
-			TriggerPassiveSkills(isCritical ? BehaviourTriggers.OnBackAttack : BehaviourTriggers.OnGetHit, MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().m_CurrentFlockerTeam, parameters);
+			TriggerPassiveSkills(isCritical ? BehaviourTriggers.GetCriticalHit : BehaviourTriggers.GetHit, MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().m_CurrentFlockerTeam, parameters);
 
 			// spawn damage
 			SpawnDamagePopup(isCritical ? "DamagePopup_BackAttack" : "DamagePopup_Normal", damage, transform.position - hitPoint);
@@ -640,17 +639,17 @@ public class PigCharacterController : BaseCharacterController, IPushable
 	{
 		// Hits that ignore direction fire no front or back impact skills. Any other direction
 		// besides Back falls back to the front trigger.
-		if (direction == AttackDirectionType.Any) return;
+		if (direction == AttackDirectionType.None) return;
 
-		BehaviourTriggers trigger = BehaviourTriggers.OnImpactFront;
+		BehaviourTriggers trigger = BehaviourTriggers.GetFrontImpact;
 
 		switch (direction)
 		{
 		case AttackDirectionType.Front:
-			trigger = BehaviourTriggers.OnImpactFront;
+			trigger = BehaviourTriggers.GetFrontImpact;
 			break;
 		case AttackDirectionType.Back:
-			trigger = BehaviourTriggers.OnImpactBack;
+			trigger = BehaviourTriggers.GetBackImpact;
 			break;
 		}
 
@@ -857,7 +856,7 @@ public class PigCharacterController : BaseCharacterController, IPushable
 			ArmStanceHandler.SetBool(false);
 		}
 
-		TriggerPassiveSkills(BehaviourTriggers.OnKnockedOut, MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().m_CurrentFlockerTeam, new Dictionary<string, object>());
+		TriggerPassiveSkills(BehaviourTriggers.KO, MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().m_CurrentFlockerTeam, new Dictionary<string, object>());
 		RemoveAllLastingVFX();
 
 		while (CurrentSpeed.sqrMagnitude > 0.000001f)
@@ -942,8 +941,8 @@ public class PigCharacterController : BaseCharacterController, IPushable
 			// The defeating hit counts as HealthZero and keeps the back-attack or default type as
 			// a fallback; it counts only if the pig was not already defeated.
 			bool defeated = CurrentHealth <= 0 && !m_defeated;
-			ComboMeter.ComboHitType hitType = backAttack ? ComboMeter.ComboHitType.BackAttack : ComboMeter.ComboHitType.Default;
-			MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().AddComboHit(GetAdjustedComboHitIncrease(attacker, defeated ? ComboMeter.ComboHitType.HealthZero : hitType, defeated ? hitType : ComboMeter.ComboHitType.Default));
+			ComboMeter.ComboHitType hitType = backAttack ? ComboMeter.ComboHitType.Critical : ComboMeter.ComboHitType.Default;
+			MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().AddComboHit(GetAdjustedComboHitIncrease(attacker, defeated ? ComboMeter.ComboHitType.Kill : hitType, defeated ? hitType : ComboMeter.ComboHitType.Default));
 		}
 
 		if (CurrentHealth <= 0)

@@ -174,7 +174,7 @@ public class VFXSizeTypeHandler : BaseVFXHandler
 
         switch (flocker.BalancingData.CharacterSize)
         {
-            case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Normal:
+            case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Regular:
                 type = VFXCharacterSizeType.FlockerRegular;
                 break;
             case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Strong:
@@ -201,13 +201,13 @@ public class VFXSizeTypeHandler : BaseVFXHandler
 
         switch (pig.Combatant.DataObject.CharacterSize)
         {
-            case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Medium:
+            case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.MediumPig:
                 type = VFXCharacterSizeType.PigMedium;
                 break;
-            case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Large:
+            case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.LargePig:
                 type = VFXCharacterSizeType.PigLarge;
                 break;
-            case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.Huge:
+            case PELVAVIO.Shared.vLatest.BalancingData.CharacterSizeType.HugePig:
                 type = VFXCharacterSizeType.PigHuge;
                 break;
             // Sizes without their own case fall back to PigSmall.

@@ -288,7 +288,7 @@ public class WaveGenerationEditor : MonoBehaviour
             {
                 node.m_balancing.CombatFilters = new List<string>();
                 node.m_balancing.IsEntranceNode = false;
-                node.m_balancing.Type = WaveType.Nothing;
+                node.m_balancing.Type = WaveType.Undefined;
             }
             node.m_followUpNodes = new List<WaveCombatMapNodeBalancing>();
             if (node.m_IsEntrance)

@@ -25,6 +25,12 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 		DealAnyHit,
 		GetAnyHit,
 		OnExecute,
-		OnAdd
+		OnAdd,
+		EndOfTurn,
+		WhileTerminating,
+		BeginningOfTurn,
+		ApplicationTimerTick,
+		OnDeflected,
+		EnemyTurnStart
 	}
 }
