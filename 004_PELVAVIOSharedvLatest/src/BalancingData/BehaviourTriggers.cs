@@ -32,5 +32,6 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 		ApplicationTimerTick,
 		OnDeflected,
 		EnemyTurnStart
+		None
 	}
 }
