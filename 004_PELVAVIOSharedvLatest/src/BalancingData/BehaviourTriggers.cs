@@ -31,7 +31,7 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 		BeginningOfTurn,
 		ApplicationTimerTick,
 		OnDeflected,
-		EnemyTurnStart
+		EnemyTurnStart,
 		None
 	}
 }
