@@ -214,13 +214,13 @@ public class ArenaUI : MonoBehaviour
         // read but not shown.
         foreach (LootDropTable lootDrop in offerBalancingData.OfferContents)
         {
-            basicItemBalancingData = DIContainerBalancing.BasicItemBalancingDataProvider.GetBalancingData(lootDrop.m_NameId);
+            basicItemBalancingData = DIContainerBalancing.BasicItemBalancingDataProvider.GetBalancingData(lootDrop.NameId);
             if (basicItemBalancingData == null)
             {
                 continue;
             }
 
-            amount = lootDrop.m_Amount;
+            amount = lootDrop.Amount;
             break;
         }
 

@@ -216,7 +216,7 @@ public class BaseShopOfferBlind : MonoBehaviour
         // currency icon, because sprite stays null.
         if (thirdPartyBalancing != null)
         {
-            Product StoreProduct = DIContainerHatch.PaymentService.GetProduct(thirdPartyBalancing.PaymentProductId);
+            Rcs.Payment.Product StoreProduct = DIContainerHatch.PaymentService.GetProduct(thirdPartyBalancing.PaymentProductId);
             if (label == null) Debug.LogError("label is null");
             if (StoreProduct == null)
             {

@@ -144,7 +144,7 @@ public class BoosterEventDetailsUI : BaseUIScene
 	/// </summary>
 	private string GetEventTypeString()
 	{
-		string[] requirementTags = m_boosterSetup.m_EventSetup.RequirementTags;
+		List<string> requirementTags = m_boosterSetup.m_EventSetup.RequirementTags;
 		foreach (string text in requirementTags)
 		{
 			if (text.Equals("XpDoublerEvent"))

@@ -1,5 +1,6 @@
 using Chimera.UI;
 using System;
+using System.Collections.Generic;
 using TMPro;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedGameData;
@@ -114,7 +115,7 @@ public class BoosterEventDisplayUI : BaseUIElement
 
 	private string GetEventTypeString()
 	{
-		string[] requirementTags = m_boosterSetup.m_EventSetup.RequirementTags;
+		List<string> requirementTags = m_boosterSetup.m_EventSetup.RequirementTags;
 		foreach (string text in requirementTags)
 		{
 			if (text.Equals("XpDoublerEvent"))

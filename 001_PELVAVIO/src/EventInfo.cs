@@ -439,8 +439,8 @@ public class EventInfo : MonoBehaviour
         Sprite eventImage = DIContainer.GetAssetProvider($"AssetProvider{m_currentEventStateSetup.m_EventBalanicng.AssetBaseId}").GetObject($"Event_{m_currentEventStateSetup.m_EventBalanicng.AssetBaseId}_Image") as Sprite;
         EventSpawnLootDropTable scoutableMarker =
             m_currentEventStateSetup.m_EventBalanicng.EventSpawnLootDropTables.FirstOrDefault(o =>
-                o.SpawnObjectType == EventSpawnObjectType.Exploration_Dynamic ||
-                o.SpawnObjectType == EventSpawnObjectType.Debug_ExplorationResource);
+                o.SpawnObjectType == EventSpawnObjectType.EventScoutTarget ||
+                o.SpawnObjectType == EventSpawnObjectType.IslandCollectibles);
 
         // The scout objective shows only when a spawn table of an exploration type exists.
         m_scoutMarkerObjectiveRoot.SetActive(!(scoutableMarker == null));

@@ -185,7 +185,7 @@ public class EventUI : MonoBehaviour
         m_eventArtwork.sprite = eventArtwork;
 
         EventSpawnLootDropTable spawnDrop = m_currentEventStateSetup.m_EventBalanicng.EventSpawnLootDropTables
-            .FirstOrDefault(o=> o.SpawnObjectType == EventSpawnObjectType.FlockerSpawn || o.SpawnObjectType == EventSpawnObjectType.FleeingFlockerSpawn);
+            .FirstOrDefault(o=> o.SpawnObjectType == EventSpawnObjectType.EventScoutTarget || o.SpawnObjectType == EventSpawnObjectType.IslandCollectibles);
 
         // Only the first AmountOfEventPointObjectives text fields are shown. For example, a value
         // of 2 with 4 fields shows 2 and hides 2. A value of 0 or less hides them all.
@@ -210,7 +210,7 @@ public class EventUI : MonoBehaviour
 
     /// <summary>
     /// For every ranked archetype the score is the player's inventory amount of
-    /// "item_points_eventscore" for the joined event setup. NoRankingScore gives 0, and an unknown
+    /// "item_points_eventscore" for the joined event setup. GroupVsGroup gives 0, and an unknown
     /// archetype throws.
     /// </summary>
     private int GetCurrentOwnScore(EventEnvironmentSharedGameData currentEventEnvironment)

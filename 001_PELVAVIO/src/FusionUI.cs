@@ -183,7 +183,7 @@ public class FusionUI : MonoBehaviour
         {
             m_fusionSlots[0].SetData(null);
         }
-        IRequirement requirement = new Requirement
+        Requirement requirement = new Requirement
         {
             RequirementType = RequirementType.IsBoosterEventWithTagActive,
             NameId = "XpDoublerEvent",
@@ -330,7 +330,7 @@ public class FusionUI : MonoBehaviour
             var slot = m_teamManager.m_flockerInventory.GetSlotforFlockeRwithUID(previousTargetUID);
             if (slot != null)
             {
-                slot.UpdateData();
+                slot.UpdateData(false);
             }
         }
 
@@ -570,7 +570,7 @@ public class FusionUI : MonoBehaviour
         // TriggerProgressBarUpdate also starts it by name.
         StopCoroutine("ProgressBarUpdateAnimation");
 
-        DIContainer.GetAudioManager().StopLoopById(m_fusionLoopSoundId);
+        DIContainer.GetAudioManager().StopLoopById(m_fusionLoopSoundId, 0f);
 
         FlockerSharedGameData data = m_fusionSlots[0].GetFlocker();
 
@@ -745,7 +745,7 @@ public class FusionUI : MonoBehaviour
                 fusionendTriggered = true;
                 m_rootAnimator.SetTrigger("FusionEnd");
                 DIContainer.GetAudioManager().PlayFromAsset("UI_TeamManager_Fusion_End");
-                DIContainer.GetAudioManager().StopLoopById(m_fusionLoopSoundId);
+                DIContainer.GetAudioManager().StopLoopById(m_fusionLoopSoundId, 0f);
             }
 
             if (levelUps > 0 && m_fusionExpBarCurrent.fillAmount >= 1)
@@ -811,7 +811,7 @@ public class FusionUI : MonoBehaviour
             m_rootAnimator.SetTrigger("FusionEnd");
             //Audio: FuseUI: FusionEnd
             DIContainer.GetAudioManager().PlayFromAsset("UI_TeamManager_Fusion_End");
-            DIContainer.GetAudioManager().StopLoopById(m_fusionLoopSoundId);
+            DIContainer.GetAudioManager().StopLoopById(m_fusionLoopSoundId, 0f);
         }
 
         m_previewFlocker = null;
@@ -914,7 +914,7 @@ public class FusionUI : MonoBehaviour
                     fusionendTriggered = true;
                     m_rootAnimator.SetTrigger("FusionEnd");
                     DIContainer.GetAudioManager().PlayFromAsset("UI_TeamManager_Fusion_End");
-                    DIContainer.GetAudioManager().StopLoopById(m_fusionLoopSoundId);
+                    DIContainer.GetAudioManager().StopLoopById(m_fusionLoopSoundId, 0f);
                 }
 
                 if (levelUps > 0 && m_fusionExpBarCurrent.fillAmount >= 1)

@@ -74,14 +74,14 @@ public class LargeShopOfferBlind : BaseShopOfferBlind
 
         if (m_thirdParty != null)
         {
-            Product StoreProduct = DIContainerHatch.PaymentService.GetProduct(m_thirdParty.PaymentProductId);
+            Rcs.Payment.Product StoreProduct = DIContainerHatch.PaymentService.GetProduct(m_thirdParty.PaymentProductId);
             offerPrice = StoreProduct.GetReferencePrice();
             ThirdPartyBalancingData tparty = DIContainerBalancing.ThirdPartyBalancingDataProvider.GetBalancingData(original.NameId);
             if (tparty == null) {
                 m_offerChangeRoot.SetActive(false);
                 return; 
             }
-            Product OriginalStoreProduct = DIContainerHatch.PaymentService.GetProduct(tparty.PaymentProductId);
+            Rcs.Payment.Product OriginalStoreProduct = DIContainerHatch.PaymentService.GetProduct(tparty.PaymentProductId);
             originalPrice = OriginalStoreProduct.GetReferencePrice();
         }
         else

@@ -6,5 +6,6 @@ enum SpawnType
     None,
     Pig,
     Flocker,
-    Prop
+    Prop,
+    Animation
 }

@@ -81,7 +81,7 @@ public class SpecialOfferUI : BaseUIScene
 	{
 		// If the payment service has no product for this id, the price label keeps whatever text
 		// it had before.
-		Product product = DIContainerHatch.PaymentService.GetProduct(this.m_thirdParty.PaymentProductId);
+		Rcs.Payment.Product product = DIContainerHatch.PaymentService.GetProduct(this.m_thirdParty.PaymentProductId);
 		if (product == null)
 		{
 			return;

@@ -1,3 +1,4 @@
+using Chimera.UI;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 using UnityEngine.EventSystems;

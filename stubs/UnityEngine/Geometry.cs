@@ -41,6 +41,9 @@ namespace UnityEngine
 		public bool Contains(Vector2 point) { return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax; }
 		public bool Contains(Vector3 point) { return Contains((Vector2)point); }
 		public bool Overlaps(Rect other) { return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax; }
+		// xMin/xMax and yMin/yMax already order the edges, so a rect with a negative size overlaps
+		// as its normalised rect whether allowInverse is set or not.
+		public bool Overlaps(Rect other, bool allowInverse) { return Overlaps(other); }
 
 		public static bool operator ==(Rect a, Rect b) { return a.Equals(b); }
 		public static bool operator !=(Rect a, Rect b) { return !a.Equals(b); }

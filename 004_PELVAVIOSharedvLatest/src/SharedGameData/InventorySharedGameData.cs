@@ -89,6 +89,14 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         }
 
         /// <summary>
+        /// The flocker in this inventory with that UniqueId, or null.
+        /// </summary>
+        public FlockerSharedGameData GetFlockerByUniqueId(int uniqueID)
+        {
+            return FlockerSharedGameData.GetFlockerByUniqueId(this, uniqueID);
+        }
+
+        /// <summary>
         /// These setters return this so they can be chained, as CreateNewInstance(nameId, ...) does
         /// with SetBalancingData.
         /// </summary>

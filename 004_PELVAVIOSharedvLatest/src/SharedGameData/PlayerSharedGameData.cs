@@ -257,6 +257,23 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         }
 
         /// <summary>
+        /// An evolution runs while a flocker id is stored for it (Data.CurrentEvolutionProgressFlockerId).
+        /// </summary>
+        public bool IsEvolutionInProgress()
+        {
+            return Data.CurrentEvolutionProgressFlockerId != 0;
+        }
+
+        /// <summary>
+        /// Leader skills work once the skill lock item ("item_unlock_lock_skills") is gone, the same
+        /// lock that holds back the combat skills.
+        /// </summary>
+        public bool IsLeaderSkillUnlocked(IInventoryService inventoryService)
+        {
+            return inventoryService.GetItemValue(Inventory, "item_unlock_lock_skills") <= 0;
+        }
+
+        /// <summary>
         /// The hard currency price of finishing the running evolution at once ("evolution_instant_cost",
         /// 0 when not set).
         /// </summary>

@@ -81,6 +81,24 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         }
 
         /// <summary>
+        /// Sort key of an achievement in the collection list, lowest first: 0 for one that can be
+        /// claimed (finished, or resolved and not yet claimed), 1 for one still in progress, 2 for
+        /// one already claimed.
+        /// </summary>
+        public int GetAchievementStatusValue()
+        {
+            if (Data.Status == QuestStatusType.Claimed)
+            {
+                return 2;
+            }
+            if (Data.Status == QuestStatusType.Resolved || Data.Status == QuestStatusType.ResolvedAndUserConfirmed || IsQuestFinished())
+            {
+                return 0;
+            }
+            return 1;
+        }
+
+        /// <summary>
         /// Applies quest changes recorded elsewhere (QuestChangesSharedDataObject) to a quest log.
         /// A change names its quest by UniqueId; a quest the log lacks is created from balancing
         /// first, a Removed one is dropped. Status and loot are taken over, task TriggersDone are
