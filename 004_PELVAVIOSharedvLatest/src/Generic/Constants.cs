@@ -331,6 +331,8 @@ namespace PELVAVIO.Shared.vLatest.Generic
         AlreadyJoined,
         NoLeagueToJoin,
         LeagueResultPending,
+        MinimumThresholdOfLastLeagueNotReached,
+        NoTrophiesInLastLeague,
     }
 
 
@@ -410,6 +412,8 @@ namespace PELVAVIO.Shared.vLatest.Generic
         GenericInfo,
         GenericGift,
         FriendRequestGiveGiftBox,
+        ClanRankChanged,
+        ClanApplicationRetracted,
     }
 
     /// <summary>
@@ -419,6 +423,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
     public enum MessageSortingCategory
     {
         Hidden = 0, GeneralMessage = 1, FriendInvitation = 2, ClanInvitation = 3, ClanJoinMessage = 4, ClanPlayerKickedMessage = 5,
+        WasMaxInvalidDoNotUse = 6,
     }
 
     /// <summary>
@@ -505,6 +510,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
         UnlockNpc,
         PowerUp,
 		PointsNonStacking,
+		CampaignProgress,
 }
 
 
