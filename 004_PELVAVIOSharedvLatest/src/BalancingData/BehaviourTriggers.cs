@@ -26,6 +26,12 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 		GetAnyHit,
 		OnExecute,
 		OnAdd,
+		EndOfTurn,
+		WhileTerminating,
+		BeginningOfTurn,
+		ApplicationTimerTick,
+		OnDeflected,
+		EnemyTurnStart,
 		None
 	}
 }

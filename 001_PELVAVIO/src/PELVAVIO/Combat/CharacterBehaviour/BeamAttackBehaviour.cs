@@ -47,8 +47,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             ICombatBehaviour result = base.Init(characterController, skillBalancing);
             // TryGetFloat only writes on success, so the fields keep their earlier values when a
             // key is absent.
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeBeam", ref m_shootingMaxRange);
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeBeam", ref m_shootingMinRange);
+            m_shootingMaxRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeBeam", out float maxRange) ? maxRange : m_shootingMaxRange;
+            m_shootingMinRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeBeam", out float minRange) ? minRange : m_shootingMinRange;
 
             string strTemp;
             // A missing or unparsable BeamDuration gives 0, so ExecuteBeam does not wait before
@@ -158,7 +158,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                     continue;
                 }
 
-                candidate.ShowTurnCounter(enable: true, playAnimation: false);
+                candidate.ShowTurnCounter(hideAutomatically: true, showInitial: false);
                 m_targetedCharacters.Add(candidate);
             }
             
@@ -470,8 +470,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             {
                 // Both ends are flattened to y = 0, so the length is the distance on the ground
                 // plane.
-                Vector3 origin = CharacterController.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorSpecial).position.WithY(0);
-                Vector3 endPos = ((Vector3) m_lastParameters["endpoint"]).WithY(0);
+                Vector3 origin = UnityHelper.WithY(CharacterController.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorSpecial).position, 0);
+                Vector3 endPos = UnityHelper.WithY((Vector3) m_lastParameters["endpoint"], 0);
                 parameters.Add("length", (endPos - origin).magnitude);
             }
 

@@ -74,8 +74,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             m_noBounceLine = skillBalancing.Parameters.ContainsKey("NoBounceLine");
             // The global values override the inherited ranges only when found; otherwise the
             // inherited values stay.
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeKick", ref m_shootingMaxRange);
-            DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeKick", ref m_shootingMinRange);
+            m_shootingMaxRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeKick", out float maxRange) ? maxRange : m_shootingMaxRange;
+            m_shootingMinRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeKick", out float minRange) ? minRange : m_shootingMinRange;
             return this;
         }
 
@@ -237,7 +237,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 otherCharacter.PushSpeed = speed.normalized * otherCharacter.PushModifier
                                            * m_pushModifier * FactorSpeedAmount;
 
-                (otherCharacter as PigCharacterController).KnockBack(-otherCharacter.PushSpeed);
+                (otherCharacter as PigCharacterController).KnockBack(-otherCharacter.PushSpeed, false);
             }
             // Set after the knockback so that push still applies, but no later push can interrupt
             // the swapped skill; ResetPigBehaviour turns it back on.
