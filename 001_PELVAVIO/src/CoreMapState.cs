@@ -236,7 +236,7 @@ public class CoreMapState : MonoBehaviour
 
         }
 
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ServerRequestInvoker>().InvokeUpdateCurrentLeagueSetup();
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ServerRequestInvoker>().InvokeUpdateCurrentLeagueSetup(true);
 
 
         // set up campaign and scout nodes
@@ -1061,7 +1061,7 @@ public class CoreMapState : MonoBehaviour
 				continue;
 			}
 
-            DIContainer.ScoutTargetFactory.GenerateExistingMarker(scout);
+            DIContainer.ScoutTargetFactory.GenerateExistingMarker(scout, true);
         }
     }
 
@@ -1089,7 +1089,7 @@ public class CoreMapState : MonoBehaviour
             // their despawn time passes.
             if (!hasDespawnTimer || !DIContainer.TimingService.IsAfter(despawnTime))
             {
-                DIContainer.ScoutTargetFactory.GenerateExistingMarker(scout);
+                DIContainer.ScoutTargetFactory.GenerateExistingMarker(scout, true);
             }
         }
     }
@@ -1116,7 +1116,7 @@ public class CoreMapState : MonoBehaviour
 
             if (scout.Data.IsScouted && scout.Data.ScoutTargetHotspots.Count > 0)
             {
-                DIContainer.ScoutTargetFactory.GenerateExistingMarker(scout);
+                DIContainer.ScoutTargetFactory.GenerateExistingMarker(scout, true);
             }
             else
             {
@@ -1125,7 +1125,7 @@ public class CoreMapState : MonoBehaviour
 
                 if (!hasDespawnTimer || !DIContainer.TimingService.IsAfter(despawnTime))
                 {
-                    DIContainer.ScoutTargetFactory.GenerateExistingMarker(scout);
+                    DIContainer.ScoutTargetFactory.GenerateExistingMarker(scout, true);
                 }
             }
         }
@@ -1646,7 +1646,7 @@ public class CoreMapState : MonoBehaviour
 
         LeagueStateSetup stateSetupBeforeFinish = DIContainer.Player.SocialEnvironment.LeagueEnvironment.UpdateCurrentLeagueStateSetup(
             DIContainerBalancing.LeagueSetupBalancingDataProvider, DIContainerBalancing.LeagueBalancingDataProvider, DIContainerBalancing.LeagueScheduleBalancingDataProvider,
-            DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger).Copy();
+            DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger, false).Copy();
 
         DIContainerWeb.LogicLayer.GetCompetitorsRequestDTO(currentCompetitors, string.Empty, string.Empty, (FetchCompetitorsRequestSharedDataObject o) => { fetchCompetitorsRequestSharedDataObject = o; });
         DIContainerWeb.LogicLayer.FinishCurrentLeague((FinishLeagueSharedDataObject o) => { finishLeagueSharedDataObject = o; });

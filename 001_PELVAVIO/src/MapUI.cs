@@ -59,11 +59,11 @@ public class MapUI : BaseUIScene
         // for the "Visibility" layer state only when showing; hiding returns at once.
         bool navigationPossible = !(hide || !IsTownButtonAvailable());
 
-        m_animator.SetBool("NavigationPossible", navigationPossible);
+        anim.SetBool("NavigationPossible", navigationPossible);
 
         if (navigationPossible)
         {
-            yield return new WaitUntil(() => m_animator.GetCurrentAnimatorStateInfo(m_animator.GetLayerIndex("Visibility")).IsName("NavigationPossible"));
+            yield return new WaitUntil(() => anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("NavigationPossible"));
         }
 	}
 
@@ -85,7 +85,7 @@ public class MapUI : BaseUIScene
 
 	public bool IsNavigationHidden()
 	{
-		return m_animator.GetBool("HideNavigationButton");
+		return anim.GetBool("HideNavigationButton");
 	}
 
 	public void OnDestroy()
@@ -173,7 +173,7 @@ public class MapUI : BaseUIScene
 			{
 				// Purchase-limit requirements are ignored here. Any other requirement, which has
 				// already passed the check above, makes the offer count as a free draw.
-				if (itemRequirement.RequirementType == PELVAVIO.Shared.vLatest.Generic.EnumRequirementType.MaxPurchase || itemRequirement.RequirementType == PELVAVIO.Shared.vLatest.Generic.EnumRequirementType.MaxInvalid)
+				if (itemRequirement.RequirementType == PELVAVIO.Shared.vLatest.Generic.RequirementType.MaxPurchase || itemRequirement.RequirementType == PELVAVIO.Shared.vLatest.Generic.RequirementType.MaxInvalid)
 				{
 					continue;
 				}
@@ -238,7 +238,7 @@ public class MapUI : BaseUIScene
 	public override void SetSubstate(string substate)
 	{
 		m_substate = substate;
-		m_animator.SetTrigger(substate);
+		anim.SetTrigger(substate);
 		m_uiChild.AdjustElementInfoToSubstate(substate);
 
 		UpdateNewsButton();
@@ -373,7 +373,7 @@ public class MapUI : BaseUIScene
 		// Only the given marker is moved under the scouting root while scouting, and it is put
 		// back under the normal marker root afterwards.
 		markerToExclude.transform.parent = flag ? m_scoutingMarkerRoot : m_markerRoot;
-		m_animator.SetBool("Scouting", flag);
+		anim.SetBool("Scouting", flag);
 
 		if (flag)
 		{
@@ -388,7 +388,7 @@ public class MapUI : BaseUIScene
 
 	public bool GetScouting()
 	{
-		return m_animator.GetBool("Scouting");
+		return anim.GetBool("Scouting");
 	}
 
 	public void StartScoutLevelingSequence(Transform targetTransform)
@@ -507,16 +507,16 @@ public class MapUI : BaseUIScene
 	{
 		if (state)
 		{
-			m_animator.SetTrigger("Show");
+			anim.SetTrigger("Show");
 		}
 		else
 		{
-			m_animator.SetTrigger("Hide");
+			anim.SetTrigger("Hide");
 		}
 
 		// Hiding the map UI also sets the flag that IsNavigationHidden reads, and showing it
 		// clears that flag.
-		m_animator.SetBool("HideNavigationButton", !state);
+		anim.SetBool("HideNavigationButton", !state);
 	}
 
     public void ShowStoryStepInfo()

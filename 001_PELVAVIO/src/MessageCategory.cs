@@ -250,7 +250,7 @@ public class MessageCategory : MonoBehaviour
         foreach (var kvp in m_messageList)
         {
             // Each Present message counts as one creature needing one inventory slot.
-            if (kvp.Value.BalancingData.MessageType == MessageType.Present)
+            if (kvp.Value.BalancingData.MessageType == MessageType.GenericGift)
             {
                 messageDisplayingFlockers++;
             }
@@ -311,7 +311,7 @@ public class MessageCategory : MonoBehaviour
         {
             case GenericSharedError.None:
                 break;
-            case GenericSharedError.Other:
+            case GenericSharedError.RequestError:
                 break;
             default:
                 throw new System.ArgumentOutOfRangeException();
@@ -343,7 +343,7 @@ public class MessageCategory : MonoBehaviour
         {
             case GenericSharedError.None:
                 break;
-            case GenericSharedError.Other:
+            case GenericSharedError.RequestError:
                 break;
             default:
                 throw new System.ArgumentOutOfRangeException();

@@ -427,6 +427,7 @@ namespace PELVAVIO.Shared.vLatest.Generic
     {
         Hidden = 0, GeneralMessage = 1, FriendInvitation = 2, ClanInvitation = 3, ClanJoinMessage = 4, ClanPlayerKickedMessage = 5,
         WasMaxInvalidDoNotUse = 6,
+        ClaimReject = 7, ClaimSnackable = 8, ClaimAll = 9, Read = 10,
     }
 
     /// <summary>

@@ -66,6 +66,11 @@ namespace PELVAVIO.Shared.vLatest.Generic
         /// SetCooldown is pinned at 510, so adding an entry after PayAll stays below it only up to
         /// 509.
         /// </summary>
-        SetCooldown = 510
+        SetCooldown = 510,
+        /// <summary>
+        /// A limit on how often an offer can be bought; MaxInvalid marks the end of the values.
+        /// </summary>
+        MaxPurchase,
+        MaxInvalid
     }
 }
