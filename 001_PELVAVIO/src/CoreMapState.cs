@@ -1465,7 +1465,7 @@ public class CoreMapState : MonoBehaviour
         }
     }
 
-    public void RespawnScoutTargets(bool includeCampaign)
+    public void RespawnScoutTargets(bool includeCampaign = false)
     {
         if (m_scoutTargetDisplay == null)
             return;

@@ -16,7 +16,11 @@ public class MonoBehaviourRegistry : MonoBehaviour
     protected void Awake()
     {
         Instance = this;
-        DontDestroyOnLoad(gameObject);
+        // Only root objects can be kept across scene loads.
+        if (transform.parent == null)
+        {
+            DontDestroyOnLoad(gameObject);
+        }
     }
 
     protected void OnDestroy()

@@ -187,7 +187,7 @@ public class UICurrency : MonoBehaviour
 		SetCurrency(value, changeIndicator);
 	}
 
-	public void SetCurrency(int currency, bool withChangeIndicator)
+	public void SetCurrency(int currency, bool withChangeIndicator = false)
 	{
 		var change = currency - m_currentCurrency;
 
