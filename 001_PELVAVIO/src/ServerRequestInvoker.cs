@@ -336,7 +336,7 @@ public class ServerRequestInvoker : MonoBehaviour
   {
     EventSetupBalancingData eventSetupBalancingData = null;
     // Without a joined event, the callback receives null instead of a result object.
-    if (!DIContainer.Player.SocialEnvironment.EventEnvironment.TryGetCurrentEventSetup(ref eventSetupBalancingData, DIContainerBalancing.EventSetupBalancingDataProvider))
+    if (!DIContainer.Player.SocialEnvironment.EventEnvironment.TryGetCurrentEventSetup(out eventSetupBalancingData, DIContainerBalancing.EventSetupBalancingDataProvider))
     {
       DebugLog.Error(GetType(), "You haven't joined any event!");
 

@@ -348,7 +348,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData.League
             InventorySharedGameData inventory,
             ITimingService timingService,
             ILogger logger,
-            bool fireChange)
+            bool fireChange = true)
         {
             if (LeagueStateSetup == null)
             {

@@ -117,7 +117,7 @@ namespace PELVAVIO.Client.GameDatas
             // get specific effect factors 
             float pigPerTFPowerFactor = 0f;
             if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat(
-                "pig_per_teampower_damage_factor", ref pigPerTFPowerFactor))
+                "pig_per_teampower_damage_factor", out pigPerTFPowerFactor))
             {
                 pigPerTFPowerFactor = 0.0f;
             }
