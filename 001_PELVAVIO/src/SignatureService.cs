@@ -21,6 +21,9 @@ public class SignatureService : ISignatureService
 
     private readonly ILogger m_logger;
 
+    // A service is made per request, so a missing secret is reported once per run.
+    private static bool s_missingSecretReported;
+
     public SignatureService(ILogger logger)
     {
         m_logger = logger;
@@ -29,14 +32,15 @@ public class SignatureService : ISignatureService
     /// <summary>
     /// Adds the access key, the list of signed headers and the signature to headers. The headers
     /// present at the time of the call are the ones signed, so none may change afterwards. Without
-    /// a secret key nothing is added.
+    /// a secret key nothing is added (reported once).
     /// </summary>
     public void AddSignature(Uri endpointUri, string httpMethod, string service, string apiVersion, IDictionary<string, string> headers, IDictionary<string, string> queryParameters, string body, string accessKey, string secretKey)
     {
         if (string.IsNullOrEmpty(secretKey))
         {
-            if (m_logger != null)
-                m_logger.Error(GetType(), "No signing secret set (" + Keys.SecretSetting + "); the request goes unsigned");
+            if (m_logger != null && !s_missingSecretReported)
+                m_logger.Warn(GetType(), "No signing secret set (" + Keys.SecretSetting + "); requests go unsigned");
+            s_missingSecretReported = true;
             return;
         }
 
