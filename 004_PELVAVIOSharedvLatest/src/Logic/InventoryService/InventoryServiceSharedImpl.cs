@@ -259,7 +259,7 @@ namespace PELVAVIO.Shared.vLatest.Logic.InventoryService
         /// Builds a new item of the wrapper its balancing type calls for. Returns null when the
         /// item has no balancing, and throws ArgumentOutOfRangeException for a type with no case.
         /// </summary>
-        public virtual IInventoryItemSharedGameData GenerateNewInventoryItemGameData(int level, string nameId, int value, EquipmentSource source)
+        public virtual IInventoryItemSharedGameData GenerateNewInventoryItemGameData(int level, string nameId, int value, EquipmentSource source = EquipmentSource.NoValue)
         {
             IInventoryItemBalancingData balancing = m_itemBalancingDataProvider.GetBalancingData(nameId);
             if (balancing == null)

@@ -89,7 +89,7 @@ namespace PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices
         /// </summary>
         bool ShouldItemBeRemovedFromInventoryWhenEmpty(InventoryItemType itemType);
 
-        IInventoryItemSharedGameData GenerateNewInventoryItemGameData(int level, string nameId, int value, EquipmentSource source);
+        IInventoryItemSharedGameData GenerateNewInventoryItemGameData(int level, string nameId, int value, EquipmentSource source = EquipmentSource.NoValue);
 
         IInventoryItemSharedGameData GenerateNewInventoryItemGameData(IInventoryItemSharedGameData item);
 
