@@ -242,7 +242,7 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetAnyHit: global::ProtoBuf.ProtoWriter.WriteInt32((int)18, dest); break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnExecute: global::ProtoBuf.ProtoWriter.WriteInt32((int)19, dest); break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd: global::ProtoBuf.ProtoWriter.WriteInt32((int)20, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None: global::ProtoBuf.ProtoWriter.WriteInt32((int)21, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None: global::ProtoBuf.ProtoWriter.WriteInt32((int)27, dest); break;
                     // A value outside the listed members, for example an int cast to the enum,
                     // throws rather than writing an undefined number.
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, item); break;
