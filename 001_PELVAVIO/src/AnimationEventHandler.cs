@@ -175,7 +175,7 @@ public class AnimationEventHandler : MonoBehaviour
         }
 
         // create play data
-        VisualEffectPlayData playData = new VisualEffectPlayData(invoker);
+        VisualEffectPlayData playData = new VisualEffectPlayData(invoker, null);
 
         // play the effect
         if (!m_vfxPlayer.TryPlayEffectSetting(playData, effectSetting.name, trigger, triggerName))

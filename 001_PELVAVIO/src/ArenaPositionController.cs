@@ -158,7 +158,7 @@ public class ArenaPositionController : MonoBehaviour
 		out int passedLeagues)
 	{
 		LeagueScheduleBalancingData joinedScheduleData = null;
-		if(!leagueEnvironment.TryGetPastJoinedLeagueSchedule(ref joinedScheduleData, leagueScheduleBalancing))
+		if(!leagueEnvironment.TryGetPastJoinedLeagueSchedule(out joinedScheduleData, leagueScheduleBalancing))
 		{
 			passedLeagues = 0;
 			return false;

@@ -235,7 +235,7 @@ public class ArenaProp : MonoBehaviour, ICollidable, IPushable
         float healthPercentPer100TP = 0;
         // If a global value is missing, the factor or base falls back to 0. A factor of 0 leaves
         // health unscaled.
-        if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("pig_per_teampower_health_factor", ref healthPercentPer100TP))
+        if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("pig_per_teampower_health_factor", out healthPercentPer100TP))
             healthPercentPer100TP = 0;
 
         int basePigTeamPower = 0;
@@ -279,7 +279,7 @@ public class ArenaProp : MonoBehaviour, ICollidable, IPushable
         }
 
         float damagePercentPer100TP = 0;
-        if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("pig_per_teampower_damage_factor", ref damagePercentPer100TP))
+        if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("pig_per_teampower_damage_factor", out damagePercentPer100TP))
             damagePercentPer100TP = 0;
 
         int basePigTeamPower = 0;
@@ -475,7 +475,7 @@ public class ArenaProp : MonoBehaviour, ICollidable, IPushable
             VFXTriggerGroup.SetEffect("main", m_propVFXSetting.GetDeathEffect());
         }
 
-        VisualEffectPlayData data = new VisualEffectPlayData(gameObject);
+        VisualEffectPlayData data = new VisualEffectPlayData(gameObject, null);
         data.AdditionalParameters = GetVFXParameters();
 
         if (VFXTriggerGroup != null)
@@ -591,7 +591,7 @@ public class ArenaProp : MonoBehaviour, ICollidable, IPushable
             VFXTriggerGroup.SetEffect("main", m_propVFXSetting.GetDealHitEffect());
         }
 
-        VisualEffectPlayData data = new VisualEffectPlayData(gameObject);
+        VisualEffectPlayData data = new VisualEffectPlayData(gameObject, null);
         data.AdditionalParameters = GetVFXParameters();
 
         VFXTriggerGroup.Trigger("main", data, VFXTrigger.Start);
@@ -1362,7 +1362,7 @@ public class ArenaProp : MonoBehaviour, ICollidable, IPushable
             VFXTriggerGroup.SetEffect("main", m_propVFXSetting.GetTurnEndEffect());
         }
 
-        VisualEffectPlayData data = new VisualEffectPlayData(gameObject);
+        VisualEffectPlayData data = new VisualEffectPlayData(gameObject, null);
         data.AdditionalParameters = GetVFXParameters();
 
         VFXTriggerGroup.Trigger("main", data, VFXTrigger.Start);

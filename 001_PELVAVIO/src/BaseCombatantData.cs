@@ -202,7 +202,7 @@ public class BaseCombatantData : ICombatantData
                 effect.GetLocaTags(this, ref tags, null, 0, obfuscate);
             }
         }
-        else if (character != null && character.ContainsPassiveSkillOfType(balancing))
+        else if (character != null && character.ContainsPassiveSkillOfType(balancing, null))
         {
             foreach (var passive in character.PassiveCombatBehaviours.Values)
             {
@@ -232,7 +232,7 @@ public class BaseCombatantData : ICombatantData
                 // The effect type is found by name with case ignored and throwOnError on, so an
                 // unknown component name throws.
                 var runtimeObject = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + effect.Component + "AttackEffect", true, true)) as IAttackEffect;
-                runtimeObject.Init(0, null, balancing, effect, SkillLevel);
+                runtimeObject.Init(0, null, balancing, effect, SkillLevel, null);
                 runtimeObject.GetLocaTags(this, ref tags, character, 0, obfuscate);
             }
         }

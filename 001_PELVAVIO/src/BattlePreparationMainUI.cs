@@ -195,7 +195,8 @@ public class BattlePreparationMainUI : BaseUIScene
             (
                 DIContainer.GetLocaService().Tr("common_warning_confirmation_leavepvpbps_header"),
                 DIContainer.GetLocaService().Tr("common_warning_confirmation_leavepvpbps_label", _fillDictionary),
-                () => { this.ReturnToArena(); }
+                () => { this.ReturnToArena(); },
+                null
             ); 
         }
     }
@@ -270,11 +271,11 @@ public class BattlePreparationMainUI : BaseUIScene
         {
             // The guide key is "CombatStartState" followed by the enum name, for example
             // "CombatStartStateStory", with "Stronger" appended for stronger enemies.
-            StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatStartState" + m_combatStartState));
+            StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatStartState" + m_combatStartState, string.Empty));
         }
         else
         {
-            StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatStartState" + m_combatStartState + "Stronger"));
+            StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatStartState" + m_combatStartState + "Stronger", string.Empty));
         }
 
         //

@@ -157,7 +157,7 @@ public class BattlePreperationUI : BaseUIScene
 
         const string numeratorNameId = "enemy_team_strengthratio_for_tutorial";
         float ratio = 100f;
-        if (DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat(numeratorNameId, ref ratio) == false)
+        if (DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat(numeratorNameId, out ratio) == false)
         {
             ratio = 100f;
         }
@@ -167,10 +167,10 @@ public class BattlePreperationUI : BaseUIScene
         // Above it, the plain tutorial guide is shown. Otherwise the "Stronger" variant is shown.
         if (m_pigPower > DIContainer.Player.GetTeamPower(DIContainerBalancing.CombatValueProgressionBalancingDataProvider, DIContainerBalancing.GlobalGamePlayValuesProvider) / 100f * ratio)
         {
-            StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatStartState" + m_combatStartState));
+            StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatStartState" + m_combatStartState, string.Empty));
         } else
         {
-            StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatStartState" + m_combatStartState + "Stronger"));
+            StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatStartState" + m_combatStartState + "Stronger", string.Empty));
         }
 
         m_uiChild.OnAddFinished();
@@ -600,7 +600,7 @@ public class BattlePreperationUI : BaseUIScene
         List<LootDropTable> lootTables = null;
         // The table name is built from the lowercase mission type name. One table entry is
         // expected per difficulty.
-        DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetLootTable("battle_prep_loot_preview_" + m_hotspot.BalancingData.MissionType.ToString().ToLower(), ref lootTables);
+        DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetLootTable("battle_prep_loot_preview_" + m_hotspot.BalancingData.MissionType.ToString().ToLower(), out lootTables);
 
         for (int i = 0; i < m_lootPreviews.Count; ++i)
         {
@@ -1338,7 +1338,8 @@ public class BattlePreperationUI : BaseUIScene
         m_leverTween.Finished += OnLeverTweenAnimationFinished;
         // If the tween refuses to play, the finish handler is called directly. Without this,
         // m_leverAnimationRunning would stay true and every slot click would be ignored.
-        if (!m_leverTween.Play())
+        m_leverTween.Play();
+        if (!m_leverTween.IsPlaying)
         {
             OnLeverTweenAnimationFinished();
         }
@@ -1547,7 +1548,7 @@ public class BattlePreperationUI : BaseUIScene
         }
 
         List<Requirement> instaReq = null;
-        DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetRequirements("instabattle_unlock_" + diff, ref instaReq);
+        DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetRequirements("instabattle_unlock_" + diff, out instaReq);
 
         if (instaReq != null)
         {

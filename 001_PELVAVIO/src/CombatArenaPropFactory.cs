@@ -14,7 +14,7 @@ public static class CombatArenaPropFactory{
             DebugLog.Error("Not a prop!");
             return null;
         }
-		var propData = PELVAVIO.Shared.vLatest.BalancingData.DIContainerBalancing.ArenaPropBalancingDataProvider.GetBalancingData(participant.NameId);
+		var propData = DIContainerBalancing.ArenaPropBalancingDataProvider.GetBalancingData(participant.NameId);
 
         var loadedPropObject = DIContainer.GetAssetProvider("AssetProviderArenaProps").GetObject(propData.AssetId) as GameObject;
 

@@ -14,6 +14,7 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using Chimera.UI;
+using Chimera.PiggyMonetizationPlus;
 
 public class CombatLostHintUI : MonoBehaviour
 {
@@ -64,7 +65,7 @@ public class CombatLostHintUI : MonoBehaviour
 		CoreGamePlayBase coreGamePlay = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>();
 		if (coreGamePlay != null)
 		{
-			DIContainerWeb.AnalyticsHelper.TrackBattleEndAnalytics(DIContainer.Player, coreGamePlay.GetStartCombatSharedDataObject(), "Lost");
+			DIContainerWeb.AnalyticsHelper.TrackBattleEndAnalytics(DIContainer.Player, coreGamePlay.GetStartCombatSharedDataObject(), "Lost", coreGamePlay.AutoBattleActive, null);
 		}
 		DIContainer.TutorialMgr.ShowTutorialGuideIfNecessaryInstant("LostBattle");
 		UIRoot uiRoot = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>();
@@ -456,7 +457,7 @@ public class CombatLostHintUI : MonoBehaviour
 		{
 			float currentValue = 0f;
 			// The perk's timer id is derived from its item id by replacing "item" with "timer".
-			if (DIContainer.Player.SocialEnvironment.CurrentClan.IsPerkActive(perkItems[i].ItemBalancing.NameId.Replace("item", "timer"), ref currentValue, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainerLogic.InventoryService))
+			if (DIContainer.Player.SocialEnvironment.CurrentClan.IsPerkActive(perkItems[i].ItemBalancing.NameId.Replace("item", "timer"), out currentValue, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainerLogic.InventoryService))
 			{
 				perkItems.RemoveAt(i);
 			}
@@ -514,7 +515,7 @@ public class CombatLostHintUI : MonoBehaviour
 				{
 					FlockerFuseValuesBalancingData fuseValues = fodder.GetFuseValues(DIContainerBalancing.FlockerFuseValuesBalancingDataProvider);
 					List<AppliedPerkInfo> usedPerks = new List<AppliedPerkInfo>();
-					int gainedXp = (int)Mathf.Round(DIContainer.Player.GetFlockerXpModifier(DIContainerLogic.RequirementService, DIContainerBalancing.PerkBalancingDataProvider, out usedPerks, DIContainerBalancing.GlobalGamePlayValuesProvider, fodder.Data.IsShinyExp, fodder.BalancingData.BirdType == target.BalancingData.BirdType) * (prestige ? fuseValues.PrestigeFuseValue : fuseValues.FuseValue));
+					int gainedXp = (int)Mathf.Round(DIContainer.Player.GetFlockerXpModifier(DIContainerLogic.RequirementService, DIContainerBalancing.PerkBalancingDataProvider, ref usedPerks, DIContainerBalancing.GlobalGamePlayValuesProvider, fodder.Data.IsShinyExp, fodder.BalancingData.BirdType == target.BalancingData.BirdType) * (prestige ? fuseValues.PrestigeFuseValue : fuseValues.FuseValue));
 					// Level-up needs current experience plus the fodder's rounded, modified fuse
 					// value to reach the next level's points; for example 80 experience plus 25
 					// gained meets a 100-point threshold.

@@ -3,6 +3,7 @@ using PELVAVIO.Shared.vLatest.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using Chimera.PiggyMonetizationPlus;
 
 /// <summary>
 /// Revive offer of the lost screen: pay the revive cost, watch a video for a free revive, or give

@@ -53,7 +53,7 @@ public class CombatLostUI : BaseUIScene
         CoreGamePlayBase coreGamePlay = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>();
         if (coreGamePlay != null)
         {
-            DIContainerWeb.AnalyticsHelper.TrackBattleEndAnalytics(DIContainer.Player, coreGamePlay.GetStartCombatSharedDataObject(), "Lost");
+            DIContainerWeb.AnalyticsHelper.TrackBattleEndAnalytics(DIContainer.Player, coreGamePlay.GetStartCombatSharedDataObject(), "Lost", coreGamePlay.AutoBattleActive, null);
         }
 
         if (m_UiRoot != null)

@@ -10,6 +10,7 @@ using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 using UnityEngine.UI;
+using Chimera.PiggyMonetizationPlus;
 
 /// <summary>
 /// Pause screen shown in combat: pauses audio, shows the zone title, toggles sound and music,
@@ -53,7 +54,7 @@ public class CombatPauseUI : BaseUIScene
         IInventoryItemSharedGameData value = null;
         // While this unlock item is above 0 (the startup combat), registration waits until the
         // screen is added; the same item hides the retreat button.
-        if (DIContainerLogic.InventoryService.TryGetItemGameData(DIContainer.Player.Inventory, "item_unlock_startup_combat", ref value) && value.ItemValue > 0)
+        if (DIContainerLogic.InventoryService.TryGetItemGameData(DIContainer.Player.Inventory, "item_unlock_startup_combat", out value) && value.ItemValue > 0)
         {
             // delayed ad placement
             m_delayedAdPlacement = true;

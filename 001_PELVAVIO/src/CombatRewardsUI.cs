@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Chimera.PiggyMonetizationPlus;
 
 public class CombatRewardsUI : BaseUIScene
 {
@@ -252,13 +253,13 @@ public class CombatRewardsUI : BaseUIScene
                         // The dialog flocker is set again after the guide, while the shiny branch
                         // clears it to null afterwards.
                         DIContainer.Player.CachedDialogFlocker = flocker;
-                        yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("GotSetFlocker"));
+                        yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("GotSetFlocker", string.Empty));
                         DIContainer.Player.CachedDialogFlocker = flocker;
                     }
                     if (flocker != null && flocker.IsShiny(PELVAVIO.Shared.vLatest.BalancingData.ShinyType.Any))
                     {
                         DIContainer.Player.CachedDialogFlocker = flocker;
-                        yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("GotShiny"));
+                        yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("GotShiny", string.Empty));
                         DIContainer.Player.CachedDialogFlocker = null;
                     }
                 }
@@ -307,7 +308,7 @@ public class CombatRewardsUI : BaseUIScene
                             UICurrency currency = go.GetComponentInParent<UICurrency>();
                             if (currency != null)
                             {
-                                currency.SetCurrency(cache);
+                                currency.SetCurrency(cache, false);
                             }
                         }
                     }
@@ -376,7 +377,7 @@ public class CombatRewardsUI : BaseUIScene
         // before new displays are added.
         yield return null;
 
-        m_avatar.SetPlayerData();
+        m_avatar.SetPlayerData(false, false, false);
         // Bar start fraction is current rank XP over the XP needed for the next level, read before
         // the battle-end changes are applied below. For example 300 of 1200 gives 0.25.
         m_barInitialPosition = DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_levelable_player_rank") / (float)DIContainerLogic.InventoryService.GetNeededXPForNextItemLevel("item_levelable_player_rank", DIContainer.Player.GetLevel(DIContainerLogic.InventoryService));
@@ -596,7 +597,7 @@ public class CombatRewardsUI : BaseUIScene
             StartCoroutine(DoBuyOfferFromShop(offer));
         }
 
-        yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("WonBattle"));
+        yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("WonBattle", string.Empty));
     }
 
     private void CreateKeyPart()
@@ -1005,7 +1006,7 @@ public class CombatRewardsUI : BaseUIScene
                             DIContainer.Player.Inventory,
                             "timer_pending_friend_invitation",
                             coopPartner.Data.SocialId, out invitationTimer) &&
-                        !invitationTimer.IsFinished());
+                        !invitationTimer.IsFinished(DIContainer.Player.Inventory));
 
                 if (friendCanBeInvited)
                 {

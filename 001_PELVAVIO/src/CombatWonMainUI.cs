@@ -16,6 +16,7 @@ using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 using UnityEngine.UI;
+using Chimera.PiggyMonetizationPlus;
 
 public class CombatWonMainUI : BaseUIScene
 {
@@ -247,7 +248,7 @@ public class CombatWonMainUI : BaseUIScene
             CoreGamePlayBase core = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>();
             if (core != null)
             {
-                DIContainer.GetAnalyticsHelper().TrackBattleEndAnalytics(DIContainer.Player, core.GetStartCombatSharedDataObject(), "won", m_alreadyAppliedChanges);
+                DIContainer.GetAnalyticsHelper().TrackBattleEndAnalytics(DIContainer.Player, core.GetStartCombatSharedDataObject(), "won", m_alreadyAppliedChanges, null);
             }
         }
         catch
@@ -272,7 +273,7 @@ public class CombatWonMainUI : BaseUIScene
         m_cachedGoldForUI = DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_currency_soft");
         m_cachedSocialCurrencyForUI = DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_currency_social");
         m_cachedHardCurrencyForUI = DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_currency_hard");
-        BlackBoard.SetBool("NoPhotoDisplay", m_alreadyAppliedChanges);
+        anim.SetBool("NoPhotoDisplay", m_alreadyAppliedChanges);
         ScoutTargetHotspotBalancingData hotspotBalancing = null;
         if (coreGame != null)
         {
@@ -378,7 +379,7 @@ public class CombatWonMainUI : BaseUIScene
                 if(pending)
                 {
                     // A pending invitation whose timer has finished no longer blocks a new invite.
-                    pending &= !tmpTimer.IsFinished();
+                    pending &= !tmpTimer.IsFinished(DIContainer.Player.Inventory);
                 }
                 m_showFriendInvite = !pending;
             }
@@ -423,7 +424,7 @@ public class CombatWonMainUI : BaseUIScene
         m_playerLevelProgressAnimator.SetFloat("LevelProgress_Current", endPercent);
         m_playerLevelProgressAnimator.SetFloat("LevelProgress_Updated", updatedPercent);
 
-        List<IInventoryItemSharedGameData> drops = DIContainerLogic.LootService.GetItemsFromLoot(nonCurrencyLoot);
+        List<IInventoryItemSharedGameData> drops = DIContainerLogic.LootService.GetItemsFromLoot(nonCurrencyLoot, false, EquipmentSource.Loot);
         m_rewardItems = drops;
 
         List<FlockerSharedGameData> gainedFlockers = new List<FlockerSharedGameData>();
@@ -491,7 +492,7 @@ public class CombatWonMainUI : BaseUIScene
         // clan egg items.
         if (m_endDataObject.BonusClanEgg != null)
         {
-            drops = DIContainerLogic.LootService.GetItemsFromLoot(m_endDataObject.BonusClanEgg);
+            drops = DIContainerLogic.LootService.GetItemsFromLoot(m_endDataObject.BonusClanEgg, false, EquipmentSource.Loot);
             for (int i = 0; i < drops.Count; i++)
             {
                 IInventoryItemSharedGameData itemData = drops[i];
@@ -601,7 +602,7 @@ public class CombatWonMainUI : BaseUIScene
         {
             manager.StopMusic(2);
         }
-        BlackBoard.SetTrigger("ShowRewards");
+        anim.SetTrigger("ShowRewards");
         m_confirmState = ConfirmState.Photo;
     }
 
@@ -651,7 +652,7 @@ public class CombatWonMainUI : BaseUIScene
         {
             m_showLevelUp = false;
             m_levelUpDisplay.SetData();
-            BlackBoard.SetTrigger("ShowLevelUp");
+            anim.SetTrigger("ShowLevelUp");
             return;
         }
         CoreGamePlayBase coreGame = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>();
@@ -659,7 +660,7 @@ public class CombatWonMainUI : BaseUIScene
         {
             m_showFriendInvite = false;
             m_friendInvite.SetData(coreGame.CoopPartner);
-            BlackBoard.SetTrigger("ShowFriendInvite");
+            anim.SetTrigger("ShowFriendInvite");
             return;
         }
 
@@ -777,7 +778,7 @@ public class CombatWonMainUI : BaseUIScene
 
     public override void StartRemoveUiStateTransition(MenuAnimationTransition _eMenuTransition)
     {
-        BlackBoard.SetBool("NoPhotoDisplay", false);
+        anim.SetBool("NoPhotoDisplay", false);
         m_uiChild.OnRemoveFinished();
     }
 
@@ -856,7 +857,7 @@ public class CombatWonMainUI : BaseUIScene
         {
             m_keyItem = slotManager;
             m_eggLootList.Add(slotManager);
-            slotManager.SetData("", item.ItemData.Value, item, m_uiChild, textureRendererObject);
+            slotManager.SetData("", item.ItemData.Value, item, m_uiChild, textureRendererObject, null);
             slotManager.transform.SetParent(m_rewardRoot, false);
             slotManager.transform.SetAsLastSibling();
             slotManager.transform.localScale = Vector3.one;
@@ -1054,7 +1055,7 @@ public class CombatWonMainUI : BaseUIScene
                 {
                     m_chestItem = itemRoot;
                     m_eggLootList.Add(itemRoot);
-                    itemRoot.SetData("", 1, itemData, m_uiChild, textureRendererObject);
+                    itemRoot.SetData("", 1, itemData, m_uiChild, textureRendererObject, null);
                     itemRoot.transform.SetParent(m_rewardRoot, false);
                     itemRoot.transform.SetAsLastSibling();
                     itemRoot.transform.localScale = Vector3.one;

@@ -1080,7 +1080,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
             // still moves it.
             m_CurrentFlockerTeam.CurrentCharacter.MoveSpeed = m_CurrentFlockerTeam.CurrentCharacter.transform.forward * (speed + m_CurrentFlockerTeam.CurrentCharacter.MovementBehaviour.MinimumStartSpeed);
             m_CurrentFlockerTeam.CurrentCharacter.EnableAttackEffect(false);
-            StartCoroutine(m_CurrentFlockerTeam.CurrentCharacter.Attack(m_CurrentFlockerTeam.CurrentCharacter.transform.forward * (speed + m_CurrentFlockerTeam.CurrentCharacter.MovementBehaviour.MinimumStartSpeed)));
+            StartCoroutine(m_CurrentFlockerTeam.CurrentCharacter.Attack(m_CurrentFlockerTeam.CurrentCharacter.transform.forward * (speed + m_CurrentFlockerTeam.CurrentCharacter.MovementBehaviour.MinimumStartSpeed), true));
             m_shootingHUD.gameObject.SetActive(false);
 
             // A TurnCounter of 0 at launch is counted as a skill use for the quest triggers.
@@ -1139,7 +1139,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
         if (m_CurrentFlockerTeam.CurrentCharacter.TurnCounter <= 0)
         {
             DIContainer.Player.CachedDialogFlocker = m_CurrentFlockerTeam.CurrentCharacter.FlockerCombatant.DataObject as FlockerSharedGameData;
-            yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("SkillFinished" + m_CurrentFlockerTeam.CurrentCharacter.BalancingData.BirdType));
+            yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("SkillFinished" + m_CurrentFlockerTeam.CurrentCharacter.BalancingData.BirdType, string.Empty));
             DIContainer.Player.CachedDialogFlocker = null;
         }
 
@@ -1447,7 +1447,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
 
         if (fireOneTurnLeftTutorial)
         {
-            yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("EnemyTimerOneLeft"));
+            yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("EnemyTimerOneLeft", string.Empty));
         }
     }
 
@@ -1527,7 +1527,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
             }
         }
 
-        yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("EnemyAttacked"));
+        yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("EnemyAttacked", string.Empty));
     }
 
     protected virtual IEnumerator UpdatePigs()
@@ -2157,7 +2157,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
                 combatStart.HealthLeftAfterBattle = m_PlayerFlockerTeam.Health;
                 combatStart.TurnCount = m_turnsUsed;
                 combatStart.AutoBattleUsed = m_quickBattleUsed;
-                rewardsUi.SetCombatEndData(m_endDataObject);
+                rewardsUi.SetCombatEndData(m_endDataObject, false);
                 uiRoot.SwitchUiState("CombatWon");
 
                 // The rewards coroutine stays running until the won screen returns to base state.

@@ -128,7 +128,7 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 			m_PlayerFlockerTeam.ResetTargetedFlockers();
 			yield return StartCoroutine(PreparePlayerTurn(m_FirstTurn));
 			yield return StartCoroutine(m_PlayerFlockerTeam.UpdateTurnCounters(m_FirstTurn));
-			yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("FlockerTurnStarted"));
+			yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("FlockerTurnStarted", string.Empty));
 			if (m_FirstTurn)
 			{
 				foreach (PigCharacterController pig in m_pigList)
@@ -151,7 +151,7 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 				yield return StartCoroutine(WaitTillAllMoved());
 				attacked = true;
 			}
-			StartCoroutine(CurrentComboMeter.CalculateDamageModifier(applyResult: true));
+			StartCoroutine(CurrentComboMeter.CalculateDamageModifier(withVisualRepresentation: true));
 			if (attacked)
 			{
 				yield return StartCoroutine(m_PlayerFlockerTeam.JumpFlockerToExhaustedPositionAfterAttack());
@@ -227,9 +227,9 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 		if (CoopPartner != null && m_CurrentFlockerTeam != null && m_CurrentFlockerTeam.CoopFlocker != null)
 		{
 			DIContainer.Player.CachedDialogFlocker = m_CurrentFlockerTeam.CoopFlocker;
-			yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatIntroFinishedCoop"));
+			yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatIntroFinishedCoop", string.Empty));
 		}
-		yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatIntroFinished"));
+		yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatIntroFinished", string.Empty));
 		DIContainer.Player.CachedDialogFlocker = null;
 	}
 
@@ -313,14 +313,14 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 			UIRoot uiRoot = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>();
 			uiRoot.AddUiState("WaveCombatMap", string.Empty);
 			WaveCombatMapUI waveMapUI = MonoBehaviourRegistry.Instance.GetMonoBehaviour<WaveCombatMapUI>();
-			waveMapUI.SetInteractivity(interactive: false);
+			waveMapUI.SetInteractivity(interactable: false);
 			waveMapUI.ResetActiveNodes();
 			waveMapUI.SetupAllNodes();
 			yield return new WaitForSeconds(0.5f);
-			waveMapUI.SetNodeFinished(m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveCombatMapNodeID);
+			waveMapUI.SetNodeFinished(m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveCombatMapNodeID, true);
 			yield return new WaitWhile(uiRoot.IsInTransition);
-			yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("EnteredDungeonMapAfterWave" + m_persistentCombatContainer.SolvedWaves.ToString("00")));
-			waveMapUI.SetInteractivity(interactive: true);
+			yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("EnteredDungeonMapAfterWave" + m_persistentCombatContainer.SolvedWaves.ToString("00"), string.Empty));
+			waveMapUI.SetInteractivity(interactable: true);
 			waveMapUI.SetSubstate("Default");
 			yield return new WaitForSeconds(0.5f);
 			// The current wave is part of the returned list, so it is filtered out here together
@@ -329,7 +329,7 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 			{
 				if (!followUpCombat.PathOnly && followUpCombat != m_persistentCombatContainer.CombatStartSharedDataObject.Wave)
 				{
-					waveMapUI.SetNodeClickable(followUpCombat.WaveCombatMapNodeID);
+					waveMapUI.SetNodeClickable(followUpCombat.WaveCombatMapNodeID, true);
 				}
 			}
 			// Persisted only while auto battle is on; Init reads these keys when the next wave
@@ -357,7 +357,7 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 						{
 							anim.SetTrigger("Hide");
 						}
-						combatUI.SetAutoBattleVisibility(visibility: false);
+						combatUI.SetAutoBattleVisibility(visible: false);
 						combatUI.SetSubstate("Dialog");
 					}
 				}
@@ -382,11 +382,11 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 			}
 			if (uiRoot != null && m_waveEndState == WaveEndState.PlayerFlockersWon)
 			{
-				uiRoot.RemoveUiState(resetSubstate: false);
+				uiRoot.RemoveUiState(keepOverlay: false);
 			}
 			if (DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_unlock_startup_combat") > 0)
 			{
-				yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("WonBattle"));
+				yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("WonBattle", string.Empty));
 				MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().LoadMap();
 			}
 			else
@@ -405,7 +405,7 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 			return;
 		}
 		float percentage = 0f;
-		if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("restore_health_percentage", ref percentage))
+		if (!DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("restore_health_percentage", out percentage))
 		{
 			DIContainer.Logger.Error(GetType(), "Unable to restore health after wave because no percentage has been specified in the global balancing (entry 'restore_health_percentage')!");
 			return;
@@ -461,7 +461,7 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 		if (m_persistentCombatContainer.SolvedWaves == 0)
 		{
 			UIRoot root = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>();
-			root.RemoveUiState(resetSubstate: false);
+			root.RemoveUiState(keepOverlay: false);
 			return;
 		}
 		List<WaveSharedDataObject> rechableWaves = GetAllDirectlyReachableWaves(new List<WaveSharedDataObject>(), m_persistentCombatContainer.CombatStartSharedDataObject.Wave);
@@ -490,7 +490,7 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 		// Carries the current team health and solved count into the next wave; SetupCombat applies
 		// the health unless it is -1.
 		PersistentCombatContainer container = new PersistentCombatContainer(m_persistentCombatContainer.CombatStartSharedDataObject, m_PlayerFlockerTeam.Health, m_persistentCombatContainer.SolvedWaves);
-		yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().LoadNextWaveCombat(container, resetDialogOffset: false));
+		yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().LoadNextWaveCombat(container, unloadCombatUI: false));
 	}
 
 	protected override IEnumerator UpdatePigs()
@@ -528,7 +528,7 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 		// The server request only starts when the requirements hold locally; otherwise the first
 		// unmet requirement decides what is shown, and only currency or item shortfalls open the
 		// shop info.
-		if (DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, reqs, ref unmetRequirements))
+		if (DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, reqs, out unmetRequirements))
 		{
 			ReviveFlockersResultSharedDataObject result = null;
 			DIContainerWeb.IsRequestRunningOnServer = true;
@@ -562,7 +562,7 @@ public class CoreGamePlayPvE : CoreGamePlayBase
 			{
 			case RequirementType.PayItem:
 			case RequirementType.HaveItem:
-				UIRoot.ShowMissingCurrencyInfo(firstFailedRequirement, showAdAlways: false);
+				UIRoot.ShowMissingCurrencyInfo(firstFailedRequirement, forceToast: false);
 				break;
 			}
 		}

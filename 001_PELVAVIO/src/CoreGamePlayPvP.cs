@@ -84,11 +84,11 @@ public class CoreGamePlayPvP : CoreGamePlayBase
 		m_pvpOpponent = pvpOpponent;
 		if (pvpOpponent != null)
 		{
-			yield return StartCoroutine(m_opponentFlockerTeam.Setup(pvpOpponent.Data.SelectedFlockers, pvpOpponent.Inventory, buildup: false, null, null, combatContainer));
+			yield return StartCoroutine(m_opponentFlockerTeam.Setup(pvpOpponent.Data.SelectedFlockers, pvpOpponent.Inventory, interactable: false, null, null, combatContainer));
 		}
 		else
 		{
-			yield return StartCoroutine(m_opponentFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, buildup: false, null, null, combatContainer));
+			yield return StartCoroutine(m_opponentFlockerTeam.Setup(DIContainer.Player.SelectedFlockerList, DIContainer.Player.Inventory, interactable: false, null, null, combatContainer));
 		}
 		m_opponentFlockerTeam.m_healthBar = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CombatUI>().m_opponentHealthBar;
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<CombatUI>().SetOpponent(pvpOpponent);
@@ -212,7 +212,7 @@ public class CoreGamePlayPvP : CoreGamePlayBase
 					yield return StartCoroutine(WaitTillAllMoved());
 					attacked = true;
 				}
-				StartCoroutine(CurrentComboMeter.CalculateDamageModifier(isPlayerTurn: true));
+				StartCoroutine(CurrentComboMeter.CalculateDamageModifier(withVisualRepresentation: true));
 				if (attacked)
 				{
 					yield return StartCoroutine(m_PlayerFlockerTeam.JumpFlockerToExhaustedPositionAfterAttack(null));
@@ -249,7 +249,7 @@ public class CoreGamePlayPvP : CoreGamePlayBase
 					MonoBehaviourRegistry.Instance.GetMonoBehaviour<CombatUI>().m_opponentHealthBar.UpdateHealth();
 					attacked = true;
 				}
-				StartCoroutine(CurrentComboMeter.CalculateDamageModifier(isPlayerTurn: false));
+				StartCoroutine(CurrentComboMeter.CalculateDamageModifier(withVisualRepresentation: false));
 				if (attacked)
 				{
 					yield return StartCoroutine(m_opponentFlockerTeam.JumpFlockerToExhaustedPositionAfterAttack(null));
@@ -389,7 +389,7 @@ public class CoreGamePlayPvP : CoreGamePlayBase
 	{
 		yield return new WaitForSeconds(UnityEngine.Random.Range(0.5f, 1f));
 		yield return StartCoroutine(m_opponentFlockerTeam.WaitForMotionTweenFinished());
-		yield return StartCoroutine(m_opponentFlockerTeam.MoveFlockersToIdlePosition(moveTogether: false));
+		yield return StartCoroutine(m_opponentFlockerTeam.MoveFlockersToIdlePosition(forced: false));
 		yield return new WaitForSeconds(UnityEngine.Random.Range(0.25f, 0.5f));
 		yield return StartCoroutine(m_opponentFlockerTeam.WaitForMotionTweenFinished());
 		PigCharacterController pigToPush = FindPigToPush();
@@ -514,7 +514,7 @@ public class CoreGamePlayPvP : CoreGamePlayBase
 		{
 			m_waveEndState = WaveEndState.PlayerFlockersWon;
 			m_gameFinished = true;
-			GameEndActions(m_opponentFlockerTeam.transform, won: true);
+			GameEndActions(m_opponentFlockerTeam.transform, isPvP: true);
 		}
 		return m_gameFinished;
 	}
@@ -643,7 +643,7 @@ public class CoreGamePlayPvP : CoreGamePlayBase
 				pig.ReInitalizeTurnCounter();
 				// A pig that is ready to attack gets its turn counter reset and shown again for
 				// the next cycle.
-				pig.ShowTurnCounter(show: true);
+				pig.ShowTurnCounter(hideAutomatically: true);
 			}
 			if (pig != null)
 			{

@@ -263,7 +263,7 @@ public class DebugCombatStarter : ContentLoader
         // A flocker matches when its name, ignoring case, and level both equal the request; each
         // owned flocker is used at most once.
         float max = 0;
-        foreach (var flocker in DIContainer.Player.Inventory.Items[InventoryItemType.Flocker])
+        foreach (FlockerSharedGameData flocker in DIContainer.Player.Inventory.Items[InventoryItemType.Flocker])
         {
             if (flocker == null || flocker.Data == null || flockerIds.ContainsValue(flocker.Data.UniqueId))
                 continue;

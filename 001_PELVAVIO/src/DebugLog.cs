@@ -66,6 +66,14 @@ public static class DebugLog
         DIContainer.Logger.Error(tag, ToText(msg));
     }
 
+    /// <summary>
+    /// As Error(tag, msg); the object the message is about is named after it.
+    /// </summary>
+    public static void Error(Type tag, object msg, UnityEngine.Object context)
+    {
+        DIContainer.Logger.Error(tag, ToText(msg) + (context != null ? " (" + context.name + ")" : string.Empty));
+    }
+
     private static string TagText(Type tag)
     {
         return tag == null ? string.Empty : tag.Name + ": ";

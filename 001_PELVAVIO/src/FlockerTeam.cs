@@ -122,7 +122,7 @@ public class FlockerTeam : MonoBehaviour {
         // With the startup combat unlock, the team comes from the balancing list
         // "startup_combat_flockers" instead of the inventory. The given ids and name ids are then
         // not used to pick flockers.
-        if (DIContainerLogic.InventoryService.TryGetItemGameData(DIContainer.Player.Inventory, "item_unlock_startup_combat", ref itemData) && itemData.ItemValue > 0)
+        if (DIContainerLogic.InventoryService.TryGetItemGameData(DIContainer.Player.Inventory, "item_unlock_startup_combat", out itemData) && itemData.ItemValue > 0)
         {
             List<string> startupCombatFlockerNames = null;
             if(DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetStringList("startup_combat_flockers", out startupCombatFlockerNames))
@@ -438,7 +438,7 @@ public class FlockerTeam : MonoBehaviour {
 			if (flocker.TurnAvailable) { return; }
 		}
 		foreach (FlockerCharacterController flocker in m_flockerList) {
-			if (!flocker.HasPassiveSkillParameter("Stunned")) {
+			if (!flocker.HasPassiveSkillParameter("Stunned", null)) {
 				flocker.TurnAvailable = true;
 			}
 		}
@@ -543,7 +543,7 @@ public class FlockerTeam : MonoBehaviour {
                 if (flocker.TurnCounter <= 0)
                 {
                     DIContainer.Player.CachedDialogFlocker = flocker.FlockerCombatant.DataObject as FlockerSharedGameData;
-                    yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("SkillReadyStart" + flocker.BalancingData.BirdType));
+                    yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("SkillReadyStart" + flocker.BalancingData.BirdType, string.Empty));
                     DIContainer.Player.CachedDialogFlocker = null;
                 }
             }
@@ -607,7 +607,7 @@ public class FlockerTeam : MonoBehaviour {
 		m_showSkillEffectFlockerList.Clear();
 		foreach (FlockerCharacterController flocker in m_flockerList) {
 			// Stunned flockers keep their counter unchanged this turn.
-			if (flocker.HasPassiveSkillParameter("Stunned")) {
+			if (flocker.HasPassiveSkillParameter("Stunned", null)) {
 			} else if (flocker.m_ResetTurnCounterNextTurn) {
 				flocker.m_ResetTurnCounterNextTurn = false;
 				flocker.UpdateTurnCounterOnTurnSwitched(false);
@@ -893,7 +893,7 @@ public class FlockerTeam : MonoBehaviour {
             // After aiming, the flocker goes back under the rest anchor, is set to height 0, and
             // keeps only its yaw, dropping any tilt from the aim animation.
             flocker.transform.SetParent(m_exhaustedPosition);
-            flocker.transform.position = flocker.transform.position.WithY(0);
+            flocker.transform.position = UnityHelper.WithY(flocker.transform.position, 0);
             flocker.transform.localEulerAngles = new Vector3(0, flocker.transform.localEulerAngles.y, 0);
         }
     }

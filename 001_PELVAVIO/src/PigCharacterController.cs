@@ -417,7 +417,7 @@ public class PigCharacterController : BaseCharacterController, IPushable
 		// and not only after the pigs flight is already mostly done
 		if (!SkipGetHitAnimation)
 		{
-			if (!HasPassiveSkillParameter(m_knockbackCritical ? "IgnoreGetHitAnimCritical" : "IgnoreGetHitAnim"))
+			if (!HasPassiveSkillParameter(m_knockbackCritical ? "IgnoreGetHitAnimCritical" : "IgnoreGetHitAnim", null))
 			{
 				m_assetController.SetGetHit(true);
 			}
@@ -459,7 +459,7 @@ public class PigCharacterController : BaseCharacterController, IPushable
 		// turn off get hit anim in next update
 		if (!SkipGetHitAnimation)
 		{
-			if (!HasPassiveSkillParameter(m_knockbackCritical ? "IgnoreGetHitAnimCritical" : "IgnoreGetHitAnim"))
+			if (!HasPassiveSkillParameter(m_knockbackCritical ? "IgnoreGetHitAnimCritical" : "IgnoreGetHitAnim", null))
 			{
 				m_assetController.SetGetHit(false);
 				m_assetController.UpdateAnimator();
@@ -506,7 +506,7 @@ public class PigCharacterController : BaseCharacterController, IPushable
 			SetImpactDirection(speed);
 			if (!SkipGetHitAnimation)
 			{
-				if (!HasPassiveSkillParameter(m_knockbackCritical ? "IgnoreGetHitAnimCritical" : "IgnoreGetHitAnim"))
+				if (!HasPassiveSkillParameter(m_knockbackCritical ? "IgnoreGetHitAnimCritical" : "IgnoreGetHitAnim", null))
 				{
 					m_assetController.SetGetHit(true);
 
@@ -810,7 +810,7 @@ public class PigCharacterController : BaseCharacterController, IPushable
 			ArmStanceHandler.SetBool(false);
 		}
 
-		bool waitForHitAnim = !SkipGetHitAnimation && !HasPassiveSkillParameter(m_knockbackCritical ? "IgnoreGetHitAnimCritical" : "IgnoreGetHitAnim");
+		bool waitForHitAnim = !SkipGetHitAnimation && !HasPassiveSkillParameter(m_knockbackCritical ? "IgnoreGetHitAnimCritical" : "IgnoreGetHitAnim", null);
 
 		if (waitForHitAnim)
 		{
@@ -875,12 +875,12 @@ public class PigCharacterController : BaseCharacterController, IPushable
 	{
 		yield return new WaitForSeconds(delay);
 
-		bool ignorePowerUpDrop = HasPassiveSkillParameter("IgnorePowerUpDrop");
+		bool ignorePowerUpDrop = HasPassiveSkillParameter("IgnorePowerUpDrop", null);
 
 		CoreGamePlayBase core = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>();
 		if (createLoot && CombatParticipantData.Loot != null)
 		{
-			List<IInventoryItemSharedGameData> items = DIContainerLogic.LootService.GetItemsFromLoot(CombatParticipantData.Loot);
+			List<IInventoryItemSharedGameData> items = DIContainerLogic.LootService.GetItemsFromLoot(CombatParticipantData.Loot, false, EquipmentSource.Loot);
 			if (MonoBehaviourRegistry.Instance.GetMonoBehaviour<SpectatorManager>() != null)
 			{
 				MonoBehaviourRegistry.Instance.GetMonoBehaviour<SpectatorManager>().IncreasePigSpectatorCount();

@@ -50,7 +50,7 @@ public class PigSpawnHandler : MonoBehaviour
             {
                 var data = new VisualEffectPlayData(invoker, new List<GameObject>() { pig.gameObject }, null);
                 data.MovementTarget = finalPosition;
-                player.TryPlayEffectSetting(data, vfx, PELVAVIO.Shared.vLatest.BalancingData.VFXTrigger.MovementStarted);
+                player.TryPlayEffectSetting(data, vfx, VFXTrigger.MovementStarted);
             }
 
             var startPosition = GetSpawnPosition(finalPosition);
@@ -102,7 +102,7 @@ public class PigSpawnHandler : MonoBehaviour
             {
                 var data = new VisualEffectPlayData(invoker, new List<GameObject>() { pig.gameObject }, null);
                 data.MovementTarget = finalPosition;
-                player.TryPlayEffectSetting(data, vfx, PELVAVIO.Shared.vLatest.BalancingData.VFXTrigger.MovementFinished);
+                player.TryPlayEffectSetting(data, vfx, VFXTrigger.MovementFinished);
             }
         }
 

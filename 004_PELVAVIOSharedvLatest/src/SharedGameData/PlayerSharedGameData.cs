@@ -500,6 +500,14 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             OfflineRequirements.Clear();
         }
 
+        /// <summary>
+        /// Sets the value an OfflineRequirement check reads under this name.
+        /// </summary>
+        public void AddOfflineRequirement(string name, int value)
+        {
+            OfflineRequirements[name] = value;
+        }
+
         #region Public view
 
         /// <summary>

@@ -14,5 +14,9 @@ namespace PELVAVIO.Client.GameDatas
         public FlockerGameData(FlockerBalancingData balancing, FlockerSharedDataObject data) : base(balancing, data)
         {
         }
+
+        public FlockerGameData(string nameId, Chimera.Library.Components.Interfaces.IBalancingDataProvider<FlockerBalancingData> balancingDataProvider) : base(nameId, balancingDataProvider)
+        {
+        }
     }
 }
