@@ -83,8 +83,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 		{
 			ICombatBehaviour b = base.Init(characterController, skillBalancing);
 
-			DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeBeam", ref m_shootingMaxRange);
-			DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeBeam", ref m_shootingMinRange);
+			m_shootingMaxRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMaxRangeBeam", out float maxRange) ? maxRange : m_shootingMaxRange;
+			m_shootingMinRange = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("ShootingMinRangeBeam", out float minRange) ? minRange : m_shootingMinRange;
 
 			// A missing or unparsable radius leaves the wave at radius zero, so the distance
 			// queries during the motion find nothing.
@@ -584,8 +584,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			if (m_lastParameters != null && m_lastParameters.ContainsKey("endpoint") && m_lastParameters["endpoint"] is Vector3)
 			{
 				// Calculate length as the remaining distance between the character and the other end point of the wave!
-				Vector3 sourcePoint = CharacterController.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorSpecial).position.WithY(0);
-				Vector3 targetPoint = ((Vector3)m_lastParameters["endpoint"]).WithY(0);
+				Vector3 sourcePoint = UnityHelper.WithY(CharacterController.GetAssetController().GetAnchor(AssetControllerAnchor.AnchorSpecial).position, 0);
+				Vector3 targetPoint = UnityHelper.WithY((Vector3)m_lastParameters["endpoint"], 0);
 				float length = (targetPoint - sourcePoint).magnitude;
 				parameters.Add("length", length);
 			}
