@@ -286,7 +286,7 @@ public class AdventureDetailsUI : Chimera.UI.BaseUIScene
         {
             DebugLog.Error("This hotspot drops: " + m_hotspot.Data.DroppedLoot[i + 1].NameId);
 
-            IInventoryItemSharedGameData itemData = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(m_hotspot.Data.DroppedLoot[i + 1].Level, m_hotspot.Data.DroppedLoot[i + 1].NameId, m_hotspot.Data.DroppedLoot[i + 1].Value);
+            IInventoryItemSharedGameData itemData = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(m_hotspot.Data.DroppedLoot[i + 1].Level, m_hotspot.Data.DroppedLoot[i + 1].NameId, m_hotspot.Data.DroppedLoot[i + 1].Value, m_hotspot.Data.DroppedLoot[i + 1].OverrideEquipmentSource);
 
             if (m_rewardItems[i] == null)
             {
@@ -624,7 +624,7 @@ public class AdventureDetailsUI : Chimera.UI.BaseUIScene
     {
         DIContainerWeb.IsRequestRunningOnServer = false;
 
-        if(response.Error != StartAdventureError.NoError)
+        if(response.Error != StartAdventureError.None)
         {
             DebugLog.Error(GetType(), "Server response: " + response.Error.ToString());
             return;
@@ -742,7 +742,7 @@ public class AdventureDetailsUI : Chimera.UI.BaseUIScene
             CreateRewardItem(false, root[i], i);
 
 
-            IInventoryItemSharedGameData itemData = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(m_hotspot.Data.DroppedLoot[i + 1].Level, m_hotspot.Data.DroppedLoot[i + 1].NameId, m_hotspot.Data.DroppedLoot[i + 1].Value);
+            IInventoryItemSharedGameData itemData = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(m_hotspot.Data.DroppedLoot[i + 1].Level, m_hotspot.Data.DroppedLoot[i + 1].NameId, m_hotspot.Data.DroppedLoot[i + 1].Value, m_hotspot.Data.DroppedLoot[i + 1].OverrideEquipmentSource);
             m_rewardIcons[i].GetComponent<BasicUIItemDisplay>().SetItem(itemData);
          
         }
@@ -939,7 +939,7 @@ public class AdventureDetailsUI : Chimera.UI.BaseUIScene
     private void FinishAdventureResponse(FinishAdventureSharedDataObject response)
     {
         DIContainerWeb.IsRequestRunningOnServer = false;
-        if(response.Error != FinishAdventureError.NoError)
+        if(response.Error != FinishAdventureError.None)
         {
             DebugLog.Error(GetType(), "Finishing the adventure returned with error: " + response.Error.ToString());
             CloseWindow();

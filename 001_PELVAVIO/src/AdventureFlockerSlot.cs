@@ -111,7 +111,7 @@ public class AdventureFlockerSlot : SeperatedAxisScrollRectContent
         if(m_shinyGoldMarker != null)
 			m_shinyGoldMarker.SetActive(false);
 
-        if (m_shinyGoldMarkerPrefab != null && m_flocker.IsShiny(ShinyType.Sapphire))
+        if (m_shinyGoldMarkerPrefab != null && m_flocker.IsShiny(ShinyType.Gold))
 		{
 			// Markers are created once and then reused, so repeated updates do not stack copies
 			// under the shiny root.

@@ -188,7 +188,7 @@ public class AvailableScoutsDisplay : BaseUIElement
             var remainingRequirements = new List<Requirement>(shopOffer.ShowRequirements);
             for (int i = remainingRequirements.Count - 1; i >= 0; i--)
             {
-                if (remainingRequirements[i].RequirementType == RequirementType.Timer)
+                if (remainingRequirements[i].RequirementType == RequirementType.CooldownActive)
                 {
                     // Set even for offers that then fail their checks; only the value from the
                     // matching offer is used because the loop breaks there.
@@ -232,7 +232,7 @@ public class AvailableScoutsDisplay : BaseUIElement
         {
             return;
         }
-        DIContainer.CronJobInvoker.InvokeManagedFrequentUpdateJob(new List<FrequentUpdateJob> { FrequentUpdateJob.ScoutUpdate });
+        DIContainer.CronJobInvoker.InvokeManagedFrequentUpdateJob(new List<FrequentUpdateJob> { FrequentUpdateJob.UpdateScouts });
         // Stamped after the job is requested, so the gap counts from the actual request.
         m_lastFiredForcedUpdate = DIContainer.TimingService.GetCurrentTimestamp();
     }

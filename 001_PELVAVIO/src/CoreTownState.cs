@@ -211,10 +211,10 @@ public class CoreTownState : MonoBehaviour
 		SetCollectionAttentionMarker();
 
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>()
-							 .RegisterClientTrigger(new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "town"));
+							 .RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "town"));
 		yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("EnterTown", string.Empty));
 		
-		string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.VisitTownCenter);
+		string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.EnterTown);
 
 		// Dialogs are shown one after another, each waiting for the previous to finish, until
 		// SpawnNextDialog returns null or empty.
@@ -222,7 +222,7 @@ public class CoreTownState : MonoBehaviour
 		{
 			yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog, false, false));
 
-			spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.VisitTownCenter);
+			spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.EnterTown);
 		}
 
 		int keyPartAmount = DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_key_dungeon_part", string.Empty);
@@ -286,9 +286,9 @@ public class CoreTownState : MonoBehaviour
 			if (readMessages.Contains(mailboxMessage.Data.UniqueId))
 				continue;
 
-			if (mailboxMessage.BalancingData.MessageType == MessageType.CLANJOINED
-				|| mailboxMessage.BalancingData.MessageType == MessageType.CLANDECLINEDINVITATION
-				|| mailboxMessage.BalancingData.MessageType == MessageType.CLANREMOVEDFROMCLAN)
+			if (mailboxMessage.BalancingData.MessageType == MessageType.ClanJoinResponseMessage
+				|| mailboxMessage.BalancingData.MessageType == MessageType.ClanJoinResponseMessage
+				|| mailboxMessage.BalancingData.MessageType == MessageType.ClanPlayerKickedResponseMessage)
 			{
 				if (mailboxMessage.IsUsed(DIContainer.TimingService))
 					continue;
@@ -326,7 +326,7 @@ public class CoreTownState : MonoBehaviour
 		count += DIContainer.Player.Inventory.Data.UnclaimedFlockerCollectionRewards.Count;
 		foreach (QuestSharedGameData quest in DIContainer.Player.QuestLog.Quests)
 		{
-			if (quest.BalancingData.QuestType != QuestType.COLLECTION)
+			if (quest.BalancingData.QuestType != QuestType.Achievement)
 				continue;
 
 			if (!quest.IsQuestFinished())
@@ -939,7 +939,7 @@ public class CoreTownState : MonoBehaviour
 		TeamManagerMainUI teamManagerMainUI = MonoBehaviourRegistry.Instance.GetMonoBehaviour<TeamManagerMainUI>();
 
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(
-			new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "teammanager"));
+			new QuestTriggerSetup(TargetType.VisitScreen, "teammanager"));
 
 		return teamManagerMainUI;
 	}
@@ -958,7 +958,7 @@ public class CoreTownState : MonoBehaviour
 		if (MonoBehaviourRegistry.Instance != null && MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>() != null)
 		{
 			MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>()
-				.RegisterClientTrigger(new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "scouts"));
+				.RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "scouts"));
 		}
 	}
 
@@ -1037,7 +1037,7 @@ public class CoreTownState : MonoBehaviour
 		m_inputManager.SetState(TownStates.TeamManager);
 		OpenTeamManager().SetTab("Fusion");
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>()
-							 .RegisterClientTrigger(new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "fusion"));
+							 .RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "fusion"));
 	}
 
 	/// <summary>
@@ -1097,7 +1097,7 @@ public class CoreTownState : MonoBehaviour
 		OpenTeamManager().SetTab("Evolution");
 
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>()
-							 .RegisterClientTrigger(new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "evolution"));
+							 .RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "evolution"));
 	}
 
 	public void OpenTeam(bool forced = false)
@@ -1111,7 +1111,7 @@ public class CoreTownState : MonoBehaviour
 		OpenTeamManager().SetTab("Team");
 
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>()
-							 .RegisterClientTrigger(new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "teammanager"));
+							 .RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "teammanager"));
 	}
 
 	private bool IsEvolutionUnlocked()
@@ -1161,7 +1161,7 @@ public class CoreTownState : MonoBehaviour
 		if (MonoBehaviourRegistry.Instance != null && MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>() != null)
 		{
 			MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>()
-				.RegisterClientTrigger(new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "gacha"));
+				.RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "gacha"));
 		}
 	}
 
@@ -1306,13 +1306,13 @@ public class CoreTownState : MonoBehaviour
 	{
 		yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("EnterTown", state));
 
-		string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.VisitTownCenter);
+		string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.EnterTown);
 
 		while(!String.IsNullOrEmpty(spawnableDialog))
 		{
 			yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog, false, false));
 
-			spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.VisitTownCenter);
+			spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.EnterTown);
 		}
 	}
 
@@ -1338,7 +1338,7 @@ public class CoreTownState : MonoBehaviour
 		}
 
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>()
-			.RegisterClientTrigger(new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "merchant"));
+			.RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "merchant"));
 	}
 
 	public void OpenClan(bool forced = false)
@@ -1386,7 +1386,7 @@ public class CoreTownState : MonoBehaviour
 		m_inputManager.SetState(TownStates.Collection);
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().IsInMenuTransitionRunning = true;
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>()
-			.RegisterClientTrigger(new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "collection"));
+			.RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "collection"));
 		StartCoroutine(OpenCollectionStationCoroutine());
 	}
 
@@ -1412,7 +1412,7 @@ public class CoreTownState : MonoBehaviour
 		}
 
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>()
-			.RegisterClientTrigger(new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "options"));
+			.RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "options"));
 	}
 
 	public void OpenRadioStation()
@@ -1428,7 +1428,7 @@ public class CoreTownState : MonoBehaviour
 		m_inputManager.SetState(TownStates.RadioStation);
 
 		MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>()
-							.RegisterClientTrigger(new QuestTriggerSetup(TargetType.CLIENTSIDETRIGGER, "newsradiostation"));
+							.RegisterClientTrigger(new QuestTriggerSetup(TargetType.VisitScreen, "newsradiostation"));
 		StartCoroutine(OpenRadioStationCoroutine());
 	}
 
@@ -1559,7 +1559,7 @@ public class CoreTownState : MonoBehaviour
 		{
 			// if it's a flocker with custom position, check the name instead of the size
 			if ((result.m_CharacterSize != size
-				&& (result.m_CharacterSize != CharacterSizeType.CUSTOM || !customName.ToLower().StartsWith(result.m_CharacterName.ToLower()))))
+				&& (result.m_CharacterSize != CharacterSizeType.Custom || !customName.ToLower().StartsWith(result.m_CharacterName.ToLower()))))
 			{
 				continue;
 			}
@@ -1610,7 +1610,7 @@ public class CoreTownState : MonoBehaviour
 		{
 			// if it's a flocker with custom position, check the name instead of the size
 			if ((result.m_CharacterSize != size
-				&& (result.m_CharacterSize != CharacterSizeType.CUSTOM || !customName.ToLower().StartsWith(result.m_CharacterName.ToLower()))))
+				&& (result.m_CharacterSize != CharacterSizeType.Custom || !customName.ToLower().StartsWith(result.m_CharacterName.ToLower()))))
 			{
 				continue;
 			}
@@ -1890,19 +1890,19 @@ public class CoreTownState : MonoBehaviour
     {
         switch(type)
         {
-			case HintActionType.OPEN_TEAM:
+			case HintActionType.GoToTeam:
 				OpenTeam(true);
 				break;
-			case HintActionType.OPEN_FUSION:
+			case HintActionType.GoToFusion:
 				OpenFusion(true);
 				break;
-			case HintActionType.OPEN_EVOLUTION:
+			case HintActionType.GoToEvolution:
 				OpenEvolution(true);
 				break;
-			case HintActionType.OPEN_GACHA:
+			case HintActionType.GoToGacha:
 				OpenGacha(true);
 				break;
-			case HintActionType.OPEN_CLAN:
+			case HintActionType.GoToClan:
 				OpenClan(true);
 				break;
         }

@@ -45,7 +45,7 @@ public class CurrencyMapItemDisplay : BaseItemAsset
 		m_item = item;
 		m_animator = GetComponent<Animator>();
         var uiRoot = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>();
-        uiRoot.StateChanged.AddListener(OnUIStateChanged);
+        uiRoot.StateChanged += OnUIStateChanged;
 		return this;
 	}
 
@@ -68,7 +68,7 @@ public class CurrencyMapItemDisplay : BaseItemAsset
     public override void	OnDestroy()
     {
         var uiRoot = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>();
-        uiRoot.StateChanged.RemoveListener(OnUIStateChanged);
+        uiRoot.StateChanged -= OnUIStateChanged;
         if ( m_resolved )
             return;
 

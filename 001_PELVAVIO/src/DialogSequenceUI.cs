@@ -144,7 +144,7 @@ public class DialogSequenceUI : BaseUIScene
 
   public void SetCharacter(bool right)
   {
-    m_children.SetBool("RightCharacter", right);
+    anim.SetBool("RightCharacter", right);
   }
 
   public void UpdateCharacter(DialogSequenceElement dialog)
@@ -709,7 +709,7 @@ public class DialogSequenceUI : BaseUIScene
 
     // Any AnimatorProperty other than "Show" turns the tutorial board off, which allows an element
     // to close it.
-    m_children.SetBool("HasTutorialBoard", tutorialInfo.AnimatorProperty == "Show");
+    anim.SetBool("HasTutorialBoard", tutorialInfo.AnimatorProperty == "Show");
     
     m_tutorialPanel = Instantiate(DIContainer.GetAssetProvider("AssetProviderTutorialComponents")
       .GetObject(tutorialInfo.TriggerName)) as GameObject;
@@ -731,24 +731,24 @@ public class DialogSequenceUI : BaseUIScene
     {
       yield break;
     }
-    var layerIndex = m_children.GetLayerIndex("Visibility");
+    var layerIndex = anim.GetLayerIndex("Visibility");
 
     // The RightCharacter bool reflects the side currently shown; comparing it to the new line's
     // side decides between a text update and a speaker switch.
-    if (m_children.GetBool("RightCharacter") == currentDialog.IsRight)
+    if (anim.GetBool("RightCharacter") == currentDialog.IsRight)
     {
       // The "Continue" transition is skipped for the first element and right after a map
       // animation, since after an animation the bubble is hidden and is shown again below instead.
       if (m_messageIndex != 0 && m_sequenceElements[m_messageIndex - 1].SequenceType != "Animation")
       {
-        m_children.SetTrigger("Continue");
+        anim.SetTrigger("Continue");
 
         yield return null;
         
         // Text is swapped at the halfway point of the Continue transition so the change happens
         // while the bubble is animating.
-        while (m_children.IsInTransition(layerIndex) ||
-               m_children.GetCurrentAnimatorStateInfo(layerIndex).normalizedTime < 0.5f)
+        while (anim.IsInTransition(layerIndex) ||
+               anim.GetCurrentAnimatorStateInfo(layerIndex).normalizedTime < 0.5f)
         {
           yield return null;
         }
@@ -768,21 +768,21 @@ public class DialogSequenceUI : BaseUIScene
 
     // Reopens the bubble if an animation or the start of the sequence left it hidden; the
     // following waits block until a visible bubble state is reached before the character animates.
-    if (m_children.GetCurrentAnimatorStateInfo(layerIndex).IsName("Hidden"))
+    if (anim.GetCurrentAnimatorStateInfo(layerIndex).IsName("Hidden"))
     {
-      m_children.SetTrigger("Show");
+      anim.SetTrigger("Show");
     }
 
     yield return null;
 
-    while (m_children.GetCurrentAnimatorStateInfo(layerIndex).IsName("Hidden"))
+    while (anim.GetCurrentAnimatorStateInfo(layerIndex).IsName("Hidden"))
     {
       yield return null;
     }
 
     // The character's talk animation starts only once either bubble is fully visible.
-    while (!m_children.GetCurrentAnimatorStateInfo(layerIndex).IsName("LeftBubble_Visible") &&
-           !m_children.GetCurrentAnimatorStateInfo(layerIndex).IsName("RightBubble_Visible"))
+    while (!anim.GetCurrentAnimatorStateInfo(layerIndex).IsName("LeftBubble_Visible") &&
+           !anim.GetCurrentAnimatorStateInfo(layerIndex).IsName("RightBubble_Visible"))
     {
       yield return null;
     }
@@ -842,14 +842,14 @@ public class DialogSequenceUI : BaseUIScene
     // The dialog bubble and overlay are hidden so the map cutscene plays unobstructed; the next
     // dialog element shows them again.
     DialogHideOverlay();
-    if (!m_children.GetCurrentAnimatorStateInfo(m_children.GetLayerIndex("Visibility")).IsName("Hidden"))
+    if (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Hidden"))
     {
-      m_children.SetTrigger("Hide");
+      anim.SetTrigger("Hide");
     }
     
     yield return null;
     
-    while (!m_children.GetCurrentAnimatorStateInfo(m_children.GetLayerIndex("Visibility")).IsName("Hidden"))
+    while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Hidden"))
     {
       yield return null;
     }
@@ -993,7 +993,7 @@ public class DialogSequenceUI : BaseUIScene
   
   private IEnumerator AddUiStateCoroutine(MenuAnimationTransition menuTransition)
   {
-    if (m_children.runtimeAnimatorController != null)
+    if (anim.runtimeAnimatorController != null)
     {
       // The bubble is shown and awaited only for sequences opening with a dialog or tutorial;
       // others finish adding at once so their handlers run without the bubble.
@@ -1003,7 +1003,7 @@ public class DialogSequenceUI : BaseUIScene
         
         DialogShowOverlay();
 
-        m_children.SetTrigger("Show");
+        anim.SetTrigger("Show");
         
         if (m_impacter != null)
         {
@@ -1012,7 +1012,7 @@ public class DialogSequenceUI : BaseUIScene
         
         // The scene counts as added only once the Visibility layer reaches a state tagged
         // "Visible".
-        while (!m_children.GetCurrentAnimatorStateInfo(m_children.GetLayerIndex("Visibility")).IsTag("Visible"))
+        while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsTag("Visible"))
         { 
           yield return null;
         }
@@ -1034,13 +1034,13 @@ public class DialogSequenceUI : BaseUIScene
 
   private IEnumerator RemoveUiStateCoroutine(MenuAnimationTransition menuTransition)
   {
-    if (m_children.runtimeAnimatorController != null)
+    if (anim.runtimeAnimatorController != null)
     {
       // The presenter renders are stopped only after the bubble is hidden, so portraits do not
       // vanish mid-animation.
-      m_children.SetTrigger("Hide");
+      anim.SetTrigger("Hide");
         
-      while (!m_children.GetCurrentAnimatorStateInfo(m_children.GetLayerIndex("Visibility")).IsName("Hidden"))
+      while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Hidden"))
       { 
         yield return null;
       }
@@ -1050,7 +1050,7 @@ public class DialogSequenceUI : BaseUIScene
     
     m_uiChild.OnRemoveFinished();
 
-    m_children.SetBool("HasTutorialBoard", false);
+    anim.SetBool("HasTutorialBoard", false);
 
     if(m_showPreviousUI && m_previousUIChild != null)
     {
@@ -1072,7 +1072,7 @@ public class DialogSequenceUI : BaseUIScene
   {
     // Animator parameters can be set only once it is enabled and initialized; until then the side
     // and shouting state are deferred.
-    while (!m_children.enabled || !m_children.isInitialized)
+    while (!anim.enabled || !anim.isInitialized)
     {
       yield return null;
     }
@@ -1263,15 +1263,15 @@ public class DialogSequenceUI : BaseUIScene
       {
         case BuyShopOfferError.None:
           break;
-        case BuyShopOfferError.BalancingIdUnknown:
+        case BuyShopOfferError.BalancingMissing:
           DIContainer.Logger.Log(GetType(), "Buy failed balancing missing");
           succesfull = false;
           break;
-        case BuyShopOfferError.OfferIsNotShowAble:
+        case BuyShopOfferError.OfferNotShowable:
           DIContainer.Logger.Log(GetType(), "Buy failed not show-able");
           succesfull = false;
           break;
-        case BuyShopOfferError.NotBuyable:
+        case BuyShopOfferError.OfferNotBuyable:
           DIContainer.Logger.Log(GetType(), "Buy failed not buy-able");
           succesfull = false;
           break;

@@ -101,12 +101,12 @@ public class DungeonChestItem : BasicCombatItemDisplay
 			manager.gameObject.SetActive(false);
 		}
 
-		List<PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData> items = DIContainerLogic.LootService.GetItemsFromLoot(result, false, EquipmentSource.Combat);
+		List<PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData> items = DIContainerLogic.LootService.GetItemsFromLoot(result, false, EquipmentSource.Loot);
 		foreach (PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData item in items)
 		{
 			// Each visual represents a single unit; ItemValue decides how many are spawned, e.g. a
 			// value of 5 spawns five pickups 0.1 s apart.
-			PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData itemToShow = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, 1, EquipmentSource.Combat);
+			PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData itemToShow = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, 1, EquipmentSource.Loot);
 			int spawnCount = item.ItemValue;
 			for (int i = 0; i < spawnCount; i++)
 			{

@@ -39,7 +39,7 @@ public class DungeonKeyMapItemDisplay : BaseItemAsset
 		m_dungeon = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreMapState>().GetDungeonForKey(m_item);
 		m_animator = GetComponent<Animator>();
         var uiRoot = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>();
-        uiRoot.StateChanged.AddListener(OnUIStateChanged);
+        uiRoot.StateChanged += OnUIStateChanged;
 		return this;
 	}
 
@@ -53,7 +53,7 @@ public class DungeonKeyMapItemDisplay : BaseItemAsset
     public void OnDestroy()
     {
         var uiRoot = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>();
-        uiRoot.StateChanged.RemoveListener(OnUIStateChanged);
+        uiRoot.StateChanged -= OnUIStateChanged;
         if ( m_resolved )
             return;
 

@@ -92,7 +92,7 @@ public class Goldmine : MonoBehaviour {
     public void FinishInit() {
         List<LootDropTable> tables = new List<LootDropTable>();
         bool result1 = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetInt("goldmine_seconds_per_tick", out m_tickSeconds);
-        bool result2 = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetLootTable("goldmine_loot", ref tables);
+        bool result2 = DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetLootTable("goldmine_loot", out tables);
 
         if (!result1 || !result2) {
             DebugLog.Error("Goldmine: Unable to load goldmine global balancing");

@@ -48,8 +48,8 @@ public class LootPreviewContainer
 
         // A null hotspot takes this branch too, so no loot is generated and Model is never read on
         // null.
-        if (m_hotspotMarker == null || m_hotspotMarker.Model.BalancingData.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PVP ||
-            m_hotspotMarker.Model.BalancingData.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Matchmaking)
+        if (m_hotspotMarker == null || m_hotspotMarker.Model.BalancingData.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PvP ||
+            m_hotspotMarker.Model.BalancingData.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Arena)
         {
             EnableKeyPiece(true);
             return;

@@ -53,8 +53,8 @@ public class QuestDetailsUI : BaseUIScene
     if (m_model == null)
       return;
 
-    if (m_model.BalancingData.QuestType == QuestType.SideQuest ||
-        m_model.BalancingData.QuestType == QuestType.DailyQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Default ||
+        m_model.BalancingData.QuestType == QuestType.Daily)
       UpdateTimer(false);
   }
 
@@ -96,12 +96,12 @@ public class QuestDetailsUI : BaseUIScene
 
     KeepOpen = false;
 
-    if (m_model.BalancingData.QuestType == QuestType.EvolutionQuest)
-      m_animator.SetTrigger("State_EvolutionQuest");
-    else if (m_model.BalancingData.QuestType == QuestType.DailyQuest)
-      m_animator.SetTrigger("State_DailyQuest");
-    else if (m_model.BalancingData.QuestType == QuestType.StoryQuest)
-      m_animator.SetTrigger("State_StoryQuest");
+    if (m_model.BalancingData.QuestType == QuestType.Evolution)
+      anim.SetTrigger("State_EvolutionQuest");
+    else if (m_model.BalancingData.QuestType == QuestType.Daily)
+      anim.SetTrigger("State_DailyQuest");
+    else if (m_model.BalancingData.QuestType == QuestType.Story)
+      anim.SetTrigger("State_StoryQuest");
 
     SetFooterButtonState();
 
@@ -112,39 +112,39 @@ public class QuestDetailsUI : BaseUIScene
     SetDescription(m_model.BalancingData.LocaId);
     SetQuestPresenter(quest);
 
-    if (m_model.BalancingData.QuestType == QuestType.EvolutionQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Evolution)
       SetEvolutionReward();
     else
       SetRewards();
 
-    if (m_model.BalancingData.QuestType == QuestType.DailyQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Daily)
     {
       SetDailyQuestBonus();
       StartTimer();
     }
 
     // sort daily challenge tasks based on done state
-    if (m_model.BalancingData.QuestType == QuestType.DailyQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Daily)
       m_model.Tasks.Sort((x, y) =>
           {
               // left is claimed
-              if (x.Data.Status == TaskDoneState.Claimed)
+              if (x.Data.Status == TaskDoneState.CompletedAndCollected)
               {
-                  if (y.Data.Status == TaskDoneState.Claimed)
+                  if (y.Data.Status == TaskDoneState.CompletedAndCollected)
                       return 0; // no change
                   return -1; // move left down
               }
               // move right up
-              if (x.Data.Status == TaskDoneState.ClaimAble)
+              if (x.Data.Status == TaskDoneState.Completed)
               {
-                  if (y.Data.Status == TaskDoneState.ClaimAble)
+                  if (y.Data.Status == TaskDoneState.Completed)
                       return 0; // no change
                   return 1; // move left up
               }
               // sort remaining stuff without impact
-              if (y.Data.Status == TaskDoneState.Claimed)
+              if (y.Data.Status == TaskDoneState.CompletedAndCollected)
                   return 1; // move left up
-              if (y.Data.Status == TaskDoneState.ClaimAble)
+              if (y.Data.Status == TaskDoneState.Completed)
                   return -1; // move left down
               return 0; // no change
           });
@@ -165,7 +165,7 @@ public class QuestDetailsUI : BaseUIScene
     if (group == null)
       return;
     // Both branches set the same value, so the quest type makes no difference here.
-    if (m_model.BalancingData.QuestType == QuestType.DailyQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Daily)
       group.alpha = 1.1f;
     else
       group.alpha = 1.1f;
@@ -173,10 +173,10 @@ public class QuestDetailsUI : BaseUIScene
 
   private void SetFooterButtonState()
   {
-    if (m_model.BalancingData.QuestType == QuestType.DailyQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Daily)
     {
       //timer finished and quest already claimed
-      if (m_model.Data.Status == QuestStatusType.AlreadyClaimedAfterTimer)
+      if (m_model.Data.Status == QuestStatusType.Claimed)
       {
         m_footerAnimator.SetBool("Claimed", true);
         m_footerAnimator.SetBool("Claimable", false);
@@ -273,7 +273,7 @@ public class QuestDetailsUI : BaseUIScene
       // tasks still add to the bonus.
       if (task.Data.TriggersDone == task.BalancingData.TargetAmount ||
           task.Data.Status == TaskDoneState.Skipped ||
-          task.Data.Status == TaskDoneState.ClaimAble)
+          task.Data.Status == TaskDoneState.Completed)
       {
         total += task.BalancingData.DailyBonusType;
       }
@@ -307,7 +307,7 @@ public class QuestDetailsUI : BaseUIScene
     }
 
     // Hide rewards once the daily timer has finished
-    if (m_model.BalancingData.QuestType == QuestType.DailyQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Daily)
     {
       Debug.LogError("DailyQuest");
 
@@ -320,7 +320,7 @@ public class QuestDetailsUI : BaseUIScene
       if (tGD.IsFinished(DIContainer.Player.Inventory))
       {
         if (GetDailyBonusTotal() < 100 ||
-            m_model.Data.Status == QuestStatusType.AlreadyClaimedAfterTimer)
+            m_model.Data.Status == QuestStatusType.Claimed)
         {
           foreach (Transform child in m_rewardsRoot)
           {
@@ -412,7 +412,7 @@ public class QuestDetailsUI : BaseUIScene
   private void AddTask(TaskSharedGameData task)
   {
     GameObject go = null;
-    if (m_model.BalancingData.QuestType == QuestType.DailyQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Daily)
     {
       go = Instantiate(m_questTaskDailyPrefab);
       go.transform.SetParent(m_questTaskListContentsDaily.transform);
@@ -508,7 +508,7 @@ public class QuestDetailsUI : BaseUIScene
   {
     // A daily quest is claimed automatically when its timer is missing or finished. Otherwise it
     // is only closed, and not while KeepOpen is set.
-    if (m_model.BalancingData.QuestType == QuestType.DailyQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Daily)
     {
       TimerSharedGameData tsgd;
       if (!DIContainerLogic.InventoryService.TryGetTimerGameData(DIContainer.Player.Inventory,
@@ -546,7 +546,7 @@ public class QuestDetailsUI : BaseUIScene
   public void Refresh()
   {
     bool questCompleted = true;
-    if (m_model.BalancingData.QuestType == QuestType.DailyQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Daily)
     {
       SetDailyQuestBonus();
 
@@ -581,7 +581,7 @@ public class QuestDetailsUI : BaseUIScene
 
       SetDescription(m_model.BalancingData.LocaId);
 
-      if (m_model.Data.Status != QuestStatusType.AlreadyClaimedAfterTimer)
+      if (m_model.Data.Status != QuestStatusType.Claimed)
       {
         m_footerAnimator.SetBool("Claimed", false);
         m_footerAnimator.SetBool("Claimable", true);
@@ -617,21 +617,21 @@ public class QuestDetailsUI : BaseUIScene
 
   protected override IEnumerator AddUiStateCoroutine(MenuAnimationTransition menuTransition)
   {
-    if (m_animator.runtimeAnimatorController != null)
+    if (anim.runtimeAnimatorController != null)
     {
       yield return null;
-      m_animator.SetTrigger("Show");
+      anim.SetTrigger("Show");
 
       if (m_impacter != null)
         m_impacter.enabled = true;
 
       // The coroutine waits until the Visibility layer reaches the Visible state or tag before it
       // reports that adding has finished. If that state is never reached, the wait never ends.
-      AnimatorStateInfo stateInfo = m_animator.GetCurrentAnimatorStateInfo(m_animator.GetLayerIndex("Visibility"));
+      AnimatorStateInfo stateInfo = anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility"));
       while (!stateInfo.IsName("Visible") && !stateInfo.IsTag("Visible"))
       {
         yield return null;
-        stateInfo = m_animator.GetCurrentAnimatorStateInfo(m_animator.GetLayerIndex("Visibility"));
+        stateInfo = anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility"));
       }
     }
     yield return new WaitForSeconds(0.5f);
@@ -649,8 +649,8 @@ public class QuestDetailsUI : BaseUIScene
 
     // Any status other than ClaimAble or AlreadyClaimedBeforeTimer only closes the window, and
     // that close may still start a claim for a finished daily quest.
-    if (m_model.Data.Status != QuestStatusType.ClaimAble &&
-        m_model.Data.Status != QuestStatusType.AlreadyClaimedBeforeTimer)
+    if (m_model.Data.Status != QuestStatusType.Resolved &&
+        m_model.Data.Status != QuestStatusType.ResolvedAndUserConfirmed)
     {
       CloseWindowLogNotify();
       return;
@@ -727,7 +727,7 @@ public class QuestDetailsUI : BaseUIScene
 
     bool rewardHasMoney = false;
 
-    if (m_model.BalancingData.QuestType == QuestType.EvolutionQuest)
+    if (m_model.BalancingData.QuestType == QuestType.Evolution)
     {
       // The busy flag is released before the evolution runs, which lets EvolveFlockerOnServer make
       // its own server request.
@@ -736,7 +736,7 @@ public class QuestDetailsUI : BaseUIScene
       GetComponent<Animator>().SetBool("ForceClaim", false);
       m_claimLockout = false;
     }
-    else if (oldStatus != QuestStatusType.AlreadyClaimedAfterTimer)
+    else if (oldStatus != QuestStatusType.Claimed)
     {
       m_itemToWaitForCollectionResolve = 0;
       // Rewards are walked from last to first, and only visible items take part, since rewards
@@ -787,7 +787,7 @@ public class QuestDetailsUI : BaseUIScene
       // reflects the quest's outcome before the new targets appear.
       core.RefreshAllLockStates(HasPostQuestMapAnimation(m_model.BalancingData));
       core.RemoveScoutTargets(confirmQuestSharedDataObject.RemoveScoutTargets);
-      core.RespawnScoutTargets();
+      core.RespawnScoutTargets(true);
       core.UpdateScoutsDelayed();
       core.StartSpawnScoutTargetsOnServerCoroutine();
     }
@@ -798,10 +798,10 @@ public class QuestDetailsUI : BaseUIScene
   private bool HasPostQuestMapAnimation(QuestBalancingData quest)
   {
     if (quest == null || quest.DialogTriggers == null ||
-        !quest.DialogTriggers.ContainsKey(DialogTrigger.makeDecission))
+        !quest.DialogTriggers.ContainsKey(DialogTrigger.FinishQuest))
       return false;
 
-    DialogSequenceBalancingData dialog = DIContainerBalancing.DialogSequenceBalancingDataProvider.GetBalancingData(quest.DialogTriggers[DialogTrigger.makeDecission]);
+    DialogSequenceBalancingData dialog = DIContainerBalancing.DialogSequenceBalancingDataProvider.GetBalancingData(quest.DialogTriggers[DialogTrigger.FinishQuest]);
     if (dialog == null)
       return false;
 
@@ -852,7 +852,7 @@ public class QuestDetailsUI : BaseUIScene
 
     // A daily quest already claimed after its timer stays in the quest log. Every other claimed
     // quest is removed from it.
-    if (m_model.Data.Status != QuestStatusType.AlreadyClaimedAfterTimer)
+    if (m_model.Data.Status != QuestStatusType.Claimed)
     {
       DIContainer.Player.QuestLog.Quests.Remove(m_model);
     }

@@ -56,12 +56,12 @@ public class QuestTaskUI : MonoBehaviour
         {
             // Only the first loot entry is shown, even if TaskLoot holds more.
             LootDropTable loot = m_task.BalancingData.TaskLoot[0];
-            if (type == QuestType.Weekly)
+            if (type == QuestType.ClanTask)
             {
                 IInventoryItemSharedGameData item = null;
                 // If the item lookup fails the icons keep their prefab sprites, but the amount
                 // text is still written.
-                if (DIContainerLogic.InventoryService.TryGetItemGameData(DIContainer.Player.Inventory, m_task.BalancingData.TaskLoot[0].NameId, ref item))
+                if (DIContainerLogic.InventoryService.TryGetItemGameData(DIContainer.Player.Inventory, m_task.BalancingData.TaskLoot[0].NameId, out item))
                 {
                     // try to get custom sprite name
                     IconPlacementHandler iconPlacementHandler = m_taskRewardIcon.GetComponent<IconPlacementHandler>();
@@ -104,13 +104,13 @@ public class QuestTaskUI : MonoBehaviour
         }
 
         // disable clickable in done state
-        if (m_task.Data.TriggersDone >= m_task.BalancingData.TargetAmount || m_task.Data.Status == TaskDoneState.Done || m_task.Data.Status == TaskDoneState.Claimed || m_task.Data.Status == TaskDoneState.Failed)
+        if (m_task.Data.TriggersDone >= m_task.BalancingData.TargetAmount || m_task.Data.Status == TaskDoneState.Completed || m_task.Data.Status == TaskDoneState.CompletedAndCollected || m_task.Data.Status == TaskDoneState.Skipped)
         {
             // Weekly tasks must be claimed by hand, so a finished but unclaimed weekly task goes
             // to the claimable state; all other types jump straight to finished.
-            if (m_quest.BalancingData.QuestType == QuestType.Weekly)
+            if (m_quest.BalancingData.QuestType == QuestType.ClanTask)
             {
-                if (m_task.Data.Status == TaskDoneState.Claimed)
+                if (m_task.Data.Status == TaskDoneState.CompletedAndCollected)
                 {
                     TriggerFinish();
                 }
@@ -197,7 +197,7 @@ public class QuestTaskUI : MonoBehaviour
             // parse server errors
             switch (claimTaskSharedDataObject.Error)
             {
-                case ClaimTaskRewardError.Ok:
+                case ClaimTaskRewardError.None:
                     break;
                 case ClaimTaskRewardError.NoReward:
                     DIContainer.Logger.Log(GetType(), "QuestTaskUI: Cannot claim task - no reward!");
@@ -222,7 +222,7 @@ public class QuestTaskUI : MonoBehaviour
         }
 
         // update player on client
-        m_task.Data.Status = TaskDoneState.Claimed;
+        m_task.Data.Status = TaskDoneState.CompletedAndCollected;
         claimTaskSharedDataObject.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider);
 
         // refresh player currency displays

@@ -64,13 +64,13 @@ public class RadioStationUI : BaseUIScene
 
 	private IEnumerator AddUiStateCoroutine(MenuAnimationTransition menuTransition)
 	{
-		if (m_animatorController.runtimeAnimatorController != null)
+		if (anim.runtimeAnimatorController != null)
 		{
 			// Important: Delay by one frame to make sure that the UI is hidden
 			// and we do not proceed with ad impacter logic.
 			yield return null;
 
-			m_animatorController.SetTrigger ( "Show" );
+			anim.SetTrigger ( "Show" );
 
 			// Resume ad impacter logic
 			if (m_impacter != null)
@@ -78,7 +78,7 @@ public class RadioStationUI : BaseUIScene
 				m_impacter.enabled = true;
 			}
 
-			while (!m_animatorController.GetCurrentAnimatorStateInfo( m_animatorController.GetLayerIndex ( "Visibility" ) ).IsName ( "Visible" ))
+			while (!anim.GetCurrentAnimatorStateInfo( anim.GetLayerIndex ( "Visibility" ) ).IsName ( "Visible" ))
 			{
 				yield return null;
 			}
@@ -114,7 +114,7 @@ public class RadioStationUI : BaseUIScene
 
 		// m_isOpen is set only after the Visibility layer finishes its transition, so tab handlers
 		// cannot start a feed during the open animation.
-		yield return new WaitWhile(() => m_animatorController.IsInTransition(m_animatorController.GetLayerIndex("Visibility")));
+		yield return new WaitWhile(() => anim.IsInTransition(anim.GetLayerIndex("Visibility")));
 		m_isOpen = true;
 
 		// Show the appropriate content of the FIRST TAB ONLY.
@@ -163,11 +163,11 @@ public class RadioStationUI : BaseUIScene
 
 	private IEnumerator RemoveUiStateCoroutine(MenuAnimationTransition menuTransition)
 	{
-		if (m_animatorController.runtimeAnimatorController != null)
+		if (anim.runtimeAnimatorController != null)
 		{
-			m_animatorController.SetTrigger( "Hide");
+			anim.SetTrigger( "Hide");
 
-			while (!m_animatorController.GetCurrentAnimatorStateInfo(m_animatorController.GetLayerIndex ( "Visibility" ) ).IsName ( "Hidden" ))
+			while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex ( "Visibility" ) ).IsName ( "Hidden" ))
 			{
 				yield return null;
 			}

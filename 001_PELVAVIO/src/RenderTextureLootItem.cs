@@ -54,13 +54,13 @@ public class RenderTextureLootItem : MonoBehaviour
         if(m_eggRenderHelper != null)
         {
             // Crafted eggs become Shiny and premium eggs become RGB; every other source is Base.
-            if(item.EquipmentSource == EquipmentSource.Crafted || item.EquipmentSource == EquipmentSource.Premium)
+            if(item.EquipmentSource == EquipmentSource.Gacha || item.EquipmentSource == EquipmentSource.PremiumGacha)
             { 
-                m_eggRenderHelper.SetShiny(item.EquipmentSource == EquipmentSource.Crafted ? ShinyType.Shiny : ShinyType.RGB);
+                m_eggRenderHelper.SetShiny(item.EquipmentSource == EquipmentSource.Gacha ? ShinyType.Gold : ShinyType.Xp);
             }
             else
             { 
-                m_eggRenderHelper.SetShiny(ShinyType.Base);
+                m_eggRenderHelper.SetShiny(ShinyType.None);
             }
             m_eggRenderHelper.SetData(contentToRender);
         }
@@ -84,7 +84,7 @@ public class RenderTextureLootItem : MonoBehaviour
         foreach (IInventoryItemSharedGameData content in items)
         {
             // Torches are never listed or stacked.
-            if (content.ItemBalancing.ItemType == PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Torch)
+            if (content.ItemBalancing.ItemType == PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None)
             {
                 continue;
             }

@@ -61,7 +61,7 @@ public class ScoutPerkBlind : MonoBehaviour {
     {
         foreach (var requirement in perk.UnlockRequirements)
         {
-            if (requirement.RequirementType == RequirementType.ItemLevelAbove && requirement.NameId == "item_levelable_player_rank")
+            if (requirement.RequirementType == RequirementType.HaveItemWithLevel && requirement.NameId == "item_levelable_player_rank")
             {
                 return (int)requirement.Value;
             }

@@ -27,12 +27,12 @@ public class ScoutTargetFactory
 
         // Show plays for unscouted targets and for non-scout missions that are still locked;
         // scouted scout missions appear without the animation.
-        if (scoutTarget.Data.IsScouted == false || ((scoutTarget.BalancingData.MissionType != MissionTemplateType.scout && scoutMarker.IsScoutTargetUnlocked() == false)))
+        if (scoutTarget.Data.IsScouted == false || ((scoutTarget.BalancingData.MissionType != MissionTemplateType.Collect && scoutMarker.IsScoutTargetUnlocked() == false)))
         {
             scoutMarker.PlayShow();
         }
 
-        if (scoutTarget.BalancingData.MissionType == MissionTemplateType.scout)
+        if (scoutTarget.BalancingData.MissionType == MissionTemplateType.Collect)
         {
             scoutMarker.SetImportant(true);
         }
@@ -107,7 +107,7 @@ public class ScoutTargetFactory
 
         var firstHotspot = scoutTarget.ScoutTargetHotspots.FirstOrDefault();
 
-        if (firstHotspot != null && scoutTarget.BalancingData.MissionType == MissionTemplateType.scout
+        if (firstHotspot != null && scoutTarget.BalancingData.MissionType == MissionTemplateType.Collect
             && DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, firstHotspot.BalancingData.OpenRequirements) == false)
         {
             return false;
@@ -121,7 +121,7 @@ public class ScoutTargetFactory
     /// </summary>
     public bool IsScoutTargetHostpotUnlocked(ScoutTargetSharedGameData scoutTarget)
     {
-        if (scoutTarget.BalancingData.MissionType == MissionTemplateType.scout)
+        if (scoutTarget.BalancingData.MissionType == MissionTemplateType.Collect)
         {
             return DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, scoutTarget.BalancingData.OpenRequirements);
         }

@@ -301,7 +301,7 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
     {
         // GetAndHandleServerErrors returns true on success. On failure ConnectedFriends stays as
         // it was, so a ConnectPlayer tap keeps doing nothing.
-        if (!PELVAVIO.Client.GameDatas.DIContainerWeb.GetAndHandleServerErrors(friendsRequestResult.ServerError))
+        if (!DIContainerWeb.GetAndHandleServerErrors(friendsRequestResult.ServerError))
         {
             DIContainer.Logger.Error(GetType(), "ServerError while fetching specific hotspot friends: " + friendsRequestResult.ServerError);
             return;
@@ -582,12 +582,12 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
         {
             // Loot hotspots spawned by this collection add their dropped loot to this drop. Ad
             // containers are skipped, and any other type is revealed through its new marker.
-            if (newHotspot.BalancingData.MissionType == MissionTemplateType.Loot)
+            if (newHotspot.BalancingData.MissionType == MissionTemplateType.AutoCollect)
             {
                 var lootItems = DIContainerLogic.LootService.GetItemsFromLoot(newHotspot.Data.DroppedLoot, false);
                 GetSortedVisualLoot(lootItems, ref keyedSortedItems);
             }
-			else if (newHotspot.BalancingData.MissionType == MissionTemplateType.AdvertisementContainer)
+			else if (newHotspot.BalancingData.MissionType == MissionTemplateType.CollectVideo)
             {
                 continue;
             }
@@ -671,7 +671,7 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
                     {
                         continue;
                     }
-                    if (container.BalancingData.ContainerType != ContainerType.RandomItem && container.BalancingData.ContainerType != ContainerType.RandomItemSeveral)
+                    if (container.BalancingData.ContainerType != ContainerType.ItemStack && container.BalancingData.ContainerType != ContainerType.CoinStack)
                     {
                         continue;
                     }
@@ -733,7 +733,7 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
                     {
                         continue;
                     }
-                    if (containerItem.BalancingData.ContainerType != ContainerType.RandomItem && containerItem.BalancingData.ContainerType != ContainerType.RandomItemSeveral)
+                    if (containerItem.BalancingData.ContainerType != ContainerType.ItemStack && containerItem.BalancingData.ContainerType != ContainerType.CoinStack)
                     {
                         continue;
                     }
@@ -793,7 +793,7 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
     {
         // The visual item is built from fresh item data with the same level and NameId, carrying
         // only this drop's amount.
-        BaseItemAsset itemAsset = DIContainer.ItemAssetFactory.LoadItemAsset(DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, amount), ItemVisualizationType.Map);
+        BaseItemAsset itemAsset = DIContainer.ItemAssetFactory.LoadItemAsset(DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, amount, EquipmentSource.NoValue), ItemVisualizationType.Map);
         if (!itemAsset)
         {
             yield break;
@@ -991,7 +991,7 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
             bool inStoryMode = false;
             foreach (QuestSharedGameData quest in DIContainer.Player.QuestLog.Quests)
             {
-                if (quest.BalancingData.QuestType == QuestType.StoryQuest)
+                if (quest.BalancingData.QuestType == QuestType.Story)
                 {
                     inStoryMode = true;
                     break;
@@ -1009,11 +1009,11 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
             return;
         }
 
-        if (Model.BalancingData.MissionType == MissionTemplateType.Scout || Model.BalancingData.MissionType == MissionTemplateType.EventCollectible)
+        if (Model.BalancingData.MissionType == MissionTemplateType.Collect || Model.BalancingData.MissionType == MissionTemplateType.EventCollectible)
         {
             if (!MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreMapState>().IsCollectingHotspot)
             {
-                if (Model.BalancingData.MissionType == MissionTemplateType.Scout)
+                if (Model.BalancingData.MissionType == MissionTemplateType.Collect)
                 {
                     DIContainer.GetAudioManager().PlayFromAsset(string.Empty, 0f);
                 }
@@ -1024,17 +1024,17 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
                 m_collected = true;
             }
         }
-        else if (Model.BalancingData.MissionType == MissionTemplateType.WatchNpcTutorial)
+        else if (Model.BalancingData.MissionType == MissionTemplateType.Npc)
         {
             StartCoroutine(ShowNpcDialogThenResolveCollectible());
         }
-        else if (Model.BalancingData.MissionType == MissionTemplateType.AdvertisementContainer)
+        else if (Model.BalancingData.MissionType == MissionTemplateType.CollectVideo)
         {
             AdChestUI adChestUI = MonoBehaviourRegistry.Instance.GetMonoBehaviour<AdChestUI>();
             adChestUI.SetCallbackScript(this);
             MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().AddUiState("AdChest");
         }
-        else if (Model.BalancingData.MissionType == MissionTemplateType.ConnectPlayer)
+        else if (Model.BalancingData.MissionType == MissionTemplateType.EncounterSocial)
         {
             // Does nothing until the friends fetch from Init has filled ConnectedFriends. Only the
             // first friend is shown.
@@ -1070,10 +1070,10 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
         string dialogNameId = string.Empty;
         // The client trigger is registered only when an OnMissionSucceeded dialog is configured.
         // Loot is awarded either way.
-        if (Model.BalancingData.DialogTriggers.TryGetValue(DialogTrigger.OnMissionSucceeded, out dialogNameId))
+        if (Model.BalancingData.DialogTriggers.TryGetValue(DialogTrigger.FinishHotspot, out dialogNameId))
         {
             yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(dialogNameId));
-            MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.ScoutingMission, Model.BalancingData.NameId));
+            MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new QuestTriggerSetup(TargetType.Mission, Model.BalancingData.NameId));
         }
         AwardMissionLoot();
         m_collected = true;

@@ -199,7 +199,7 @@ public class ScoutTargetMarker : MonoBehaviour
 
 		foreach (ScoutTargetHotspotSharedGameData mission in hotspots)
 		{
-			if (mission.BalancingData.MissionType == MissionType.Easter)
+			if (mission.BalancingData.MissionType == MissionType.EventCollectHotspot)
 			{
 				continue;
 			}
@@ -225,7 +225,7 @@ public class ScoutTargetMarker : MonoBehaviour
 
 			// This reads BalancingData before the null checks below, so a hotspot without
 			// balancing throws here instead of reaching the log line.
-			if (mission.BalancingData.MissionType == MissionType.Easter)
+			if (mission.BalancingData.MissionType == MissionType.EventCollectHotspot)
 			{
 				continue;
 			}
@@ -367,7 +367,7 @@ public class ScoutTargetMarker : MonoBehaviour
 			var locked = !DIContainer.ScoutTargetFactory.IsScoutTargetUnlocked(Model);
 			SetLocked(locked);
 
-			if (Model != null && ((IsScoutTargetUnlocked() && Model.Data.IsScouted) || Model.BalancingData.MissionType == MissionType.Dlc))
+			if (Model != null && ((IsScoutTargetUnlocked() && Model.Data.IsScouted) || Model.BalancingData.MissionType == MissionType.SteamEvent))
 			{
 				m_anim.SetTrigger("Hide");
 			}
@@ -639,7 +639,7 @@ public class ScoutTargetMarker : MonoBehaviour
 		{
 			Requirement scoutRequirement = new Requirement
 			{
-				RequirementType = RequirementType.OwnItemAmount,
+				RequirementType = RequirementType.HaveItem,
 				NameId = "item_currency_scout",
 				Value = 1
 			};
@@ -847,7 +847,7 @@ public class ScoutTargetMarker : MonoBehaviour
 		EventStateSetup currentEventStateSetup = DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup;
 
 		// Waits until the event assets have finished loading before their provider is queried.
-		yield return new WaitWhile(()=> currentEventStateSetup.m_AssetCompletionState != AssetCompletionState.Ready);
+		yield return new WaitWhile(()=> currentEventStateSetup.m_AssetCompletionState != AssetCompletionState.Completed);
 
 		Sprite eventIcon = DIContainer
 			.GetAssetProvider("AssetProvider" + currentEventStateSetup.m_EventBalanicng.AssetBaseId)

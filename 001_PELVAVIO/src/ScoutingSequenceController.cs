@@ -166,17 +166,17 @@ public class ScoutingSequenceController : MonoBehaviour
         foreach (ScoutTargetHotspotMarker newHotspot in newHotspotMarkers)
         {
             string spawnHotspotDialog = string.Empty;
-            if (newHotspot.Model.BalancingData.DialogTriggers.TryGetValue(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnDailySpawnHotspot, out spawnHotspotDialog))
+            if (newHotspot.Model.BalancingData.DialogTriggers.TryGetValue(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot, out spawnHotspotDialog))
             {
-                DIContainer.Player.RegisterDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnDailySpawnHotspot, spawnHotspotDialog);
+                DIContainer.Player.RegisterDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot, spawnHotspotDialog);
             }
         }
 
-        string spawnableDialog = DIContainer.Player.SpawnNextDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnDailySpawnHotspot);
+        string spawnableDialog = DIContainer.Player.SpawnNextDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot);
         while (!string.IsNullOrEmpty(spawnableDialog))
         {
             yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<Chimera.UI.UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog, false, false));
-            spawnableDialog = DIContainer.Player.SpawnNextDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.OnDailySpawnHotspot);
+            spawnableDialog = DIContainer.Player.SpawnNextDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot);
         }
 
         // Input stays blocked only while the tutorial guide check runs.
@@ -269,7 +269,7 @@ public class ScoutingSequenceController : MonoBehaviour
         }
 
         bool succes = DIContainerWeb.GetAndHandleServerErrors(result.ServerError);
-        if (!succes || result.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetHotspotsError.Success)
+        if (!succes || result.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetHotspotsError.None)
         {
             DIContainerWeb.IsRequestRunningOnServer = false;
             callback.Invoke(result, new List<PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetHotspotSharedGameData>(), ScoutingServerRequestResult.Failure);
@@ -388,7 +388,7 @@ public class ScoutingSequenceController : MonoBehaviour
 
         foreach (PELVAVIO.Shared.vLatest.SharedGameData.ScoutTargetHotspotSharedGameData hotspotData in allHotspotDatas)
         {
-            if (hotspotData.BalancingData.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.LootCleanup)
+            if (hotspotData.BalancingData.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.AutoCollect)
             {
                 autoCollectHotspots.Add(hotspotData);
             }
@@ -509,8 +509,8 @@ public class ScoutingSequenceController : MonoBehaviour
                 {
                     if (item is PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.ContainerItemSharedGameData containerItem)
                     {
-                        if (containerItem.BalancingData.ContainerType == PELVAVIO.Shared.vLatest.Generic.ContainerType.oldVisibleContent ||
-                            containerItem.BalancingData.ContainerType == PELVAVIO.Shared.vLatest.Generic.ContainerType.VisibleContent)
+                        if (containerItem.BalancingData.ContainerType == PELVAVIO.Shared.vLatest.Generic.ContainerType.CoinStack ||
+                            containerItem.BalancingData.ContainerType == PELVAVIO.Shared.vLatest.Generic.ContainerType.ItemStack)
                         {
                             foreach (PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData containedItem in containerItem.Content)
                             {
@@ -599,8 +599,8 @@ public class ScoutingSequenceController : MonoBehaviour
                         continue;
                     }
 
-                    if (containerItem.BalancingData.ContainerType != PELVAVIO.Shared.vLatest.Generic.ContainerType.oldVisibleContent
-                        && containerItem.BalancingData.ContainerType != PELVAVIO.Shared.vLatest.Generic.ContainerType.VisibleContent)
+                    if (containerItem.BalancingData.ContainerType != PELVAVIO.Shared.vLatest.Generic.ContainerType.CoinStack
+                        && containerItem.BalancingData.ContainerType != PELVAVIO.Shared.vLatest.Generic.ContainerType.ItemStack)
                     {
                         continue;
                     }
@@ -652,13 +652,13 @@ public class ScoutingSequenceController : MonoBehaviour
         // create item visual
         PELVAVIO.Client.Loot.BaseItemAsset itemAsset = null;
 
-        if (item.ItemBalancing.ItemType == PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Weapon)
+        if (item.ItemBalancing.ItemType == PELVAVIO.Shared.vLatest.Generic.InventoryItemType.None)
         {
-            itemAsset = DIContainer.ItemAssetFactory.LoadItemAsset(DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, amount, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.system_generated), PELVAVIO.Client.Loot.ItemVisualizationType.Map);
+            itemAsset = DIContainer.ItemAssetFactory.LoadItemAsset(DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, amount, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue), PELVAVIO.Client.Loot.ItemVisualizationType.Map);
         }
         else
         {
-            itemAsset = DIContainer.ItemAssetFactory.LoadItemAsset(DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, amount, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.system_generated), PELVAVIO.Client.Loot.ItemVisualizationType.Map);
+            itemAsset = DIContainer.ItemAssetFactory.LoadItemAsset(DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, amount, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue), PELVAVIO.Client.Loot.ItemVisualizationType.Map);
         }
 
         // The asset is recorded even when it is null. ExecuteFinishingPhase skips null entries.
@@ -807,7 +807,7 @@ public class ScoutingSequenceController : MonoBehaviour
         int amountScout = DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_currency_scout", string.Empty);
 
         float timerTemp = 0.0f;
-        bool perkActive = DIContainer.Player.SocialEnvironment.CurrentClan != null && DIContainer.Player.SocialEnvironment.CurrentClan.IsPerkActive("timer_clan_perk_scout_bonus", ref timerTemp, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainerLogic.InventoryService);
+        bool perkActive = DIContainer.Player.SocialEnvironment.CurrentClan != null && DIContainer.Player.SocialEnvironment.CurrentClan.IsPerkActive("timer_clan_perk_scout_bonus", out timerTemp, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainerLogic.InventoryService);
 
         // Without the active clan perk, index 0 is skipped, so the value 4 at line 758 can only be
         // returned when the perk is active.

@@ -373,9 +373,9 @@ public class ScoutingSequenceControllerLegacy : MonoBehaviour
 		{
 			timeToWait = GetTimeToWaitForHotspotRarity(newHotspot.BalancingData.Rarity);
 
-			if (newHotspot.BalancingData.MissionType == MissionTemplateType.SCOUT)
+			if (newHotspot.BalancingData.MissionType == MissionTemplateType.Collect)
 			{
-				List<IInventoryItemSharedGameData> lootItems = DIContainerLogic.LootService.GetItemsFromLoot(newHotspot.Data.DroppedLoot);
+				List<IInventoryItemSharedGameData> lootItems = DIContainerLogic.LootService.GetItemsFromLoot(newHotspot.Data.DroppedLoot, false);
 
 				if (marker != null)
 				{
@@ -454,13 +454,13 @@ public class ScoutingSequenceControllerLegacy : MonoBehaviour
 	{
 		foreach (IInventoryItemSharedGameData item in items)
 		{
-			if (item.ItemBalancing.ItemType == PELVAVIO.Shared.vLatest.Generic.InventoryItemType.CONTAINER)
+			if (item.ItemBalancing.ItemType == PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Container)
 			{
 				ContainerItemSharedGameData containerItem = item as ContainerItemSharedGameData;
 
 				if (containerItem != null)
 				{
-					if (containerItem.BalancingData.ContainerType == PELVAVIO.Shared.vLatest.Generic.ContainerType.BONUS_LOOTBOX || containerItem.BalancingData.ContainerType == PELVAVIO.Shared.vLatest.Generic.ContainerType.SUPPLY_CRATE)
+					if (containerItem.BalancingData.ContainerType == PELVAVIO.Shared.vLatest.Generic.ContainerType.Coachchest || containerItem.BalancingData.ContainerType == PELVAVIO.Shared.vLatest.Generic.ContainerType.Chest)
 					{
 						// traverse full stacks and avoid consolidation for bonus containers
 
@@ -530,13 +530,13 @@ public class ScoutingSequenceControllerLegacy : MonoBehaviour
 	{
 		BaseItemAsset itemAsset = null;
 
-		if (item.ItemBalancing.ItemType == PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PET)
+		if (item.ItemBalancing.ItemType == PELVAVIO.Shared.vLatest.Generic.InventoryItemType.Flocker)
 		{
-			itemAsset = DIContainer.ItemAssetFactory.LoadItemAsset(DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, amount), ItemVisualizationType.Map);
+			itemAsset = DIContainer.ItemAssetFactory.LoadItemAsset(DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, amount, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue), ItemVisualizationType.Map);
 		}
 		else
 		{
-			itemAsset = DIContainer.ItemAssetFactory.LoadItemAsset(DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, amount), ItemVisualizationType.Map);
+			itemAsset = DIContainer.ItemAssetFactory.LoadItemAsset(DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, amount, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue), ItemVisualizationType.Map);
 		}
 
 		// Added before the null check, so the list can hold destroyed or missing entries;
@@ -646,20 +646,20 @@ public class ScoutingSequenceControllerLegacy : MonoBehaviour
 		foreach(ScoutTargetHotspotMarker newHotspot in newHotspots)
 		{
 			string spawnHotspotDialog = string.Empty;
-			if(newHotspot.Model.BalancingData.DialogTriggers.TryGetValue(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.UNVEIL_HOTSPOT, out spawnHotspotDialog))
+			if(newHotspot.Model.BalancingData.DialogTriggers.TryGetValue(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot, out spawnHotspotDialog))
 			{
-				DIContainer.Player.RegisterDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.UNVEIL_HOTSPOT, spawnHotspotDialog);
+				DIContainer.Player.RegisterDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot, spawnHotspotDialog);
 			}
 		}
 
 		// Shows registered unveil dialogs one at a time until none remain, each waited to
 		// completion.
-		string spawnableDialog = DIContainer.Player.SpawnNextDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.UNVEIL_HOTSPOT);
+		string spawnableDialog = DIContainer.Player.SpawnNextDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot);
 		while (string.IsNullOrEmpty(spawnableDialog) == false)
 		{
 			yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog));
 
-			spawnableDialog = DIContainer.Player.SpawnNextDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.UNVEIL_HOTSPOT);
+			spawnableDialog = DIContainer.Player.SpawnNextDialog(PELVAVIO.Shared.vLatest.Generic.DialogTrigger.SpawnHotspot);
 		}
 
 		// Hint to open up the hotspots

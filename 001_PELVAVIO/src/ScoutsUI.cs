@@ -52,7 +52,7 @@ public class ScoutsUI : BaseUIScene
         var balancingList = DIContainerBalancing.PerkBalancingDataProvider.GetBalancingDataList();
         foreach (var perk in balancingList)
         {
-            if (perk.PerkType == PELVAVIO.Shared.vLatest.Generic.PerkType.WalkInLock)
+            if (perk.PerkType == PELVAVIO.Shared.vLatest.Generic.PerkType.ScoutBoost)
                 m_perkBalancingList.Add(perk);
         }
         

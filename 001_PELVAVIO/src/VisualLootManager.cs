@@ -118,17 +118,17 @@ public class VisualLootManager : MonoBehaviour
 				continue;
 			}
 
-			rewards.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(defeatedParticipant.Loot, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.CommandLine));
+			rewards.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(defeatedParticipant.Loot, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot));
 		}
 
 		if (chestLoot != null)
 		{
-			rewards.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(chestLoot, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.CommandLine));
+			rewards.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(chestLoot, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot));
 		}
 
 		if (additionalLoot != null)
 		{
-			rewards.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(additionalLoot, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.CommandLine));
+			rewards.AddRange(DIContainerLogic.LootService.GetItemsFromLoot(additionalLoot, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.Loot));
 		}
 
 		foreach (var reward in rewards)

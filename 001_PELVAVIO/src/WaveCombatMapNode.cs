@@ -179,7 +179,7 @@ public class WaveCombatMapNode : MonoBehaviour {
         m_followUpNodes = new List<WaveCombatMapNodeBalancing>();
         m_combatFilters = new List<string>();
         m_activeNodeObjectList.SetActive(true);
-        SwitchType(WaveType.ENEMY);
+        SwitchType(WaveType.Combat);
         foreach (WaveCombatMapNodeArrow item in m_ArrowTips.Values) {
             item.gameObject.SetActive(false);
             item.isActive = false;
@@ -307,26 +307,26 @@ public class WaveCombatMapNode : MonoBehaviour {
     public void SwitchType(WaveType newType) {
         if (m_activeNodeObjectList.activeSelf) {
             switch (newType) {
-            case WaveType.ENEMY:
+            case WaveType.Combat:
                 m_animator.SetTrigger("Type_Enemy");
                 m_iconPlacement.SetIcon(m_combatImage);
                 break;
-            case WaveType.BOSS:
+            case WaveType.Boss:
                 m_animator.SetTrigger("Type_Boss");
                 m_iconPlacement.SetIcon(m_bossImage);
                 break;
-            case WaveType.HEAL:
+            case WaveType.Healing:
                 m_animator.SetTrigger("Type_Health");
                 m_iconPlacement.SetIcon(m_healingImage);
                 break;
-            case WaveType.SPECIAL:
+            case WaveType.Social:
                 m_iconPlacement.SetIcon(m_socialImage);
                 break;
-            case WaveType.TREASURE:
+            case WaveType.TreasureSmall:
                 m_animator.SetTrigger("Type_Chest");
                 m_iconPlacement.SetIcon(m_treasureSmallImage);
                 break;
-            case WaveType.LOOT:
+            case WaveType.TreasureBig:
                 m_animator.SetTrigger("Type_Chest");
                 m_iconPlacement.SetIcon(m_treasureBigImage);
                 break;

@@ -97,7 +97,7 @@ public class WaveCombatMapUI : BaseUIScene {
     }
 
     public void ShowTutorial() {
-        m_animator.SetTrigger("ShowTutorial");
+        anim.SetTrigger("ShowTutorial");
     }
 
     public void ResetActiveNodes() {

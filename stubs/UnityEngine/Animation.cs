@@ -166,6 +166,9 @@ namespace UnityEngine
 
 		public int layerCount { get { return m_Controller == null ? 0 : m_Controller.m_layers.Count; } }
 
+		// Initialized once it has a controller and is active and enabled.
+		public bool isInitialized { get { return m_Controller != null && isActiveAndEnabled; } }
+
 		public static int StringToHash(string name)
 		{
 			uint h = 2166136261;

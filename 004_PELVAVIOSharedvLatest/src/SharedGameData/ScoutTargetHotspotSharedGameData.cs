@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
+using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 
 namespace PELVAVIO.Shared.vLatest.SharedGameData
 {
@@ -38,5 +40,19 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         /// saved with the data.
         /// </summary>
         public bool ResolvedFriendSelection { get; set; }
+
+        /// <summary>
+        /// A hotspot that meets another player: an EncounterSocial mission.
+        /// </summary>
+        public bool IsSocialHotspot
+        {
+            get { return BalancingData != null && BalancingData.MissionType == MissionTemplateType.EncounterSocial; }
+        }
+
+        /// <summary>
+        /// The friends the client fetched for the hotspot's target ids; empty until they are
+        /// fetched. Not saved with the data.
+        /// </summary>
+        public List<FriendSharedGameData> ConnectedFriends { get; set; } = new List<FriendSharedGameData>();
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
@@ -71,6 +72,33 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
 
             inventoryService.RemoveTimer(inventory, "timer_hotspot_lifetime_common", uniqueId.ToString(""));
             return true;
+        }
+
+        /// <summary>
+        /// When the target despawns: when the last lifetime timer of its hotspots finishes. False
+        /// when none of its hotspots has a lifetime timer.
+        /// </summary>
+        public bool TryGetScoutTargetDespawnTime(InventorySharedGameData inventory, ITimingService timingService, IInventoryService inventoryService, out DateTime despawnTime)
+        {
+            despawnTime = DateTime.MinValue;
+            bool hasLifetimeTimer = false;
+            foreach (ScoutTargetHotspotSharedGameData hotspot in ScoutTargetHotspots)
+            {
+                TimerSharedGameData lifetimeTimer;
+                if (!inventoryService.TryGetTimerGameData(inventory, "timer_hotspot_lifetime_common", hotspot.Data.UniqueId.ToString(""), out lifetimeTimer))
+                {
+                    continue;
+                }
+
+                DateTime finishTime = lifetimeTimer.GetFinishDateTime(inventory);
+                if (!hasLifetimeTimer || finishTime > despawnTime)
+                {
+                    despawnTime = finishTime;
+                }
+                hasLifetimeTimer = true;
+            }
+
+            return hasLifetimeTimer;
         }
 
         public override bool Equals(object obj)

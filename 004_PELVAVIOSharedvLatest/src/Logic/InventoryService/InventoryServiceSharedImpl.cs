@@ -312,6 +312,12 @@ namespace PELVAVIO.Shared.vLatest.Logic.InventoryService
             return GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, item.ItemValue, item.EquipmentSource);
         }
 
+        public void AddItem(InventorySharedGameData inventory, IInventoryItemSharedGameData item, out IInventoryItemSharedGameData addedItem)
+        {
+            addedItem = GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, 0, item.EquipmentSource);
+            inventory.AddNewItemToInventory(addedItem);
+        }
+
         public IInventoryItemSharedGameData GenerateNewInventoryItemGameData(IInventoryItemSharedDataObject item)
         {
             return GenerateNewInventoryItemGameData(item.Level, item.NameId, item.Value, EquipmentSource.Loot);

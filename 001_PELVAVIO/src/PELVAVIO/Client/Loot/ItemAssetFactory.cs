@@ -141,7 +141,7 @@ namespace PELVAVIO.Client.Loot
 
 		private string HandleAssetIdForRewardListVisualization(IInventoryItemSharedGameData item)
 		{
-			if (item.ItemBalancing.ItemType == InventoryItemType.Pig)
+			if (item.ItemBalancing.ItemType == InventoryItemType.None)
 			{
 				return "RewardList_" + item.ItemAssetName;
 			}
@@ -149,7 +149,7 @@ namespace PELVAVIO.Client.Loot
 			{
 				return "RewardList_Flocker";
 			}
-			else if (item.ItemBalancing.ItemType == InventoryItemType.Chest)
+			else if (item.ItemBalancing.ItemType == InventoryItemType.Container)
 			{
 				// Eggs are chest items whose NameId contains "egg"; they get their own reward list
 				// visual.

@@ -200,8 +200,8 @@ namespace PELVAVIO.Tutorial.Steps
                 // null if none is unblocked.
                 foreach (var slot in blockedSlots)
                 {
-                    if ((m_targetedSlotTypes == "FusionTarget" && slot.GetFlocker().IsShiny(ShinyType.Target)) ||
-                        ((m_targetedSlotTypes == "TeamSlots") && slot.GetFlocker().IsShiny(ShinyType.Fusion)))
+                    if ((m_targetedSlotTypes == "FusionTarget" && slot.GetFlocker().IsShiny(ShinyType.Gold)) ||
+                        ((m_targetedSlotTypes == "TeamSlots") && slot.GetFlocker().IsShiny(ShinyType.Xp)))
                     {
                         targetedSlotTransform = slot.transform;
                         break;

@@ -16,12 +16,12 @@ namespace PELVAVIO.Tutorial.Steps
             yield return DIContainer.TutorialMgr.SynchMonoBehaviour.StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreMapState>().SpawnCampaignOnServer());
             // Runs only after the server spawn coroutine has completed.
             yield return DIContainer.TutorialMgr.SynchMonoBehaviour.StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreMapState>().DoAnimateSpawnedCampaign());
-            string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.AfterFindCampaign);
+            string spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.EndSpawnCampaign);
             // Dialogs are shown one at a time until SpawnNextDialog returns null or empty.
             while (!string.IsNullOrEmpty(spawnableDialog))
             {
                 yield return DIContainer.TutorialMgr.SynchMonoBehaviour.StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog));
-                spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.AfterFindCampaign);
+                spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.EndSpawnCampaign);
             }            
 
             yield return DIContainer.TutorialMgr.SynchMonoBehaviour.StartCoroutine(FinishStep(trigger, parameters));

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Chimera.UI;
 using PELVAVIO.Tutorial;
+using UnityEngine;
 
 namespace PELVAVIO.Tutorial.Steps
 {

@@ -93,6 +93,12 @@ namespace PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices
 
         IInventoryItemSharedGameData GenerateNewInventoryItemGameData(IInventoryItemSharedGameData item);
 
+        /// <summary>
+        /// Puts a new item like the given one (same name, level and source) into the inventory
+        /// with a value of 0, for the caller to raise; addedItem is the inventory's item.
+        /// </summary>
+        void AddItem(InventorySharedGameData inventory, IInventoryItemSharedGameData item, out IInventoryItemSharedGameData addedItem);
+
         IInventoryItemSharedGameData GenerateNewInventoryItemGameData(IInventoryItemSharedDataObject item);
 
         /// <summary>
