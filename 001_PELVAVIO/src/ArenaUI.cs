@@ -9,6 +9,7 @@ using PELVAVIO.Shared.vLatest.SharedGameData.League;
 using UnityEngine;
 using UnityEngine.UI;
 using Chimera.UI;
+using Chimera.PiggyMonetizationPlus;
 
 public class ArenaUI : MonoBehaviour
 {
@@ -121,7 +122,8 @@ public class ArenaUI : MonoBehaviour
             DIContainerLogic.InventoryService,
             DIContainer.Player.Inventory,
             DIContainer.TimingService,
-            DIContainer.Logger);
+            DIContainer.Logger,
+            true);
 
         m_league = leagueState.CurrentLeagueBalancing;
 
@@ -632,7 +634,7 @@ public class ArenaUI : MonoBehaviour
         // end of compare
 
         List<Requirement> missingRequirements = null;
-        if (DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, offers[0].BuyRequirements, ref missingRequirements) == false)
+        if (DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, offers[0].BuyRequirements, out missingRequirements) == false)
         {
             // Only missing resources or items open the missing-currency info; other missing
             // requirements just stop the start.

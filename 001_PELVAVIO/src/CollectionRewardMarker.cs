@@ -61,7 +61,7 @@ public class CollectionRewardMarker : MonoBehaviour
         
         // Builds a display-only item from the table's balancing id and amount; item id 0 makes it
         // an item for display rather than one from the inventory.
-        IInventoryItemSharedGameData itemToShow = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(item_id: 0, item_balancing_id: reward.NameId, amount: reward.Amount, source: EquipmentSource.NoValue);
+        IInventoryItemSharedGameData itemToShow = DIContainerLogic.InventoryService.GenerateNewInventoryItemGameData(level: 0, nameId: reward.NameId, value: reward.Amount, source: EquipmentSource.NoValue);
 
         newItem.GetComponent<BasicUIItemDisplay>().SetItem(itemToShow);
     }

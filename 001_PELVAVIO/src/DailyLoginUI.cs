@@ -10,6 +10,7 @@ using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
+using Chimera.PiggyMonetizationPlus;
 
 /// <summary>
 /// Screen for the daily login calendar. m_Calendar.Progression is the zero-based index of the next

@@ -83,7 +83,7 @@ public class EventResultUI : BaseUIScene
 
         // Applies the finished event's changes to the player after the displays were filled from
         // the inventory, so this order affects which score is shown.
-        DIContainer.Player.SocialEnvironment.EventEnvironment.FinishEventSharedData.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider);
+        DIContainer.Player.SocialEnvironment.EventEnvironment.FinishEventSharedData.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider, DIContainer.Logger);
 
     }
 

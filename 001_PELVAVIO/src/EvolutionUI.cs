@@ -302,7 +302,7 @@ public class EvolutionUI : MonoBehaviour {
     List<Requirement> missingRequirements = new List<Requirement>();
     // A running evolution or unmet cost blocks the start; the missing currency popup only appears
     // when the cost check reported something and retries this method on purchase.
-    if (DIContainer.Player.IsEvolutionInProgress() || !DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, new List<Requirement>() { m_evolutionSlot.GetFlocker().GetEvolutionCost(DIContainerBalancing.EvolutionProgressionBalancingDataProvider, DIContainer.Logger) }, ref missingRequirements)) {
+    if (DIContainer.Player.IsEvolutionInProgress() || !DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, new List<Requirement>() { m_evolutionSlot.GetFlocker().GetEvolutionCost(DIContainerBalancing.EvolutionProgressionBalancingDataProvider, DIContainer.Logger) }, out missingRequirements)) {
       if(missingRequirements.Count > 0) {
         Chimera.UI.UIRoot.ShowMissingCurrencyPopup(missingRequirements[0].NameId, (int)missingRequirements[0].Value, "shop_evomaterials", OnStartEvolutionClicked);
       }
@@ -344,7 +344,7 @@ public class EvolutionUI : MonoBehaviour {
   public void SkipEvolve() {
     List<Requirement> missingRequirements = new List<Requirement>();
     // Skipping needs a running evolution and enough currency for the instant cost.
-    if (!DIContainer.Player.IsEvolutionInProgress() || !DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, new List<Requirement>() { DIContainer.Player.GetFlockerInstantEvolveCost(DIContainerBalancing.GlobalGamePlayValuesProvider, DIContainer.Player) }, ref missingRequirements)) {
+    if (!DIContainer.Player.IsEvolutionInProgress() || !DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, new List<Requirement>() { DIContainer.Player.GetFlockerInstantEvolveCost(DIContainerBalancing.GlobalGamePlayValuesProvider, DIContainer.Player) }, out missingRequirements)) {
       if (missingRequirements.Count > 0) {
         Chimera.UI.UIRoot.ShowMissingCurrencyInfo(missingRequirements[0], false);
       }

@@ -217,9 +217,9 @@ public class FlockerDetailsUI : BaseUIScene
     private void OnRemoveState()
     {
         // we need to update parameters and refresh animations before removing current state...
-        bki.SetTrigger("SetFlockerDetails");
-        bki.Update(0);
-        bki.ResetTrigger("SetFlockerDetails");
+        anim.SetTrigger("SetFlockerDetails");
+        anim.Update(0);
+        anim.ResetTrigger("SetFlockerDetails");
     }
 
     /// <Summary>
@@ -238,7 +238,7 @@ public class FlockerDetailsUI : BaseUIScene
     {
         SetData(gameData);
         m_state = FlockerDetailState.Reward;
-        bki.SetBool("Saleable", false);
+        anim.SetBool("Saleable", false);
     }
 
     public void SetState(string state)
@@ -260,8 +260,8 @@ public class FlockerDetailsUI : BaseUIScene
         // A flocker counts as saleable only in the Details state and only when it is not on an
         // adventure. The adventure list is rebuilt in SetData, so SetData has to run first or a
         // stale list is used.
-        bki.SetBool("Saleable", newState == FlockerDetailState.Details && !m_flockersOnAdventures.Contains(m_bird.Data.UniqueId));
-        bki.SetBool("FlockerEvolved", newState == FlockerDetailState.Evolution);
+        anim.SetBool("Saleable", newState == FlockerDetailState.Details && !m_flockersOnAdventures.Contains(m_bird.Data.UniqueId));
+        anim.SetBool("FlockerEvolved", newState == FlockerDetailState.Evolution);
         m_flockerLevelAnimator.SetBool("NewMaxLevel", newState == FlockerDetailState.Evolution);
         m_evolutionDeltaHealth.gameObject.SetActive(newState == FlockerDetailState.Evolution);
         m_evolutionDeltaAttack.gameObject.SetActive(newState == FlockerDetailState.Evolution);
@@ -271,7 +271,7 @@ public class FlockerDetailsUI : BaseUIScene
     {
         SetData(combatBirdCharacterController.FlockerCombatant, combatBirdCharacterController);
         SetState("Combat");
-        bki.SetBool("Saleable", false);
+        anim.SetBool("Saleable", false);
         int turnCounter = combatBirdCharacterController.FlockerCombatant.TurnCounter;
     }
 
@@ -286,7 +286,7 @@ public class FlockerDetailsUI : BaseUIScene
         int oldDamage = m_oldEvolveFlocker.GetDamage(DIContainerBalancing.CombatValueProgressionBalancingDataProvider);
         m_evolutionDeltaHealth.text = "+" + (newHealth - oldHealth);
         m_evolutionDeltaAttack.text = "+" + (newDamage - oldDamage);
-        bki.SetBool("Saleable", false);
+        anim.SetBool("Saleable", false);
         SetState("Evolution");
     }
 
@@ -342,7 +342,7 @@ public class FlockerDetailsUI : BaseUIScene
                 }
             }
         }
-        bki.SetBool("FlockerPreview", false);
+        anim.SetBool("FlockerPreview", false);
         m_attackAnimator.SetBool("HasColorBonus", false);
         m_powerDisplayRoot.SetActive(false);
 
@@ -371,7 +371,7 @@ public class FlockerDetailsUI : BaseUIScene
 
         if (m_bird.IsCrystal(DIContainerLogic.RequirementService))
         {
-            bki.SetTrigger("SetTotemDetails");
+            anim.SetTrigger("SetTotemDetails");
             m_totemDescLabel.text = DIContainer.GetLocaService().Tr(m_bird.BalancingData.LocaBaseId + "_desc");
             m_totemSourceLabel.text = DIContainer.GetLocaService().Tr(m_bird.BalancingData.LocaBaseId + "_sources");
             m_totenHeaderLabel.text = DIContainer.GetLocaService().Tr(m_bird.BalancingData.LocaBaseId + "_effect");
@@ -379,17 +379,17 @@ public class FlockerDetailsUI : BaseUIScene
         }
         else
         {
-            bki.SetTrigger("SetFlockerDetails");
+            anim.SetTrigger("SetFlockerDetails");
             m_powerDisplayRoot.SetActive(true);
         }
 
         if (tempState == FlockerDetailState.Details)
         {
-            bki.SetBool("Saleable", true);
+            anim.SetBool("Saleable", true);
         }
         else
         {
-            bki.SetBool("Saleable", false);
+            anim.SetBool("Saleable", false);
         }
 
         m_flockerLevelAnimator.SetBool("PrestigeLevel", m_bird.PrestigeLevel > 0);
@@ -519,13 +519,13 @@ public class FlockerDetailsUI : BaseUIScene
         {
             if (flockerData.IsSetFlocker(DIContainerBalancing.FlockerSetBalancingDataProvider))
             {
-                this.m_setSkill.SetActiveSkill(combatant, combatant.LeaderSkillBalancing, m_birdCharacterController);
+                this.m_setSkill.SetActiveSkill(combatant, combatant.LeaderSkillBalancing, m_birdCharacterController, removeDamageNumbers);
                 m_leaderSkill.gameObject.SetActive(false);
                 m_setSkill.gameObject.SetActive(true);
             }
             else
             {
-                this.m_leaderSkill.SetActiveSkill(combatant, combatant.LeaderSkillBalancing, m_birdCharacterController);
+                this.m_leaderSkill.SetActiveSkill(combatant, combatant.LeaderSkillBalancing, m_birdCharacterController, removeDamageNumbers);
                 m_leaderSkill.gameObject.SetActive(true);
                 m_setSkill.gameObject.SetActive(false);
             }
@@ -558,7 +558,7 @@ public class FlockerDetailsUI : BaseUIScene
     {
         m_flockerColor.text = DIContainer.GetLocaService().Tr("flocker_colour_" + flockerData.BalancingData.BirdType.ToString().ToLower() + "_label");
         m_flockerBio.text = DIContainer.GetLocaService().Tr(flockerData.BalancingData.LocaBaseId + "_bio");
-        var data = flockerData.GetEvolutionProgression(DIContainerBalancing.EvolutionProgressionBalancingDataProvider);
+        var data = flockerData.GetEvolutionProgression(DIContainerBalancing.EvolutionProgressionBalancingDataProvider, DIContainer.Logger);
         string progress = string.Empty;
         if (data != null)
         {
@@ -600,25 +600,25 @@ public class FlockerDetailsUI : BaseUIScene
             isLeader = m_birdCharacterController.IsLeader;
         }
 
-        if (bki != null)
+        if (anim != null)
         {
             bool leaderSkillUnlocked = DIContainer.Player.IsLeaderSkillUnlocked(DIContainerLogic.InventoryService);
             // set locked state: unlock conditions were not met -> no active/inactive state!
-            bki.SetBool("LeaderskillIsLocked", !leaderSkillUnlocked);
-            bki.Update(0);
-            bki.SetBool("LeaderskillIsActive", isLeader);
+            anim.SetBool("LeaderskillIsLocked", !leaderSkillUnlocked);
+            anim.Update(0);
+            anim.SetBool("LeaderskillIsActive", isLeader);
             // Inactive is only reported for a combat view (a controller exists) where this flocker
             // is not the leader. Outside combat, neither active nor inactive is set.
-            bki.SetBool("LeaderskillIsInactive", m_birdCharacterController != null && !isLeader);
+            anim.SetBool("LeaderskillIsInactive", m_birdCharacterController != null && !isLeader);
         }
     }
 
     public void SetLeaderSkillStateActive(bool active)
     {
-        if (bki != null)
+        if (anim != null)
         {
-            bki.SetBool("LeaderskillIsActive", active);
-            bki.SetBool("LeaderskillIsInactive", !active);
+            anim.SetBool("LeaderskillIsActive", active);
+            anim.SetBool("LeaderskillIsInactive", !active);
         }
     }
 
@@ -629,7 +629,7 @@ public class FlockerDetailsUI : BaseUIScene
     /// <param name="gameData"></param>
     public void SetData(FlockerBalancingData gameData)
     {
-        bki.SetBool("FlockerPreview", true);
+        anim.SetBool("FlockerPreview", true);
         m_attackAnimator.SetBool("HasColorBonus", false);
         m_powerDisplayRoot.SetActive(false);
         // This marks the view as a preview of a flocker the player does not own. From now on
@@ -656,7 +656,7 @@ public class FlockerDetailsUI : BaseUIScene
 
         if (m_bird.IsCrystal(DIContainerLogic.RequirementService))
         {
-            bki.SetTrigger("SetTotemDetails");
+            anim.SetTrigger("SetTotemDetails");
             m_totemDescLabel.text = DIContainer.GetLocaService().Tr(m_bird.BalancingData.LocaBaseId + "_desc");
             m_totemSourceLabel.text = DIContainer.GetLocaService().Tr(m_bird.BalancingData.LocaBaseId + "_sources");
             m_totenHeaderLabel.text = DIContainer.GetLocaService().Tr(m_bird.BalancingData.LocaBaseId + "_effect");
@@ -754,11 +754,11 @@ public class FlockerDetailsUI : BaseUIScene
     {
         // The new substate trigger is applied immediately. Afterwards all known substate triggers
         // are cleared so that none stays pending for a later transition.
-        bki.SetTrigger(substate);
-        bki.Update(0);
-        bki.ResetTrigger("Management");
-        bki.ResetTrigger("Combat");
-        bki.ResetTrigger("Gacha");
+        anim.SetTrigger(substate);
+        anim.Update(0);
+        anim.ResetTrigger("Management");
+        anim.ResetTrigger("Combat");
+        anim.ResetTrigger("Gacha");
         m_uiChild.AdjustElementInfoToSubstate(substate);
     }
 
@@ -839,7 +839,8 @@ public class FlockerDetailsUI : BaseUIScene
 
             UIRoot.ShowConfirmationPopup(DIContainer.GetLocaService().Tr(isFlockerInTop2 ? "common_warning_confirmation_sellhighevolving_header" : "common_warning_confirmation_sellevolving_header"),
                 DIContainer.GetLocaService().Tr(isFlockerInTop2 ? "common_warning_confirmation_sellhighevolving_label" : "common_warning_confirmation_sellevolving_label", parameters),
-                () => teamManager.m_EvolutionUI.AbortEvolutionAndExecuteAction(() => StartCoroutine(EvaluateSellOnServer()))
+                () => teamManager.m_EvolutionUI.AbortEvolutionAndExecuteAction(() => StartCoroutine(EvaluateSellOnServer())),
+                null
             );
             return;
         }
@@ -852,7 +853,7 @@ public class FlockerDetailsUI : BaseUIScene
 
             UIRoot.ShowConfirmationPopup(DIContainer.GetLocaService().Tr("common_warning_confirmation_sellhighflocker_header"),
                 DIContainer.GetLocaService().Tr("common_warning_confirmation_sellhighflocker_label", parameters),
-                () => StartCoroutine(EvaluateSellOnServer()));
+                () => StartCoroutine(EvaluateSellOnServer()), null);
             return;
         }
 
@@ -925,11 +926,11 @@ public class FlockerDetailsUI : BaseUIScene
         // is never shown as saleable.
         if (DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_unlock_lock_sell") > 0)
         {
-            bki.SetBool("Saleable", false);
+            anim.SetBool("Saleable", false);
         }
-        else if (bki != null)
+        else if (anim != null)
         {
-            bki.SetBool("Saleable", !m_flockersOnAdventures.Contains(this.m_bird.Data.UniqueId) && sellable);
+            anim.SetBool("Saleable", !m_flockersOnAdventures.Contains(this.m_bird.Data.UniqueId) && sellable);
         }
     }
 

@@ -129,7 +129,7 @@ public class FusionUI : MonoBehaviour
         // becomes 0.1. When the key is missing, the fallback is already a fraction.
         if (
             !DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat(
-                "top_flocker_warning_percentage", ref m_topflockerPercentage))
+                "top_flocker_warning_percentage", out m_topflockerPercentage))
         {
             m_topflockerPercentage = 0.1f;
         }
@@ -1687,7 +1687,7 @@ public class FusionUI : MonoBehaviour
             m_rootAnimator.SetTrigger("FusionStart");
             Debug.LogError("FusionStart Triggered");
         }
-        yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("FusionFinished"));
+        yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("FusionFinished", string.Empty));
 
         DIContainerWeb.IsRequestRunningOnServer = false;
 

@@ -76,7 +76,7 @@ public class GachaHutUI : BaseUIScene
     /// Polled by the retry chain and the hatching coroutines. Only Succesfull lets a hatch sequence
     /// go on.
     /// </summary>
-    private CriticalCoroutineRunningState m_runningState = CriticalCoroutineRunningState.Invalid;
+    private CriticalCoroutineRunningState m_runningState = CriticalCoroutineRunningState.Failed;
     private bool m_showGachaResult = false;
     List<string> m_flockerPreviewListSocial = new List<string>();
     List<string> m_flockerPreviewListPremium = new List<string>();
@@ -386,7 +386,7 @@ public class GachaHutUI : BaseUIScene
 
         // m_currentGachaOffersList[slotId] must exist. With fewer offers than slotId + 1, this
         // throws.
-        if (DIContainerLogic.ShopService.IsOfferBuyable(DIContainer.Player, m_currentGachaOffersList[slotId], ref unfulfilledRequirements)
+        if (DIContainerLogic.ShopService.IsOfferBuyable(DIContainer.Player, m_currentGachaOffersList[slotId], out unfulfilledRequirements)
                 && slotId + 1 == m_currentGachaOffersList[slotId].SlotId)
         {
             // if slot is premium or video premium
@@ -451,8 +451,8 @@ public class GachaHutUI : BaseUIScene
             Requirement reqFirstUnfulfilled = unfulfilledRequirements[0];
             switch (reqFirstUnfulfilled.RequirementType)
             {
-                case RequirementType.ItemBundle:
-                case RequirementType.Item:
+                case RequirementType.PayAll:
+                case RequirementType.PayItem:
                     {
                         if (reqFirstUnfulfilled.NameId == "item_currency_hard")
                         {
@@ -523,13 +523,13 @@ public class GachaHutUI : BaseUIScene
                         succes = false;
                     }
                     break;
-                case BuyShopOfferError.NotShowable:
+                case BuyShopOfferError.OfferNotShowable:
                     {
                         DIContainer.Logger.Log(GetType(), "Buy failed not show-able");
                         succes = false;
                     }
                     break;
-                case BuyShopOfferError.NotBuyable:
+                case BuyShopOfferError.OfferNotBuyable:
                     {
                         DIContainer.Logger.Log(GetType(), "Buy failed not buy-able");
                         succes = false;
@@ -581,9 +581,9 @@ public class GachaHutUI : BaseUIScene
         foreach (MailboxMessageSharedDataObject message in buyShopObject.SocialChanges.NewMessages)
         {
             IMailboxMessageSharedGameData messageGameData = DIContainer.Player.SocialEnvironment.GenerateMessage(DIContainer.Player.SocialEnvironment, message);
-            if (messageGameData.BalancingData.MessageType == MessageType.Gift)
+            if (messageGameData.BalancingData.MessageType == MessageType.GenericGift)
             {
-                List<IInventoryItemSharedGameData> items = DIContainerLogic.LootService.GetItemsFromLoot(messageGameData.Loot, false, EquipmentSource.Invalid);
+                List<IInventoryItemSharedGameData> items = DIContainerLogic.LootService.GetItemsFromLoot(messageGameData.Loot, false, EquipmentSource.NoValue);
 
                 if (items.Count > 0)
                 {
@@ -611,11 +611,11 @@ public class GachaHutUI : BaseUIScene
         {
             flockerTaskData += flocker.NameId + ";";
         }
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices.QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.OpenedChests,
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>().RegisterClientTrigger(new PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices.QuestTriggerSetup(PELVAVIO.Shared.vLatest.BalancingData.TargetType.OpenChest,
                                                                                                                                                 // task data
                                                                                                                                                 flockerTaskData,
                                                                                                                                                 // type
-                                                                                                                                                PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices.TriggerRequirementOperationType.Add,
+                                                                                                                                                PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices.TriggerRequirementOperationType.AddValue,
                                                                                                                                                 // amount
                                                                                                                                                 buyShopObject.InventoryChanges.Flockers.Count));
 
@@ -704,7 +704,7 @@ public class GachaHutUI : BaseUIScene
         }
         else
         {
-            if (flocker != null && flocker.IsShiny(ShinyType.Shiny) &&
+            if (flocker != null && flocker.IsShiny(ShinyType.Any) &&
                 (DIContainer.TutorialMgr.CanSpawnValidTutorials("GotShiny") || DIContainer.TutorialMgr.IsTutorialGuideNecessary("GotShiny", PELVAVIO.Tutorial.Steps.TutorialExecutionState.Executed)))
             {
                 MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().IsInMenuTransitionRunning = false;
@@ -793,7 +793,7 @@ public class GachaHutUI : BaseUIScene
         }
         else
         {
-            if (flocker != null && flocker.IsShiny(ShinyType.Shiny) &&
+            if (flocker != null && flocker.IsShiny(ShinyType.Any) &&
                 (DIContainer.TutorialMgr.CanSpawnValidTutorials("GotShiny") || DIContainer.TutorialMgr.IsTutorialGuideNecessary("GotShiny", PELVAVIO.Tutorial.Steps.TutorialExecutionState.Executed)))
             {
                 MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().IsInMenuTransitionRunning = false;

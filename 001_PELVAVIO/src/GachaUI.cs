@@ -12,6 +12,7 @@ using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using UnityEngine;
+using Chimera.PiggyMonetizationPlus;
 
 /// <summary>
 /// Screen controller for the gacha machines: fills one sign per shop offer, runs the buy request,
@@ -204,7 +205,7 @@ public class GachaUI : BaseUIScene
         List<Requirement> missingRequirements = new List<Requirement>();
         if (DIContainerLogic.ShopService.IsOfferBuyable(DIContainer.Player,
                 m_currentGachaOffersList[slotId],
-                ref missingRequirements)
+                out missingRequirements)
             && slotId + 1 == m_currentGachaOffersList[slotId].SlotId)
         {
             IsBuying = true;
@@ -216,7 +217,7 @@ public class GachaUI : BaseUIScene
             // The loop succeeds once at least one creature has been added; if the server step
             // yields nothing, the warning popup is shown until clicked.
             StartCoroutine(contentLoader.m_LoadingChain.DoCoroutineUntilSuccesfullElseShowError(
-                (() => m_hatchedFlockers.Count <= 0 ? CriticalCoroutineRunningState.KeepRunning : CriticalCoroutineRunningState.Success),
+                (() => m_hatchedFlockers.Count <= 0 ? CriticalCoroutineRunningState.Running : CriticalCoroutineRunningState.Succesfull),
                 (() => EvaluateBuyGachaOfferOnServer(slotId)),
                 () =>
                     contentLoader.m_LoadingChain.ShowWarningPopupTillClicked(

@@ -147,7 +147,7 @@ public class PigDetailsUI : BaseUIScene
         }
 
         m_pigSkillBlinds[1].gameObject.SetActive(hasSecondSkill);
-        NewsBubbleAnimator.SetBool("HasTwoSkills", hasSecondSkill);
+        anim.SetBool("HasTwoSkills", hasSecondSkill);
     }
 
     /// <summary>

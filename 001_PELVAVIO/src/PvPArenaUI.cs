@@ -239,12 +239,12 @@ public class PvPArenaUI : BaseUIScene
 
     private IEnumerator RemoveUiStateCoroutine(MenuAnimationTransition menuTransition)
     {
-        if (anim.runtimeAnimatorController != null)
+        if (this.anim.runtimeAnimatorController != null)
         {
-            anim.SetTrigger("Hide");
+            this.anim.SetTrigger("Hide");
 
             // Blocks until the Visibility layer is in "Hidden"; the tab is reset only after that.
-            while (!anim.GetCurrentAnimatorStateInfo(anim.GetLayerIndex("Visibility")).IsName("Hidden"))
+            while (!this.anim.GetCurrentAnimatorStateInfo(this.anim.GetLayerIndex("Visibility")).IsName("Hidden"))
             {
                 yield return null;
             }

@@ -9,6 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Linq;
+using Chimera.PiggyMonetizationPlus;
 
 public class ShopUI : BaseUIScene
 {
@@ -97,7 +98,7 @@ public class ShopUI : BaseUIScene
 		MonoBehaviourRegistry.Instance.AddMonoBehaviour(this);
 
         // Falls back to a 10 second refresh when the gameplay value is missing.
-        if( !DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("shop_refresh_intervall", ref m_refreshIntervall))
+        if( !DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetFloat("shop_refresh_intervall", out m_refreshIntervall))
         {
             m_refreshIntervall = 10f;
         }

@@ -15,7 +15,7 @@ public class SpecialOfferContent : MonoBehaviour
         // Loot is generated once from the offer contents to get the displayed items. Slots beyond
         // the item count are hidden, and null slots are skipped without changing the item index.
         var lootDropResults = DIContainerLogic.LootService.GenerateLoot(offer.OfferContents, 1, DIContainer.Player, out missingItems); 
-        List<IInventoryItemSharedGameData> items = DIContainerLogic.LootService.GetItemsFromLoot(lootDropResults);
+        List<IInventoryItemSharedGameData> items = DIContainerLogic.LootService.GetItemsFromLoot(lootDropResults, false);
 
         for(int i = 0; i < m_slots.Count; ++i)
         {

@@ -231,7 +231,7 @@ public class Spectator : MonoBehaviour
             }
 
             // Trigger any passive skills that might react to us being attacked.
-            attacker.TriggerPassiveSkills(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.FlockerOrAllyHitsCrowd, MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().m_CurrentFlockerTeam, new Dictionary<string, object>()
+            attacker.TriggerPassiveSkills(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.SpectatorCollision, MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().m_CurrentFlockerTeam, new Dictionary<string, object>()
             {
                 { "target", gameObject }, { "spectator", this }, { "hitpoint", transform.position }
             });
@@ -459,10 +459,10 @@ public class Spectator : MonoBehaviour
     {
         switch (Type)
         {
-            case SpectatorType.Flocker: return PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.HitFlockerSpectator;
-            case SpectatorType.Pig: return PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.HitPigSpectator;
+            case SpectatorType.Flocker: return PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactSpectatorFlocker;
+            case SpectatorType.Pig: return PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactSpectatorPig;
         }
-        return PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.HitSpectator;
+        return PELVAVIO.Shared.vLatest.BalancingData.AttackEffectTriggers.ImpactSpectator;
     }
 
     private ComboMeter.ComboHitType GetComboHitType()

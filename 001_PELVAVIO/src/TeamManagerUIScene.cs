@@ -1028,7 +1028,7 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		UIRoot.ShowConfirmationPopup(DIContainer.GetLocaService().Tr("common_warning_confirmation_abortevolution_header"), DIContainer.GetLocaService().Tr("common_warning_confirmation_abortevolution_label", tags), () =>
 		{
 			StartCoroutine(EvaluateAbortEvolution());
-		});
+		}, null);
 	}
 
 	IEnumerator EvaluateAbortEvolution()

@@ -80,8 +80,8 @@ public class TimedPassiveSkill
 
                 // main + opponent turn
                 case Shared.BehaviourTriggers.FLOCKER_TURN:
-                    triggers.Add(Shared.BehaviourTriggers.MAIN_TURN);
-                    triggers.Add(Shared.BehaviourTriggers.OPPONENT_TURN);
+                    triggers.Add(Shared.BehaviourTriggers.BeginningOfTurn);
+                    triggers.Add(Shared.BehaviourTriggers.EnemyTurnStart);
                     break;
 
                 default:
@@ -127,7 +127,7 @@ public class TimedPassiveSkill
         if (CombatBehaviour.TurnCounter > 0)
             return false;
 
-        if (trigger == Shared.BehaviourTriggers.SPECTATOR && !CanTriggerForSpectator(parameters))
+        if (trigger == Shared.BehaviourTriggers.SpectatorCollision && !CanTriggerForSpectator(parameters))
             return false;
 
         return true;
@@ -239,9 +239,10 @@ public class TimedPassiveSkill
             }
         }            
 
-        // Set default trigger if none is given or none of the ones that were given are valid
+        // Set default trigger if none is given or none of the ones that were given are valid; None
+        // is fired by no combat event, so the count then holds until the combat is over
         if (resetTriggers == null || resetTriggers.Count <= 0)
-            resetTriggers = new List<Shared.BehaviourTriggers>() { Shared.BehaviourTriggers.GAME_OVER };
+            resetTriggers = new List<Shared.BehaviourTriggers>() { Shared.BehaviourTriggers.None };
 
         SetExecutionLimit(executionLimitValue, resetTriggers);
     }

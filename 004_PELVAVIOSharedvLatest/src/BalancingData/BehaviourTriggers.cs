@@ -32,6 +32,10 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
 		ApplicationTimerTick,
 		OnDeflected,
 		EnemyTurnStart,
-		None
+		None,
+		FLOCKER_FOCUSED,
+		MAIN,
+		OPPONENT,
+		FLOCKER_TURN
 	}
 }

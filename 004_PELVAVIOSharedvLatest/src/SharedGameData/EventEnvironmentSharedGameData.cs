@@ -314,7 +314,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             IInventoryService                                       inventoryService, InventorySharedGameData inventory,
             ITimingService                                                                  timingService,
             ILogger                                                                         logger,
-            Boolean                                                                         fireChange
+            Boolean                                                                         fireChange = true
         )
         {
             if (BoosterEventStateSetup == null)
