@@ -59,7 +59,7 @@ public class EventDetailsMainUI : BaseUIScene
             case PELVAVIO.Shared.vLatest.Generic.EventScoreArchetype.PLAYER_CLAN_COLLECTION:
                 anim.SetTrigger("AllTabs");
                 break;
-            case PELVAVIO.Shared.vLatest.Generic.EventScoreArchetype.GroupVsGroup:
+            case PELVAVIO.Shared.vLatest.Generic.EventScoreArchetype.Collection:
                 anim.SetTrigger("OnlyEvent");
                 break;
             case PELVAVIO.Shared.vLatest.Generic.EventScoreArchetype.PlayerRankings:

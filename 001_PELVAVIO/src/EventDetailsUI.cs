@@ -96,7 +96,7 @@ public class EventDetailsUI : BaseUIScene
         m_currentEventEnvironment.EventSetupChanged -= CurrentEventEnvironmentOnEventSetupChanged;
         m_currentEventEnvironment.EventSetupChanged += CurrentEventEnvironmentOnEventSetupChanged;
 
-        // Tab count per archetype: PlayerRankings 2, PLAYER_CLAN_COLLECTION 3, GroupVsGroup 1,
+        // Tab count per archetype: PlayerRankings 2, PLAYER_CLAN_COLLECTION 3, Collection 1,
         // ClanRankings 2. Any other value throws, so a new archetype needs a case here.
         switch(m_currentEventEnvironment.EventStateSetup.m_EventBalanicng.EventScoreArchetype)
         {
@@ -106,7 +106,7 @@ public class EventDetailsUI : BaseUIScene
             case EventScoreArchetype.PLAYER_CLAN_COLLECTION:
                 anim.SetInteger("NumberOfTabs", 3);
                 break;
-            case EventScoreArchetype.GroupVsGroup:
+            case EventScoreArchetype.Collection:
                 anim.SetInteger("NumberOfTabs", 1);
                 break;
             case EventScoreArchetype.ClanRankings:
