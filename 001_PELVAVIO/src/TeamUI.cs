@@ -212,7 +212,8 @@ public class TeamUI : MonoBehaviour {
     /// Plays the leader skill unlock and waits until its animator has reached the unlocked state.
     /// </summary>
     public IEnumerator PerformLeaderSkillUnlock() {
-        if (this.m_leaderSkillAnimator == null) {
+        // Without an animator controller no state is ever reached, so there is nothing to wait for.
+        if (this.m_leaderSkillAnimator == null || this.m_leaderSkillAnimator.runtimeAnimatorController == null) {
             yield break;
         }
 
@@ -252,7 +253,7 @@ public class TeamUI : MonoBehaviour {
     /// change queues behind a running one instead of cutting it off.
     /// </summary>
     private IEnumerator AnimateQueued(Animator animator) {
-        if (animator == null) {
+        if (animator == null || animator.runtimeAnimatorController == null) {
             yield break;
         }
         while (animator.IsInTransition(0) || !animator.GetCurrentAnimatorStateInfo(0).IsName(IdleState)) {
