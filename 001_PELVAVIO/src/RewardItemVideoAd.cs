@@ -104,7 +104,7 @@ public class RewardItemVideoAd : MonoBehaviour
 
         // Loot is rolled only to choose what to preview; items[0] is the only item rendered.
         List<LootDropResult> lootResult = DIContainerLogic.LootService.GenerateLoot(m_offer.OfferContents, 0, DIContainer.Player);
-        List<IInventoryItemSharedGameData> items = DIContainerLogic.LootService.GetItemsFromLoot(lootResult, false);
+        List<IInventoryItemSharedGameData> items = DIContainerLogic.LootService.GetItemsFromLoot(lootResult);
 
         if (items.Count <= 0)
         {

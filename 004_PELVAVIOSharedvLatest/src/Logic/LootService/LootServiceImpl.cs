@@ -304,7 +304,7 @@ namespace PELVAVIO.Shared.vLatest.Logic.LootService
         /// into the items it holds or kept as a container item holding them. Drops that are no
         /// inventory item (timers, pigs) give no item.
         /// </summary>
-        public List<IInventoryItemSharedGameData> GetItemsFromLoot(List<LootDropResult> loot, bool resolveChests, EquipmentSource source = EquipmentSource.Loot)
+        public List<IInventoryItemSharedGameData> GetItemsFromLoot(List<LootDropResult> loot, bool resolveChests = false, EquipmentSource source = EquipmentSource.Loot)
         {
             List<IInventoryItemSharedGameData> result = new List<IInventoryItemSharedGameData>();
             if (loot == null)

@@ -50,7 +50,7 @@ namespace PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices
         /// </summary>
         void GenerateLootRecursive(KeyValuePair<string, int> item, int lootLevel, List<LootDropResult> loot, EquipmentSource overrideEquipmentSource, int currentRecusionDepth, int maximumRecursionDepth, object requirementOwner, List<Requirement> requirementsToExecute, bool preview = false);
 
-		List<IInventoryItemSharedGameData> GetItemsFromLoot(List<LootDropResult> loot, bool resolveChests, EquipmentSource source = EquipmentSource.Loot);
+		List<IInventoryItemSharedGameData> GetItemsFromLoot(List<LootDropResult> loot, bool resolveChests = false, EquipmentSource source = EquipmentSource.Loot);
 	    
     }
 }
