@@ -320,6 +320,9 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
                     break;
                 case InventoryItemType.PowerUp:
                     break;
+                // CampaignProgress has no saved list either; its category stays empty.
+                case InventoryItemType.CampaignProgress:
+                    break;
                 case InventoryItemType.Currency:
                 case InventoryItemType.Unlock:
                 case InventoryItemType.Levelable:
