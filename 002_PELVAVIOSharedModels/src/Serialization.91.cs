@@ -202,6 +202,8 @@ namespace PELVAVIO.Shared.Models
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest: ProtoWriter.WriteInt32((int)8, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc: ProtoWriter.WriteInt32((int)9, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown: ProtoWriter.WriteInt32((int)10, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapHotspotStoryLock: ProtoWriter.WriteInt32((int)14, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapMarkerFirstTouched: ProtoWriter.WriteInt32((int)15, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, key); break;
 			}
 			string value2 = value.Value;
@@ -238,6 +240,8 @@ namespace PELVAVIO.Shared.Models
 							case ((int)8): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest; break;
 							case ((int)9): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc; break;
 							case ((int)10): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown; break;
+							case ((int)14): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapHotspotStoryLock; break;
+							case ((int)15): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapMarkerFirstTouched; break;
 							default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.DialogTrigger), num); break;
 						}
 						key = result;

@@ -1552,6 +1552,8 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest: ProtoBuf.ProtoWriter.WriteInt32((int)8, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc: ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown: ProtoBuf.ProtoWriter.WriteInt32((int)10, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapHotspotStoryLock: ProtoBuf.ProtoWriter.WriteInt32((int)14, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapMarkerFirstTouched: ProtoBuf.ProtoWriter.WriteInt32((int)15, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1572,6 +1574,8 @@ namespace PELVAVIO.Shared.Models
 				case 8: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest; break;
 				case 9: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc; break;
 				case 10: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown; break;
+				case 14: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapHotspotStoryLock; break;
+				case 15: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapMarkerFirstTouched; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger), num); break;
 			}
 			return result;

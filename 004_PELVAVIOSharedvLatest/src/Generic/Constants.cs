@@ -114,6 +114,8 @@ namespace PELVAVIO.Shared.vLatest.Generic
         MapScene,
         Quest_Chapter_FullyUnlocked,
         Quest_Step_Finished,
+        MapHotspotStoryLock,
+        MapMarkerFirstTouched,
     }
 
     /// <summary>
