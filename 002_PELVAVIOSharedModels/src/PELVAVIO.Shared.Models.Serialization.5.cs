@@ -99,7 +99,7 @@ namespace PELVAVIO.Shared.Models
                                 value = created;
                             }
                             // The wire value is a varint int32, and each known number is mapped
-                            // explicitly to its enum member. The numbers 0 to 7 must stay in step
+                            // explicitly to its enum member. The numbers 0 to 9 must stay in step
                             // with the Write side for this type.
                             int rawError = reader.ReadInt32();
                             switch (rawError)
@@ -128,7 +128,13 @@ namespace PELVAVIO.Shared.Models
                                 case 7:
                                     error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.MemberToEditNotInClan;
                                     break;
-                                // Any number outside 0 to 7 throws, so an error code added on the
+                                case 8:
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.UploadError;
+                                    break;
+                                case 9:
+                                    error = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.ServerError;
+                                    break;
+                                // Any number outside 0 to 9 throws, so an error code added on the
                                 // sender is rejected here until a case is added for it.
                                 default:
                                     reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError), rawError);
@@ -355,7 +361,7 @@ namespace PELVAVIO.Shared.Models
                                 value = created;
                             }
                             // Only 0 and 1 are accepted. Any other number throws, which includes
-                            // the codes 2 to 7 that EditClanRequestError uses on the same field
+                            // the codes 2 to 9 that EditClanRequestError uses on the same field
                             // number.
                             int rawError = reader.ReadInt32();
                             switch (rawError)

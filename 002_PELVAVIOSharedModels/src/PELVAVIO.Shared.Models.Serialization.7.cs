@@ -149,7 +149,8 @@ namespace PELVAVIO.Shared.Models
 					case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError)0: ProtoWriter.WriteInt32(0, writer); break;
 					case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError)1: ProtoWriter.WriteInt32(1, writer); break;
 					case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError)2: ProtoWriter.WriteInt32(2, writer); break;
-					// Only values 0 to 2 are accepted; any other numeric value of the enum throws
+					case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError)3: ProtoWriter.WriteInt32(3, writer); break;
+					// Only values 0 to 3 are accepted; any other numeric value of the enum throws
 					// rather than sending a number the reader would reject.
 					default: ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj.Error); break;
 				}
@@ -211,6 +212,7 @@ namespace PELVAVIO.Shared.Models
 							case 0: val4 = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError)0; break;
 							case 1: val4 = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError)1; break;
 							case 2: val4 = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError)2; break;
+							case 3: val4 = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError)3; break;
 							// Unknown error numbers from the wire throw instead of being cast, so
 							// a peer using a newer enum cannot pass an undefined value into this
 							// object.
@@ -273,6 +275,7 @@ namespace PELVAVIO.Shared.Models
 				{
 					case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError)0: ProtoWriter.WriteInt32(0, writer); break;
 					case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError)1: ProtoWriter.WriteInt32(1, writer); break;
+					case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError)2: ProtoWriter.WriteInt32(2, writer); break;
 					default: ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj.Error); break;
 				}
 			}
@@ -346,7 +349,8 @@ namespace PELVAVIO.Shared.Models
 						{
 							case 0: val4 = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError)0; break;
 							case 1: val4 = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError)1; break;
-							// This enum accepts only 0 and 1; the writer rejects the same range,
+							case 2: val4 = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError)2; break;
+							// This enum accepts only 0 to 2; the writer rejects the same range,
 							// so both sides fail on a value the other cannot map.
 							default: reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError), enumVal1); break;
 						}

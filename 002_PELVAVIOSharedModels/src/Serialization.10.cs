@@ -48,7 +48,7 @@ namespace PELVAVIO.Shared.Models
                             global::ProtoBuf.ProtoReader.NoteObject(obj = new global::PELVAVIO.Shared.vLatest.BalancingData.ContainerItemBalancingData(), reader);
                         }
                         var __enum__ItemType__ = reader.ReadInt32();
-                        // Wire numbers map one to one onto InventoryItemType members, 0 to 11.
+                        // Wire numbers map one to one onto InventoryItemType members, 0 to 12.
                         // Adding a member means adding a case here and in every writer, or those
                         // values will throw on read or on write.
                         switch (__enum__ItemType__)
@@ -65,7 +65,8 @@ namespace PELVAVIO.Shared.Models
                             case 9: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc; break;
                             case 10: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp; break;
                             case 11: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking; break;
-                            // Any number outside 0 to 11, including negatives, throws here rather
+                            case 12: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.CampaignProgress; break;
+                            // Any number outside 0 to 12, including negatives, throws here rather
                             // than being cast to an undefined enum value.
                             default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType), __enum__ItemType__); break;
                         }
@@ -202,6 +203,7 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc: global::ProtoBuf.ProtoWriter.WriteInt32((int)9, writer); break;
                     case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp: global::ProtoBuf.ProtoWriter.WriteInt32((int)10, writer); break;
                     case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking: global::ProtoBuf.ProtoWriter.WriteInt32((int)11, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.CampaignProgress: global::ProtoBuf.ProtoWriter.WriteInt32((int)12, writer); break;
                     // An enum value with no mapping, such as one cast from an arbitrary int,
                     // throws instead of writing a number the reader would reject.
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj.ItemType); break;
@@ -288,6 +290,7 @@ namespace PELVAVIO.Shared.Models
                             case 9: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc; break;
                             case 10: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp; break;
                             case 11: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking; break;
+                            case 12: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.CampaignProgress; break;
                             default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType), __enum__ItemType__); break;
                         }
                         obj.ItemType = typed___ItemType__;
@@ -398,6 +401,7 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc: global::ProtoBuf.ProtoWriter.WriteInt32((int)9, writer); break;
                     case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp: global::ProtoBuf.ProtoWriter.WriteInt32((int)10, writer); break;
                     case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking: global::ProtoBuf.ProtoWriter.WriteInt32((int)11, writer); break;
+                    case global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.CampaignProgress: global::ProtoBuf.ProtoWriter.WriteInt32((int)12, writer); break;
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj.ItemType); break;
                 }
 
@@ -471,6 +475,7 @@ namespace PELVAVIO.Shared.Models
                             case 9: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc; break;
                             case 10: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp; break;
                             case 11: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking; break;
+                            case 12: typed___ItemType__ = global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType.CampaignProgress; break;
                             default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType), __enum__ItemType__); break;
                         }
                         obj.ItemType = typed___ItemType__;

@@ -32,7 +32,7 @@ namespace PELVAVIO.Shared.Models
             if (itemType != (global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType)0)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b);
-                // Only the values 0 to 11 are allowed on the wire. Any other cast value throws
+                // Only the values 0 to 12 are allowed on the wire. Any other cast value throws
                 // instead of writing an unknown number. A new enum member needs a case here and in
                 // both Read methods, or it fails on save.
                 switch (itemType)
@@ -72,6 +72,9 @@ namespace PELVAVIO.Shared.Models
                         break;
                     case ((global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType)11):
                         global::ProtoBuf.ProtoWriter.WriteInt32(11, b);
+                        break;
+                    case ((global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType)12):
+                        global::ProtoBuf.ProtoWriter.WriteInt32(12, b);
                         break;
                     default:
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(b, itemType);
@@ -281,7 +284,7 @@ namespace PELVAVIO.Shared.Models
                                 a = nii1;
                             }
                             int num1 = b.ReadInt32();
-                            // Numbers outside 0 to 11 throw through the reader instead of becoming
+                            // Numbers outside 0 to 12 throw through the reader instead of becoming
                             // undefined enum values. Keep this set the same as the writer's.
                             switch (num1)
                             {
@@ -320,6 +323,9 @@ namespace PELVAVIO.Shared.Models
                                     break;
                                 case 11:
                                     itemType = (global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType)11;
+                                    break;
+                                case 12:
+                                    itemType = (global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType)12;
                                     break;
                                 default:
                                     b.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType), num1);
@@ -605,7 +611,7 @@ namespace PELVAVIO.Shared.Models
                 global::ProtoBuf.ProtoWriter.WriteString(nameid, b);
             }
             global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType itemType = a.ItemType;
-            // ItemType 0 is never written. Other values must be in 0 to 11, or the write throws.
+            // ItemType 0 is never written. Other values must be in 0 to 12, or the write throws.
             if (itemType != (global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType)0)
             {
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b);
@@ -646,6 +652,9 @@ namespace PELVAVIO.Shared.Models
                         break;
                     case ((global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType)11):
                         global::ProtoBuf.ProtoWriter.WriteInt32(11, b);
+                        break;
+                    case ((global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType)12):
+                        global::ProtoBuf.ProtoWriter.WriteInt32(12, b);
                         break;
                     default:
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(b, itemType);
@@ -716,7 +725,7 @@ namespace PELVAVIO.Shared.Models
                                 a = nii1;
                             }
                             int num1 = b.ReadInt32();
-                            // Numbers outside 0 to 11 throw through the reader, matching the
+                            // Numbers outside 0 to 12 throw through the reader, matching the
                             // writer's accepted set.
                             switch (num1)
                             {
@@ -755,6 +764,9 @@ namespace PELVAVIO.Shared.Models
                                     break;
                                 case 11:
                                     inventoryItemType = (global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType)11;
+                                    break;
+                                case 12:
+                                    inventoryItemType = (global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType)12;
                                     break;
                                 default:
                                     b.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.InventoryItemType), num1);

@@ -224,7 +224,7 @@ namespace PELVAVIO.Shared.Models
             {
                 ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 messageType2 = messageType;
-                // Each known enum member is mapped explicitly to its wire number, 0 to 26. A value
+                // Each known enum member is mapped explicitly to its wire number, 0 to 28. A value
                 // outside that range, such as a cast int, throws instead of writing a number that
                 // Read would reject.
                 if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)0)
@@ -335,6 +335,14 @@ namespace PELVAVIO.Shared.Models
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(26, b);
                 }
+                else if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)27)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(27, b);
+                }
+                else if (messageType2 == (PELVAVIO.Shared.vLatest.Generic.MessageType)28)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(28, b);
+                }
                 else
                     ProtoBuf.ProtoWriter.ThrowEnumException(b, (object)messageType2);
             }
@@ -409,7 +417,7 @@ namespace PELVAVIO.Shared.Models
                 }
             }
             PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory messageSortingCategory = a.MessageSortingCategory;
-            // The same scheme applies as for MessageType: 0 is omitted, and 1 to 5 are the only
+            // The same scheme applies as for MessageType: 0 is omitted, and 1 to 6 are the only
             // other values accepted. Anything else throws.
             if (messageSortingCategory != (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)0)
             {
@@ -438,6 +446,10 @@ namespace PELVAVIO.Shared.Models
                 else if (messageSortingCategory2 == (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)5)
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(5, b);
+                }
+                else if (messageSortingCategory2 == (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)6)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(6, b);
                 }
                 else
                     ProtoBuf.ProtoWriter.ThrowEnumException(b, (object)messageSortingCategory2);
@@ -521,7 +533,7 @@ namespace PELVAVIO.Shared.Models
                                                         a = mailboxMessageBalancingData;
                                                     }
                                                     num2 = b.ReadInt32();
-                                                    // Only 0 to 5 are accepted here, matching Write. A 0
+                                                    // Only 0 to 6 are accepted here, matching Write. A 0
                                                     // sent explicitly on the wire is still valid even
                                                     // though Write never emits it.
                                                     if (num2 == 0)
@@ -547,6 +559,10 @@ namespace PELVAVIO.Shared.Models
                                                     else if (num2 == 5)
                                                     {
                                                         messageSortingCategory = (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)5;
+                                                    }
+                                                    else if (num2 == 6)
+                                                    {
+                                                        messageSortingCategory = (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)6;
                                                     }
                                                     else
                                                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory), num2);
@@ -685,7 +701,7 @@ namespace PELVAVIO.Shared.Models
                                     ProtoBuf.ProtoReader.NoteObject(mailboxMessageBalancingData, b);
                                     a = mailboxMessageBalancingData;
                                 }
-                                // Only 0 to 26 are accepted, the same set that Write emits. Any
+                                // Only 0 to 28 are accepted, the same set that Write emits. Any
                                 // other number throws through the reader.
                                 num2 = b.ReadInt32();
                                 if (num2 == 0)
@@ -795,6 +811,14 @@ namespace PELVAVIO.Shared.Models
                                 else if (num2 == 26)
                                 {
                                     messageType = (PELVAVIO.Shared.vLatest.Generic.MessageType)26;
+                                }
+                                else if (num2 == 27)
+                                {
+                                    messageType = (PELVAVIO.Shared.vLatest.Generic.MessageType)27;
+                                }
+                                else if (num2 == 28)
+                                {
+                                    messageType = (PELVAVIO.Shared.vLatest.Generic.MessageType)28;
                                 }
                                 else
                                     b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.MessageType), num2);

@@ -77,6 +77,9 @@ namespace PELVAVIO.Shared.Models{
 					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError:
 						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError, writer);
 						break;
+					case PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ConnectionError:
+						ProtoWriter.WriteInt32((int)PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ConnectionError, writer);
+						break;
 					// Any value outside the listed members, such as an integer cast to
 					// RESTResultEnum, throws here instead of writing an unknown number. A new
 					// member added to the enum must get its own case, or every reply carrying it

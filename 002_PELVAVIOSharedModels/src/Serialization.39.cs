@@ -1162,7 +1162,7 @@ namespace PELVAVIO.Shared.Models
                         }
                         int resultValue = source.ReadInt32();
                         // Each number is mapped to a named value instead of being cast. Any value
-                        // outside 0 to 11, including a negative one, is rejected rather than
+                        // outside 0 to 12, including a negative one, is rejected rather than
                         // stored as an unnamed enum value.
                         switch (resultValue)
                         {
@@ -1212,6 +1212,10 @@ namespace PELVAVIO.Shared.Models
 
                             case 11:
                                 enum2 = RESTResultEnum.SemanticError;
+                                break;
+
+                            case 12:
+                                enum2 = RESTResultEnum.ConnectionError;
                                 break;
 
                             // This throws, so the assignment below is never reached with an

@@ -242,7 +242,13 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetAnyHit: global::ProtoBuf.ProtoWriter.WriteInt32((int)18, dest); break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnExecute: global::ProtoBuf.ProtoWriter.WriteInt32((int)19, dest); break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd: global::ProtoBuf.ProtoWriter.WriteInt32((int)20, dest); break;
-                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None: global::ProtoBuf.ProtoWriter.WriteInt32((int)21, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.EndOfTurn: global::ProtoBuf.ProtoWriter.WriteInt32((int)21, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.WhileTerminating: global::ProtoBuf.ProtoWriter.WriteInt32((int)22, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BeginningOfTurn: global::ProtoBuf.ProtoWriter.WriteInt32((int)23, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.ApplicationTimerTick: global::ProtoBuf.ProtoWriter.WriteInt32((int)24, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDeflected: global::ProtoBuf.ProtoWriter.WriteInt32((int)25, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.EnemyTurnStart: global::ProtoBuf.ProtoWriter.WriteInt32((int)26, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None: global::ProtoBuf.ProtoWriter.WriteInt32((int)27, dest); break;
                     // A value outside the listed members, for example an int cast to the enum,
                     // throws rather than writing an undefined number.
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, item); break;

@@ -353,7 +353,7 @@ namespace PELVAVIO.Shared.Models
             {
                 // Field 100 sits far from 1 to 3. It must stay 100 on both sides.
                 ProtoBuf.ProtoWriter.WriteFieldHeader(100, ProtoBuf.WireType.Variant, writer);
-                // Each member maps to a fixed wire number, 0 to 11, rather than casting the enum.
+                // Each member maps to a fixed wire number, 0 to 12, rather than casting the enum.
                 // Reordering or renumbering the enum in code therefore leaves the wire format
                 // intact. A new member needs a case here and in the reader.
                 switch (operationResult)
@@ -394,6 +394,9 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError:
                         ProtoBuf.ProtoWriter.WriteInt32((int)11, writer);
                         break;
+                    case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ConnectionError:
+                        ProtoBuf.ProtoWriter.WriteInt32((int)12, writer);
+                        break;
                     default:
                         // A value with no case throws instead of writing an unmapped number.
                         ProtoBuf.ProtoWriter.ThrowEnumException(writer, operationResult);
@@ -402,7 +405,7 @@ namespace PELVAVIO.Shared.Models
             }
         }
         /// <summary>
-        /// Reads a RegistrationResponse. OperationResult is decoded through the explicit 0 to 11
+        /// Reads a RegistrationResponse. OperationResult is decoded through the explicit 0 to 12
         /// table. Any other number throws through ThrowEnumException, so an unknown code fails the
         /// whole read.
         /// </summary>
@@ -472,6 +475,9 @@ namespace PELVAVIO.Shared.Models
                                 break;
                             case 11:
                                 __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError;
+                                break;
+                            case 12:
+                                __value = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ConnectionError;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum), operationResultValue);

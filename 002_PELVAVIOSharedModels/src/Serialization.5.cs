@@ -25,7 +25,7 @@ namespace PELVAVIO.Shared.Models
                         // NoteObject so the reader can track it; every branch repeats this because
                         // any field may arrive first.
                         if (obj == null) ProtoReader.NoteObject(obj = new PELVAVIO.Shared.vLatest.BalancingData.RequirementWrapper(), source);
-                        // Wire numbers are not contiguous: 1 and 14 have no mapping, 50 is
+                        // Wire numbers are not contiguous: 1 and 14 have no mapping, 51 is
                         // followed by 500 to 502 and 510. Any number without a case, including 1
                         // and 14, throws, so new enum members need a case here before data
                         // carrying them can be read.
@@ -81,6 +81,7 @@ namespace PELVAVIO.Shared.Models
                             case 48: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.Session; break;
                             case 49: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.HasPlayerAge; break;
                             case 50: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.IsConnectedToSocial; break;
+                            case 51: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.OfferVisible; break;
                             case 500: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.ExecutableRequirements; break;
                             case 501: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.PayItem; break;
                             case 502: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.PayAll; break;

@@ -505,6 +505,9 @@ namespace PELVAVIO.Shared.Models
                         case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsConnectedToSocial:
                             ProtoBuf.ProtoWriter.WriteInt32((int)50, writer);
                             break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.OfferVisible:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)51, writer);
+                            break;
                         case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.ExecutableRequirements:
                             // The numbers jump to the 500 range. A varint of 500 or more takes two
                             // bytes instead of one, and the read switch has to list each of these
@@ -720,6 +723,9 @@ namespace PELVAVIO.Shared.Models
                                     break;
                                 case (int)50:
                                     requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.IsConnectedToSocial;
+                                    break;
+                                case (int)51:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.OfferVisible;
                                     break;
                                 case (int)500:
                                     requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.ExecutableRequirements;

@@ -350,6 +350,20 @@ namespace PELVAVIO.Shared.Models
                 return;
             }
 
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.ClanRankChanged)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(27, writer);
+
+                return;
+            }
+
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageType.ClanApplicationRetracted)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(28, writer);
+
+                return;
+            }
+
             // Any value not listed above, such as a cast integer with no named member, throws
             // rather than being written.
             ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
@@ -361,7 +375,7 @@ namespace PELVAVIO.Shared.Models
         private static PELVAVIO.Shared.vLatest.Generic.MessageType Read(PELVAVIO.Shared.vLatest.Generic.MessageType value, ProtoBuf.ProtoReader reader)
         {
             PELVAVIO.Shared.vLatest.Generic.MessageType result = default(PELVAVIO.Shared.vLatest.Generic.MessageType);
-            // Only 0 to 26 are accepted. A negative number or 27 and above throws, so a newer
+            // Only 0 to 28 are accepted. A negative number or 29 and above throws, so a newer
             // sender with extra kinds cannot be read here.
             int number = reader.ReadInt32();
             if (number == 0)
@@ -553,6 +567,20 @@ namespace PELVAVIO.Shared.Models
                 return result;
             }
 
+            if (number == 27)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.ClanRankChanged;
+
+                return result;
+            }
+
+            if (number == 28)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageType.ClanApplicationRetracted;
+
+                return result;
+            }
+
             // The return after the throw only satisfies the compiler; the default result is never
             // handed back.
             reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.MessageType), number);
@@ -560,8 +588,8 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Same scheme as MessageType: field 1 varint, Hidden as 0, then GeneralMessage to ClanPlayerKickedMessage
-        /// as 1 to 5.
+        /// Same scheme as MessageType: field 1 varint, Hidden as 0, then GeneralMessage to WasMaxInvalidDoNotUse
+        /// as 1 to 6.
         /// </summary>
         private static void Write(PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory value, ProtoBuf.ProtoWriter writer)
         {
@@ -608,13 +636,20 @@ namespace PELVAVIO.Shared.Models
                 return;
             }
 
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.WasMaxInvalidDoNotUse)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(6, writer);
+
+                return;
+            }
+
             ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
         }
 
         private static PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory Read(PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory value, ProtoBuf.ProtoReader reader)
         {
             PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory result = default(PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory);
-            // Numbers outside 0 to 5 throw below.
+            // Numbers outside 0 to 6 throw below.
             int number = reader.ReadInt32();
             if (number == 0)
             {
@@ -654,6 +689,13 @@ namespace PELVAVIO.Shared.Models
             if (number == 5)
             {
                 result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClanPlayerKickedMessage;
+
+                return result;
+            }
+
+            if (number == 6)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.WasMaxInvalidDoNotUse;
 
                 return result;
             }

@@ -219,6 +219,8 @@ namespace PELVAVIO.Shared.Models
 						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsNotInClan, writer); break;
 					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsClanLeader:
 						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsClanLeader, writer); break;
+					case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.ServerError:
+						ProtoWriter.WriteInt32((int)global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.ServerError, writer); break;
 					// An enum value outside the listed members throws rather than writing an
 					// integer the reader would reject.
 					default: ProtoWriter.ThrowEnumException(writer, error); break;
@@ -311,6 +313,7 @@ namespace PELVAVIO.Shared.Models
 								case 0: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.None; break;
 								case 1: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsNotInClan; break;
 								case 2: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.IsClanLeader; break;
+								case 3: error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError.ServerError; break;
 								// The assignment after the closing brace runs for every accepted
 								// value. The default branch throws before reaching it.
 								default: reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.LeaveClanRequestError), value);break; }(

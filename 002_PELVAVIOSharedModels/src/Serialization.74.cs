@@ -172,13 +172,13 @@ public sealed partial class Serialization : ProtoBuf.Meta.TypeModel
         }
         var tmp_4 = ((int)(obj.Error));
         // An Error of 0 is never written, so the reader keeps the property's default for it. A
-        // value is sent only for codes 1 to 3.
+        // value is sent only for codes 1 to 4.
         if(tmp_4 != ((int)0))
         {
             ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
-            // Codes outside 0 to 3 throw before anything is written for the value. The header is
+            // Codes outside 0 to 4 throw before anything is written for the value. The header is
             // already emitted at that point, so the output stream is unusable after the exception.
-            if(tmp_4 < 0 || tmp_4 > 3) ProtoWriter.ThrowEnumException(dest, obj.Error);
+            if(tmp_4 < 0 || tmp_4 > 4) ProtoWriter.ThrowEnumException(dest, obj.Error);
             ProtoWriter.WriteInt32(tmp_4, dest);
         }
         if(obj.ErrorText != null)
@@ -266,9 +266,9 @@ public sealed partial class Serialization : ProtoBuf.Meta.TypeModel
                         global::ProtoBuf.ProtoReader.NoteObject(instance, source);
                     }
                     var enumToken_4 = source.ReadInt32();
-                    // Codes 0 to 3 are accepted here, matching the range the writer allows for
+                    // Codes 0 to 4 are accepted here, matching the range the writer allows for
                     // field 4.
-                    if(enumToken_4 < 0 || enumToken_4 > 3) source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError), enumToken_4);
+                    if(enumToken_4 < 0 || enumToken_4 > 4) source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError), enumToken_4);
                     PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError @Error = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError)enumToken_4;
                     instance.Error = @Error;
                     continue;
@@ -372,9 +372,9 @@ public sealed partial class Serialization : ProtoBuf.Meta.TypeModel
         if(tmp_4 != ((int)0))
         {
             ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
-            // This error field accepts codes 0 to 4. Anything larger throws after the field header
+            // This error field accepts codes 0 to 5. Anything larger throws after the field header
             // has already been written.
-            if(tmp_4 < 0 || tmp_4 > 4) ProtoWriter.ThrowEnumException(dest, obj.Error);
+            if(tmp_4 < 0 || tmp_4 > 5) ProtoWriter.ThrowEnumException(dest, obj.Error);
             ProtoWriter.WriteInt32(tmp_4, dest);
         }
         if(obj.ErrorText != null)

@@ -181,7 +181,7 @@ namespace PELVAVIO.Shared.Models
             if(value.Error != (global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)0)
             {
                 ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
-                // Codes 0 to 6 are the only ones this Write accepts. A new enum member must be
+                // Codes 0 to 11 are the only ones this Write accepts. A new enum member must be
                 // added here and in the matching Read, or writing it throws.
                 switch(value.Error)
                 {
@@ -205,6 +205,21 @@ namespace PELVAVIO.Shared.Models
                         break;
                     case (global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)6:
                         ProtoWriter.WriteInt32(6, dest);
+                        break;
+                    case (global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)7:
+                        ProtoWriter.WriteInt32(7, dest);
+                        break;
+                    case (global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)8:
+                        ProtoWriter.WriteInt32(8, dest);
+                        break;
+                    case (global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)9:
+                        ProtoWriter.WriteInt32(9, dest);
+                        break;
+                    case (global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)10:
+                        ProtoWriter.WriteInt32(10, dest);
+                        break;
+                    case (global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)11:
+                        ProtoWriter.WriteInt32(11, dest);
                         break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, value.Error);
@@ -281,7 +296,7 @@ namespace PELVAVIO.Shared.Models
                     {
                         if(value == null){value = new PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResultSharedDataObject();ProtoReader.NoteObject(value, source);}
                         int errorValue = source.ReadInt32();
-                        // Accepts exactly the codes 0 to 6 that Write emits. An out-of-range code
+                        // Accepts exactly the codes 0 to 11 that Write emits. An out-of-range code
                         // throws and aborts the whole deserialization.
                         switch(errorValue)
                         {
@@ -305,6 +320,21 @@ namespace PELVAVIO.Shared.Models
                                 break;
                             case 6:
                                 error = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)6;
+                                break;
+                            case 7:
+                                error = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)7;
+                                break;
+                            case 8:
+                                error = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)8;
+                                break;
+                            case 9:
+                                error = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)9;
+                                break;
+                            case 10:
+                                error = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)10;
+                                break;
+                            case 11:
+                                error = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult)11;
                                 break;
                             default:
                                 source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult), errorValue);
@@ -337,7 +367,7 @@ namespace PELVAVIO.Shared.Models
         private static void Write(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsSharedDataObject value, ProtoBuf.ProtoWriter dest)
         {
             if(value.GetType() != typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsSharedDataObject))TypeModel.ThrowUnexpectedSubtype(typeof (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsSharedDataObject), value.GetType());
-            // Only codes 0 and 1 are valid. A non-zero unknown code throws while writing, and 0 is
+            // Only codes 0 to 2 are valid. A non-zero unknown code throws while writing, and 0 is
             // omitted.
             if(value.Error != (global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError)0)
             {
@@ -349,6 +379,9 @@ namespace PELVAVIO.Shared.Models
                         break;
                     case (global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError)1:
                         ProtoWriter.WriteInt32(1, dest);
+                        break;
+                    case (global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError)2:
+                        ProtoWriter.WriteInt32(2, dest);
                         break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, value.Error);

@@ -36,7 +36,7 @@ namespace PELVAVIO.Shared.Models
                                 value = value2;
                             }
                             int num2 = source.ReadInt32();
-                            // Only the wire values 0 and 1 are accepted. Any other number throws
+                            // Only the wire values 0 to 2 are accepted. Any other number throws
                             // through ThrowEnumException rather than storing an undefined enum
                             // value. A new enum member needs a case here and in the matching
                             // writer.
@@ -47,6 +47,9 @@ namespace PELVAVIO.Shared.Models
                                     break;
                                 case 1:
                                     val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.NotEnoughCurrency;
+                                    break;
+                                case 2:
+                                    val = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.ServerRequestError;
                                     break;
                                 default:
                                     source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError), num2);

@@ -49,6 +49,21 @@ namespace PELVAVIO.Shared.Models
 					case GenericSharedError.RequestError:
 						ProtoWriter.WriteInt32(2, dest);
 						break;
+					case GenericSharedError.SegregatedRegion:
+						ProtoWriter.WriteInt32(3, dest);
+						break;
+					case GenericSharedError.NotAllowed:
+						ProtoWriter.WriteInt32(4, dest);
+						break;
+					case GenericSharedError.CouldnotFindMyPlayerInformation:
+						ProtoWriter.WriteInt32(5, dest);
+						break;
+					case GenericSharedError.CommandNotAllow:
+						ProtoWriter.WriteInt32(6, dest);
+						break;
+					case GenericSharedError.SendTooManyMessagesAtATime:
+						ProtoWriter.WriteInt32(7, dest);
+						break;
 				}
 			}
 			string errorText = item.ErrorText;

@@ -26,15 +26,41 @@ namespace PELVAVIO.Shared.Models
 								value = instance;
 							}
 							intValue = reader.ReadInt32();
-							// The wire values 0, 1 and 2 map to None, AddFailed and
-							// RequestError. Any other number throws instead of being cast to an
-							// undefined enum value.
+							// The wire values 0 to 7 map to None, AddFailed, RequestError,
+							// SegregatedRegion, NotAllowed, CouldnotFindMyPlayerInformation,
+							// CommandNotAllow and SendTooManyMessagesAtATime. Any other number
+							// throws instead of being cast to an undefined enum value.
 							if (intValue != 0)
 							{
 								if (intValue != 1)
 								{
 									if (intValue != 2)
-										reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), intValue);
+									{
+										if (intValue != 3)
+										{
+											if (intValue != 4)
+											{
+												if (intValue != 5)
+												{
+													if (intValue != 6)
+													{
+														if (intValue != 7)
+															reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), intValue);
+														else
+															error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SendTooManyMessagesAtATime;
+													}
+													else
+														error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CommandNotAllow;
+												}
+												else
+													error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CouldnotFindMyPlayerInformation;
+											}
+											else
+												error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.NotAllowed;
+										}
+										else
+											error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SegregatedRegion;
+									}
 									else
 										error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError;
 								}

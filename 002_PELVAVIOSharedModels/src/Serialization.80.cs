@@ -321,6 +321,21 @@ namespace PELVAVIO.Shared.Models
                     case GenericSharedError.RequestError:
                         global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
+                    case GenericSharedError.SegregatedRegion:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
+                        break;
+                    case GenericSharedError.NotAllowed:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
+                        break;
+                    case GenericSharedError.CouldnotFindMyPlayerInformation:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
+                        break;
+                    case GenericSharedError.CommandNotAllow:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
+                        break;
+                    case GenericSharedError.SendTooManyMessagesAtATime:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(7, writer);
+                        break;
                     default:
                         ProtoBuf.ProtoWriter.ThrowEnumException(writer, error);
                         break;
@@ -408,7 +423,7 @@ namespace PELVAVIO.Shared.Models
                             global::ProtoBuf.ProtoReader.NoteObject(genericSharedDataObject7, reader);
                             value = genericSharedDataObject7;
                         }
-                        // The wire number is mapped by explicit case. Values other than 0, 1 and 2
+                        // The wire number is mapped by explicit case. Values other than 0 to 7
                         // throw instead of producing an undefined GenericSharedError.
                         int errorValue = reader.ReadInt32();
                         switch (errorValue)
@@ -423,6 +438,26 @@ namespace PELVAVIO.Shared.Models
 
                             case 2:
                                 error = GenericSharedError.RequestError;
+                                break; 
+
+                            case 3:
+                                error = GenericSharedError.SegregatedRegion;
+                                break; 
+
+                            case 4:
+                                error = GenericSharedError.NotAllowed;
+                                break; 
+
+                            case 5:
+                                error = GenericSharedError.CouldnotFindMyPlayerInformation;
+                                break; 
+
+                            case 6:
+                                error = GenericSharedError.CommandNotAllow;
+                                break; 
+
+                            case 7:
+                                error = GenericSharedError.SendTooManyMessagesAtATime;
                                 break; 
 
                             default:

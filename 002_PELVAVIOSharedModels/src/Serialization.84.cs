@@ -59,6 +59,21 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError:
                         ProtoWriter.WriteInt32((int)2, writer);
                         break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SegregatedRegion:
+                        ProtoWriter.WriteInt32((int)3, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.NotAllowed:
+                        ProtoWriter.WriteInt32((int)4, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CouldnotFindMyPlayerInformation:
+                        ProtoWriter.WriteInt32((int)5, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CommandNotAllow:
+                        ProtoWriter.WriteInt32((int)6, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SendTooManyMessagesAtATime:
+                        ProtoWriter.WriteInt32((int)7, writer);
+                        break;
                     default:
                         // An error value outside the known cases stops serialization rather than
                         // sending a number the reader would reject.
@@ -171,6 +186,16 @@ namespace PELVAVIO.Shared.Models
                                 break;
                             case 2: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError;
                                 break;
+                            case 3: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SegregatedRegion;
+                                break;
+                            case 4: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.NotAllowed;
+                                break;
+                            case 5: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CouldnotFindMyPlayerInformation;
+                                break;
+                            case 6: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CommandNotAllow;
+                                break;
+                            case 7: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SendTooManyMessagesAtATime;
+                                break;
                             default:
                                 reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), var_Error_Value);
                                 break;
@@ -271,6 +296,21 @@ namespace PELVAVIO.Shared.Models
                         break;
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError:
                         ProtoWriter.WriteInt32((int)2, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SegregatedRegion:
+                        ProtoWriter.WriteInt32((int)3, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.NotAllowed:
+                        ProtoWriter.WriteInt32((int)4, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CouldnotFindMyPlayerInformation:
+                        ProtoWriter.WriteInt32((int)5, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CommandNotAllow:
+                        ProtoWriter.WriteInt32((int)6, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SendTooManyMessagesAtATime:
+                        ProtoWriter.WriteInt32((int)7, writer);
                         break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, var_Error);
@@ -398,6 +438,16 @@ namespace PELVAVIO.Shared.Models
                             case 1: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed;
                                 break;
                             case 2: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError;
+                                break;
+                            case 3: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SegregatedRegion;
+                                break;
+                            case 4: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.NotAllowed;
+                                break;
+                            case 5: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CouldnotFindMyPlayerInformation;
+                                break;
+                            case 6: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CommandNotAllow;
+                                break;
+                            case 7: var_Error = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SendTooManyMessagesAtATime;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), var_Error_Value);
@@ -529,8 +579,9 @@ namespace PELVAVIO.Shared.Models
             if ((var_Error != global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.None))
             {
                 ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
-                // Wire numbers: NotEnoughCurrency is 1, ChangeTooOften is 2, MissingBalancing is 3 and InvalidName is
-                // 4. For example, a name rejected as too short is sent as varint 2. Reordering
+                // Wire numbers: NotEnoughCurrency is 1, ChangeTooOften is 2, MissingBalancing is 3, InvalidName is
+                // 4, CommandNotAllow is 5, CouldnotRetrievePlayerData is 6 and NameContainsInvalidCharacters is 7.
+                // For example, a name rejected as too short is sent as varint 2. Reordering
                 // these cases changes the meaning of data already encoded.
                 switch (var_Error)
                 {
@@ -548,6 +599,15 @@ namespace PELVAVIO.Shared.Models
                         break;
                     case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.InvalidName:
                         ProtoWriter.WriteInt32((int)4, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.CommandNotAllow:
+                        ProtoWriter.WriteInt32((int)5, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.CouldnotRetrievePlayerData:
+                        ProtoWriter.WriteInt32((int)6, writer);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.NameContainsInvalidCharacters:
+                        ProtoWriter.WriteInt32((int)7, writer);
                         break;
                     default:
                         ProtoWriter.ThrowEnumException(writer, var_Error);

@@ -362,7 +362,13 @@ namespace PELVAVIO.Shared.Models
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetAnyHit: ProtoWriter.WriteInt32((int)18, dest); break;
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnExecute: ProtoWriter.WriteInt32((int)19, dest); break;
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd: ProtoWriter.WriteInt32((int)20, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None: ProtoWriter.WriteInt32((int)21, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.EndOfTurn: ProtoWriter.WriteInt32((int)21, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.WhileTerminating: ProtoWriter.WriteInt32((int)22, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BeginningOfTurn: ProtoWriter.WriteInt32((int)23, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.ApplicationTimerTick: ProtoWriter.WriteInt32((int)24, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDeflected: ProtoWriter.WriteInt32((int)25, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.EnemyTurnStart: ProtoWriter.WriteInt32((int)26, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None: ProtoWriter.WriteInt32((int)27, dest); break;
 				// An unmapped trigger raises an exception here. Add new triggers to both this
 				// table and the Read table with the same number, or written data will fail to read
 				// back.
@@ -395,8 +401,14 @@ namespace PELVAVIO.Shared.Models
 				case ((int)18): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetAnyHit; break;
 				case ((int)19): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnExecute; break;
 				case ((int)20): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd; break;
-				case ((int)21): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None; break;
-				// Accepts exactly 0..21. Anything else raises an exception.
+				case ((int)21): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.EndOfTurn; break;
+				case ((int)22): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.WhileTerminating; break;
+				case ((int)23): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.BeginningOfTurn; break;
+				case ((int)24): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.ApplicationTimerTick; break;
+				case ((int)25): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDeflected; break;
+				case ((int)26): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.EnemyTurnStart; break;
+				case ((int)27): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None; break;
+				// Accepts exactly 0..27. Anything else raises an exception.
 				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers), num); break;
 			}
 			return result;

@@ -589,7 +589,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Numbers 0 to 11 are fixed per member name, and Read must list the same twelve numbers.
+        /// Numbers 0 to 12 are fixed per member name, and Read must list the same thirteen numbers.
         /// </summary>
         private static void Write(InventoryItemType val, ProtoWriter dest)
         {
@@ -643,12 +643,16 @@ namespace PELVAVIO.Shared.Models
                 case InventoryItemType.PointsNonStacking:
                     ProtoWriter.WriteInt32(11, dest);
                     return;
+
+                case InventoryItemType.CampaignProgress:
+                    ProtoWriter.WriteInt32(12, dest);
+                    return;
             }
             ProtoWriter.ThrowEnumException(dest, val);
         }
 
         /// <summary>
-        /// Any number above 11, or any negative number, throws.
+        /// Any number above 12, or any negative number, throws.
         /// </summary>
         private static InventoryItemType Read(InventoryItemType _, ProtoReader reader)
         {
@@ -690,6 +694,9 @@ namespace PELVAVIO.Shared.Models
 
                 case 11:
                     return InventoryItemType.PointsNonStacking;
+
+                case 12:
+                    return InventoryItemType.CampaignProgress;
             }
             reader.ThrowEnumException(typeof(InventoryItemType), num);
             return default(InventoryItemType);

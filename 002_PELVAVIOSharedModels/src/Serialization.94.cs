@@ -169,7 +169,7 @@ namespace PELVAVIO.Shared.Models {
       return result;
     }
     /// <summary>
-    /// SetPlayerNameError codes 0 to 4 go out unchanged. Keep this list and the Read below
+    /// SetPlayerNameError codes 0 to 7 go out unchanged. Keep this list and the Read below
     /// identical.
     /// </summary>
     static void Write(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError value, global::ProtoBuf.ProtoWriter writer) {
@@ -189,6 +189,15 @@ namespace PELVAVIO.Shared.Models {
         break;
         case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError) 4:
         ProtoWriter.WriteInt32(4, writer);
+        break;
+        case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError) 5:
+        ProtoWriter.WriteInt32(5, writer);
+        break;
+        case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError) 6:
+        ProtoWriter.WriteInt32(6, writer);
+        break;
+        case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError) 7:
+        ProtoWriter.WriteInt32(7, writer);
         break;
         default:
         ProtoWriter.ThrowEnumException(writer, (object) value);
@@ -213,6 +222,15 @@ namespace PELVAVIO.Shared.Models {
         break;
         case 4:
         result = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError) 4;
+        break;
+        case 5:
+        result = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError) 5;
+        break;
+        case 6:
+        result = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError) 6;
+        break;
+        case 7:
+        result = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError) 7;
         break;
         default:
         reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError), raw);

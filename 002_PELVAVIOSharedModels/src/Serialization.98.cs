@@ -400,6 +400,9 @@ namespace PELVAVIO.Shared.Models
 							case 2: val4 = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.ChangeTooOften; break;
 							case 3: val4 = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.MissingBalancing; break;
 							case 4: val4 = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.InvalidName; break;
+							case 5: val4 = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.CommandNotAllow; break;
+							case 6: val4 = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.CouldnotRetrievePlayerData; break;
+							case 7: val4 = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError.NameContainsInvalidCharacters; break;
 							default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SetPlayerNameError), @int); break;
 						}
 						obj.Error = val4;

@@ -583,6 +583,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.AssetReloadRequired: ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
 				case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.MissingArgument: ProtoBuf.ProtoWriter.WriteInt32((int)10, dest); break;
 				case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError: ProtoBuf.ProtoWriter.WriteInt32((int)11, dest); break;
+				case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ConnectionError: ProtoBuf.ProtoWriter.WriteInt32((int)12, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -604,6 +605,7 @@ namespace PELVAVIO.Shared.Models
 				case 9: result = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.AssetReloadRequired; break;
 				case 10: result = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.MissingArgument; break;
 				case 11: result = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError; break;
+				case 12: result = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ConnectionError; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum), num); break;
 			}
 			return result;
@@ -1071,6 +1073,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.EventNotRunning: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.EventNotExisting: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.AlreadyJoinedEvent: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.MinimumEventPointThresholdNotReached: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1084,6 +1087,7 @@ namespace PELVAVIO.Shared.Models
 				case 1: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.EventNotRunning; break;
 				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.EventNotExisting; break;
 				case 3: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.AlreadyJoinedEvent; break;
+				case 4: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.MinimumEventPointThresholdNotReached; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError), num); break;
 			}
 			return result;
@@ -1098,6 +1102,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventNotExisting: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventFetchCompetitorsFailed: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventFetchCompetitorsScoresFailed: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.UsersJoinedEventBiggerThanServerUsersJoined: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1112,6 +1117,7 @@ namespace PELVAVIO.Shared.Models
 				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventNotExisting; break;
 				case 3: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventFetchCompetitorsFailed; break;
 				case 4: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventFetchCompetitorsScoresFailed; break;
+				case 5: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.UsersJoinedEventBiggerThanServerUsersJoined; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError), num); break;
 			}
 			return result;
@@ -1150,6 +1156,11 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotEnoughPremium: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotFinishedEvolutionQuest: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotEnoughEvolutionMaterial: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.FlockerNotFound: ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NoRequirements: ProtoBuf.ProtoWriter.WriteInt32((int)8, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.AlreadyMaximumStars: ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NameIdMissmatch: ProtoBuf.ProtoWriter.WriteInt32((int)10, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.BalancingMissing: ProtoBuf.ProtoWriter.WriteInt32((int)11, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1166,6 +1177,11 @@ namespace PELVAVIO.Shared.Models
 				case 4: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotEnoughPremium; break;
 				case 5: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotFinishedEvolutionQuest; break;
 				case 6: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotEnoughEvolutionMaterial; break;
+				case 7: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.FlockerNotFound; break;
+				case 8: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NoRequirements; break;
+				case 9: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.AlreadyMaximumStars; break;
+				case 10: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NameIdMissmatch; break;
+				case 11: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.BalancingMissing; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult), num); break;
 			}
 			return result;
@@ -1177,6 +1193,7 @@ namespace PELVAVIO.Shared.Models
 			{
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.NotEnoughCurrency: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.ServerRequestError: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1188,6 +1205,7 @@ namespace PELVAVIO.Shared.Models
 			{
 				case 0: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.None; break;
 				case 1: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.NotEnoughCurrency; break;
+				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.ServerRequestError; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError), num); break;
 			}
 			return result;
@@ -1250,6 +1268,11 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SegregatedRegion: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.NotAllowed: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CouldnotFindMyPlayerInformation: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CommandNotAllow: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SendTooManyMessagesAtATime: ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1262,6 +1285,11 @@ namespace PELVAVIO.Shared.Models
 				case 0: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None; break;
 				case 1: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed; break;
 				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError; break;
+				case 3: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SegregatedRegion; break;
+				case 4: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.NotAllowed; break;
+				case 5: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CouldnotFindMyPlayerInformation; break;
+				case 6: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CommandNotAllow; break;
+				case 7: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SendTooManyMessagesAtATime; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), num); break;
 			}
 			return result;
@@ -1370,6 +1398,8 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.AlreadyJoined: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.NoLeagueToJoin: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.LeagueResultPending: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.MinimumThresholdOfLastLeagueNotReached: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.NoTrophiesInLastLeague: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1384,6 +1414,8 @@ namespace PELVAVIO.Shared.Models
 				case 2: result = global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.AlreadyJoined; break;
 				case 3: result = global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.NoLeagueToJoin; break;
 				case 4: result = global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.LeagueResultPending; break;
+				case 5: result = global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.MinimumThresholdOfLastLeagueNotReached; break;
+				case 6: result = global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.NoTrophiesInLastLeague; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError), num); break;
 			}
 			return result;
@@ -1424,6 +1456,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.NoReward: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.TaskNotFinished: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.QuestOrTaskNotFound: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1436,6 +1469,7 @@ namespace PELVAVIO.Shared.Models
 				case 0: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.None; break;
 				case 1: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.NoReward; break;
 				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.TaskNotFinished; break;
+				case 3: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.QuestOrTaskNotFound; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError), num); break;
 			}
 			return result;
@@ -1447,6 +1481,7 @@ namespace PELVAVIO.Shared.Models
 			{
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.QuestNotFinished: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.QuestNotFound: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1458,6 +1493,7 @@ namespace PELVAVIO.Shared.Models
 			{
 				case 0: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.None; break;
 				case 1: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.QuestNotFinished; break;
+				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.QuestNotFound; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError), num); break;
 			}
 			return result;

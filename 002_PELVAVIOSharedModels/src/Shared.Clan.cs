@@ -558,8 +558,8 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.NotMemberInClan:
                         ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                         break;
-                    // InvalidLevelRange is 5, and after it come NotRoleToChangeOtherRole as 6 and MemberToEditNotInClan
-                    // as 7. Any reader of this message must use the same mapping.
+                    // InvalidLevelRange is 5, and after it come NotRoleToChangeOtherRole as 6, MemberToEditNotInClan
+                    // as 7, UploadError as 8 and ServerError as 9. Any reader of this message must use the same mapping.
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.InvalidLevelRange:
                         ProtoBuf.ProtoWriter.WriteInt32(5, writer);
                         break;
@@ -568,6 +568,12 @@ namespace PELVAVIO.Shared.Models
                         break;
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.MemberToEditNotInClan:
                         ProtoBuf.ProtoWriter.WriteInt32(7, writer);
+                        break;
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.UploadError:
+                        ProtoBuf.ProtoWriter.WriteInt32(8, writer);
+                        break;
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.EditClanRequestError.ServerError:
+                        ProtoBuf.ProtoWriter.WriteInt32(9, writer);
                         break;
                     // An undefined enum value throws instead of being written.
                     default:

@@ -270,6 +270,9 @@ namespace PELVAVIO.Shared.Models
                         case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking:
                             ProtoBuf.ProtoWriter.WriteInt32((int)11, dest);
                             break;
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.CampaignProgress:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)12, dest);
+                            break;
                         default:
                             // Any value without a case, such as a cast integer, stops the write
                             // with an exception rather than storing a number the reader would
@@ -334,7 +337,7 @@ namespace PELVAVIO.Shared.Models
                             int val = source.ReadInt32();
                             PELVAVIO.Shared.vLatest.Generic.InventoryItemType tmp;
                             // This must mirror the writer's switch exactly. For example, wire 10
-                            // becomes PowerUp and wire 11 becomes PointsNonStacking. A number outside 0 to 11
+                            // becomes PowerUp and wire 11 becomes PointsNonStacking. A number outside 0 to 12
                             // throws, so older readers fail on records that use enum members added
                             // later.
                             switch (val)
@@ -351,6 +354,7 @@ namespace PELVAVIO.Shared.Models
                                 case 9: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.UnlockNpc; break;
                                 case 10: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PowerUp; break;
                                 case 11: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking; break;
+                                case 12: tmp = PELVAVIO.Shared.vLatest.Generic.InventoryItemType.CampaignProgress; break;
                                 // Assigning default only satisfies definite assignment, since the
                                 // preceding call throws.
                                 default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.InventoryItemType), val); tmp = default(PELVAVIO.Shared.vLatest.Generic.InventoryItemType); break;
@@ -442,6 +446,9 @@ namespace PELVAVIO.Shared.Models
                             break;
                         case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.PointsNonStacking:
                             ProtoBuf.ProtoWriter.WriteInt32((int)11, dest);
+                            break;
+                        case PELVAVIO.Shared.vLatest.Generic.InventoryItemType.CampaignProgress:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)12, dest);
                             break;
                         default:
                             ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp);
