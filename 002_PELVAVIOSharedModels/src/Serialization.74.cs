@@ -372,9 +372,9 @@ public sealed partial class Serialization : ProtoBuf.Meta.TypeModel
         if(tmp_4 != ((int)0))
         {
             ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
-            // This error field accepts codes 0 to 4. Anything larger throws after the field header
+            // This error field accepts codes 0 to 5. Anything larger throws after the field header
             // has already been written.
-            if(tmp_4 < 0 || tmp_4 > 4) ProtoWriter.ThrowEnumException(dest, obj.Error);
+            if(tmp_4 < 0 || tmp_4 > 5) ProtoWriter.ThrowEnumException(dest, obj.Error);
             ProtoWriter.WriteInt32(tmp_4, dest);
         }
         if(obj.ErrorText != null)

@@ -106,7 +106,7 @@ namespace PELVAVIO.Shared.Models
 						ProtoReader.NoteObject(newValue, source);
 						value = newValue;
 					}
-					// Only wire values 0 to 4 are accepted; any other number throws, so adding a
+					// Only wire values 0 to 5 are accepted; any other number throws, so adding a
 					// FinishEventRequestError member needs a matching case here to stay readable.
 					int enumValue = source.ReadInt32();
 					switch (enumValue)
@@ -125,6 +125,9 @@ namespace PELVAVIO.Shared.Models
 						break;
 					case 4:
 						finishEventRequestError = FinishEventRequestError.EventFetchCompetitorsScoresFailed;
+						break;
+					case 5:
+						finishEventRequestError = FinishEventRequestError.UsersJoinedEventBiggerThanServerUsersJoined;
 						break;
 					default:
 						source.ThrowEnumException(typeof(FinishEventRequestError), enumValue);
@@ -453,7 +456,10 @@ namespace PELVAVIO.Shared.Models
 				case JoinEventRequestError.AlreadyJoinedEvent:
 					ProtoWriter.WriteInt32(3, source);
 					break;
-				// Any enum value outside the four known members throws instead of writing an
+				case JoinEventRequestError.MinimumEventPointThresholdNotReached:
+					ProtoWriter.WriteInt32(4, source);
+					break;
+				// Any enum value outside the five known members throws instead of writing an
 				// undefined number the reader would reject.
 				default:
 					ProtoWriter.ThrowEnumException(source, error);
@@ -576,6 +582,9 @@ namespace PELVAVIO.Shared.Models
 						break;
 					case 3:
 						joinEventRequestError = JoinEventRequestError.AlreadyJoinedEvent;
+						break;
+					case 4:
+						joinEventRequestError = JoinEventRequestError.MinimumEventPointThresholdNotReached;
 						break;
 					default:
 						source.ThrowEnumException(typeof(JoinEventRequestError), enumValue);

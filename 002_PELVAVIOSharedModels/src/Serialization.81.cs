@@ -234,7 +234,7 @@ namespace PELVAVIO.Shared.Models
         #region PELVAVIO_Shared_vLatest_SharedDataObjects_ServerRequests_JoinLeagueSharedDataObject
         /// <summary>
         /// Writes the join reply. Error uses the LeagueJoinRequestError enum, which accepts only 0
-        /// to 4, and fields 3 to 8 follow in a fixed number order.
+        /// to 6, and fields 3 to 8 follow in a fixed number order.
         /// </summary>
         private static void Write(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.JoinLeagueSharedDataObject obj, global::ProtoBuf.ProtoWriter dest)
         {
@@ -262,7 +262,13 @@ namespace PELVAVIO.Shared.Models
                     case ((global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError)4):
                         global::ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                         break;
-                    // A LeagueJoinRequestError value above 4 throws after the field header has
+                    case ((global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError)5):
+                        global::ProtoBuf.ProtoWriter.WriteInt32(5, dest);
+                        break;
+                    case ((global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError)6):
+                        global::ProtoBuf.ProtoWriter.WriteInt32(6, dest);
+                        break;
+                    // A LeagueJoinRequestError value above 6 throws after the field header has
                     // been written.
                     default:
                         global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, val);
@@ -337,7 +343,7 @@ namespace PELVAVIO.Shared.Models
                             obj = new global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.JoinLeagueSharedDataObject();
                             global::ProtoBuf.ProtoReader.NoteObject(obj, source);
                         }
-                        // Only the members 0 to 4 of LeagueJoinRequestError are accepted. Any
+                        // Only the members 0 to 6 of LeagueJoinRequestError are accepted. Any
                         // other number throws, so adding a member means updating both this switch
                         // and the writer's.
                         switch (newVal = ((global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError)source.ReadInt32()))
@@ -347,6 +353,8 @@ namespace PELVAVIO.Shared.Models
                             case ((global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError)2):
                             case ((global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError)3):
                             case ((global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError)4):
+                            case ((global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError)5):
+                            case ((global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError)6):
                                 break;
                             default:
                                 source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError), (int)newVal);

@@ -1071,6 +1071,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.EventNotRunning: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.EventNotExisting: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.AlreadyJoinedEvent: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.MinimumEventPointThresholdNotReached: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1084,6 +1085,7 @@ namespace PELVAVIO.Shared.Models
 				case 1: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.EventNotRunning; break;
 				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.EventNotExisting; break;
 				case 3: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.AlreadyJoinedEvent; break;
+				case 4: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError.MinimumEventPointThresholdNotReached; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.JoinEventRequestError), num); break;
 			}
 			return result;
@@ -1098,6 +1100,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventNotExisting: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventFetchCompetitorsFailed: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventFetchCompetitorsScoresFailed: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.UsersJoinedEventBiggerThanServerUsersJoined: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1112,6 +1115,7 @@ namespace PELVAVIO.Shared.Models
 				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventNotExisting; break;
 				case 3: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventFetchCompetitorsFailed; break;
 				case 4: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.EventFetchCompetitorsScoresFailed; break;
+				case 5: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError.UsersJoinedEventBiggerThanServerUsersJoined; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan.FinishEventRequestError), num); break;
 			}
 			return result;
@@ -1370,6 +1374,8 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.AlreadyJoined: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.NoLeagueToJoin: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.LeagueResultPending: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.MinimumThresholdOfLastLeagueNotReached: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.NoTrophiesInLastLeague: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1384,6 +1390,8 @@ namespace PELVAVIO.Shared.Models
 				case 2: result = global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.AlreadyJoined; break;
 				case 3: result = global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.NoLeagueToJoin; break;
 				case 4: result = global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.LeagueResultPending; break;
+				case 5: result = global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.MinimumThresholdOfLastLeagueNotReached; break;
+				case 6: result = global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError.NoTrophiesInLastLeague; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.LeagueJoinRequestError), num); break;
 			}
 			return result;
