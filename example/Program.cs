@@ -1,0 +1,175 @@
+// The client example: plays the engine's part for 001's scripts, and no more. It makes the shipped assets
+// reachable (Content), builds the boot scene and every scene the client loads by name in code (Scenes),
+// and runs frames through the engine stand-in until GameStateNavigation reaches the world map or the
+// time limit passes, printing the client's log as it goes.
+//
+// The game server is the one CHIMERA_SERVER_URL names (start stubs/GameServer first); the assets are the
+// files of 001_PELVAVIO/Content (or RCS_ASSETS_DIR).
+//
+//     dotnet run --project example -- [--seconds N] [--data DIR]
+//
+// --seconds N: the time limit (default 120). --data DIR: the folder of the client's saved state (PlayerPrefs);
+// by default a fresh folder under the system's temporary folder, so each run starts as a first start.
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using ChimeraWS.Shared.WebService.DTO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace PELVAVIO.Example
+{
+	internal static class Program
+	{
+		private static readonly Stopwatch s_clock = new Stopwatch();
+
+		private static int Main(string[] args)
+		{
+			double seconds = 120;
+			string dataPath = null;
+			for (int i = 0; i < args.Length; i++)
+			{
+				if (args[i] == "--seconds" && i + 1 < args.Length)
+				{
+					seconds = double.Parse(args[++i], CultureInfo.InvariantCulture);
+				}
+				else if (args[i] == "--data" && i + 1 < args.Length)
+				{
+					dataPath = args[++i];
+				}
+				else
+				{
+					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR]");
+					return 2;
+				}
+			}
+
+			if (string.IsNullOrEmpty(ChWebServiceSettings.ServerUrl))
+			{
+				Console.Error.WriteLine("example: set " + ChWebServiceSettings.ServerUrlVariable +
+				                        " to the game server stand-in, e.g. http://127.0.0.1:5000 (dotnet run --project stubs/GameServer -- --port 5000)");
+				return 2;
+			}
+
+			if (dataPath == null)
+			{
+				dataPath = Path.Combine(Path.GetTempPath(), "PELVAVIO.Example");
+				if (Directory.Exists(dataPath))
+				{
+					Directory.Delete(dataPath, true);
+				}
+			}
+			Directory.CreateDirectory(dataPath);
+
+			Console.Out.WriteLine("[example] game server: " + ChWebServiceSettings.ServerUrl);
+			Console.Out.WriteLine("[example] content: " + (Content.Directory ?? "(none)"));
+			Console.Out.WriteLine("[example] saved state: " + dataPath);
+
+			s_clock.Start();
+			EngineHost.PersistentDataPath = dataPath;
+			EngineHost.LogSink = Print;
+			foreach (string asset in Content.Register())
+			{
+				Console.Out.WriteLine("[example] balancing asset: " + asset);
+			}
+			EngineHost.SceneBuilder = Scenes.Build;
+
+			SceneManager.LoadScene(Scenes.Boot);
+			return Run(seconds);
+		}
+
+		// Frames at up to 60 per second until the world map is reached or the time is up.
+		private static int Run(double seconds)
+		{
+			GameState lastState = (GameState)(-1);
+			string lastLoadingText = null;
+			int frame = 0;
+			while (s_clock.Elapsed.TotalSeconds < seconds && !EngineHost.QuitRequested)
+			{
+				double frameStart = s_clock.Elapsed.TotalSeconds;
+				EngineHost.RunFrame();
+				frame++;
+
+				GameStateNavigation navigation = Scenes.Navigation;
+				if (navigation != null && navigation.CurrentGameState != lastState)
+				{
+					lastState = navigation.CurrentGameState;
+					Stamp("game state: " + lastState);
+				}
+				string loadingText = LoadingText();
+				if (loadingText != null && loadingText != lastLoadingText)
+				{
+					lastLoadingText = loadingText;
+					Stamp("loading bar: " + loadingText);
+				}
+
+				if (lastState == GameState.Map)
+				{
+					Stamp("world map reached after " + frame + " frames");
+					// A few more frames, so what the map starts is seen working, then the engine stops.
+					for (int i = 0; i < 30; i++)
+					{
+						EngineHost.RunFrame();
+						Thread.Sleep(16);
+					}
+					EngineHost.Shutdown();
+					return 0;
+				}
+
+				int wait = (int)((frameStart + 1.0 / 60.0 - s_clock.Elapsed.TotalSeconds) * 1000);
+				if (wait > 0)
+				{
+					Thread.Sleep(wait);
+				}
+			}
+
+			Stamp("time limit (" + seconds + " s) passed before the world map; game state: " + lastState);
+			EngineHost.Shutdown();
+			return 1;
+		}
+
+		// What the loading bar shows (its progress label, or the error it shows), or null.
+		private static string LoadingText()
+		{
+			LoadingBar bar = DIContainer.LoadingBar;
+			if (bar == null)
+			{
+				return null;
+			}
+			foreach (string field in new[] { "m_ErrorWithActionLabel", "m_ErrorLabel", "m_InfoLabel" })
+			{
+				TMPro.TextMeshProUGUI label = Host.Get(bar, field) as TMPro.TextMeshProUGUI;
+				if (label != null && label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(label.text))
+				{
+					return label.text;
+				}
+			}
+			return null;
+		}
+
+		private static void Print(LogType type, string message)
+		{
+			string line = Prefix() + (type == LogType.Log ? string.Empty : type + ": ") + message;
+			if (type == LogType.Log)
+			{
+				Console.Out.WriteLine(line);
+			}
+			else
+			{
+				Console.Error.WriteLine(line);
+			}
+		}
+
+		private static void Stamp(string message)
+		{
+			Console.Out.WriteLine(Prefix() + "[example] " + message);
+		}
+
+		private static string Prefix()
+		{
+			return "[" + s_clock.Elapsed.TotalSeconds.ToString("0.00", CultureInfo.InvariantCulture).PadLeft(7) + "s] ";
+		}
+	}
+}
