@@ -88,8 +88,12 @@ namespace PELVAVIO.Example
 			NetworkConnectionFaker faker = bootObject.AddComponent<NetworkConnectionFaker>();
 			HatchConnectionManager hatchConnectionManager = bootObject.AddComponent<HatchConnectionManager>();
 			bootObject.AddComponent<TutorialMgr>();
+			bootObject.AddComponent<NotificationMgr>();
 			bootObject.AddComponent<HatchAdsManager>();
 			bootObject.AddComponent<ItemAssetFactory>();
+
+			// The prop states of the map (none: the placeholder scenes hold no props).
+			Host.Set(navigation, "m_propStateReference", ScriptableObject.CreateInstance<PropStateReferences>());
 
 			// A shipped build fakes no connection errors.
 			NetworkConnectionFakedError none = new NetworkConnectionFakedError
@@ -128,8 +132,10 @@ namespace PELVAVIO.Example
 			contentLoader.m_LoadingText = loadingText;
 			contentLoader.m_LoadingBar = loadingBar;
 
-			// Sounds: the audio manager keeps itself across scene loads.
-			Host.Obj("AudioManager").AddComponent<AudioManager>();
+			// Sounds (none: the audio asset references are empty); the audio manager keeps itself across
+			// scene loads.
+			AudioManager audioManager = Host.Obj("AudioManager").AddComponent<AudioManager>();
+			audioManager.m_assetReference = ScriptableObject.CreateInstance<AudioAssetReferences>();
 
 			Navigation = navigation;
 		}
