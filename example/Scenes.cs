@@ -246,6 +246,9 @@ namespace PELVAVIO.Example
 			Host.Set(map, "m_cameraZoomCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
 			Host.Set(map, "m_markerApproachZoomCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
 			Host.Set(map, "m_scoutingSequenceController", Host.Child<ScoutingSequenceController>("ScoutingSequence", root.transform));
+
+			// Where CoreMapState moves the town's scene object (transform.Find("Town/SceneRoot")).
+			Host.Obj("SceneRoot", Host.Obj("Town", root.transform).transform);
 			Placeholders(map);
 		}
 
