@@ -202,6 +202,8 @@ namespace PELVAVIO.Shared.Models
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest: ProtoWriter.WriteInt32((int)8, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc: ProtoWriter.WriteInt32((int)9, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown: ProtoWriter.WriteInt32((int)10, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapHotspotStoryLock: ProtoWriter.WriteInt32((int)14, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapMarkerFirstTouched: ProtoWriter.WriteInt32((int)15, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, key); break;
 			}
 			string value2 = value.Value;
@@ -238,6 +240,8 @@ namespace PELVAVIO.Shared.Models
 							case ((int)8): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest; break;
 							case ((int)9): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc; break;
 							case ((int)10): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown; break;
+							case ((int)14): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapHotspotStoryLock; break;
+							case ((int)15): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapMarkerFirstTouched; break;
 							default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.DialogTrigger), num); break;
 						}
 						key = result;
@@ -362,7 +366,7 @@ namespace PELVAVIO.Shared.Models
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetAnyHit: ProtoWriter.WriteInt32((int)18, dest); break;
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnExecute: ProtoWriter.WriteInt32((int)19, dest); break;
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd: ProtoWriter.WriteInt32((int)20, dest); break;
-				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None: ProtoWriter.WriteInt32((int)21, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None: ProtoWriter.WriteInt32((int)27, dest); break;
 				// An unmapped trigger raises an exception here. Add new triggers to both this
 				// table and the Read table with the same number, or written data will fail to read
 				// back.
@@ -395,8 +399,8 @@ namespace PELVAVIO.Shared.Models
 				case ((int)18): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.GetAnyHit; break;
 				case ((int)19): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnExecute; break;
 				case ((int)20): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnAdd; break;
-				case ((int)21): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None; break;
-				// Accepts exactly 0..21. Anything else raises an exception.
+				case ((int)27): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None; break;
+				// Accepts exactly 0..20 and 27 (None). Anything else raises an exception.
 				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers), num); break;
 			}
 			return result;
