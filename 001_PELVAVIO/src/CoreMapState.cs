@@ -14,6 +14,7 @@ using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedGameData.League;
 using Chimera.UI;
+using Chimera.PiggyMonetizationPlus;
 using Bellanor.UI;
 
 public class CoreMapState : MonoBehaviour
