@@ -24,8 +24,25 @@ namespace PELVAVIO.Example
 		// The boot object's navigation, to watch the game state.
 		public static GameStateNavigation Navigation { get; private set; }
 
-		// The UI scenes the UILoader knows (state name = scene name = name of the scene's root object).
-		private static readonly string[] UiScenes = { "Map" };
+		// The UI scenes the UILoader knows (state name = scene name = name of the scene's root object): the
+		// screen's script, whether the scene is a screen (UIChild) or an element shown over screens
+		// (BaseUIElement), and whether UILoader.Init loads it at start (else it is loaded when asked for).
+		private sealed class UiSceneInfo
+		{
+			public Type Script;
+			public UISceneType Type;
+			public UILoadingState State;
+		}
+
+		private static readonly Dictionary<string, UiSceneInfo> UiScenes = new Dictionary<string, UiSceneInfo>
+		{
+			{ "Map", new UiSceneInfo { Script = typeof(MapUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
+			{ "DailyReward", new UiSceneInfo { Script = typeof(DailyLoginUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
+			{ "LoadingScreen", new UiSceneInfo { Script = typeof(LoadingScreenUI), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
+			{ "CurrenciesDisplay", new UiSceneInfo { Script = typeof(UICurrenciesElement), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
+			{ "QuestLog", new UiSceneInfo { Script = typeof(QuestLogUIElement), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
+			{ "Tutorial", new UiSceneInfo { Script = typeof(TutorialUiElement), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
+		};
 
 		// Builds the named scene's objects (EngineHost.SceneBuilder).
 		public static void Build(Scene scene)
@@ -55,6 +72,11 @@ namespace PELVAVIO.Example
 					BuildMapUI();
 					break;
 				default:
+					if (UiScenes.ContainsKey(scene.name))
+					{
+						BuildUiScene(scene.name, UiScenes[scene.name]);
+						break;
+					}
 					// Any other scene the client loads by name (for example the map's animation scenes
 					// named in the balancing) is a root object of that name with an Animator, the shape
 					// GameStateNavigation.LoadMapAnimations looks for.
@@ -174,15 +196,16 @@ namespace PELVAVIO.Example
 
 			loader.m_SceneRoot = Host.Obj("Scenes", root.transform).transform;
 			loader.m_LoadingRoot = Host.Obj("Loading", root.transform).transform;
-			foreach (string scene in UiScenes)
+			foreach (KeyValuePair<string, UiSceneInfo> scene in UiScenes)
 			{
 				loader.m_sceneLoadingInfos.Add(new UILoadingInfo
 				{
-					m_StateName = scene,
-					m_LevelName = scene,
+					m_StateName = scene.Key,
+					m_LevelName = scene.Key,
 					m_LoadAsynch = true,
-					m_LoadingState = UILoadingState.NotLoaded,
-					m_UiSceneType = UISceneType.UIScene
+					m_BlockingLoad = scene.Value.State == UILoadingState.StartLoadingBlocking,
+					m_LoadingState = scene.Value.State,
+					m_UiSceneType = scene.Value.Type
 				});
 			}
 
@@ -209,6 +232,45 @@ namespace PELVAVIO.Example
 			root.AddComponent<UIChild>();
 			Host.Animated(root, Host.VisibilityController(triggers));
 			return root;
+		}
+
+		// A UI scene of the table above: its root with the screen's or element's script, the script's scene
+		// references as blank placeholders.
+		private static void BuildUiScene(string name, UiSceneInfo info)
+		{
+			GameObject root;
+			if (info.Type == UISceneType.UIScene)
+			{
+				root = UiSceneRoot(name);
+			}
+			else
+			{
+				root = Host.Obj(name);
+				root.AddComponent<Canvas>();
+				root.AddComponent<GraphicRaycaster>();
+				Host.Animated(root, Host.VisibilityController());
+			}
+			MonoBehaviour script = (MonoBehaviour)root.AddComponent(info.Script);
+			if (script is DailyLoginUI dailyLogin)
+			{
+				// The calendar's day tiles: a tile prefab and the tile of today's reward.
+				GameObject tile = EngineHost.CreateAsset("RewardSmall");
+				RewardTile(tile);
+				Host.Set(dailyLogin, "m_rewardSmallPrefab", tile);
+				GameObject activeTile = Host.Obj("ActiveReward", root.transform);
+				Host.Set(dailyLogin, "m_activeReward", RewardTile(activeTile));
+			}
+			Placeholders(script);
+		}
+
+		// A day tile of the daily login calendar: its script, icon and animator.
+		private static SmallRewardElement RewardTile(GameObject tile)
+		{
+			Image icon = Host.Child<Image>("Icon", tile.transform);
+			Host.Animated(tile, Host.Controller("Base", new[] { "Idle" }, "Claimed"));
+			SmallRewardElement element = tile.AddComponent<SmallRewardElement>();
+			Host.Set(element, "m_Icon", icon);
+			return element;
 		}
 
 		// The world map's screen.
