@@ -162,7 +162,7 @@ namespace PELVAVIO.Example
 			}
 		}
 
-		private static void Stamp(string message)
+		internal static void Stamp(string message)
 		{
 			Console.Out.WriteLine(Prefix() + "[example] " + message);
 		}

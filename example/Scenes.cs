@@ -47,7 +47,7 @@ namespace PELVAVIO.Example
 		// Builds the named scene's objects (EngineHost.SceneBuilder).
 		public static void Build(Scene scene)
 		{
-			Console.Out.WriteLine("[example] building scene " + scene.name);
+			Program.Stamp("building scene " + scene.name);
 			switch (scene.name)
 			{
 				case Boot:
