@@ -133,6 +133,9 @@ namespace GameServer
             On<FinishTutorialRequestDTO, FinishTutorialResponseDTO>(HttpMethods.Delete, "/tutorial", (c, q, done) => Logic.ServerLogicTutorial.FinishTutorial(c, q.TutorialId, done));
             On<ManagedFrequentUpdateRequestDTO, ManagedFrequentUpdateResponseDTO>(HttpMethods.Put, "/managedfrequentupdate", (c, q, done) => Logic.ServerLogicManagedFrequentUpdate.ExecuteManagedFrequentUpdate(c, q.IgnoreTimerFrequentUpdateJobs, q.RefreshNews, q.EventSetupBalancing, q.OwnCompetitors, q.OtherCompetiors, q.LeagueSetupId, q.LeagueIdentifier, q.LeagueCompetitors, done));
             On<FetchServerTimeRequestDTO, FetchServerTimeResponseDTO>(HttpMethods.Get, "/time", (c, q, done) => Logic.ServerLogicPlayer.FetchServerTime(c, done));
+            // The client asks for the server time without its access token (its FetchServerTimeState
+            // removes the header), so this endpoint answers anyone, as login does.
+            m_endpoints["GET /time"].Anonymous = true;
         }
 
         private static FlockerSharedGameData Flocker(InMemoryServerContext context, int uniqueId)
