@@ -566,7 +566,7 @@ namespace PELVAVIO.Shared.Models
 						ProtoReader.NoteObject(newValue, source);
 						value = newValue;
 					}
-					// Wire values 0 to 3 map to JoinEventRequestError; anything else throws, so
+					// Wire values 0 to 4 map to JoinEventRequestError; anything else throws, so
 					// this switch must match the one in the writer.
 					int enumValue = source.ReadInt32();
 					switch (enumValue)

@@ -583,6 +583,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.AssetReloadRequired: ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
 				case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.MissingArgument: ProtoBuf.ProtoWriter.WriteInt32((int)10, dest); break;
 				case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError: ProtoBuf.ProtoWriter.WriteInt32((int)11, dest); break;
+				case global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ConnectionError: ProtoBuf.ProtoWriter.WriteInt32((int)12, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -604,6 +605,7 @@ namespace PELVAVIO.Shared.Models
 				case 9: result = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.AssetReloadRequired; break;
 				case 10: result = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.MissingArgument; break;
 				case 11: result = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.SemanticError; break;
+				case 12: result = global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum.ConnectionError; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.DTO.RESTResultEnum), num); break;
 			}
 			return result;
@@ -1154,6 +1156,11 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotEnoughPremium: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotFinishedEvolutionQuest: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotEnoughEvolutionMaterial: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.FlockerNotFound: ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NoRequirements: ProtoBuf.ProtoWriter.WriteInt32((int)8, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.AlreadyMaximumStars: ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NameIdMissmatch: ProtoBuf.ProtoWriter.WriteInt32((int)10, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.BalancingMissing: ProtoBuf.ProtoWriter.WriteInt32((int)11, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1170,6 +1177,11 @@ namespace PELVAVIO.Shared.Models
 				case 4: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotEnoughPremium; break;
 				case 5: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotFinishedEvolutionQuest; break;
 				case 6: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NotEnoughEvolutionMaterial; break;
+				case 7: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.FlockerNotFound; break;
+				case 8: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NoRequirements; break;
+				case 9: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.AlreadyMaximumStars; break;
+				case 10: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.NameIdMissmatch; break;
+				case 11: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult.BalancingMissing; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.EvolveFlockerResult), num); break;
 			}
 			return result;
@@ -1181,6 +1193,7 @@ namespace PELVAVIO.Shared.Models
 			{
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.NotEnoughCurrency: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.ServerRequestError: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1192,6 +1205,7 @@ namespace PELVAVIO.Shared.Models
 			{
 				case 0: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.None; break;
 				case 1: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.NotEnoughCurrency; break;
+				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError.ServerRequestError; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FetchFriendsError), num); break;
 			}
 			return result;
@@ -1254,6 +1268,11 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SegregatedRegion: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.NotAllowed: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CouldnotFindMyPlayerInformation: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CommandNotAllow: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SendTooManyMessagesAtATime: ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1266,6 +1285,11 @@ namespace PELVAVIO.Shared.Models
 				case 0: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None; break;
 				case 1: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.AddFailed; break;
 				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.RequestError; break;
+				case 3: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SegregatedRegion; break;
+				case 4: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.NotAllowed; break;
+				case 5: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CouldnotFindMyPlayerInformation; break;
+				case 6: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.CommandNotAllow; break;
+				case 7: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.SendTooManyMessagesAtATime; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError), num); break;
 			}
 			return result;
@@ -1432,6 +1456,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.NoReward: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.TaskNotFinished: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.QuestOrTaskNotFound: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1444,6 +1469,7 @@ namespace PELVAVIO.Shared.Models
 				case 0: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.None; break;
 				case 1: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.NoReward; break;
 				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.TaskNotFinished; break;
+				case 3: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError.QuestOrTaskNotFound; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ClaimTaskRewardError), num); break;
 			}
 			return result;
@@ -1455,6 +1481,7 @@ namespace PELVAVIO.Shared.Models
 			{
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.QuestNotFinished: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+				case global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.QuestNotFound: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -1466,6 +1493,7 @@ namespace PELVAVIO.Shared.Models
 			{
 				case 0: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.None; break;
 				case 1: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.QuestNotFinished; break;
+				case 2: result = global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError.QuestNotFound; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests.ConfirmAndRewardQuestError), num); break;
 			}
 			return result;
