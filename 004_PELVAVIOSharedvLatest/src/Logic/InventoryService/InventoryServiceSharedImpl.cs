@@ -259,7 +259,7 @@ namespace PELVAVIO.Shared.vLatest.Logic.InventoryService
         /// Builds a new item of the wrapper its balancing type calls for. Returns null when the
         /// item has no balancing, and throws ArgumentOutOfRangeException for a type with no case.
         /// </summary>
-        public virtual IInventoryItemSharedGameData GenerateNewInventoryItemGameData(int level, string nameId, int value, EquipmentSource source)
+        public virtual IInventoryItemSharedGameData GenerateNewInventoryItemGameData(int level, string nameId, int value, EquipmentSource source = EquipmentSource.NoValue)
         {
             IInventoryItemBalancingData balancing = m_itemBalancingDataProvider.GetBalancingData(nameId);
             if (balancing == null)
@@ -310,6 +310,12 @@ namespace PELVAVIO.Shared.vLatest.Logic.InventoryService
         public IInventoryItemSharedGameData GenerateNewInventoryItemGameData(IInventoryItemSharedGameData item)
         {
             return GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, item.ItemValue, item.EquipmentSource);
+        }
+
+        public void AddItem(InventorySharedGameData inventory, IInventoryItemSharedGameData item, out IInventoryItemSharedGameData addedItem)
+        {
+            addedItem = GenerateNewInventoryItemGameData(item.ItemData.Level, item.ItemBalancing.NameId, 0, item.EquipmentSource);
+            inventory.AddNewItemToInventory(addedItem);
         }
 
         public IInventoryItemSharedGameData GenerateNewInventoryItemGameData(IInventoryItemSharedDataObject item)
