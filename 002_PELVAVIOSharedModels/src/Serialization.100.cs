@@ -49,6 +49,8 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Achievement: ProtoBuf.ProtoWriter.WriteInt32(5, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.ClanTask: ProtoBuf.ProtoWriter.WriteInt32(6, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Launch: ProtoBuf.ProtoWriter.WriteInt32(7, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Invalid: ProtoBuf.ProtoWriter.WriteInt32(8, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Artefact_SubQuest: ProtoBuf.ProtoWriter.WriteInt32(9, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, val1); break;
 			}
 			int val2 = obj.Value;
@@ -77,6 +79,8 @@ namespace PELVAVIO.Shared.Models
 							case 5: key = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Achievement; break;
 							case 6: key = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.ClanTask; break;
 							case 7: key = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Launch; break;
+							case 8: key = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Invalid; break;
+							case 9: key = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Artefact_SubQuest; break;
 							default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.QuestType), @int); break;
 						}
 						break;

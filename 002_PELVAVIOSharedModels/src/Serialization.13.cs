@@ -115,6 +115,9 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SteamEvent:
                         global::ProtoBuf.ProtoWriter.WriteInt32(24, dest);
                         break;
+                    case PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PUZZLE:
+                        global::ProtoBuf.ProtoWriter.WriteInt32(25, dest);
+                        break;
                     default:
                         // Any value outside the listed members, such as one made by casting an
                         // arbitrary int, throws here after the field header is already written, so

@@ -56,10 +56,10 @@ namespace PELVAVIO.Shared.Models
                         break;
                     case 3:
                         num2 = b.ReadInt32();
-                        // Only 0 through 24 are accepted; any other number, for example 25 or -1,
+                        // Only 0 through 25 are accepted; any other number, for example 26 or -1,
                         // raises an enum exception instead of storing an undefined
                         // MissionTemplateType.
-                        if (num2 >= 0 && num2 <= 24)
+                        if (num2 >= 0 && num2 <= 25)
                         {
                             missionTemplateType = (MissionTemplateType)num2;
                         }

@@ -436,7 +436,7 @@ namespace PELVAVIO.Shared.Models {
             }
             global::PELVAVIO.Shared.vLatest.BalancingData.QuestType tmp16 = value.QuestType, tmp17 = tmp16;
             // None is never written, so its case inside the switch is unreachable, but it keeps
-            // the mapping table complete. The numbers 0 to 7 are the stored format, and
+            // the mapping table complete. The numbers 0 to 9 are the stored format, and
             // renumbering them would misread existing data.
             if (tmp17 != global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Default) {
                 global::PELVAVIO.Shared.vLatest.BalancingData.QuestType tmp18 = tmp17;
@@ -465,6 +465,12 @@ namespace PELVAVIO.Shared.Models {
                         break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Launch:
                         ProtoBuf.ProtoWriter.WriteInt32(7, dest);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Invalid:
+                        ProtoBuf.ProtoWriter.WriteInt32(8, dest);
+                        break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Artefact_SubQuest:
+                        ProtoBuf.ProtoWriter.WriteInt32(9, dest);
                         break;
                     default:
                         // A value outside the listed members, such as a cast integer, throws here.

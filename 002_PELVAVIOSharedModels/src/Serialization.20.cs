@@ -237,7 +237,7 @@ namespace PELVAVIO.Shared.Models
                         }
                         int rawValue;
                         rawValue = source.ReadInt32();
-                        // Only raw values 0 to 7 are accepted. Any other number, such as 8 or -1,
+                        // Only raw values 0 to 9 are accepted. Any other number, such as 10 or -1,
                         // throws instead of being cast to an undefined QuestType.
                         switch (rawValue)
                         {
@@ -264,6 +264,12 @@ namespace PELVAVIO.Shared.Models
                             break;
                            case 7:
                             questType = QuestType.Launch;
+                            break;
+                           case 8:
+                            questType = QuestType.Invalid;
+                            break;
+                           case 9:
+                            questType = QuestType.Artefact_SubQuest;
                             break;
                            default:
                             source.ThrowEnumException(typeof(QuestType), rawValue);

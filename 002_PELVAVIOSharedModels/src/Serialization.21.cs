@@ -111,9 +111,9 @@ public sealed partial class Serialization : TypeModel
         {
             ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
             int missionTypeValue = (int)_MissionType;
-            // MissionTemplateType is limited to 0 to 24 on write. The same range is enforced in
+            // MissionTemplateType is limited to 0 to 25 on write. The same range is enforced in
             // Read, so the two checks must change together.
-            if (missionTypeValue >= 0 && missionTypeValue <= 24)
+            if (missionTypeValue >= 0 && missionTypeValue <= 25)
             {
                 ProtoWriter.WriteInt32(missionTypeValue, writer);
             }
@@ -362,8 +362,8 @@ public sealed partial class Serialization : TypeModel
                             value = created;
                         }
                         int missionType = reader.ReadInt32();
-                        // The range here must stay in step with the 0 to 24 check in Write.
-                        if (missionType < 0 || missionType > 24)
+                        // The range here must stay in step with the 0 to 25 check in Write.
+                        if (missionType < 0 || missionType > 25)
                         {
                             reader.ThrowEnumException(typeof(MissionTemplateType), missionType);
                         }

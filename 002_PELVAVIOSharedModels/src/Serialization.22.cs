@@ -417,7 +417,7 @@ namespace PELVAVIO.Shared.Models
                 }
             }
             PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory messageSortingCategory = a.MessageSortingCategory;
-            // The same scheme applies as for MessageType: 0 is omitted, and 1 to 6 are the only
+            // The same scheme applies as for MessageType: 0 is omitted, and 1 to 10 are the only
             // other values accepted. Anything else throws.
             if (messageSortingCategory != (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)0)
             {
@@ -450,6 +450,22 @@ namespace PELVAVIO.Shared.Models
                 else if (messageSortingCategory2 == (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)6)
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(6, b);
+                }
+                else if (messageSortingCategory2 == (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)7)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(7, b);
+                }
+                else if (messageSortingCategory2 == (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)8)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(8, b);
+                }
+                else if (messageSortingCategory2 == (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)9)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(9, b);
+                }
+                else if (messageSortingCategory2 == (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)10)
+                {
+                    ProtoBuf.ProtoWriter.WriteInt32(10, b);
                 }
                 else
                     ProtoBuf.ProtoWriter.ThrowEnumException(b, (object)messageSortingCategory2);
@@ -533,7 +549,7 @@ namespace PELVAVIO.Shared.Models
                                                         a = mailboxMessageBalancingData;
                                                     }
                                                     num2 = b.ReadInt32();
-                                                    // Only 0 to 6 are accepted here, matching Write. A 0
+                                                    // Only 0 to 10 are accepted here, matching Write. A 0
                                                     // sent explicitly on the wire is still valid even
                                                     // though Write never emits it.
                                                     if (num2 == 0)
@@ -563,6 +579,22 @@ namespace PELVAVIO.Shared.Models
                                                     else if (num2 == 6)
                                                     {
                                                         messageSortingCategory = (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)6;
+                                                    }
+                                                    else if (num2 == 7)
+                                                    {
+                                                        messageSortingCategory = (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)7;
+                                                    }
+                                                    else if (num2 == 8)
+                                                    {
+                                                        messageSortingCategory = (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)8;
+                                                    }
+                                                    else if (num2 == 9)
+                                                    {
+                                                        messageSortingCategory = (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)9;
+                                                    }
+                                                    else if (num2 == 10)
+                                                    {
+                                                        messageSortingCategory = (PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory)10;
                                                     }
                                                     else
                                                         b.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory), num2);

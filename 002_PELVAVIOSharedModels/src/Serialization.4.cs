@@ -249,6 +249,10 @@ namespace PELVAVIO.Shared.Models
                     case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDeflected: global::ProtoBuf.ProtoWriter.WriteInt32((int)25, dest); break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.EnemyTurnStart: global::ProtoBuf.ProtoWriter.WriteInt32((int)26, dest); break;
                     case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None: global::ProtoBuf.ProtoWriter.WriteInt32((int)27, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.FLOCKER_FOCUSED: global::ProtoBuf.ProtoWriter.WriteInt32((int)28, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.MAIN: global::ProtoBuf.ProtoWriter.WriteInt32((int)29, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OPPONENT: global::ProtoBuf.ProtoWriter.WriteInt32((int)30, dest); break;
+                    case global::PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.FLOCKER_TURN: global::ProtoBuf.ProtoWriter.WriteInt32((int)31, dest); break;
                     // A value outside the listed members, for example an int cast to the enum,
                     // throws rather than writing an undefined number.
                     default: global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, item); break;

@@ -26,7 +26,7 @@ namespace PELVAVIO.Shared.Models
                         // any field may arrive first.
                         if (obj == null) ProtoReader.NoteObject(obj = new PELVAVIO.Shared.vLatest.BalancingData.RequirementWrapper(), source);
                         // Wire numbers are not contiguous: 1 and 14 have no mapping, 51 is
-                        // followed by 500 to 502 and 510. Any number without a case, including 1
+                        // followed by 500 to 502 and 510 to 512. Any number without a case, including 1
                         // and 14, throws, so new enum members need a case here before data
                         // carrying them can be read.
                         int requirementTypeValue = source.ReadInt32();
@@ -86,6 +86,8 @@ namespace PELVAVIO.Shared.Models
                             case 501: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.PayItem; break;
                             case 502: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.PayAll; break;
                             case 510: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.SetCooldown; break;
+                            case 511: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.MaxPurchase; break;
+                            case 512: tmpRequirementType = PELVAVIO.Shared.vLatest.Generic.RequirementType.MaxInvalid; break;
                             default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.RequirementType), requirementTypeValue); break;
                         }
                         obj.RequirementType = tmpRequirementType;

@@ -523,6 +523,12 @@ namespace PELVAVIO.Shared.Models
                         case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.SetCooldown:
                             ProtoBuf.ProtoWriter.WriteInt32((int)510, writer);
                             break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.MaxPurchase:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)511, writer);
+                            break;
+                        case global::PELVAVIO.Shared.vLatest.Generic.RequirementType.MaxInvalid:
+                            ProtoBuf.ProtoWriter.WriteInt32((int)512, writer);
+                            break;
                         default:
                             ProtoBuf.ProtoWriter.ThrowEnumException(writer, enumVal);
                             break;
@@ -738,6 +744,12 @@ namespace PELVAVIO.Shared.Models
                                     break;
                                 case (int)510:
                                     requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.SetCooldown;
+                                    break;
+                                case (int)511:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.MaxPurchase;
+                                    break;
+                                case (int)512:
+                                    requirementType = global::PELVAVIO.Shared.vLatest.Generic.RequirementType.MaxInvalid;
                                     break;
                                 default:
                                     reader.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.RequirementType), raw);

@@ -588,8 +588,8 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Same scheme as MessageType: field 1 varint, Hidden as 0, then GeneralMessage to WasMaxInvalidDoNotUse
-        /// as 1 to 6.
+        /// Same scheme as MessageType: field 1 varint, Hidden as 0, then GeneralMessage to Read
+        /// as 1 to 10.
         /// </summary>
         private static void Write(PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory value, ProtoBuf.ProtoWriter writer)
         {
@@ -643,13 +643,41 @@ namespace PELVAVIO.Shared.Models
                 return;
             }
 
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClaimReject)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(7, writer);
+
+                return;
+            }
+
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClaimSnackable)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(8, writer);
+
+                return;
+            }
+
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClaimAll)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(9, writer);
+
+                return;
+            }
+
+            if (value == PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Read)
+            {
+                ProtoBuf.ProtoWriter.WriteInt32(10, writer);
+
+                return;
+            }
+
             ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
         }
 
         private static PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory Read(PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory value, ProtoBuf.ProtoReader reader)
         {
             PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory result = default(PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory);
-            // Numbers outside 0 to 6 throw below.
+            // Numbers outside 0 to 10 throw below.
             int number = reader.ReadInt32();
             if (number == 0)
             {
@@ -696,6 +724,34 @@ namespace PELVAVIO.Shared.Models
             if (number == 6)
             {
                 result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.WasMaxInvalidDoNotUse;
+
+                return result;
+            }
+
+            if (number == 7)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClaimReject;
+
+                return result;
+            }
+
+            if (number == 8)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClaimSnackable;
+
+                return result;
+            }
+
+            if (number == 9)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.ClaimAll;
+
+                return result;
+            }
+
+            if (number == 10)
+            {
+                result = PELVAVIO.Shared.vLatest.Generic.MessageSortingCategory.Read;
 
                 return result;
             }

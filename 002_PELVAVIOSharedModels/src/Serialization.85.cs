@@ -352,7 +352,19 @@ namespace PELVAVIO.Shared.Models {
                                     if ((frst == ((PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) (3)))) {
                                         ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                                     } else {
-                                        ProtoBuf.ProtoWriter.ThrowEnumException(dest, frst);
+                                        if ((frst == ((PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) (4)))) {
+                                            ProtoBuf.ProtoWriter.WriteInt32(4, dest);
+                                        } else {
+                                            if ((frst == ((PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) (5)))) {
+                                                ProtoBuf.ProtoWriter.WriteInt32(5, dest);
+                                            } else {
+                                                if ((frst == ((PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) (6)))) {
+                                                    ProtoBuf.ProtoWriter.WriteInt32(6, dest);
+                                                } else {
+                                                    ProtoBuf.ProtoWriter.ThrowEnumException(dest, frst);
+                                                }
+                                            }
+                                        }
                                     }
                                 }
                             }
@@ -485,7 +497,7 @@ namespace PELVAVIO.Shared.Models {
                             obj = ((PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsSharedDataObject) (newObj0));
                         }
                         int num1 = source.ReadInt32();
-                        // Same closed set as the writer: numbers outside 0 to 3 throw instead of
+                        // Same closed set as the writer: numbers outside 0 to 6 throw instead of
                         // producing an unnamed SpawnScoutTargetsError value.
                         switch (num1) {
                             case 0: {
@@ -502,6 +514,18 @@ namespace PELVAVIO.Shared.Models {
                             }
                             case 3: {
                                 valResult = ((PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) (3));
+                                break;
+                            }
+                            case 4: {
+                                valResult = ((PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) (4));
+                                break;
+                            }
+                            case 5: {
+                                valResult = ((PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) (5));
+                                break;
+                            }
+                            case 6: {
+                                valResult = ((PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) (6));
                                 break;
                             }
                             default: {

@@ -202,6 +202,11 @@ namespace PELVAVIO.Shared.Models
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest: ProtoWriter.WriteInt32((int)8, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc: ProtoWriter.WriteInt32((int)9, dest); break;
 				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown: ProtoWriter.WriteInt32((int)10, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapScene: ProtoWriter.WriteInt32((int)11, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.Quest_Chapter_FullyUnlocked: ProtoWriter.WriteInt32((int)12, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.Quest_Step_Finished: ProtoWriter.WriteInt32((int)13, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapHotspotStoryLock: ProtoWriter.WriteInt32((int)14, dest); break;
+				case PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapMarkerFirstTouched: ProtoWriter.WriteInt32((int)15, dest); break;
 				default: ProtoWriter.ThrowEnumException(dest, key); break;
 			}
 			string value2 = value.Value;
@@ -238,6 +243,11 @@ namespace PELVAVIO.Shared.Models
 							case ((int)8): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest; break;
 							case ((int)9): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc; break;
 							case ((int)10): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown; break;
+							case ((int)11): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapScene; break;
+							case ((int)12): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.Quest_Chapter_FullyUnlocked; break;
+							case ((int)13): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.Quest_Step_Finished; break;
+							case ((int)14): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapHotspotStoryLock; break;
+							case ((int)15): result = PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapMarkerFirstTouched; break;
 							default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.Generic.DialogTrigger), num); break;
 						}
 						key = result;
@@ -369,6 +379,10 @@ namespace PELVAVIO.Shared.Models
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDeflected: ProtoWriter.WriteInt32((int)25, dest); break;
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.EnemyTurnStart: ProtoWriter.WriteInt32((int)26, dest); break;
 				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None: ProtoWriter.WriteInt32((int)27, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.FLOCKER_FOCUSED: ProtoWriter.WriteInt32((int)28, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.MAIN: ProtoWriter.WriteInt32((int)29, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OPPONENT: ProtoWriter.WriteInt32((int)30, dest); break;
+				case PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.FLOCKER_TURN: ProtoWriter.WriteInt32((int)31, dest); break;
 				// An unmapped trigger raises an exception here. Add new triggers to both this
 				// table and the Read table with the same number, or written data will fail to read
 				// back.
@@ -408,7 +422,11 @@ namespace PELVAVIO.Shared.Models
 				case ((int)25): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OnDeflected; break;
 				case ((int)26): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.EnemyTurnStart; break;
 				case ((int)27): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.None; break;
-				// Accepts exactly 0..27. Anything else raises an exception.
+				case ((int)28): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.FLOCKER_FOCUSED; break;
+				case ((int)29): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.MAIN; break;
+				case ((int)30): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.OPPONENT; break;
+				case ((int)31): result = PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers.FLOCKER_TURN; break;
+				// Accepts exactly 0..31. Anything else raises an exception.
 				default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers), num); break;
 			}
 			return result;

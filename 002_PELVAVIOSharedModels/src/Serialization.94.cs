@@ -397,7 +397,7 @@ namespace PELVAVIO.Shared.Models {
       return result;
     }
     /// <summary>
-    /// SpawnScoutTargetsError accepts 0 to 3 in both directions.
+    /// SpawnScoutTargetsError accepts 0 to 6 in both directions.
     /// </summary>
     static void Write(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError value, global::ProtoBuf.ProtoWriter writer) {
       ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
@@ -413,6 +413,15 @@ namespace PELVAVIO.Shared.Models {
         break;
         case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) 3:
         ProtoWriter.WriteInt32(3, writer);
+        break;
+        case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) 4:
+        ProtoWriter.WriteInt32(4, writer);
+        break;
+        case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) 5:
+        ProtoWriter.WriteInt32(5, writer);
+        break;
+        case (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) 6:
+        ProtoWriter.WriteInt32(6, writer);
         break;
         default:
         ProtoWriter.ThrowEnumException(writer, (object) value);
@@ -434,6 +443,15 @@ namespace PELVAVIO.Shared.Models {
         break;
         case 3:
         result = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) 3;
+        break;
+        case 4:
+        result = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) 4;
+        break;
+        case 5:
+        result = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) 5;
+        break;
+        case 6:
+        result = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError) 6;
         break;
         default:
         reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.SpawnScoutTargetsError), raw);

@@ -32,6 +32,7 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.WorldBoss: ProtoBuf.ProtoWriter.WriteInt32((int)22, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PathFindingOnly: ProtoBuf.ProtoWriter.WriteInt32((int)23, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SteamEvent: ProtoBuf.ProtoWriter.WriteInt32((int)24, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PUZZLE: ProtoBuf.ProtoWriter.WriteInt32((int)25, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -66,6 +67,7 @@ namespace PELVAVIO.Shared.Models
 				case 22: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.WorldBoss; break;
 				case 23: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PathFindingOnly; break;
 				case 24: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.SteamEvent; break;
+				case 25: result = global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.PUZZLE; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType), num); break;
 			}
 			return result;
@@ -317,6 +319,8 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Achievement: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.ClanTask: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
 				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Launch: ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Invalid: ProtoBuf.ProtoWriter.WriteInt32((int)8, dest); break;
+				case global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Artefact_SubQuest: ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 			}
 		}
@@ -334,6 +338,8 @@ namespace PELVAVIO.Shared.Models
 				case 5: result = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Achievement; break;
 				case 6: result = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.ClanTask; break;
 				case 7: result = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Launch; break;
+				case 8: result = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Invalid; break;
+				case 9: result = global::PELVAVIO.Shared.vLatest.BalancingData.QuestType.Artefact_SubQuest; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.BalancingData.QuestType), num); break;
 			}
 			return result;
@@ -1588,6 +1594,9 @@ namespace PELVAVIO.Shared.Models
 				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest: ProtoBuf.ProtoWriter.WriteInt32((int)8, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc: ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown: ProtoBuf.ProtoWriter.WriteInt32((int)10, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapScene: ProtoBuf.ProtoWriter.WriteInt32((int)11, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.Quest_Chapter_FullyUnlocked: ProtoBuf.ProtoWriter.WriteInt32((int)12, dest); break;
+				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.Quest_Step_Finished: ProtoBuf.ProtoWriter.WriteInt32((int)13, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapHotspotStoryLock: ProtoBuf.ProtoWriter.WriteInt32((int)14, dest); break;
 				case global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapMarkerFirstTouched: ProtoBuf.ProtoWriter.WriteInt32((int)15, dest); break;
 				default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
@@ -1610,6 +1619,9 @@ namespace PELVAVIO.Shared.Models
 				case 8: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.FinishQuest; break;
 				case 9: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.TalkToNpc; break;
 				case 10: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.EnterTown; break;
+				case 11: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapScene; break;
+				case 12: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.Quest_Chapter_FullyUnlocked; break;
+				case 13: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.Quest_Step_Finished; break;
 				case 14: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapHotspotStoryLock; break;
 				case 15: result = global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger.MapMarkerFirstTouched; break;
 				default: source.ThrowEnumException(typeof(global::PELVAVIO.Shared.vLatest.Generic.DialogTrigger), num); break;

@@ -200,7 +200,7 @@ namespace PELVAVIO.Shared.Models
                         // Field 12 is accepted in two encodings. A Variant wire type means one
                         // enum value per field header, repeated while the same field number
                         // follows. A String wire type means a packed block of varints. Both paths
-                        // apply the same 0..27 range check.
+                        // apply the same 0..31 range check.
                         if (reader.WireType != WireType.String)
                         {
                             int fieldNumber = reader.FieldNumber;
@@ -208,10 +208,10 @@ namespace PELVAVIO.Shared.Models
                             {
                                 List<PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers> target = triggers;
                                 int triggerValue = reader.ReadInt32();
-                                // Values outside 0..27 throw through ThrowEnumException and are
-                                // never cast into the enum. Values 0 and 27 are accepted; 28 or -1
+                                // Values outside 0..31 throw through ThrowEnumException and are
+                                // never cast into the enum. Values 0 and 31 are accepted; 32 or -1
                                 // throw.
-                                if (triggerValue < 0 || triggerValue > 27)
+                                if (triggerValue < 0 || triggerValue > 31)
                                 {
                                     reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers), triggerValue);
                                 }
@@ -228,7 +228,7 @@ namespace PELVAVIO.Shared.Models
                             {
                                 List<PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers> target = triggers;
                                 int triggerValue = reader.ReadInt32();
-                                if (triggerValue < 0 || triggerValue > 27)
+                                if (triggerValue < 0 || triggerValue > 31)
                                 {
                                     reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.BalancingData.BehaviourTriggers), triggerValue);
                                 }
@@ -417,11 +417,12 @@ namespace PELVAVIO.Shared.Models
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
                 int requirementValue = (int)requirementType;
                 // Only these RequirementType values may be written: 0..51 except 1 and 14, plus
-                // 500, 501, 502 and 510. Any other value throws after the field header has already
-                // gone out, so dest is left holding a partial field. For example, 14 throws while
-                // 15 and 501 are written.
+                // 500, 501, 502, 510, 511 and 512. Any other value throws after the field header
+                // has already gone out, so dest is left holding a partial field. For example, 14
+                // throws while 15 and 501 are written.
                 if ((requirementValue >= 0 && requirementValue <= 51 && requirementValue != 1 && requirementValue != 14)
-                    || requirementValue == 500 || requirementValue == 501 || requirementValue == 502 || requirementValue == 510)
+                    || requirementValue == 500 || requirementValue == 501 || requirementValue == 502 || requirementValue == 510
+                    || requirementValue == 511 || requirementValue == 512)
                 {
                     ProtoWriter.WriteInt32(requirementValue, dest);
                 }
