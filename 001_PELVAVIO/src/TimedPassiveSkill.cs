@@ -100,7 +100,7 @@ public class TimedPassiveSkill
     public TimedPassiveSkill CreateCopy()
     {
         ICombatBehaviour combatBehaviour = null;
-        var type = Type.GetType("TNT.Combat.CharacterBehaviour." + CombatBehaviour.SkillBalancing.TargetingBehaviour + "Behaviour", true, true);
+        var type = Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + CombatBehaviour.SkillBalancing.TargetingBehaviour + "Behaviour", true, true);
         combatBehaviour = Activator.CreateInstance(type) as ICombatBehaviour;
         combatBehaviour.Init(CombatBehaviour.CharacterController, CombatBehaviour.SkillBalancing);
 
