@@ -23,6 +23,7 @@ namespace PELVAVIO.Tests.Client
     /// The client-only inventory and loot services with the shared requirement service, joined as
     /// DIContainerLogic joins them, on balancing built here.
     /// </summary>
+    [Collection("EngineHost")]
     public class ClientServicesTests
     {
         private readonly FixedClock m_clock = new FixedClock();

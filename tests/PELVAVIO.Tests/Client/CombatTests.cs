@@ -14,6 +14,7 @@ namespace PELVAVIO.Tests.Client
     /// Client combat rules that run without a server: attack behaviours and attack effects built
     /// from balancing data, on characters in the engine stand-in.
     /// </summary>
+    [Collection("EngineHost")]
     public class CombatTests
     {
         public CombatTests()

@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.IO;
+using Bellanor.AssetManagement;
+using Chimera.AssetManagement;
+using Chimera.Library.Components.Models;
+using PELVAVIO.Client.AssetManagement;
+using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.Logic;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using UnityEngine;
+using Xunit;
+
+namespace PELVAVIO.Tests.Client
+{
+    /// <summary>
+    /// The start's own steps on the engine stand-in: the balancing loaded from the infrastructure
+    /// asset provider, the texts of the start, the registry of scene components. The engine
+    /// stand-in is one static engine, so these run in the "EngineHost" collection, never in
+    /// parallel with other tests that drive it.
+    /// </summary>
+    [Collection("EngineHost")]
+    public class StartTests
+    {
+        public StartTests()
+        {
+            EngineHost.Reset();
+            EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "PELVAVIO.Tests.Start");
+        }
+
+        [Fact]
+        public void LoadBalancingFillsTheBalancingFromTheInfrastructureProvider()
+        {
+            var serializer = DIContainerBalancing.GetBalancingDataSerializer();
+            var container = new SerializedBalancingDataContainer
+            {
+                Version = "0001",
+                AllBalancingData = new Dictionary<string, byte[]>
+                {
+                    {
+                        typeof(GlobalBalancingData).FullName,
+                        serializer.SerializeToBytes(new List<GlobalBalancingData>
+                        {
+                            new GlobalBalancingData { NameId = "max_friends", Type = GlobalGamePlayValuesType.Integer, Value = "42" }
+                        })
+                    }
+                }
+            };
+
+            // The provider as the engine ships it: an asset under Resources/AssetProviders that
+            // AssetManager instantiates on Awake, holding the balancing container in memory.
+            GenericAssetProvider provider = EngineHost.CreateAsset("AssetProviderInfrastructure").AddComponent<GenericAssetProvider>();
+            provider.m_AssetInfos.Add(new EditorAssetInfo
+            {
+                NameId = "SerializedTestBalancingData",
+                AssetLoadingType = LoadingType.FromMemory,
+                AssetLink = new TextAsset(serializer.SerializeToBytes(container))
+            });
+            EngineHost.AddResource("AssetProviders/AssetProviderInfrastructure", provider);
+
+            var boot = new GameObject("ContentLoader");
+            DIContainer.SetAssetManager(boot.AddComponent<AssetManager>());
+            LoadingChain loadingChain = boot.AddComponent<LoadingChain>();
+
+            loadingChain.StartCoroutine(loadingChain.LoadBalancing());
+            EngineHost.RunFrame(0.02f);
+            EngineHost.RunFrame(0.02f);
+
+            Assert.Equal("42", DIContainerBalancing.GlobalBalancingDataProvider.GetBalancingData("max_friends").Value);
+            int maxFriends;
+            Assert.True(DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetInt("max_friends", out maxFriends));
+            Assert.Equal(42, maxFriends);
+        }
+
+        [Fact]
+        public void AMissingTextAnswersWithItsKeyOrTheDefaultText()
+        {
+            var locaAsset = ScriptableObject.CreateInstance<UnityTextObject>();
+            locaAsset.Data = DIContainer.GetLocaSerializer().SerializeToBytes(new SerializedLocalizedTextsSharedDataObject
+            {
+                LanguageId = "en",
+                Texts = new Dictionary<string, string>
+                {
+                    { "startup_waitprompt", "Please wait..." },
+                    { "shop_title", "Shop" }
+                }
+            });
+            var loca = new TNTLocaService(new ProtobufSerializedLocaLoaderImpl().Init(DIContainer.GetLocaSerializer()), new LocaHelper());
+
+            loca.InitDefaultLoca(new List<UnityTextObject> { locaAsset }, "en", "startup_");
+
+            Assert.Equal("Please wait...", loca.Tr("startup_waitprompt"));
+            Assert.Equal("startup_notsupported_device", loca.Tr("startup_notsupported_device"));
+            Assert.Equal("Not supported", loca.Tr("startup_notsupported_device", "Not supported"));
+            // Only the start's texts are loaded before the whole language.
+            Assert.Equal("shop_title", loca.Tr("shop_title"));
+        }
+
+        [Fact]
+        public void TheRegistryHandsBackTheComponentThatRegisteredItself()
+        {
+            new GameObject("MonoBehaviourRegistry").AddComponent<MonoBehaviourRegistry>();
+            TimeScaleMgr timeScaleMgr = new GameObject("TimeScale").AddComponent<TimeScaleMgr>();
+
+            Assert.Same(timeScaleMgr, MonoBehaviourRegistry.Instance.GetMonoBehaviour<TimeScaleMgr>());
+            Assert.Null(MonoBehaviourRegistry.Instance.GetMonoBehaviour<LoadingChain>());
+        }
+    }
+}
