@@ -40,7 +40,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                     // The type name is built from the TargetingBehaviour balancing value plus
                     // "Behaviour" in this namespace. GetType is called with throwOnError and
                     // ignoreCase both true, so an unknown name throws here during Init.
-                    m_attackBehaviour = System.Activator.CreateInstance(System.Type.GetType($"TNT.Combat.CharacterBehaviour.{attackBehaviourBalancing.TargetingBehaviour}Behaviour", true, true)) as ICombatBehaviour;
+                    m_attackBehaviour = System.Activator.CreateInstance(System.Type.GetType($"PELVAVIO.Combat.CharacterBehaviour.{attackBehaviourBalancing.TargetingBehaviour}Behaviour", true, true)) as ICombatBehaviour;
                     m_attackBehaviour.Init(characterController, attackBehaviourBalancing);
 
                     // Add skill effects

@@ -180,12 +180,12 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             m_previousBehaviour = new BehaviourCache(CharacterController);
 
             CombatSkillBalancingData pigBehaviourBalancingData = DIContainerBalancing.CombatSkillBalancingDataProvider.GetBalancingData(m_moveSkill);
-            BaseAttackBehaviour currentBehaviour = System.Activator.CreateInstance(System.Type.GetType($"TNT.Combat.CharacterBehaviour.{pigBehaviourBalancingData.TargetingBehaviour}Behaviour", true, true)) as BaseAttackBehaviour;
+            BaseAttackBehaviour currentBehaviour = System.Activator.CreateInstance(System.Type.GetType($"PELVAVIO.Combat.CharacterBehaviour.{pigBehaviourBalancingData.TargetingBehaviour}Behaviour", true, true)) as BaseAttackBehaviour;
             CharacterController.AttackBehaviour = currentBehaviour.Init(CharacterController, pigBehaviourBalancingData);
 
             // Load piggy movement behaviour as well
             MovementBehaviourBalancingData pigMovementBalancingData = DIContainerBalancing.MovementBehaviourBalancingDataProvider.GetBalancingData(pigBehaviourBalancingData.MovementBehaviour);
-            CharacterController.MovementBehaviour = System.Activator.CreateInstance(System.Type.GetType($"TNT.Combat.CharacterBehaviour.{pigMovementBalancingData.BehaviourTemplate}Behaviour", true, true)) as BaseMovementBehaviour;
+            CharacterController.MovementBehaviour = System.Activator.CreateInstance(System.Type.GetType($"PELVAVIO.Combat.CharacterBehaviour.{pigMovementBalancingData.BehaviourTemplate}Behaviour", true, true)) as BaseMovementBehaviour;
             CharacterController.MovementBehaviour.Init(CharacterController, pigMovementBalancingData);
         }
 

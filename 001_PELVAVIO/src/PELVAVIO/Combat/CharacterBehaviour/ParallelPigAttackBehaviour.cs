@@ -41,7 +41,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 if (attackBehaviourBalancing == null) {
                     continue;
                 }
-                ICombatBehaviour behaviour = System.Activator.CreateInstance(System.Type.GetType($"TNT.Combat.CharacterBehaviour.{attackBehaviourBalancing.TargetingBehaviour}Behaviour", true, true)) as ICombatBehaviour;
+                ICombatBehaviour behaviour = System.Activator.CreateInstance(System.Type.GetType($"PELVAVIO.Combat.CharacterBehaviour.{attackBehaviourBalancing.TargetingBehaviour}Behaviour", true, true)) as ICombatBehaviour;
                 behaviour.Init(characterController, attackBehaviourBalancing);
 
                 // Add skill effects

@@ -35,7 +35,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 {
                     // With throwOnError set, a TargetingBehaviour that names no existing type
                     // throws here while the skill is initialised.
-                    m_finishBehaviour = System.Activator.CreateInstance(System.Type.GetType("TNT.Combat.CharacterBehaviour." + balancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
+                    m_finishBehaviour = System.Activator.CreateInstance(System.Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + balancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
                     m_finishBehaviour.Init(characterController, balancing);
                 }
             }

@@ -33,7 +33,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 CombatSkillBalancingData balancing = DIContainerBalancing.CombatSkillBalancingDataProvider.GetBalancingData(m_dropBehaviourName);
                 if (balancing != null)
                 {
-                    m_dropBehaviour = System.Activator.CreateInstance(System.Type.GetType("TNT.Combat.CharacterBehaviour." + balancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
+                    m_dropBehaviour = System.Activator.CreateInstance(System.Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + balancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
                     m_dropBehaviour.Init(characterController, balancing);
                 }
             }

@@ -80,7 +80,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                     // The type name is built from the fallback's TargetingBehaviour plus
                     // "Behaviour" in this namespace; the lookup throws if no such type exists and
                     // ignores case.
-                    this.asb = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + fallbackBalancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
+                    this.asb = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + fallbackBalancing.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
                     this.asb.Init(characterController, fallbackBalancing);
                 }
             }

@@ -98,7 +98,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 					// The type name is built from the fallback's targeting behaviour plus
 					// "Behaviour". With throwOnError true, an unknown name throws here during
 					// Init.
-					m_fallbackBehaviour = Activator.CreateInstance(Type.GetType("TNT.Combat.CharacterBehaviour." + data.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
+					m_fallbackBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + data.TargetingBehaviour + "Behaviour", true, true)) as ICombatBehaviour;
 					
 					m_fallbackBehaviour.Init(characterController, data);
 				}

@@ -158,7 +158,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             
             // Resolves the class by name, case-insensitively, and throws if no type named
             // "<BehaviourTemplate>Behaviour" exists in this namespace.
-            System.Type type = System.Type.GetType("TNT.Combat.CharacterBehaviour." + behaviourData.BehaviourTemplate + "Behaviour", true, true);
+            System.Type type = System.Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + behaviourData.BehaviourTemplate + "Behaviour", true, true);
 
             character.MovementBehaviour = System.Activator.CreateInstance(type) as BaseMovementBehaviour;
             character.MovementBehaviour.Init(character, behaviourData);

@@ -390,7 +390,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
                 // Throws if no "<Component>AttackEffect" type exists, and the instance is
                 // initialised without a character or skill.
-                System.Type type = System.Type.GetType("TNT.Combat.CharacterBehaviour." + effectBalancing.Component + "AttackEffect", true, true);
+                System.Type type = System.Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + effectBalancing.Component + "AttackEffect", true, true);
                 IAttackEffect attackEffect = System.Activator.CreateInstance(type) as IAttackEffect;
                 // Nested passive-skill effects are skipped, which keeps the tag generation from
                 // recursing.

@@ -209,7 +209,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 // throws, because Type.GetType is called with throwOnError true.
                 BaseAttackBehaviour combatBehaviour =
                     Activator.CreateInstance(
-                            Type.GetType("TNT.Combat.CharacterBehaviour." + combatData.TargetingBehaviour + "Behaviour",
+                            Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + combatData.TargetingBehaviour + "Behaviour",
                                 true, true)) as
                         BaseAttackBehaviour;
                 otherCharacter.AttackBehaviour = combatBehaviour.Init(otherCharacter, combatData);
@@ -219,7 +219,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                         combatData.MovementBehaviour);
                 otherCharacter.MovementBehaviour =
                     Activator.CreateInstance(
-                        Type.GetType("TNT.Combat.CharacterBehaviour." + movementData.BehaviourTemplate + "Behaviour",
+                        Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + movementData.BehaviourTemplate + "Behaviour",
                             true, true)) as BaseMovementBehaviour;
                 otherCharacter.MovementBehaviour.Init(otherCharacter, movementData);
 

@@ -41,7 +41,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                         m_explosionBehaviour =
                             Activator.CreateInstance(
                                     Type.GetType(
-                                        "TNT.Combat.CharacterBehaviour." + explosionData.TargetingBehaviour +
+                                        "PELVAVIO.Combat.CharacterBehaviour." + explosionData.TargetingBehaviour +
                                         "Behaviour",
                                         true, true)) as
                                 ICombatBehaviour;

@@ -37,7 +37,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 					{
 						// The type name is built from the balancing's targeting behaviour plus
 						// "Behaviour" and is looked up case-insensitively; an unknown name throws.
-						m_explosionBehaviour = System.Activator.CreateInstance(System.Type.GetType(string.Format("TNT.Combat.CharacterBehaviour.{0}{1}", balancing.TargetingBehaviour, "Behaviour"), true, true)) as ICombatBehaviour;
+						m_explosionBehaviour = System.Activator.CreateInstance(System.Type.GetType(string.Format("PELVAVIO.Combat.CharacterBehaviour.{0}{1}", balancing.TargetingBehaviour, "Behaviour"), true, true)) as ICombatBehaviour;
 						m_explosionBehaviour.Init(characterController, balancing);
 					}
 				}
