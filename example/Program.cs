@@ -1,7 +1,8 @@
 // The client example: plays the engine's part for 001's scripts, and no more. It makes the shipped assets
-// reachable (Content), builds the boot scene and every scene the client loads by name in code (Scenes),
-// and runs frames through the engine stand-in until GameStateNavigation reaches the world map or the
-// time limit passes, printing the client's log as it goes.
+// reachable (Content; blank placeholders for the art the start's screens ask for: Art), builds the boot
+// scene and every scene the client loads by name in code (Scenes), and runs frames through the engine
+// stand-in until GameStateNavigation reaches the world map or the time limit passes, printing the client's
+// log as it goes.
 //
 // The game server is the one CHIMERA_SERVER_URL names (start stubs/GameServer first); the assets are the
 // files of 001_PELVAVIO/Content (or RCS_ASSETS_DIR).
@@ -11,6 +12,7 @@
 // --seconds N: the time limit (default 120). --data DIR: the folder of the client's saved state (PlayerPrefs);
 // by default a fresh folder under the system's temporary folder, so each run starts as a first start.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -70,10 +72,12 @@ namespace PELVAVIO.Example
 			s_clock.Start();
 			EngineHost.PersistentDataPath = dataPath;
 			EngineHost.LogSink = Print;
-			foreach (string asset in Content.Register())
+			List<string> balancing = Content.Register();
+			foreach (string asset in balancing)
 			{
 				Console.Out.WriteLine("[example] balancing asset: " + asset);
 			}
+			Console.Out.WriteLine("[example] blank item sprites: " + Art.Register(Content.Directory, balancing));
 			EngineHost.SceneBuilder = Scenes.Build;
 
 			SceneManager.LoadScene(Scenes.Boot);

@@ -209,7 +209,9 @@ namespace PELVAVIO.Example
 				});
 			}
 
+			// The interface camera, tagged as the UI's scripts find it (FindGameObjectWithTag("UICamera")).
 			uiRoot.m_InterfaceCamera = Host.Child<Camera>("InterfaceCamera", root.transform);
+			uiRoot.m_InterfaceCamera.tag = "UICamera";
 			uiRoot.m_RenderTextureManagerRoot = Host.Obj("RenderTextures", root.transform).transform;
 			List<SortingLayerToZPosition> layers = new List<SortingLayerToZPosition>();
 			string[] names = { "BaseLayer", "Layer1", "Layer2", "Layer3", "Layer4", "Layer5" };
@@ -263,9 +265,11 @@ namespace PELVAVIO.Example
 			Placeholders(script);
 		}
 
-		// A day tile of the daily login calendar: its script, icon and animator.
+		// A day tile of the daily login calendar (a UI object, laid out by its rect): its script, icon and
+		// animator.
 		private static SmallRewardElement RewardTile(GameObject tile)
 		{
+			tile.AddComponent<RectTransform>();
 			Image icon = Host.Child<Image>("Icon", tile.transform);
 			Host.Animated(tile, Host.Controller("Base", new[] { "Idle" }, "Claimed"));
 			SmallRewardElement element = tile.AddComponent<SmallRewardElement>();
