@@ -18,5 +18,15 @@ namespace PELVAVIO.Client.GameDatas
         public FlockerGameData(string nameId, Chimera.Library.Components.Interfaces.IBalancingDataProvider<FlockerBalancingData> balancingDataProvider) : base(nameId, balancingDataProvider)
         {
         }
+
+        public override string ItemAssetName
+        {
+            get { return BalancingData.AssetBaseId; }
+        }
+
+        public override string ItemLocalizedName
+        {
+            get { return DIContainer.GetLocaService().Tr(BalancingData.LocaBaseId + "_name"); }
+        }
     }
 }

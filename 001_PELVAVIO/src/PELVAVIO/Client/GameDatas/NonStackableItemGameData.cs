@@ -14,5 +14,15 @@ namespace PELVAVIO.Client.GameDatas
         public NonStackableItemGameData(NonStackableItemBalancingData balancing, NonStackableItemSharedDataObject data) : base(balancing, data)
         {
         }
+
+        public override string ItemAssetName
+        {
+            get { return BalancingData.AssetBaseId; }
+        }
+
+        public override string ItemLocalizedName
+        {
+            get { return DIContainer.GetLocaService().Tr(BalancingData.LocaBaseId + "_name"); }
+        }
     }
 }

@@ -14,5 +14,15 @@ namespace PELVAVIO.Client.GameDatas
         public NpcItemGameData(NpcItemBalancingData balancing, BasicItemSharedDataObject data) : base(balancing, data)
         {
         }
+
+        public override string ItemAssetName
+        {
+            get { return BalancingData.AssetBaseId; }
+        }
+
+        public override string ItemLocalizedName
+        {
+            get { return DIContainer.GetLocaService().Tr(BalancingData.LocaBaseId + "_name"); }
+        }
     }
 }
