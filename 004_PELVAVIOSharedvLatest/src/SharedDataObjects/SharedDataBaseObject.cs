@@ -48,7 +48,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
         }
         
         /// <summary>
-        /// None becomes Success, and AddFailed or RequestError become SemanticError. Any other
+        /// None becomes Success, and every error value becomes SemanticError. Any other
         /// value throws, so a new GenericSharedError member needs a case here.
         /// </summary>
         protected RESTResultEnum GenericErrorToRestResult(GenericSharedError error)
@@ -57,6 +57,11 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects
             {
                 case GenericSharedError.AddFailed:
                 case GenericSharedError.RequestError:
+                case GenericSharedError.SegregatedRegion:
+                case GenericSharedError.NotAllowed:
+                case GenericSharedError.CouldnotFindMyPlayerInformation:
+                case GenericSharedError.CommandNotAllow:
+                case GenericSharedError.SendTooManyMessagesAtATime:
                     return RESTResultEnum.SemanticError;
                 case GenericSharedError.None:
                     return RESTResultEnum.Success;
