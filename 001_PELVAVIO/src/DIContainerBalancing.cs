@@ -93,7 +93,7 @@ public class DIContainerBalancing
 		if (assetProvider == null)
 		{
 			logger.Error(typeof(DIContainerBalancing), "No asset provider to load the balancing from");
-			return AddInventoryItems(balancing);
+			return balancing.AddInventoryItems();
 		}
 
 		List<string> assetNames = balancingAssetNames;
@@ -129,24 +129,7 @@ public class DIContainerBalancing
 			balancing.SetBalancingDataFromContainer(container, serializer);
 			logger.Log(typeof(DIContainerBalancing), "Balancing " + assetName + " (" + container.Version + "): " + container.AllBalancingData.Count + " types");
 		}
-		return AddInventoryItems(balancing);
-	}
-
-	/// <summary>
-	/// Items are looked up through IInventoryItemBalancingData, which no container holds (the
-	/// model writes no list of an interface): its records are those of the item types.
-	/// </summary>
-	private static BalancingDataService AddInventoryItems(BalancingDataService balancing)
-	{
-		var items = new List<IInventoryItemBalancingData>();
-		items.AddRange(balancing.GetBalancingDataProvider<BasicItemBalancingData>().GetBalancingDataList());
-		items.AddRange(balancing.GetBalancingDataProvider<ContainerItemBalancingData>().GetBalancingDataList());
-		items.AddRange(balancing.GetBalancingDataProvider<FlockerBalancingData>().GetBalancingDataList());
-		items.AddRange(balancing.GetBalancingDataProvider<FlockerPartItemBalancingData>().GetBalancingDataList());
-		items.AddRange(balancing.GetBalancingDataProvider<QuestItemBalancingData>().GetBalancingDataList());
-		items.AddRange(balancing.GetBalancingDataProvider<NonStackableItemBalancingData>().GetBalancingDataList());
-		items.AddRange(balancing.GetBalancingDataProvider<NpcItemBalancingData>().GetBalancingDataList());
-		return balancing.SetBalancingDataList(items);
+		return balancing.AddInventoryItems();
 	}
 
 	private static ClientConfigBalancingData m_clientConfig;

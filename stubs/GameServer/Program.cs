@@ -1,6 +1,5 @@
 // Stands in for the game server: the program that starts it, with its settings and balancing.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Chimera.Library.Components.DotNet.Services;
@@ -8,8 +7,7 @@ using Chimera.Library.Components.DotNet.Services.Serializer;
 using Chimera.Library.Components.Interfaces;
 using Chimera.Library.Components.Models;
 using PELVAVIO.Shared.Models;
-using PELVAVIO.Shared.vLatest.BalancingData;
-using PELVAVIO.Shared.vLatest.Logic.Interfaces;
+using PELVAVIO.Shared.vLatest.Logic;
 
 namespace GameServer
 {
@@ -82,24 +80,7 @@ namespace GameServer
                 balancing.SetBalancingDataFromContainer(container, serializer);
                 Console.WriteLine("Balancing " + Path.GetFileName(file) + ": " + container.AllBalancingData.Count + " types");
             }
-            return AddInventoryItems(balancing);
-        }
-
-        /// <summary>
-        /// The rules look every item up through IInventoryItemBalancingData, which no container can
-        /// hold (002 writes no list of an interface): its records are those of the item types.
-        /// </summary>
-        public static BalancingDataService AddInventoryItems(BalancingDataService balancing)
-        {
-            var items = new List<IInventoryItemBalancingData>();
-            items.AddRange(balancing.GetBalancingDataProvider<BasicItemBalancingData>().GetBalancingDataList());
-            items.AddRange(balancing.GetBalancingDataProvider<ContainerItemBalancingData>().GetBalancingDataList());
-            items.AddRange(balancing.GetBalancingDataProvider<FlockerBalancingData>().GetBalancingDataList());
-            items.AddRange(balancing.GetBalancingDataProvider<FlockerPartItemBalancingData>().GetBalancingDataList());
-            items.AddRange(balancing.GetBalancingDataProvider<QuestItemBalancingData>().GetBalancingDataList());
-            items.AddRange(balancing.GetBalancingDataProvider<NonStackableItemBalancingData>().GetBalancingDataList());
-            items.AddRange(balancing.GetBalancingDataProvider<NpcItemBalancingData>().GetBalancingDataList());
-            return balancing.SetBalancingDataList(items);
+            return balancing.AddInventoryItems();
         }
 
         private static string FindContentFolder(string directory)

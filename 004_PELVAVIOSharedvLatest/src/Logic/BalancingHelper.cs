@@ -1,10 +1,12 @@
 using System;
+using Chimera.Library.Components.DotNet.Services;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using System.Collections.Generic;
 using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces;
 
 namespace PELVAVIO.Shared.vLatest.Logic
 {
@@ -421,6 +423,23 @@ namespace PELVAVIO.Shared.vLatest.Logic
 				return null;
 
 			return m_hintBalancingDatas[type];
+		}
+
+		/// <summary>
+		/// Items are looked up through IInventoryItemBalancingData, which no balancing container
+		/// holds (002 writes no list of an interface): its records are those of the item types.
+		/// </summary>
+		public static BalancingDataService AddInventoryItems(this BalancingDataService balancing)
+		{
+			var items = new List<IInventoryItemBalancingData>();
+			items.AddRange(balancing.GetBalancingDataProvider<BasicItemBalancingData>().GetBalancingDataList());
+			items.AddRange(balancing.GetBalancingDataProvider<ContainerItemBalancingData>().GetBalancingDataList());
+			items.AddRange(balancing.GetBalancingDataProvider<FlockerBalancingData>().GetBalancingDataList());
+			items.AddRange(balancing.GetBalancingDataProvider<FlockerPartItemBalancingData>().GetBalancingDataList());
+			items.AddRange(balancing.GetBalancingDataProvider<QuestItemBalancingData>().GetBalancingDataList());
+			items.AddRange(balancing.GetBalancingDataProvider<NonStackableItemBalancingData>().GetBalancingDataList());
+			items.AddRange(balancing.GetBalancingDataProvider<NpcItemBalancingData>().GetBalancingDataList());
+			return balancing.SetBalancingDataList(items);
 		}
 	}
 }
