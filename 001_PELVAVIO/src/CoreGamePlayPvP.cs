@@ -385,7 +385,7 @@ public class CoreGamePlayPvP : CoreGamePlayBase
 		}
 	}
 
-	private IEnumerator PerformOpponentTurn()
+	internal IEnumerator PerformOpponentTurn()
 	{
 		yield return new WaitForSeconds(UnityEngine.Random.Range(0.5f, 1f));
 		yield return StartCoroutine(m_opponentFlockerTeam.WaitForMotionTweenFinished());
