@@ -47,8 +47,8 @@ namespace Chimera.Library.Components.DotNet.Services
 
         /// <summary>
         /// Fills the service from a balancing container: each entry's bytes are the list of the
-        /// type its key names, read with the given serializer. Entries whose type is not loaded are
-        /// skipped.
+        /// type its key names, read with the given serializer, added after the records of that type
+        /// that an earlier container gave. Entries whose type is not loaded are skipped.
         /// </summary>
         public BalancingDataService SetBalancingDataFromContainer(SerializedBalancingDataContainer container, ISerializer serializer)
         {
@@ -60,7 +60,16 @@ namespace Chimera.Library.Components.DotNet.Services
                     continue;
 
                 Type listType = typeof(List<>).MakeGenericType(balancingType);
-                SetBalancingDataList(balancingType, (IEnumerable)deserialize.MakeGenericMethod(listType).Invoke(serializer, new object[] { entry.Value }));
+                IList records = (IList)Activator.CreateInstance(listType);
+                object provider;
+                if (m_providers.TryGetValue(balancingType, out provider))
+                    foreach (object data in (IEnumerable)provider.GetType().GetMethod("GetBalancingDataList").Invoke(provider, null))
+                        records.Add(data);
+                IEnumerable read = (IEnumerable)deserialize.MakeGenericMethod(listType).Invoke(serializer, new object[] { entry.Value });
+                if (read != null)
+                    foreach (object data in read)
+                        records.Add(data);
+                SetBalancingDataList(balancingType, records);
             }
             return this;
         }
