@@ -711,11 +711,16 @@ namespace TNTServerLogic.vLatest
             var collectableList = new List<ScoutTargetHotspotSharedDataObject>();
 
             inputPlayer.SetCurrentZoneAndRegion(resolvedHotspot.Data.ZoneIndex, m_regionBalancing);
-            // Change observation starts before the hotspot is removed and the update runs, so
-            // inventory, quest and social changes land in the result sent back.
+            // The hotspot's dropped loot becomes new hotspots: auto-collect ones go to the
+            // collectable list, whose loot is rewarded below; the rest stay on the target.
             inputPlayer.ObservePlayerChanges(resolveCollectibleSharedData.InventoryChanges,
                 resolveCollectibleSharedData.QuestChanges, resolveCollectibleSharedData.SocialChanges,
-                () => { return false; }, m_logger);
+                () =>
+                {
+                    foreach (var lootDrop in resolvedHotspot.Data.DroppedLoot)
+                        SetupHotspot(context, scoutTarget, GenerateLootHotspot(lootDrop, context), collectableList, resolveCollectibleSharedData.NewScoutTargetHotspots);
+                    return true;
+                }, m_logger);
 
             
             //just to evenly distribute the hotspots to all slots
@@ -757,7 +762,7 @@ namespace TNTServerLogic.vLatest
 
             inputPlayer.ObservePlayerChanges(resolveCollectibleSharedData.InventoryChanges,
                 resolveCollectibleSharedData.QuestChanges, resolveCollectibleSharedData.SocialChanges,
-                () => { return false; }, m_logger);
+                () => { m_serverLogic.ServerLogicInventory.RewardLoot(context, autoCollectLoot, "resolveCollectible"); return true; }, m_logger);
             callback.Invoke(resolveCollectibleSharedData);
         }
 
@@ -785,7 +790,7 @@ namespace TNTServerLogic.vLatest
             updateData.NewScoutTargetHotspots =
                 new Dictionary<int, List<ScoutTargetHotspotSharedDataObject>>();
             inputPlayer.ObservePlayerChanges(updateData.InventoryChanges, updateData.QuestChanges,
-                updateData.SocialChanges, () => { return false; }, m_logger);
+                updateData.SocialChanges, () => { UpdateCampaign(context, ref updateData); return true; }, m_logger);
             callback(updateData);
         }
 

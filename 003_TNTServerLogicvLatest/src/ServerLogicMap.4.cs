@@ -322,8 +322,7 @@ namespace TNTServerLogic.vLatest {
             // later RegionIndex both see this target's zone.
             inputPlayer.SetCurrentZoneAndRegion(scoutTarget.Data.ZoneIndex, m_regionBalancing);
 
-            // Only the first scout offer is checked, and only whether it can be bought. Nothing is
-            // bought in the code shown here.
+            // Only the first scout offer is checked; it is bought when the hotspots are made.
             if (scoutOffers.Count < 1 || !m_shopService.IsOfferBuyable(inputPlayer, scoutOffers[0], out unmetRequirements)) {
                 scoutTargetsSharedData.Error = SpawnScoutTargetHotspotsError.NoScouts;
                 callback(scoutTargetsSharedData);
@@ -439,6 +438,11 @@ namespace TNTServerLogic.vLatest {
                                              scoutTargetsSharedData.QuestChanges, scoutTargetsSharedData.SocialChanges,
                                              () =>
                                              {
+                                                 m_serverLogic.ServerLogicShop.BuyShopOffers(context, new List<OfferBalancingData> { scoutOffers[0] }, "spawnScoutTargetHotspots");
+                                                 foreach (var lootDrop in lootCombatResult)
+                                                     SetupHotspot(context, scoutTarget, new ScoutTargetHotspotSharedGameData(lootDrop.NameId, m_scoutTargetHotspotBalancingData), collectableList, scoutTargetsSharedData.NewScoutTargetHotspot);
+                                                 foreach (var lootDrop in collectableItems)
+                                                     SetupHotspot(context, scoutTarget, GenerateLootHotspot(lootDrop, context), collectableList, scoutTargetsSharedData.NewScoutTargetHotspot);
                                                  inputPlayer.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancingDataProvider, m_eventBalancingDataProvider,
                                                                                         m_inventoryService,
                                                                                         context.Player.Inventory,
@@ -504,6 +508,7 @@ namespace TNTServerLogic.vLatest {
                                              scoutTargetsSharedData.QuestChanges, scoutTargetsSharedData.SocialChanges,
                                              () =>
                                              {
+                                                 m_serverLogic.ServerLogicInventory.RewardLoot(context, lootCombatResult, "spawnScoutTargetHotspots");
                                                  inputPlayer.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancingDataProvider, m_eventBalancingDataProvider,
                                                                                         m_inventoryService,
                                                                                         context.Player.Inventory,

@@ -317,7 +317,7 @@ namespace TNTServerLogic.vLatest
 				hotspot.Data.UniqueId = player.Inventory.Data.LastMaxUniqueId;
 			}
 
-			if (hotspot.BalancingData.MissionType == MissionTemplateType.Collect)
+			if (hotspot.BalancingData.MissionType == MissionTemplateType.AutoCollect)
 			{
 				collectableList.Add(hotspot.Data);
 			}
@@ -386,7 +386,7 @@ namespace TNTServerLogic.vLatest
 			inputPlayer.ObservePlayerChanges(resultGenericSharedDataObject.InventoryChanges, 
 				resultGenericSharedDataObject.QuestChanges, 
 				resultGenericSharedDataObject.SocialChanges,
-				() => true,
+				() => m_inventoryService.AddOrUpdateTimer(inputPlayer.Inventory, "timer_" + goldmineName, m_timingService.GetCurrentTimestamp()) != null,
 				m_logger);
 
 			callback(resultGenericSharedDataObject);
@@ -437,7 +437,7 @@ namespace TNTServerLogic.vLatest
 				inputPlayer.ObservePlayerChanges(iResultData.InventoryChanges,
 					iResultData.QuestChanges,
 					iResultData.SocialChanges,
-					() => true,
+					() => ClaimGoldmine(context, inputPlayer, goldmineName, totalGold, timePerTick, drops, secondsElapsed),
 					m_logger);
 
 				callback(iResultData);
