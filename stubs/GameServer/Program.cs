@@ -83,7 +83,7 @@ namespace GameServer
             return balancing.AddInventoryItems();
         }
 
-        private static string FindContentFolder(string directory)
+        public static string FindContentFolder(string directory)
         {
             for (DirectoryInfo dir = new DirectoryInfo(directory); dir != null; dir = dir.Parent)
             {
