@@ -21,7 +21,7 @@ using UnityEngine.UI;
 
 namespace PELVAVIO.Example
 {
-	internal static class Art
+	internal static partial class Art
 	{
 		public const string ItemsUIProvider = "AssetProviderItemsUI";
 		public const string SpritesProvider = "AssetProviderSprites";
@@ -43,6 +43,7 @@ namespace PELVAVIO.Example
 				sprites[name].name = name;
 			}
 			AddProvider(SpritesProvider, sprites);
+			AddProvider(MapProvider, MapAssets());
 			return sprites.Count;
 		}
 

@@ -16,7 +16,7 @@ using Object = UnityEngine.Object;
 
 namespace PELVAVIO.Example
 {
-	internal static class Scenes
+	internal static partial class Scenes
 	{
 		// The first scene, loaded by the example itself.
 		public const string Boot = "Boot";
@@ -42,6 +42,8 @@ namespace PELVAVIO.Example
 			{ "CurrenciesDisplay", new UiSceneInfo { Script = typeof(UICurrenciesElement), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
 			{ "QuestLog", new UiSceneInfo { Script = typeof(QuestLogUIElement), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
 			{ "Tutorial", new UiSceneInfo { Script = typeof(TutorialUiElement), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
+			{ "AvailableScoutsDisplay", new UiSceneInfo { Script = typeof(AvailableScoutsDisplay), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
+			{ "Scouts", new UiSceneInfo { Script = typeof(ScoutsUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
 		};
 
 		// Builds the named scene's objects (EngineHost.SceneBuilder).
@@ -262,6 +264,10 @@ namespace PELVAVIO.Example
 				GameObject activeTile = Host.Obj("ActiveReward", root.transform);
 				Host.Set(dailyLogin, "m_activeReward", RewardTile(activeTile));
 			}
+			if (script is ScoutsUI scouts)
+			{
+				ScoutsScene(scouts);
+			}
 			Placeholders(script);
 		}
 
@@ -315,6 +321,7 @@ namespace PELVAVIO.Example
 
 			// Where CoreMapState moves the town's scene object (transform.Find("Town/SceneRoot")).
 			Host.Obj("SceneRoot", Host.Obj("Town", root.transform).transform);
+			BuildIslandMap(root, map);
 			Placeholders(map);
 		}
 
