@@ -448,10 +448,10 @@ public class AdventureDetailsUI : Chimera.UI.BaseUIScene
         m_rewardsAvailable = 0;
         // Example: thresholds 100/250/450 become widths 100/150/200. A power of 300 fills tier 1,
         // leaves 200, fills tier 2, leaves 50, and gives a fill of 2 + 50/200 = 2.25 with 2 tiers
-        // available. A power exactly equal to a width does not count that tier as reached.
+        // available. A power exactly equal to a width counts that tier as reached, as on the server.
         for (int i = 0; i < 3; i++)
         {
-            if(test > powerNeeded[i])
+            if(test >= powerNeeded[i])
             {
                 currentFill++;
                 test -= powerNeeded[i];
@@ -864,8 +864,8 @@ public class AdventureDetailsUI : Chimera.UI.BaseUIScene
             return;
         }
 
-        // This uses m_timeLeft, which is set only in SetAndRouteUIState. Between reroutes the cost
-        // therefore does not follow the live timer, while the timer label does.
+        // The time left is read again from the running timer, so the cost follows the live timer.
+        if (m_adventureTimer != null) m_timeLeft = (float)m_adventureTimer.TimeLeftTillFinished(DIContainer.Player.Inventory).TotalSeconds;
         m_currentSkipCost = ((float)(m_timeLeft - threshold) / 3600) * skipCostPerHour;
         if((int)System.Math.Ceiling(m_currentSkipCost) <= 0)
         {
@@ -899,13 +899,12 @@ public class AdventureDetailsUI : Chimera.UI.BaseUIScene
 
     public void FinishQuest()
     {
-        // The requirement uses the truncated cost, while the displayed amount is rounded up.
-        // Example: cost 14.2 checks 14 but shows 15.
+        // The requirement uses the cost rounded up, as the label and the server do.
         Requirement req = new Requirement()
         {
             RequirementType = Chimera.UI.UIRoot.HardCurrencyRequirementType,
             NameId = Chimera.UI.UIRoot.HardCurrencyInventoryId,
-            Value = (int)m_currentSkipCost
+            Value = (int)System.Math.Ceiling(m_currentSkipCost)
         };
         List<Requirement> reqList = new List<Requirement>();
         reqList.Add(req);

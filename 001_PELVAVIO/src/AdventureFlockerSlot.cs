@@ -175,6 +175,7 @@ public class AdventureFlockerSlot : SeperatedAxisScrollRectContent
 
 	internal void SetSelected(bool flag)
 	{
+		m_isSelected = flag;
 		if(m_animator != null)
 		    m_animator.SetBool("Select", flag);
 	}

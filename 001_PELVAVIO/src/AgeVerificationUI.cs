@@ -62,8 +62,7 @@ public class AgeVerificationUI : BaseUIScene
         // Empty or missing input parses to 0, and 0 is sent as the age.
         int.TryParse (m_lastValidString, out int age);
 
-        // Stays set until the callback clears it on failure. On success this dialog never clears
-        // it.
+        // Stays set until the callback clears it.
         DIContainerWeb.IsRequestRunningOnServer = true;
         DIContainerWeb.LogicLayer.SetPlayerAge (age, OnPlayerAgeChanged);
     }
@@ -75,6 +74,7 @@ public class AgeVerificationUI : BaseUIScene
     {
         // Only when there is no transport or server error is the game-level error checked.
         // SegregatedRegion and UnknownError count as failure, and any other value throws.
+        DIContainerWeb.IsRequestRunningOnServer = false;
         bool result = DIContainerWeb.GetAndHandleServerErrors (callback.ServerError);
 
         if (result)
@@ -94,7 +94,6 @@ public class AgeVerificationUI : BaseUIScene
         }
         if (!result)
         {
-            DIContainerWeb.IsRequestRunningOnServer = false;
             return;
         }
 

@@ -117,7 +117,7 @@ public class AssetController : MonoBehaviour
             transform.localEulerAngles = transform.localEulerAngles + new Vector3(0, 180, 0);
         }
 
-        if (m_model.IsShiny(ShinyType.None))
+        if (m_model.IsShiny(ShinyType.Any))
         {
             var renderers = GetComponentsInChildren<SkinnedMeshRenderer>();
 

@@ -164,8 +164,8 @@ public class BattlePreperationUI : BaseUIScene
 
         // Compares enemy power with the player's team power, scaled by a percentage from balancing
         // data (100 when unset). For example, team 1000 at ratio 120 gives a threshold of 1200.
-        // Above it, the plain tutorial guide is shown. Otherwise the "Stronger" variant is shown.
-        if (m_pigPower > DIContainer.Player.GetTeamPower(DIContainerBalancing.CombatValueProgressionBalancingDataProvider, DIContainerBalancing.GlobalGamePlayValuesProvider) / 100f * ratio)
+        // At or below it, the plain tutorial guide is shown. Otherwise the "Stronger" variant is shown.
+        if (m_pigPower <= DIContainer.Player.GetTeamPower(DIContainerBalancing.CombatValueProgressionBalancingDataProvider, DIContainerBalancing.GlobalGamePlayValuesProvider) / 100f * ratio)
         {
             StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("CombatStartState" + m_combatStartState, string.Empty));
         } else
@@ -533,18 +533,18 @@ public class BattlePreperationUI : BaseUIScene
                 // Dynamic level based
                 case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.RelativeToPlayer:
                     level += DIContainer.Player.GetLevel(DIContainerLogic.InventoryService);
-                    m_pigPower = (int)TeamPowerByDifficulty(m_selectedDifficulty + 1, level);
+                    m_pigPower = (int)TeamPowerByDifficulty(3 - m_selectedDifficulty, level);
                     break;
 
                 // Dynamic progression based
                 case PELVAVIO.Shared.vLatest.Generic.RelativeLevelType.RelativeToProgression:
                     level += DIContainer.Player.GetProgressionLevel(DIContainerLogic.InventoryService);
-                    m_pigPower = (int)TeamPowerByDifficulty(m_selectedDifficulty + 1, level);
+                    m_pigPower = (int)TeamPowerByDifficulty(3 - m_selectedDifficulty, level);
                     break;
 
                 // events etc. based on balancing data base level
                 default:
-                    m_pigPower = (int)TeamPowerByDifficulty(m_selectedDifficulty + 1, level);
+                    m_pigPower = (int)TeamPowerByDifficulty(3 - m_selectedDifficulty, level);
                     break;
             }
         }

@@ -385,8 +385,8 @@ public class ClanPerk : MonoBehaviour
                     continue;
                 int minValue = System.Convert.ToInt32(p.PerkParameters["min"]);
                 int maxValue = System.Convert.ToInt32(p.PerkParameters["max"]);
-                // Computes min + (max * 0.5), then truncates; min 10 and max 20 gives 20.
-                int loot = (int)(minValue + maxValue * 0.5f);
+                // The mean of min and max, truncated; min 10 and max 20 gives 15.
+                int loot = (int)((minValue + maxValue) * 0.5f);
                 infoText = infoText.Replace("{amount}", loot.ToString());
                 break;
             }

@@ -511,7 +511,7 @@ public class CombatLostHintUI : MonoBehaviour
 			}
 			foreach (FlockerSharedGameData target in affordableFlockers)
 			{
-				if (!fodder.IsCrystal(DIContainerLogic.RequirementService) || !target.IsShiny(ShinyType.None))
+				if (!fodder.IsCrystal(DIContainerLogic.RequirementService) || !target.IsShiny(ShinyType.Any))
 				{
 					FlockerFuseValuesBalancingData fuseValues = fodder.GetFuseValues(DIContainerBalancing.FlockerFuseValuesBalancingDataProvider);
 					List<AppliedPerkInfo> usedPerks = new List<AppliedPerkInfo>();

@@ -548,12 +548,11 @@ public class CombatRewardsUI : BaseUIScene
             chestAmount = HandleChestLoot(itemData, chestAmount, out reward);
         }
 
-        // drops is replaced here when a clan egg exists, so the XP and key-part scan below only
-        // sees the clan egg items in that case.
+        // The clan egg items get their own list, so the XP and key-part scan below sees drops.
         if (m_endDataObject.BonusClanEgg != null)
         {
-            drops = DIContainerLogic.LootService.GetItemsFromLoot(m_endDataObject.BonusClanEgg, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue);
-            foreach (var itemData in drops)
+            var clanEggDrops = DIContainerLogic.LootService.GetItemsFromLoot(m_endDataObject.BonusClanEgg, false, PELVAVIO.Shared.vLatest.Generic.EquipmentSource.NoValue);
+            foreach (var itemData in clanEggDrops)
             {
                 eggAmount = HandleClanEggLoot(itemData, eggAmount, gainedFlockers, chestAmount);
             }

@@ -488,14 +488,14 @@ public class CombatWonMainUI : BaseUIScene
         m_basicLootAnimator.SetInteger("RewardCount", m_baseLootSlotIndex);
 
         m_playerAvatarDisplay.SetModel(new FriendSharedGameData(DIContainer.Player.PublicPlayer));
-        // A bonus clan egg replaces drops, so the XP and key part scan below then only covers the
-        // clan egg items.
+        // A bonus clan egg's items get their own list, so the XP and key part scan below covers
+        // drops.
         if (m_endDataObject.BonusClanEgg != null)
         {
-            drops = DIContainerLogic.LootService.GetItemsFromLoot(m_endDataObject.BonusClanEgg, false, EquipmentSource.Loot);
-            for (int i = 0; i < drops.Count; i++)
+            var clanEggDrops = DIContainerLogic.LootService.GetItemsFromLoot(m_endDataObject.BonusClanEgg, false, EquipmentSource.Loot);
+            for (int i = 0; i < clanEggDrops.Count; i++)
             {
-                IInventoryItemSharedGameData itemData = drops[i];
+                IInventoryItemSharedGameData itemData = clanEggDrops[i];
                 AddFlockertoList(itemData, ref gainedFlockers);
                 eggAmount = HandleClanEggLoot(itemData, eggAmount, gainedFlockers, chestAmount);
             }

@@ -36,9 +36,8 @@ public class CombatWonUI : BaseUIScene
     public override void StartAddUiStateTransition(MenuAnimationTransition _eMenuTransition)
     {
         base.StartAddUiStateTransition(_eMenuTransition);
-        // The share button shows only when the unlock item's value is zero or more; any negative
-        // value hides it.
-        m_shareButton.gameObject.SetActive(DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_unlock_share_button", string.Empty) >= 0);
+        // The share button shows only when the unlock item's value is above zero.
+        m_shareButton.gameObject.SetActive(DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_unlock_share_button", string.Empty) > 0);
     }
 
     public void OnNextButtonClicked()

@@ -681,9 +681,7 @@ public class CoreTownState : MonoBehaviour
 		{
 			StopCoroutine(m_lodObjectUpdateCoroutine);
 		}
-		// This LOD coroutine is not stored in m_lodObjectUpdateCoroutine, so the stop check above
-		// has no coroutine to stop.
-		StartCoroutine(UpdateLODObjects(m_cameraMotionTween, lod));
+		m_lodObjectUpdateCoroutine = StartCoroutine(UpdateLODObjects(m_cameraMotionTween, lod));
 
 		while (m_cameraMotionTween.IsPlaying || m_cameraRotationTween.IsPlaying)
 		{

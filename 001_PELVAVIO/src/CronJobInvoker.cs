@@ -83,15 +83,12 @@ public class CronJobInvoker : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// Unity passes true when the app gains focus, so despite the parameter name AppResumed fires
-    /// whenever focus is lost, not when it is regained. The true branch is empty.
+    /// Unity passes true when the app gains focus (despite the parameter name), so AppResumed
+    /// fires when focus is regained.
     /// </summary>
     public void OnApplicationFocus(bool paused)
     {
         if (paused)
-        {
-        }
-        else
         {
             AppResumed.Invoke();
         }
@@ -1217,8 +1214,7 @@ public class CronJobInvoker : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops at the first new message that is not a broadcast, so broadcasts after it are not
-    /// shown. This relies on broadcasts coming first in the list.
+    /// Shows every new broadcast message; other messages are skipped.
     /// </summary>
     private void UpdateGlobalChatNotifications(ReadMessageSharedDataObject messageReadSharedDataObject)
     {
@@ -1228,7 +1224,7 @@ public class CronJobInvoker : MonoBehaviour
         {
             if (!mailboxMessageSharedDataObject.UniqueId.StartsWith("broadcast"))
             {
-                return;
+                continue;
             }
 
             StartCoroutine(chatHandler.ReceiveGlobalMessage(mailboxMessageSharedDataObject));

@@ -251,12 +251,13 @@ public class CurrencyMapItemDisplay : BaseItemAsset
     }
 
     /// <summary>
-    /// Credits the inventory directly with no flight. It does not set m_appliedToCurrencyUpdate, so
-    /// a later FinalizeCollection would add the value again.
+    /// Credits the inventory directly with no flight. It sets m_appliedToCurrencyUpdate, so a
+    /// later FinalizeCollection does not add the value again.
     /// </summary>
     public override void InstantResolveCollection()
     {
         IInventoryItemSharedGameData playerItem = null;
+        m_appliedToCurrencyUpdate = true;
         if (!DIContainerLogic.InventoryService.TryGetItemGameData(DIContainer.Player.Inventory, m_item.ItemBalancing.NameId, out playerItem))
         {
             DIContainerLogic.InventoryService.AddItem(DIContainer.Player.Inventory, m_item, out playerItem);

@@ -384,9 +384,8 @@ public class DailyLoginUI : BaseUIScene
 
         AdEntity refreshAdState;
 
-        // Ad readiness is checked on the energy-refresh placement, although WatchAd shows the
-        // daily-calendar placement.
-        DIContainerHatch.HatchAdsManager.TryGetAdState("RewardVideo.Energyrefresh", out refreshAdState);
+        // Ad readiness is checked on the daily-calendar placement, the one WatchAd shows.
+        DIContainerHatch.HatchAdsManager.TryGetAdState("RewardVideo.Dailycalendar", out refreshAdState);
 
         // The ad option is offered once per screen instance. After any ad result, success or
         // failure, it is not shown again.
@@ -576,7 +575,7 @@ public class DailyLoginUI : BaseUIScene
 
         AdEntity refreshAdState;
 
-        DIContainerHatch.HatchAdsManager.TryGetAdState("RewardVideo.Energyrefresh", out refreshAdState);
+        DIContainerHatch.HatchAdsManager.TryGetAdState("RewardVideo.Dailycalendar", out refreshAdState);
 
         if (!m_videoAdWatchedToday && showVideoBubble && refreshAdState != null && refreshAdState.status == "Ready")
         {
@@ -678,9 +677,8 @@ public class DailyLoginUI : BaseUIScene
         }
 
         // Days left after today. For example, with 7 loot days and 2 finished, this shows 7 - 2 -
-        // 1 = 4. It shows -1 once finished reaches the count, because the clamp comes before the
-        // subtraction.
-        int daysLeft = Mathf.Max(m_Calendar.DailyLoot.Count - dayCounter.GetTimesFinished(DIContainer.Player.Inventory), 0) - 1;
+        // 1 = 4, and 0 once finished reaches the count.
+        int daysLeft = Mathf.Max(m_Calendar.DailyLoot.Count - dayCounter.GetTimesFinished(DIContainer.Player.Inventory) - 1, 0);
 
         m_daysLeftLabel.text = daysLeft.ToString("0");
     }

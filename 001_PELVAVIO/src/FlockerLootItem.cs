@@ -79,7 +79,7 @@ public class FlockerLootItem : RenderTextureLootItem
             DIContainer.Player.CachedDialogFlocker = null;
         }
 
-        if (m_flockerToSpawn != null && m_flockerToSpawn.IsShiny(PELVAVIO.Shared.vLatest.BalancingData.ShinyType.None))
+        if (m_flockerToSpawn != null && m_flockerToSpawn.IsShiny(PELVAVIO.Shared.vLatest.BalancingData.ShinyType.Any))
         {
             DIContainer.Player.CachedDialogFlocker = m_flockerToSpawn;
             yield return StartCoroutine(DIContainer.TutorialMgr.ShowTutorialGuideIfNecessary("GotShiny", string.Empty));

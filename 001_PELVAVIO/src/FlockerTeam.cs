@@ -158,7 +158,6 @@ public class FlockerTeam : MonoBehaviour {
                         if (flockerData != null && flockerData.BalancingData.NameId == _flockerId)
                         {
                             usedFlockerIds.Add((_item as FlockerSharedGameData).Data.UniqueId);
-                            usedFlockerDataList.Add(flockerData);
                             break;
                         }
                     }

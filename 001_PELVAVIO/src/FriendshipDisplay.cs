@@ -70,9 +70,7 @@ public class FriendshipDisplay : MonoBehaviour
             int nextLevelXP = DIContainerLogic.InventoryService.GetNeededXPForNextItemLevel("item_levelable_friendship", friendship != null ? friendship.Data.Level : 1);
 
             m_level.text = friendship != null ? friendship.Data.Level.ToString() : "0";
-            // Both operands are int here, so the ratio truncates and stays 0 until the value
-            // reaches the next-level XP.
-            m_barCurrent.SetWidth((friendship != null ? friendship.ItemValue : 0) / nextLevelXP * (66 - 2) + 2);
+            m_barCurrent.SetWidth(1f * (friendship != null ? friendship.ItemValue : 0) / nextLevelXP * (66 - 2) + 2);
             m_barFill.SetWidth(0);
         }
     }

@@ -43,8 +43,8 @@ public class PvPArenaDetailedPlayer : MonoBehaviour
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<Chimera.UI.UIRoot>().AddUiState("PlayerInfo");
         PlayerInfoMainUI playerInfoMainUI = MonoBehaviourRegistry.Instance.GetMonoBehaviour<PlayerInfoMainUI>();
 
-        // The local player is detected by display name here, so a name match opens the local view.
-        if (DIContainer.Player.SocialEnvironment.Data.SocialPlayerName == m_player.Data.SocialPlayerName)
+        // The local player is detected by social id, as for IsPlayer in SetData.
+        if (m_player.Data.SocialId == DIContainer.Player.Data.SocialEnvironment.SocialId)
         {
             playerInfoMainUI.SetLocalPlayerInfo("arena");
         }

@@ -707,7 +707,8 @@ public class QuestDetailsUI : BaseUIScene
           throw new ArgumentOutOfRangeException();
       }
     }
-    else
+    // A server error and an unfinished quest both end here as a failure.
+    if (!success)
     {
       DIContainerWeb.IsRequestRunningOnServer = false;
       m_UiRoot.IsInMenuTransitionRunning = false;
@@ -770,8 +771,6 @@ public class QuestDetailsUI : BaseUIScene
       yield return new WaitWhile(() => m_itemToWaitForCollectionResolve > 0);
     }
 
-    // This is reached on success and also when the quest was not finished, because success was set
-    // false but never checked again after the switch.
     DIContainerWeb.IsRequestRunningOnServer = false;
 
     MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement("CurrenciesDisplay.item_currency_hard");

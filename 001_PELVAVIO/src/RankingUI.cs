@@ -121,7 +121,7 @@ public class RankingUI : MonoBehaviour {
 				i++;
 			}
 		}
-		else if(currentObjectCount < count)
+		else if(currentObjectCount <= count)
 		{
 			// The +1 undoes the earlier decrement, so with 3 children and 10 entries (count 9), 7
 			// rows are created.

@@ -595,11 +595,10 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
             {
 				// find matching new hotspot marker
                 ScoutTargetHotspotMarker hotspotMarker = null;
-				// Matches by NameId and takes the first marker found, so hotspots sharing a NameId
-				// all resolve to the same marker.
+				// Matches by UniqueId, so hotspots sharing a NameId each resolve to their own marker.
 				foreach (ScoutTargetHotspotMarker markerInPool in newHotspotMarkers)
                 {
-                    if (markerInPool.Model.BalancingData.NameId != newHotspot.BalancingData.NameId)
+                    if (markerInPool.Model.Data.UniqueId != newHotspot.Data.UniqueId)
                     {
                         continue;
                     }
@@ -743,7 +742,7 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
                         {
                             for (int i = 0; i < containedItem.ItemValue; i++)
                             {
-                                int addedValue = Mathf.Min(containedItem.ItemValue - i, containedItem.ItemValue);
+                                int addedValue = Mathf.Min(containedItem.ItemValue - i, 1);
                                 StartCoroutine(CreateVisualSingleLootItem(containedItem, rarity, addedValue, IsEventCollectibleHotspot(marker, resolvedHotspot)));
                                 yield return new WaitForSeconds(m_waitTimeBetweenItemDrops);
                             }

@@ -515,13 +515,13 @@ public class ScoutingSequenceController : MonoBehaviour
                             foreach (PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems.IInventoryItemSharedGameData containedItem in containerItem.Content)
                             {
                                 // When the contained value is smaller than the stack amount, the
-                                // loop makes one drop per unit. The amount passed to each drop is
-                                // the remaining value, so a value of 3 gives drops of 3, 2 and 1.
+                                // loop makes one drop per unit, each of 1, so a value of 3 gives
+                                // drops of 1, 1 and 1.
                                 if (containedItem.ItemValue < containerItem.BalancingData.StackAmount)
                                 {
                                     for (int i = 0; i < containedItem.ItemValue; i++)
                                     {
-                                        int addedValue = Mathf.Min(containedItem.ItemValue - i, containedItem.ItemValue);
+                                        int addedValue = Mathf.Min(containedItem.ItemValue - i, 1);
                                         StartCoroutine(CreateVisualSingleLootItem(marker, containedItem, rarity, addedValue, index));
 
                                         yield return new WaitForSeconds(m_waitTimeBetweenItemDrops);

@@ -471,10 +471,8 @@ public class ScoutingSequenceControllerLegacy : MonoBehaviour
 								// drop every single item
 								for (int i = 0; i < containedItem.ItemValue; ++i)
 								{
-									// The subtrahend i is never negative, so this always yields
-									// the full ItemValue and every one of the ItemValue drops
-									// spawns the whole amount.
-									int addedValue = Mathf.Min(containedItem.ItemValue - i, containedItem.ItemValue);
+									// Each of the ItemValue drops spawns 1.
+									int addedValue = Mathf.Min(containedItem.ItemValue - i, 1);
 
 									StartCoroutine(CreateVisualSingleLootItem(marker, containedItem, rarity, addedValue, index));
 								}

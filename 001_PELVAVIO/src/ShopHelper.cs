@@ -201,8 +201,8 @@ public class ShopHelper : MonoBehaviour
 			yield return null;
 
 
-		// A false return means a server error was found; buy feedback is turned off here but not
-		// on the offer-error path below.
+		// A false return means a server error was found; buy feedback is turned off here and on
+		// the offer-error path below.
 		if (!DIContainerWeb.GetAndHandleServerErrors(result.ServerError))
 		{
 			DIContainer.Logger.Error(GetType(), "ServerError while buying offer from shop: " + result.ServerError);
@@ -247,6 +247,11 @@ public class ShopHelper : MonoBehaviour
 			}
 
 			DIContainerWeb.IsRequestRunningOnServer = false;
+			ShopUI shopUi = MonoBehaviourRegistry.Instance.GetMonoBehaviour<ShopUI>();
+			if (shopUi != null)
+			{
+				shopUi.DisableBuyFeedback();
+			}
 			yield break;
 		}
 

@@ -235,9 +235,9 @@ public class SpecialOfferUI : BaseUIScene
 					{
 						if (!(current2 == null))
 						{
-							// Currency items and null entries never take a slot, and the index does
-							// not advance, so that slot stays hidden and the next slot tries the
-							// same item again.
+							// Currency items and null entries never take a slot; the index skips
+							// past them to the next item.
+							while (num < shopOfferContent.Count && (shopOfferContent[num] == null || shopOfferContent[num].ItemBalancing.ItemType == InventoryItemType.Currency)) num++;
 							if (num >= shopOfferContent.Count || shopOfferContent[num] == null || shopOfferContent[num].ItemBalancing.ItemType == InventoryItemType.Currency)
 							{
 								current2.gameObject.SetActive(false);

@@ -155,7 +155,7 @@ public class TextureRenderingSetup : BaseRenderTextureSetup
 				assetTransform.localPosition = Vector3.zero;
 				assetTransform.localScale = Vector3.one;
 			}
-			if (model != null && model.IsShiny(ShinyType.None))
+			if (model != null && model.IsShiny(ShinyType.Any))
 			{
 				SkinnedMeshRenderer[] skinnedMeshRenderers = list[i].GetComponentsInChildren<SkinnedMeshRenderer>();
 				foreach (SkinnedMeshRenderer skinnedMeshRenderer in skinnedMeshRenderers)

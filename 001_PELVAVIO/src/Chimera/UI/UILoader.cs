@@ -179,8 +179,9 @@ namespace Chimera.UI
 			if (!loadingInfo.m_LoadAsynch)
 			{
 				SceneManager.LoadScene(loadingInfo.m_LevelName, LoadSceneMode.Additive);
-				FindSceneAndRegister(loadingInfo);
+				// The scene is only in place on the next frame (see RegisterSceneDelayed).
 				yield return null;
+				FindSceneAndRegister(loadingInfo);
 				if (loadingInfo.m_LevelRootObject == null)
 				{
 					yield break;

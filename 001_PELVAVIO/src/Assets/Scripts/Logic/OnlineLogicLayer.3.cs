@@ -416,10 +416,11 @@ namespace Assets.Scripts.Logic
 
                     // The order matters: the error is set before the caller sees the data, and the
                     // state changes only after the callback returns. InvokeCallbackSafely swallows
-                    // callback exceptions, so the state change always happens.
+                    // callback exceptions, so the state change always happens. A Success status
+                    // leaves the fallback's Critical in place.
                     void ExtractSharedDataObjectSafelyAction(T sharedData)
                     {
-                        sharedData.ServerError = netError;
+                        if (netError != SharedDataBaseObject.NetworkError.Success) sharedData.ServerError = netError;
                         InvokeCallbackSafely(callback, sharedData);
                         ChangeToLoggedInIdleState();
                     }
