@@ -399,9 +399,10 @@ public class CombatLostHintUI : MonoBehaviour
 			}
 			foreach (Requirement requirement in offer.BuyRequirements)
 			{
-				// A buy requirement that is neither soft nor hard currency marks the offer as
-				// free. Offers in slot 4 count only while the gacha reward video reports "Ready".
-				if (requirement.RequirementType != RequirementType.PayItem && requirement.RequirementType != RequirementType.PayItem)
+				// A buy requirement that pays neither soft nor hard currency (PayItem of that item)
+				// marks the offer as free. Offers in slot 4 count only while the gacha reward video
+				// reports "Ready".
+				if (requirement.RequirementType != RequirementType.PayItem || (requirement.NameId != "item_currency_soft" && requirement.NameId != "item_currency_hard"))
 				{
 					if (offer.SlotId == 4)
 					{
@@ -431,7 +432,7 @@ public class CombatLostHintUI : MonoBehaviour
 			{
 				// Any soft or hard currency requirement counts, since the offer's requirements as
 				// a whole have already passed above, meaning the player can pay.
-				if (requirement.RequirementType == RequirementType.PayItem || requirement.RequirementType == RequirementType.PayItem)
+				if (requirement.RequirementType == RequirementType.PayItem && (requirement.NameId == "item_currency_soft" || requirement.NameId == "item_currency_hard"))
 				{
 					return true;
 				}

@@ -470,9 +470,9 @@ public class FlockerTeam : MonoBehaviour {
         CoreGamePlayBase core = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>();
         // On portal, time gate and eggstreme waves, a flocker still at its start or attack spot
         // does not jump back.
-        if (core.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.Special
-            || core.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.Special
-            || core.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.Special)
+        if (core.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.PORTAL
+            || core.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.TIMEGATE
+            || core.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType == WaveType.EGGSTREME)
         {
             if (flocker.transform.position == flocker.StartPos || 
                 flocker.transform.position == flocker.m_attackPosition)

@@ -578,7 +578,7 @@ namespace PELVAVIO.Shared.Models
 
 
         /// <summary>
-        /// Encodes a wave kind as the codes 0 to 7, in the order listed. The pairs must match the
+        /// Encodes a wave kind as the codes 0 to 10, in the order listed. The pairs must match the
         /// WaveType Read below.
         /// </summary>
         private static void Write(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType value, ProtoWriter dest)
@@ -602,9 +602,14 @@ namespace PELVAVIO.Shared.Models
                                     {
                                         if (value != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureBig)
                                         {
+                                            // PORTAL, TIMEGATE and EGGSTREME were appended to the
+                                            // enum after the eight, as codes 8 to 10.
+                                            if (value == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.PORTAL) ProtoWriter.WriteInt32(8, dest);
+                                            else if (value == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TIMEGATE) ProtoWriter.WriteInt32(9, dest);
+                                            else if (value == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.EGGSTREME) ProtoWriter.WriteInt32(10, dest);
                                             // Raised after the header has been written, for any
-                                            // value outside the eight listed.
-                                            ProtoWriter.ThrowEnumException(dest, value);
+                                            // value outside the ones listed.
+                                            else ProtoWriter.ThrowEnumException(dest, value);
                                         }
                                         else ProtoWriter.WriteInt32(7, dest);
                                     }
@@ -624,7 +629,7 @@ namespace PELVAVIO.Shared.Models
         }
 
         /// <summary>
-        /// Decodes a wave kind. Codes 0 to 7 are accepted; anything else, including negatives,
+        /// Decodes a wave kind. Codes 0 to 10 are accepted; anything else, including negatives,
         /// raises the enum error.
         /// </summary>
         private static PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType Read(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType value, ProtoReader reader)
@@ -650,9 +655,14 @@ namespace PELVAVIO.Shared.Models
                                     {
                                         if (num != 7)
                                         {
+                                            // Codes 8 to 10 are the appended PORTAL, TIMEGATE and
+                                            // EGGSTREME.
+                                            if (num == 8) result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.PORTAL;
+                                            else if (num == 9) result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TIMEGATE;
+                                            else if (num == 10) result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.EGGSTREME;
                                             // protobuf-net throws here, so an unknown wave code
                                             // ends the read.
-                                            reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType), num);
+                                            else reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType), num);
                                         }
                                         else
                                         {

@@ -72,6 +72,18 @@ namespace PELVAVIO.Shared.Models
                         ProtoWriter.WriteInt32(7, dest);
                         break;
 
+                    case WaveType.PORTAL:
+                        ProtoWriter.WriteInt32(8, dest);
+                        break;
+
+                    case WaveType.TIMEGATE:
+                        ProtoWriter.WriteInt32(9, dest);
+                        break;
+
+                    case WaveType.EGGSTREME:
+                        ProtoWriter.WriteInt32(10, dest);
+                        break;
+
                     default:
                         ProtoWriter.ThrowEnumException(dest, type);
                         break;
@@ -258,6 +270,18 @@ namespace PELVAVIO.Shared.Models
                         else if (num2 == 7)
                         {
                             type = WaveType.TreasureBig;
+                        }
+                        else if (num2 == 8)
+                        {
+                            type = WaveType.PORTAL;
+                        }
+                        else if (num2 == 9)
+                        {
+                            type = WaveType.TIMEGATE;
+                        }
+                        else if (num2 == 10)
+                        {
+                            type = WaveType.EGGSTREME;
                         }
                         else
                         {

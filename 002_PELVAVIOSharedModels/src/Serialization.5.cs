@@ -226,6 +226,15 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureBig:
                         ProtoWriter.WriteInt32((int)7, dest);
                         break;
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.PORTAL:
+                        ProtoWriter.WriteInt32((int)8, dest);
+                        break;
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TIMEGATE:
+                        ProtoWriter.WriteInt32((int)9, dest);
+                        break;
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.EGGSTREME:
+                        ProtoWriter.WriteInt32((int)10, dest);
+                        break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, tmpProto1);
                         break;
@@ -378,7 +387,7 @@ namespace PELVAVIO.Shared.Models
                         break;
                     case 7:
                         if (obj == null) ProtoReader.NoteObject(obj = new PELVAVIO.Shared.vLatest.BalancingData.CombatTemplateBalancing(), source);
-                        // Wave type numbers map one to one onto the enum, 0 to 7, and must match
+                        // Wave type numbers map one to one onto the enum, 0 to 10, and must match
                         // the numbers written in Write; any other number throws, so an unknown
                         // wave type aborts the whole read instead of being stored.
                         int waveTypeValue = source.ReadInt32();
@@ -392,6 +401,9 @@ namespace PELVAVIO.Shared.Models
                             case 5: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.Healing; break;
                             case 6: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureSmall; break;
                             case 7: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TreasureBig; break;
+                            case 8: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.PORTAL; break;
+                            case 9: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TIMEGATE; break;
+                            case 10: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.EGGSTREME; break;
                             default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType), waveTypeValue); break;
                         }
                         obj.WaveType = tmpProto1;

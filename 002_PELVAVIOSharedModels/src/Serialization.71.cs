@@ -224,6 +224,18 @@ namespace PELVAVIO.Shared.Models
                             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
                             ProtoBuf.ProtoWriter.WriteInt32(7, writer);
                             break;
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.PORTAL:
+                            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
+                            ProtoBuf.ProtoWriter.WriteInt32(8, writer);
+                            break;
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TIMEGATE:
+                            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
+                            ProtoBuf.ProtoWriter.WriteInt32(9, writer);
+                            break;
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.EGGSTREME:
+                            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
+                            ProtoBuf.ProtoWriter.WriteInt32(10, writer);
+                            break;
                         default:
                             // Enum values outside the listed members cannot be written and raise
                             // an exception instead of producing an unreadable number.
@@ -391,6 +403,9 @@ namespace PELVAVIO.Shared.Models
                                 case 5: newField = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)5; break;
                                 case 6: newField = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)6; break;
                                 case 7: newField = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)7; break;
+                                case 8: newField = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)8; break;
+                                case 9: newField = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)9; break;
+                                case 10: newField = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)10; break;
                                 default: reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType), raw); break;
                             }
                             newField = newField;

@@ -17,5 +17,8 @@ public enum WaveType
     Healing,
     TreasureSmall,
     TreasureBig,
+    PORTAL,
+    TIMEGATE,
+    EGGSTREME,
 }
 }
