@@ -149,6 +149,7 @@ public class ShopHelper : MonoBehaviour
 			switch (missingRequirements[0].RequirementType)
 			{
 				case RequirementType.HaveItem:
+				case RequirementType.PayItem:
 					UIRoot.ShowMissingCurrencyInfo(missingRequirements[0]);
 					break;
 
