@@ -7,10 +7,11 @@
 // The game server is the one CHIMERA_SERVER_URL names (start stubs/GameServer first); the assets are the
 // files of 001_PELVAVIO/Content (or RCS_ASSETS_DIR).
 //
-//     dotnet run --project example -- [--seconds N] [--data DIR]
+//     dotnet run --project example -- [--seconds N] [--data DIR] [--tap Script.Method[#N][=value] ...]
 //
 // --seconds N: the time limit (default 120). --data DIR: the folder of the client's saved state (PlayerPrefs);
 // by default a fresh folder under the system's temporary folder, so each run starts as a first start.
+// --tap (repeatable): the player's taps, delivered in order once the world map is reached (Taps).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -31,6 +32,7 @@ namespace PELVAVIO.Example
 		{
 			double seconds = 120;
 			string dataPath = null;
+			List<string> taps = new List<string>();
 			for (int i = 0; i < args.Length; i++)
 			{
 				if (args[i] == "--seconds" && i + 1 < args.Length)
@@ -41,9 +43,13 @@ namespace PELVAVIO.Example
 				{
 					dataPath = args[++i];
 				}
+				else if (args[i] == "--tap" && i + 1 < args.Length)
+				{
+					taps.Add(args[++i]);
+				}
 				else
 				{
-					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR]");
+					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--tap Script.Method[#N][=value] ...]");
 					return 2;
 				}
 			}
@@ -81,37 +87,36 @@ namespace PELVAVIO.Example
 			EngineHost.SceneBuilder = Scenes.Build;
 
 			SceneManager.LoadScene(Scenes.Boot);
-			return Run(seconds);
+			return Run(seconds, taps);
 		}
 
-		// Frames at up to 60 per second until the world map is reached or the time is up.
-		private static int Run(double seconds)
+		private static GameState s_lastState = (GameState)(-1);
+		private static string s_lastLoadingText;
+		private static int s_frame;
+
+		// Seconds since the start.
+		internal static double Now
 		{
-			GameState lastState = (GameState)(-1);
-			string lastLoadingText = null;
-			int frame = 0;
+			get { return s_clock.Elapsed.TotalSeconds; }
+		}
+
+		// Frames at up to 60 per second until the world map is reached or the time is up; then the taps.
+		private static int Run(double seconds, List<string> taps)
+		{
 			while (s_clock.Elapsed.TotalSeconds < seconds && !EngineHost.QuitRequested)
 			{
-				double frameStart = s_clock.Elapsed.TotalSeconds;
-				EngineHost.RunFrame();
-				frame++;
-
-				GameStateNavigation navigation = Scenes.Navigation;
-				if (navigation != null && navigation.CurrentGameState != lastState)
-				{
-					lastState = navigation.CurrentGameState;
-					Stamp("game state: " + lastState);
-				}
-				string loadingText = LoadingText();
-				if (loadingText != null && loadingText != lastLoadingText)
-				{
-					lastLoadingText = loadingText;
-					Stamp("loading bar: " + loadingText);
-				}
+				Frame();
+				GameState lastState = s_lastState;
 
 				if (lastState == GameState.Map)
 				{
-					Stamp("world map reached after " + frame + " frames");
+					Stamp("world map reached after " + s_frame + " frames");
+					if (taps.Count > 0)
+					{
+						int result = Taps.Play(taps);
+						EngineHost.Shutdown();
+						return result;
+					}
 					// A few more frames, so what the map starts is seen working, then the engine stops.
 					for (int i = 0; i < 30; i++)
 					{
@@ -121,17 +126,38 @@ namespace PELVAVIO.Example
 					EngineHost.Shutdown();
 					return 0;
 				}
-
-				int wait = (int)((frameStart + 1.0 / 60.0 - s_clock.Elapsed.TotalSeconds) * 1000);
-				if (wait > 0)
-				{
-					Thread.Sleep(wait);
-				}
 			}
 
-			Stamp("time limit (" + seconds + " s) passed before the world map; game state: " + lastState);
+			Stamp("time limit (" + seconds + " s) passed before the world map; game state: " + s_lastState);
 			EngineHost.Shutdown();
 			return 1;
+		}
+
+		// One frame, at up to 60 per second, printing the game state and the loading bar's text as they change.
+		internal static void Frame()
+		{
+			double frameStart = s_clock.Elapsed.TotalSeconds;
+			EngineHost.RunFrame();
+			s_frame++;
+
+			GameStateNavigation navigation = Scenes.Navigation;
+			if (navigation != null && navigation.CurrentGameState != s_lastState)
+			{
+				s_lastState = navigation.CurrentGameState;
+				Stamp("game state: " + s_lastState);
+			}
+			string loadingText = LoadingText();
+			if (loadingText != null && loadingText != s_lastLoadingText)
+			{
+				s_lastLoadingText = loadingText;
+				Stamp("loading bar: " + loadingText);
+			}
+
+			int wait = (int)((frameStart + 1.0 / 60.0 - s_clock.Elapsed.TotalSeconds) * 1000);
+			if (wait > 0)
+			{
+				Thread.Sleep(wait);
+			}
 		}
 
 		// What the loading bar shows (its progress label, or the error it shows), or null.

@@ -2,9 +2,18 @@
 // name: each builder makes the objects, components and serialized fields the client's scripts expect of
 // that scene. The art of the scenes is not here: where a script refers to a piece of it, the piece is a
 // blank placeholder object.
+//
+// A job's own builders go in a file of their own, e.g. example/Scenes.Combat.cs, as another part of this
+// partial class, hooked in by one static field there (no line here), e.g.
+//     private static readonly bool s_combatScenes =
+//         Builder("Combat", BuildCombat)                                     // builds that whole scene itself
+//         && After("StartCombat", script => { ... })                         // finishes a UI scene of the table
+//         && UiScene("Foo", typeof(FooUI), UILoadingState.NotLoaded);        // a UI scene the table lacks
+// The registries below are made on first use, so such fields may run in any order.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using Bellanor.UI;
 using Chimera.UI;
 using PELVAVIO.Client.AssetManagement;
 using PELVAVIO.Client.Loot;
@@ -16,7 +25,7 @@ using Object = UnityEngine.Object;
 
 namespace PELVAVIO.Example
 {
-	internal static class Scenes
+	internal static partial class Scenes
 	{
 		// The first scene, loaded by the example itself.
 		public const string Boot = "Boot";
@@ -25,29 +34,146 @@ namespace PELVAVIO.Example
 		public static GameStateNavigation Navigation { get; private set; }
 
 		// The UI scenes the UILoader knows (state name = scene name = name of the scene's root object): the
-		// screen's script, whether the scene is a screen (UIChild) or an element shown over screens
-		// (BaseUIElement), and whether UILoader.Init loads it at start (else it is loaded when asked for).
+		// screen's script (the one the client finds on the scene's root), whether the scene is a screen
+		// (UIChild) or an element shown over screens (BaseUIElement), whether UILoader.Init loads it at
+		// start (else it is loaded when the client asks for it by name), and the prefabs its script
+		// instantiates (field name: the script the client takes from each copy) and the parts of the scene
+		// its fields name as objects or rects whose script the client takes from them (field name: script).
 		private sealed class UiSceneInfo
 		{
 			public Type Script;
 			public UISceneType Type;
 			public UILoadingState State;
+			public Dictionary<string, Type> Prefabs = new Dictionary<string, Type>();
+			public Dictionary<string, Type> Parts = new Dictionary<string, Type>();
 		}
 
-		private static readonly Dictionary<string, UiSceneInfo> UiScenes = new Dictionary<string, UiSceneInfo>
+		private static Dictionary<string, UiSceneInfo> s_uiScenes;
+		private static Dictionary<string, Action<Scene>> s_builders;
+		private static Dictionary<string, List<Action<MonoBehaviour>>> s_after;
+
+		private static Dictionary<string, UiSceneInfo> UiScenes
 		{
-			{ "Map", new UiSceneInfo { Script = typeof(MapUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
-			{ "DailyReward", new UiSceneInfo { Script = typeof(DailyLoginUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
-			{ "LoadingScreen", new UiSceneInfo { Script = typeof(LoadingScreenUI), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
-			{ "CurrenciesDisplay", new UiSceneInfo { Script = typeof(UICurrenciesElement), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
-			{ "QuestLog", new UiSceneInfo { Script = typeof(QuestLogUIElement), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
-			{ "Tutorial", new UiSceneInfo { Script = typeof(TutorialUiElement), Type = UISceneType.UIElement, State = UILoadingState.StartLoadingBlocking } },
-		};
+			get
+			{
+				if (s_uiScenes == null)
+				{
+					s_uiScenes = new Dictionary<string, UiSceneInfo>();
+					UiSceneTable();
+				}
+				return s_uiScenes;
+			}
+		}
+
+		// The UI scenes: those the start shows, loaded blocking at start; those the client loads by name
+		// before it opens them, loaded then; the others (which it opens or looks up without loading), at start.
+		private static void UiSceneTable()
+		{
+			const UILoadingState blocking = UILoadingState.StartLoadingBlocking;
+			const UILoadingState start = UILoadingState.StartLoading;
+			const UILoadingState asked = UILoadingState.NotLoaded;
+			UiScene("Map", typeof(MapUI), asked);
+			UiScene("DailyReward", typeof(DailyLoginUI), asked);
+			UiScene("LoadingScreen", typeof(LoadingScreenUI), blocking);
+			UiScene("CurrenciesDisplay", typeof(UICurrenciesElement), blocking);
+			UiScene("QuestLog", typeof(QuestLogUIElement), blocking);
+			UiScene("Tutorial", typeof(TutorialUiElement), blocking);
+			UiScene("AvailableScoutsDisplay", typeof(AvailableScoutsDisplay), start);
+			UiScene("AsyncOperationsDisplay", typeof(AsynchOperationsDisplay), start);
+			UiScene("Toast", typeof(UIToastsElement), start);
+			UiScene("WarningPopup", typeof(WarningPopupUI), start);
+			UiScene("FlockerDetails", typeof(FlockerDetailsUI), asked);
+			UiScene("PlayerInfo", typeof(PlayerInfoMainUI), start);
+			UiScene("StartCombat", typeof(BattlePreparationMainUI), start);
+			UiScene("PvPArena", typeof(PvPArenaUI), asked);
+			UiScene("AutoFight", typeof(AutoBattleUI), asked);
+			UiScene("TeamManager", typeof(TeamManagerUIScene), start);
+			foreach (string slot in new[] { "m_evolvableFlockerRectSlot", "m_fusionTargetSlot", "m_fusionSourceSlot" })
+			{
+				UiScenes["TeamManager"].Parts[slot] = typeof(TeamSlot);
+			}
+			UiScene("Shop", typeof(ShopUI), start);
+			UiScene("Ranking", typeof(RankingResultUI), asked);
+			UiScene("ClanManager", typeof(ClanManagerUI), asked);
+			UiScene("QuestDetails", typeof(QuestDetailsUI), start);
+			UiScene("PvPLeagueResult", typeof(PvPLeagueResultUI), start);
+			UiScene("EventResult", typeof(EventResultUI), asked);
+			UiScene("EventDetails", typeof(EventDetailsMainUI), asked);
+			UiScene("CombatWon", typeof(CombatWonMainUI), asked);
+			UiScene("SpecialOffer", typeof(SpecialOfferUI), asked);
+			UiScene("NewsRadioStation", typeof(NewsSummaryUI), asked);
+			UiScene("InvitePlayer", typeof(InviteFriendUI), start);
+			UiScene("Gacha", typeof(GachaHutUI), asked);
+			UiScene("EventPreview", typeof(EventPreviewUI), asked);
+			UiScene("CombatPause", typeof(CombatPauseUI), asked);
+			UiScene("CombatLost", typeof(CombatLostMainUI), asked);
+			UiScene("ClanLevelUp", typeof(ClanLevelUp), asked);
+			UiScene("Scouts", typeof(ScoutsUI), asked);
+			UiScenes["Scouts"].Prefabs["m_perkPrefab"] = typeof(ScoutPerkBlind);
+			UiScene("PlayerLevelUp", typeof(PlayerLevelUp), asked);
+			UiScene("PigDetails", typeof(PigDetailsUI), asked);
+			UiScene("FlockerEvolution", typeof(FlockerEvolutionUI), start);
+			UiScene("DungeonKeys", typeof(DungeonKeysUI), asked);
+			UiScene("ConnectionLost", typeof(NoInternetUI), asked);
+			UiScene("Collection", typeof(CollectionUI), asked);
+			UiScene("AdventureDetails", typeof(AdventureDetailsUI), start);
+			UiScene("WaveCombatMap", typeof(WaveCombatMapUI), asked);
+			UiScene("PvPLeagueInfo", typeof(PVPLeagueInfoUI), start);
+			UiScene("GeneralInfoPopup", typeof(GeneralInfoPopup), start);
+			UiScene("DialogSequence", typeof(DialogSequenceUI), asked);
+			UiScene("Combat", typeof(CombatUI), asked);
+			UiScene("BoosterEventDetails", typeof(BoosterEventDetailsUI), start);
+			UiScene("AppRatingRequest", typeof(AppRatingRequest), start);
+			UiScene("AgeVerification", typeof(AgeVerificationUI), start);
+			UiScene("AdChest", typeof(AdChestUI), start);
+			UiScene("DeveloperConsole", typeof(DeveloperConsoleUIElement), asked);
+		}
+
+		// Adds (or replaces) a UI scene of the table: its root's script and when it is loaded; a screen
+		// (UIChild at its root) unless the script is an element or an overlay.
+		private static bool UiScene(string name, Type script, UILoadingState state)
+		{
+			UISceneType type = typeof(BaseUIElement).IsAssignableFrom(script) ? UISceneType.UIElement
+				: typeof(BaseUIOverlay).IsAssignableFrom(script) ? UISceneType.Overlay : UISceneType.UIScene;
+			UiScenes[name] = new UiSceneInfo { Script = script, Type = type, State = state };
+			return true;
+		}
+
+		// A job's builder of a whole scene, used instead of the one here.
+		private static bool Builder(string name, Action<Scene> build)
+		{
+			if (s_builders == null)
+			{
+				s_builders = new Dictionary<string, Action<Scene>>();
+			}
+			s_builders[name] = build;
+			return true;
+		}
+
+		// A job's finish of a UI scene of the table, run on its root's script after the table's build.
+		private static bool After(string name, Action<MonoBehaviour> finish)
+		{
+			if (s_after == null)
+			{
+				s_after = new Dictionary<string, List<Action<MonoBehaviour>>>();
+			}
+			if (!s_after.ContainsKey(name))
+			{
+				s_after[name] = new List<Action<MonoBehaviour>>();
+			}
+			s_after[name].Add(finish);
+			return true;
+		}
 
 		// Builds the named scene's objects (EngineHost.SceneBuilder).
 		public static void Build(Scene scene)
 		{
 			Program.Stamp("building scene " + scene.name);
+			if (s_builders != null && s_builders.ContainsKey(scene.name))
+			{
+				s_builders[scene.name](scene);
+				return;
+			}
 			switch (scene.name)
 			{
 				case Boot:
@@ -236,8 +362,8 @@ namespace PELVAVIO.Example
 			return root;
 		}
 
-		// A UI scene of the table above: its root with the screen's or element's script, the script's scene
-		// references as blank placeholders.
+		// A UI scene of the table above: its root with the screen's or element's script, the prefabs the
+		// script instantiates, the script's scene references as blank placeholders, then the jobs' finish.
 		private static void BuildUiScene(string name, UiSceneInfo info)
 		{
 			GameObject root;
@@ -253,6 +379,22 @@ namespace PELVAVIO.Example
 				Host.Animated(root, Host.VisibilityController());
 			}
 			MonoBehaviour script = (MonoBehaviour)root.AddComponent(info.Script);
+			foreach (KeyValuePair<string, Type> prefab in info.Prefabs)
+			{
+				Host.Set(script, prefab.Key, Prefab(prefab.Key.StartsWith("m_") ? prefab.Key.Substring(2) : prefab.Key, prefab.Value));
+			}
+			foreach (KeyValuePair<string, Type> part in info.Parts)
+			{
+				Component component = Part(part.Key.StartsWith("m_") ? part.Key.Substring(2) : part.Key, root.transform, part.Value);
+				Type fieldType = FieldType(script, part.Key);
+				Host.Set(script, part.Key, fieldType == typeof(GameObject) ? component.gameObject
+					: typeof(Transform).IsAssignableFrom(fieldType) ? component.transform : (object)component);
+			}
+			if (script is QuestLogUIElement questLog)
+			{
+				// The quest buttons, event first (GetButtonFromEnum takes slot 0 as the event's).
+				questLog.m_questButtons[0] = (QuestLogButton)Part("EventButton", root.transform, typeof(QuestLogEventButton));
+			}
 			if (script is DailyLoginUI dailyLogin)
 			{
 				// The calendar's day tiles: a tile prefab and the tile of today's reward.
@@ -263,6 +405,37 @@ namespace PELVAVIO.Example
 				Host.Set(dailyLogin, "m_activeReward", RewardTile(activeTile));
 			}
 			Placeholders(script);
+			if (s_after != null && s_after.ContainsKey(name))
+			{
+				foreach (Action<MonoBehaviour> finish in s_after[name])
+				{
+					finish(script);
+				}
+			}
+		}
+
+		private static Type FieldType(object target, string field)
+		{
+			for (Type type = target.GetType(); type != null; type = type.BaseType)
+			{
+				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (info != null)
+				{
+					return info.FieldType;
+				}
+			}
+			throw new MissingFieldException(target.GetType().FullName, field);
+		}
+
+		// A prefab-like object (kept out of the scenes, for Instantiate) of a UI item: a rect, the script the
+		// client takes from each copy and its placeholders, and a visibility animator.
+		private static GameObject Prefab(string name, Type script)
+		{
+			GameObject prefab = EngineHost.CreateAsset(name);
+			prefab.AddComponent<RectTransform>();
+			Host.Animated(prefab, Host.VisibilityController());
+			Placeholders((MonoBehaviour)prefab.AddComponent(script));
+			return prefab;
 		}
 
 		// A day tile of the daily login calendar (a UI object, laid out by its rect): its script, icon and
@@ -281,6 +454,18 @@ namespace PELVAVIO.Example
 		private static void BuildMapUI()
 		{
 			GameObject root = UiSceneRoot("Map", "Island", "Town", "Scouting", "CameraTransition");
+			// The player's icon in the map's corner (CoreMapState finds it by the registry).
+			Placeholders(Host.Child<PlayerIcon>("PlayerIcon", root.transform));
+			// The navigation buttons: shown (state "NavigationPossible" of the visibility layer, which
+			// MapUI.HideNavigationButton waits for) while the bool of that name is set.
+			RuntimeAnimatorController controller = root.GetComponent<Animator>().runtimeAnimatorController;
+			foreach (string flag in new[] { "NavigationPossible", "HideNavigationButton", "Scouting" })
+			{
+				controller.AddParameter(flag, AnimatorControllerParameterType.Bool);
+			}
+			controller.AddTransition("Visibility", "Visible", "NavigationPossible", false, "NavigationPossible");
+			controller.AddTransition("Visibility", "NavigationPossible", "Visible", false, "!NavigationPossible");
+			controller.AddTransition("Visibility", "NavigationPossible", "Hidden", false, "Hide");
 			MapUI mapUi = root.AddComponent<MapUI>();
 			Host.Obj("MarkersDisplay", root.transform);
 			Placeholders(mapUi);
@@ -331,7 +516,8 @@ namespace PELVAVIO.Example
 			GameObject lookCamera = Host.Obj("LookAroundCamera", cameraSystem.transform);
 			lookCamera.AddComponent<Camera>();
 			Host.Set(town, "m_lookCamera", lookCamera.AddComponent<LookAroundCamera>());
-			Host.Set(town, "m_inputManager", Host.Child<TownInputManager>("Input", cameraSystem.transform));
+			// The town's input sits on the look-around camera, whose camera and controller it takes.
+			Host.Set(town, "m_inputManager", lookCamera.AddComponent<TownInputManager>());
 			Host.Set(town, "m_cameraRotationTween", rotationTween);
 			Host.Set(town, "m_cameraMotionTween", motionTween);
 			Host.Set(town, "m_zoomFromMapCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
@@ -355,34 +541,123 @@ namespace PELVAVIO.Example
 
 		// Every serialized field of the script that refers to a scene object of the engine's own kinds
 		// (GameObject, Transform, or an engine or TextMeshPro component) and is still empty gets a blank
-		// object of that kind under the script's object: the art the scene file would have linked.
+		// object of that kind under the script's object: the art the scene file would have linked. An
+		// Animator gets the show/hide states of a screen. A field of one of the client's own scripts
+		// refers to the one on the object or above it, else to a new child carrying it, whose fields are
+		// filled the same way (to a small depth); a script the client already runs elsewhere and finds
+		// through its registry (a manager, the map, the town) stays empty, as a scene cannot link it.
+		private const int PlaceholderDepth = 3;
+
 		private static void Placeholders(MonoBehaviour script)
+		{
+			Placeholders(script, 0);
+		}
+
+		private static void Placeholders(MonoBehaviour script, int depth)
 		{
 			for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
 			{
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool serialized = field.IsPublic || field.GetCustomAttribute<SerializeField>() != null;
-					if (!serialized || field.IsInitOnly || field.GetValue(script) as Object != null)
+					if (!serialized || field.IsInitOnly)
 					{
 						continue;
 					}
-					Type fieldType = field.FieldType;
 					string name = field.Name.StartsWith("m_") ? field.Name.Substring(2) : field.Name;
-					if (fieldType == typeof(GameObject))
+					if (field.FieldType.IsArray && field.GetValue(script) is Array array)
 					{
-						field.SetValue(script, Host.Obj(name, script.transform));
+						// A fixed row of slots (an array the script sizes itself): each empty one filled.
+						for (int i = 0; i < array.Length; i++)
+						{
+							if (array.GetValue(i) as Object == null)
+							{
+								array.SetValue(Placeholder(script, field.FieldType.GetElementType(), name + i, depth), i);
+							}
+						}
 					}
-					else if (fieldType == typeof(Transform))
+					else if (field.GetValue(script) as Object == null)
 					{
-						field.SetValue(script, Host.Obj(name, script.transform).transform);
-					}
-					else if (typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract && IsEngineType(fieldType))
-					{
-						field.SetValue(script, Host.Obj(name, script.transform).AddComponent(fieldType));
+						Object placeholder = Placeholder(script, field.FieldType, name, depth);
+						if (placeholder != null)
+						{
+							field.SetValue(script, placeholder);
+						}
 					}
 				}
 			}
+		}
+
+		// The placeholder of a field of that type, or null where it stays empty.
+		private static Object Placeholder(MonoBehaviour script, Type fieldType, string name, int depth)
+		{
+			if (fieldType == typeof(GameObject))
+			{
+				return Blank(name, script.transform);
+			}
+			if (fieldType == typeof(Transform) || fieldType == typeof(RectTransform))
+			{
+				return Blank(name, script.transform).transform;
+			}
+			if (fieldType == typeof(Animator))
+			{
+				return Host.Animated(Blank(name, script.transform), Host.VisibilityController());
+			}
+			if (!typeof(Component).IsAssignableFrom(fieldType) || fieldType.IsAbstract)
+			{
+				return null;
+			}
+			if (IsEngineType(fieldType))
+			{
+				return Blank(name, script.transform).AddComponent(fieldType);
+			}
+			if (fieldType.Assembly != typeof(MapUI).Assembly)
+			{
+				return null;
+			}
+			Component own = script.GetComponentInParent(fieldType);
+			if (own != null)
+			{
+				return own;
+			}
+			if (depth >= PlaceholderDepth || Registered(fieldType))
+			{
+				return null;
+			}
+			return Part(name, script.transform, fieldType, depth + 1);
+		}
+
+		// A child carrying one of the client's scripts and a show/hide animator (which scripts often take
+		// from their own object), its fields filled as above.
+		private static Component Part(string name, Transform parent, Type script, int depth = 1)
+		{
+			GameObject go = Blank(name, parent);
+			Host.Animated(go, Host.VisibilityController());
+			Component part = go.AddComponent(script);
+			if (part is MonoBehaviour behaviour)
+			{
+				Placeholders(behaviour, depth);
+			}
+			return part;
+		}
+
+		// A blank child, laid out by its rect as every object of a UI scene is.
+		private static GameObject Blank(string name, Transform parent)
+		{
+			GameObject go = Host.Obj(name, parent);
+			go.AddComponent<RectTransform>();
+			return go;
+		}
+
+		// Whether the client's registry already holds a script of that type.
+		private static bool Registered(Type type)
+		{
+			if (MonoBehaviourRegistry.Instance == null)
+			{
+				return false;
+			}
+			System.Collections.IDictionary registered = (System.Collections.IDictionary)Host.Get(MonoBehaviourRegistry.Instance, "m_monoBehaviours");
+			return registered.Contains(type) && registered[type] as Object != null;
 		}
 
 		private static bool IsEngineType(Type type)

@@ -66,6 +66,9 @@ namespace UnityEngine
 		private static readonly List<KeyValuePair<string, KeyValuePair<LoadSceneMode, AsyncOperation>>> s_pendingLoads =
 			new List<KeyValuePair<string, KeyValuePair<LoadSceneMode, AsyncOperation>>>();
 
+		// Whether a scene load asked for (LoadScene/LoadSceneAsync) waits for the next frame to run.
+		public static bool SceneLoadPending { get { return s_pendingLoads.Count > 0; } }
+
 		private static SceneData NewScene(string name)
 		{
 			SceneData data = new SceneData(name) { isLoaded = true };

@@ -122,9 +122,9 @@ namespace PELVAVIO.Shared.vLatest.Logic.ShopService
             List<OfferBalancingData> allShopOffers = null;
             // Returns null, not an empty list, when the shop has no prefiltered entry. Callers
             // must handle null.
-            if (!PrefilteredShopToOfferBalancing.TryGetValue(shopBalancing.NameId, out allShopOffers))
+            if (!PrefilteredShopToOfferBalancing.TryGetValue(shopNameId, out allShopOffers))
             {
-                m_logger.Error(GetType(), "Shop not found in the prefiltered list: " + shopBalancing.NameId);
+                m_logger.Error(GetType(), "Shop not found in the prefiltered list: " + shopNameId);
                 return null;
             }
             List<OfferBalancingData> showableOffers = new List<OfferBalancingData>();

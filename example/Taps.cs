@@ -1,0 +1,300 @@
+// The player's taps (--tap Script.Method[#N][=value]), delivered once the world map is reached: each waits
+// until the client is settled, calls on the N-th active instance (default the first) of the script (a
+// MonoBehaviour type of 001, by simple name) the public handler a scene's button would call (a toggle's or
+// slider's handler gets the value, converted to its parameter type), waits until the client is settled
+// again and prints the game state and the UI states on the stack.
+//
+// Settled is read from the client's own state: no scene load pending in the engine, no request running
+// (DIContainerWeb.IsRequestRunningOnServerSilent) and none queued, sent or answered and not yet handed on in
+// the web client, no loading chain executing, and the UI root neither in a transition (or a switch, or a
+// queued one), nor loading a UI scene, nor between a screen's add and its end; all of it for a little
+// while on end, as the client's coroutines wait between their steps.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using Chimera.UI;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace PELVAVIO.Example
+{
+	internal static class Taps
+	{
+		// How long the client must stay settled to count as settled, and how long a tap may take to settle.
+		private const double SettledFor = 1.0;
+		private const double SettleLimit = 60.0;
+
+		// Plays the taps in order: 0 when all were delivered, 1 when a script or handler was not found or the
+		// client did not settle.
+		public static int Play(List<string> taps)
+		{
+			if (!WaitSettled("the world map"))
+			{
+				return 1;
+			}
+			foreach (string tap in taps)
+			{
+				string error = Deliver(tap);
+				if (error != null)
+				{
+					Program.Stamp("tap " + tap + ": " + error);
+					return 1;
+				}
+				if (!WaitSettled("tap " + tap))
+				{
+					return 1;
+				}
+				Program.Stamp("tap " + tap + ": game state " + GameStateName() + ", screens " + Screens());
+			}
+			return 0;
+		}
+
+		// Calls the handler the tap names; the error, or null.
+		private static string Deliver(string tap)
+		{
+			string spec = tap;
+			string value = null;
+			int eq = spec.IndexOf('=');
+			if (eq >= 0)
+			{
+				value = spec.Substring(eq + 1);
+				spec = spec.Substring(0, eq);
+			}
+			int index = 1;
+			int hash = spec.IndexOf('#');
+			if (hash >= 0)
+			{
+				if (!int.TryParse(spec.Substring(hash + 1), NumberStyles.Integer, CultureInfo.InvariantCulture, out index) || index < 1)
+				{
+					return "bad instance number (Script.Method[#N][=value], N from 1)";
+				}
+				spec = spec.Substring(0, hash);
+			}
+			int dot = spec.IndexOf('.');
+			if (dot <= 0 || dot == spec.Length - 1)
+			{
+				return "not of the form Script.Method[#N][=value]";
+			}
+			string scriptName = spec.Substring(0, dot);
+			string methodName = spec.Substring(dot + 1);
+
+			List<Type> types = ScriptTypes(scriptName);
+			if (types.Count == 0)
+			{
+				return "no script " + scriptName + " in the client";
+			}
+			List<MonoBehaviour> instances = new List<MonoBehaviour>();
+			foreach (Type type in types)
+			{
+				foreach (Object o in Object.FindObjectsOfType(type))
+				{
+					instances.Add((MonoBehaviour)o);
+				}
+			}
+			if (instances.Count < index)
+			{
+				return "script " + scriptName + " has " + instances.Count + " active instance(s), not " + index;
+			}
+			MonoBehaviour script = instances[index - 1];
+
+			MethodInfo method = Handler(script.GetType(), methodName, value != null);
+			if (method == null)
+			{
+				return "script " + scriptName + " has no public handler " + methodName +
+				       (value != null ? " taking one value" : " taking nothing");
+			}
+			object[] arguments = new object[0];
+			if (value != null)
+			{
+				Type parameterType = method.GetParameters()[0].ParameterType;
+				try
+				{
+					arguments = new[] { Convert(value, parameterType) };
+				}
+				catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is InvalidCastException)
+				{
+					return "value " + value + " is not a " + parameterType.Name;
+				}
+			}
+
+			Program.Stamp("tap " + tap + ": " + script.GetType().Name + "." + method.Name + " on " + script.name);
+			try
+			{
+				method.Invoke(script, arguments);
+			}
+			catch (TargetInvocationException e)
+			{
+				// As the engine does with an exception thrown in a button's handler: logged, the game goes on.
+				EngineHost.LogSink(LogType.Exception, e.InnerException.ToString());
+			}
+			return null;
+		}
+
+		// The MonoBehaviour types of 001 with that simple name.
+		private static List<Type> ScriptTypes(string name)
+		{
+			List<Type> types = new List<Type>();
+			foreach (Type type in typeof(MapUI).Assembly.GetTypes())
+			{
+				if (type.Name == name && typeof(MonoBehaviour).IsAssignableFrom(type))
+				{
+					types.Add(type);
+				}
+			}
+			return types;
+		}
+
+		// The public instance method of that name taking nothing, or (with a value) one parameter.
+		private static MethodInfo Handler(Type type, string name, bool withValue)
+		{
+			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (method.Name == name && method.GetParameters().Length == (withValue ? 1 : 0))
+				{
+					return method;
+				}
+			}
+			return null;
+		}
+
+		private static object Convert(string value, Type type)
+		{
+			if (type == typeof(string))
+			{
+				return value;
+			}
+			if (type.IsEnum)
+			{
+				return Enum.Parse(type, value, true);
+			}
+			return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+		}
+
+		// Runs frames until the client has been settled for SettledFor seconds; false (said) after SettleLimit.
+		private static bool WaitSettled(string after)
+		{
+			double start = Program.Now;
+			double settledSince = -1;
+			string busy = null;
+			while (Program.Now - start < SettleLimit && !EngineHost.QuitRequested)
+			{
+				Program.Frame();
+				busy = Busy();
+				if (busy != null)
+				{
+					settledSince = -1;
+				}
+				else if (settledSince < 0)
+				{
+					settledSince = Program.Now;
+				}
+				else if (Program.Now - settledSince >= SettledFor)
+				{
+					return true;
+				}
+			}
+			Program.Stamp("client not settled " + SettleLimit + " s after " + after + " (" + (busy ?? "quit") + "); game state " +
+			              GameStateName() + ", screens " + Screens());
+			return false;
+		}
+
+		// What keeps the client busy, or null when it is settled.
+		private static string Busy()
+		{
+			if (EngineHost.SceneLoadPending)
+			{
+				return "scene load pending";
+			}
+			if (DIContainerWeb.IsRequestRunningOnServerSilent)
+			{
+				return "request running on the server";
+			}
+			string web = WebClientBusy();
+			if (web != null)
+			{
+				return web;
+			}
+			foreach (LoadingChain chain in Object.FindObjectsOfType<LoadingChain>())
+			{
+				if (chain.IsExecuting)
+				{
+					return "loading chain executing";
+				}
+			}
+			UIRoot uiRoot = MonoBehaviourRegistry.Instance != null ? MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>() : null;
+			if (uiRoot != null)
+			{
+				if (uiRoot.IsInTransition() || uiRoot.SwitchRunning || uiRoot.m_TransitionQueue.Count > 0 || !string.IsNullOrEmpty(uiRoot.m_NextState))
+				{
+					return "UI transition";
+				}
+				if (uiRoot.IsInputLockedInBaseState && uiRoot.IsInBaseState())
+				{
+					return "input locked in the base state";
+				}
+				if (uiRoot.HasLoadingScene())
+				{
+					return "UI scene loading";
+				}
+				if (uiRoot.IsTutorialPending)
+				{
+					return "tutorial trigger pending";
+				}
+			}
+			return null;
+		}
+
+		// The web client's own queue: a request queued, on its way, or answered and not yet handed to its
+		// listeners (read from the Chimera stand-in's fields; the client never needs them).
+		private static string WebClientBusy()
+		{
+			FieldInfo field = typeof(DIContainerWeb).GetField("m_webServiceClient", BindingFlags.Static | BindingFlags.NonPublic);
+			object client = field != null ? field.GetValue(null) : null;
+			if (client == null)
+			{
+				return null;
+			}
+			if (Host.Get(client, "m_running") != null)
+			{
+				return "web request on its way";
+			}
+			ChimeraWS.Shared.WebService.DTO.IChDtos.IChDtoQueue queue = (ChimeraWS.Shared.WebService.DTO.IChDtos.IChDtoQueue)Host.Get(client, "m_queue");
+			if (queue.Count > 0)
+			{
+				return "web request queued";
+			}
+			if (((ICollection)Host.Get(client, "m_finished")).Count > 0)
+			{
+				return "web answer not yet handed on";
+			}
+			return null;
+		}
+
+		private static string GameStateName()
+		{
+			return Scenes.Navigation != null ? Scenes.Navigation.CurrentGameState.ToString() : "(none)";
+		}
+
+		// The UI states on the stack, bottom first: the current one and, from each screen, the state it was
+		// added over.
+		public static string Screens()
+		{
+			UIRoot uiRoot = MonoBehaviourRegistry.Instance != null ? MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>() : null;
+			if (uiRoot == null)
+			{
+				return "(no UI root)";
+			}
+			List<string> stack = new List<string>();
+			string state = uiRoot.CurrentState;
+			while (!string.IsNullOrEmpty(state) && !stack.Contains(state))
+			{
+				stack.Insert(0, state);
+				UIChild child = uiRoot.GetUiChildForState(state);
+				state = child != null ? Host.Get(child, "m_previousState") as string : null;
+			}
+			return stack.Count == 0 ? "(none)" : string.Join(" > ", stack);
+		}
+	}
+}
