@@ -12,9 +12,17 @@ namespace PELVAVIO.Example
 		// The goldmine of the island (its timer is "timer_goldmine_" + this name in the balancing).
 		public const string GoldmineName = "island";
 
-		// The island's parts for the map job, under the island's root.
-		private static void BuildIslandMap(GameObject root, CoreMapState map)
+		private static readonly bool s_mapScenes =
+			Builder("Island", scene => BuildIslandMap())
+			&& After("Scouts", script => ScoutsScene((ScoutsUI)script));
+
+		// The island as built for the start, with the parts of the map job under its root.
+		private static void BuildIslandMap()
 		{
+			BuildIsland();
+			GameObject root = GameObject.Find("Island");
+			CoreMapState map = root.GetComponent<CoreMapState>();
+
 			// The spawn position of the random scout targets (SpawnLocationBalancingData of the same name).
 			SpawnPosition("zone_01_area_01_pos_01", root.transform, new Vector3(20f, 0f, 10f));
 
@@ -51,26 +59,14 @@ namespace PELVAVIO.Example
 			return controller;
 		}
 
-		// The Scouts screen: the list of scout perks (a row prefab with its labels, image and animator)
-		// in a scroll view. The scout-level upgrade is sent only by the debug panel's DebugShop (no
-		// screen calls UpgradeScoutLevel), so that panel sits on this screen.
+		// The Scouts screen (its perk rows are the table's prefab): the scroll view's content the rows
+		// go under. The scout-level upgrade is sent only by the debug panel's DebugShop (no screen calls
+		// UpgradeScoutLevel), so that panel sits on this screen.
 		private static void ScoutsScene(ScoutsUI scouts)
 		{
-			GameObject row = EngineHost.CreateAsset("ScoutPerk");
-			row.AddComponent<RectTransform>();
-			ScoutPerkBlind perk = row.AddComponent<ScoutPerkBlind>();
-			Host.Set(perk, "m_rankLabel", Host.Label("Rank", row.transform));
-			Host.Set(perk, "m_descLabel", Host.Label("Description", row.transform));
-			Host.Set(perk, "m_perkImage", Host.Child<Image>("Image", row.transform));
-			Host.Animated(row, Host.Controller("Base", new[] { "Locked" }, "Unlocked"));
-			Host.Set(scouts, "m_perkPrefab", row);
-
-			ScrollRect scroll = Host.Child<ScrollRect>("ScrollView", scouts.transform);
-			RectTransform content = Host.Child<RectTransform>("Content", scroll.transform);
-			scroll.content = content;
-			Host.Set(scouts, "m_scrollRect", scroll);
-			Host.Set(scouts, "m_perkRoot", content.transform);
-
+			ScrollRect scroll = (ScrollRect)Host.Get(scouts, "m_scrollRect");
+			scroll.content = Host.Child<RectTransform>("Content", scroll.transform);
+			Host.Set(scouts, "m_perkRoot", scroll.content.transform);
 			Host.Obj("DebugShop", scouts.transform).AddComponent<DebugShop>();
 		}
 	}

@@ -43,7 +43,7 @@ public class ScoutTargetMarker : MonoBehaviour
 	private bool m_currentlyScouting;
 	private bool m_ignoreDestroy;
 	private List<ScoutTargetHotspotMarker> m_missions = new List<ScoutTargetHotspotMarker>();
-	private List<BaseItemAsset> m_generatedLoot;
+	private List<BaseItemAsset> m_generatedLoot = new List<BaseItemAsset>();
 
 	private bool m_locked;
 
@@ -804,10 +804,6 @@ public class ScoutTargetMarker : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Throws if SetGeneratedLoot has not been called first, because m_generatedLoot starts out
-	/// null.
-	/// </summary>
 	public void AddGeneratedLoot(List<BaseItemAsset> loot)
 	{
 		m_generatedLoot.AddRange(loot);

@@ -39,7 +39,7 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
         public List<string> BlockedScoutPositions { get; set; }
 
         [ProtoMember(11)]
-        public Dictionary<DialogTrigger, string> DialogTriggers { get; set; }
+        public Dictionary<DialogTrigger, string> DialogTriggers { get; set; } = new Dictionary<DialogTrigger, string>();
 
         [ProtoMember(12)]
         public int ZoneIndex { get; set; }
