@@ -70,7 +70,7 @@ public class BoosterEventDetailsUI : BaseUIScene
 	/// </summary>
 	private void UpdateBoosterEvent()
 	{
-		EventStateSetup eventStateSetup = DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentBoosterEventStateSetup(DIContainerBalancing.BoosterEventSetupBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger);
+		BoosterEventStateSetup eventStateSetup = DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentBoosterEventStateSetup(DIContainerBalancing.BoosterEventSetupBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger);
 		m_boosterSetup = DIContainer.Player.SocialEnvironment.EventEnvironment.BoosterEventStateSetup;
 	}
 

@@ -62,7 +62,7 @@ public class BoosterEventDisplayUI : BaseUIElement
 
 	private void UpdateBoosterEvent()
 	{
-		EventStateSetup eventStateSetup = DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentBoosterEventStateSetup(DIContainerBalancing.BoosterEventSetupBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger);
+		BoosterEventStateSetup eventStateSetup = DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentBoosterEventStateSetup(DIContainerBalancing.BoosterEventSetupBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger);
 		m_boosterSetup = DIContainer.Player.SocialEnvironment.EventEnvironment.BoosterEventStateSetup;
 	}
 

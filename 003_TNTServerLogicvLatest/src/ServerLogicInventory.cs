@@ -370,7 +370,7 @@ namespace TNTServerLogic.vLatest
                 {
                     //Random exp or gold shiny
                     int goldShinyChance = 50;
-                    m_globalGamePlayValues.TryGetInt("shiny_chance_xp", out goldShinyChance);
+                    if (!m_globalGamePlayValues.TryGetInt("shiny_chance_xp", out goldShinyChance)) goldShinyChance = 50;
 
                     bool isShinyExp = m_random.NextDouble() <= goldShinyChance / 100d;
                     if (isShinyExp)

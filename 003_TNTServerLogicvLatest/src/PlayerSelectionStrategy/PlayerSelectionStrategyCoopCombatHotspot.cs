@@ -177,16 +177,18 @@ namespace TNTServerLogic.vLatest.PlayerSelectionStrategy
             int playerLevel = player.GetLevel(inventoryService);
             int friendLevel = friend.GetLevel(inventoryService);
 
-            // Defaults of 1 and -1 apply only when the keys are absent, since TryGetInt writes the
-            // out value on success.
+            // Defaults of 1 and -1 apply when the keys are absent (TryGetInt resets the out value
+            // on a miss).
             int upperLevelDiff = 1;
-            if (globalBalancing.TryGetInt("matchmake_upper_rank_diff", out upperLevelDiff))
+            if (!globalBalancing.TryGetInt("matchmake_upper_rank_diff", out upperLevelDiff))
             {
+                upperLevelDiff = 1;
             }
 
             int lowerLevelDiff = -1;
-            if (globalBalancing.TryGetInt("matchmake_lower_rank_diff", out lowerLevelDiff))
+            if (!globalBalancing.TryGetInt("matchmake_lower_rank_diff", out lowerLevelDiff))
             {
+                lowerLevelDiff = -1;
             }
 
             // Positive levelDiff means the player outranks the friend; example: player 12, friend

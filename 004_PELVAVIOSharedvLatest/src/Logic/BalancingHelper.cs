@@ -347,7 +347,7 @@ namespace PELVAVIO.Shared.vLatest.Logic
 		public static ShopBalancingData GetBalancingDataWithCategory(this IBalancingDataProvider<ShopBalancingData> provider, string category, string state = "",
 		                                                             ILogger logger = null)
 		{
-			var dataList = provider.GetBalancingDataList();
+			var dataList = new List<ShopBalancingData>(provider.GetBalancingDataList());
 			for (int i = dataList.Count - 1; i >= 0; i--)
 			{
 				// An empty or null state skips the state filter; the state comparison ignores
@@ -369,12 +369,12 @@ namespace PELVAVIO.Shared.vLatest.Logic
 			return dataList[0];
 		}
 		/// <summary>
-		/// Filters the provider's list in place, so the same copy rule as above applies; the result
-		/// is an empty list, never null, when nothing matches.
+		/// Filters a copy of the provider's list; the result is an empty list, never null, when
+		/// nothing matches.
 		/// </summary>
 		public static List<ShopBalancingData> GetAllBalancingDatasWithCategory(this IBalancingDataProvider<ShopBalancingData> provider, string category,ILogger logger = null)
 		{
-			var dataList = provider.GetBalancingDataList();
+			var dataList = new List<ShopBalancingData>(provider.GetBalancingDataList());
 			for (int i = dataList.Count - 1; i >= 0; i--)
 			{
 				if (!dataList[i].Categories.Contains(category) )

@@ -185,8 +185,8 @@ namespace PELVAVIO.Shared.vLatest.Misc
                 analyticsParameters["specia_offer_id"] = offer.NameId;
 
                 // A timestamp requirement that is absent counts as 0, so the duration is only
-                // meaningful when both "after" and "before" exist. For example, after = 1000 and
-                // before = 400 gives "600". With only "after" = 1000 present, it gives "1000".
+                // meaningful when both "after" and "before" exist. For example, after = 400 and
+                // before = 1000 gives "600".
                 long before = 0, after = 0;
                 if (offer.ShowRequirements != null)
                 foreach (var pair in offer.ShowRequirements)
@@ -200,9 +200,9 @@ namespace PELVAVIO.Shared.vLatest.Misc
                     }
                 }
 
-                analyticsParameters["special_offer_duration"] = (after - before).ToString();
+                analyticsParameters["special_offer_duration"] = (before - after).ToString();
                 analyticsParameters = GetPlayerStatusForTracking(player, analyticsParameters);
-                m_tracker.LogEventWithParameters("gacha_used", analyticsParameters, false);
+                m_tracker.LogEventWithParameters("special_offer_result", analyticsParameters, false);
             }
             catch (Exception e) {}
         }
@@ -223,15 +223,12 @@ namespace PELVAVIO.Shared.vLatest.Misc
                 if (offer.BuyRequirements != null)
                 {
                     // Only the first PayItem or PayAll requirement is read. Without one,
-                    // gacha_currency_type stays "0", and gacha_currency_amount is always sent
-                    // empty.
+                    // gacha_currency_type stays "0", and gacha_currency_amount is sent empty.
                     foreach (var requirement in offer.BuyRequirements)
                     {
                         if (requirement.RequirementType == RequirementType.PayItem || requirement.RequirementType == RequirementType.PayAll)
                         {
-                            currencyType = requirement.Value.ToString();
-                            // This assignment replaces the one above, so the requirement's NameId
-                            // is the value that is sent.
+                            currencyAmount = requirement.Value.ToString();
                             currencyType = requirement.NameId;
                             break;
                         }
@@ -287,10 +284,10 @@ namespace PELVAVIO.Shared.vLatest.Misc
             {
                 var analyticsParameters = new Dictionary<string, string>();
                 analyticsParameters["flocker_name"] = flockerName;
-                analyticsParameters["flocker_level"] = evolvedFlockerName;
                 // A flockerName containing "e0" is sent as "20", and every other name is sent as
                 // "50".
-                analyticsParameters["evolution_flocker_name"] = flockerName.Contains("e0") ? "20": "50";
+                analyticsParameters["flocker_level"] = flockerName.Contains("e0") ? "20": "50";
+                analyticsParameters["evolution_flocker_name"] = evolvedFlockerName;
                 analyticsParameters["result"] = result;
                 analyticsParameters = GetPlayerStatusForTracking(player, analyticsParameters);
                 m_tracker.LogEventWithParameters("evolution_result", analyticsParameters, false);
@@ -307,7 +304,7 @@ namespace PELVAVIO.Shared.vLatest.Misc
                 var analyticsParameters = new Dictionary<string, string>();
                 analyticsParameters["type"] = action;
                 analyticsParameters = GetPlayerStatusForTracking(player, analyticsParameters);
-                m_tracker.LogEventWithParameters("evolution_result", analyticsParameters, false);
+                m_tracker.LogEventWithParameters("social_interaction", analyticsParameters, false);
             }
             catch (Exception e) {}
         }

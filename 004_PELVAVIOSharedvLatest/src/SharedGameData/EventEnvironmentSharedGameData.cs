@@ -234,9 +234,8 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             ITimingService timingService
         )
         {
-            // Returns the cache without checking its end time. A rescan runs only when nothing is
-            // cached yet.
-            if(m_lastCachedBoosterEventSetup != null)return m_lastCachedBoosterEventSetup;
+            // Returns the cache while its end is ahead; otherwise a rescan runs.
+            if(m_lastCachedBoosterEventSetup != null && !timingService.IsAfter(timingService.GetDateTimeFromTimestamp(m_lastCachedBoosterEventSetup.BoosterEventEndTimeStamp)))return m_lastCachedBoosterEventSetup;
 
             return RecalculateCachedBoosterEvent(boosterEventSetupBalancing, timingService)?m_lastCachedBoosterEventSetup:null;
         }
@@ -309,7 +308,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
                    timingService.IsBefore(timingService.GetDateTimeFromTimestamp(m_lastCachedBoosterEventSetup.BoosterEventStartTimeStamp));
         }
 
-        public EventStateSetup UpdateCurrentBoosterEventStateSetup(
+        public BoosterEventStateSetup UpdateCurrentBoosterEventStateSetup(
             IBalancingDataProvider<BoosterEventSetupBalancingData>                          boosterEventSetupBalancingDataProvider,
             IInventoryService                                       inventoryService, InventorySharedGameData inventory,
             ITimingService                                                                  timingService,
@@ -324,7 +323,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
 
             // Locked booster events return early, leaving BoosterEventStateSetup exactly as before
             // apart from its creation on first use.
-            if (!HasUnlockedBoosterEvents(inventoryService, inventory)) return EventStateSetup;
+            if (!HasUnlockedBoosterEvents(inventoryService, inventory)) return BoosterEventStateSetup;
 
             EventState                              lastEventState  = BoosterEventStateSetup.m_EventState;
             BoosterEventSetupBalancingData          lastEvent       = BoosterEventStateSetup.m_EventSetup;
@@ -338,7 +337,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             //Update state machine
             if (IsBoosterEventTeasing(boosterEventSetupBalancingDataProvider, timingService, inventoryService, inventory))
             {
-                EventStateSetup.m_EventState = EventState.Teasing;
+                BoosterEventStateSetup.m_EventState = EventState.Teasing;
 
                 timer = new TimerSharedGameData(
                     "timer_event",
@@ -357,7 +356,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             }
             else if (IsBoosterEventRunning(boosterEventSetupBalancingDataProvider, timingService, inventoryService, inventory))
             {
-                EventStateSetup.m_EventState = EventState.Running;
+                BoosterEventStateSetup.m_EventState = EventState.Running;
                     
                 timer = new TimerSharedGameData(
                     "timer_event",
@@ -376,14 +375,13 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             }
             else
             {
-                EventStateSetup.m_EventState = EventState.NoEvent;
+                BoosterEventStateSetup.m_EventState = EventState.NoEvent;
             }
 
-            BoosterEventStateSetup.m_EventState  = EventStateSetup.m_EventState;
             BoosterEventStateSetup.m_EventSetup  = curEventSetup;
             BoosterEventStateSetup.m_EventTimer  = timer;
 
-            return EventStateSetup;
+            return BoosterEventStateSetup;
         }
         
         //COMMON STUFF START
@@ -428,9 +426,8 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             ITimingService timingService
         )
         {
-            // A cached setup is returned as is, even one whose end has passed. A rescan happens
-            // only while the cache is still null.
-            if(m_lastCachedEventSetup != null)return m_lastCachedEventSetup;
+            // A cached setup is returned while its end is ahead; otherwise a rescan happens.
+            if(m_lastCachedEventSetup != null && !timingService.IsAfter(timingService.GetDateTimeFromTimestamp(m_lastCachedEventSetup.EventEndTimeStamp)))return m_lastCachedEventSetup;
 
             return RecalculateCachedEvent(eventSetupBalancing, timingService)?m_lastCachedEventSetup:null;
         }

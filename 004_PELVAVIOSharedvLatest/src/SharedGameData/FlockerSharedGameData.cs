@@ -219,26 +219,26 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         }
 
         private int m_lastCachedFlockerLevel = -1;
+        private int m_lastCachedFlockerPrestigeLevel = -1;
         private float m_lastCachedFlockerPower = 0;
 
         public virtual float GetFlockerPowerValue(IBalancingDataProvider<CombatValueProgressionBalancingData> combatValueProgressionBalancingDataProvider, GlobalGamePlayValues globalGamePlayValues)
         {
-            // The cache is keyed only on Data.Level, so changes to prestige level, balancing data,
-            // providers or global values do not refresh it until the level changes. It starts at
+            // The cache is keyed on Data.Level and Data.PrestigeLevel, so changes to balancing data,
+            // providers or global values do not refresh it until either changes. It starts at
             // -1 so the first call always computes.
-            if (m_lastCachedFlockerLevel == Data.Level)
+            if (m_lastCachedFlockerLevel == Data.Level && m_lastCachedFlockerPrestigeLevel == Data.PrestigeLevel)
             {
                 return m_lastCachedFlockerPower;
             }
 
-            // These defaults of 3 apply only if TryGetFloat leaves the out value untouched on a
-            // miss; a standard Try pattern resets it to 0, which would make the health term divide
-            // by zero.
+            // TryGetFloat resets the out value to 0 on a miss, so the defaults of 3 are set again
+            // when a key is missing.
             float healthMod = 3;
             float teamMod = 3;
 
-            globalGamePlayValues.TryGetFloat("team_power_hp_modifier", out healthMod);
-            globalGamePlayValues.TryGetFloat("team_power_total_modifier", out teamMod);
+            if (!globalGamePlayValues.TryGetFloat("team_power_hp_modifier", out healthMod)) healthMod = 3;
+            if (!globalGamePlayValues.TryGetFloat("team_power_total_modifier", out teamMod)) teamMod = 3;
 
             // Worked example: health 300, damage 50, both modifiers 3 gives (300 / 3 + 50) * 3 =
             // 450.
@@ -246,6 +246,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
                                GetDamage(combatValueProgressionBalancingDataProvider, null)) * teamMod);
 
             m_lastCachedFlockerLevel = Data.Level;
+            m_lastCachedFlockerPrestigeLevel = Data.PrestigeLevel;
 
             return m_lastCachedFlockerPower;
         }

@@ -49,7 +49,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         }
 
         /// <summary>
-        /// Despite the name, collects displayed offers whose show requirements currently all pass.
+        /// Collects displayed offers whose show requirements no longer all pass (timed out).
         /// These become the declined ones in UpdatePaymentHistory.
         /// </summary>
         private List<PELVAVIO.Shared.vLatest.SharedDataObjects.PaymentHistoryElementDataObject> GetTimeOutOffers(PlayerSharedGameData player, Chimera.Library.Components.Interfaces.IBalancingDataProvider<OfferBalancingData> offerProvider, Chimera.Library.Components.Interfaces.ITimingService timingService, IRequirementService requirementService)
@@ -64,17 +64,16 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
 
                 requirementService.CheckGenericRequirements(player, balanceOffer.ShowRequirements, out failedGenericReqs);
 
-                if(failedGenericReqs.Count == 0) timeoutOffers.Add(displayedOffer);
+                if(failedGenericReqs.Count > 0) timeoutOffers.Add(displayedOffer);
             }
             return timeoutOffers;
         }
 
         private void AddDisplayedOffer(PELVAVIO.Shared.vLatest.SharedDataObjects.PaymentHistoryElementDataObject offer)
         {
-            // The list is trimmed from the end, so once it is full, newly appended offers are the
-            // ones dropped.
+            // Offers are appended, so trimming from the front drops the oldest once it is full.
             if(!Data.DisplayedSpecialOffers.Contains(offer)) Data.DisplayedSpecialOffers.Add(offer);
-            while(Data.DisplayedSpecialOffers.Count > 10)Data.DisplayedSpecialOffers.RemoveAt(Data.DisplayedSpecialOffers.Count - 1); 
+            while(Data.DisplayedSpecialOffers.Count > 10)Data.DisplayedSpecialOffers.RemoveAt(0); 
         }
 
         /// <summary>
@@ -157,10 +156,10 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
 
         internal DateTime GetLastPurchaseDate()
         {
-            // Returns DateTime.MinValue when there is no purchase. Otherwise Date is read as ticks
-            // of the newest entry.
+            // Returns DateTime.MinValue when there is no purchase. Otherwise Date is read as the
+            // unix seconds its writer (ServerLogicShop) stores, converted as the timing services do.
             if(m_data.PaymentList == null || m_data.PaymentList.Count == 0) return new DateTime();
-            return new DateTime(m_data.PaymentList[0].Date);
+            return DateTimeOffset.FromUnixTimeSeconds(m_data.PaymentList[0].Date).UtcDateTime;
         }
 
         internal int GetDeclineAmount()
@@ -171,7 +170,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         internal DateTime GetLastDeclinedOfferDate()
         {
             if(m_data.DeclinedSpecialOffers == null || m_data.DeclinedSpecialOffers.Count == 0) return new DateTime();
-            return new DateTime(m_data.DeclinedSpecialOffers[0].Date);
+            return DateTimeOffset.FromUnixTimeSeconds(m_data.DeclinedSpecialOffers[0].Date).UtcDateTime;
         }
 
         /// <summary>

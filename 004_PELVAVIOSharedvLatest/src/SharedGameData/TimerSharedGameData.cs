@@ -140,9 +140,8 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
                         // Shifts the start into the player's offset and adds Duration days, then
                         // truncates to that day's midnight.
                         var local = start.Add(inventory.UTCOffset).AddDays(Balancing.Duration);
-                        // The midnight is marked Local and converted with the device's zone, not
-                        // with the inventory offset.
-                        var playerFinish = new DateTime(local.Year, local.Month, local.Day, 0, 0, 0, DateTimeKind.Local).ToUniversalTime();
+                        // The midnight is converted back to UTC with the same inventory offset.
+                        var playerFinish = new DateTime(local.Year, local.Month, local.Day, 0, 0, 0, DateTimeKind.Utc).Subtract(inventory.UTCOffset);
                         return playerFinish;
                     }
                     else
@@ -230,7 +229,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
                     // Reads inventory.UTCOffset directly, so a null inventory throws here, unlike
                     // in GetFinishDateTime.
                     var local = serverTime2.Add(inventory.UTCOffset).AddDays(1);
-                    var startOfTomorrowInLocal = new DateTime(local.Year, local.Month, local.Day, 0, 0, 0, DateTimeKind.Local).ToUniversalTime();
+                    var startOfTomorrowInLocal = new DateTime(local.Year, local.Month, local.Day, 0, 0, 0, DateTimeKind.Utc).Subtract(inventory.UTCOffset);
 
 
 

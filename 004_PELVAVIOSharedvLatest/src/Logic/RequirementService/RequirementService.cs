@@ -841,16 +841,6 @@ namespace PELVAVIO.Shared.vLatest.Logic.RequirementService
                         break;
                     }
                 }
-
-                // The check comes after the first slot has already been counted and before any
-                // other slot is read. A team with at least one selected flocker whose first entry
-                // resolves therefore always yields 0, whatever the set holds. A first slot that
-                // resolves to null skips this check through the continue above, and counting goes
-                // on from the second slot.
-                if (i == 0)
-                {
-                    return 0;
-                }
             }
 
             return amountSetFlockerOnPlayer;

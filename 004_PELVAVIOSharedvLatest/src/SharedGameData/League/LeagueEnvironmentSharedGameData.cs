@@ -210,13 +210,13 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData.League
         }
 
         /// <summary>
-        /// Unlike IsLeagueRunning, this returns the cache even after it has ended and never
-        /// refreshes a non-null cache.
+        /// Like IsLeagueRunning, this returns the cache only while its end lies ahead, else
+        /// recalculates it.
         /// </summary>
         public LeagueScheduleBalancingData GetCurrentOrNextLeagueSchedule(
             IBalancingDataProvider<LeagueScheduleBalancingData> leagueScheduleBalancing, ITimingService timingService)
         {
-            if (m_lastCachedLeagueSchedule != null)
+            if (m_lastCachedLeagueSchedule != null && !timingService.IsAfter(timingService.GetDateTimeFromTimestamp(m_lastCachedLeagueSchedule.LeagueEndTimeStamp)))
             {
                 return m_lastCachedLeagueSchedule;
             }
@@ -407,8 +407,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData.League
             }
             else
             {
-                // The schedule is fetched first so the timer below can use it; IsLeagueRunning may
-                // replace the cache, but the earlier non-null cache is the one used here.
+                // The schedule is fetched first so the timer below can use it.
                 leagueScheduleBalancing =
                     GetCurrentOrNextLeagueSchedule(leagueScheduleBalancingDataProvider, timingService);
                 if (IsLeagueRunning(leagueScheduleBalancingDataProvider, timingService, inventoryService, inventory))

@@ -250,8 +250,8 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObj
         }
 
         /// <summary>
-        /// Sums the net currency change per NameId. BasicItems values are added and RemovedItems
-        /// amounts are subtracted. Names with no balancing data, or whose ItemType is not Currency,
+        /// Sums the net currency change per NameId. BasicItems values and RemovedItems amounts
+        /// (stored negative) are added. Names with no balancing data, or whose ItemType is not Currency,
         /// are skipped. For example, two BasicItems entries for one name with values 5 and 3 give
         /// 8. An object with no currency entries gives an empty dictionary.
         /// </summary>
@@ -282,7 +282,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObj
 
 
             // RemovedItems entries hold the amount exactly as it was reported when the removal was
-            // observed.
+            // observed, which is negative.
             foreach (var sharedDataObjectBasic in RemovedItems)
             {
                 itemBalancingData = null;
@@ -293,11 +293,11 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.DataChangeObj
 
                 if (dictionary.ContainsKey(sharedDataObjectBasic.NameId))
                 {
-                    dictionary[sharedDataObjectBasic.NameId] -= sharedDataObjectBasic.Amount;
+                    dictionary[sharedDataObjectBasic.NameId] += sharedDataObjectBasic.Amount;
                 }
                 else
                 {
-                    dictionary.Add(sharedDataObjectBasic.NameId, -sharedDataObjectBasic.Amount);
+                    dictionary.Add(sharedDataObjectBasic.NameId, sharedDataObjectBasic.Amount);
                 }
             }
 

@@ -127,6 +127,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League
                     logger.Log(GetType(),ownScore.ToString());
                 }
             }
+            InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
             if (String.IsNullOrEmpty(player.SocialEnvironment.EventEnvironment.Data.EventOtherGroupId))
             {
                 return;
@@ -139,7 +140,6 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League
                     logger.Log(GetType(),otherScore.ToString());
                 }
             }
-            InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
         }
 
 
