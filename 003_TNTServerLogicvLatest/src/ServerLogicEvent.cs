@@ -155,7 +155,7 @@ namespace TNTServerLogic.vLatest
                 // Returns early without touching quests, so a repeated fetch for the same event
                 // never adds its quests a second time.
                 result.Error = JoinEventRequestError.AlreadyJoinedEvent;
-                result.EventQuestsAssociatedEventId = eventEnvironment.Data.JoinedEventSetupNameId;
+                result.EventQuestsAssociatedEventId = eventEnvironment.Data.CurrentEventQuestsAssociatedEventId;
                 m_logger.Error(GetType(), "Already fetched Quests for event: " + currentEventStateSetup.m_EventSetup.NameId);
                 callback(result);
                 return;
@@ -204,7 +204,7 @@ namespace TNTServerLogic.vLatest
                 return;
             }
 
-            if ((currentEventStateSetup.m_EventState == EventState.JoinedRunning || currentEventStateSetup.m_EventState == EventState.JoinedFinished) && eventEnvironment.HasFetchedClanEventTasks(currentEventStateSetup.m_EventBalanicng.NameId))
+            if ((currentEventStateSetup.m_EventState == EventState.JoinedRunning || currentEventStateSetup.m_EventState == EventState.JoinedFinished) && eventEnvironment.HasFetchedClanEventTasks(currentEventStateSetup.m_EventSetup.NameId))
             {
                 result.EventQuestsAssociatedEventId = eventEnvironment.Data.JoinedEventSetupNameId;
                 callback(result);
@@ -519,8 +519,6 @@ namespace TNTServerLogic.vLatest
                     }
                     break;
                 case EventScoreArchetype.Collection:
-                    if (yourRank == 0) //dont give loot for 0 rank! safety first
-                        break;
                     // Here the secondary tables act as score thresholds. Amount is the minimum
                     // score and KeyId the reward tier. They are walked in list order and the walk
                     // stops at the first threshold not reached, so they must be ordered by
@@ -553,10 +551,10 @@ namespace TNTServerLogic.vLatest
                 default:
                     throw new ArgumentOutOfRangeException();
             }
-            // Nothing is granted when no table matched.
-            if (rewardLootTables.Count <= 0)
+            // Nothing is granted when no drops were generated.
+            if (result.OwnRawDrops.Count <= 0 && result.OtherRawDrops.Count <= 0)
                 return; 
-            var loot = result.OwnRawDrops;
+            var loot = new List<LootDropResult>(result.OwnRawDrops);
             loot.AddRange(result.OtherRawDrops);
             // The drops already generated are granted in one call, tagged with the "EventReward"
             // reason.
@@ -657,6 +655,9 @@ namespace TNTServerLogic.vLatest
             var player = context.Player;
             if (errorIn != LeagueRequestError.None)
             {
+                resultDataObject.JoinedEventSetupNameId = context.Player.SocialEnvironment.EventEnvironment.Data.JoinedEventSetupNameId;
+                resultDataObject.Error = FinishEventRequestError.EventFetchCompetitorsFailed;
+                resultDataObject.ErrorText = errorText;
                 m_logger.Error(GetType(), "Fetch Competitors failed with error: " + errorIn);
                 callback(resultDataObject);
                 return;
@@ -903,7 +904,7 @@ namespace TNTServerLogic.vLatest
             }
 
             var townTimerName = "timer_event_collectible_town";
-            var islandTimerName = "timer_event_collectible_town";
+            var islandTimerName = "timer_event_collectible_island";
 
 
             // A type spawns only if balancing gives it a maximum count. Missing keys also keep the
@@ -955,8 +956,8 @@ namespace TNTServerLogic.vLatest
             var newTownSpawnStartTime = oldTownSpawn.Data.StartTimeStamp + (long)result.TownItemsToAdd * oldTownSpawn.DurationInSeconds;
             var newTownDespawnStartTime = oldTownDespawn.Data.StartTimeStamp + (long)result.TownItemsToRemove * oldTownDespawn.DurationInSeconds;
 
-            var newIslandSpawnStartTime = oldIslandSpawn.Data.StartTimeStamp + (long)result.TownItemsToAdd * oldIslandSpawn.DurationInSeconds;
-            var newIslandDespawnStartTime = oldIslandDespawn.Data.StartTimeStamp + (long)result.TownItemsToRemove * oldIslandDespawn.DurationInSeconds;
+            var newIslandSpawnStartTime = oldIslandSpawn.Data.StartTimeStamp + (long)result.IslandItemsToAdd * oldIslandSpawn.DurationInSeconds;
+            var newIslandDespawnStartTime = oldIslandDespawn.Data.StartTimeStamp + (long)result.IslandItemsToRemove * oldIslandDespawn.DurationInSeconds;
 
 
             var eventData = eventEnvironment.EventStateSetup.m_EventBalanicng;
@@ -973,8 +974,8 @@ namespace TNTServerLogic.vLatest
             {
                 m_inventoryService.AddOrUpdateTimer(player.Inventory, townTimerName + "_spawn", newTownSpawnStartTime);
                 m_inventoryService.AddOrUpdateTimer(player.Inventory, townTimerName + "_despawn", newTownDespawnStartTime);
-                m_inventoryService.AddOrUpdateTimer(player.Inventory, islandTimerName + "_spawn", newTownSpawnStartTime);
-                m_inventoryService.AddOrUpdateTimer(player.Inventory, islandTimerName + "_despawn", newTownDespawnStartTime);
+                m_inventoryService.AddOrUpdateTimer(player.Inventory, islandTimerName + "_spawn", newIslandSpawnStartTime);
+                m_inventoryService.AddOrUpdateTimer(player.Inventory, islandTimerName + "_despawn", newIslandDespawnStartTime);
                 if (spawnTownItems)
                 {
                     var oldTownCollectibleCount = m_inventoryService.GetItemValue(context.Player.Inventory, townCollectibleItemId);

@@ -513,6 +513,8 @@ namespace TNTServerLogic.vLatest
                             continue;
                         }
                     }
+                    else
+                        maxRuleTrackingDictionary[spawnEntry.NameId] = 0;
 
                     sessionSlot.SpawnRules[slotIndex].Add(spawnEntry);
                 }

@@ -401,6 +401,7 @@ namespace TNTServerLogic.vLatest
 			if (!m_inventoryService.TryGetTimerGameData(inputPlayer.Inventory, "timer_" + goldmineName, "", out timer))
 			{
 				m_logger.Error("Could not find the timer");
+				callback(new GenericSharedDataObject { Error = GenericSharedError.RequestError });
 			}
 			else
 			{
@@ -412,6 +413,7 @@ namespace TNTServerLogic.vLatest
 				if (!errorTimePerTick || !errorLootTable)
 				{
 					m_logger.Error("CollectGoldmind: Failed! There is an error with the global balancing values!");
+					callback(new GenericSharedDataObject { Error = GenericSharedError.RequestError });
 					return;
 				}
 

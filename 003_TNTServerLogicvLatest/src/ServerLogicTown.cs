@@ -207,6 +207,8 @@ namespace TNTServerLogic.vLatest
 			{
 				m_logger.Error(GetType(), "Invalid flocker: source=" + (sourceFlocker != null ? sourceFlocker.BalancingData.NameId : "null") + ", target=" + (targetFlocker != null ? targetFlocker.BalancingData.NameId : "null"));
 				result.Error = FuseFlockerResult.InvalidSourceOrTargetFlocker;
+				callback(result);
+				return;
 			}
 			else
 			{
@@ -397,7 +399,7 @@ namespace TNTServerLogic.vLatest
 					m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.FlockerPrestigeFuse : TargetType.FlockerFuse, targetFlocker.BalancingData.AssetBaseId));
 					// Level-up and exact-level triggers fire only when the level differs from
 					// before the fusion.
-					if (oldLevel != targetFlocker.Level)
+					if (oldLevel != (isPrestigeFusion ? targetFlocker.PrestigeLevel : targetFlocker.Level))
 					{
 						m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.FlockerPrestigeLevelUp : TargetType.FlockerLevelUp, targetFlocker.ItemBalancing.NameId));
 						m_serverLogic.ServerLogicQuests.RegisterServerTrigger(inputPlayer.QuestLog, new QuestTriggerSetup(isPrestigeFusion ? TargetType.FlockerPrestigeLevelReached : TargetType.FlockerLevelReached, targetFlocker.ItemBalancing.NameId, TriggerRequirementOperationType.Set, isPrestigeFusion ? targetFlocker.PrestigeLevel : targetFlocker.Level));
@@ -586,6 +588,13 @@ namespace TNTServerLogic.vLatest
 			PlayerSharedGameData inputPlayer = context.Player;
 
 			FlockerSharedGameData evolvableFlocker = inputPlayer.GetFlockerInEvolutionProgress();
+			if (evolvableFlocker == null)
+			{
+				m_logger.Log(GetType(), "No evolvable Flocker cached!");
+				result.Error = EvolveFlockerResult.NoEvolutionInProgress;
+				callback(result);
+				return;
+			}
 			FlockerSharedGameData evolution = evolvableFlocker.GetFlockerEvoltion(m_inventoryService, inputPlayer.Data.CurrentEvolutionBranch);
 
 			// The pending evolution is cleared before the quest removal and sent back in the
@@ -642,6 +651,14 @@ namespace TNTServerLogic.vLatest
 
 			List<Requirement> payRequirements = new List<Requirement>();
 			PlayerSharedGameData inputPlayer = context.Player;
+
+			if (evolvableFlocker == null)
+			{
+				m_logger.Error(GetType(), "Flocker is null!");
+				result.Error = StartEvolveQuestError.NoValidEvolution;
+				callback(result);
+				return;
+			}
 
 			if (!evolvableFlocker.IsFlockerMaxLevel(m_globalGamePlayValues, m_logger))
 			{
