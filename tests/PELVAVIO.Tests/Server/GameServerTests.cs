@@ -22,7 +22,7 @@ namespace PELVAVIO.Tests.Server
     /// The game-server stand-in on a free loopback port, on ServerWorld's balancing, spoken to
     /// through the client's web client (bodies in 002's model, paths with the api prefix).
     /// </summary>
-    public class GameServerTests : IDisposable
+    public partial class GameServerTests : IDisposable
     {
         private readonly GameServerHost m_server;
         private readonly ChWebServiceClient m_client;

@@ -16,7 +16,8 @@ namespace PELVAVIO.Tests.Server
     /// <summary>
     /// A game server on small balancing built here: 004's services joined as DIContainerLogic
     /// joins them, a ServerLogic on top, and one player made by ServerLogicPlayer.CreateNewPlayer
-    /// in a ServerContextNullImpl.
+    /// in a ServerContextNullImpl. A test may add balancing (moreBalancing) before the services
+    /// are joined.
     /// </summary>
     public class ServerWorld
     {
@@ -30,7 +31,7 @@ namespace PELVAVIO.Tests.Server
 
         public PlayerSharedGameData Player { get { return Context.Player; } }
 
-        public ServerWorld()
+        public ServerWorld(Action<BalancingDataService> moreBalancing = null)
         {
             ILogger logger = ErrorLog.Create(out Log);
             var items = new List<IInventoryItemBalancingData>
@@ -79,6 +80,7 @@ namespace PELVAVIO.Tests.Server
                     TemplateFilterList = new List<string> { "pigs" }, HiddenLootTable = Tables("loot_day_soft", 1) } })
                 .SetBalancingDataList(new List<DailyLoginBalancingData> { new DailyLoginBalancingData { NameId = "calendar_start", LootPerDay = Tables("loot_day_soft", 1, "loot_day_hard", 1) } })
                 .SetBalancingDataList(new List<LootBalancingData> { Loot("loot_day_soft", "item_currency_soft", 50), Loot("loot_day_hard", "item_currency_hard", 5) });
+            moreBalancing?.Invoke(Balancing);
             Services = new SharedServices(Balancing, new Random(7), logger, Clock);
             Logic = new ServerLogic(logger, Services.Loot, Services.Inventory, Services.Requirements, Services.Shop, Clock, Services.Quests, Values, Balancing);
             Values.AddAndParseValue("max_flocker_level_00", "10", GlobalGamePlayValuesType.Integer);
