@@ -1,7 +1,6 @@
 // The world map's job in the scenes: what the island scene holds for the map's scripts (the random scout
 // spawn position, the goldmine, the scouting sequence's references) and the Scouts screen. Art stays blank
 // placeholders; the campaign, marker and hotspot prefabs are in Art.Map.cs.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
