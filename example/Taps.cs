@@ -79,6 +79,12 @@ namespace PELVAVIO.Example
 			}
 			string scriptName = spec.Substring(0, dot);
 			string methodName = spec.Substring(dot + 1);
+			// Keyboard.Type=text: the player types text into the on-screen keyboard the client opened, and ends it.
+			if (spec == "Keyboard.Type")
+			{
+				Program.Stamp("tap " + tap + ": typed into the open keyboard");
+				return EngineHost.Type(value ?? string.Empty) ? null : "no keyboard is open";
+			}
 
 			List<Type> types = ScriptTypes(scriptName);
 			if (types.Count == 0)

@@ -101,7 +101,7 @@ namespace GameServer
             On<GetLeaguePvPOpponentsRequestDTO, GetLeaguePvPOpponentsResponseDTO>(HttpMethods.Post, "/league_pvp_opponent", (c, q, done) => Logic.ServerLogicLeague.GetLeaguePvPOpponents(c, q.IsFree, done));
             On<SubmitMatchmakingParametersRequestDTO, SubmitMatchmakingParametersResponseDTO>(HttpMethods.Post, "/current_league/submit_matchmaking_parameters", (c, q, done) => Logic.ServerLogicLeague.SubmitMatchmakingParameters(c, () => done(null)));
             On<GetCompetitorsRequestDTO, GetCompetitorsResponseDTO>(HttpMethods.Put, "/league_competitors", (c, q, done) => Logic.ServerLogicLeague.GetCompetitorsRequest(c, q.CompetitorIds, done, true));
-            Missing<GetPlayerChatDataRequestDTO, GetPlayerChatDataResponseDTO>(HttpMethods.Post, "/player_chatdata");
+            On<GetPlayerChatDataRequestDTO, GetPlayerChatDataResponseDTO>(HttpMethods.Post, "/player_chatdata", (c, q, done) => done(PlayerChatData(q.SenderIds)));
             On<TalkWithNpcFlockerRequestDTO, TalkWithNpcFlockerResponseDTO>(HttpMethods.Put, "/talk_with_npc_flockers", (c, q, done) => Logic.ServerLogicTown.TalkWithNpcFlocker(c, Npc(c, q.NpcItemData), done));
             On<ClaimDailyTicketsRequestDTO, ClaimDailyTicketsResponseDTO>(HttpMethods.Get, "/daily_tickets", (c, q, done) => Logic.ServerLogicLeague.ClaimDailyTickets(c, done));
 
@@ -202,11 +202,37 @@ namespace GameServer
                 {
                     if (result.ClanData != null)
                     {
+                        // the clan's chat room (in stubs/Matrix) is named after the clan's id
+                        result.ClanData.ChatRoomName = result.ClanData.UniqueId;
                         World.Clans[result.ClanData.UniqueId] = new ClanSharedGameData(result.ClanData);
                         World.NextClanId++;
                     }
                     done(result);
                 });
+        }
+
+        /// <summary>
+        /// 003 has no rule for the chat's sender data: each sender is a room occupant's address
+        /// (room@conference/nickname), the nickname being the chat name the login gave, the
+        /// player's social id; the known ones are answered with their public profile.
+        /// </summary>
+        private PlayerChatInfoSharedDataObject PlayerChatData(List<string> senderIds)
+        {
+            var result = new PlayerChatInfoSharedDataObject { PlayerChatInfoEntries = new List<PlayerChatInfoSharedDataObject.PlayerChatInfoEntrySharedDataObject>() };
+            foreach (string senderId in senderIds)
+            {
+                PlayerRecord record;
+                if (World.Players.TryGetValue(senderId.Substring(senderId.IndexOf('/') + 1), out record) && record.Player != null)
+                {
+                    SocialEnvironmentSharedDataObject social = record.Player.SocialEnvironment.Data;
+                    result.PlayerChatInfoEntries.Add(new PlayerChatInfoSharedDataObject.PlayerChatInfoEntrySharedDataObject
+                    {
+                        SenderChatID = senderId, SenderId = social.SocialId, SenderName = social.SocialPlayerName,
+                        ImageURL = social.InternalAvatarName, Country = social.CountyFlagAssetId, Rank = record.Player.GetLevel(Inventory)
+                    });
+                }
+            }
+            return result;
         }
 
         private static Action<UpdateDailyLoginCalenderSharedDataObject> KeepCalendar(InMemoryServerContext context, Action<object> done)

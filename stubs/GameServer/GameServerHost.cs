@@ -370,6 +370,14 @@ namespace GameServer
             response.UserToken = record.Token;
             response.ServerVersion = typeof(GameServerHost).Assembly.GetName().Version.ToString();
             response.FetchPlayerSharedData = new FetchPlayerSharedDataObject { PlayerSharedDataObject = record.Player.Data };
+            // The chat (stubs/Matrix, in-process rooms): the player enters under its social id.
+            response.JabberId = record.SocialId;
+            response.JabberPassword = record.Token;
+            response.JabberHost = "127.0.0.1";
+            response.JabberPort = Port;
+            response.JabberConferenceHost = "conference.127.0.0.1";
+            response.JabberDomain = "127.0.0.1";
+            response.GlobalChatRoomName = "global";
             done(response);
         }
 

@@ -138,9 +138,12 @@ namespace UnityEngine
 		EmailAddress
 	}
 
-	// No on-screen keyboard appears: an opened keyboard keeps its text and is never done.
+	// No on-screen keyboard appears: an opened keyboard keeps its text until the host types into the
+	// last one opened (EngineHost.Type), which then holds that text and is done.
 	public class TouchScreenKeyboard
 	{
+		internal static TouchScreenKeyboard s_last;
+
 		public string text { get; set; }
 		public bool done { get; private set; }
 		public bool wasCanceled { get; private set; }
@@ -150,7 +153,14 @@ namespace UnityEngine
 
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection)
 		{
-			return new TouchScreenKeyboard { text = text, active = true };
+			return s_last = new TouchScreenKeyboard { text = text, active = true };
+		}
+
+		internal void Type(string typed)
+		{
+			text = typed;
+			active = false;
+			done = true;
 		}
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline)
 		{

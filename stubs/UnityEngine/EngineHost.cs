@@ -144,6 +144,19 @@ namespace UnityEngine
 			return false;
 		}
 
+		// Types text into the last keyboard opened and ends its input (done), as the player's typing and
+		// the keyboard's done key do; false when no keyboard is open.
+		public static bool Type(string text)
+		{
+			TouchScreenKeyboard keyboard = TouchScreenKeyboard.s_last;
+			if (keyboard == null || keyboard.done || keyboard.wasCanceled)
+			{
+				return false;
+			}
+			keyboard.Type(text);
+			return true;
+		}
+
 		// OnApplicationQuit on every script, then PlayerPrefs are written.
 		public static void Shutdown()
 		{
@@ -174,6 +187,7 @@ namespace UnityEngine
 			s_lastFrameClock = -1;
 			QuitRequested = false;
 			EventSystem.current = null;
+			TouchScreenKeyboard.s_last = null;
 		}
 
 		// ---- engine internals ----

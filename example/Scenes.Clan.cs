@@ -1,0 +1,54 @@
+// The clan job in the scenes: the ClanManager screen's banner strips (a banner prefab the client copies
+// into them) and the colour list the banners read (Resources "UI/ColorManager/ColorReferences", empty: a
+// banner falls back to its default colours). Art stays blank placeholders.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace PELVAVIO.Example
+{
+	internal static partial class Scenes
+	{
+		private static readonly bool s_clanScenes =
+			After("ClanManager", script => ClanManagerScene((ClanManagerUI)script)) && ColorList();
+
+		private static bool ColorList()
+		{
+			ColorReferences colors = ScriptableObject.CreateInstance<ColorReferences>();
+			Host.Set(colors, "m_colorDatas", new List<ColorData>());
+			// (the path written out: reading ColorReferencesAccessor's field would load the list before it is there)
+			EngineHost.AddResource("UI/ColorManager/ColorReferences", colors);
+			return true;
+		}
+
+		// The banner editor and the snapping strip copy one banner prefab: a banner with its images,
+		// colours and a layout width.
+		private static void ClanManagerScene(ClanManagerUI clanManager)
+		{
+			GameObject banner = Prefab("ClanBanner", typeof(ClanBannerElement));
+			banner.AddComponent<ClanBannerColors>();
+			banner.AddComponent<LayoutElement>().minWidth = 100f;
+			foreach (ClanBannerCreation creation in clanManager.GetComponentsInChildren<ClanBannerCreation>(true))
+			{
+				Host.Set(creation, "m_bannerPrefab", banner);
+			}
+			foreach (SnapBanner snap in clanManager.GetComponentsInChildren<SnapBanner>(true))
+			{
+				Host.Set(snap, "m_bannerPrefab", banner);
+			}
+			BannerColors(clanManager);
+		}
+
+		// Each banner of a screen takes its colours from its own object.
+		private static void BannerColors(Component root)
+		{
+			foreach (ClanBannerElement element in root.GetComponentsInChildren<ClanBannerElement>(true))
+			{
+				if (element.GetComponent<ClanBannerColors>() == null)
+				{
+					element.gameObject.AddComponent<ClanBannerColors>();
+				}
+			}
+		}
+	}
+}
