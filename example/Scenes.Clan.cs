@@ -36,6 +36,20 @@ namespace PELVAVIO.Example
 			{
 				Host.Set(snap, "m_bannerPrefab", banner);
 			}
+			// The clan list's rows and the member list's rows and join requests.
+			foreach (ClanListUI list in clanManager.GetComponentsInChildren<ClanListUI>(true))
+			{
+				GameObject row = Prefab("ClanListElement", typeof(ClanListElement));
+				BannerColors(row.transform);
+				Host.Set(list, "m_clanElementPrefab", row);
+			}
+			foreach (ClanMembersUI members in clanManager.GetComponentsInChildren<ClanMembersUI>(true))
+			{
+				GameObject row = Prefab("ClanMemberElement", typeof(ClanMemberElement));
+				BannerColors(row.transform);
+				Host.Set(members, "m_memberPrefab", row);
+				Host.Set(members, "m_requestPrefab", Prefab("ClanJoinRequest", typeof(ClanJoinRequest)));
+			}
 			BannerColors(clanManager);
 		}
 
