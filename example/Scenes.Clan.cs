@@ -10,7 +10,35 @@ namespace PELVAVIO.Example
 	internal static partial class Scenes
 	{
 		private static readonly bool s_clanScenes =
-			After("ClanManager", script => ClanManagerScene((ClanManagerUI)script)) && ColorList();
+			After("ClanManager", script => ClanManagerScene((ClanManagerUI)script))
+			&& After("PlayerInfo", script => ClanPlayerInfoScene((PlayerInfoMainUI)script)) && ColorList();
+
+		// A member's clan rank: one toggle per ClanTitle in its order (Member, Officer, CoLeader, Leader), one
+		// of them on at a time.
+		private static void ClanPlayerInfoScene(PlayerInfoMainUI playerInfo)
+		{
+			// The friendship and contribution labels are shown and hidden by their panels (their parents'
+			// parents), the clan name by its parent (as on the friends' screens).
+			foreach (string field in new[] { "m_friendshipDisplay", "m_clanContribution", "m_clanName" })
+			{
+				Transform label = ((Component)Host.Get(playerInfo, field)).transform;
+				if (label.parent == playerInfo.transform)
+				{
+					Transform panel = Blank(field.Substring(2) + "Panel", playerInfo.transform).transform;
+					label.SetParent(field == "m_clanName" ? panel : Blank("Row", panel).transform, false);
+				}
+			}
+			ToggleGroup group = Host.Obj("ClanRanks", playerInfo.transform).AddComponent<ToggleGroup>();
+			List<AnimatedToggle> toggles = (List<AnimatedToggle>)Host.Get(playerInfo, "m_clanRankToggles");
+			foreach (string title in new[] { "Member", "Officer", "CoLeader", "Leader" })
+			{
+				AnimatedToggle toggle = Host.Child<AnimatedToggle>("ClanRank_" + title, group.transform);
+				Host.Animated(toggle.gameObject, Host.VisibilityController());
+				toggle.group = group;
+				toggles.Add(toggle);
+			}
+			BannerColors(playerInfo);
+		}
 
 		private static bool ColorList()
 		{
@@ -51,6 +79,14 @@ namespace PELVAVIO.Example
 				Host.Set(members, "m_requestPrefab", Prefab("ClanJoinRequest", typeof(ClanJoinRequest)));
 			}
 			BannerColors(clanManager);
+		}
+
+		// The banner the town shows over the clan house (Scenes.BuildTown).
+		private static GameObject TownClanBanner(Transform town)
+		{
+			ClanBannerElement banner = (ClanBannerElement)Part("ClanBanner", town, typeof(ClanBannerElement));
+			banner.gameObject.AddComponent<ClanBannerColors>();
+			return banner.gameObject;
 		}
 
 		// Each banner of a screen takes its colours from its own object.

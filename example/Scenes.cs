@@ -521,6 +521,7 @@ namespace PELVAVIO.Example
 			Host.Set(town, "m_cameraRotationTween", rotationTween);
 			Host.Set(town, "m_cameraMotionTween", motionTween);
 			Host.Set(town, "m_zoomFromMapCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
+			Host.Set(town, "m_clanBanner", TownClanBanner(root.transform));
 			Placeholders(town);
 		}
 
