@@ -1,7 +1,9 @@
 // The clan job in the scenes: the ClanManager screen's banner strips (a banner prefab the client copies
-// into them) and the colour list the banners read (Resources "UI/ColorManager/ColorReferences", empty: a
+// into them), the member info's rank toggles, the town's clan banner, the chat element and the colour list the banners read (Resources "UI/ColorManager/ColorReferences", empty: a
 // banner falls back to its default colours). Art stays blank placeholders.
 using System.Collections.Generic;
+using Chimera.UI;
+using Bellanor.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,7 +13,25 @@ namespace PELVAVIO.Example
 	{
 		private static readonly bool s_clanScenes =
 			After("ClanManager", script => ClanManagerScene((ClanManagerUI)script))
-			&& After("PlayerInfo", script => ClanPlayerInfoScene((PlayerInfoMainUI)script)) && ColorList();
+			&& After("PlayerInfo", script => ClanPlayerInfoScene((PlayerInfoMainUI)script))
+			&& UiScene("Chat", typeof(ChatUIElement), UILoadingState.StartLoading)
+			&& After("Chat", script => ChatScene((ChatUIElement)script)) && ColorList();
+
+		// The chat element (UIRoot's state "Chat") with the chat handler the start waits for, the chat
+		// window's channel states (layer "State": State_Global, State_Clan, set by SetGlobal and SetClan)
+		// and the message rows it copies.
+		private static void ChatScene(ChatUIElement chat)
+		{
+			chat.gameObject.AddComponent<ChatHandler>();
+			RuntimeAnimatorController window = Host.Controller("State", new[] { "State_Global", "State_Clan" }, "SetGlobal", "SetClan")
+				.AddTransition("State", null, "State_Global", false, "SetGlobal")
+				.AddTransition("State", null, "State_Clan", false, "SetClan");
+			Host.Animated(((Animator)Host.Get(chat, "m_chatWindowAnimator")).gameObject, window);
+			Host.Set(chat, "m_chatMessagePrefab", Prefab("ChatMessage", typeof(PlayerChatMessage)));
+			Host.Set(chat, "m_chatMessageSelfPrefab", Prefab("ChatMessageSelf", typeof(PlayerChatMessage)));
+			Host.Set(chat, "m_chatMessageFlockerPrefab", Prefab("ChatMessageFlocker", typeof(FlockerChatMessage)));
+			Host.Set(chat, "m_chatMessageEventPrefab", Prefab("ChatMessageEvent", typeof(FlockerChatMessage)));
+		}
 
 		// A member's clan rank: one toggle per ClanTitle in its order (Member, Officer, CoLeader, Leader), one
 		// of them on at a time.
