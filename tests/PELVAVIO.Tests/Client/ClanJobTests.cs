@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
+using PELVAVIO.Shared.vLatest.Misc.Chat;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
+using PELVAVIO.Tests.Shared;
+using Xunit;
+
+namespace PELVAVIO.Tests.Client
+{
+    public class ClanJobTests
+    {
+        private static CreateClanSharedDataObject Create(LogicLayerServer.Player client, string name)
+        {
+            return client.Call<CreateClanSharedDataObject>(done => client.Layer.CreateNewClan(name, "Birds", ClanJoinType.Anyone, 1, new ClanBanner(), done));
+        }
+
+        // The player's chat with the account its login gave, in the clan's room (in-process rooms, stubs/Matrix).
+        private static HighLevelXmppChat EnterRoom(LogicLayerServer.Player client, string room, List<HighLevelXmppChat.Message> received)
+        {
+            var chat = new HighLevelXmppChat(ErrorLog.Create(out ErrorLog _), false);
+            bool connected = false;
+            chat.Connected += () => connected = true;
+            chat.OnMessage += message => { lock (received) { received.Add(message); } };
+            ILoginResult login = client.Login;
+            chat.StartConnecting(login.ChatUsername, login.ChatPassword, login.ChatHost, login.ChatConfHost, login.ChatResource, login.ChatDomain, login.ChatPort);
+            Wait(() => connected);
+            chat.ConnectToChatRoom(room, false);
+            return chat;
+        }
+
+        private static void Wait(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), "timed out");
+                Thread.Sleep(5);
+            }
+        }
+
+        [Fact]
+        public void OnePlayerFoundsAClanAnotherJoinsItAndTheyTalkInItsRoom()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player founder = server.SignIn("clan_founder");
+                LogicLayerServer.Player member = server.SignIn("clan_member");
+
+                CreateClanSharedDataObject created = Create(founder, "Owls");
+                Assert.Equal(CreateClanRequestError.None, created.Error);
+                JoinClanSharedDataObject joined = member.Call<JoinClanSharedDataObject>(done => member.Layer.JoinClan(created.ClanData.UniqueId, ClanJoinType.Anyone, done));
+                Assert.Equal(JoinClanRequestError.None, joined.Error);
+
+                FetchClanSharedDataObject fetched = founder.Call<FetchClanSharedDataObject>(done => founder.Layer.FetchPlayerClanData(done));
+                Assert.Equal(new[] { "clan_founder", "clan_member" }, fetched.ClanData.ClanMembers.Select(m => m.SocialId).OrderBy(id => id));
+                Assert.Equal(created.ClanData.UniqueId, server.Record("clan_member").Player.SocialEnvironment.Data.CurrentClanId);
+
+                // A message the founder sends to the clan's room reaches the member, who learns its
+                // sender from the server's chat data.
+                var founderHeard = new List<HighLevelXmppChat.Message>();
+                var memberHeard = new List<HighLevelXmppChat.Message>();
+                HighLevelXmppChat founderChat = EnterRoom(founder, fetched.ClanData.ChatRoomName, founderHeard);
+                EnterRoom(member, joined.ClanData.ChatRoomName, memberHeard);
+                founderChat.SendToChatRoom(fetched.ClanData.ChatRoomName, "Hello owls");
+                Wait(() => { lock (memberHeard) { return memberHeard.Any(m => m.Body == "Hello owls"); } });
+                string sender = memberHeard.First(m => m.Body == "Hello owls").From;
+
+                PlayerChatInfoSharedDataObject chatData = member.Call<PlayerChatInfoSharedDataObject>(done => member.Layer.GetPlayerChatData(new List<string> { sender }, done));
+                PlayerChatInfoSharedDataObject.PlayerChatInfoEntrySharedDataObject entry = Assert.Single(chatData.PlayerChatInfoEntries);
+                Assert.Equal("clan_founder", entry.SenderId);
+                Assert.Equal(sender, entry.SenderChatID);
+                Assert.Equal(server.Record("clan_founder").Player.SocialEnvironment.Data.SocialPlayerName, entry.SenderName);
+            }
+        }
+
+        [Fact]
+        public void AClanNamedAsAnExistingOneIsRefusedAndNotFounded()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player first = server.SignIn("clan_first");
+                LogicLayerServer.Player second = server.SignIn("clan_second");
+                Assert.Equal(CreateClanRequestError.None, Create(first, "Owls").Error);
+
+                CreateClanSharedDataObject refused = Create(second, "owls");
+
+                Assert.Equal(CreateClanRequestError.SameNameExists, refused.Error);
+                Assert.Null(refused.ClanData);
+                Assert.Single(server.Server.World.Clans);
+                Assert.True(string.IsNullOrEmpty(server.Record("clan_second").Player.SocialEnvironment.Data.CurrentClanId));
+            }
+        }
+    }
+}
