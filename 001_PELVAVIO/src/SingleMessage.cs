@@ -9,7 +9,7 @@ using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class SingleMessage : MonoBehaviour
+public class SingleMessage : BaseMessageListElement
 {
     [SerializeField]
     private Image m_messageIcon;
@@ -34,16 +34,12 @@ public class SingleMessage : MonoBehaviour
     [SerializeField]
     private GameObject m_checkMark;
 
-    IMailboxMessageSharedGameData m_data;
-    private MessageUI m_messageUI;
-
     /// <summary>
     /// Restarting the coroutine by name makes sure a reused entry never runs two timers at once.
     /// </summary>
-    public void SetMessage(IMailboxMessageSharedGameData data, MessageUI parent)
+    public override void SetMessage(IMailboxMessageSharedGameData data, MessageUI parent)
     {
-        m_data = data;
-        m_messageUI = parent;
+        base.SetMessage(data, parent);
 
         SetDefaultData();
 

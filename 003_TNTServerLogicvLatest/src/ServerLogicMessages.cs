@@ -593,6 +593,7 @@ namespace TNTServerLogic.vLatest
                     break;
             }
 
+            context.SendMessageCallbackRequest(receivers, message.Data, SendResponseMessageCallback);
             callback(genericSharedDataObject);
         }
 

@@ -97,7 +97,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData.Messages
         public bool IsTimeOutFinished(PlayerSharedGameData playerSharedGame, ITimingService timingService)
         {
             return BalancingData.LifeTimeInSec > 0
-                && timingService.GetCurrentTimestamp() >= Data.ReceivedAt + BalancingData.LifeTimeInSec;
+                && timingService.GetCurrentTimestamp() >= System.Math.Max(Data.ReceivedAt, Data.SentAt) + BalancingData.LifeTimeInSec;
         }
 
         public bool IsAddMessageAllowed(PlayerSharedGameData playerGameData, out List<Requirement> failed)

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using System.Linq;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
+using Xunit;
+
+namespace PELVAVIO.Tests.Client
+{
+    public class FriendsJobTests
+    {
+        private static List<IMailboxMessageSharedGameData> Fetch(LogicLayerServer.Player client)
+        {
+            ReadMessageSharedDataObject fetched = client.Call<ReadMessageSharedDataObject>(done => client.Layer.FetchMessages(done));
+            Assert.Equal(SharedDataBaseObject.NetworkError.Success, fetched.ServerError);
+            return fetched.SocialChanges.NewMessages.Select(m => new BaseMailboxMessageSharedGameData().SetInstancedData(m)).ToList();
+        }
+
+        private static void Invite(LogicLayerServer.Player from, string to)
+        {
+            GenericSharedDataObject sent = from.Call<GenericSharedDataObject>(done => from.Layer.SendMessages("message_friend_invitation_request", string.Empty, 0, new List<string> { to }, done));
+            Assert.Equal(SharedDataBaseObject.NetworkError.Success, sent.ServerError);
+        }
+
+        private static List<string> AcceptedFriends(LogicLayerServer.Player client)
+        {
+            FetchFriendsSharedDataObject friends = client.Call<FetchFriendsSharedDataObject>(done => client.Layer.GetAcceptedFriends(done));
+            return friends.FriendPublicPlayerDatas.Select(p => p.SocialId).ToList();
+        }
+
+        [Fact]
+        public void AFriendRequestSentToARecommendedPlayerAndAcceptedFromTheMailboxMakesBothFriends()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player a = server.SignIn("friend_a");
+                LogicLayerServer.Player b = server.SignIn("friend_b");
+
+                FetchFriendsSharedDataObject recommended = a.Call<FetchFriendsSharedDataObject>(done => a.Layer.GetRecommendedFriends(new List<string>(), 5, 5, done));
+                Assert.Contains("friend_b", recommended.FriendPublicPlayerDatas.Select(p => p.SocialId));
+
+                Invite(a, "friend_b");
+                List<IMailboxMessageSharedGameData> request = Fetch(b);
+                Assert.Equal(new[] { "message_friend_invitation_request" }, request.Select(m => m.Data.NameId));
+                Assert.Equal("friend_a", request[0].Data.SenderId);
+
+                ReadMessageSharedDataObject accepted = b.Call<ReadMessageSharedDataObject>(done => b.Layer.ReadMessages(request, done));
+                Assert.Equal(SharedDataBaseObject.NetworkError.Success, accepted.ServerError);
+                Assert.Empty(Fetch(a));
+
+                Assert.Equal(new[] { "friend_b" }, AcceptedFriends(a));
+                Assert.Equal(new[] { "friend_a" }, AcceptedFriends(b));
+            }
+        }
+
+        [Fact]
+        public void AMailboxMessageReadLeavesTheMailboxAndAnotherIsRemovedWithoutEffect()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player a = server.SignIn("mail_a");
+                LogicLayerServer.Player b = server.SignIn("mail_b");
+                LogicLayerServer.Player c = server.SignIn("mail_c");
+                Invite(a, "mail_c");
+                Invite(b, "mail_c");
+                List<IMailboxMessageSharedGameData> mailbox = Fetch(c);
+                Assert.Equal(2, server.Record("mail_c").Player.SocialEnvironment.MailboxMessages.Count);
+
+                c.Call<ReadMessageSharedDataObject>(done => c.Layer.ReadMessages(mailbox.Where(m => m.Data.SenderId == "mail_a").ToList(), done));
+                Assert.Single(server.Record("mail_c").Player.SocialEnvironment.MailboxMessages);
+                GenericSharedDataObject removed = c.Call<GenericSharedDataObject>(done => c.Layer.RemoveMessages(mailbox.Where(m => m.Data.SenderId == "mail_b").ToList(), done));
+
+                Assert.Equal(SharedDataBaseObject.NetworkError.Success, removed.ServerError);
+                Assert.Empty(server.Record("mail_c").Player.SocialEnvironment.MailboxMessages);
+                Assert.Equal(new[] { "mail_a" }, AcceptedFriends(c));
+            }
+        }
+    }
+}
