@@ -44,6 +44,7 @@ namespace PELVAVIO.Example
 			}
 			AddProvider(SpritesProvider, sprites);
 			AddProvider(MapProvider, MapAssets());
+			AddProvider("AssetProviderSocial", Scenes.SocialAssets());
 			return sprites.Count;
 		}
 

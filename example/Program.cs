@@ -77,6 +77,7 @@ namespace PELVAVIO.Example
 
 			s_clock.Start();
 			EngineHost.PersistentDataPath = dataPath;
+			Rcs.Session.DeviceDirectory = dataPath;
 			EngineHost.LogSink = Print;
 			List<string> balancing = Content.Register();
 			foreach (string asset in balancing)

@@ -174,6 +174,7 @@ public class NewsSummaryUI : BaseUIScene
 
     public override void StartAddUiStateTransition(MenuAnimationTransition _eMenuTransition)
     {
+        Init();
         base.StartAddUiStateTransition(_eMenuTransition);
         SetSubstate("Default");
     }

@@ -6,8 +6,11 @@ using System.Text;
 namespace Rcs
 {
     /// <summary>
-    /// The session signs in the local player when it is created. The player's id follows from the
-    /// ids the client passes (company and product given to RCSSDK.Initialize, ClientId and
+    /// The session signs in the local player when it is created. Where the host names the device's
+    /// data folder (DeviceDirectory), the player is the install's own: made with a new id at the
+    /// first sign-in, which is kept in that folder (file "rcs_account") and signed in again on each
+    /// later start, so two data folders are two players. Without one, the player's id follows from
+    /// the ids the client passes (company and product given to RCSSDK.Initialize, ClientId and
     /// DistributionChannel), so the same client gets the same player on every start. Each
     /// UpdateAccessToken issues a fresh token that stays valid for an hour; it fails with
     /// ErrorInvalidParameters while ClientId or ClientSecret is missing and with ErrorNotAvailable
@@ -28,6 +31,9 @@ namespace Rcs
         }
 
         private static readonly TimeSpan TokenLifetime = TimeSpan.FromHours(1);
+
+        /// <summary>The device's data folder where the signed-in account is kept, or null.</summary>
+        public static string DeviceDirectory { get; set; }
 
         private readonly IdentitySessionParameters m_parameters;
         private readonly Player m_player;
@@ -94,6 +100,15 @@ namespace Rcs
 
         private static string LocalPlayerId(IdentitySessionParameters parameters)
         {
+            if (DeviceDirectory != null)
+            {
+                string account = System.IO.Path.Combine(DeviceDirectory, "rcs_account");
+                if (!System.IO.File.Exists(account))
+                {
+                    System.IO.File.WriteAllText(account, Guid.NewGuid().ToString("N"));
+                }
+                return System.IO.File.ReadAllText(account).Trim();
+            }
             string ids = RCSSDK.CompanyId + "|" + RCSSDK.ProductId + "|" + parameters.ClientId + "|" + parameters.DistributionChannel;
             byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(ids));
             byte[] guidBytes = new byte[16];

@@ -16,7 +16,7 @@ namespace PELVAVIO.Shared.vLatest.BalancingData
         [ProtoMember(2)]
         public int ShowableSlots { get; set; }
         [ProtoMember(3)]
-        public List<string> Categories { get; set; }
+        public List<string> Categories { get; set; } = new List<string>();
         [ProtoMember(4)]
         public string AssetId { get; set; }
         [ProtoMember(5)]
