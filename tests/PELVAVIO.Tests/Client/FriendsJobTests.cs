@@ -54,7 +54,7 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
-        public void AMailboxMessageReadLeavesTheMailboxAndAnotherIsRemovedWithoutEffect()
+        public void AMailboxMessageReadLeavesTheMailboxAnotherIsRemovedWithoutEffectAndAGiftsLootIsClaimed()
         {
             using (var server = new LogicLayerServer())
             {
@@ -73,6 +73,11 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(SharedDataBaseObject.NetworkError.Success, removed.ServerError);
                 Assert.Empty(server.Record("mail_c").Player.SocialEnvironment.MailboxMessages);
                 Assert.Equal(new[] { "mail_a" }, AcceptedFriends(c));
+
+                a.Call<GenericSharedDataObject>(done => a.Layer.SendMessages("message_general_gift_box", string.Empty, 0, new List<string> { "mail_c" }, done));
+                ReadMessageSharedDataObject claimed = c.Call<ReadMessageSharedDataObject>(done => c.Layer.ReadMessages(Fetch(c), done));
+                Assert.Equal("item_currency_social", claimed.InventoryChanges.BasicItems.Single().NameId);
+                Assert.Empty(server.Record("mail_c").Player.SocialEnvironment.MailboxMessages);
             }
         }
     }
