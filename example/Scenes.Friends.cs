@@ -50,15 +50,17 @@ namespace PELVAVIO.Example
 			((Component)Host.Get(info, "m_clanName")).transform.SetParent(Blank("clanNamePanel", info.transform).transform, false);
 		}
 
-		// The news cards: one card prefab for offers, in a scroll snap.
+		// The news cards: one card prefab for offers (laid out by its width), in a scroll snap.
 		private static void NewsScene(NewsSummaryUI news)
 		{
 			NewsSummaryElementMapping offers = new NewsSummaryElementMapping { m_Type = NewsSummaryElementType.Offer };
-			offers.m_Prefab = Prefab("NewsCard", typeof(NewsSummaryCard)).GetComponent<NewsSummaryCard>();
+			GameObject card = Prefab("NewsCard", typeof(NewsSummaryCard));
+			card.AddComponent<UnityEngine.UI.LayoutElement>().preferredWidth = 512f;
+			offers.m_Prefab = card.GetComponent<NewsSummaryCard>();
 			Host.Set(news, "m_elementMappings", new List<NewsSummaryElementMapping> { offers });
-			// The cards scroll in the scroll snap's ScrollRect, whose content is the card root.
+			// The cards scroll in the scroll snap's ScrollRect (which it requires), whose content is the card root.
 			Component snap = (Component)Host.Get(news, "m_scrollSnap");
-			snap.gameObject.AddComponent<UnityEngine.UI.ScrollRect>().content = (RectTransform)Host.Get(news, "m_newsCardRoot");
+			snap.GetComponent<UnityEngine.UI.ScrollRect>().content = (RectTransform)Host.Get(news, "m_newsCardRoot");
 		}
 
 		// The social prefabs the friend lists and the mailbox instantiate by name.
