@@ -603,8 +603,9 @@ namespace TNTServerLogic.vLatest
 			//Step final
 			//Apply new adventure
 			inputPlayer.Data.Adventures.Add(newAdventure);
+			inputPlayer.Adventures.Add(new AdventureMissionSharedGameData(newAdventure, m_adventureMissionBalancingDataProvider));
 			inputPlayer.ObservePlayerChanges(resultData.InventoryChanges, resultData.QuestChanges, resultData.SocialChanges,
-				() => true,
+				() => SelectAdventureMission(context, inputPlayer, newAdventure, adventureBalancingData, powerIndexToUse, hotspot),
 				m_logger);
 
 			callback(resultData);
