@@ -148,6 +148,7 @@ public class ShopHelper : MonoBehaviour
 		{
 			switch (missingRequirements[0].RequirementType)
 			{
+				case RequirementType.PayItem:
 				case RequirementType.HaveItem:
 					UIRoot.ShowMissingCurrencyInfo(missingRequirements[0]);
 					break;

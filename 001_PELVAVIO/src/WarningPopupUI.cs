@@ -101,8 +101,9 @@ public class WarningPopupUI : BaseUIScene
     }
 
     /// <summary>
-    /// Tells how much of the item is missing and offers to get it in the shop: confirming runs
-    /// onOfferBoughtAction.
+    /// Tells how much of the item is missing and offers to get it: confirming buys the missing
+    /// amount at once for hard currency (InstantBuyCurrency) and then runs onOfferBoughtAction;
+    /// for missing hard currency itself confirming only runs onOfferBoughtAction (its shop).
     /// </summary>
     public void ShowMissingCurrency(string itemId, int missingAmount, string shopId, Action onOfferBoughtAction)
     {
@@ -114,7 +115,33 @@ public class WarningPopupUI : BaseUIScene
         };
         ShowConfirmation(DIContainer.GetLocaService().Tr("common_warning_missingcurrency_header"),
             DIContainer.GetLocaService().Tr("common_warning_missingcurrency_label", replacements),
-            onOfferBoughtAction, null, true);
+            itemId == "item_currency_hard" ? onOfferBoughtAction : () => InstantBuyCurrency(itemId, missingAmount, onOfferBoughtAction), null, true);
+    }
+
+    private void InstantBuyCurrency(string itemId, int amount, Action onOfferBoughtAction)
+    {
+        DIContainerWeb.LogicLayer.InstantBuyCurrency(itemId, amount, result =>
+        {
+            if (!DIContainerWeb.GetAndHandleServerErrors(result.ServerError))
+            {
+                DIContainer.Logger.Error(GetType(), "ServerError while buying " + amount + " " + itemId + ": " + result.ServerError);
+                return;
+            }
+            if (result.Error != PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.GenericSharedError.None)
+            {
+                DIContainer.Logger.Error(GetType(), "Buying " + amount + " " + itemId + " for hard currency refused: " + result.Error);
+                UIRoot.ShowToast("MissingCurrency", new Dictionary<string, string> { { "NameId", "item_currency_hard" } });
+                return;
+            }
+            result.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider);
+            UIRoot uiRoot = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>();
+            uiRoot.RefreshUIElement("CurrenciesDisplay." + itemId);
+            uiRoot.RefreshUIElement("CurrenciesDisplay.item_currency_hard");
+            if (onOfferBoughtAction != null)
+            {
+                onOfferBoughtAction();
+            }
+        });
     }
 
     public void OnConfirmClicked()
