@@ -16,7 +16,7 @@ using Object = UnityEngine.Object;
 
 namespace PELVAVIO.Example
 {
-	internal static class Scenes
+	internal static partial class Scenes
 	{
 		// The first scene, loaded by the example itself.
 		public const string Boot = "Boot";
@@ -113,6 +113,7 @@ namespace PELVAVIO.Example
 			bootObject.AddComponent<NotificationMgr>();
 			bootObject.AddComponent<HatchAdsManager>();
 			bootObject.AddComponent<ItemAssetFactory>();
+			bootObject.AddComponent<ShopHelper>();
 
 			// The prop states of the map (none: the placeholder scenes hold no props).
 			Host.Set(navigation, "m_propStateReference", ScriptableObject.CreateInstance<PropStateReferences>());
@@ -190,6 +191,7 @@ namespace PELVAVIO.Example
 		private static void BuildUIRoot()
 		{
 			GameObject root = Host.Obj("UIRoot");
+			AddShopUiScenes();
 			UILoader loader = root.AddComponent<UILoader>();
 			UIRoot uiRoot = root.AddComponent<UIRoot>();
 			root.AddComponent<UIGlobalVariables>();
@@ -262,6 +264,7 @@ namespace PELVAVIO.Example
 				GameObject activeTile = Host.Obj("ActiveReward", root.transform);
 				Host.Set(dailyLogin, "m_activeReward", RewardTile(activeTile));
 			}
+			FillShopScene(script);
 			Placeholders(script);
 		}
 
