@@ -148,7 +148,6 @@ public class ShopHelper : MonoBehaviour
 		{
 			switch (missingRequirements[0].RequirementType)
 			{
-				case RequirementType.PayItem:
 				case RequirementType.HaveItem:
 				case RequirementType.PayItem:
 					UIRoot.ShowMissingCurrencyInfo(missingRequirements[0]);
