@@ -1,9 +1,11 @@
-// The shop's UI scenes (Shop, WarningPopup, SpecialOffer, DungeonKeys, AdChest, Toast), built like the
-// other UI scenes (Scenes.BuildUiScene), with the scene objects their scripts use beyond blank
-// placeholders: the shop's state with its blind root and offer blind, the shopkeeper's comment
-// bubble, the buy feedback, the toasts.
+// The shop's UI scenes (Shop, WarningPopup, SpecialOffer, DungeonKeys, AdChest, Toast) of the scene table,
+// finished with the scene objects their scripts use beyond blank placeholders: the shop's state with its
+// blind root and offer blind, the shopkeeper's comment bubble and render texture manager, the buy
+// feedback, the toasts, and the screens' disabler (hidden while not shown).
 using System.Collections.Generic;
 using Chimera.UI;
+using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,19 +13,19 @@ namespace PELVAVIO.Example
 {
 	internal static partial class Scenes
 	{
-		// Called by BuildUIRoot: the shop's UI scenes.
-		private static void AddShopUiScenes()
-		{
-			UiScenes["Shop"] = new UiSceneInfo { Script = typeof(ShopUI), Type = UISceneType.UIScene, State = UILoadingState.StartLoading };
-			UiScenes["WarningPopup"] = new UiSceneInfo { Script = typeof(WarningPopupUI), Type = UISceneType.UIScene, State = UILoadingState.StartLoading };
-			UiScenes["SpecialOffer"] = new UiSceneInfo { Script = typeof(SpecialOfferUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded };
-			UiScenes["DungeonKeys"] = new UiSceneInfo { Script = typeof(DungeonKeysUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded };
-			UiScenes["AdChest"] = new UiSceneInfo { Script = typeof(AdChestUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded };
-			UiScenes["Toast"] = new UiSceneInfo { Script = typeof(UIToastsElement), Type = UISceneType.UIElement, State = UILoadingState.StartLoading };
-		}
+		// The shop's screens finished after their placeholders (ShopHelper is on the boot object).
+		private static readonly bool s_shopScenes =
+			After("Shop", FinishShopScene) && After("WarningPopup", FinishShopScene) && After("SpecialOffer", FinishShopScene)
+			&& After("DungeonKeys", FinishShopScene) && After("AdChest", FinishShopScene) && After("Toast", FinishShopScene)
+			// The currency bar over the map opens the shops (its buttons call a ShopInvoker of its own); the
+			// example prints the player's currencies and flockers as they change.
+			&& After("CurrenciesDisplay", script =>
+			{
+				script.gameObject.AddComponent<ShopInvoker>();
+				script.gameObject.AddComponent<InventoryWatch>();
+			});
 
-		// Called by BuildUiScene for every UI scene: fills the shop's scenes.
-		private static void FillShopScene(MonoBehaviour script)
+		private static void FinishShopScene(MonoBehaviour script)
 		{
 			if (script is ShopUI || script is WarningPopupUI || script is SpecialOfferUI || script is DungeonKeysUI || script is AdChestUI)
 			{
@@ -85,8 +87,48 @@ namespace PELVAVIO.Example
 			GameObject feedback = EngineHost.CreateAsset("BuyFeedback");
 			Host.Animated(feedback, Host.Controller("Base Layer", new[] { "Idle" }, "Pending", "Success", "Failure"));
 			Host.Set(blind, "m_buyFeedbackPrefab", feedback);
+			IconPlacementHandler offerIcon = Host.Child<IconPlacementHandler>("OfferIcon", blindObject.transform);
+			offerIcon.gameObject.AddComponent<Image>();
+			Host.Set(offerIcon, "m_RelocationPattern", "{name}");
+			Host.Set(blind, "m_offerIconHandler", offerIcon);
 			Placeholders(blind);
 			return blind;
+		}
+	}
+
+	// The example's print of the player's inventory: each currency's amount and the flockers, when they change.
+	internal class InventoryWatch : MonoBehaviour
+	{
+		private string m_last;
+
+		private void Update()
+		{
+			if (DIContainer.Player == null || DIContainer.Player.Inventory == null)
+			{
+				return;
+			}
+			List<string> parts = new List<string>();
+			Dictionary<InventoryItemType, List<IInventoryItemSharedGameData>> items = DIContainer.Player.Inventory.Items;
+			if (items.ContainsKey(InventoryItemType.Currency))
+			{
+				foreach (IInventoryItemSharedGameData item in items[InventoryItemType.Currency])
+				{
+					parts.Add(item.ItemData.NameId + " " + item.ItemValue);
+				}
+			}
+			if (items.ContainsKey(InventoryItemType.Flocker))
+			{
+				foreach (IInventoryItemSharedGameData flocker in items[InventoryItemType.Flocker])
+				{
+					parts.Add(flocker.ItemData.NameId);
+				}
+			}
+			string now = string.Join(", ", parts);
+			if (now != m_last)
+			{
+				m_last = now;
+				Program.Stamp("inventory: " + now);
+			}
 		}
 	}
 }

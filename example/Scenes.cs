@@ -317,7 +317,6 @@ namespace PELVAVIO.Example
 		private static void BuildUIRoot()
 		{
 			GameObject root = Host.Obj("UIRoot");
-			AddShopUiScenes();
 			UILoader loader = root.AddComponent<UILoader>();
 			UIRoot uiRoot = root.AddComponent<UIRoot>();
 			root.AddComponent<UIGlobalVariables>();
@@ -406,7 +405,6 @@ namespace PELVAVIO.Example
 				GameObject activeTile = Host.Obj("ActiveReward", root.transform);
 				Host.Set(dailyLogin, "m_activeReward", RewardTile(activeTile));
 			}
-			FillShopScene(script);
 			Placeholders(script);
 			if (s_after != null && s_after.ContainsKey(name))
 			{
