@@ -4,6 +4,8 @@
 // feedback, the toasts, and the screens' disabler (hidden while not shown).
 using System.Collections.Generic;
 using Chimera.UI;
+using Bellanor.AssetManagement;
+using Chimera.AssetManagement;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
@@ -16,7 +18,8 @@ namespace PELVAVIO.Example
 		// The shop's screens finished after their placeholders (ShopHelper is on the boot object).
 		private static readonly bool s_shopScenes =
 			After("Shop", FinishShopScene) && After("WarningPopup", FinishShopScene) && After("SpecialOffer", FinishShopScene)
-			&& After("DungeonKeys", FinishShopScene) && After("AdChest", FinishShopScene) && After("Toast", FinishShopScene)
+			&& GachaFlockerModels()
+			&& After("Gacha", FinishShopScene) && After("DungeonKeys", FinishShopScene) && After("AdChest", FinishShopScene) && After("Toast", FinishShopScene)
 			// The currency bar over the map opens the shops (its buttons call a ShopInvoker of its own); the
 			// example prints the player's currencies and flockers as they change.
 			&& After("CurrenciesDisplay", script =>
@@ -54,6 +57,22 @@ namespace PELVAVIO.Example
 				// Where the shopkeeper would be rendered (it renders nothing here).
 				shop.GetComponent<UIChild>().m_RenderTextureManager = Host.Child<RenderTextureManager>("RenderTextures", shop.transform);
 			}
+			else if (script is GachaHutUI gacha)
+			{
+				// The roll options: premium, regular, premium ten, video (each with its buttons and labels).
+				List<GachaRollOption> options = new List<GachaRollOption>();
+				foreach (string option in new[] { "Premium", "Regular", "Premium10", "Video" })
+				{
+					GachaRollOption rollOption = Host.Child<GachaRollOption>(option, gacha.transform);
+					Placeholders(rollOption);
+					options.Add(rollOption);
+				}
+				Host.Set(gacha, "m_rollOptions", options);
+				// The egg the interior's hatch animation explodes (its animation event is EggExplodingSender.OnEggExplode).
+				Host.Child<EggExplodingSender>("Egg", gacha.transform);
+				// The egg tabs: premium, regular.
+				Host.Set(gacha, "m_eggSlotToggles", new List<AnimatedToggle> { Host.Child<AnimatedToggle>("PremiumTab", gacha.transform), Host.Child<AnimatedToggle>("RegularTab", gacha.transform) });
+			}
 			else if (script is UIToastsElement toasts)
 			{
 				// One toast per kind the client shows: a generic one (header, text) and the missing currency one.
@@ -69,6 +88,23 @@ namespace PELVAVIO.Example
 				Host.Set(missingToast, "m_text", Host.Label("Text", missing.transform));
 				Host.Set(missingToast, "m_currencyImage", Host.Child<Image>("Currency", missing.transform));
 			}
+		}
+
+		// The models of the gacha's flockers (blank objects) in the flocker provider the town takes them
+		// from (AssetProviderFlockers), added to it when another part of the example made it.
+		private static bool GachaFlockerModels()
+		{
+			GenericAssetProvider provider = Resources.Load<GenericAssetProvider>("AssetProviders/AssetProviderFlockers");
+			if (provider == null)
+			{
+				provider = EngineHost.CreateAsset("AssetProviderFlockers").AddComponent<GenericAssetProvider>();
+				EngineHost.AddResource("AssetProviders/AssetProviderFlockers", provider);
+			}
+			foreach (string flocker in new[] { "flocker_gacha_green", "flocker_gacha_pink" })
+			{
+				provider.m_AssetInfos.Add(new EditorAssetInfo { NameId = flocker, AssetLoadingType = LoadingType.FromMemory, AssetLink = EngineHost.CreateAsset(flocker) });
+			}
+			return true;
 		}
 
 		// The shop's offer blind (a prefab the shop copies per offer): name, amount and price labels, the
