@@ -26,12 +26,11 @@ namespace PELVAVIO.Combat
 
             //get bounds of rect
             Rect aabbRect = new Rect();
-            // The bounds start at the transform position, so that point is always inside them even
-            // when the rectangle is offset away from it.
-            aabbRect.xMin = transform.position.x;
-            aabbRect.xMax = transform.position.x;
-            aabbRect.yMin = transform.position.z;
-            aabbRect.yMax = transform.position.z;
+            // The bounds start at the first corner and grow over the others.
+            aabbRect.xMin = corners[0].x;
+            aabbRect.xMax = corners[0].x;
+            aabbRect.yMin = corners[0].z;
+            aabbRect.yMax = corners[0].z;
 
             foreach(Vector3 corner in corners)
             {

@@ -14,8 +14,9 @@ namespace PELVAVIO.Combat.AI
     public class SurrogateAIPlayer : BaseAIPlayer
     {
         /// <summary>
-        /// Set by FindDirectPigTarget, SampleBattlefieldForPig or FindPropTarget; PerformTurn falls
-        /// back to a random shot only while this stays null.
+        /// Cleared at the start of each PerformTurn and set by FindDirectPigTarget,
+        /// SampleBattlefieldForPig or FindPropTarget; PerformTurn falls back to a random shot only
+        /// while this stays null.
         /// </summary>
         private Transform m_target;
         private Vector3 m_targetPosition;
@@ -90,6 +91,7 @@ namespace PELVAVIO.Combat.AI
             Vector3 targetShootVec = Team.CurrentCharacter.transform.forward;
             float targetMagnitude = m_coreGame.GetShootingHUD().GetMaxDrag();
             // search for nearest most hurt enemy first:
+            m_target = null;
             PigCharacterController pig = FindDirectPigTarget();
             if (pig != null)
             {

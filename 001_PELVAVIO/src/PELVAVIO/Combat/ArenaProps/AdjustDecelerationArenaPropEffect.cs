@@ -29,9 +29,6 @@ namespace PELVAVIO.Combat.ArenaProps
 
             // A unique key, so overlapping zones each add and remove their own modifier.
             m_effectGuid = Guid.NewGuid().ToString();
-
-            // tants damage percentage: -100% = -1.0f
-            m_damage /= 100.0f;
         }
 
         protected override void ApplyEffect(BaseCharacterController controller)

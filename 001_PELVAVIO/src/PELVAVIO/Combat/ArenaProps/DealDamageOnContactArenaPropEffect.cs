@@ -41,8 +41,8 @@ namespace PELVAVIO.Combat.ArenaProps
                 else if(cont is FlockerCharacterController)
                 {
                     cont.PlayGetHit();
-                    // Any flocker touched damages the player's team, whichever team it belongs to.
-                    MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().GetPlayerFlockerTeam().Hit(m_flockerDamage, false);
+                    // The touched flocker's own team takes the damage.
+                    MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().GetTeamForFlocker(cont as FlockerCharacterController).Hit(m_flockerDamage, false);
                 }
             }
             else

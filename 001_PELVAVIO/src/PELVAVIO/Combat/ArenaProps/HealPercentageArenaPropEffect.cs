@@ -54,7 +54,7 @@ namespace PELVAVIO.Combat.ArenaProps {
         if (m_targetPropCreator && prop.Creator != null)
           characterController = prop.Creator.GetComponent<BaseCharacterController>();
         else
-          prop.Heal(m_damage * m_prop.CurrentHealth);
+          prop.Heal(prop.MaxHealth * m_healPercentage);
       }
 
       if (characterController != null) {

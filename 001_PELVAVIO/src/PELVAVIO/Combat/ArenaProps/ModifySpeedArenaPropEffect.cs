@@ -39,13 +39,12 @@ namespace PELVAVIO.Combat.ArenaProps {
 
     public override void TurnEnd() {
       base.TurnEnd();
+      // When blockchargerefill is set, the charges given at Init are not refilled.
+      if (!string.IsNullOrEmpty(m_prop.GetParameter("blockchargerefill"))) return;
       InitalizeCharges();
     }
 
     private void InitalizeCharges() {
-      // When blockchargerefill is set, charges are not refilled, including at Init.
-      if (!string.IsNullOrEmpty(m_prop.GetParameter("blockchargerefill"))) return;
-
 
       // If charges fails to parse, TryParse sets it to zero and the prop stays inactive.
       if (!int.TryParse(m_prop.GetParameter("charges"), out charges)) {

@@ -36,12 +36,9 @@ namespace PELVAVIO.Combat.ArenaProps
 
                 m_lastTargets.Add(new ArenaPropEffectTarget(characterController.gameObject, 0f, GetCollisionPoint(characterController.gameObject, m_prop.transform.position)));
 
-                // Magnitude is raised by m_damage, so a negative value slows; the direction is
-                // kept.
-                characterController.MoveSpeed = characterController.MoveSpeed.normalized * (characterController.MoveSpeed.magnitude + m_damage);
-                // Each axis is clamped at zero, which also drops any negative axis of the
-                // direction.
-                characterController.MoveSpeed = new Vector3(Mathf.Max(0, characterController.MoveSpeed.x), Mathf.Max(0, characterController.MoveSpeed.y), Mathf.Max(0, characterController.MoveSpeed.z));
+                // Magnitude is raised by m_damage, so a negative value slows, down to a stop; the
+                // direction is kept.
+                characterController.MoveSpeed = characterController.MoveSpeed.normalized * Mathf.Max(0, characterController.MoveSpeed.magnitude + m_damage);
             }
         }
     }

@@ -66,10 +66,6 @@ namespace PELVAVIO.Combat.ArenaProps
             }
         }
 
-        /// <summary>
-        /// Only character effects are removed here; props still in m_appliedProps keep their
-        /// effect.
-        /// </summary>
         public override void Cleanup()
         {
             foreach (BaseCharacterController controller in m_appliedCharacters)
@@ -77,6 +73,11 @@ namespace PELVAVIO.Combat.ArenaProps
                 RemoveEffect(controller);
             }
             m_appliedCharacters.Clear();
+            foreach (ArenaProp prop in m_appliedProps)
+            {
+                RemoveEffect(prop);
+            }
+            m_appliedProps.Clear();
         }
 
         protected virtual void ApplyEffect(BaseCharacterController controller)

@@ -359,7 +359,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
       closestFlocker = null;
 
-      List<FlockerCharacterController> flockers = team.GetFlockerList();
+      List<FlockerCharacterController> flockers = new List<FlockerCharacterController>(team.GetFlockerList());
       flockers.Remove(CharacterController as FlockerCharacterController);
 
       // The starting distance is above m_radius, so the first in-range flocker always replaces it.

@@ -29,9 +29,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
       if (string.IsNullOrEmpty(m_targetTag))
         return impacts;
 
-      // The sphere is centred on the attacker, not on origin. Origin is only used for hit points
-      // and delays.
-      Collider[] overlaps = Physics.OverlapSphere(CharacterController.transform.position, radius);
+      Collider[] overlaps = Physics.OverlapSphere(origin.position, radius);
       foreach (Collider collider in overlaps)
       {
         TagHandler tags = collider.gameObject.GetComponent<TagHandler>();

@@ -36,9 +36,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
 			m_coreGame = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>();
 
-			// This stores the inverse of IgnoreFinalHit: true means a drop is not allowed once the
-			// pig's health is 0 or less.
-			m_spawnOnDeath = !GetFlagFromParameters("IgnoreFinalHit", balancingData.Parameters, skillBalancing.Parameters);
+			m_spawnOnDeath = GetFlagFromParameters("IgnoreFinalHit", balancingData.Parameters, skillBalancing.Parameters);
 			m_playerOnly = GetFlagFromParameters("PlayerOnly", balancingData.Parameters, skillBalancing.Parameters);
 			if (!TryGetStringFromParameters("DropLootAlias", out m_lootKey, balancingData.Parameters, skillBalancing.Parameters))
 			{

@@ -312,7 +312,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                     distance += targetCharacter.GetCapsuleCollider().radius;
                 }
 
-                position += (direction * distance);
+                position = target.position + (direction * distance);
                 position.y = 0; // Make sure the character will always be on the arena floor
             }
             

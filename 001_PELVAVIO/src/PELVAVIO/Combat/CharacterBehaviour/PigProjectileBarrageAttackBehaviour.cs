@@ -367,11 +367,6 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             tween.LoadSettings(bounceSettings);
 
-            m_target = flocker.transform;
-
-            // The target is hit again here after the drop itself already hit it inside DropMotion.
-            ImpactTarget(new Dictionary<string, object>());
-
             Vector3 destination = Vector3.zero;
 
             // Tries a free spot in a 60-degree cone along world forward, then anywhere within 50

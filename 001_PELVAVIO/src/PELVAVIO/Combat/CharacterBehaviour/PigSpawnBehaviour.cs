@@ -127,16 +127,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             // Every spawn coroutine clears its own slot when it finishes, so this waits until all
             // spawns are done.
-            while (m_spawnCoroutines.Count > 0)
+            while (m_spawnCoroutines.Exists(spawn => spawn != null))
             {
-                for (int i = m_spawnCoroutines.Count - 1; i >= 0; i--)
-                {
-                    if (m_spawnCoroutines[i] == null)
-                    {
-                        m_spawnCoroutines.RemoveAt(i);
-                    }
-                }
-
                 yield return null;
             }
 

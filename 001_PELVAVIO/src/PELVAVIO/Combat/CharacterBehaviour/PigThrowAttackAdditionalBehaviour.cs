@@ -163,7 +163,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             {
                 parameters.Add("target", pigController.gameObject);
                 // Pig hits report the pig's face anchor as hit point, not the point passed in.
-                parameters.Add("hitpoint", pigController.GetAssetController().m_AnchorFace);
+                parameters.Add("hitpoint", pigController.GetAssetController().m_AnchorFace.position);
 
                 TriggerAttackEffects(AttackEffectTriggers.ImpactPig, parameters);
                 TriggerImpactEffect(target, hitPoint);

@@ -464,7 +464,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 					dist += controller.GetCapsuleCollider().radius;
 				}
 				
-				destination += direction * dist;
+				destination = target.position + direction * dist;
 				
 				destination.y = 0f;
 			}

@@ -164,9 +164,9 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 return;
             }
 
-            // The direction points from the team to the pig, and the pig's y component is
-            // flattened to 0 before the rotation starts.
-            var direction = (pig.transform.position - team.transform.position).normalized;
+            // The direction points from the pig to the team, or away from it, and its y
+            // component is flattened to 0 before the rotation starts.
+            var direction = (pig.transform.position - team.transform.position).normalized * (m_towards ? -1f : 1f);
             m_affected.Add(pig);
             m_coreGame.StartCoroutine(ExecutePigRotation(pig, direction));
         }

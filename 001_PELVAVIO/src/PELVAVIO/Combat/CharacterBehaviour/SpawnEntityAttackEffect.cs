@@ -53,7 +53,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 NameId = entity,
             };
             List<Requirement> failedRequirements = new List<Requirement>();
-            List<LootDropResult> ldr = DIContainerLogic.LootService.GenerateLoot(new List<LootDropTable>() { table }, Character.Level, DIContainer.Player, out failedRequirements);
+            m_entities = DIContainerLogic.LootService.GenerateLoot(new List<LootDropTable>() { table }, Character.Level, DIContainer.Player, out failedRequirements);
             
         }
 
