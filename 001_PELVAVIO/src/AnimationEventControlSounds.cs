@@ -131,9 +131,8 @@ public class AnimationEventControlSounds : AnimationEventBase
 
                         if (playGlobal)
                         {
-                            // The label path only blocks positive ids, so a negative id other than
-                            // -1 allows a restart here but not on the index path.
-                            if (m_audioLabels[i].m_loopedId > 0)
+                            // As on the index path, an id other than 0 or -1 is still tracked.
+                            if (m_audioLabels[i].m_loopedId != 0 && m_audioLabels[i].m_loopedId != -1)
                             {
                                 return;
                             }
@@ -147,7 +146,7 @@ public class AnimationEventControlSounds : AnimationEventBase
                             {
                                 return;
                             }
-                            if (m_audioLabels[i].m_loopedId > 0)
+                            if (m_audioLabels[i].m_loopedId != 0 && m_audioLabels[i].m_loopedId != -1)
                             {
                                 return;
                             }

@@ -978,7 +978,7 @@ public class ArenaProp : MonoBehaviour, ICollidable, IPushable
         set
         {
             // Health is kept between 0 and MaxHealth. ReduceHealth writes the field directly and
-            // bypasses this clamp, so healing can go above the maximum and damage can go below 0.
+            // bypasses this clamp, so damage can go below 0; Heal caps its amount at the maximum.
             m_currentHealth = Mathf.Clamp(value, 0, m_maxHealth);
         }
     }
@@ -1077,7 +1077,7 @@ public class ArenaProp : MonoBehaviour, ICollidable, IPushable
         }
 
         // Healing is negative damage, so it also fires HealthChanged.
-        ReduceHealth(-amount);
+        ReduceHealth(-Mathf.Min(amount, m_maxHealth - m_currentHealth));
     }
 
     public bool IsCriticalAttack(Transform attacker)

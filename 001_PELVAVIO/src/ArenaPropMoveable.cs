@@ -234,11 +234,11 @@ public class ArenaPropMoveable : MonoBehaviour, IMovementInformer
         if (propMoveable != null)
         {
             // The push is horizontal, from the hit point toward the other prop. SetSpeed applies
-            // the other prop's PushModifier again. For example, at speed 10 with a modifier of
-            // 0.5, the result is 10 * 0.5 * 0.5 = 2.5.
+            // the other prop's PushModifier. For example, at speed 10 with a modifier of 0.5, the
+            // result is 10 * 0.5 = 5.
             Vector3 direction = (propMoveable.transform.position - hitInfo.point);
             direction.y = 0;
-            propMoveable.SetSpeed(direction.normalized * Speed.magnitude * propMoveable.PushModifier);
+            propMoveable.SetSpeed(direction.normalized * Speed.magnitude);
         }
     }
 
@@ -370,14 +370,14 @@ public class ArenaPropMoveable : MonoBehaviour, IMovementInformer
         reflectVector.y = 0;
 
         // For example, at speed 20 with a push of 2 and a max of 60, 40 is below 60, so the
-        // reflection is scaled by 2. Otherwise the result is the incoming direction at MaxSpeed.
+        // reflection is scaled by 2. Otherwise the result is the reflected direction at MaxSpeed.
         if ((Speed * PushModifier).magnitude < MaxSpeed)
         {
             reflectVector *= PushModifier;
         }
         else
         {
-            reflectVector = Speed.normalized * MaxSpeed;
+            reflectVector = reflectVector.normalized * MaxSpeed;
         }
 
         return reflectVector;

@@ -2032,16 +2032,16 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
     public IEnumerator SpreadDamageOverTimeSpan(BaseCharacterController attacker, float totalDamage, float duration, float intervall)
     {
         int hits = 0;
-        // This is the number of intervals that fit, rounded down. The loop runs while hits <=
-        // totalHits, so it makes totalHits + 1 hits of totalDamage / totalHits each. For example,
-        // duration 1 with interval 0.25 gives 5 hits of one quarter each.
+        // This is the number of intervals that fit, rounded down, each hit dealing
+        // totalDamage / totalHits. For example, duration 1 with interval 0.25 gives 4 hits of one
+        // quarter each.
         int totalHits = (int)(duration / intervall);
 
         float intervallTimer = 0;
 
 
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().AddComboHit(this, ComboMeter.ComboHitType.Default, ComboMeter.ComboHitType.Default);
-        while (hits <= totalHits)
+        while (hits < totalHits)
         {
             intervallTimer -= Time.deltaTime;
 

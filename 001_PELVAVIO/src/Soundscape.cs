@@ -100,9 +100,8 @@ public class Soundscape : MonoBehaviour
 			parts = oneshots[i].Replace(" ", String.Empty).Split(new char[] { ',' } );
 
 
-            // A one-shot entry must be "name,volume,min,max". A malformed one ends the parsing, so
-            // later one-shots are dropped and StartLoops is never reached.
-            if (parts.Length != 4) return;
+            // A one-shot entry must be "name,volume,min,max"; a malformed one is skipped.
+            if (parts.Length != 4) continue;
 
 			OneShotInstance newShot = new OneShotInstance();
 			newShot.m_source = null;

@@ -342,14 +342,14 @@ public class TimedPassiveSkill
     }
 
     /// <summary>
-    /// Capped so that RemainingDuration never goes past m_extensionLimit. If it is already above
-    /// the cap the amount is negative and the duration shrinks, for example remaining 5 with limit
-    /// 3 adds -2.
+    /// Capped so that RemainingDuration never goes past m_extensionLimit, when one is set (0 means
+    /// no limit, as for the execution limit). If it is already above the cap the amount is
+    /// negative and the duration shrinks, for example remaining 5 with limit 3 adds -2.
     /// </summary>
     public void IncreaseRemainingDuration(int increase)
     {
         var increaseAmount = increase;
-        if (RemainingDuration + increase > m_extensionLimit)
+        if (m_extensionLimit > 0 && RemainingDuration + increase > m_extensionLimit)
             increaseAmount = m_extensionLimit - RemainingDuration;
 
         RemainingDuration += increaseAmount;
@@ -375,8 +375,7 @@ public class TimedPassiveSkill
 
     #region Extension limit parsing
     /// <summary>
-    /// Replaced in both constructors by the parsed value, which defaults to 0, so extending only
-    /// works when ExtensionLimit is set in balancing.
+    /// Replaced in both constructors by the parsed value, which defaults to 0: no limit.
     /// </summary>
     private int m_extensionLimit = int.MaxValue;
     #endregion

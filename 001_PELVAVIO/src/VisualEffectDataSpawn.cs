@@ -36,15 +36,6 @@ public class VisualEffectDataSpawn : VisualEffectDataBase
 
   //--------------------------------------------------------------------------
   public VisualEffectDataSpawn(VisualEffectDataBase visualData) : base(visualData) {
-    // base(visualData) has already run the virtual CopyData, so these assignments overwrite the
-    // copied values. The copy constructor therefore leaves spawn fields at their defaults.
-    m_LocalRotation = Vector3.zero;
-    m_LocalScale = Vector3.zero;
-    m_LocalOffset = Vector3.zero;
-    m_SpawnEffectAssetProviderGUID = string.Empty;
-    m_SpawnEffectGUID = string.Empty;
-    m_SpawnEffectAssetProvider = string.Empty;
-    m_SpawnEffect = string.Empty;
   }
 
   //--------------------------------------------------------------------------
@@ -163,10 +154,8 @@ public class VisualEffectDataSpawn : VisualEffectDataBase
             // Adding the anchor throws if two targets resolve to the same anchor.
             targetTransforms.Add(anchor, target);
           }
-          // Once one AssetController has been found, the loop stops, so only the last target is
-          // moved to its anchor and the rest keep their root. An ArenaProp is checked only while
-          // no AssetController has been found.
-          break;
+          // An ArenaProp is checked only when the target has no AssetController.
+          continue;
         }
 
         ArenaProp arenaProp = targetTransforms[targetTransformsKeys[i]].GetComponent<ArenaProp>();

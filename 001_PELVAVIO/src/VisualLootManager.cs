@@ -243,7 +243,7 @@ public class VisualLootManager : MonoBehaviour
 
 	/// <summary>
 	/// Adds the item's value to its group total and writes the total into every child text named
-	/// "Value". Chest has its own total here, but the counters group chests under special.
+	/// "Value". Chests count under special, the counter they fly to.
 	/// </summary>
 	private void UpdateAmount(GameObject go, IInventoryItemSharedGameData itemID)
 	{
@@ -254,12 +254,6 @@ public class VisualLootManager : MonoBehaviour
 		{
 			m_coinAmount += itemID.ItemValue;
 			currentAmount = m_coinAmount;
-
-		}
-		else if (itemID.ItemAssetName.ToLower().Contains("chest"))
-		{
-			m_chestAmount += itemID.ItemValue;
-			currentAmount = m_chestAmount;
 
 		}
 		else if (itemID.ItemAssetName.ToLower().Contains("egg"))

@@ -107,16 +107,13 @@ public class WaveCombatMapUI : BaseUIScene {
     }
 
     /// <summary>
-    /// m_lastNode is only assigned the first time, so DisablePath with a null node keeps starting
-    /// from that first finished node. All follow-ups become clickable, including inactive ones,
-    /// which forward to their own follow-ups.
+    /// m_lastNode is the node finished last, where DisablePath with a null node starts. All
+    /// follow-ups become clickable, including inactive ones, which forward to their own follow-ups.
     /// </summary>
     public void SetNodeFinished(int uid, bool flag) {
         WaveCombatMapNode node = GetNodeWithID(uid);
         if (node != null) {
-            if (m_lastNode == null) {
-                m_lastNode = node;
-            }
+            m_lastNode = node;
             node.SetFinished(flag);
             foreach (WaveCombatMapNodeBalancing item in node.m_followUpNodes) {
                 WaveCombatMapNode waveCombatMapNode = GetNodeWithID(item.UID);
