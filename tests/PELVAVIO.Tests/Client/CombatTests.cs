@@ -19,6 +19,14 @@ namespace PELVAVIO.Tests.Client
     {
         public CombatTests()
         {
+            SetUpStage();
+        }
+
+        /// <summary>
+        /// A fresh engine stand-in with what combat characters ask for when they wake.
+        /// </summary>
+        internal static void SetUpStage()
+        {
             EngineHost.Reset();
             // The boot scene's scene-wide lookup, which the behaviours ask for the running combat.
             new GameObject("MonoBehaviourRegistry").AddComponent<MonoBehaviourRegistry>();
@@ -28,7 +36,7 @@ namespace PELVAVIO.Tests.Client
             DIContainer.SetAssetManager(new GameObject("ContentLoader").AddComponent<AssetManager>());
         }
 
-        private static void UseBalancing(params AttackEffectBalancingData[] effects)
+        internal static void UseBalancing(params AttackEffectBalancingData[] effects)
         {
             var balancing = new BalancingDataService();
             balancing.SetBalancingDataList(new List<AttackEffectBalancingData>(effects));

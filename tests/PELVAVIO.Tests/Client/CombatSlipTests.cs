@@ -1,0 +1,147 @@
+using System.Collections.Generic;
+using PELVAVIO.Combat.ArenaProps;
+using PELVAVIO.Combat.CharacterBehaviour;
+using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
+using UnityEngine;
+using Xunit;
+
+namespace PELVAVIO.Tests.Client
+{
+    /// <summary>
+    /// Client combat rules that once gave wrong results (SLIPS D): arena prop effects on what they
+    /// touch, a timed passive skill's extension and the damage spread over time.
+    /// </summary>
+    [Collection("EngineHost")]
+    public class CombatSlipTests
+    {
+        public CombatSlipTests()
+        {
+            CombatTests.SetUpStage();
+            CombatTests.UseBalancing();
+        }
+
+        private static ArenaProp CreateProp(string name, Dictionary<string, string> parameters, Dictionary<string, float> hitEffects = null, bool moveable = false)
+        {
+            var go = new GameObject(name);
+            if (moveable)
+                go.AddComponent<ArenaPropMoveable>();
+            ArenaProp prop = go.AddComponent<ArenaProp>();
+            var balancing = new ArenaPropBalancingData { NameId = name, Parameters = parameters, RecieveHitEffects = hitEffects };
+            prop.Init(balancing, new CombatParticipantSharedDataObject { NameId = name, Level = 1 }, 100, 1);
+            return prop;
+        }
+
+        private static FlockerCharacterController CreateMovingFlocker()
+        {
+            FlockerCharacterController flocker = new GameObject("Red").AddComponent<FlockerCharacterController>();
+            flocker.MovementBehaviour = new BaseMovementBehaviour();
+            flocker.MovementBehaviour.Init(flocker, new MovementBehaviourBalancingData { NameId = "movement_test", ActiveMaxSpeed = 100f, Deceleration = 10f });
+            return flocker;
+        }
+
+        private static BaseAttackBehaviour CreateSkill(BaseCharacterController owner, string name)
+        {
+            owner.VFXTriggerGroup = new VisualEffectTriggerGroup();
+            var skill = new BaseAttackBehaviour();
+            skill.Init(owner, new CombatSkillBalancingData { NameId = name, Effects = new List<string>(), Parameters = new Dictionary<string, string>() });
+            return skill;
+        }
+
+        [Fact]
+        public void SpeedAndSlowingPropsChangeWhatTouchesThemUntilTheyAreCleanedUp()
+        {
+            FlockerCharacterController flocker = CreateMovingFlocker();
+
+            // A speed prop with one charge that is not refilled at the turn's end.
+            ArenaProp booster = CreateProp("booster", new Dictionary<string, string> { { "charges", "1" }, { "blockchargerefill", "true" } });
+            var boost = new ModifySpeedArenaPropEffect();
+            boost.Init(booster, 2f, 1);
+
+            flocker.MoveSpeed = new Vector3(-3f, 0f, 0f);
+            boost.Hit(flocker.gameObject);
+            Assert.Equal(-5f, flocker.MoveSpeed.x, 3);
+            boost.TurnEnd();
+            boost.Hit(flocker.gameObject);
+            Assert.Equal(-5f, flocker.MoveSpeed.x, 3);
+
+            // A zone of 50 % deceleration halves it for a flocker and a moving prop inside, and
+            // its cleanup gives both back their own.
+            ArenaProp mud = CreateProp("mud", new Dictionary<string, string>());
+            ArenaProp crate = CreateProp("crate", new Dictionary<string, string>(), moveable: true);
+            var zone = new AdjustDecelerationArenaPropEffect();
+            zone.Init(mud, 50f, 1);
+
+            zone.Hit(flocker.gameObject);
+            zone.Hit(crate.gameObject);
+            Assert.Equal(0.5f, ((BaseMovementBehaviour)flocker.MovementBehaviour).DecelerationModifier, 3);
+            Assert.Equal(0.5f, crate.GetComponent<ArenaPropMoveable>().DecelerationModifier, 3);
+
+            zone.Cleanup();
+            Assert.Equal(1f, ((BaseMovementBehaviour)flocker.MovementBehaviour).DecelerationModifier, 3);
+            Assert.Equal(1f, crate.GetComponent<ArenaPropMoveable>().DecelerationModifier, 3);
+        }
+
+        [Fact]
+        public void AHealingPropHealsAPercentOfTheTouchedPropsMaximumAndNeverAboveIt()
+        {
+            ArenaProp healer = CreateProp("healer", new Dictionary<string, string>());
+            var heal = new HealPercentageArenaPropEffect();
+            heal.Init(healer, 25f, 1);
+
+            ArenaProp tower = CreateProp("tower", new Dictionary<string, string>(), new Dictionary<string, float> { { "Health", 200f } });
+            tower.ReduceHealth(60f);
+            Assert.Equal(140f, tower.CurrentHealth, 3);
+
+            heal.Hit(tower.gameObject);
+            Assert.Equal(190f, tower.CurrentHealth, 3);
+
+            heal.Hit(tower.gameObject);
+            Assert.Equal(200f, tower.CurrentHealth, 3);
+        }
+
+        [Fact]
+        public void ATimedPassiveSkillWithoutAnExtensionLimitIsExtendedInFull()
+        {
+            PigCharacterController pig = new GameObject("Pig").AddComponent<PigCharacterController>();
+            var skill = new TimedPassiveSkill(CreateSkill(pig, "pig_shield"), pig, false, 2, new List<BehaviourTriggers> { BehaviourTriggers.EndOfTurn });
+            skill.IncreaseRemainingDuration(3);
+            Assert.Equal(5, skill.RemainingDuration);
+        }
+
+        /// <summary>
+        /// Takes the hits a damage spread deals, in place of a real target's reaction.
+        /// </summary>
+        private class HitTarget : BaseCharacterController
+        {
+            public readonly List<float> Hits = new List<float>();
+
+            public override void GetHit(BaseCharacterController attacker, float damage, Vector3 hitPoint, bool ignoreDirection = false, bool isCritical = false, bool addCombo = true)
+            {
+                Hits.Add(damage);
+            }
+        }
+
+        [Fact]
+        public void ADamageSpreadDealsItsTotalInAsManyHitsAsIntervalsFit()
+        {
+            // The running combat and its combo meter, which count each spread once; both are
+            // kept asleep, as their scene parts are not built here.
+            var coreObject = new GameObject("Combat");
+            coreObject.SetActive(false);
+            CoreGamePlayBase core = coreObject.AddComponent<CoreGamePlayBase>();
+            core.m_CurrentFlockerTeam = coreObject.AddComponent<FlockerTeam>();
+            MonoBehaviourRegistry.Instance.AddMonoBehaviour(core);
+            MonoBehaviourRegistry.Instance.AddMonoBehaviour(coreObject.AddComponent<ComboMeter>());
+
+            HitTarget target = new GameObject("Target").AddComponent<HitTarget>();
+            target.PassiveCombatBehaviours = new Dictionary<string, TimedPassiveSkill>();
+            target.AttackBehaviour = CreateSkill(target, "target_basic");
+            target.StartCoroutine(target.SpreadDamageOverTimeSpan(null, 100f, 1f, 0.25f));
+            for (int frame = 0; frame < 30; frame++)
+                EngineHost.RunFrame(0.1f);
+
+            Assert.Equal(new List<float> { 25f, 25f, 25f, 25f }, target.Hits);
+        }
+    }
+}
