@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using Bellanor.AssetManagement;
+using Chimera.AssetManagement;
+using Chimera.Library.Components.DotNet.Services;
+using PELVAVIO.Client.AssetManagement;
 using PELVAVIO.Combat.ArenaProps;
 using PELVAVIO.Combat.CharacterBehaviour;
 using PELVAVIO.Shared.vLatest.BalancingData;
@@ -10,7 +14,7 @@ namespace PELVAVIO.Tests.Client
 {
     /// <summary>
     /// Client combat rules that once gave wrong results (SLIPS D): arena prop effects on what they
-    /// touch, a timed passive skill's extension and the damage spread over time.
+    /// touch, a timed passive skill's extension, a spawn effect and the damage spread over time.
     /// </summary>
     [Collection("EngineHost")]
     public class CombatSlipTests
@@ -110,6 +114,63 @@ namespace PELVAVIO.Tests.Client
         }
 
         /// <summary>
+        /// The running combat, kept asleep, as its scene parts are not built here.
+        /// </summary>
+        private static CoreGamePlayBase CreateSleepingCombat()
+        {
+            var coreObject = new GameObject("Combat");
+            coreObject.SetActive(false);
+            CoreGamePlayBase core = coreObject.AddComponent<CoreGamePlayBase>();
+            MonoBehaviourRegistry.Instance.AddMonoBehaviour(core);
+            return core;
+        }
+
+        [Fact]
+        public void ASpawnEffectPlacesTheEntityItsBalancingNames()
+        {
+            var spawn = new AttackEffectBalancingData
+            {
+                NameId = "pig_build_crate",
+                Component = "SpawnEntity",
+                Parameters = new Dictionary<string, float> { { "Spawn:test_crate", 1f }, { "Radius", 3f } },
+                Triggers = new List<AttackEffectTriggers> { AttackEffectTriggers.StartUse }
+            };
+            var balancing = new BalancingDataService();
+            balancing.SetBalancingDataList(new List<AttackEffectBalancingData> { spawn });
+            balancing.SetBalancingDataList(new List<GlobalBalancingData>());
+            balancing.SetBalancingDataList(new List<PigBalancingData>());
+            balancing.SetBalancingDataList(new List<LootBalancingData>());
+            balancing.SetBalancingDataList(new List<ArenaPropBalancingData>
+            {
+                new ArenaPropBalancingData { NameId = "test_crate", AssetId = "TestCrate", Parameters = new Dictionary<string, string>() }
+            });
+            DIContainerBalancing.Balancing = balancing;
+            // Rolled on the balancing above, not on one an earlier test left behind.
+            DIContainerLogic.LootService = null;
+
+            // The crate's placeholder art: a prop with a collider.
+            GameObject crateAsset = EngineHost.CreateAsset("TestCrate");
+            crateAsset.AddComponent<BoxCollider>();
+            crateAsset.AddComponent<ArenaProp>();
+            GenericAssetProvider props = EngineHost.CreateAsset("AssetProviderArenaProps").AddComponent<GenericAssetProvider>();
+            props.m_AssetInfos.Add(new EditorAssetInfo { NameId = "TestCrate", AssetLoadingType = LoadingType.FromMemory, AssetLink = crateAsset });
+            EngineHost.AddResource("AssetProviders/AssetProviderArenaProps", props);
+            DIContainer.SetAssetManager(new GameObject("ContentLoader").AddComponent<AssetManager>());
+
+            CoreGamePlayBase core = CreateSleepingCombat();
+            core.m_persistentCombatContainer = new PersistentCombatContainer(new CombatStartSharedDataObject()) { ForcedTeamPower = 100 };
+
+            PigCharacterController pig = new GameObject("Pig").AddComponent<PigCharacterController>();
+            pig.PigCombatant = new PigCombatantData();
+            var effect = new SpawnEntityAttackEffect();
+            effect.Init(0, pig, new CombatSkillBalancingData { NameId = "pig_build", Parameters = new Dictionary<string, string>() }, spawn, 1, null);
+
+            Assert.True(effect.Trigger(AttackEffectTriggers.StartUse, new Dictionary<string, object>()));
+            ArenaProp crate = Assert.Single(core.GetArenaPropList());
+            Assert.Equal("test_crate", crate.BalancingData.NameId);
+        }
+
+        /// <summary>
         /// Takes the hits a damage spread deals, in place of a real target's reaction.
         /// </summary>
         private class HitTarget : BaseCharacterController
@@ -125,14 +186,10 @@ namespace PELVAVIO.Tests.Client
         [Fact]
         public void ADamageSpreadDealsItsTotalInAsManyHitsAsIntervalsFit()
         {
-            // The running combat and its combo meter, which count each spread once; both are
-            // kept asleep, as their scene parts are not built here.
-            var coreObject = new GameObject("Combat");
-            coreObject.SetActive(false);
-            CoreGamePlayBase core = coreObject.AddComponent<CoreGamePlayBase>();
-            core.m_CurrentFlockerTeam = coreObject.AddComponent<FlockerTeam>();
-            MonoBehaviourRegistry.Instance.AddMonoBehaviour(core);
-            MonoBehaviourRegistry.Instance.AddMonoBehaviour(coreObject.AddComponent<ComboMeter>());
+            // The combat's combo meter counts each spread once.
+            CoreGamePlayBase core = CreateSleepingCombat();
+            core.m_CurrentFlockerTeam = core.gameObject.AddComponent<FlockerTeam>();
+            MonoBehaviourRegistry.Instance.AddMonoBehaviour(core.gameObject.AddComponent<ComboMeter>());
 
             HitTarget target = new GameObject("Target").AddComponent<HitTarget>();
             target.PassiveCombatBehaviours = new Dictionary<string, TimedPassiveSkill>();
