@@ -27,10 +27,9 @@ namespace PELVAVIO.Tests.Client
 
         private static ArenaProp CreateProp(string name, Dictionary<string, string> parameters, Dictionary<string, float> hitEffects = null, bool moveable = false)
         {
-            var go = new GameObject(name);
+            ArenaProp prop = new GameObject(name).AddComponent<ArenaProp>();
             if (moveable)
-                go.AddComponent<ArenaPropMoveable>();
-            ArenaProp prop = go.AddComponent<ArenaProp>();
+                prop.gameObject.AddComponent<ArenaPropMoveable>();
             var balancing = new ArenaPropBalancingData { NameId = name, Parameters = parameters, RecieveHitEffects = hitEffects };
             prop.Init(balancing, new CombatParticipantSharedDataObject { NameId = name, Level = 1 }, 100, 1);
             return prop;
@@ -84,6 +83,25 @@ namespace PELVAVIO.Tests.Client
             zone.Cleanup();
             Assert.Equal(1f, ((BaseMovementBehaviour)flocker.MovementBehaviour).DecelerationModifier, 3);
             Assert.Equal(1f, crate.GetComponent<ArenaPropMoveable>().DecelerationModifier, 3);
+        }
+
+        [Fact]
+        public void ARollingPropPushesTheOneItHitsOnceAndBouncesOffAtItsTopSpeed()
+        {
+            ArenaProp barrel = CreateProp("barrel", new Dictionary<string, string>(), moveable: true);
+            ArenaPropMoveable rolling = barrel.GetComponent<ArenaPropMoveable>();
+            rolling.SetParameters(15f, 2f, 10f, "default");
+            ArenaProp crate = CreateProp("crate", new Dictionary<string, string>(), moveable: true);
+            crate.gameObject.AddComponent<BoxCollider>();
+            crate.transform.position = new Vector3(0f, 0f, 2f);
+            crate.GetComponent<ArenaPropMoveable>().SetParameters(15f, 0.5f, 10f, "default");
+
+            // Thrown at 10, the barrel rolls at 20 towards the crate.
+            barrel.TrySetSpeed(new Vector3(0f, 0f, 10f));
+            rolling.UpdateCollision(new RaycastHitInfo { collider = crate.GetComponent<Collider>(), point = new Vector3(0f, 0f, 1f), normal = Vector3.back });
+
+            Assert.Equal(new Vector3(0f, 0f, 10f), crate.GetSpeed());
+            Assert.Equal(new Vector3(0f, 0f, -15f), barrel.GetSpeed());
         }
 
         [Fact]
