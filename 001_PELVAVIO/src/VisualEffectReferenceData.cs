@@ -133,8 +133,6 @@ public class VisualEffectReferenceData : ReferenceData {
       VisualEffectDataBase v = fullList[i];
       // Types without a registered list are dropped, yet their names stay in the copied indices.
       if (m_dataListLookup.ContainsKey(v.m_EffectType)) {
-          // The factory's copy constructor for spawn data resets spawn fields, so copied spawn
-          // effects lose their settings.
           m_dataListLookup[v.m_EffectType].Add(VisualEffectDataFactory.CreateVisualEffectData(v.m_EffectType, v));
       }
     }
