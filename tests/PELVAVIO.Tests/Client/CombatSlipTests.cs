@@ -163,8 +163,6 @@ namespace PELVAVIO.Tests.Client
                 new ArenaPropBalancingData { NameId = "test_crate", AssetId = "TestCrate", Parameters = new Dictionary<string, string>() }
             });
             DIContainerBalancing.Balancing = balancing;
-            // Rolled on the balancing above, not on one an earlier test left behind.
-            DIContainerLogic.LootService = null;
 
             // The crate's placeholder art: a prop with a collider.
             GameObject crateAsset = EngineHost.CreateAsset("TestCrate");
@@ -181,7 +179,16 @@ namespace PELVAVIO.Tests.Client
             PigCharacterController pig = new GameObject("Pig").AddComponent<PigCharacterController>();
             pig.PigCombatant = new PigCombatantData();
             var effect = new SpawnEntityAttackEffect();
-            effect.Init(0, pig, new CombatSkillBalancingData { NameId = "pig_build", Parameters = new Dictionary<string, string>() }, spawn, 1, null);
+            // The spawn is rolled by a loot service on the balancing above, which is not left behind.
+            DIContainerLogic.LootService = null;
+            try
+            {
+                effect.Init(0, pig, new CombatSkillBalancingData { NameId = "pig_build", Parameters = new Dictionary<string, string>() }, spawn, 1, null);
+            }
+            finally
+            {
+                DIContainerLogic.LootService = null;
+            }
 
             Assert.True(effect.Trigger(AttackEffectTriggers.StartUse, new Dictionary<string, object>()));
             ArenaProp crate = Assert.Single(core.GetArenaPropList());
