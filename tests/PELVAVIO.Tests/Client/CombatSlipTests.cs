@@ -14,7 +14,8 @@ namespace PELVAVIO.Tests.Client
 {
     /// <summary>
     /// Client combat rules that once gave wrong results (SLIPS D): arena prop effects on what they
-    /// touch, a timed passive skill's extension, a spawn effect and the damage spread over time.
+    /// touch, a rolling prop's push and bounce, a timed passive skill's extension, a spawn effect
+    /// and the damage spread over time.
     /// </summary>
     [Collection("EngineHost")]
     public class CombatSlipTests
