@@ -59,6 +59,8 @@ namespace PELVAVIO.Example
 			}
 			else if (script is GachaHutUI gacha)
 			{
+				// Its own shop invoker (too little hard currency opens the hard-currency shop).
+				gacha.gameObject.AddComponent<ShopInvoker>();
 				// The roll options: premium, regular, premium ten, video (each with its buttons and labels).
 				List<GachaRollOption> options = new List<GachaRollOption>();
 				foreach (string option in new[] { "Premium", "Regular", "Premium10", "Video" })
@@ -68,6 +70,22 @@ namespace PELVAVIO.Example
 					options.Add(rollOption);
 				}
 				Host.Set(gacha, "m_rollOptions", options);
+				// The preview of the pool's flockers: three pictures, five stars now and five before.
+				List<Image> previews = new List<Image>();
+				List<GameObject> stars = new List<GameObject>();
+				List<GameObject> oldStars = new List<GameObject>();
+				for (int i = 0; i < 5; i++)
+				{
+					if (i < 3)
+					{
+						previews.Add(Host.Child<Image>("Preview" + i, gacha.transform));
+					}
+					stars.Add(Host.Obj("Star" + i, gacha.transform));
+					oldStars.Add(Host.Obj("OldStar" + i, gacha.transform));
+				}
+				Host.Set(gacha, "m_flockerPreviewImage", previews);
+				Host.Set(gacha, "m_flcokerPreviewStars", stars);
+				Host.Set(gacha, "m_flcokerPreviewStarsOld", oldStars);
 				// The egg the interior's hatch animation explodes (its animation event is EggExplodingSender.OnEggExplode).
 				Host.Child<EggExplodingSender>("Egg", gacha.transform);
 				// The egg tabs: premium, regular.

@@ -529,7 +529,10 @@ namespace PELVAVIO.Example
 		{
 			GameObject root = Host.Obj("GachaInterior_New");
 			GachaInterior interior = root.AddComponent<GachaInterior>();
-			interior.m_GachaFlockerRoot = Host.Obj("GachaFlockerRoot", root.transform).transform;
+			// The flocker's root sits two levels under the spawner, whose animator CoreTownState waits on (Idle: hatch over).
+			GameObject spawner = Host.Obj("Spawner", root.transform);
+			Host.Animated(spawner, Host.Controller("Base Layer", new[] { "Idle" }));
+			interior.m_GachaFlockerRoot = Host.Obj("GachaFlockerRoot", Host.Obj("Anchor", spawner.transform).transform).transform;
 			interior.m_leavingGachaFlockerRoot = Host.Obj("LeavingGachaFlockerRoot", root.transform).transform;
 			interior.m_gachaFlockerAnimator = Host.Obj("GachaFlocker", root.transform).AddComponent<Animator>();
 			interior.m_gachaInteriorAnimator = root.AddComponent<Animator>();
