@@ -44,6 +44,13 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal("item_currency_soft", refused.FailedRequirement.NameId);
                 Assert.Equal(100, Value(server, "shop_poor", "item_currency_soft"));
                 Assert.Equal(2, Value(server, "shop_poor", "item_key_dungeon"));
+
+                // The missing-currency popup's way out: the missing 100 soft bought at once for hard
+                // currency, at the soft-currency shop's rate (100 for 10).
+                GenericSharedDataObject instant = client.Call<GenericSharedDataObject>(done => client.Layer.InstantBuyCurrency("item_currency_soft", 100, done));
+                Assert.Equal(GenericSharedError.None, instant.Error);
+                Assert.Equal(200, Value(server, "shop_poor", "item_currency_soft"));
+                Assert.Equal(10, Value(server, "shop_poor", "item_currency_hard"));
             }
         }
 
