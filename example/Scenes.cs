@@ -8,7 +8,9 @@
 //     private static readonly bool s_combatScenes =
 //         Builder("Combat", BuildCombat)                                     // builds that whole scene itself
 //         && After("StartCombat", script => { ... })                         // finishes a UI scene of the table
-//         && UiScene("Foo", typeof(FooUI), UILoadingState.NotLoaded);        // a UI scene the table lacks
+//         && UiScene("Foo", typeof(FooUI), UILoadingState.NotLoaded)         // a UI scene the table lacks
+//         && FieldPrefab(typeof(FooUI), "m_rowPrefab", typeof(FooRow));      // a field a blank does not serve
+// (also FieldPart, FieldItems: see FieldTable).
 // The registries below are made on first use, so such fields may run in any order.
 using System;
 using System.Collections.Generic;
@@ -36,17 +38,27 @@ namespace PELVAVIO.Example
 		// The UI scenes the UILoader knows (state name = scene name = name of the scene's root object): the
 		// screen's script (the one the client finds on the scene's root), whether the scene is a screen
 		// (UIChild) or an element shown over screens (BaseUIElement), whether UILoader.Init loads it at
-		// start (else it is loaded when the client asks for it by name), and the prefabs its script
-		// instantiates (field name: the script the client takes from each copy) and the parts of the scene
-		// its fields name as objects or rects whose script the client takes from them (field name: script).
+		// start (else it is loaded when the client asks for it by name), and the client's other scripts on
+		// the root (a scene's older screen script beside its main one).
 		private sealed class UiSceneInfo
 		{
 			public Type Script;
 			public UISceneType Type;
 			public UILoadingState State;
-			public Dictionary<string, Type> Prefabs = new Dictionary<string, Type>();
-			public Dictionary<string, Type> Parts = new Dictionary<string, Type>();
+			public List<Type> Also = new List<Type>();
 		}
+
+		// What a script's serialized field holds where a blank placeholder is not enough (by the script's
+		// type and the field's name): an object carrying a script or component the client takes from it
+		// (a slot; or a prefab, kept out of the scenes, that the script instantiates), or a number of items.
+		private sealed class FieldSpec
+		{
+			public Type Carries;
+			public bool Prefab;
+			public int Count = -1;
+		}
+
+		private static Dictionary<Type, Dictionary<string, FieldSpec>> s_fields;
 
 		private static Dictionary<string, UiSceneInfo> s_uiScenes;
 		private static Dictionary<string, Action<Scene>> s_builders;
@@ -87,11 +99,8 @@ namespace PELVAVIO.Example
 			UiScene("StartCombat", typeof(BattlePreparationMainUI), start);
 			UiScene("PvPArena", typeof(PvPArenaUI), asked);
 			UiScene("AutoFight", typeof(AutoBattleUI), asked);
-			UiScene("TeamManager", typeof(TeamManagerUIScene), start);
-			foreach (string slot in new[] { "m_evolvableFlockerRectSlot", "m_fusionTargetSlot", "m_fusionSourceSlot" })
-			{
-				UiScenes["TeamManager"].Parts[slot] = typeof(TeamSlot);
-			}
+			UiScene("TeamManager", typeof(TeamManagerMainUI), start);
+			UiScenes["TeamManager"].Also.Add(typeof(TeamManagerUIScene));
 			UiScene("Shop", typeof(ShopUI), start);
 			UiScene("Ranking", typeof(RankingResultUI), asked);
 			UiScene("ClanManager", typeof(ClanManagerUI), asked);
@@ -109,7 +118,6 @@ namespace PELVAVIO.Example
 			UiScene("CombatLost", typeof(CombatLostMainUI), asked);
 			UiScene("ClanLevelUp", typeof(ClanLevelUp), asked);
 			UiScene("Scouts", typeof(ScoutsUI), asked);
-			UiScenes["Scouts"].Prefabs["m_perkPrefab"] = typeof(ScoutPerkBlind);
 			UiScene("PlayerLevelUp", typeof(PlayerLevelUp), asked);
 			UiScene("PigDetails", typeof(PigDetailsUI), asked);
 			UiScene("FlockerEvolution", typeof(FlockerEvolutionUI), start);
@@ -127,6 +135,59 @@ namespace PELVAVIO.Example
 			UiScene("AgeVerification", typeof(AgeVerificationUI), start);
 			UiScene("AdChest", typeof(AdChestUI), start);
 			UiScene("DeveloperConsole", typeof(DeveloperConsoleUIElement), asked);
+		}
+
+		// The fields of the scenes' scripts that need more than a blank placeholder.
+		private static void FieldTable()
+		{
+			FieldPrefab(typeof(ScoutsUI), "m_perkPrefab", typeof(ScoutPerkBlind));
+			foreach (string slot in new[] { "m_evolvableFlockerRectSlot", "m_fusionTargetSlot", "m_fusionSourceSlot" })
+			{
+				FieldPart(typeof(TeamManagerUIScene), slot, typeof(TeamSlot));
+			}
+			FieldItems(typeof(TeamManagerMainUI), "m_tabToggleList", Enum.GetValues(typeof(TeamManagerState)).Length);
+			FieldPrefab(typeof(SnapBanner), "m_bannerPrefab", typeof(LayoutElement));
+			FieldItems(typeof(GachaHutUI), "m_rollOptions", 4);
+			FieldItems(typeof(GachaHutUI), "m_eggSlotToggles", Enum.GetValues(typeof(GachaRoolOptionState)).Length);
+			FieldItems(typeof(GachaHutUI), "m_flockerPreviewImage", 2);
+			FieldItems(typeof(GachaHutUI), "m_flcokerPreviewStars", 5);
+			FieldItems(typeof(GachaHutUI), "m_flcokerPreviewStarsOld", 5);
+		}
+
+		private static Dictionary<string, FieldSpec> Fields(Type script)
+		{
+			if (s_fields == null)
+			{
+				s_fields = new Dictionary<Type, Dictionary<string, FieldSpec>>();
+				FieldTable();
+			}
+			if (!s_fields.ContainsKey(script))
+			{
+				s_fields[script] = new Dictionary<string, FieldSpec>();
+			}
+			return s_fields[script];
+		}
+
+		// The script's field holds a prefab whose copies carry that script or component.
+		private static bool FieldPrefab(Type script, string field, Type carries)
+		{
+			Fields(script)[field] = new FieldSpec { Carries = carries, Prefab = true };
+			return true;
+		}
+
+		// The script's field holds an object of the scene carrying that script or component.
+		private static bool FieldPart(Type script, string field, Type carries)
+		{
+			Fields(script)[field] = new FieldSpec { Carries = carries };
+			return true;
+		}
+
+		// The script's list or array field holds that many items (each carrying that script or component,
+		// or a placeholder of the item type).
+		private static bool FieldItems(Type script, string field, int count, Type carries = null)
+		{
+			Fields(script)[field] = new FieldSpec { Carries = carries, Count = count };
+			return true;
 		}
 
 		// Adds (or replaces) a UI scene of the table: its root's script and when it is loaded; a screen
@@ -379,16 +440,14 @@ namespace PELVAVIO.Example
 				Host.Animated(root, Host.VisibilityController());
 			}
 			MonoBehaviour script = (MonoBehaviour)root.AddComponent(info.Script);
-			foreach (KeyValuePair<string, Type> prefab in info.Prefabs)
+			if (root.GetComponent<UIChild>() != null)
 			{
-				Host.Set(script, prefab.Key, Prefab(prefab.Key.StartsWith("m_") ? prefab.Key.Substring(2) : prefab.Key, prefab.Value));
+				Placeholders(root.GetComponent<UIChild>());
 			}
-			foreach (KeyValuePair<string, Type> part in info.Parts)
+			List<MonoBehaviour> scripts = new List<MonoBehaviour> { script };
+			foreach (Type also in info.Also)
 			{
-				Component component = Part(part.Key.StartsWith("m_") ? part.Key.Substring(2) : part.Key, root.transform, part.Value);
-				Type fieldType = FieldType(script, part.Key);
-				Host.Set(script, part.Key, fieldType == typeof(GameObject) ? component.gameObject
-					: typeof(Transform).IsAssignableFrom(fieldType) ? component.transform : (object)component);
+				scripts.Add((MonoBehaviour)root.AddComponent(also));
 			}
 			if (script is QuestLogUIElement questLog)
 			{
@@ -404,7 +463,10 @@ namespace PELVAVIO.Example
 				GameObject activeTile = Host.Obj("ActiveReward", root.transform);
 				Host.Set(dailyLogin, "m_activeReward", RewardTile(activeTile));
 			}
-			Placeholders(script);
+			foreach (MonoBehaviour each in scripts)
+			{
+				Placeholders(each);
+			}
 			if (s_after != null && s_after.ContainsKey(name))
 			{
 				foreach (Action<MonoBehaviour> finish in s_after[name])
@@ -412,30 +474,6 @@ namespace PELVAVIO.Example
 					finish(script);
 				}
 			}
-		}
-
-		private static Type FieldType(object target, string field)
-		{
-			for (Type type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (info != null)
-				{
-					return info.FieldType;
-				}
-			}
-			throw new MissingFieldException(target.GetType().FullName, field);
-		}
-
-		// A prefab-like object (kept out of the scenes, for Instantiate) of a UI item: a rect, the script the
-		// client takes from each copy and its placeholders, and a visibility animator.
-		private static GameObject Prefab(string name, Type script)
-		{
-			GameObject prefab = EngineHost.CreateAsset(name);
-			prefab.AddComponent<RectTransform>();
-			Host.Animated(prefab, Host.VisibilityController());
-			Placeholders((MonoBehaviour)prefab.AddComponent(script));
-			return prefab;
 		}
 
 		// A day tile of the daily login calendar (a UI object, laid out by its rect): its script, icon and
@@ -565,7 +603,12 @@ namespace PELVAVIO.Example
 						continue;
 					}
 					string name = field.Name.StartsWith("m_") ? field.Name.Substring(2) : field.Name;
-					if (field.FieldType.IsArray && field.GetValue(script) is Array array)
+					FieldSpec spec;
+					if (Fields(type).TryGetValue(field.Name, out spec) || Fields(script.GetType()).TryGetValue(field.Name, out spec))
+					{
+						Specified(script, field, spec, name, depth);
+					}
+					else if (field.FieldType.IsArray && field.GetValue(script) is Array array)
 					{
 						// A fixed row of slots (an array the script sizes itself): each empty one filled.
 						for (int i = 0; i < array.Length; i++)
@@ -586,6 +629,69 @@ namespace PELVAVIO.Example
 					}
 				}
 			}
+		}
+
+		// A field of the table above, when it is still empty.
+		private static void Specified(MonoBehaviour script, FieldInfo field, FieldSpec spec, string name, int depth)
+		{
+			if (spec.Count < 0)
+			{
+				if (field.GetValue(script) as Object == null)
+				{
+					field.SetValue(script, Item(script, spec, field.FieldType, name, depth));
+				}
+				return;
+			}
+			if (field.FieldType.IsArray)
+			{
+				Array items = Array.CreateInstance(field.FieldType.GetElementType(), spec.Count);
+				for (int i = 0; i < spec.Count; i++)
+				{
+					items.SetValue(Item(script, spec, field.FieldType.GetElementType(), name + i, depth), i);
+				}
+				field.SetValue(script, items);
+				return;
+			}
+			System.Collections.IList list = field.GetValue(script) as System.Collections.IList;
+			if (list == null || list.Count == 0)
+			{
+				list = (System.Collections.IList)Activator.CreateInstance(field.FieldType);
+				for (int i = 0; i < spec.Count; i++)
+				{
+					list.Add(Item(script, spec, field.FieldType.GetGenericArguments()[0], name + i, depth));
+				}
+				field.SetValue(script, list);
+			}
+		}
+
+		// One object of a field of the table, as the field's type holds it.
+		private static Object Item(MonoBehaviour script, FieldSpec spec, Type type, string name, int depth)
+		{
+			if (spec.Carries == null)
+			{
+				return Placeholder(script, type, name, depth);
+			}
+			GameObject go;
+			if (spec.Prefab)
+			{
+				go = EngineHost.CreateAsset(name);
+				go.AddComponent<RectTransform>();
+			}
+			else
+			{
+				go = Blank(name, script.transform);
+			}
+			Host.Animated(go, Host.VisibilityController());
+			Component carried = go.AddComponent(spec.Carries);
+			if (carried is MonoBehaviour behaviour && depth < PlaceholderDepth)
+			{
+				Placeholders(behaviour, depth + 1);
+			}
+			if (type == typeof(GameObject))
+			{
+				return go;
+			}
+			return typeof(Transform).IsAssignableFrom(type) ? go.transform : carried;
 		}
 
 		// The placeholder of a field of that type, or null where it stays empty.

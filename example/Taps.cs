@@ -105,13 +105,18 @@ namespace PELVAVIO.Example
 				return "script " + scriptName + " has no public handler " + methodName +
 				       (value != null ? " taking one value" : " taking nothing");
 			}
-			object[] arguments = new object[0];
+			ParameterInfo[] parameters = method.GetParameters();
+			object[] arguments = new object[parameters.Length];
+			for (int i = 0; i < parameters.Length; i++)
+			{
+				arguments[i] = parameters[i].HasDefaultValue ? parameters[i].DefaultValue : null;
+			}
 			if (value != null)
 			{
-				Type parameterType = method.GetParameters()[0].ParameterType;
+				Type parameterType = parameters[0].ParameterType;
 				try
 				{
-					arguments = new[] { Convert(value, parameterType) };
+					arguments[0] = Convert(value, parameterType);
 				}
 				catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is InvalidCastException)
 				{
@@ -146,17 +151,27 @@ namespace PELVAVIO.Example
 			return types;
 		}
 
-		// The public instance method of that name taking nothing, or (with a value) one parameter.
+		// The public instance method of that name taking nothing, or (with a value) one parameter; further
+		// parameters with defaults (the handler's optional ones) keep them.
 		private static MethodInfo Handler(Type type, string name, bool withValue)
 		{
+			MethodInfo best = null;
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
 			{
-				if (method.Name == name && method.GetParameters().Length == (withValue ? 1 : 0))
+				ParameterInfo[] parameters = method.GetParameters();
+				int required = 0;
+				while (required < parameters.Length && !parameters[required].HasDefaultValue)
 				{
-					return method;
+					required++;
+				}
+				int wanted = withValue ? 1 : 0;
+				if (method.Name == name && required <= wanted && parameters.Length >= wanted &&
+				    (best == null || parameters.Length < best.GetParameters().Length))
+				{
+					best = method;
 				}
 			}
-			return null;
+			return best;
 		}
 
 		private static object Convert(string value, Type type)
