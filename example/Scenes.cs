@@ -88,6 +88,7 @@ namespace PELVAVIO.Example
 			UiScene("DailyReward", typeof(DailyLoginUI), asked);
 			UiScene("LoadingScreen", typeof(LoadingScreenUI), blocking);
 			UiScene("CurrenciesDisplay", typeof(UICurrenciesElement), blocking);
+			UiScenes["CurrenciesDisplay"].Also.Add(typeof(ShopInvoker));   // its buttons open the currencies' shops
 			UiScene("QuestLog", typeof(QuestLogUIElement), blocking);
 			UiScene("Tutorial", typeof(TutorialUiElement), blocking);
 			UiScene("AvailableScoutsDisplay", typeof(AvailableScoutsDisplay), start);
@@ -102,6 +103,7 @@ namespace PELVAVIO.Example
 			UiScene("TeamManager", typeof(TeamManagerMainUI), start);
 			UiScenes["TeamManager"].Also.Add(typeof(TeamManagerUIScene));
 			UiScene("Shop", typeof(ShopUI), start);
+			UiScenes["Shop"].Also.Add(typeof(ShopInvoker));
 			UiScene("Ranking", typeof(RankingResultUI), asked);
 			UiScene("ClanManager", typeof(ClanManagerUI), asked);
 			UiScene("QuestDetails", typeof(QuestDetailsUI), start);
@@ -111,8 +113,10 @@ namespace PELVAVIO.Example
 			UiScene("CombatWon", typeof(CombatWonMainUI), asked);
 			UiScene("SpecialOffer", typeof(SpecialOfferUI), asked);
 			UiScene("NewsRadioStation", typeof(NewsSummaryUI), asked);
+			UiScenes["NewsRadioStation"].Also.Add(typeof(ShopInvoker));
 			UiScene("InvitePlayer", typeof(InviteFriendUI), start);
 			UiScene("Gacha", typeof(GachaHutUI), asked);
+			UiScenes["Gacha"].Also.Add(typeof(ShopInvoker));
 			UiScene("EventPreview", typeof(EventPreviewUI), asked);
 			UiScene("CombatPause", typeof(CombatPauseUI), asked);
 			UiScene("CombatLost", typeof(CombatLostMainUI), asked);
@@ -412,13 +416,15 @@ namespace PELVAVIO.Example
 		}
 
 		// A UI scene's root: a canvas with its raycaster, the UIChild the UILoader registers (named as the
-		// scene), the screen's script, and an animator with the screen's triggers.
+		// scene), the disabler that keeps it inactive while it is not shown, the screen's script, and an
+		// animator with the screen's triggers.
 		private static GameObject UiSceneRoot(string name, params string[] triggers)
 		{
 			GameObject root = Host.Obj(name);
 			root.AddComponent<Canvas>();
 			root.AddComponent<GraphicRaycaster>();
 			root.AddComponent<UIChild>();
+			root.AddComponent<BaseUIDisabler>();
 			Host.Animated(root, Host.VisibilityController(triggers));
 			return root;
 		}
@@ -453,6 +459,17 @@ namespace PELVAVIO.Example
 			{
 				// The quest buttons, event first (GetButtonFromEnum takes slot 0 as the event's).
 				questLog.m_questButtons[0] = (QuestLogButton)Part("EventButton", root.transform, typeof(QuestLogEventButton));
+			}
+			if (script is ShopUI shop)
+			{
+				// One shop state (the one every shop falls back to): the root its offer blinds are laid
+				// out under, in a scroll view, and the blind prefab.
+				GameObject blinds = Blank("Blinds", root.transform);
+				blinds.AddComponent<ScrollRect>();
+				ShopState state = new ShopState { m_State = "Default", m_Root = blinds.transform };
+				state.m_BlindPrefab = (BaseShopOfferBlind)Item(shop, new FieldSpec { Carries = typeof(LargeShopOfferBlind), Prefab = true }, typeof(BaseShopOfferBlind), "Blind", 0);
+				Host.Set(state, "m_specialBlinds", new List<GameObject>());
+				Host.Set(shop, "m_stateRootMappings", new List<ShopState> { state });
 			}
 			if (script is DailyLoginUI dailyLogin)
 			{
