@@ -1,7 +1,7 @@
-// The shop's UI scenes (Shop, WarningPopup, SpecialOffer, DungeonKeys, AdChest, Toast) of the scene table,
+// The shop's UI scenes (Shop, Gacha, Toast) of the scene table,
 // finished with the scene objects their scripts use beyond blank placeholders: the shop's state with its
 // blind root and offer blind, the shopkeeper's comment bubble and render texture manager, the buy
-// feedback, the toasts, and the screens' disabler (hidden while not shown).
+// feedback, the toasts, the gacha's roll options, previews and egg.
 using System.Collections.Generic;
 using Chimera.UI;
 using Bellanor.AssetManagement;
@@ -17,28 +17,14 @@ namespace PELVAVIO.Example
 	{
 		// The shop's screens finished after their placeholders (ShopHelper is on the boot object).
 		private static readonly bool s_shopScenes =
-			After("Shop", FinishShopScene) && After("WarningPopup", FinishShopScene) && After("SpecialOffer", FinishShopScene)
-			&& GachaFlockerModels()
-			&& After("Gacha", FinishShopScene) && After("DungeonKeys", FinishShopScene) && After("AdChest", FinishShopScene) && After("Toast", FinishShopScene)
-			// The currency bar over the map opens the shops (its buttons call a ShopInvoker of its own); the
-			// example prints the player's currencies and flockers as they change.
-			&& After("CurrenciesDisplay", script =>
-			{
-				script.gameObject.AddComponent<ShopInvoker>();
-				script.gameObject.AddComponent<InventoryWatch>();
-			});
+			After("Shop", FinishShopScene) && GachaFlockerModels() && After("Gacha", FinishShopScene) && After("Toast", FinishShopScene)
+			// The example prints the player's currencies and flockers as they change.
+			&& After("CurrenciesDisplay", script => script.gameObject.AddComponent<InventoryWatch>());
 
 		private static void FinishShopScene(MonoBehaviour script)
 		{
-			if (script is ShopUI || script is WarningPopupUI || script is SpecialOfferUI || script is DungeonKeysUI || script is AdChestUI)
-			{
-				// Hidden while not shown (UILoader and UIChild switch it), as ShopInvoker tells an open shop by it.
-				script.gameObject.AddComponent<BaseUIDisabler>();
-			}
 			if (script is ShopUI shop)
 			{
-				// The shop's invoker sits on the shop's screen (ScoutTargetMarker looks for it there).
-				shop.gameObject.AddComponent<ShopInvoker>();
 				GameObject blinds = Host.Obj("Blinds", shop.transform);
 				ShopState state = new ShopState
 				{
@@ -59,8 +45,6 @@ namespace PELVAVIO.Example
 			}
 			else if (script is GachaHutUI gacha)
 			{
-				// Its own shop invoker (too little hard currency opens the hard-currency shop).
-				gacha.gameObject.AddComponent<ShopInvoker>();
 				// The roll options: premium, regular, premium ten, video (each with its buttons and labels).
 				List<GachaRollOption> options = new List<GachaRollOption>();
 				foreach (string option in new[] { "Premium", "Regular", "Premium10", "Video" })
