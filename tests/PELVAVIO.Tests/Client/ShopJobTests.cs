@@ -91,7 +91,7 @@ namespace PELVAVIO.Tests.Client
                 };
                 StartAdventureSharedDataObject started = client.Call<StartAdventureSharedDataObject>(done => client.Layer.StartAdventure(hotspot, new List<int> { rolled.InventoryChanges.Flockers[0].UniqueId }, done));
                 Assert.Equal(StartAdventureError.None, started.Error);
-                // A flocker of power 320 reaches the first two tiers (1 and 200), not the third.
+                // A flocker reaches the first two tiers (power 1 and 2), not the third (100000).
                 Assert.Equal(2, started.NewAdventure.Rewards.Count);
 
                 FinishAdventureSharedDataObject early = client.Call<FinishAdventureSharedDataObject>(done => client.Layer.FinishAdventure(77, false, done));
