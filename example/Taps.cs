@@ -7,8 +7,9 @@
 // Settled is read from the client's own state: no scene load pending in the engine, no request running
 // (DIContainerWeb.IsRequestRunningOnServerSilent) and none queued, sent or answered and not yet handed on in
 // the web client, no loading chain executing, and the UI root neither in a transition (or a switch, or a
-// queued one), nor loading a UI scene, nor between a screen's add and its end; all of it for a little
-// while on end, as the client's coroutines wait between their steps.
+// queued one, or between a screen's add and its end), nor loading a UI scene, nor locked in its base state
+// (as the map is while it starts), nor holding back a tutorial trigger; all of it for a little while on
+// end, as the client's coroutines wait between their steps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
