@@ -16,6 +16,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using Chimera.UI;
+using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -37,6 +38,7 @@ namespace PELVAVIO.Example
 			}
 			foreach (string tap in taps)
 			{
+				Dictionary<string, int> before = Inventory();
 				string error = Deliver(tap);
 				if (error != null)
 				{
@@ -48,8 +50,49 @@ namespace PELVAVIO.Example
 					return 1;
 				}
 				Program.Stamp("tap " + tap + ": game state " + GameStateName() + ", screens " + Screens());
+				Program.Stamp("tap " + tap + ": inventory " + InventoryChanges(before, Inventory()));
 			}
 			return 0;
+		}
+
+		// The client's inventory (DIContainer.Player): each item's total value by name.
+		private static Dictionary<string, int> Inventory()
+		{
+			Dictionary<string, int> totals = new Dictionary<string, int>();
+			if (DIContainer.Player == null || DIContainer.Player.Inventory == null)
+			{
+				return totals;
+			}
+			foreach (List<IInventoryItemSharedGameData> items in DIContainer.Player.Inventory.Items.Values)
+			{
+				foreach (IInventoryItemSharedGameData item in items)
+				{
+					int total;
+					totals.TryGetValue(item.ItemBalancing.NameId, out total);
+					totals[item.ItemBalancing.NameId] = total + item.ItemValue;
+				}
+			}
+			return totals;
+		}
+
+		// What a tap changed in the inventory: "name +N (now M)" for each item whose total changed.
+		private static string InventoryChanges(Dictionary<string, int> before, Dictionary<string, int> after)
+		{
+			List<string> changes = new List<string>();
+			HashSet<string> names = new HashSet<string>(before.Keys);
+			names.UnionWith(after.Keys);
+			foreach (string name in names)
+			{
+				int was, now;
+				before.TryGetValue(name, out was);
+				after.TryGetValue(name, out now);
+				if (was != now)
+				{
+					changes.Add(name + " " + (now - was).ToString("+0;-0", CultureInfo.InvariantCulture) + " (now " + now + ")");
+				}
+			}
+			changes.Sort(StringComparer.Ordinal);
+			return changes.Count == 0 ? "unchanged" : string.Join(", ", changes);
 		}
 
 		// Calls the handler the tap names; the error, or null.
