@@ -4,6 +4,7 @@
 // calls it); the nesting PlayerInfoMainUI hides and shows by parent; the news screen's card mapping. The social
 // prefabs (friend and recommended rows, the mailbox message) are in SocialAssets, which Art lists as
 // "AssetProviderSocial".
+using System;
 using System.Collections.Generic;
 using Chimera.UI;
 using PELVAVIO.Shared.vLatest.Generic;
@@ -20,7 +21,7 @@ namespace PELVAVIO.Example
 			UiScene(ProfileState, typeof(PlayerProfileManagerUI), UILoadingState.StartLoading)
 			&& After(ProfileState, script => ProfileScene((PlayerProfileManagerUI)script))
 			&& After("PlayerInfo", script => PlayerInfoScene((PlayerInfoMainUI)script))
-			&& UiScene("NewsRadioStation", typeof(NewsSummaryUI), UILoadingState.StartLoading)
+			&& LoadAtStart("NewsRadioStation")
 			&& After("NewsRadioStation", script => NewsScene((NewsSummaryUI)script))
 			&& Builder("Map", scene =>
 			{
@@ -54,7 +55,7 @@ namespace PELVAVIO.Example
 		private static void NewsScene(NewsSummaryUI news)
 		{
 			NewsSummaryElementMapping offers = new NewsSummaryElementMapping { m_Type = NewsSummaryElementType.Offer };
-			GameObject card = Prefab("NewsCard", typeof(NewsSummaryCard));
+			GameObject card = SocialPrefab("NewsCard", typeof(NewsSummaryCard));
 			card.AddComponent<UnityEngine.UI.LayoutElement>().preferredWidth = 512f;
 			offers.m_Prefab = card.GetComponent<NewsSummaryCard>();
 			Host.Set(news, "m_elementMappings", new List<NewsSummaryElementMapping> { offers });
@@ -68,10 +69,27 @@ namespace PELVAVIO.Example
 		{
 			return new Dictionary<string, Object>
 			{
-				{ "FriendListItem", Prefab("FriendListItem", typeof(FriendListElement)) },
-				{ "RecommendedListItem", Prefab("RecommendedListItem", typeof(RecommondedListElement)) },
-				{ "SingleMessage", Nested(Prefab("SingleMessage", typeof(SingleMessage)), "m_specialIcon", "m_lootAmount") }
+				{ "FriendListItem", SocialPrefab("FriendListItem", typeof(FriendListElement)) },
+				{ "RecommendedListItem", SocialPrefab("RecommendedListItem", typeof(RecommondedListElement)) },
+				{ "SingleMessage", Nested(SocialPrefab("SingleMessage", typeof(SingleMessage)), "m_specialIcon", "m_lootAmount") }
 			};
+		}
+
+		// MapUI opens the news screen without loading it first, as the town does (it is loaded at start).
+		private static bool LoadAtStart(string name)
+		{
+			UiScenes[name].State = UILoadingState.StartLoading;
+			return true;
+		}
+
+		// A prefab (kept out of the scenes) carrying the script, its placeholders and a show/hide animator.
+		private static GameObject SocialPrefab(string name, Type script)
+		{
+			GameObject prefab = EngineHost.CreateAsset(name);
+			prefab.AddComponent<RectTransform>();
+			Host.Animated(prefab, Host.VisibilityController());
+			Placeholders((MonoBehaviour)prefab.AddComponent(script));
+			return prefab;
 		}
 
 		// The prefab with the objects of those fields of its script each under a panel of its own (the script
