@@ -37,17 +37,6 @@ namespace PELVAVIO.Example
 		// of them on at a time.
 		private static void ClanPlayerInfoScene(PlayerInfoMainUI playerInfo)
 		{
-			// The friendship and contribution labels are shown and hidden by their panels (their parents'
-			// parents), the clan name by its parent (as on the friends' screens).
-			foreach (string field in new[] { "m_friendshipDisplay", "m_clanContribution", "m_clanName" })
-			{
-				Transform label = ((Component)Host.Get(playerInfo, field)).transform;
-				if (label.parent == playerInfo.transform)
-				{
-					Transform panel = Blank(field.Substring(2) + "Panel", playerInfo.transform).transform;
-					label.SetParent(field == "m_clanName" ? panel : Blank("Row", panel).transform, false);
-				}
-			}
 			ToggleGroup group = Host.Obj("ClanRanks", playerInfo.transform).AddComponent<ToggleGroup>();
 			List<AnimatedToggle> toggles = (List<AnimatedToggle>)Host.Get(playerInfo, "m_clanRankToggles");
 			foreach (string title in new[] { "Member", "Officer", "CoLeader", "Leader" })

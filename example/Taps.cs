@@ -7,14 +7,16 @@
 // Settled is read from the client's own state: no scene load pending in the engine, no request running
 // (DIContainerWeb.IsRequestRunningOnServerSilent) and none queued, sent or answered and not yet handed on in
 // the web client, no loading chain executing, and the UI root neither in a transition (or a switch, or a
-// queued one), nor loading a UI scene, nor between a screen's add and its end; all of it for a little
-// while on end, as the client's coroutines wait between their steps.
+// queued one, or between a screen's add and its end), nor loading a UI scene, nor locked in its base state
+// (as the map is while it starts), nor holding back a tutorial trigger; all of it for a little while on
+// end, as the client's coroutines wait between their steps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using Chimera.UI;
+using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -36,6 +38,7 @@ namespace PELVAVIO.Example
 			}
 			foreach (string tap in taps)
 			{
+				Dictionary<string, int> before = Inventory();
 				string error = Deliver(tap);
 				if (error != null)
 				{
@@ -47,8 +50,49 @@ namespace PELVAVIO.Example
 					return 1;
 				}
 				Program.Stamp("tap " + tap + ": game state " + GameStateName() + ", screens " + Screens());
+				Program.Stamp("tap " + tap + ": inventory " + InventoryChanges(before, Inventory()));
 			}
 			return 0;
+		}
+
+		// The client's inventory (DIContainer.Player): each item's total value by name.
+		private static Dictionary<string, int> Inventory()
+		{
+			Dictionary<string, int> totals = new Dictionary<string, int>();
+			if (DIContainer.Player == null || DIContainer.Player.Inventory == null)
+			{
+				return totals;
+			}
+			foreach (List<IInventoryItemSharedGameData> items in DIContainer.Player.Inventory.Items.Values)
+			{
+				foreach (IInventoryItemSharedGameData item in items)
+				{
+					int total;
+					totals.TryGetValue(item.ItemBalancing.NameId, out total);
+					totals[item.ItemBalancing.NameId] = total + item.ItemValue;
+				}
+			}
+			return totals;
+		}
+
+		// What a tap changed in the inventory: "name +N (now M)" for each item whose total changed.
+		private static string InventoryChanges(Dictionary<string, int> before, Dictionary<string, int> after)
+		{
+			List<string> changes = new List<string>();
+			HashSet<string> names = new HashSet<string>(before.Keys);
+			names.UnionWith(after.Keys);
+			foreach (string name in names)
+			{
+				int was, now;
+				before.TryGetValue(name, out was);
+				after.TryGetValue(name, out now);
+				if (was != now)
+				{
+					changes.Add(name + " " + (now - was).ToString("+0;-0", CultureInfo.InvariantCulture) + " (now " + now + ")");
+				}
+			}
+			changes.Sort(StringComparer.Ordinal);
+			return changes.Count == 0 ? "unchanged" : string.Join(", ", changes);
 		}
 
 		// Calls the handler the tap names; the error, or null.
@@ -111,13 +155,18 @@ namespace PELVAVIO.Example
 				return "script " + scriptName + " has no public handler " + methodName +
 				       (value != null ? " taking one value" : " taking nothing");
 			}
-			object[] arguments = new object[0];
+			ParameterInfo[] parameters = method.GetParameters();
+			object[] arguments = new object[parameters.Length];
+			for (int i = 0; i < parameters.Length; i++)
+			{
+				arguments[i] = parameters[i].HasDefaultValue ? parameters[i].DefaultValue : null;
+			}
 			if (value != null)
 			{
-				Type parameterType = method.GetParameters()[0].ParameterType;
+				Type parameterType = parameters[0].ParameterType;
 				try
 				{
-					arguments = new[] { Convert(value, parameterType) };
+					arguments[0] = Convert(value, parameterType);
 				}
 				catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is InvalidCastException)
 				{
@@ -152,17 +201,27 @@ namespace PELVAVIO.Example
 			return types;
 		}
 
-		// The public instance method of that name taking nothing, or (with a value) one parameter.
+		// The public instance method of that name taking nothing, or (with a value) one parameter; further
+		// parameters with defaults (the handler's optional ones) keep them.
 		private static MethodInfo Handler(Type type, string name, bool withValue)
 		{
+			MethodInfo best = null;
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
 			{
-				if (method.Name == name && method.GetParameters().Length == (withValue ? 1 : 0))
+				ParameterInfo[] parameters = method.GetParameters();
+				int required = 0;
+				while (required < parameters.Length && !parameters[required].HasDefaultValue)
 				{
-					return method;
+					required++;
+				}
+				int wanted = withValue ? 1 : 0;
+				if (method.Name == name && required <= wanted && parameters.Length >= wanted &&
+				    (best == null || parameters.Length < best.GetParameters().Length))
+				{
+					best = method;
 				}
 			}
-			return null;
+			return best;
 		}
 
 		private static object Convert(string value, Type type)
