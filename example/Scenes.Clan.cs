@@ -1,6 +1,8 @@
-// The clan job in the scenes: the ClanManager screen's banner strips (a banner prefab the client copies
-// into them), the member info's rank toggles, the town's clan banner, the chat element and the colour list the banners read (Resources "UI/ColorManager/ColorReferences", empty: a
+// The clan job in the scenes: the ClanManager screen's banner editor (a banner prefab it copies), its clan
+// and member rows, the member info's rank toggles, the town's clan banner, the chat element (with the chat
+// handler) and the colour list the banners read (Resources "UI/ColorManager/ColorReferences", empty: a
 // banner falls back to its default colours). Art stays blank placeholders.
+using System;
 using System.Collections.Generic;
 using Chimera.UI;
 using Bellanor.UI;
@@ -27,10 +29,10 @@ namespace PELVAVIO.Example
 				.AddTransition("State", null, "State_Global", false, "SetGlobal")
 				.AddTransition("State", null, "State_Clan", false, "SetClan");
 			Host.Animated(((Animator)Host.Get(chat, "m_chatWindowAnimator")).gameObject, window);
-			Host.Set(chat, "m_chatMessagePrefab", Prefab("ChatMessage", typeof(PlayerChatMessage)));
-			Host.Set(chat, "m_chatMessageSelfPrefab", Prefab("ChatMessageSelf", typeof(PlayerChatMessage)));
-			Host.Set(chat, "m_chatMessageFlockerPrefab", Prefab("ChatMessageFlocker", typeof(FlockerChatMessage)));
-			Host.Set(chat, "m_chatMessageEventPrefab", Prefab("ChatMessageEvent", typeof(FlockerChatMessage)));
+			Host.Set(chat, "m_chatMessagePrefab", ClanPrefab("ChatMessage", typeof(PlayerChatMessage)));
+			Host.Set(chat, "m_chatMessageSelfPrefab", ClanPrefab("ChatMessageSelf", typeof(PlayerChatMessage)));
+			Host.Set(chat, "m_chatMessageFlockerPrefab", ClanPrefab("ChatMessageFlocker", typeof(FlockerChatMessage)));
+			Host.Set(chat, "m_chatMessageEventPrefab", ClanPrefab("ChatMessageEvent", typeof(FlockerChatMessage)));
 		}
 
 		// A member's clan rank: one toggle per ClanTitle in its order (Member, Officer, CoLeader, Leader), one
@@ -58,36 +60,42 @@ namespace PELVAVIO.Example
 			return true;
 		}
 
-		// The banner editor and the snapping strip copy one banner prefab: a banner with its images,
+		// The banner editor copies a banner prefab: a banner with its images,
 		// colours and a layout width.
 		private static void ClanManagerScene(ClanManagerUI clanManager)
 		{
-			GameObject banner = Prefab("ClanBanner", typeof(ClanBannerElement));
+			GameObject banner = ClanPrefab("ClanBanner", typeof(ClanBannerElement));
 			banner.AddComponent<ClanBannerColors>();
 			banner.AddComponent<LayoutElement>().minWidth = 100f;
 			foreach (ClanBannerCreation creation in clanManager.GetComponentsInChildren<ClanBannerCreation>(true))
 			{
 				Host.Set(creation, "m_bannerPrefab", banner);
 			}
-			foreach (SnapBanner snap in clanManager.GetComponentsInChildren<SnapBanner>(true))
-			{
-				Host.Set(snap, "m_bannerPrefab", banner);
-			}
 			// The clan list's rows and the member list's rows and join requests.
 			foreach (ClanListUI list in clanManager.GetComponentsInChildren<ClanListUI>(true))
 			{
-				GameObject row = Prefab("ClanListElement", typeof(ClanListElement));
+				GameObject row = ClanPrefab("ClanListElement", typeof(ClanListElement));
 				BannerColors(row.transform);
 				Host.Set(list, "m_clanElementPrefab", row);
 			}
 			foreach (ClanMembersUI members in clanManager.GetComponentsInChildren<ClanMembersUI>(true))
 			{
-				GameObject row = Prefab("ClanMemberElement", typeof(ClanMemberElement));
+				GameObject row = ClanPrefab("ClanMemberElement", typeof(ClanMemberElement));
 				BannerColors(row.transform);
 				Host.Set(members, "m_memberPrefab", row);
-				Host.Set(members, "m_requestPrefab", Prefab("ClanJoinRequest", typeof(ClanJoinRequest)));
+				Host.Set(members, "m_requestPrefab", ClanPrefab("ClanJoinRequest", typeof(ClanJoinRequest)));
 			}
 			BannerColors(clanManager);
+		}
+
+		// A prefab (kept out of the scenes) carrying the script, its placeholders and a show/hide animator.
+		private static GameObject ClanPrefab(string name, Type script)
+		{
+			GameObject prefab = EngineHost.CreateAsset(name);
+			prefab.AddComponent<RectTransform>();
+			Host.Animated(prefab, Host.VisibilityController());
+			Placeholders((MonoBehaviour)prefab.AddComponent(script));
+			return prefab;
 		}
 
 		// The banner the town shows over the clan house (Scenes.BuildTown).
