@@ -16,6 +16,7 @@ namespace PELVAVIO.Example
 		private static readonly bool s_clanScenes =
 			After("ClanManager", script => ClanManagerScene((ClanManagerUI)script))
 			&& After("PlayerInfo", script => ClanPlayerInfoScene((PlayerInfoMainUI)script))
+			&& After("ClanLevelUp", BannerColors)
 			&& UiScene("Chat", typeof(ChatUIElement), UILoadingState.StartLoading)
 			&& After("Chat", script => ChatScene((ChatUIElement)script)) && ColorList();
 
@@ -77,6 +78,8 @@ namespace PELVAVIO.Example
 				GameObject row = ClanPrefab("ClanListElement", typeof(ClanListElement));
 				BannerColors(row.transform);
 				Host.Set(list, "m_clanElementPrefab", row);
+				// The search bar above the list.
+				Part("ClanSearch", list.transform, typeof(ClanSearchElement));
 			}
 			foreach (ClanMembersUI members in clanManager.GetComponentsInChildren<ClanMembersUI>(true))
 			{
@@ -84,6 +87,11 @@ namespace PELVAVIO.Example
 				BannerColors(row.transform);
 				Host.Set(members, "m_memberPrefab", row);
 				Host.Set(members, "m_requestPrefab", ClanPrefab("ClanJoinRequest", typeof(ClanJoinRequest)));
+			}
+			// The contribution button's script beside the clan's details.
+			foreach (ClanUI clanUI in clanManager.GetComponentsInChildren<ClanUI>(true))
+			{
+				Host.Set(Part("ClanContribute", clanUI.transform, typeof(ClanContribute)), "m_clanUI", clanUI);
 			}
 			BannerColors(clanManager);
 		}
