@@ -79,6 +79,7 @@ namespace TNTServerLogic.vLatest
             frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.FetchMessages, TIMER_FETCH_MESSAGES_ID, false));
             frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.UpdateSpecialOfferEnvironment, TIMER_UPDATE_SPECIALOFFERS_ID, false));
             frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.FetchEventCompetitors, TIMER_UPDATE_EVENT_COMPETITORS_ID, false));
+            frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.UpdateEventCollectibles, TIMER_UPDATE_EVENT_COLLECTIBLES_ID, false));
             frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.FetchLeagueCompetitors, TIMER_UPDATE_LEAGUE_COMPETITORS_ID, false));
             frequentUpdateJobStateObject.m_FrequentUpdateJobStates.Add(new ManagedFrequentUpdateJobStateObject(FrequentUpdateJob.UpdateAcceptedFriends, TIMER_UPDATE_ACCEPTED_FRIENDS_ID, false));
             // An empty timer id means this job never sits on a cooldown, and RefreshTimer does
