@@ -43,7 +43,8 @@ namespace PELVAVIO.Example
 				sprites[name].name = name;
 			}
 			AddProvider(SpritesProvider, sprites);
-			AddProvider(MapProvider, MapAssets());
+			AddProvider(MapProvider, WithEventPanels(MapAssets()));
+			AddProvider(EventProvider, EventAssets());
 			return sprites.Count;
 		}
 

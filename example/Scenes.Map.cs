@@ -24,6 +24,8 @@ namespace PELVAVIO.Example
 
 			// The spawn position of the random scout targets (SpawnLocationBalancingData of the same name).
 			SpawnPosition("zone_01_area_01_pos_01", root.transform, new Vector3(20f, 0f, 10f));
+			// The spawn position of the running event's items on the map (the event job's balancing).
+			SpawnPosition("zone_01_event_pos_01", root.transform, new Vector3(30f, 0f, 10f));
 
 			// The goldmine: its script on the object CoreMapState and GoldmineMarker look for by name.
 			Goldmine goldmine = Host.Obj("GoldmineRoot", root.transform).AddComponent<Goldmine>();

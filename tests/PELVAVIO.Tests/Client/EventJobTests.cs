@@ -2,50 +2,52 @@ using System.Linq;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Event;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League;
+using PELVAVIO.Shared.vLatest.SharedGameData;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
 {
     public class EventJobTests
     {
-        private static int Value(LogicLayerServer server, string player, string item)
+        private static int Points(LogicLayerServer server, string player)
         {
-            var found = server.Record(player).Player.Inventory.Data.BasicItems.FirstOrDefault(i => i.NameId == item);
+            var found = server.Record(player).Player.Inventory.Data.NonStackableItems.FirstOrDefault(i => i.NameId == "item_points_eventscore");
             return found == null ? 0 : found.Value;
         }
 
-        // Joins the running event, fetches its tasks and spawns its island item (the shipped event allows one at a time).
-        private static LogicLayerServer.Player JoinedWithAnItem(LogicLayerServer server, string name)
+        private static LogicLayerServer.Player Joined(LogicLayerServer server, string name)
         {
             LogicLayerServer.Player client = server.SignIn(name);
             JoinEventSharedDataObject joined = client.Call<JoinEventSharedDataObject>(done => client.Layer.JoinEvent("event_setup_01", done));
             Assert.Equal(JoinEventRequestError.None, joined.Error);
             Assert.Equal("event_setup_01", joined.JoinedEventSetupNameId);
-            client.Call<FetchEventTasksFromRunningEventSharedDataObject>(done => client.Layer.FetchEventTasksFromRunningEvent(done));
-            SpawnEventItemsSharedDataObject spawned = client.Call<SpawnEventItemsSharedDataObject>(done => client.Layer.SpawnEventItems(done));
-            Assert.Equal(SpawnEventItemsRequestError.None, spawned.Error);
-            Assert.Equal(1, Value(server, name, "item_event_collectible_island"));
             return client;
         }
 
         [Fact]
-        public void AJoinedPlayerCollectsAnEventItemForPointsAndTheEventTaskCountsThem()
+        public void TheRunningEventsItemOnTheMapCollectedGivesItsPointsAndTheEventTaskCountsThem()
         {
             using (var server = new LogicLayerServer())
             {
-                LogicLayerServer.Player client = JoinedWithAnItem(server, "event_player");
+                LogicLayerServer.Player client = Joined(server, "event_player");
+                client.Call<FetchEventTasksFromRunningEventSharedDataObject>(done => client.Layer.FetchEventTasksFromRunningEvent(done));
+                client.Call<SpawnCampaignSharedDataObject>(done => client.Layer.SpawnCampaign(done));
+                SpawnScoutTargetsSharedDataObject spawned = client.Call<SpawnScoutTargetsSharedDataObject>(done => client.Layer.SpawnScoutTargets(done));
+                var item = spawned.NewScoutTargets.Single(t => t.NameId == "scout_event_collectible_01");
+                var hotspot = Assert.Single(item.ScoutTargetHotspots);
+                Assert.Equal("hotspot_event_collectible_01", hotspot.NameId);
 
-                CollectEventItemSharedDataObject collected = client.Call<CollectEventItemSharedDataObject>(done => client.Layer.CollectEventItem(EventSpawnObjectType.IslandCollectibles, done));
+                ResolveCollectibleSharedDataObject collected = client.Call<ResolveCollectibleSharedDataObject>(done => client.Layer.ResolveCollectibleHotspot(
+                    new ScoutTargetSharedGameData((ScoutTargetBalancingData)null, item), new ScoutTargetHotspotSharedGameData((ScoutTargetHotspotBalancingData)null, hotspot), done));
 
                 Assert.Equal(SharedDataBaseObject.NetworkError.Success, collected.ServerError);
-                Assert.Equal(CollectEventItemRequestError.None, collected.Error);
-                Assert.Equal(0, Value(server, "event_player", "item_event_collectible_island"));
-                var player = server.Record("event_player").Player;
-                Assert.Equal(5, player.Inventory.Data.NonStackableItems.Single(i => i.NameId == "item_points_eventscore").Value);
-                Assert.Equal(5, player.QuestLog.Quests.Single(q => q.BalancingData.NameId == "quest_event_01").Tasks.Single().Data.TriggersDone);
+                Assert.Equal(5, Points(server, "event_player"));
+                var quest = server.Record("event_player").Player.QuestLog.Quests.Single(q => q.BalancingData.NameId == "quest_event_01");
+                Assert.Equal(5, quest.Tasks.Single().Data.TriggersDone);
             }
         }
 
@@ -54,13 +56,16 @@ namespace PELVAVIO.Tests.Client
         {
             using (var server = new LogicLayerServer())
             {
-                LogicLayerServer.Player client = JoinedWithAnItem(server, "event_twice");
-                client.Call<CollectEventItemSharedDataObject>(done => client.Layer.CollectEventItem(EventSpawnObjectType.IslandCollectibles, done));
+                LogicLayerServer.Player client = Joined(server, "event_twice");
+                SpawnEventItemsSharedDataObject spawned = client.Call<SpawnEventItemsSharedDataObject>(done => client.Layer.SpawnEventItems(done));
+                Assert.Equal(SpawnEventItemsRequestError.None, spawned.Error);
+                CollectEventItemSharedDataObject first = client.Call<CollectEventItemSharedDataObject>(done => client.Layer.CollectEventItem(EventSpawnObjectType.IslandCollectibles, done));
+                Assert.Equal(CollectEventItemRequestError.None, first.Error);
 
                 CollectEventItemSharedDataObject again = client.Call<CollectEventItemSharedDataObject>(done => client.Layer.CollectEventItem(EventSpawnObjectType.IslandCollectibles, done));
 
                 Assert.Equal(CollectEventItemRequestError.NoItemsToCollect, again.Error);
-                Assert.Equal(5, server.Record("event_twice").Player.Inventory.Data.NonStackableItems.Single(i => i.NameId == "item_points_eventscore").Value);
+                Assert.Equal(5, Points(server, "event_twice"));
             }
         }
     }

@@ -63,7 +63,7 @@ namespace PELVAVIO.Tests.Client
                 LogicLayerServer.Player client = server.SignIn("scouting_player");
                 client.Call<SpawnCampaignSharedDataObject>(done => client.Layer.SpawnCampaign(done));
                 SpawnScoutTargetsSharedDataObject spawned = client.Call<SpawnScoutTargetsSharedDataObject>(done => client.Layer.SpawnScoutTargets(done));
-                ScoutTargetSharedDataObject marker = Assert.Single(spawned.NewScoutTargets);
+                ScoutTargetSharedDataObject marker = spawned.NewScoutTargets.Single(t => t.NameId == "scout_random_01");
                 Assert.False(marker.IsScouted);
                 int soft = Value(server, "scouting_player", "item_currency_soft");
 

@@ -60,6 +60,13 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League
         /// protobuf-net runs this before deserializing, so ApplyChangesOnPlayer finds non-null
         /// change objects when fields 3 to 5 are missing.
         /// </summary>
+        public override void MergeIntoFrequentUpdateContainer(FrequentUpdate.ManagedFrequentUpdateSharedDataObject frequentUpdateSharedDataObject)
+        {
+            InventoryChanges.MergeWithOtherChanges(frequentUpdateSharedDataObject.InventoryChanges);
+            SocialChanges.MergeWithOtherChanges(frequentUpdateSharedDataObject.SocialChanges);
+            QuestChanges.MergeWithOtherChanges(frequentUpdateSharedDataObject.QuestChanges);
+        }
+
         public SpawnEventItemsSharedDataObject():base()
         {
             InventoryChanges = new InventoryChangesSharedDataObject();
