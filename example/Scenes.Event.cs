@@ -1,7 +1,8 @@
-// The event's parts for the art (example/Art.Event.cs): its ranking panels are prefab-like UI items made as
-// the other UI items are (Prefab: rect, the client's script with its placeholders, a visibility animator).
-// The first event points are given only by the debug panel's DebugInventoryModification (AddEventPoints), so
-// that panel sits on the event details screen.
+// The event's parts of the scenes. The first event points are given by the event's item on the map or by the
+// debug panel's DebugInventoryModification (AddEventPoints), so that panel sits on the event details screen;
+// the ranking's rows there are prefabs carrying RankingListElement with its friend row filled in full. The
+// art's ranking panels (example/Art.Event.cs) are prefab items as the field table makes them (rect, the
+// client's script with its placeholders, a visibility animator).
 using System;
 using UnityEngine;
 
@@ -10,11 +11,22 @@ namespace PELVAVIO.Example
 	internal static partial class Scenes
 	{
 		private static readonly bool s_eventScenes =
-			After("EventDetails", script => Host.Obj("DebugInventoryModification", script.transform).AddComponent<DebugInventoryModification>());
+			After("EventDetails", script => EventDetailsScene(script));
 
-		public static GameObject UiPrefab(string name, Type script)
+		private static void EventDetailsScene(MonoBehaviour details)
 		{
-			return Prefab(name, script);
+			Host.Obj("DebugInventoryModification", details.transform).AddComponent<DebugInventoryModification>();
+			foreach (EventRankingUI ranking in details.GetComponentsInChildren<EventRankingUI>(true))
+			{
+				Host.Set(ranking, "m_RankingListElementPrefab", UiPrefab("RankingListElement", typeof(RankingListElement), -2));
+				Host.Set(ranking, "m_ClanRankingListElementPrefab", UiPrefab("ClanRankingListElement", typeof(RankingListElement), -2));
+			}
+		}
+
+		// A prefab item carrying the script; a negative depth fills its placeholders that many levels deeper.
+		public static GameObject UiPrefab(string name, Type script, int depth = 0)
+		{
+			return (GameObject)Item(null, new FieldSpec { Carries = script, Prefab = true }, typeof(GameObject), name, depth);
 		}
 	}
 }

@@ -52,6 +52,28 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
+        public void AJoinedEventThatIsOverIsFinishedWithItsRankAndPaysItsReward()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("event_over");
+                // No clock to move: the record says the player joined the event that ended in 2025 and stood on its board.
+                var player = server.Record("event_over").Player;
+                player.SocialEnvironment.EventEnvironment.Data.JoinedEventSetupNameId = "event_setup_00";
+                server.Server.World.Leaderboard("event_players_event_setup_00")[player.SocialEnvironment.Data.SocialId] = 10;
+                int hard = player.Inventory.Data.BasicItems.Single(i => i.NameId == "item_currency_hard").Value;
+
+                FinishEventSharedDataObject finished = client.Call<FinishEventSharedDataObject>(done => client.Layer.FinishEvent("event_setup_00", done));
+
+                Assert.Equal(FinishEventRequestError.None, finished.Error);
+                Assert.Equal("event_setup_00", finished.ResolvedEventSetupNameId);
+                Assert.Equal(1, finished.OwnRank);
+                Assert.Equal(hard + 20, player.Inventory.Data.BasicItems.Single(i => i.NameId == "item_currency_hard").Value);
+                Assert.False(player.SocialEnvironment.EventEnvironment.HasJoinedEvent());
+            }
+        }
+
+        [Fact]
         public void AnEventItemCollectedTwiceIsRefused()
         {
             using (var server = new LogicLayerServer())
