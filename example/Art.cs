@@ -45,6 +45,7 @@ namespace PELVAVIO.Example
 			AddProvider(SpritesProvider, sprites);
 			AddProvider(MapProvider, WithEventPanels(MapAssets()));
 			AddProvider(EventProvider, EventAssets());
+			AddProvider("AssetProviderSocial", Scenes.SocialAssets());
 			return sprites.Count;
 		}
 
