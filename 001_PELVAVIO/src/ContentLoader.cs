@@ -5,6 +5,7 @@ using Rcs;
 using PELVAVIO.Client.AssetManagement;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using UnityEngine;
@@ -577,6 +578,13 @@ public class ContentLoader : MonoBehaviour
             yield break;
         }
 
+        // The trigger is counted on the client's quest log already (RegisterClientTrigger); the
+        // answer brings the server's status and loot of that same count, not a second count.
+        foreach (QuestSharedDataObject questChange in registerClientQuestTriggerSharedDataObject.QuestChanges.QuestChanges) {
+            foreach (TaskSharedDataObject taskChange in questChange.Tasks) {
+                taskChange.TriggersDone = 0;
+            }
+        }
         registerClientQuestTriggerSharedDataObject.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService,DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider,DIContainerBalancing.TaskBalancingDataProvider);
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement("CurrenciesDisplay." + "item_currency_hard");
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement("CurrenciesDisplay." + "item_currency_soft");

@@ -240,6 +240,60 @@ public class QuestTaskUI : MonoBehaviour
         DIContainerWeb.IsRequestRunningOnServer = false;
     }
 
+    public void SkipTask()
+    {
+        StartCoroutine(EvaluateSkipTask());
+    }
+
+    /// <summary>
+    /// Sends the skip to the server, which takes the task's skip requirements (its price) and
+    /// finishes the task; refused when the player cannot pay. Like the claim, one request at a time.
+    /// </summary>
+    private IEnumerator EvaluateSkipTask()
+    {
+        if (DIContainerWeb.IsRequestRunningOnServer)
+        {
+            yield break;
+        }
+
+        DIContainerWeb.IsRequestRunningOnServer = true;
+
+        SkipTaskSharedDataObject skipTaskSharedDataObject = null;
+        DIContainerWeb.LogicLayer.SkipTaskInstant(m_quest, m_task, result =>
+        {
+            skipTaskSharedDataObject = result;
+        });
+
+        while (skipTaskSharedDataObject == null)
+        {
+            yield return null;
+        }
+
+        bool success = DIContainerWeb.GetAndHandleServerErrors(skipTaskSharedDataObject.ServerError);
+        if (success && skipTaskSharedDataObject.Error != SkipTaskError.None)
+        {
+            DIContainer.Logger.Log(GetType(), "QuestTaskUI: Cannot skip task - " + skipTaskSharedDataObject.Error + "!");
+            success = false;
+        }
+
+        if (!success)
+        {
+            DIContainerWeb.IsRequestRunningOnServer = false;
+            yield break;
+        }
+
+        skipTaskSharedDataObject.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider);
+
+        Chimera.UI.UIRoot ui = MonoBehaviourRegistry.Instance.GetMonoBehaviour<Chimera.UI.UIRoot>();
+        ui.RefreshUIElement("CurrenciesDisplay.item_currency_hard");
+        ui.RefreshUIElement("CurrenciesDisplay.item_currency_soft");
+
+        TriggerFinish();
+        RefreshDetailUI();
+
+        DIContainerWeb.IsRequestRunningOnServer = false;
+    }
+
     public void HideSkip()
     {
         GetComponent<Animator>().SetTrigger("SetUnskipable");

@@ -232,6 +232,7 @@ namespace TNTServerLogic.vLatest
 
             // Add achievement quests
             m_serverLogic.ServerLogicQuests.AddAchievementQuests(context, false); //#E-21601
+            m_serverLogic.ServerLogicQuests.SpawnQuests(context);
 
             SocialEnvironmentSharedGameData social = new SocialEnvironmentSharedGameData("player_start_socialenvironment", m_socialEnvironmentProvider);
             social.FillMessages(social.Data, m_messageBalancingDataProvider); // call to load via balancing

@@ -46,6 +46,12 @@ namespace TNTServerLogic.vLatest
             TargetType.FlockerSell, TargetType.FlockerEvolve, TargetType.FinishQuest, TargetType.SkippedTask,
         };
 
+        /// <summary>
+        /// The quest types the log hands out itself; the others come from their own rules
+        /// (achievements, evolutions, events, clan tasks).
+        /// </summary>
+        private static readonly HashSet<QuestType> m_logSpawnedTypes = new HashSet<QuestType> { QuestType.Default, QuestType.Story, QuestType.Daily };
+
         public ServerLogicQuests(ServerLogic serverLogic, ILogger logger, ILootService lootService, IInventoryService inventoryService, IRequirementService requirementService, IQuestService questService, ITimingService timingService, IBalancingDataService balancing, Random random)
         {
             m_serverLogic = serverLogic;
@@ -190,6 +196,27 @@ namespace TNTServerLogic.vLatest
             if (existingPlayer)
             {
                 UpdateQuestLogStatus(context);
+            }
+        }
+
+        /// <summary>
+        /// Fills the log with the quests it spawns itself (Default, Story and Daily ones not marked
+        /// NotSpawnable) that it does not hold yet, whose spawn requirements the player meets, while
+        /// the log's QuestTypeLimits allow their type.
+        /// </summary>
+        public void SpawnQuests(IServerContext context)
+        {
+            PlayerSharedGameData player = context.Player;
+            foreach (QuestBalancingData questBalancing in m_questProvider.GetBalancingDataList())
+            {
+                if (questBalancing.NotSpawnable || !m_logSpawnedTypes.Contains(questBalancing.QuestType)
+                    || player.QuestLog.GetQuestGameDataByName(questBalancing.NameId) != null
+                    || !m_questService.IsQuestSpawnPossible(player.QuestLog, questBalancing.QuestType)
+                    || !m_requirementService.CheckGenericRequirements(player, questBalancing.SpawnRequirements))
+                {
+                    continue;
+                }
+                AddNewQuest(context, new QuestSharedGameData(questBalancing.NameId, m_questProvider, m_taskProvider));
             }
         }
 
