@@ -73,6 +73,7 @@ namespace PELVAVIO.Example
 			Host.Set(display, "m_text", Host.Label("Amount", prefab.transform));
 			RuntimeAnimatorController controller = Host.Controller("Base", new[] { "Idle" }, "Collect");
 			controller.AddParameter("IsCurrency", AnimatorControllerParameterType.Bool);
+			LootCollection(prefab, controller);
 			Host.Animated(prefab, controller);
 			return prefab;
 		}

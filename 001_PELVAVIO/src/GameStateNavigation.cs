@@ -926,13 +926,14 @@ public class GameStateNavigation : MonoBehaviour
             yield return null;
         }
 
-        // Step-finished dialogs are all shown before new-quest dialogs.
-        var spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.Quest_Step_Finished);
+        // The finished quests' dialogs (QuestDialogHandler registers them) are all shown before
+        // new-quest dialogs.
+        var spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.FinishQuest);
 
         while (!string.IsNullOrEmpty(spawnableDialog))
         {
             yield return StartCoroutine(MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().ShowDialogAndWaitTillFinished(spawnableDialog, false, true));
-            spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.Quest_Step_Finished);
+            spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.FinishQuest);
         }
 
         spawnableDialog = DIContainer.Player.SpawnNextDialog(DialogTrigger.SpawnQuest);

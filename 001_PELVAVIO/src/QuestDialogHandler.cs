@@ -48,9 +48,12 @@ public class QuestDialogHandler : MonoBehaviour
     {
         if (statusType == QuestStatusType.Resolved)
         {
-            // The Finished dialog is queued on every Finished event, with no check against the
-            // snapshot.
-            if (quest.BalancingData.DialogTriggers.ContainsKey(Generic.DialogTrigger.FinishQuest)) 
+            // A quest's resolution is reported again by each later answer about it (the client's own
+            // count, then the server's); its Finished dialog is queued once.
+            List<string> queuedDialogs;
+            if (quest.BalancingData.DialogTriggers.ContainsKey(Generic.DialogTrigger.FinishQuest)
+                && !(m_player.DialogRegistry.TryGetValue(Generic.DialogTrigger.FinishQuest, out queuedDialogs)
+                     && queuedDialogs.Contains(quest.BalancingData.DialogTriggers[Generic.DialogTrigger.FinishQuest])))
             {
                 DebugLog.Log(GetType(), "Registered quest finished dialog");
                 m_player.RegisterDialog(Generic.DialogTrigger.FinishQuest, quest.BalancingData.DialogTriggers[Generic.DialogTrigger.FinishQuest]);

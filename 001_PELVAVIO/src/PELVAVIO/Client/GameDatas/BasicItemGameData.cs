@@ -15,6 +15,11 @@ namespace PELVAVIO.Client.GameDatas
         {
         }
 
+        public override string Name
+        {
+            get { return BalancingData.NameId; }
+        }
+
         public override string ItemAssetName
         {
             get { return BalancingData.AssetBaseId; }
