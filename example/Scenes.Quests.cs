@@ -16,8 +16,8 @@ namespace PELVAVIO.Example
 
 		private static bool QuestScenes()
 		{
-			UiScenes["QuestDetails"].Prefabs["m_questTaskPrefab"] = typeof(QuestTaskUI);
-			UiScenes["QuestDetails"].Prefabs["m_questTaskDailyPrefab"] = typeof(QuestTaskUI);
+			FieldPrefab(typeof(QuestDetailsUI), "m_questTaskPrefab", typeof(QuestTaskUI));
+			FieldPrefab(typeof(QuestDetailsUI), "m_questTaskDailyPrefab", typeof(QuestTaskUI));
 			UiScene("DialogSequence", typeof(DialogSequenceUI), UILoadingState.StartLoading);
 			After("QuestDetails", PresenterRendering);
 			After("DialogSequence", PresenterRendering);
