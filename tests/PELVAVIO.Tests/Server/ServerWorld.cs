@@ -68,7 +68,7 @@ namespace PELVAVIO.Tests.Server
                 .SetBalancingDataList(new List<TutorialBalancingData> { new TutorialBalancingData { NameId = "tutorial_intro", TutorialFinishLoot = Tables("loot_day_hard", 1),
                     TutorialFinishRequirment = new List<Requirement> { new Requirement { RequirementType = RequirementType.HaveItem, NameId = "item_currency_soft", Value = 1 } } } })
                 .SetBalancingDataList(new List<TaskBalancingData> { new TaskBalancingData { NameId = "task_buy", TargetType = TargetType.BuyOffer, TargetFilter = "offer_soft_pack", AppliedFilterRule = FilterRule.Contain, TargetAmount = 1 } })
-                .SetBalancingDataList(new List<QuestBalancingData> { new QuestBalancingData { NameId = "quest_buy", QuestType = QuestType.Daily, QuestTasks = new List<string> { "task_buy" }, Loot = Tables("loot_day_hard", 1) } })
+                .SetBalancingDataList(new List<QuestBalancingData> { new QuestBalancingData { NameId = "quest_buy", QuestType = QuestType.Daily, NotSpawnable = true, QuestTasks = new List<string> { "task_buy" }, Loot = Tables("loot_day_hard", 1) } })
                 .SetBalancingDataList(new List<RegionBalancingData> { new RegionBalancingData { NameId = "region_1", RegionIndex = 1, ContainedZones = new List<int> { 1 } } })
                 .SetBalancingDataList(new List<SpawnLocationBalancingData> { new SpawnLocationBalancingData { NameId = "location_1", ZoneId = 1, SoutingAreaId = "area_1", HotspotSlotCount = 1 } })
                 .SetBalancingDataList(new List<ScoutTargetBalancingData> { new ScoutTargetBalancingData { NameId = "scout_pigs", MissionType = MissionTemplateType.Combat, Weight = 1,
