@@ -289,7 +289,7 @@ namespace PELVAVIO.Example
 			eventSystem.AddComponent<EventSystem>();
 
 			GameObject bootObject = Host.Obj("ContentLoader");
-			ContentLoader contentLoader = bootObject.AddComponent<ContentLoader>();
+			ContentLoader contentLoader = (ContentLoader)bootObject.AddComponent(s_bootStarter);
 			LoadingChain loadingChain = bootObject.AddComponent<LoadingChain>();
 			GameStateNavigation navigation = bootObject.AddComponent<GameStateNavigation>();
 			bootObject.AddComponent<AssetManager>();

@@ -42,6 +42,7 @@ public class DebugIslandStarter : ContentLoader
 		if (m_LoadingBar != null)
 		{
 			m_LoadingBar.Init();
+			DIContainer.LoadingBar = m_LoadingBar;
 		}
 
 		// The first localisation pass uses only the "startup_" keys, so the loading screen has
@@ -70,6 +71,7 @@ public class DebugIslandStarter : ContentLoader
 					DIContainer.GetLocaService().InitDefaultLoca(null, null, string.Empty);
 				})
 				.AddSynchronous(m_LoadingChain.LoadBalancing())
+				.AddSynchronous(() => m_LoadingChain.InitializeClientConfigBalancing())
 				.AddParallel(m_LoadingChain.LoadExternalAssetBundles(GetComponent<AssetManager>()))
 				.AddSynchronous(m_LoadingChain.LoadExternalAssetBundlesIntoCache(GetComponent<AssetManager>()))
 				.AddSynchronous(m_LoadingChain.FetchPlayerProfile())

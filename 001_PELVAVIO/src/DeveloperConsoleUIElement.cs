@@ -98,7 +98,7 @@ public class DeveloperConsoleUIElement : BaseUIElement
 
     protected override void Awake()
     {
-        Destroy(gameObject);
+        base.Awake();
     }
 
     /// <summary>

@@ -132,11 +132,11 @@ namespace PELVAVIO.Client.AssetManagement
                 assetProviderSetup = setup.Value;
                 break;
             }
-            // Returns without calling callback when no matching bundle setup exists, so the caller
-            // gets no result in that case.
+            // Without a matching bundle setup there is nothing to load.
             if(assetProviderSetup==null || assetProviderSetup.ExternalAssetType!=ExternalAssetType.Bundle)
             {                
                 m_loading = false;
+                callback(ExternalAssetLoadingState.Success);
                 yield break;
             }
 
@@ -204,10 +204,11 @@ namespace PELVAVIO.Client.AssetManagement
                 assetProviderSetup = setup.Value;
                 break;
             }
-            // As with the infrastructure provider, callback is not invoked when nothing matches.
+            // As with the infrastructure provider, nothing to load when nothing matches.
             if (assetProviderSetup == null || assetProviderSetup.ExternalAssetType != ExternalAssetType.Bundle)
             {
                 m_loading = false;
+                callback(ExternalAssetLoadingState.Success);
                 yield break;
             }
 

@@ -1,0 +1,78 @@
+// The developer starts in the scenes (--boot island | combat): the boot scene is built with DebugIslandStarter
+// or DebugCombatStarter in place of ContentLoader (the same object and serialized fields, plus the starter's
+// own), and the DeveloperConsole element the starters load carries the console's Debug* loaders, each on a
+// child of its own. A loader of the ComboBoxAction kind sits beside its ComboBox, whose list prefab (ComboBoxList
+// with its ComboBoxListItem prefab) the tap ComboBox.OnClick opens and ComboBoxListItem.OnClick picks from.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace PELVAVIO.Example
+{
+	internal static partial class Scenes
+	{
+		// The boot object's script: ContentLoader, or a developer start's.
+		private static Type s_bootStarter = typeof(ContentLoader);
+
+		// The prop state the island developer start sets (an empty one: the placeholder island holds no props).
+		public const string DebugPropState = "island_debug";
+
+		// The console's loaders, in the order their objects are made.
+		private static readonly Type[] s_consoleLoaders =
+		{
+			typeof(DebugInventoryModification), typeof(DebugLootTableLoader), typeof(DebugQuestLoader), typeof(DebugShop),
+			typeof(DebugCombatLoader), typeof(DebugDialogLoader), typeof(DebugOfferLoader), typeof(DebugTeamLoader),
+			typeof(DebugFlockerLoader), typeof(DebugServerInvoker), typeof(DebugGameStateReset)
+		};
+
+		private static readonly bool s_consoleScenes =
+			After("DeveloperConsole", script => ConsoleScene((DeveloperConsoleUIElement)script))
+			&& FieldPrefab(typeof(ComboBox), "m_comboBoxListPrefab", typeof(ComboBoxList))
+			&& FieldPrefab(typeof(ComboBoxList), "m_ComboBoxListItemPrefab", typeof(ComboBoxListItem));
+
+		// --boot NAME: the developer start of that name; false for an unknown name.
+		public static bool UseStarter(string name)
+		{
+			switch (name)
+			{
+				case "island":
+					s_bootStarter = typeof(DebugIslandStarter);
+					break;
+				case "combat":
+					s_bootStarter = typeof(DebugCombatStarter);
+					break;
+				default:
+					return false;
+			}
+			Builder(Boot, scene => BuildDebugBoot());
+			return true;
+		}
+
+		private static void BuildDebugBoot()
+		{
+			BuildBoot();
+			if (Object.FindObjectOfType<ContentLoader>() is DebugIslandStarter island)
+			{
+				island.m_propState = DebugPropState;
+				PropStateReferences props = (PropStateReferences)Host.Get(Navigation, "m_propStateReference");
+				props.UpdateList(new List<PropStateData> { new PropStateData(0, DebugPropState, string.Empty) });
+			}
+		}
+
+		// The console's loaders, each on a child of the element; the drop-down loaders with their ComboBox.
+		private static void ConsoleScene(DeveloperConsoleUIElement console)
+		{
+			foreach (Type loader in s_consoleLoaders)
+			{
+				GameObject go = Blank(loader.Name, console.transform);
+				MonoBehaviour script = (MonoBehaviour)go.AddComponent(loader);
+				Placeholders(script);
+				if (script is ComboBoxAction)
+				{
+					Placeholders(go.AddComponent<ComboBox>());
+				}
+			}
+		}
+	}
+}
