@@ -72,10 +72,12 @@ public class DebugIslandStarter : ContentLoader
 				})
 				.AddSynchronous(m_LoadingChain.LoadBalancing())
 				.AddSynchronous(() => m_LoadingChain.InitializeClientConfigBalancing())
+				.AddParallel(m_LoadingChain.InitPaymentService())
 				.AddParallel(m_LoadingChain.LoadExternalAssetBundles(GetComponent<AssetManager>()))
 				.AddSynchronous(m_LoadingChain.LoadExternalAssetBundlesIntoCache(GetComponent<AssetManager>()))
 				.AddSynchronous(m_LoadingChain.FetchPlayerProfile())
 				.AddSynchronous(m_LoadingChain.LoadLevelCoroutine("UIRoot", true, true))
+				.AddParallel(m_LoadingChain.InitUILoader())
 				.AddChain(() => LoadNecessaryUIScenes(m_LoadingChain))
 				.AddSynchronous (() => {
 					// Runs after the UI scenes are loaded and the player profile is fetched.
@@ -120,6 +122,8 @@ public class DebugIslandStarter : ContentLoader
 	{
 		return loadingChain
 			.AddSynchronous(m_GameStateNavigation.GoToGameState(GameState.Loading)) // needed so we get a fading
+			.AddSynchronous(loadingChain.LoadLevelCoroutine("Island", false, true))
+			.AddSynchronous(loadingChain.LoadUiScene("Map"))
 			.AddSynchronous(loadingChain.StartMap(GameState.Initialization, false))
 			.AddSynchronous(() =>
 			{
