@@ -81,6 +81,7 @@ public class DebugIslandStarter : ContentLoader
 				.AddChain(() => LoadNecessaryUIScenes(m_LoadingChain))
 				.AddSynchronous (() => {
 					// Runs after the UI scenes are loaded and the player profile is fetched.
+					DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(DIContainerBalancing.EventSetupBalancingDataProvider, DIContainerBalancing.EventBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger);
 					DIContainer.ItemAssetFactory.Initialize();
 				})
 				.Execute());
@@ -123,7 +124,10 @@ public class DebugIslandStarter : ContentLoader
 		return loadingChain
 			.AddSynchronous(m_GameStateNavigation.GoToGameState(GameState.Loading)) // needed so we get a fading
 			.AddSynchronous(loadingChain.LoadLevelCoroutine("Island", false, true))
+			.AddSynchronous(loadingChain.LoadLevelCoroutine("Town", true, true))
+			.AddSynchronous(loadingChain.LoadLevelCoroutine("GachaInterior_New", true, true))
 			.AddSynchronous(loadingChain.LoadUiScene("Map"))
+			.AddSynchronous(loadingChain.StartTown())
 			.AddSynchronous(loadingChain.StartMap(GameState.Initialization, false))
 			.AddSynchronous(() =>
 			{
