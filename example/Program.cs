@@ -7,7 +7,7 @@
 // The game server is the one CHIMERA_SERVER_URL names (start stubs/GameServer first); the assets are the
 // files of 001_PELVAVIO/Content (or RCS_ASSETS_DIR).
 //
-//     dotnet run --project example -- [--seconds N] [--data DIR] [--boot island|combat] [--tap Script.Method[#N][=value] ...]
+//     dotnet run --project example -- [--seconds N] [--data DIR] [--boot island|combat] [--edit wavemap] [--tap Script.Method[#N][=value] ...]
 //
 // --seconds N: the time limit (default 120). --data DIR: the folder of the client's saved state (PlayerPrefs);
 // by default a fresh folder under the system's temporary folder, so each run starts as a first start.
@@ -47,7 +47,8 @@ namespace PELVAVIO.Example
 				{
 					taps.Add(args[++i]);
 				}
-				else if (args[i] == "--boot" && i + 1 < args.Length && Scenes.UseStarter(args[++i]))
+				else if ((args[i] == "--boot" && i + 1 < args.Length && Scenes.UseStarter(args[++i]))
+				         || (args[i] == "--edit" && i + 1 < args.Length && Scenes.UseTool(args[++i])))
 				{
 				}
 				else
@@ -90,6 +91,10 @@ namespace PELVAVIO.Example
 			Console.Out.WriteLine("[example] blank item sprites: " + Art.Register(Content.Directory, balancing));
 			EngineHost.SceneBuilder = Scenes.Build;
 
+			if (Scenes.Editing)
+			{
+				return Scenes.RunTool(dataPath, taps);
+			}
 			SceneManager.LoadScene(Scenes.Boot);
 			return Run(seconds, taps);
 		}

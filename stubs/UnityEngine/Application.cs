@@ -35,9 +35,11 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+		// A player by default; a host standing in for the editor (not in play mode) sets them.
+		public static bool isEditor { get; set; }
+		public static bool isPlaying { get; set; } = true;
+		// The project's assets folder; a host may set it (the editor tools write under it).
+		public static string dataPath { get; set; } = AppContext.BaseDirectory.TrimEnd('/', '\\');
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static RuntimePlatform platform

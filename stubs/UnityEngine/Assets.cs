@@ -11,13 +11,25 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		private readonly byte[] m_bytes;
+		private readonly string m_path;
 
 		public TextAsset() : this(new byte[0]) { }
 		public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? "")) { }
 		public TextAsset(byte[] bytes) { m_bytes = bytes ?? new byte[0]; }
 
-		public byte[] bytes { get { return (byte[])m_bytes.Clone(); } }
-		public string text { get { return Encoding.UTF8.GetString(m_bytes); } }
+		// A file of the project's folder (Application.dataPath) as the editor imports it: the file's bytes as
+		// they are now (the editor reimports a file written there); none while the file is missing.
+		public static TextAsset FromFile(string path)
+		{
+			return new TextAsset(path, true);
+		}
+
+		private TextAsset(string path, bool fromFile) : this(new byte[0]) { m_path = path; }
+
+		private byte[] Current { get { return m_path != null && File.Exists(m_path) ? File.ReadAllBytes(m_path) : m_bytes; } }
+
+		public byte[] bytes { get { return (byte[])Current.Clone(); } }
+		public string text { get { return Encoding.UTF8.GetString(Current); } }
 		public override string ToString() { return text; }
 	}
 
