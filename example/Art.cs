@@ -43,7 +43,8 @@ namespace PELVAVIO.Example
 				sprites[name].name = name;
 			}
 			AddProvider(SpritesProvider, sprites);
-			AddProvider(MapProvider, MapAssets());
+			AddProvider(MapProvider, WithEventPanels(MapAssets()));
+			AddProvider(EventProvider, EventAssets());
 			AddProvider("AssetProviderSocial", Scenes.SocialAssets());
 			return sprites.Count;
 		}
@@ -74,6 +75,7 @@ namespace PELVAVIO.Example
 			Host.Set(display, "m_text", Host.Label("Amount", prefab.transform));
 			RuntimeAnimatorController controller = Host.Controller("Base", new[] { "Idle" }, "Collect");
 			controller.AddParameter("IsCurrency", AnimatorControllerParameterType.Bool);
+			LootCollection(prefab, controller);
 			Host.Animated(prefab, controller);
 			return prefab;
 		}
