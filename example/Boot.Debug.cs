@@ -68,6 +68,11 @@ namespace PELVAVIO.Example
 				GameObject go = Blank(loader.Name, console.transform);
 				MonoBehaviour script = (MonoBehaviour)go.AddComponent(loader);
 				Placeholders(script);
+				if (script is DebugQuestLoader)
+				{
+					// The quest loader of the story quests.
+					Host.Set(script, "m_questType", PELVAVIO.Shared.vLatest.BalancingData.QuestType.Story);
+				}
 				if (script is ComboBoxAction)
 				{
 					Placeholders(go.AddComponent<ComboBox>());

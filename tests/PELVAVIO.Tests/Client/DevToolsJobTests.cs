@@ -54,6 +54,8 @@ namespace PELVAVIO.Tests.Client
             try
             {
                 EngineHost.Reset();
+                // The editor out of play mode: no boot scene's registry.
+                typeof(MonoBehaviourRegistry).GetProperty("Instance").SetValue(null, null);
                 GenericAssetProvider provider = EngineHost.CreateAsset("AssetProviderProject").AddComponent<GenericAssetProvider>();
                 provider.m_AssetInfos.Add(new EditorAssetInfo { NameId = "SerializedWaveCombatMapBalancingData", AssetLoadingType = LoadingType.FromMemory, AssetLink = TextAsset.FromFile(file) });
                 provider.Initialize();
