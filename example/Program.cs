@@ -11,7 +11,8 @@
 //
 // --seconds N: the time limit (default 120). --data DIR: the folder of the client's saved state (PlayerPrefs);
 // by default a fresh folder under the system's temporary folder, so each run starts as a first start.
-// --tap (repeatable): the player's taps, delivered in order once the world map is reached (Taps).
+// --tap (repeatable): the player's taps, delivered in order once the world map is reached (Taps); --pause SECONDS
+// among them: the app sent to the background for that long and back (Taps.Pause).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -47,9 +48,13 @@ namespace PELVAVIO.Example
 				{
 					taps.Add(args[++i]);
 				}
+				else if (args[i] == "--pause" && i + 1 < args.Length)
+				{
+					taps.Add(Taps.PausePrefix + args[++i]);
+				}
 				else
 				{
-					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--tap Script.Method[#N][=value] ...]");
+					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--tap Script.Method[#N][=value] ...] [--pause SECONDS]");
 					return 2;
 				}
 			}

@@ -95,9 +95,22 @@ namespace PELVAVIO.Example
 			return changes.Count == 0 ? "unchanged" : string.Join(", ", changes);
 		}
 
-		// Calls the handler the tap names; the error, or null.
+		// A --pause among the taps: PausePrefix and the seconds.
+		public const string PausePrefix = "--pause ";
+
+		// Calls the handler the tap names (or pauses the app); the error, or null.
 		private static string Deliver(string tap)
 		{
+			if (tap.StartsWith(PausePrefix, StringComparison.Ordinal))
+			{
+				double seconds;
+				if (!double.TryParse(tap.Substring(PausePrefix.Length), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				{
+					return "bad pause (--pause SECONDS)";
+				}
+				Pause(seconds);
+				return null;
+			}
 			string spec = tap;
 			string value = null;
 			int eq = spec.IndexOf('=');
@@ -179,6 +192,31 @@ namespace PELVAVIO.Example
 				EngineHost.LogSink(LogType.Exception, e.InnerException.ToString());
 			}
 			return null;
+		}
+
+		// The app sent to the background and back, as the engine does on a phone: focus lost and paused on
+		// every active object's scripts, no frames for that many seconds, then unpaused and focus back.
+		private static void Pause(double seconds)
+		{
+			Program.Stamp("pause: the app in the background for " + seconds + " s");
+			Broadcast("OnApplicationFocus", false);
+			Broadcast("OnApplicationPause", true);
+			System.Threading.Thread.Sleep(TimeSpan.FromSeconds(seconds));
+			Program.Stamp("pause: the app back in the foreground");
+			Broadcast("OnApplicationPause", false);
+			Broadcast("OnApplicationFocus", true);
+		}
+
+		private static void Broadcast(string message, bool value)
+		{
+			HashSet<GameObject> objects = new HashSet<GameObject>();
+			foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
+			{
+				if (objects.Add(script.gameObject))
+				{
+					script.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+				}
+			}
 		}
 
 		// The MonoBehaviour types of 001 with that simple name.

@@ -1,0 +1,52 @@
+using System.Linq;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+using Xunit;
+
+namespace PELVAVIO.Tests.Client
+{
+    public class ProfileJobTests
+    {
+        private static int Hard(LogicLayerServer server, string player)
+        {
+            var found = server.Record(player).Player.Inventory.Data.BasicItems.FirstOrDefault(i => i.NameId == "item_currency_hard");
+            return found == null ? 0 : found.Value;
+        }
+
+        [Fact]
+        public void ARenamePaysTheBalancingsCostAndTheNameComesBackOnTheNextLogin()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("profile_player");
+                int hard = Hard(server, "profile_player");
+
+                SetPlayerNameSharedDataObject renamed = client.Call<SetPlayerNameSharedDataObject>(done => client.Layer.SetSocialPlayerName("Redbeak", done));
+
+                Assert.Equal(SharedDataBaseObject.NetworkError.Success, renamed.ServerError);
+                Assert.Equal(SetPlayerNameError.None, renamed.Error);
+                Assert.Equal(hard - 5, Hard(server, "profile_player"));
+                LogicLayerServer.Player again = server.SignIn("profile_player");
+                Assert.Equal("Redbeak", again.Login.FetchPlayerSharedData.PlayerSharedDataObject.SocialEnvironment.SocialPlayerName);
+            }
+        }
+
+        [Fact]
+        public void AnEmptyNameIsRefusedAndCostsNothing()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("profile_empty");
+                int hard = Hard(server, "profile_empty");
+                string name = server.Record("profile_empty").Player.SocialEnvironment.Data.SocialPlayerName;
+
+                SetPlayerNameSharedDataObject refused = client.Call<SetPlayerNameSharedDataObject>(done => client.Layer.SetSocialPlayerName("", done));
+
+                // The request's own check (Validate) refuses it on the server (400): no name comes back.
+                Assert.True(refused == null || refused.PlayerName == null);
+                Assert.Equal(hard, Hard(server, "profile_empty"));
+                Assert.Equal(name, server.Record("profile_empty").Player.SocialEnvironment.Data.SocialPlayerName);
+            }
+        }
+    }
+}
