@@ -12,7 +12,8 @@
 // --seconds N: the time limit (default 120). --data DIR: the folder of the client's saved state (PlayerPrefs);
 // by default a fresh folder under the system's temporary folder, so each run starts as a first start.
 // --tap (repeatable): the player's taps, delivered in order once the world map is reached (Taps); --pause SECONDS
-// among them: the app sent to the background for that long and back (Taps.Pause).
+// among them: the app sent to the background for that long and back (Taps.Pause); --type TEXT: typed on the
+// open on-screen keyboard, then done.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -52,9 +53,13 @@ namespace PELVAVIO.Example
 				{
 					taps.Add(Taps.PausePrefix + args[++i]);
 				}
+				else if (args[i] == "--type" && i + 1 < args.Length)
+				{
+					taps.Add(Taps.TypePrefix + args[++i]);
+				}
 				else
 				{
-					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--tap Script.Method[#N][=value] ...] [--pause SECONDS]");
+					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--tap Script.Method[#N][=value] ...] [--pause SECONDS] [--type TEXT]");
 					return 2;
 				}
 			}

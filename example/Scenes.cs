@@ -305,6 +305,7 @@ namespace PELVAVIO.Example
 			bootObject.AddComponent<HatchAdsManager>();
 			bootObject.AddComponent<ItemAssetFactory>();
 			bootObject.AddComponent<ShopHelper>();
+			bootObject.AddComponent<SocialNetworkHandler>();
 
 			// The prop states of the map (none: the placeholder scenes hold no props).
 			Host.Set(navigation, "m_propStateReference", ScriptableObject.CreateInstance<PropStateReferences>());

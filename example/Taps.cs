@@ -39,6 +39,7 @@ namespace PELVAVIO.Example
 			foreach (string tap in taps)
 			{
 				Dictionary<string, int> before = Inventory();
+				string profileBefore = Profile();
 				string error = Deliver(tap);
 				if (error != null)
 				{
@@ -51,6 +52,10 @@ namespace PELVAVIO.Example
 				}
 				Program.Stamp("tap " + tap + ": game state " + GameStateName() + ", screens " + Screens());
 				Program.Stamp("tap " + tap + ": inventory " + InventoryChanges(before, Inventory()));
+				if (Profile() != profileBefore)
+				{
+					Program.Stamp("tap " + tap + ": player " + Profile());
+				}
 			}
 			return 0;
 		}
@@ -75,6 +80,12 @@ namespace PELVAVIO.Example
 			return totals;
 		}
 
+		// The player's name and age as the client holds them.
+		private static string Profile()
+		{
+			return DIContainer.Player == null ? null : "name " + DIContainer.Player.SocialEnvironment.Data.SocialPlayerName + ", age " + DIContainer.Player.Data.PlayerInputAge;
+		}
+
 		// What a tap changed in the inventory: "name +N (now M)" for each item whose total changed.
 		private static string InventoryChanges(Dictionary<string, int> before, Dictionary<string, int> after)
 		{
@@ -97,6 +108,8 @@ namespace PELVAVIO.Example
 
 		// A --pause among the taps: PausePrefix and the seconds.
 		public const string PausePrefix = "--pause ";
+		// A --type among the taps: TypePrefix and the text.
+		public const string TypePrefix = "--type ";
 
 		// Calls the handler the tap names (or pauses the app); the error, or null.
 		private static string Deliver(string tap)
@@ -110,6 +123,10 @@ namespace PELVAVIO.Example
 				}
 				Pause(seconds);
 				return null;
+			}
+			if (tap.StartsWith(TypePrefix, StringComparison.Ordinal))
+			{
+				return EngineHost.TypeOnKeyboard(tap.Substring(TypePrefix.Length)) ? null : "no on-screen keyboard open";
 			}
 			string spec = tap;
 			string value = null;

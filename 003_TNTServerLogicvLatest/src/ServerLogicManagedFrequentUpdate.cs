@@ -754,6 +754,7 @@ namespace TNTServerLogic.vLatest
             var currentFrequentUpdateJob = frequentUpdateJobStateObject.m_FrequentUpdateJobStates[frequentUpdateJobStateObject.m_CurrentJobIndex];
             currentFrequentUpdateJob.m_ManagedFrequentUpdateJobFinishState = managedFrequentUpdateJobFinishState;
             currentFrequentUpdateJob.m_SharedDataBaseObject = dataBaseObject;
+            m_logger.DebugFormat("ManagedFrequentUpdate job {0}: {1}", currentFrequentUpdateJob.m_Job, managedFrequentUpdateJobFinishState);
 
             frequentUpdateJobStateObject.m_CurrentJobIndex += 1;
 

@@ -138,11 +138,13 @@ namespace UnityEngine
 		EmailAddress
 	}
 
-	// No on-screen keyboard appears: an opened keyboard keeps its text and is never done.
+	// No on-screen keyboard appears: an opened keyboard keeps its text and is done only when the host types
+	// on it (EngineHost.TypeOnKeyboard).
 	public class TouchScreenKeyboard
 	{
+		internal static TouchScreenKeyboard s_opened;
 		public string text { get; set; }
-		public bool done { get; private set; }
+		public bool done { get; internal set; }
 		public bool wasCanceled { get; private set; }
 		public bool active { get; set; }
 		public static bool hideInput { get; set; }
@@ -150,7 +152,7 @@ namespace UnityEngine
 
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection)
 		{
-			return new TouchScreenKeyboard { text = text, active = true };
+			return s_opened = new TouchScreenKeyboard { text = text, active = true };
 		}
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline)
 		{
