@@ -306,6 +306,7 @@ namespace PELVAVIO.Example
 			bootObject.AddComponent<ItemAssetFactory>();
 			bootObject.AddComponent<ShopHelper>();
 			bootObject.AddComponent<SocialNetworkHandler>();
+			bootObject.AddComponent<AppRatingHandler>();
 
 			// The prop states of the map (none: the placeholder scenes hold no props).
 			Host.Set(navigation, "m_propStateReference", ScriptableObject.CreateInstance<PropStateReferences>());
