@@ -42,6 +42,7 @@ namespace PELVAVIO.Example
 				sprites[name] = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
 				sprites[name].name = name;
 			}
+			AddProfileSprites(sprites);
 			AddProvider(SpritesProvider, sprites);
 			AddProvider(MapProvider, WithEventPanels(MapAssets()));
 			AddProvider(EventProvider, EventAssets());
