@@ -32,6 +32,21 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
+        public void AfterAResumeTheTokenIsRefreshedFirstAndTheQueuedAgeStillReachesTheServer()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("profile_resumed");
+                client.Layer.AppResumed();
+
+                GenericSharedDataObject aged = client.Call<GenericSharedDataObject>(done => client.Layer.SetPlayerAge(30, done));
+
+                Assert.Equal(SharedDataBaseObject.NetworkError.Success, aged.ServerError);
+                Assert.Equal(30, server.Record("profile_resumed").Player.Data.PlayerInputAge);
+            }
+        }
+
+        [Fact]
         public void AnEmptyNameIsRefusedAndCostsNothing()
         {
             using (var server = new LogicLayerServer())
