@@ -108,8 +108,6 @@ namespace PELVAVIO.Example
 
 		// A --pause among the taps: PausePrefix and the seconds.
 		public const string PausePrefix = "--pause ";
-		// A --type among the taps: TypePrefix and the text.
-		public const string TypePrefix = "--type ";
 
 		// Calls the handler the tap names (or pauses the app); the error, or null.
 		private static string Deliver(string tap)
@@ -123,10 +121,6 @@ namespace PELVAVIO.Example
 				}
 				Pause(seconds);
 				return null;
-			}
-			if (tap.StartsWith(TypePrefix, StringComparison.Ordinal))
-			{
-				return EngineHost.TypeOnKeyboard(tap.Substring(TypePrefix.Length)) ? null : "no on-screen keyboard open";
 			}
 			string spec = tap;
 			string value = null;
@@ -153,6 +147,12 @@ namespace PELVAVIO.Example
 			}
 			string scriptName = spec.Substring(0, dot);
 			string methodName = spec.Substring(dot + 1);
+			// Keyboard.Type=text: the player types text into the on-screen keyboard the client opened, and ends it.
+			if (spec == "Keyboard.Type")
+			{
+				Program.Stamp("tap " + tap + ": typed into the open keyboard");
+				return EngineHost.Type(value ?? string.Empty) ? null : "no keyboard is open";
+			}
 
 			List<Type> types = ScriptTypes(scriptName);
 			if (types.Count == 0)

@@ -138,13 +138,14 @@ namespace UnityEngine
 		EmailAddress
 	}
 
-	// No on-screen keyboard appears: an opened keyboard keeps its text and is done only when the host types
-	// on it (EngineHost.TypeOnKeyboard).
+	// No on-screen keyboard appears: an opened keyboard keeps its text until the host types into the
+	// last one opened (EngineHost.Type), which then holds that text and is done.
 	public class TouchScreenKeyboard
 	{
-		internal static TouchScreenKeyboard s_opened;
+		internal static TouchScreenKeyboard s_last;
+
 		public string text { get; set; }
-		public bool done { get; internal set; }
+		public bool done { get; private set; }
 		public bool wasCanceled { get; private set; }
 		public bool active { get; set; }
 		public static bool hideInput { get; set; }
@@ -152,7 +153,14 @@ namespace UnityEngine
 
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection)
 		{
-			return s_opened = new TouchScreenKeyboard { text = text, active = true };
+			return s_last = new TouchScreenKeyboard { text = text, active = true };
+		}
+
+		internal void Type(string typed)
+		{
+			text = typed;
+			active = false;
+			done = true;
 		}
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline)
 		{
