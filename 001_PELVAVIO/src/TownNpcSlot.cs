@@ -1,3 +1,5 @@
+using System.Collections;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
@@ -51,6 +53,52 @@ public class TownNpcSlot : MonoBehaviour
         Instantiate(npcAsset, transform, false);
         m_model = npcItem;
         m_friend = friend;
+    }
+
+    /// <summary>
+    /// A tap on the slot's NPC (not a friend's visit): talks with it on the server and applies
+    /// what the talk gave.
+    /// </summary>
+    public void Talk()
+    {
+        if (m_model == null || m_friend != null)
+        {
+            return;
+        }
+
+        StartCoroutine(TalkOnServer(m_model));
+    }
+
+    private IEnumerator TalkOnServer(NpcItemSharedGameData npcItem)
+    {
+        if (DIContainerWeb.IsRequestRunningOnServer)
+        {
+            yield break;
+        }
+
+        DIContainerWeb.IsRequestRunningOnServer = true;
+
+        GenericSharedDataObject talkResult = null;
+        DIContainerWeb.LogicLayer.TalkWithNpcFlocker(npcItem, result => talkResult = result);
+        while (talkResult == null)
+        {
+            yield return null;
+        }
+
+        if (DIContainerWeb.GetAndHandleServerErrors(talkResult.ServerError))
+        {
+            if (talkResult.Error != GenericSharedError.None)
+            {
+                DIContainer.Logger.Log(GetType(), "Talk with " + npcItem.ItemBalancing.NameId + " refused: " + talkResult.Error + " " + talkResult.ErrorText);
+            }
+            else
+            {
+                talkResult.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider);
+                DIContainer.Logger.Log(GetType(), "Talked with " + npcItem.ItemBalancing.NameId + ", player level " + DIContainer.Player.GetLevel(DIContainerLogic.InventoryService));
+            }
+        }
+
+        DIContainerWeb.IsRequestRunningOnServer = false;
     }
 
     /// <summary>

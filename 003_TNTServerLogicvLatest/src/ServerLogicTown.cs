@@ -133,16 +133,67 @@ namespace TNTServerLogic.vLatest
 		}
 
 		/// <summary>
-		/// Always answers with null, so callers get no result object.
+		/// Raises item_inventory_limit by the step "inventory_size_increase_step" (1 when missing)
+		/// for the price "inventory_size_increase_cost", up to the item's maximum.
 		/// </summary>
 		public void IncreaseInventoryLimit(IServerContext context, Action<InventoryIncreaseSharedDataObject> callback)
 		{
-			callback(null);
+			InventoryIncreaseSharedDataObject result = new InventoryIncreaseSharedDataObject();
+			result.InventoryChanges = new InventoryChangesSharedDataObject();
+			result.QuestChanges = new QuestChangesSharedDataObject();
+			result.SocialChanges = new SocialChangesSharedDataObject();
+
+			PlayerSharedGameData player = context.Player;
+			List<Requirement> payRequirements = player.Inventory.GetInventoryIncreaseCostRequirement(player, m_globalGamePlayValues) ?? new List<Requirement>();
+			if (player.Inventory.HasReachedInventoryMaximum(m_globalGamePlayValues))
+			{
+				result.Error = InventoryIncreaseError.MaximumAlreadyReached;
+			}
+			else if (!m_requirementService.CheckGenericRequirements(player, payRequirements))
+			{
+				result.Error = InventoryIncreaseError.NotEnoughCurrency;
+			}
+
+			if (result.Error != InventoryIncreaseError.None)
+			{
+				result.NewLimit = player.Inventory.GetCurrentInventoryLimit();
+				callback(result);
+				return;
+			}
+
+			int step;
+			if (!m_globalGamePlayValues.TryGetInt("inventory_size_increase_step", out step))
+			{
+				step = 1;
+			}
+
+			player.ObservePlayerChanges(result.InventoryChanges, result.QuestChanges, result.SocialChanges,
+			() =>
+			{
+				m_serverLogic.ServerLogicRequirements.ExecuteRequirements(context, payRequirements, new Dictionary<string, string>()
+				{
+					{ "Reason", "IncreaseInventoryLimit" }
+				});
+				m_serverLogic.ServerLogicInventory.AddItem(context, 1, "item_inventory_limit", step, new Dictionary<string, string>()
+				{
+					{ "Reason", "IncreaseInventoryLimit" }
+				}, EquipmentSource.Town);
+				return true;
+			}
+			, m_logger);
+
+			result.NewLimit = player.Inventory.GetCurrentInventoryLimit();
+			callback(result);
 		}
 
 		public void TalkWithNpcFlocker(IServerContext context, NpcItemSharedGameData npcItem, Action<GenericSharedDataObject> callback)
 		{
-			GenericSharedDataObject result = new GenericSharedDataObject();
+			GenericSharedDataObject result = new GenericSharedDataObject()
+			{
+				InventoryChanges = new InventoryChangesSharedDataObject(),
+				QuestChanges = new QuestChangesSharedDataObject(),
+				SocialChanges = new SocialChangesSharedDataObject(),
+			};
 
 			if (npcItem.BalancingData.NpcType != NpcType.Talk)
 			{
