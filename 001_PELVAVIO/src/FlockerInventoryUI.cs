@@ -8,6 +8,7 @@ using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
@@ -167,6 +168,44 @@ public class FlockerInventoryUI : MonoBehaviour
 
     public void OnIncreaseInventorySizeClicked()
     {
+        StartCoroutine(IncreaseInventorySizeOnServer());
+    }
+
+    private IEnumerator IncreaseInventorySizeOnServer()
+    {
+        if (DIContainerWeb.IsRequestRunningOnServer)
+        {
+            yield break;
+        }
+
+        DIContainerWeb.IsRequestRunningOnServer = true;
+
+        InventoryIncreaseSharedDataObject increaseResult = null;
+        DIContainerWeb.LogicLayer.IncreaseInventoryLimit(result => increaseResult = result);
+        while (increaseResult == null)
+        {
+            yield return null;
+        }
+
+        if (!DIContainerWeb.GetAndHandleServerErrors(increaseResult.ServerError))
+        {
+            DIContainerWeb.IsRequestRunningOnServer = false;
+            yield break;
+        }
+
+        if (increaseResult.Error != InventoryIncreaseError.None)
+        {
+            DIContainer.Logger.Log(GetType(), "Inventory limit not raised: " + increaseResult.Error);
+        }
+        else
+        {
+            increaseResult.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider);
+            DIContainer.Logger.Log(GetType(), "Inventory limit raised to " + increaseResult.NewLimit);
+            MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement("CurrenciesDisplay.item_currency_hard");
+            SetData(true);
+        }
+
+        DIContainerWeb.IsRequestRunningOnServer = false;
     }
 
     public InventoryFlockerSlot GetSlotforFlockeRwithUID(int uid)

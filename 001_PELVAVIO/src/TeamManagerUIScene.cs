@@ -1511,44 +1511,6 @@ private IEnumerator ShowHealthChangeQueued(int change)
 
 	public void IncreaseInventory()
 	{
-		StartCoroutine(IncreaseInventoryOnServer());
-	}
-
-	private IEnumerator IncreaseInventoryOnServer()
-	{
-		if (DIContainerWeb.IsRequestRunningOnServer)
-		{
-			yield break;
-		}
-
-		DIContainerWeb.IsRequestRunningOnServer = true;
-
-		InventoryIncreaseSharedDataObject increaseResult = null;
-		DIContainerWeb.LogicLayer.IncreaseInventoryLimit(result => increaseResult = result);
-		while (increaseResult == null)
-		{
-			yield return null;
-		}
-
-		if (!DIContainerWeb.GetAndHandleServerErrors(increaseResult.ServerError))
-		{
-			DIContainerWeb.IsRequestRunningOnServer = false;
-			yield break;
-		}
-
-		if (increaseResult.Error != InventoryIncreaseError.None)
-		{
-			DIContainer.Logger.Log(GetType(), "Inventory limit not raised: " + increaseResult.Error);
-		}
-		else
-		{
-			increaseResult.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider);
-			DIContainer.Logger.Log(GetType(), "Inventory limit raised to " + increaseResult.NewLimit);
-			MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement(UIElementCurrencyHardPath);
-			UpdateInventoryLimitText();
-		}
-
-		DIContainerWeb.IsRequestRunningOnServer = false;
 	}
 
 	public void SetFusionTargetBird(FlockerSharedGameData flockerSharedGameData, FlockerPoolElement element)
