@@ -334,6 +334,7 @@ public class CoreMapState : MonoBehaviour
         }
 
 		//Do startup logics
+        yield return StartCoroutine(EvaluateLevelUp());
         yield return StartCoroutine(EvaluateDailyLoginBonus());
 		yield return StartCoroutine(ShowDailyLoginIfNecessary());
         CreateRemainingScoutTargets();
