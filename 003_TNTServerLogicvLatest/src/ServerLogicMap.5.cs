@@ -317,7 +317,7 @@ namespace TNTServerLogic.vLatest
 				hotspot.Data.UniqueId = player.Inventory.Data.LastMaxUniqueId;
 			}
 
-			if (hotspot.BalancingData.MissionType == MissionTemplateType.Collect)
+			if (hotspot.BalancingData.MissionType == MissionTemplateType.AutoCollect)
 			{
 				collectableList.Add(hotspot.Data);
 			}
@@ -386,7 +386,7 @@ namespace TNTServerLogic.vLatest
 			inputPlayer.ObservePlayerChanges(resultGenericSharedDataObject.InventoryChanges, 
 				resultGenericSharedDataObject.QuestChanges, 
 				resultGenericSharedDataObject.SocialChanges,
-				() => true,
+				() => m_inventoryService.AddOrUpdateTimer(inputPlayer.Inventory, "timer_" + goldmineName, m_timingService.GetCurrentTimestamp()) != null,
 				m_logger);
 
 			callback(resultGenericSharedDataObject);
@@ -401,6 +401,7 @@ namespace TNTServerLogic.vLatest
 			if (!m_inventoryService.TryGetTimerGameData(inputPlayer.Inventory, "timer_" + goldmineName, "", out timer))
 			{
 				m_logger.Error("Could not find the timer");
+				callback(new GenericSharedDataObject { Error = GenericSharedError.RequestError });
 			}
 			else
 			{
@@ -412,6 +413,7 @@ namespace TNTServerLogic.vLatest
 				if (!errorTimePerTick || !errorLootTable)
 				{
 					m_logger.Error("CollectGoldmind: Failed! There is an error with the global balancing values!");
+					callback(new GenericSharedDataObject { Error = GenericSharedError.RequestError });
 					return;
 				}
 
@@ -437,7 +439,7 @@ namespace TNTServerLogic.vLatest
 				inputPlayer.ObservePlayerChanges(iResultData.InventoryChanges,
 					iResultData.QuestChanges,
 					iResultData.SocialChanges,
-					() => true,
+					() => ClaimGoldmine(context, inputPlayer, goldmineName, totalGold, timePerTick, drops, secondsElapsed),
 					m_logger);
 
 				callback(iResultData);
