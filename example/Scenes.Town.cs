@@ -1,7 +1,8 @@
-// The town's team and flocker screens (issue 16): the team manager as CoreTownState opens it (TeamManagerMainUI
-// with its inventory list, team, fusion and evolution parts and their tab toggles), the collection's flocker
-// list (its items, the colour tabs' new-reward signs and the hub animator the list waits on) and an NPC slot in the town with its NPC's blank
-// model (provider AssetProviderTown).
+// The town's team and flocker screens (issue 16): the team manager as CoreTownState opens it
+// (TeamManagerMainUI with its inventory list, team, fusion and evolution parts and their tab toggles), the
+// flocker details, the collection's flocker list (its items, the colour tabs' new-reward signs, the hub
+// animator the list waits on, the gift box in the map's provider), the generic toast whose labels the run
+// prints, and an NPC slot in the town with its NPC's blank model (provider AssetProviderTown).
 using System.Collections.Generic;
 using Chimera.UI;
 using UnityEngine;
@@ -198,6 +199,18 @@ namespace PELVAVIO.Example
 				Program.Stamp(Prefix + ": " + shown);
 			}
 			m_shown = shown;
+		}
+	}
+
+	internal static partial class Art
+	{
+		// The collection's gift box on an unclaimed portrait (from the map's provider), whose tap claims it.
+		private static GameObject GiftBoxPrefab()
+		{
+			GameObject prefab = EngineHost.CreateAsset("GiftBox");
+			prefab.AddComponent<RectTransform>();
+			prefab.AddComponent<GiftBox>();
+			return prefab;
 		}
 	}
 }

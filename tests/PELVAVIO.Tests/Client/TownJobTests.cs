@@ -9,22 +9,22 @@ namespace PELVAVIO.Tests.Client
 {
     /// <summary>
     /// The town's fusion through the client's logic layer against the server stand-in, on the shipped
-    /// town balancing (flocker_green: fusing one into another costs 600 soft currency, the start gives 500).
+    /// town balancing (flocker_white_e0: fusing one into another costs 600 soft currency, the start gives 500).
     /// </summary>
     public class TownJobTests
     {
-        // Two flocker_green (after the inventory limit they need, which the start does not give yet),
-        // plus the soft currency given; returns the player's flocker_green on the server.
-        private static List<FlockerSharedGameData> TwoGreenFlockers(LogicLayerServer server, LogicLayerServer.Player client, string id, int softCurrency)
+        // Two flocker_white_e0 (after the inventory limit they need, which the start does not give yet),
+        // plus the soft currency given; returns the player's flocker_white_e0 on the server.
+        private static List<FlockerSharedGameData> TwoWhiteFlockers(LogicLayerServer server, LogicLayerServer.Player client, string id, int softCurrency)
         {
             Loot(client, "item_inventory_limit", 50);
-            Loot(client, "flocker_green", 1);
-            Loot(client, "flocker_green", 1);
+            Loot(client, "flocker_white_e0", 1);
+            Loot(client, "flocker_white_e0", 1);
             if (softCurrency > 0)
             {
                 Loot(client, "item_currency_soft", softCurrency);
             }
-            return Greens(server, id);
+            return Whites(server, id);
         }
 
         private static void Loot(LogicLayerServer.Player client, string nameId, int amount)
@@ -34,10 +34,10 @@ namespace PELVAVIO.Tests.Client
             Assert.Equal(GenericSharedError.None, added.Error);
         }
 
-        private static List<FlockerSharedGameData> Greens(LogicLayerServer server, string id)
+        private static List<FlockerSharedGameData> Whites(LogicLayerServer server, string id)
         {
             return server.Record(id).Player.Inventory.Items[InventoryItemType.Flocker].OfType<FlockerSharedGameData>()
-                .Where(f => f.BalancingData.NameId == "flocker_green").ToList();
+                .Where(f => f.BalancingData.NameId == "flocker_white_e0").ToList();
         }
 
         private static int Soft(LogicLayerServer server, string id)
@@ -46,20 +46,20 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
-        public void FusingOneGreenFlockerIntoAnotherPaysTheGoldAndLeavesOneAtMaxLevel()
+        public void FusingOneWhiteFlockerIntoAnotherPaysTheGoldAndLeavesOneAtMaxLevel()
         {
             using (var server = new LogicLayerServer())
             {
                 LogicLayerServer.Player client = server.SignIn("town_fuse");
-                List<FlockerSharedGameData> greens = TwoGreenFlockers(server, client, "town_fuse", 500);
+                List<FlockerSharedGameData> whites = TwoWhiteFlockers(server, client, "town_fuse", 500);
                 int soft = Soft(server, "town_fuse");
 
                 FuseFlockerResultSharedDataObject fused = client.Call<FuseFlockerResultSharedDataObject>(done =>
-                    client.Layer.FuseFlockers(greens[0], greens[1], new List<int> { greens[1].Data.UniqueId }, done));
+                    client.Layer.FuseFlockers(whites[0], whites[1], new List<int> { whites[1].Data.UniqueId }, done));
 
                 Assert.Equal(FuseFlockerResult.None, fused.Error);
-                FlockerSharedGameData target = Assert.Single(Greens(server, "town_fuse"));
-                Assert.Equal(greens[1].Data.UniqueId, target.Data.UniqueId);
+                FlockerSharedGameData target = Assert.Single(Whites(server, "town_fuse"));
+                Assert.Equal(whites[1].Data.UniqueId, target.Data.UniqueId);
                 Assert.Equal(2, target.Data.Level);
                 Assert.Equal(soft - 600, Soft(server, "town_fuse"));
             }
@@ -71,13 +71,13 @@ namespace PELVAVIO.Tests.Client
             using (var server = new LogicLayerServer())
             {
                 LogicLayerServer.Player client = server.SignIn("town_poor");
-                List<FlockerSharedGameData> greens = TwoGreenFlockers(server, client, "town_poor", 0);
+                List<FlockerSharedGameData> whites = TwoWhiteFlockers(server, client, "town_poor", 0);
                 int soft = Soft(server, "town_poor");
 
                 FuseFlockerResultSharedDataObject fused = client.Call<FuseFlockerResultSharedDataObject>(done =>
-                    client.Layer.FuseFlockers(greens[0], greens[1], new List<int> { greens[1].Data.UniqueId }, done));
+                    client.Layer.FuseFlockers(whites[0], whites[1], new List<int> { whites[1].Data.UniqueId }, done));
                 Assert.Equal(FuseFlockerResult.NotEnoughCurrency, fused.Error);
-                Assert.Equal(2, Greens(server, "town_poor").Count);
+                Assert.Equal(2, Whites(server, "town_poor").Count);
                 Assert.Equal(soft, Soft(server, "town_poor"));
             }
         }
