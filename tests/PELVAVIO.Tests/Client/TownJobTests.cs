@@ -13,8 +13,8 @@ namespace PELVAVIO.Tests.Client
     /// </summary>
     public class TownJobTests
     {
-        // Two flocker_white_e0 (after the inventory limit they need, which the start does not give yet),
-        // plus the soft currency given; returns the player's flocker_white_e0 on the server.
+        // Two flocker_white_e0 (after room for them in the inventory limit) plus the soft currency given;
+        // returns the player's flocker_white_e0 on the server.
         private static List<FlockerSharedGameData> TwoWhiteFlockers(LogicLayerServer server, LogicLayerServer.Player client, string id, int softCurrency)
         {
             Loot(client, "item_inventory_limit", 50);
@@ -58,9 +58,10 @@ namespace PELVAVIO.Tests.Client
                     client.Layer.FuseFlockers(whites[0], whites[1], new List<int> { whites[1].Data.UniqueId }, done));
 
                 Assert.Equal(FuseFlockerResult.None, fused.Error);
-                FlockerSharedGameData target = Assert.Single(Whites(server, "town_fuse"));
-                Assert.Equal(whites[1].Data.UniqueId, target.Data.UniqueId);
-                Assert.Equal(2, target.Data.Level);
+                List<FlockerSharedGameData> after = Whites(server, "town_fuse");
+                Assert.Equal(whites.Count - 1, after.Count);
+                Assert.DoesNotContain(after, f => f.Data.UniqueId == whites[0].Data.UniqueId);
+                Assert.Equal(2, after.Single(f => f.Data.UniqueId == whites[1].Data.UniqueId).Data.Level);
                 Assert.Equal(soft - 600, Soft(server, "town_fuse"));
             }
         }
@@ -77,7 +78,7 @@ namespace PELVAVIO.Tests.Client
                 FuseFlockerResultSharedDataObject fused = client.Call<FuseFlockerResultSharedDataObject>(done =>
                     client.Layer.FuseFlockers(whites[0], whites[1], new List<int> { whites[1].Data.UniqueId }, done));
                 Assert.Equal(FuseFlockerResult.NotEnoughCurrency, fused.Error);
-                Assert.Equal(2, Whites(server, "town_poor").Count);
+                Assert.Equal(whites.Count, Whites(server, "town_poor").Count);
                 Assert.Equal(soft, Soft(server, "town_poor"));
             }
         }
