@@ -7,8 +7,9 @@
 // Settled is read from the client's own state: no scene load pending in the engine, no request running
 // (DIContainerWeb.IsRequestRunningOnServerSilent) and none queued, sent or answered and not yet handed on in
 // the web client, no loading chain executing, and the UI root neither in a transition (or a switch, or a
-// queued one), nor loading a UI scene, nor between a screen's add and its end; all of it for a little
-// while on end, as the client's coroutines wait between their steps.
+// queued one, or between a screen's add and its end), nor loading a UI scene, nor locked in its base state
+// (as the map is while it starts), nor holding back a tutorial trigger; all of it for a little while on
+// end, as the client's coroutines wait between their steps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -105,13 +106,18 @@ namespace PELVAVIO.Example
 				return "script " + scriptName + " has no public handler " + methodName +
 				       (value != null ? " taking one value" : " taking nothing");
 			}
-			object[] arguments = new object[0];
+			ParameterInfo[] parameters = method.GetParameters();
+			object[] arguments = new object[parameters.Length];
+			for (int i = 0; i < parameters.Length; i++)
+			{
+				arguments[i] = parameters[i].HasDefaultValue ? parameters[i].DefaultValue : null;
+			}
 			if (value != null)
 			{
-				Type parameterType = method.GetParameters()[0].ParameterType;
+				Type parameterType = parameters[0].ParameterType;
 				try
 				{
-					arguments = new[] { Convert(value, parameterType) };
+					arguments[0] = Convert(value, parameterType);
 				}
 				catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is InvalidCastException)
 				{
@@ -146,17 +152,27 @@ namespace PELVAVIO.Example
 			return types;
 		}
 
-		// The public instance method of that name taking nothing, or (with a value) one parameter.
+		// The public instance method of that name taking nothing, or (with a value) one parameter; further
+		// parameters with defaults (the handler's optional ones) keep them.
 		private static MethodInfo Handler(Type type, string name, bool withValue)
 		{
+			MethodInfo best = null;
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
 			{
-				if (method.Name == name && method.GetParameters().Length == (withValue ? 1 : 0))
+				ParameterInfo[] parameters = method.GetParameters();
+				int required = 0;
+				while (required < parameters.Length && !parameters[required].HasDefaultValue)
 				{
-					return method;
+					required++;
+				}
+				int wanted = withValue ? 1 : 0;
+				if (method.Name == name && required <= wanted && parameters.Length >= wanted &&
+				    (best == null || parameters.Length < best.GetParameters().Length))
+				{
+					best = method;
 				}
 			}
-			return null;
+			return best;
 		}
 
 		private static object Convert(string value, Type type)
