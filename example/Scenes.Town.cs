@@ -1,13 +1,12 @@
-// The town's team and flocker screens (issue 16): the team manager as CoreTownState opens it
-// (TeamManagerMainUI with its inventory list, team, fusion and evolution parts and their tab toggles), the
-// flocker details, the collection's flocker list (its items, the colour tabs' new-reward signs, the hub
-// animator the list waits on, the gift box in the map's provider), the generic toast whose labels the run
-// prints, and an NPC slot in the town with its NPC's blank model (provider AssetProviderTown).
+// The town's team and flocker screens (issue 16): the team manager's inventory list (its slot prefabs and
+// markers), team, fusion and evolution parts, the flocker details (loaded at start), the collection's flocker
+// list (its items, the colour tabs' new-reward signs, the hub animator the list waits on, the gift box in the
+// map's provider), the generic toast whose labels the run prints, and an NPC slot in the town with its NPC's
+// blank model (provider AssetProviderTown).
 using System.Collections.Generic;
 using Chimera.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 namespace PELVAVIO.Example
@@ -20,11 +19,24 @@ namespace PELVAVIO.Example
 		private static readonly bool s_townScenes =
 			TownArt()
 			&& Builder("Town", BuildTownWithNpcSlot)
-			&& UiScene("TeamManager", typeof(TeamManagerMainUI), UILoadingState.StartLoading)
+			// The inventory list makes a proxy per flocker and lends it a full slot.
+			&& FieldPrefab(typeof(FlockerInventoryUI), "m_flockerSlotPrefab", typeof(InventoryFlockerSlot))
+			&& FieldPrefab(typeof(FlockerInventoryUI), "m_flockerSlotProxyPrefab", typeof(InventoryFlockerSlotProxy))
+			&& FieldItems(typeof(InventoryFlockerSlot), "m_rarityStars", 5)
+			// The fusion's target and source slots, the team's slots, the evolution's material displays (red,
+			// yellow, white, black, blue) and its result name buttons.
+			&& FieldItems(typeof(FusionUI), "m_fusionSlots", 2, typeof(FusionSlot))
+			&& FieldItems(typeof(FusionSlot), "m_rarityStars", 5)
+			&& FieldItems(typeof(TeamUI), "m_teamSlots", 4, typeof(SelectedFlockerSlot))
+			&& FieldItems(typeof(SelectedFlockerSlot), "m_rarityStars", 5)
+			&& FieldItems(typeof(EvolutionUI), "m_evolutionMaterialsDisplays", 5, typeof(UICurrency))
+			&& FieldItems(typeof(EvolutionUI), "m_nameSelectionButtons", 2)
 			&& After("TeamManager", FinishTeamManager)
 			// The team manager's and the collection's slots open the details without loading them first.
 			&& UiScene("FlockerDetails", typeof(FlockerDetailsUI), UILoadingState.StartLoading)
 			&& After("FlockerDetails", FinishFlockerDetails)
+			&& FieldPrefab(typeof(CollectionFlockersUI), "m_itemListPrefab", typeof(FlockerListItem))
+			&& FieldItems(typeof(CollectionFlockersUI), "m_subTabNewSigns", 6)
 			&& After("Collection", FinishCollection)
 			&& After("Toast", FinishToast);
 
@@ -47,91 +59,24 @@ namespace PELVAVIO.Example
 			Host.Set(slot, "m_assetProvider", "AssetProviderTown");
 		}
 
-		// The team manager's inventory list makes a proxy per flocker and lends it a full slot; the tabs
-		// are toggled by the state's index (Team, Fusion, Evolution).
 		private static void FinishTeamManager(MonoBehaviour script)
 		{
 			TeamManagerMainUI teamManager = (TeamManagerMainUI)script;
 			FlockerInventoryUI inventory = teamManager.m_flockerInventory;
-			GameObject flockerSlot = Prefab("FlockerSlot", typeof(InventoryFlockerSlot));
-			Stars(flockerSlot.GetComponent<InventoryFlockerSlot>(), "m_rarityStars");
-			Host.Set(inventory, "m_flockerSlotPrefab", flockerSlot);
 			// The markers a slot copies for new, fusion and team flockers, shown by their animators.
 			foreach (GameObject marker in new[] { inventory.m_NewMarker, inventory.m_FusionMarker, inventory.m_TeamMarker })
 			{
 				Host.Animated(marker, Host.VisibilityController("SetVisible", "SetHidden"));
 			}
-			Host.Set(inventory, "m_flockerSlotProxyPrefab", Prefab("FlockerSlotProxy", typeof(InventoryFlockerSlotProxy)));
-			List<Toggle> tabs = new List<Toggle>();
-			foreach (string tab in new[] { "Team", "Fusion", "Evolution" })
-			{
-				tabs.Add(Host.Child<Toggle>(tab + "Tab", script.transform));
-			}
-			Host.Set(teamManager, "m_tabToggleList", tabs);
 			RenderTextures(script);
-
-			// The fusion's target (index 0) and source (index 1) slots, the team's slots, the evolution's
-			// material displays (red, yellow, white, black, blue) and its result name buttons.
-			List<FusionSlot> fusionSlots = Parts<FusionSlot>("FusionSlot", teamManager.m_FusionUI.transform, 2);
+			// The fusion's target slot is index 0, its source index 1.
+			List<FusionSlot> fusionSlots = (List<FusionSlot>)Host.Get(teamManager.m_FusionUI, "m_fusionSlots");
 			for (int i = 0; i < fusionSlots.Count; i++)
 			{
 				Host.Set(fusionSlots[i], "m_index", i);
-				Stars(fusionSlots[i], "m_rarityStars");
 			}
-			Host.Set(teamManager.m_FusionUI, "m_fusionSlots", fusionSlots);
 			Nest(teamManager.m_FusionUI, "m_FusionTargetLevelUpAmountLabel");
 			Nest(teamManager.m_FusionUI, "m_FusionTargetPreviewLevelUpAmountLabel");
-			List<SelectedFlockerSlot> teamSlots = Parts<SelectedFlockerSlot>("TeamSlot", teamManager.m_TeamUI.transform, 4);
-			foreach (SelectedFlockerSlot slot in teamSlots)
-			{
-				Stars(slot, "m_rarityStars");
-			}
-			Host.Set(teamManager.m_TeamUI, "m_teamSlots", teamSlots);
-			Host.Set(teamManager.m_EvolutionUI, "m_evolutionMaterialsDisplays", Parts<UICurrency>("EvolutionMaterial", teamManager.m_EvolutionUI.transform, 5));
-			Host.Set(teamManager.m_EvolutionUI, "m_nameSelectionButtons", Blanks("NameSelection", teamManager.m_EvolutionUI.transform, 2));
-		}
-
-		// count children of parent, each with the script and its placeholders.
-		private static List<T> Parts<T>(string name, Transform parent, int count) where T : MonoBehaviour
-		{
-			List<T> parts = new List<T>();
-			for (int i = 0; i < count; i++)
-			{
-				T part = Host.Child<T>(name + i, parent);
-				part.gameObject.AddComponent<RectTransform>();
-				Host.Animated(part.gameObject, Host.VisibilityController());
-				Placeholders(part);
-				parts.Add(part);
-			}
-			return parts;
-		}
-
-		private static List<GameObject> Blanks(string name, Transform parent, int count)
-		{
-			List<GameObject> blanks = new List<GameObject>();
-			for (int i = 0; i < count; i++)
-			{
-				blanks.Add(Host.Obj(name + i, parent));
-			}
-			return blanks;
-		}
-
-		// A slot's five rarity stars.
-		private static void Stars(MonoBehaviour slot, string field)
-		{
-			Host.Set(slot, field, Blanks("Star", slot.transform, 5));
-		}
-
-		// The generic toast (the client's refusals and notices: header and text), whose labels the run
-		// prints when they change.
-		private static void FinishToast(MonoBehaviour script)
-		{
-			GenericUIToast toast = Host.Child<GenericUIToast>("GenericToast", script.transform);
-			Host.Set(toast, "m_StateName", "Generic");
-			Placeholders(toast);
-			LabelEcho echo = toast.gameObject.AddComponent<LabelEcho>();
-			echo.Prefix = "toast";
-			echo.Labels = new[] { (TMPro.TextMeshProUGUI)Host.Get(toast, "m_genericHeader"), (TMPro.TextMeshProUGUI)Host.Get(toast, "m_genericText") };
 		}
 
 		// The details' shiny markers share a panel of their own (the screen shows or hides their parent).
@@ -159,23 +104,39 @@ namespace PELVAVIO.Example
 			script.GetComponent<UIChild>().m_RenderTextureManager = Host.Child<RenderTextureManager>("RenderTextureManager", script.transform);
 		}
 
-		// The flocker list's items and a new-reward sign per colour tab and the set tab.
+		// The hub whose animator the flocker list waits on: trigger "Flockers" moves its "States" layer to
+		// "ToFlockers".
 		private static void FinishCollection(MonoBehaviour script)
 		{
-			CollectionFlockersUI flockers = script.GetComponentInChildren<CollectionFlockersUI>(true);
-			Host.Set(flockers, "m_itemListPrefab", Prefab("FlockerListItem", typeof(FlockerListItem)));
-			List<GameObject> signs = new List<GameObject>();
-			foreach (string tab in new[] { "Red", "Yellow", "White", "Black", "Blue", "Set" })
-			{
-				signs.Add(Host.Obj("NewSign" + tab, flockers.transform));
-			}
-			Host.Set(flockers, "m_subTabNewSigns", signs);
-			// The hub whose animator the lists wait on: trigger "Flockers" moves its "States" layer to "ToFlockers".
 			RuntimeAnimatorController hubController = Host.Controller("States", new[] { "Idle", "ToFlockers" }, "Flockers");
 			hubController.AddTransition("States", "Idle", "ToFlockers", false, "Flockers");
 			GameObject hub = Host.Obj("FlockerCollectionHub", script.transform);
 			Host.Animated(hub, hubController);
 			hub.AddComponent<FlockerCollectionHubUI>();
+		}
+
+		// The generic toast (the client's refusals and notices: header and text), whose labels the run
+		// prints when they change.
+		private static void FinishToast(MonoBehaviour script)
+		{
+			GenericUIToast toast = Host.Child<GenericUIToast>("GenericToast", script.transform);
+			Host.Set(toast, "m_StateName", "Generic");
+			Placeholders(toast);
+			LabelEcho echo = toast.gameObject.AddComponent<LabelEcho>();
+			echo.Prefix = "toast";
+			echo.Labels = new[] { (TMPro.TextMeshProUGUI)Host.Get(toast, "m_genericHeader"), (TMPro.TextMeshProUGUI)Host.Get(toast, "m_genericText") };
+		}
+	}
+
+	internal static partial class Art
+	{
+		// The collection's gift box on an unclaimed portrait (from the map's provider), whose tap claims it.
+		private static GameObject GiftBoxPrefab()
+		{
+			GameObject prefab = EngineHost.CreateAsset("GiftBox");
+			prefab.AddComponent<RectTransform>();
+			prefab.AddComponent<GiftBox>();
+			return prefab;
 		}
 	}
 
@@ -199,18 +160,6 @@ namespace PELVAVIO.Example
 				Program.Stamp(Prefix + ": " + shown);
 			}
 			m_shown = shown;
-		}
-	}
-
-	internal static partial class Art
-	{
-		// The collection's gift box on an unclaimed portrait (from the map's provider), whose tap claims it.
-		private static GameObject GiftBoxPrefab()
-		{
-			GameObject prefab = EngineHost.CreateAsset("GiftBox");
-			prefab.AddComponent<RectTransform>();
-			prefab.AddComponent<GiftBox>();
-			return prefab;
 		}
 	}
 }
