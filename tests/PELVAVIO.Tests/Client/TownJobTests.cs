@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
@@ -8,8 +9,9 @@ using Xunit;
 namespace PELVAVIO.Tests.Client
 {
     /// <summary>
-    /// The town's fusion through the client's logic layer against the server stand-in, on the shipped
-    /// town balancing (flocker_white_e0: fusing one into another costs 600 soft currency, the start gives 500).
+    /// The town's fusion and evolution through the client's logic layer against the server stand-in, on the
+    /// shipped town balancing (flocker_white_e0: fusing one into another costs 600 soft currency, the start
+    /// gives 500; at level 2 it is at its maximum and evolves to flocker_white_e1 for one white material).
     /// </summary>
     public class TownJobTests
     {
@@ -80,6 +82,33 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(FuseFlockerResult.NotEnoughCurrency, fused.Error);
                 Assert.Equal(whites.Count, Whites(server, "town_poor").Count);
                 Assert.Equal(soft, Soft(server, "town_poor"));
+            }
+        }
+
+        [Fact]
+        public void AFusedWhiteFlockerStartsItsEvolutionQuestForTheMaterialAndTheAbortEndsIt()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("town_evolve");
+                List<FlockerSharedGameData> whites = TwoWhiteFlockers(server, client, "town_evolve", 500);
+                client.Call<FuseFlockerResultSharedDataObject>(done =>
+                    client.Layer.FuseFlockers(whites[0], whites[1], new List<int> { whites[1].Data.UniqueId }, done));
+                Loot(client, "item_currency_evolution_white", 1);
+
+                StartEvolveFlockerQuestSharedDataObject started = client.Call<StartEvolveFlockerQuestSharedDataObject>(done =>
+                    client.Layer.StartEvolveFlockerQuest(whites[1], 1, done));
+
+                Assert.Equal(StartEvolveQuestError.None, started.Error);
+                Assert.Equal("quest_evolve_flocker_white_e1", started.CurrentEvolutionProgressQuestId);
+                PlayerSharedGameData player = server.Record("town_evolve").Player;
+                Assert.Equal(0, player.Inventory.Items[InventoryItemType.Currency].First(i => i.ItemBalancing.NameId == "item_currency_evolution_white").ItemValue);
+
+                EvolveFlockerResultSharedDataObject aborted = client.Call<EvolveFlockerResultSharedDataObject>(done => client.Layer.AbortFlockerEvolveQuest(done));
+
+                Assert.Equal(EvolveFlockerResult.None, aborted.Error);
+                Assert.Equal(0, player.Data.CurrentEvolutionProgressFlockerId);
+                Assert.DoesNotContain(player.QuestLog.Quests, q => q.BalancingData.QuestType == QuestType.Evolution);
             }
         }
     }
