@@ -1,8 +1,7 @@
 // The town's team and flocker screens (issue 16): the team manager's inventory list (its slot prefabs and
 // markers), team, fusion and evolution parts, the flocker details (loaded at start), the collection's flocker
 // list (its items, the colour tabs' new-reward signs, the hub animator the list waits on, the gift box in the
-// map's provider), the generic toast whose labels the run prints, and an NPC slot in the town with its NPC's
-// blank model (provider AssetProviderTown).
+// map's provider), and an NPC slot in the town with its NPC's blank model (provider AssetProviderTown).
 using System.Collections.Generic;
 using Chimera.UI;
 using UnityEngine;
@@ -37,8 +36,7 @@ namespace PELVAVIO.Example
 			&& After("FlockerDetails", FinishFlockerDetails)
 			&& FieldPrefab(typeof(CollectionFlockersUI), "m_itemListPrefab", typeof(FlockerListItem))
 			&& FieldItems(typeof(CollectionFlockersUI), "m_subTabNewSigns", 6)
-			&& After("Collection", FinishCollection)
-			&& After("Toast", FinishToast);
+			&& After("Collection", FinishCollection);
 
 		private static bool TownArt()
 		{
@@ -114,18 +112,6 @@ namespace PELVAVIO.Example
 			Host.Animated(hub, hubController);
 			hub.AddComponent<FlockerCollectionHubUI>();
 		}
-
-		// The generic toast (the client's refusals and notices: header and text), whose labels the run
-		// prints when they change.
-		private static void FinishToast(MonoBehaviour script)
-		{
-			GenericUIToast toast = Host.Child<GenericUIToast>("GenericToast", script.transform);
-			Host.Set(toast, "m_StateName", "Generic");
-			Placeholders(toast);
-			LabelEcho echo = toast.gameObject.AddComponent<LabelEcho>();
-			echo.Prefix = "toast";
-			echo.Labels = new[] { (TMPro.TextMeshProUGUI)Host.Get(toast, "m_genericHeader"), (TMPro.TextMeshProUGUI)Host.Get(toast, "m_genericText") };
-		}
 	}
 
 	internal static partial class Art
@@ -137,29 +123,6 @@ namespace PELVAVIO.Example
 			prefab.AddComponent<RectTransform>();
 			prefab.AddComponent<GiftBox>();
 			return prefab;
-		}
-	}
-
-	// Prints its labels' texts (what the screen shows) each time they change.
-	internal class LabelEcho : MonoBehaviour
-	{
-		public string Prefix;
-		public TMPro.TextMeshProUGUI[] Labels;
-		private string m_shown = string.Empty;
-
-		public void Update()
-		{
-			string[] texts = new string[Labels.Length];
-			for (int i = 0; i < Labels.Length; i++)
-			{
-				texts[i] = Labels[i].text;
-			}
-			string shown = string.Join(" / ", texts);
-			if (shown != m_shown && shown.Trim(' ', '/').Length > 0)
-			{
-				Program.Stamp(Prefix + ": " + shown);
-			}
-			m_shown = shown;
 		}
 	}
 }

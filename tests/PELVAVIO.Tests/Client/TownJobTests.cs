@@ -15,11 +15,9 @@ namespace PELVAVIO.Tests.Client
     /// </summary>
     public class TownJobTests
     {
-        // Two flocker_white_e0 (after room for them in the inventory limit) plus the soft currency given;
-        // returns the player's flocker_white_e0 on the server.
+        // Two flocker_white_e0 plus the soft currency given; returns the player's flocker_white_e0 on the server.
         private static List<FlockerSharedGameData> TwoWhiteFlockers(LogicLayerServer server, LogicLayerServer.Player client, string id, int softCurrency)
         {
-            Loot(client, "item_inventory_limit", 50);
             Loot(client, "flocker_white_e0", 1);
             Loot(client, "flocker_white_e0", 1);
             if (softCurrency > 0)
