@@ -305,6 +305,8 @@ namespace PELVAVIO.Example
 			bootObject.AddComponent<HatchAdsManager>();
 			bootObject.AddComponent<ItemAssetFactory>();
 			bootObject.AddComponent<ShopHelper>();
+			bootObject.AddComponent<SocialNetworkHandler>();
+			bootObject.AddComponent<AppRatingHandler>();
 
 			// The prop states of the map (none: the placeholder scenes hold no props).
 			Host.Set(navigation, "m_propStateReference", ScriptableObject.CreateInstance<PropStateReferences>());
@@ -577,6 +579,7 @@ namespace PELVAVIO.Example
 			Host.Set(town, "m_cameraRotationTween", rotationTween);
 			Host.Set(town, "m_cameraMotionTween", motionTween);
 			Host.Set(town, "m_zoomFromMapCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
+			Host.Set(town, "m_clanBanner", TownClanBanner(root.transform));
 			Placeholders(town);
 		}
 

@@ -39,6 +39,7 @@ namespace PELVAVIO.Example
 			foreach (string tap in taps)
 			{
 				Dictionary<string, int> before = Inventory();
+				string profileBefore = Profile();
 				string error = Deliver(tap);
 				if (error != null)
 				{
@@ -51,6 +52,10 @@ namespace PELVAVIO.Example
 				}
 				Program.Stamp("tap " + tap + ": game state " + GameStateName() + ", screens " + Screens());
 				Program.Stamp("tap " + tap + ": inventory " + InventoryChanges(before, Inventory()));
+				if (Profile() != profileBefore)
+				{
+					Program.Stamp("tap " + tap + ": player " + Profile());
+				}
 			}
 			return 0;
 		}
@@ -75,6 +80,12 @@ namespace PELVAVIO.Example
 			return totals;
 		}
 
+		// The player's name and age as the client holds them.
+		private static string Profile()
+		{
+			return DIContainer.Player == null ? null : "name " + DIContainer.Player.SocialEnvironment.Data.SocialPlayerName + ", age " + DIContainer.Player.Data.PlayerInputAge;
+		}
+
 		// What a tap changed in the inventory: "name +N (now M)" for each item whose total changed.
 		private static string InventoryChanges(Dictionary<string, int> before, Dictionary<string, int> after)
 		{
@@ -95,9 +106,22 @@ namespace PELVAVIO.Example
 			return changes.Count == 0 ? "unchanged" : string.Join(", ", changes);
 		}
 
-		// Calls the handler the tap names; the error, or null.
+		// A --pause among the taps: PausePrefix and the seconds.
+		public const string PausePrefix = "--pause ";
+
+		// Calls the handler the tap names (or pauses the app); the error, or null.
 		private static string Deliver(string tap)
 		{
+			if (tap.StartsWith(PausePrefix, StringComparison.Ordinal))
+			{
+				double seconds;
+				if (!double.TryParse(tap.Substring(PausePrefix.Length), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				{
+					return "bad pause (--pause SECONDS)";
+				}
+				Pause(seconds);
+				return null;
+			}
 			string spec = tap;
 			string value = null;
 			int eq = spec.IndexOf('=');
@@ -123,6 +147,12 @@ namespace PELVAVIO.Example
 			}
 			string scriptName = spec.Substring(0, dot);
 			string methodName = spec.Substring(dot + 1);
+			// Keyboard.Type=text: the player types text into the on-screen keyboard the client opened, and ends it.
+			if (spec == "Keyboard.Type")
+			{
+				Program.Stamp("tap " + tap + ": typed into the open keyboard");
+				return EngineHost.Type(value ?? string.Empty) ? null : "no keyboard is open";
+			}
 
 			List<Type> types = ScriptTypes(scriptName);
 			if (types.Count == 0)
@@ -179,6 +209,31 @@ namespace PELVAVIO.Example
 				EngineHost.LogSink(LogType.Exception, e.InnerException.ToString());
 			}
 			return null;
+		}
+
+		// The app sent to the background and back, as the engine does on a phone: focus lost and paused on
+		// every active object's scripts, no frames for that many seconds, then unpaused and focus back.
+		private static void Pause(double seconds)
+		{
+			Program.Stamp("pause: the app in the background for " + seconds + " s");
+			Broadcast("OnApplicationFocus", false);
+			Broadcast("OnApplicationPause", true);
+			System.Threading.Thread.Sleep(TimeSpan.FromSeconds(seconds));
+			Program.Stamp("pause: the app back in the foreground");
+			Broadcast("OnApplicationPause", false);
+			Broadcast("OnApplicationFocus", true);
+		}
+
+		private static void Broadcast(string message, bool value)
+		{
+			HashSet<GameObject> objects = new HashSet<GameObject>();
+			foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
+			{
+				if (objects.Add(script.gameObject))
+				{
+					script.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+				}
+			}
 		}
 
 		// The MonoBehaviour types of 001 with that simple name.
