@@ -42,6 +42,7 @@ namespace PELVAVIO.Example
 				sprites[name] = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
 				sprites[name].name = name;
 			}
+			AddProfileSprites(sprites);
 			AddProvider(SpritesProvider, sprites);
 			AddProvider(MapProvider, WithEventPanels(MapAssets()));
 			AddProvider(EventProvider, EventAssets());
@@ -49,7 +50,7 @@ namespace PELVAVIO.Example
 			return sprites.Count;
 		}
 
-		private static void AddProvider(string name, Dictionary<string, Object> assets)
+		internal static void AddProvider(string name, Dictionary<string, Object> assets)
 		{
 			GenericAssetProvider provider = EngineHost.CreateAsset(name).AddComponent<GenericAssetProvider>();
 			foreach (KeyValuePair<string, Object> asset in assets)

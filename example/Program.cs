@@ -7,11 +7,12 @@
 // The game server is the one CHIMERA_SERVER_URL names (start stubs/GameServer first); the assets are the
 // files of 001_PELVAVIO/Content (or RCS_ASSETS_DIR).
 //
-//     dotnet run --project example -- [--seconds N] [--data DIR] [--tap Script.Method[#N][=value] ...]
+//     dotnet run --project example -- [--seconds N] [--data DIR] [--boot island|combat] [--edit wavemap] [--tap Script.Method[#N][=value] ...]
 //
 // --seconds N: the time limit (default 120). --data DIR: the folder of the client's saved state (PlayerPrefs);
 // by default a fresh folder under the system's temporary folder, so each run starts as a first start.
-// --tap (repeatable): the player's taps, delivered in order once the world map is reached (Taps).
+// --tap (repeatable): the player's taps, delivered in order once the world map is reached (Taps); --pause SECONDS
+// among them: the app sent to the background for that long and back (Taps.Pause).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -47,9 +48,17 @@ namespace PELVAVIO.Example
 				{
 					taps.Add(args[++i]);
 				}
+				else if (args[i] == "--pause" && i + 1 < args.Length)
+				{
+					taps.Add(Taps.PausePrefix + args[++i]);
+				}
+				else if ((args[i] == "--boot" && i + 1 < args.Length && Scenes.UseStarter(args[++i]))
+				         || (args[i] == "--edit" && i + 1 < args.Length && Scenes.UseTool(args[++i])))
+				{
+				}
 				else
 				{
-					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--tap Script.Method[#N][=value] ...]");
+					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--boot island|combat] [--edit wavemap] [--tap Script.Method[#N][=value] ...] [--pause SECONDS]");
 					return 2;
 				}
 			}
@@ -87,6 +96,10 @@ namespace PELVAVIO.Example
 			Console.Out.WriteLine("[example] blank item sprites: " + Art.Register(Content.Directory, balancing));
 			EngineHost.SceneBuilder = Scenes.Build;
 
+			if (Scenes.Editing)
+			{
+				return Scenes.RunTool(dataPath, taps);
+			}
 			SceneManager.LoadScene(Scenes.Boot);
 			return Run(seconds, taps);
 		}
