@@ -21,7 +21,9 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Clan;
+using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
+using PELVAVIO.Shared.vLatest.SharedGameData.League;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 
 namespace GameServer
@@ -97,7 +99,7 @@ namespace GameServer
 
             On<JoinCurrentLeagueRequestDTO, JoinCurrentLeagueResponseDTO>(HttpMethods.Get, "/current_league/join", (c, q, done) => Logic.ServerLogicLeague.JoinCurrentLeague(c, done));
             On<FinishCurrentLeagueRequestDTO, FinishCurrentLeagueResponseDTO>(HttpMethods.Post, "/current_league", (c, q, done) => Logic.ServerLogicLeague.FinishCurrentLeague(c, done));
-            Missing<GetCurrentLeagueSetupRequestDTO, GetCurrentLeagueSetupResponseDTO>(HttpMethods.Get, "/current_league");
+            On<GetCurrentLeagueSetupRequestDTO, GetCurrentLeagueSetupResponseDTO>(HttpMethods.Get, "/current_league", (c, q, done) => CurrentLeagueSetup(c, done));
             On<GetLeaguePvPOpponentsRequestDTO, GetLeaguePvPOpponentsResponseDTO>(HttpMethods.Post, "/league_pvp_opponent", (c, q, done) => Logic.ServerLogicLeague.GetLeaguePvPOpponents(c, q.IsFree, done));
             On<SubmitMatchmakingParametersRequestDTO, SubmitMatchmakingParametersResponseDTO>(HttpMethods.Post, "/current_league/submit_matchmaking_parameters", (c, q, done) => Logic.ServerLogicLeague.SubmitMatchmakingParameters(c, () => done(null)));
             On<GetCompetitorsRequestDTO, GetCompetitorsResponseDTO>(HttpMethods.Put, "/league_competitors", (c, q, done) => Logic.ServerLogicLeague.GetCompetitorsRequest(c, q.CompetitorIds, done, true));
@@ -207,6 +209,26 @@ namespace GameServer
                     }
                     done(result);
                 });
+        }
+
+        /// <summary>
+        /// 003 has no rule for the current league setup, so the stand-in answers it itself: the
+        /// player's league (its group, joined and last joined schedule and the league it joined),
+        /// its state brought up to date from the league balancing first.
+        /// </summary>
+        private void CurrentLeagueSetup(InMemoryServerContext context, Action<object> done)
+        {
+            LeagueEnvironmentSharedGameData league = context.Player.SocialEnvironment.LeagueEnvironment;
+            LeagueStateSetup setup = league.UpdateCurrentLeagueStateSetup(Balancing.GetBalancingDataProvider<LeagueSetupBalancingData>(), Balancing.GetBalancingDataProvider<LeagueBalancingData>(),
+                Balancing.GetBalancingDataProvider<LeagueScheduleBalancingData>(), Inventory, context.Player.Inventory, Timing, Logger, false);
+            done(new FinishLeagueSharedDataObject
+            {
+                Error = LeagueRequestError.None,
+                JoinedLeagueGroupId = league.Data.JoinedLeagueGroupId,
+                JoinedScheduleId = league.Data.JoinedScheduleId,
+                LastJoinedScheduleId = league.Data.PastJoinedScheduleId,
+                JoinedLeagueNameId = setup.m_JoinedLeagueBalancing != null ? setup.m_JoinedLeagueBalancing.NameId : league.Data.JoinedLeagueNameId
+            });
         }
 
         private static Action<UpdateDailyLoginCalenderSharedDataObject> KeepCalendar(InMemoryServerContext context, Action<object> done)
