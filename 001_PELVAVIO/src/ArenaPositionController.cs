@@ -295,7 +295,7 @@ public class ArenaPositionController : MonoBehaviour
 			}
 		}
 		// Current rivals' ids are sent so that the competitor fetch can refer to them.
-		DIContainerWeb.LogicLayer.GetCompetitorsRequestDTO(currentCompetitors, string.Empty, string.Empty, o => 
+		DIContainerWeb.LogicLayer.GetCompetitorsRequestDTO(currentCompetitors, leagueStateSetup.CurrentScheduleBalancing.NameId, leagueStateSetup.CurrentLeagueSetupBalancing.NameId, o => 
 		{ 
 			fetchCompetitorsSharedDataObject = o; 
 		});

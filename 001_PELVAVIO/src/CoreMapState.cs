@@ -1649,7 +1649,7 @@ public class CoreMapState : MonoBehaviour
             DIContainerBalancing.LeagueSetupBalancingDataProvider, DIContainerBalancing.LeagueBalancingDataProvider, DIContainerBalancing.LeagueScheduleBalancingDataProvider,
             DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger, false).Copy();
 
-        DIContainerWeb.LogicLayer.GetCompetitorsRequestDTO(currentCompetitors, string.Empty, string.Empty, (FetchCompetitorsRequestSharedDataObject o) => { fetchCompetitorsRequestSharedDataObject = o; });
+        DIContainerWeb.LogicLayer.GetCompetitorsRequestDTO(currentCompetitors, stateSetupBeforeFinish.CurrentScheduleBalancing.NameId, stateSetupBeforeFinish.CurrentLeagueSetupBalancing.NameId, (FetchCompetitorsRequestSharedDataObject o) => { fetchCompetitorsRequestSharedDataObject = o; });
         DIContainerWeb.LogicLayer.FinishCurrentLeague((FinishLeagueSharedDataObject o) => { finishLeagueSharedDataObject = o; });
 
         // Both requests run in parallel; this waits until both callbacks have delivered.

@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.Linq;
+using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League;
+using Xunit;
+
+namespace PELVAVIO.Tests.Client
+{
+    public class LeagueJobTests
+    {
+        private static int Value(LogicLayerServer server, string player, string item)
+        {
+            var found = server.Record(player).Player.Inventory.Data.BasicItems.FirstOrDefault(i => i.NameId == item);
+            return found == null ? 0 : found.Value;
+        }
+
+        private static long Points(LogicLayerServer server, string player)
+        {
+            return server.Record(player).Player.Inventory.Data.NonStackableItems.Where(i => i.NameId == "item_points_pvpscore").Sum(i => (long)i.Value);
+        }
+
+        [Fact]
+        public void AWonArenaBattleRaisesTheLeaguePointsAndThePlayerJoinsTheLeague()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                server.SignIn("arena_opponent");
+                LogicLayerServer.Player client = server.SignIn("arena_player");
+                string opponentId = server.Record("arena_opponent").Player.SocialEnvironment.Data.SocialId;
+
+                client.Call<GenericSharedDataObject>(done => client.Layer.ClaimDailyTickets(done));
+                Assert.Equal(1, Value(server, "arena_player", "item_currency_arena_ticket_free"));
+
+                GetLeaguePvPOpponentsSharedDataObject opponents = client.Call<GetLeaguePvPOpponentsSharedDataObject>(done => client.Layer.GetLeaguePvPOpponents(true, done));
+                Assert.Equal(GetPvPOpponentError.None, opponents.Error);
+                Assert.Contains(opponentId, opponents.Opponents.SelectMany(o => o.Value));
+
+                BuyShopOfferSharedDataObject ticket = client.Call<BuyShopOfferSharedDataObject>(done => client.Layer.BuyOfferFromShop("offer_arena_ticket_free", done));
+                Assert.Equal(BuyShopOfferError.None, ticket.Error);
+                Assert.Equal(0, Value(server, "arena_player", "item_currency_arena_ticket_free"));
+
+                CombatStartSharedDataObject start = client.Call<CombatStartSharedDataObject>(done => client.Layer.StartCombat("hotspot_arena", 0, 0, server.Record("arena_player").Player.SelectedFlockerList, string.Empty, "Battleground_Arena", done));
+                Assert.Equal(CombatStartError.None, start.Error);
+                start.DefeatedParticipants.AddRange(start.Wave.Participants);
+                CombatEndSharedDataObject end = client.Call<CombatEndSharedDataObject>(done => client.Layer.EndCombat(start, done));
+                Assert.Equal(SharedDataBaseObject.NetworkError.Success, end.ServerError);
+                Assert.Equal(10, Points(server, "arena_player"));
+
+                JoinLeagueSharedDataObject joined = client.Call<JoinLeagueSharedDataObject>(done => client.Layer.JoinCurrentLeague(done));
+                Assert.Equal(LeagueJoinRequestError.None, joined.Error);
+                Assert.Equal("league_schedule_01", joined.JoinedScheduleId);
+                Assert.Equal("league_bronze", joined.JoinedLeagueId);
+
+                FinishLeagueSharedDataObject setup = client.Call<FinishLeagueSharedDataObject>(done => client.Layer.GetCurrentLeagueSetup(done));
+                Assert.Equal(SharedDataBaseObject.NetworkError.Success, setup.ServerError);
+                Assert.Equal("league_schedule_01", setup.JoinedScheduleId);
+                Assert.Equal("league_bronze", setup.JoinedLeagueNameId);
+
+                FetchCompetitorsRequestSharedDataObject competitors = client.Call<FetchCompetitorsRequestSharedDataObject>(done => client.Layer.GetCompetitorsRequestDTO(new List<string>(), "league_schedule_01", "league_setup_01", done));
+                LeaderBoardScore first = competitors.GroupMembers.LeaderBoardEntries.First();
+                Assert.Equal(server.Record("arena_player").Player.SocialEnvironment.Data.SocialId, first.UniqueId);
+                Assert.Equal(10, first.Points);
+            }
+        }
+
+        [Fact]
+        public void AnArenaBattleIsRefusedWithoutTickets()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("ticketless_player");
+
+                BuyShopOfferSharedDataObject ticket = client.Call<BuyShopOfferSharedDataObject>(done => client.Layer.BuyOfferFromShop("offer_arena_ticket_free", done));
+
+                Assert.NotEqual(BuyShopOfferError.None, ticket.Error);
+                Assert.Equal(0, Value(server, "ticketless_player", "item_currency_arena_ticket_free"));
+                Assert.Equal(0, Points(server, "ticketless_player"));
+            }
+        }
+    }
+}
