@@ -25,7 +25,8 @@ namespace PELVAVIO.Example
 				{ "Hotspot_Chest", HotspotPrefab("Hotspot_Chest") },
 				{ "Hotspot_Combat", HotspotPrefab("Hotspot_Combat") },
 				{ "Hotspot_AutoCollect", HotspotPrefab("Hotspot_AutoCollect") },
-				{ "HotspotContent", ContentPrefab() }
+				{ "HotspotContent", ContentPrefab() },
+				{ "Arena_Attention_Marker", ArenaAttentionMarkerPrefab() }
 			};
 		}
 

@@ -310,6 +310,7 @@ public class ServerRequestInvoker : MonoBehaviour
 
   public void InvokeUpdateCurrentLeagueSetup(bool andFetchCompetitors)
   {
+    DIContainerWeb.LogicLayer.GetCurrentLeagueSetup(o => this.OnGetCurrentLeagueSetupFinished(o, andFetchCompetitors));
   }
 
   private void EventEnvironmentOnEventSetupChanged()
@@ -324,6 +325,19 @@ public class ServerRequestInvoker : MonoBehaviour
 
   private void OnGetCurrentLeagueSetupFinished(FinishLeagueSharedDataObject finishLeagueSharedDataObject, bool andFetchCompetitors)
   {
+    if (!DIContainerWeb.GetAndHandleServerErrors(finishLeagueSharedDataObject.ServerError))
+    {
+      DIContainer.Logger.Error(GetType(), "ServerError while getting current league setup: " + finishLeagueSharedDataObject.ServerError);
+      return;
+    }
+
+    finishLeagueSharedDataObject.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider, DIContainerBalancing.LeagueSetupBalancingDataProvider, DIContainerBalancing.LeagueBalancingDataProvider, DIContainer.Logger);
+
+    // The competitors come with the league job of the background update.
+    if (andFetchCompetitors)
+    {
+      DIContainer.CronJobInvoker.InvokeUpdateLeague();
+    }
   }
 
   public void InvokeFinishCurrentEvent(bool invokeApply, Action<FinishEventSharedDataObject> callback)
