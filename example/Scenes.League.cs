@@ -1,8 +1,9 @@
 // The league's job in the scenes: the arena screen's rank bar (one flockershade the screen copies up to the
-// league's size, each with its animator and rank label). Art stays blank placeholders; the arena's
+// league's size, each with its animator and rank label) and the images of its icons. Art stays blank placeholders; the arena's
 // attention marker on the map is in Art.League.cs.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace PELVAVIO.Example
 {
@@ -18,6 +19,11 @@ namespace PELVAVIO.Example
 			Host.Animated(shade, Host.Controller("Base", new[] { "Idle" }, "ShowRank", "HideRank"));
 			Host.Label("Rank", shade.transform);
 			Host.Set(ui, "m_flockershadeList", new List<Transform> { shade.transform });
+			// The icons the cost and the video reward show.
+			foreach (string icon in new[] { "m_startBattleCostIcon", "m_videoReward" })
+			{
+				((IconPlacementHandler)Host.Get(ui, icon)).gameObject.AddComponent<Image>();
+			}
 		}
 	}
 }
