@@ -43,7 +43,9 @@ namespace PELVAVIO.Example
 				sprites[name].name = name;
 			}
 			AddProvider(SpritesProvider, sprites);
-			AddProvider(MapProvider, MapAssets());
+			AddProvider(MapProvider, WithEventPanels(MapAssets()));
+			AddProvider(EventProvider, EventAssets());
+			AddProvider("AssetProviderSocial", Scenes.SocialAssets());
 			return sprites.Count;
 		}
 
