@@ -1,5 +1,5 @@
 // The league's job in the scenes: the arena screen's rank bar (one flockershade the screen copies up to the
-// league's size, each with its animator and rank label) and the images of its icons. Art stays blank placeholders; the arena's
+// league's size, each with its animator and rank label), the images of its icons and the debug panel giving points. Art stays blank placeholders; the arena's
 // attention marker on the map is in Art.League.cs.
 using System.Collections.Generic;
 using UnityEngine;
@@ -24,6 +24,9 @@ namespace PELVAVIO.Example
 			{
 				((IconPlacementHandler)Host.Get(ui, icon)).gameObject.AddComponent<Image>();
 			}
+			// League points are given only by a won arena battle and by the debug panel's
+			// DebugInventoryModification (AddPvPPoints), so that panel sits on the arena screen.
+			Host.Obj("DebugInventoryModification", arena.transform).AddComponent<DebugInventoryModification>();
 		}
 	}
 }
