@@ -80,5 +80,30 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(0, Points(server, "ticketless_player"));
             }
         }
+
+        [Fact]
+        public void AFinishedLeagueRanksThePlayerPaysTheRankAndPromotes()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("league_over");
+                // No clock to move: the record says the player joined the league that ended in 2025 and stood on its board.
+                var player = server.Record("league_over").Player;
+                var league = player.SocialEnvironment.LeagueEnvironment.Data;
+                league.JoinedScheduleId = league.PastJoinedScheduleId = "league_schedule_00";
+                league.JoinedLeagueNameId = "league_bronze";
+                league.JoinedLeagueGroupId = "group_league_00";
+                server.Server.World.Leaderboard("league_schedule_00")[player.SocialEnvironment.Data.SocialId] = 10;
+                int hard = Value(server, "league_over", "item_currency_hard");
+
+                FinishLeagueSharedDataObject finished = client.Call<FinishLeagueSharedDataObject>(done => client.Layer.FinishCurrentLeague(done));
+
+                Assert.Equal(LeagueRequestError.None, finished.Error);
+                Assert.Equal(LeagueLevelChangeType.Promotion, finished.LeagueLevelChange.LevelChangeType);
+                Assert.Equal(2, Value(server, "league_over", "item_unlock_league"));
+                Assert.Equal(hard + 30, Value(server, "league_over", "item_currency_hard"));
+                Assert.False(player.SocialEnvironment.LeagueEnvironment.HasJoinedLeague());
+            }
+        }
     }
 }
