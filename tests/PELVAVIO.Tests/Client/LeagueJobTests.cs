@@ -42,7 +42,7 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(BuyShopOfferError.None, ticket.Error);
                 Assert.Equal(0, Value(server, "arena_player", "item_currency_arena_ticket_free"));
 
-                CombatStartSharedDataObject start = client.Call<CombatStartSharedDataObject>(done => client.Layer.StartCombat("hotspot_arena", 0, 0, server.Record("arena_player").Player.SelectedFlockerList, string.Empty, "Battleground_Arena", done));
+                CombatStartSharedDataObject start = client.Call<CombatStartSharedDataObject>(done => client.Layer.StartCombat("hotspot_arena", 0, 0, server.Record("arena_player").Player.SelectedFlockerList, string.Empty, "Battleground_Pigs", done));
                 Assert.Equal(CombatStartError.None, start.Error);
                 start.DefeatedParticipants.AddRange(start.Wave.Participants);
                 CombatEndSharedDataObject end = client.Call<CombatEndSharedDataObject>(done => client.Layer.EndCombat(start, done));
