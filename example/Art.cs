@@ -46,7 +46,7 @@ namespace PELVAVIO.Example
 			return sprites.Count;
 		}
 
-		private static void AddProvider(string name, Dictionary<string, Object> assets)
+		internal static void AddProvider(string name, Dictionary<string, Object> assets)
 		{
 			GenericAssetProvider provider = EngineHost.CreateAsset(name).AddComponent<GenericAssetProvider>();
 			foreach (KeyValuePair<string, Object> asset in assets)

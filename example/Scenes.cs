@@ -16,7 +16,7 @@ using Object = UnityEngine.Object;
 
 namespace PELVAVIO.Example
 {
-	internal static class Scenes
+	internal static partial class Scenes
 	{
 		// The first scene, loaded by the example itself.
 		public const string Boot = "Boot";
@@ -72,6 +72,10 @@ namespace PELVAVIO.Example
 					BuildMapUI();
 					break;
 				default:
+					if (BuildCombatScene(scene.name))
+					{
+						break;
+					}
 					if (UiScenes.ContainsKey(scene.name))
 					{
 						BuildUiScene(scene.name, UiScenes[scene.name]);

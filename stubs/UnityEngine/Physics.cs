@@ -1,6 +1,9 @@
-// Stands in for the game engine: physics. Nothing is simulated: bodies and colliders keep the values set,
-// forces change nothing, and every ray, sweep and overlap hits nothing.
+// Stands in for the game engine: physics. Nothing is simulated: bodies and colliders keep the values set and
+// forces change nothing. Sweeps of a sphere or capsule (Physics.CapsuleCast, Rigidbody.SweepTest) hit the
+// enabled, non-trigger colliders of active objects in the loaded scenes (Sweeps); rays and overlaps hit
+// nothing.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -93,9 +96,28 @@ namespace UnityEngine
 		public void WakeUp() { }
 		public void Sleep() { }
 
+		// Sweeps the body's first enabled capsule or sphere collider; colliders of the body itself and of
+		// layers ignored against its own are passed, as are colliders it already touches.
 		public bool SweepTest(Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = default(RaycastHit);
+			Collider[] own = GetComponentsInChildren<Collider>();
+			foreach (Collider collider in own)
+			{
+				Vector3 center;
+				float radius, halfHeight;
+				if (!collider.enabled || collider.isTrigger || !Sweeps.Shape(collider, out center, out radius, out halfHeight))
+				{
+					continue;
+				}
+				int layer = collider.gameObject.layer;
+				int mask = 0;
+				for (int i = 0; i < 32; i++)
+				{
+					if (!Physics.GetIgnoreLayerCollision(layer, i)) mask |= 1 << i;
+				}
+				return Sweeps.Cast(center, radius, halfHeight, direction, maxDistance, mask, new List<Collider>(own), out hitInfo);
+			}
 			return false;
 		}
 
@@ -122,7 +144,10 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return false; }
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[0]; }
-		public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Miss(out hitInfo); }
+		public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		{
+			return Sweeps.Cast((point1 + point2) * 0.5f, radius, Mathf.Abs(point1.y - point2.y) * 0.5f, direction, maxDistance, layerMask, null, out hitInfo);
+		}
 		public static RaycastHit[] CapsuleCastAll(Vector3 point1, Vector3 point2, float radius, Vector3 direction, float maxDistance, int layerMask) { return new RaycastHit[0]; }
 		public static RaycastHit[] CapsuleCastAll(Vector3 point1, Vector3 point2, float radius, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { return new RaycastHit[0]; }
 		public static bool CheckSphere(Vector3 position, float radius) { return false; }
@@ -141,10 +166,171 @@ namespace UnityEngine
 		}
 		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return s_ignoredLayers[layer1, layer2]; }
 
-		private static bool Miss(out RaycastHit hitInfo)
+		internal static bool Miss(out RaycastHit hitInfo)
 		{
 			hitInfo = default(RaycastHit);
 			return false;
+		}
+	}
+
+	// The sweep tests: a sphere (a vertical capsule when halfHeight > 0) moved along a direction against the
+	// colliders. Capsules standing upright (direction 1) are circles in the ground plane over their height,
+	// spheres are spheres, boxes are their bounds grown by the radius.
+	internal static class Sweeps
+	{
+		// The collider's centre, radius and half height of its straight part (0 for a sphere); false for
+		// a box.
+		internal static bool Shape(Collider collider, out Vector3 center, out float radius, out float halfHeight)
+		{
+			Vector3 scale = collider.transform.lossyScale;
+			CapsuleCollider capsule = collider as CapsuleCollider;
+			if (capsule != null)
+			{
+				center = collider.transform.TransformPoint(capsule.center);
+				radius = capsule.radius * Mathf.Abs(scale.x);
+				halfHeight = Mathf.Max(0f, capsule.height * Mathf.Abs(scale.y) * 0.5f - radius);
+				return true;
+			}
+			SphereCollider sphere = collider as SphereCollider;
+			if (sphere != null)
+			{
+				center = collider.transform.TransformPoint(sphere.center);
+				radius = sphere.radius * Mathf.Abs(scale.x);
+				halfHeight = 0f;
+				return true;
+			}
+			center = Vector3.zero;
+			radius = halfHeight = 0f;
+			return false;
+		}
+
+		// The nearest hit within maxDistance, or false.
+		internal static bool Cast(Vector3 origin, float radius, float halfHeight, Vector3 direction, float maxDistance, int layerMask, List<Collider> ignore, out RaycastHit hitInfo)
+		{
+			hitInfo = default(RaycastHit);
+			if (direction.sqrMagnitude < 1e-12f || maxDistance < 0f)
+			{
+				return false;
+			}
+			Vector3 dir = direction.normalized;
+			bool found = false;
+			foreach (Object o in EngineHost.FindLoadedObjects(typeof(Collider)))
+			{
+				Collider collider = (Collider)o;
+				if (!collider.enabled || collider.isTrigger || (ignore != null && ignore.Contains(collider)) || (layerMask & (1 << collider.gameObject.layer)) == 0)
+				{
+					continue;
+				}
+				float distance;
+				Vector3 normal;
+				if (Hit(collider, origin, radius, halfHeight, dir, out distance, out normal) && distance <= maxDistance && (!found || distance < hitInfo.distance))
+				{
+					found = true;
+					hitInfo = new RaycastHit { collider = collider, distance = distance, normal = normal, point = origin + dir * distance - normal * radius };
+				}
+			}
+			return found;
+		}
+
+		private static bool Hit(Collider collider, Vector3 origin, float radius, float halfHeight, Vector3 dir, out float distance, out Vector3 normal)
+		{
+			distance = 0f;
+			normal = Vector3.zero;
+			Vector3 center;
+			float otherRadius, otherHalfHeight;
+			if (!Shape(collider, out center, out otherRadius, out otherHalfHeight))
+			{
+				return BoxHit(collider.bounds, origin, radius, dir, out distance, out normal);
+			}
+			CapsuleCollider capsule = collider as CapsuleCollider;
+			float r = radius + otherRadius;
+			if (capsule != null && capsule.direction == 1)
+			{
+				// Upright capsule: the heights must overlap, then a circle in the ground plane.
+				if (Mathf.Abs(origin.y - center.y) > halfHeight + otherHalfHeight + r)
+				{
+					return false;
+				}
+				return Circle(new Vector2(origin.x, origin.z), new Vector2(dir.x, dir.z), new Vector2(center.x, center.z), r, out distance, out normal);
+			}
+			// A sphere (or a capsule lying down, taken as its sphere).
+			Vector3 m = origin - center;
+			float b = Vector3.Dot(m, dir);
+			float c = Vector3.Dot(m, m) - r * r;
+			if (c <= 0f)
+			{
+				return false;
+			}
+			float disc = b * b - c;
+			if (b > 0f || disc < 0f)
+			{
+				return false;
+			}
+			distance = -b - Mathf.Sqrt(disc);
+			normal = (origin + dir * distance - center).normalized;
+			return true;
+		}
+
+		// A moving point against a circle of radius r in the ground plane; d is the ground part of the unit
+		// direction, so the distance found is along the 3D direction. Starting inside gives no hit.
+		private static bool Circle(Vector2 o, Vector2 d, Vector2 c, float r, out float distance, out Vector3 normal)
+		{
+			distance = 0f;
+			normal = Vector3.zero;
+			Vector2 m = o - c;
+			float a = Vector2.Dot(d, d);
+			float cc = Vector2.Dot(m, m) - r * r;
+			if (a < 1e-12f || cc <= 0f)
+			{
+				return false;
+			}
+			float b = Vector2.Dot(m, d);
+			float disc = b * b - a * cc;
+			if (b > 0f || disc < 0f)
+			{
+				return false;
+			}
+			distance = (-b - Mathf.Sqrt(disc)) / a;
+			Vector2 n = (o + d * distance - c).normalized;
+			normal = new Vector3(n.x, 0f, n.y);
+			return true;
+		}
+
+		// A moving sphere against a box's bounds grown by the radius (slab test). Starting inside gives no hit.
+		private static bool BoxHit(Bounds bounds, Vector3 origin, float radius, Vector3 dir, out float distance, out Vector3 normal)
+		{
+			distance = 0f;
+			normal = Vector3.zero;
+			Vector3 min = bounds.min - Vector3.one * radius, max = bounds.max + Vector3.one * radius;
+			if (origin.x > min.x && origin.x < max.x && origin.y > min.y && origin.y < max.y && origin.z > min.z && origin.z < max.z)
+			{
+				return false;
+			}
+			float tNear = float.NegativeInfinity, tFar = float.PositiveInfinity;
+			int axisNear = -1;
+			for (int axis = 0; axis < 3; axis++)
+			{
+				float o = origin[axis], d = dir[axis], lo = min[axis], hi = max[axis];
+				if (Mathf.Abs(d) < 1e-9f)
+				{
+					if (o < lo || o > hi) return false;
+					continue;
+				}
+				float t1 = (lo - o) / d, t2 = (hi - o) / d;
+				if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+				if (t1 > tNear) { tNear = t1; axisNear = axis; }
+				tFar = Mathf.Min(tFar, t2);
+				if (tNear > tFar) return false;
+			}
+			if (tNear < 0f || axisNear < 0)
+			{
+				return false;
+			}
+			distance = tNear;
+			Vector3 n = Vector3.zero;
+			n[axisNear] = dir[axisNear] > 0f ? -1f : 1f;
+			normal = n;
+			return true;
 		}
 	}
 }
