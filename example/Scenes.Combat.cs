@@ -22,44 +22,50 @@ namespace PELVAVIO.Example
 		// The battleground scene of the battle's CombatBackgroundBalancingData.
 		public const string Battleground = "Battleground_Pigs";
 
-		private static readonly Dictionary<string, UiSceneInfo> CombatScenes = new Dictionary<string, UiSceneInfo>
-		{
-			{ "StartCombat", new UiSceneInfo { Script = typeof(BattlePreparationMainUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
-			{ "Combat", new UiSceneInfo { Script = typeof(CombatUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
-			{ "WaveCombatMap", new UiSceneInfo { Script = typeof(WaveCombatMapUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
-			{ "CombatWon", new UiSceneInfo { Script = typeof(CombatWonMainUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
-			{ "CombatLost", new UiSceneInfo { Script = typeof(CombatLostMainUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
-			{ "CombatPause", new UiSceneInfo { Script = typeof(CombatPauseUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
-			{ "AutoFight", new UiSceneInfo { Script = typeof(AutoBattleUI), Type = UISceneType.UIScene, State = UILoadingState.NotLoaded } },
-		};
+		private static readonly bool s_combatScenes =
+			Builder(Battleground, scene => BuildBattleground())
+			&& RegisterCombatArt()
+			&& After("StartCombat", CombatScreen) && After("Combat", CombatScreen) && After("WaveCombatMap", CombatScreen)
+			&& After("CombatWon", CombatScreen) && After("CombatLost", CombatScreen) && After("CombatPause", CombatScreen)
+			&& After("AutoFight", CombatScreen);
 
-		// The combat screens join the UI scenes the UILoader knows; the combat art joins the asset providers.
-		static Scenes()
+		// A combat screen of the table: its rendered pictures (none), the parts the combat code reaches
+		// through its script's fields (blank, two levels deep), the wave map's grid, the combo meter.
+		private static void CombatScreen(MonoBehaviour script)
 		{
-			foreach (KeyValuePair<string, UiSceneInfo> scene in CombatScenes)
+			GameObject root = script.gameObject;
+			UIChild child = root.GetComponent<UIChild>();
+			if (child != null)
 			{
-				UiScenes[scene.Key] = scene.Value;
+				child.m_RenderTextureManager = Host.Child<RenderTextureManager>("RenderTextures", root.transform);
 			}
-			RegisterCombatArt();
+			if (script is WaveCombatMapUI)
+			{
+				WaveMapTable(root);
+			}
+			if (script is CombatUI)
+			{
+				DeepPlaceholders(Host.Child<ComboMeter>("ComboMeter", root.transform), 1);
+			}
+			DeepPlaceholders(script, 2);
 		}
 
 		// ---- the combat art ----
 
-		// The character asset names of the balancing's flockers and pigs.
-		private static readonly string[] FlockerAssets = { "Flocker_Red", "Flocker_Yellow", "Flocker_Blue" };
-		private static readonly string[] PigAssets = { "Pig_minion", "Pig_brute" };
-
-		private static void RegisterCombatArt()
+		private static bool RegisterCombatArt()
 		{
+			// The character asset names of the balancing's flockers and pigs.
+			string[] flockerAssets = { "Flocker_Red", "Flocker_Yellow", "Flocker_Blue" };
+			string[] pigAssets = { "Pig_minion", "Pig_brute" };
 			Dictionary<string, Object> flockers = new Dictionary<string, Object> { { "Flocker", CharacterBase<FlockerCharacterController>("Flocker") } };
-			foreach (string name in FlockerAssets)
+			foreach (string name in flockerAssets)
 			{
 				flockers[name] = CharacterAsset(name);
 			}
 			Art.AddProvider("AssetProviderFlockers", flockers);
 
 			Dictionary<string, Object> pigs = new Dictionary<string, Object> { { "Pig", CharacterBase<PigCharacterController>("Pig") } };
-			foreach (string name in PigAssets)
+			foreach (string name in pigAssets)
 			{
 				pigs[name] = CharacterAsset(name);
 			}
@@ -99,6 +105,7 @@ namespace PELVAVIO.Example
 				{ "Tape_TR", Prefab<Transform>("Tape_TR") },
 				{ "Tape_TL", Prefab<Transform>("Tape_TL") },
 			});
+			return true;
 		}
 
 		// A prefab-like object with the component T and blank placeholders for its scene references.
@@ -220,34 +227,6 @@ namespace PELVAVIO.Example
 					}
 				}
 			}
-		}
-
-		// Builds the scene if it is one of the battle's; false for any other.
-		private static bool BuildCombatScene(string name)
-		{
-			if (name == Battleground)
-			{
-				BuildBattleground();
-				return true;
-			}
-			UiSceneInfo info;
-			if (!CombatScenes.TryGetValue(name, out info))
-			{
-				return false;
-			}
-			GameObject root = UiSceneRoot(name);
-			if (name == "WaveCombatMap")
-			{
-				WaveMapTable(root);
-			}
-			if (name == "Combat")
-			{
-				// The combo meter shown over the battle.
-				DeepPlaceholders(Host.Child<ComboMeter>("ComboMeter", root.transform), 1);
-			}
-			MonoBehaviour script = (MonoBehaviour)root.AddComponent(info.Script);
-			DeepPlaceholders(script, 2);
-			return true;
 		}
 
 		// The wave map's grid: the table and one node cell per node position of the battle's wave map

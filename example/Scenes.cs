@@ -198,10 +198,6 @@ namespace PELVAVIO.Example
 					BuildMapUI();
 					break;
 				default:
-					if (BuildCombatScene(scene.name))
-					{
-						break;
-					}
 					if (UiScenes.ContainsKey(scene.name))
 					{
 						BuildUiScene(scene.name, UiScenes[scene.name]);

@@ -7,7 +7,8 @@
 // Settled is read from the client's own state: no scene load pending in the engine, no request running
 // (DIContainerWeb.IsRequestRunningOnServerSilent) and none queued, sent or answered and not yet handed on in
 // the web client, no loading chain executing, and the UI root neither in a transition (or a switch, or a
-// queued one), nor loading a UI scene, nor between a screen's add and its end; all of it for a little
+// queued one), nor loading a UI scene, nor between a screen's add and its end, and no battle turn playing
+// (a battle's game loop neither between the player's moves nor in auto battle); all of it for a little
 // while on end, as the client's coroutines wait between their steps.
 using System;
 using System.Collections;
@@ -242,6 +243,13 @@ namespace PELVAVIO.Example
 				{
 					return "tutorial trigger pending";
 				}
+			}
+			// A battle between the player's moves: the turn (or the auto battle) plays until the player
+			// is asked again or the battle is over.
+			CoreGamePlayBase core = MonoBehaviourRegistry.Instance != null ? MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>() : null;
+			if (core != null && !(bool)Host.Get(core, "m_gameFinished") && (core.AutoBattleActive || core.State != GameLoopStates.WaitForPlayerInput))
+			{
+				return "battle turn running";
 			}
 			return null;
 		}
