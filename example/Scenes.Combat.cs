@@ -191,6 +191,18 @@ namespace PELVAVIO.Example
 		private static void DeepPlaceholders(MonoBehaviour script, int depth)
 		{
 			Placeholders(script);
+			Fill(script, depth);
+			foreach (MonoBehaviour part in script.GetComponentsInChildren<MonoBehaviour>(true))
+			{
+				if (part != script)
+				{
+					Fill(part, 0);
+				}
+			}
+		}
+
+		private static void Fill(MonoBehaviour script, int depth)
+		{
 			for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
 			{
 				foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
@@ -207,7 +219,7 @@ namespace PELVAVIO.Example
 					{
 						// A list of objects the script copies from its first: one blank object.
 						string name = field.Name.StartsWith("m_") ? field.Name.Substring(2) : field.Name;
-						field.SetValue(script, new List<GameObject> { Host.Obj(name, script.transform) });
+						field.SetValue(script, new List<GameObject> { EngineHost.CreateAsset(name) });
 					}
 					else if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>))
 					{
