@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using System.Linq;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
+using Xunit;
+
+namespace PELVAVIO.Tests.Client
+{
+    public class BattleJobTests
+    {
+        private static int Value(LogicLayerServer server, string player, string item)
+        {
+            var found = server.Record(player).Player.Inventory.Data.BasicItems.FirstOrDefault(i => i.NameId == item);
+            return found == null ? 0 : found.Value;
+        }
+
+        [Fact]
+        public void ABattleFromTheCampaignDoorStartedAndEndedAsWonPutsItsLootInTheInventory()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("battle_player");
+                SpawnCampaignSharedDataObject campaign = client.Call<SpawnCampaignSharedDataObject>(done => client.Layer.SpawnCampaign(done));
+                ScoutTargetHotspotSharedDataObject combat = campaign.NewScoutTargets.Single().ScoutTargetHotspots.Single(h => h.NameId == "hotspot_combat_01");
+                List<int> team = server.Record("battle_player").Player.SelectedFlockerList;
+                Assert.Equal(3, team.Count);
+
+                CombatStartSharedDataObject start = client.Call<CombatStartSharedDataObject>(done => client.Layer.StartCombat(
+                    combat.NameId, combat.UniqueId, 1, team, string.Empty, "Battleground_Pigs", done));
+
+                Assert.Equal(CombatStartError.None, start.Error);
+                Assert.Equal(new[] { "pig_minion", "pig_minion" }, start.Wave.Participants.Select(p => p.NameId));
+                Assert.Equal(new[] { "pig_brute", "pig_minion", "pig_minion" }, start.Wave.FollowUpWaves.Single().Participants.Select(p => p.NameId).OrderBy(n => n));
+
+                // Both waves won: every pig defeated, no wave left (as CoreGamePlayPvE.GameEnd leaves it).
+                foreach (CombatParticipantSharedDataObject pig in start.Wave.Participants.Concat(start.Wave.FollowUpWaves.Single().Participants))
+                {
+                    pig.Defeated = true;
+                    start.DefeatedParticipants.Add(pig);
+                }
+                start.WavesLeft = 0;
+                int soft = Value(server, "battle_player", "item_currency_soft");
+
+                CombatEndSharedDataObject end = client.Call<CombatEndSharedDataObject>(done => client.Layer.EndCombat(start, done));
+
+                Assert.Equal(SharedDataBaseObject.NetworkError.Success, end.ServerError);
+                Assert.Equal(CombatEndError.None, end.Error);
+                Assert.True(end.Victory);
+                Assert.Equal(soft + 100, Value(server, "battle_player", "item_currency_soft"));
+                Assert.Contains(end.InventoryChanges.BasicItems, i => i.NameId == "item_currency_soft" && i.Value == 100);
+            }
+        }
+
+        [Fact]
+        public void EndCombatIsRefusedForABattleTheServerNeverStarted()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("no_battle_player");
+                int soft = Value(server, "no_battle_player", "item_currency_soft");
+
+                // A start object the server never handed out: no mission of that name, a pig claimed defeated with loot.
+                CombatStartSharedDataObject never = new CombatStartSharedDataObject { MissionBalancingId = "mission_never_started", CombatMapName = "Battleground_Pigs" };
+                never.DefeatedParticipants.Add(new CombatParticipantSharedDataObject { NameId = "pig_minion", PartType = PELVAVIO.Shared.vLatest.Generic.ParticipantType.Pig, Defeated = true });
+
+                CombatEndSharedDataObject end = client.Call<CombatEndSharedDataObject>(done => client.Layer.EndCombat(never, done));
+
+                Assert.NotEqual(SharedDataBaseObject.NetworkError.Success, end.ServerError);
+                Assert.Equal(soft, Value(server, "no_battle_player", "item_currency_soft"));
+            }
+        }
+    }
+}
