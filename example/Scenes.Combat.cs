@@ -95,7 +95,7 @@ namespace PELVAVIO.Example
 			Host.Set(curves.AddComponent<CurveManager>(), "m_CurveList", entries);
 			Art.AddProvider("AssetProviderCombat", new Dictionary<string, Object>
 			{
-				{ "ShootingHUD", Prefab<ShootingHUD>("ShootingHUD") },
+				{ "ShootingHUD", ShootingHud() },
 				{ "CurveManager", curves },
 				{ "AttackMarkerDefault", Prefab<AttackMarkerDefault>("AttackMarkerDefault") },
 				{ "DamagePopup_Normal", Popup("DamagePopup_Normal") },
@@ -118,6 +118,22 @@ namespace PELVAVIO.Example
 			if (component is MonoBehaviour script)
 			{
 				DeepPlaceholders(script, 2);
+			}
+			return prefab;
+		}
+
+		// The aiming HUD: with a collision marker of each character size (indexed by size) for the shooter
+		// and the target.
+		private static GameObject ShootingHud()
+		{
+			GameObject prefab = Prefab<ShootingHUD>("ShootingHUD");
+			ShootingHUD hud = prefab.GetComponent<ShootingHUD>();
+			hud.m_collisionMarkerSelfList = new List<GameObject>();
+			hud.m_collisionMarkerTargetList = new List<GameObject>();
+			for (int size = 0; size < 6; size++)
+			{
+				hud.m_collisionMarkerSelfList.Add(Host.Obj("CollisionMarkerSelf" + size, prefab.transform));
+				hud.m_collisionMarkerTargetList.Add(Host.Obj("CollisionMarkerTarget" + size, prefab.transform));
 			}
 			return prefab;
 		}
@@ -191,24 +207,30 @@ namespace PELVAVIO.Example
 		private static void DeepPlaceholders(MonoBehaviour script, int depth)
 		{
 			Placeholders(script);
-			Fill(script, depth);
-			foreach (MonoBehaviour part in script.GetComponentsInChildren<MonoBehaviour>(true))
-			{
-				if (part != script)
-				{
-					Fill(part, 0);
-				}
-			}
+			Fill(script, depth, new HashSet<MonoBehaviour>());
 		}
 
-		private static void Fill(MonoBehaviour script, int depth)
+		private static void Fill(MonoBehaviour script, int depth, HashSet<MonoBehaviour> done)
 		{
+			if (!done.Add(script))
+			{
+				return;
+			}
+			foreach (MonoBehaviour part in script.GetComponentsInChildren<MonoBehaviour>(true))
+			{
+				Fill(part, 0, done);
+			}
 			for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
 			{
 				foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
 					bool serialized = field.IsPublic || field.GetCustomAttributes(typeof(SerializeField), false).Length > 0;
 					object value = field.GetValue(script);
+					if (value is MonoBehaviour referenced && referenced != null && referenced.GetType().Assembly == typeof(MapUI).Assembly)
+					{
+						// A part the placeholders made (or the scene holds): its lists filled too.
+						Fill(referenced, 0, done);
+					}
 					bool emptyObjects = value is List<GameObject> objects && objects.Count == 0;
 					if (!serialized || field.IsInitOnly || (value != null && !emptyObjects))
 					{
@@ -235,7 +257,8 @@ namespace PELVAVIO.Example
 						string name = field.Name.StartsWith("m_") ? field.Name.Substring(2) : field.Name;
 						MonoBehaviour child = (MonoBehaviour)Host.Obj(name, script.transform).AddComponent(fieldType);
 						field.SetValue(script, child);
-						DeepPlaceholders(child, depth - 1);
+						Placeholders(child);
+						Fill(child, depth - 1, done);
 					}
 				}
 			}
@@ -290,6 +313,19 @@ namespace PELVAVIO.Example
 			init.ArenaPropRoot = Host.Obj("ArenaPropRoot", root.transform).transform;
 			init.EffectZoneRoot = Host.Obj("EffectZoneRoot", root.transform).transform;
 			init.ArenaBorderRoot = Host.Obj("ArenaBorderRoot", root.transform).transform;
+			// The arena's walls the characters bounce off: left, right, back and front.
+			int borders = LayerMask.NameToLayer("ArenaBorders");
+			foreach (KeyValuePair<Vector3, Vector3> wall in new Dictionary<Vector3, Vector3>
+			{
+				{ new Vector3(-7f, 1f, 4f), new Vector3(1f, 2f, 24f) }, { new Vector3(7f, 1f, 4f), new Vector3(1f, 2f, 24f) },
+				{ new Vector3(0f, 1f, -8f), new Vector3(15f, 2f, 1f) }, { new Vector3(0f, 1f, 16f), new Vector3(15f, 2f, 1f) },
+			})
+			{
+				BoxCollider box = Host.Child<BoxCollider>("Wall", init.ArenaBorderRoot);
+				box.gameObject.layer = borders;
+				box.transform.localPosition = wall.Key;
+				box.size = wall.Value;
+			}
 			init.ShootingHelper = Host.Obj("ShootingHelper", root.transform);
 			init.MiddleLine = Host.Obj("MiddleLine", root.transform);
 			init.InputMgr = Host.Child<InputManager>("Input", root.transform);

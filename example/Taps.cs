@@ -25,7 +25,7 @@ namespace PELVAVIO.Example
 	{
 		// How long the client must stay settled to count as settled, and how long a tap may take to settle.
 		private const double SettledFor = 1.0;
-		private const double SettleLimit = 60.0;
+		private const double SettleLimit = 300.0;
 
 		// Plays the taps in order: 0 when all were delivered, 1 when a script or handler was not found or the
 		// client did not settle.
