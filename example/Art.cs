@@ -42,8 +42,11 @@ namespace PELVAVIO.Example
 				sprites[name] = Sprite.Create(new Texture2D(1, 1), new Rect(0f, 0f, 1f, 1f), new Vector2(0.5f, 0.5f));
 				sprites[name].name = name;
 			}
+			AddProfileSprites(sprites);
 			AddProvider(SpritesProvider, sprites);
-			AddProvider(MapProvider, MapAssets());
+			AddProvider(MapProvider, WithEventPanels(MapAssets()));
+			AddProvider(EventProvider, EventAssets());
+			AddProvider("AssetProviderSocial", Scenes.SocialAssets());
 			return sprites.Count;
 		}
 
@@ -73,6 +76,7 @@ namespace PELVAVIO.Example
 			Host.Set(display, "m_text", Host.Label("Amount", prefab.transform));
 			RuntimeAnimatorController controller = Host.Controller("Base", new[] { "Idle" }, "Collect");
 			controller.AddParameter("IsCurrency", AnimatorControllerParameterType.Bool);
+			LootCollection(prefab, controller);
 			Host.Animated(prefab, controller);
 			return prefab;
 		}

@@ -7,15 +7,17 @@
 // Settled is read from the client's own state: no scene load pending in the engine, no request running
 // (DIContainerWeb.IsRequestRunningOnServerSilent) and none queued, sent or answered and not yet handed on in
 // the web client, no loading chain executing, and the UI root neither in a transition (or a switch, or a
-// queued one), nor loading a UI scene, nor between a screen's add and its end, and no battle turn playing
-// (a battle's game loop neither between the player's moves nor in auto battle); all of it for a little
-// while on end, as the client's coroutines wait between their steps.
+// queued one, or between a screen's add and its end), nor loading a UI scene, nor locked in its base state
+// (as the map is while it starts), nor holding back a tutorial trigger, and no battle turn playing (a
+// battle's game loop neither between the player's moves nor in auto battle); all of it for a little while
+// on end, as the client's coroutines wait between their steps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using Chimera.UI;
+using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -37,6 +39,8 @@ namespace PELVAVIO.Example
 			}
 			foreach (string tap in taps)
 			{
+				Dictionary<string, int> before = Inventory();
+				string profileBefore = Profile();
 				string error = Deliver(tap);
 				if (error != null)
 				{
@@ -48,13 +52,77 @@ namespace PELVAVIO.Example
 					return 1;
 				}
 				Program.Stamp("tap " + tap + ": game state " + GameStateName() + ", screens " + Screens());
+				Program.Stamp("tap " + tap + ": inventory " + InventoryChanges(before, Inventory()));
+				if (Profile() != profileBefore)
+				{
+					Program.Stamp("tap " + tap + ": player " + Profile());
+				}
 			}
 			return 0;
 		}
 
-		// Calls the handler the tap names; the error, or null.
+		// The client's inventory (DIContainer.Player): each item's total value by name.
+		private static Dictionary<string, int> Inventory()
+		{
+			Dictionary<string, int> totals = new Dictionary<string, int>();
+			if (DIContainer.Player == null || DIContainer.Player.Inventory == null)
+			{
+				return totals;
+			}
+			foreach (List<IInventoryItemSharedGameData> items in DIContainer.Player.Inventory.Items.Values)
+			{
+				foreach (IInventoryItemSharedGameData item in items)
+				{
+					int total;
+					totals.TryGetValue(item.ItemBalancing.NameId, out total);
+					totals[item.ItemBalancing.NameId] = total + item.ItemValue;
+				}
+			}
+			return totals;
+		}
+
+		// The player's name and age as the client holds them.
+		private static string Profile()
+		{
+			return DIContainer.Player == null ? null : "name " + DIContainer.Player.SocialEnvironment.Data.SocialPlayerName + ", age " + DIContainer.Player.Data.PlayerInputAge;
+		}
+
+		// What a tap changed in the inventory: "name +N (now M)" for each item whose total changed.
+		private static string InventoryChanges(Dictionary<string, int> before, Dictionary<string, int> after)
+		{
+			List<string> changes = new List<string>();
+			HashSet<string> names = new HashSet<string>(before.Keys);
+			names.UnionWith(after.Keys);
+			foreach (string name in names)
+			{
+				int was, now;
+				before.TryGetValue(name, out was);
+				after.TryGetValue(name, out now);
+				if (was != now)
+				{
+					changes.Add(name + " " + (now - was).ToString("+0;-0", CultureInfo.InvariantCulture) + " (now " + now + ")");
+				}
+			}
+			changes.Sort(StringComparer.Ordinal);
+			return changes.Count == 0 ? "unchanged" : string.Join(", ", changes);
+		}
+
+		// A --pause among the taps: PausePrefix and the seconds.
+		public const string PausePrefix = "--pause ";
+
+		// Calls the handler the tap names (or pauses the app); the error, or null.
 		private static string Deliver(string tap)
 		{
+			if (tap.StartsWith(PausePrefix, StringComparison.Ordinal))
+			{
+				double seconds;
+				if (!double.TryParse(tap.Substring(PausePrefix.Length), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				{
+					return "bad pause (--pause SECONDS)";
+				}
+				Pause(seconds);
+				return null;
+			}
 			string spec = tap;
 			string value = null;
 			int eq = spec.IndexOf('=');
@@ -80,6 +148,12 @@ namespace PELVAVIO.Example
 			}
 			string scriptName = spec.Substring(0, dot);
 			string methodName = spec.Substring(dot + 1);
+			// Keyboard.Type=text: the player types text into the on-screen keyboard the client opened, and ends it.
+			if (spec == "Keyboard.Type")
+			{
+				Program.Stamp("tap " + tap + ": typed into the open keyboard");
+				return EngineHost.Type(value ?? string.Empty) ? null : "no keyboard is open";
+			}
 
 			List<Type> types = ScriptTypes(scriptName);
 			if (types.Count == 0)
@@ -106,13 +180,18 @@ namespace PELVAVIO.Example
 				return "script " + scriptName + " has no public handler " + methodName +
 				       (value != null ? " taking one value" : " taking nothing");
 			}
-			object[] arguments = new object[0];
+			ParameterInfo[] parameters = method.GetParameters();
+			object[] arguments = new object[parameters.Length];
+			for (int i = 0; i < parameters.Length; i++)
+			{
+				arguments[i] = parameters[i].HasDefaultValue ? parameters[i].DefaultValue : null;
+			}
 			if (value != null)
 			{
-				Type parameterType = method.GetParameters()[0].ParameterType;
+				Type parameterType = parameters[0].ParameterType;
 				try
 				{
-					arguments = new[] { Convert(value, parameterType) };
+					arguments[0] = Convert(value, parameterType);
 				}
 				catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException || e is InvalidCastException)
 				{
@@ -133,6 +212,31 @@ namespace PELVAVIO.Example
 			return null;
 		}
 
+		// The app sent to the background and back, as the engine does on a phone: focus lost and paused on
+		// every active object's scripts, no frames for that many seconds, then unpaused and focus back.
+		private static void Pause(double seconds)
+		{
+			Program.Stamp("pause: the app in the background for " + seconds + " s");
+			Broadcast("OnApplicationFocus", false);
+			Broadcast("OnApplicationPause", true);
+			System.Threading.Thread.Sleep(TimeSpan.FromSeconds(seconds));
+			Program.Stamp("pause: the app back in the foreground");
+			Broadcast("OnApplicationPause", false);
+			Broadcast("OnApplicationFocus", true);
+		}
+
+		private static void Broadcast(string message, bool value)
+		{
+			HashSet<GameObject> objects = new HashSet<GameObject>();
+			foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
+			{
+				if (objects.Add(script.gameObject))
+				{
+					script.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+				}
+			}
+		}
+
 		// The MonoBehaviour types of 001 with that simple name.
 		private static List<Type> ScriptTypes(string name)
 		{
@@ -147,17 +251,27 @@ namespace PELVAVIO.Example
 			return types;
 		}
 
-		// The public instance method of that name taking nothing, or (with a value) one parameter.
+		// The public instance method of that name taking nothing, or (with a value) one parameter; further
+		// parameters with defaults (the handler's optional ones) keep them.
 		private static MethodInfo Handler(Type type, string name, bool withValue)
 		{
+			MethodInfo best = null;
 			foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.Public))
 			{
-				if (method.Name == name && method.GetParameters().Length == (withValue ? 1 : 0))
+				ParameterInfo[] parameters = method.GetParameters();
+				int required = 0;
+				while (required < parameters.Length && !parameters[required].HasDefaultValue)
 				{
-					return method;
+					required++;
+				}
+				int wanted = withValue ? 1 : 0;
+				if (method.Name == name && required <= wanted && parameters.Length >= wanted &&
+				    (best == null || parameters.Length < best.GetParameters().Length))
+				{
+					best = method;
 				}
 			}
-			return null;
+			return best;
 		}
 
 		private static object Convert(string value, Type type)
