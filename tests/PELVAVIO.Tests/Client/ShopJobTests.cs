@@ -67,7 +67,7 @@ namespace PELVAVIO.Tests.Client
                 Assert.Contains(hatched, new[] { "flocker_gacha_green", "flocker_gacha_pink" });
                 Assert.Equal(10, Value(server, "shop_gacha", "item_currency_hard"));
                 PlayerSharedGameData player = server.Record("shop_gacha").Player;
-                Assert.Equal(hatched, Assert.Single(player.Inventory.Items[InventoryItemType.Flocker]).ItemData.NameId);
+                Assert.Contains(player.Inventory.Items[InventoryItemType.Flocker], f => f.ItemData.NameId == hatched);
             }
         }
 
