@@ -8,8 +8,9 @@
 // (DIContainerWeb.IsRequestRunningOnServerSilent) and none queued, sent or answered and not yet handed on in
 // the web client, no loading chain executing, and the UI root neither in a transition (or a switch, or a
 // queued one, or between a screen's add and its end), nor loading a UI scene, nor locked in its base state
-// (as the map is while it starts), nor holding back a tutorial trigger; all of it for a little while on
-// end, as the client's coroutines wait between their steps.
+// (as the map is while it starts), nor holding back a tutorial trigger, and no battle turn playing (a
+// battle's game loop neither between the player's moves nor in auto battle); all of it for a little while
+// on end, as the client's coroutines wait between their steps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,7 +27,7 @@ namespace PELVAVIO.Example
 	{
 		// How long the client must stay settled to count as settled, and how long a tap may take to settle.
 		private const double SettledFor = 1.0;
-		private const double SettleLimit = 60.0;
+		private const double SettleLimit = 300.0;
 
 		// Plays the taps in order: 0 when all were delivered, 1 when a script or handler was not found or the
 		// client did not settle.
@@ -356,6 +357,13 @@ namespace PELVAVIO.Example
 				{
 					return "tutorial trigger pending";
 				}
+			}
+			// A battle between the player's moves: the turn (or the auto battle) plays until the player
+			// is asked again or the battle is over.
+			CoreGamePlayBase core = MonoBehaviourRegistry.Instance != null ? MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>() : null;
+			if (core != null && !(bool)Host.Get(core, "m_gameFinished") && (core.AutoBattleActive || core.State != GameLoopStates.WaitForPlayerInput))
+			{
+				return "battle turn running";
 			}
 			return null;
 		}
