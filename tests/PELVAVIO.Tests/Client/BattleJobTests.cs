@@ -25,7 +25,7 @@ namespace PELVAVIO.Tests.Client
                 SpawnCampaignSharedDataObject campaign = client.Call<SpawnCampaignSharedDataObject>(done => client.Layer.SpawnCampaign(done));
                 ScoutTargetHotspotSharedDataObject combat = campaign.NewScoutTargets.Single().ScoutTargetHotspots.Single(h => h.NameId == "hotspot_combat_01");
                 List<int> team = server.Record("battle_player").Player.SelectedFlockerList;
-                Assert.Equal(3, team.Count);
+                Assert.Equal(4, team.Count);
 
                 CombatStartSharedDataObject start = client.Call<CombatStartSharedDataObject>(done => client.Layer.StartCombat(
                     combat.NameId, combat.UniqueId, 1, team, string.Empty, "Battleground_Pigs", done));
