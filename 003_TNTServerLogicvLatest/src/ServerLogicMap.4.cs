@@ -562,7 +562,8 @@ namespace TNTServerLogic.vLatest {
         /// Counts adventure hotspots on scouted targets and stops at 3 or more. It also stops when
         /// the player has fewer adventures than such hotspots. It then rolls the region loot at
         /// level 1 and keeps only adventures the player does not already have. An empty result is
-        /// logged and nothing is added.
+        /// logged and nothing is added; else one of them, drawn at random, spawns as a hotspot of
+        /// its HotspotId whose dropped loot is the adventure followed by its rolled reward tiers.
         /// </summary>
         private void TryGenerateAdventureHotspot(IServerContext context, string ruleNameId, List<LootDropTable> regionAdventureLoot,
                                           ScoutTargetSharedGameData scoutTarget, PlayerSharedGameData inputPlayer,
@@ -612,6 +613,12 @@ namespace TNTServerLogic.vLatest {
                 m_logger.Error("there are no possible adventures for zone " + scoutTarget.Data.ZoneIndex);
                 return;
             }
+            var adventure = filteredAdventures[m_random.Next(filteredAdventures.Count)];
+            var adventureHotspot = new ScoutTargetHotspotSharedGameData(adventure.HotspotId, m_scoutTargetHotspotBalancingData);
+            adventureHotspot.Data.DroppedLoot = new List<LootDropResult> { new LootDropResult { NameId = adventure.NameId, Level = 1, Value = 1 } };
+            adventureHotspot.Data.DroppedLoot.AddRange(m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, adventure.Rewards,
+                                                       inputPlayer.GetProgressionLevel(m_inventoryService), inputPlayer));
+            SetupHotspot(context, scoutTarget, adventureHotspot, collectableList, scoutTargetsSharedData.NewScoutTargetHotspot);
             inputPlayer.ObservePlayerChanges(scoutTargetsSharedData.InventoryChanges,
                                              scoutTargetsSharedData.QuestChanges,
                                              scoutTargetsSharedData.SocialChanges, () => true, m_logger);
