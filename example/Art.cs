@@ -43,7 +43,7 @@ namespace PELVAVIO.Example
 				sprites[name].name = name;
 			}
 			AddProvider(SpritesProvider, sprites);
-			AddProvider(MapProvider, WithEventPanels(MapAssets()));
+			AddProvider(MapProvider, WithAdventureHotspot(WithEventPanels(MapAssets())));
 			AddProvider(EventProvider, EventAssets());
 			AddProvider("AssetProviderSocial", Scenes.SocialAssets());
 			return sprites.Count;
