@@ -1027,6 +1027,7 @@ public class AdventureDetailsUI : Chimera.UI.BaseUIScene
 
             DIContainerWeb.IsRequestRunningOnServer = true;
             DIContainerWeb.LogicLayer.FinishAdventure(m_hotspot.Data.UniqueId, false, FinishAdventureResponse);
+            m_alreadyClaimed = true;
         }
         else
         {

@@ -11,12 +11,12 @@ namespace PELVAVIO.Tests.Client
     /// <summary>
     /// The adventure's spawn on the map through the client's logic layer against the server stand-in, on the
     /// shipped balancing (SerializedAdventureBalancingData: with scouts of level 2 the random marker's session
-    /// slots add an adventure rule).
+    /// slots add an adventure rule and a video chest rule; the chest spawns while the client has not blocked it).
     /// </summary>
     public class AdventureJobTests
     {
         [Fact]
-        public void ScoutingWithLevelTwoScoutsSpawnsAnAdventureHotspotCarryingItsRewardTiers()
+        public void ScoutingWithLevelTwoScoutsSpawnsAnAdventureCarryingItsRewardTiersAndAVideoChest()
         {
             using (var server = new LogicLayerServer())
             {
@@ -32,6 +32,7 @@ namespace PELVAVIO.Tests.Client
                 ScoutTargetHotspotSharedDataObject adventure = scouted.NewScoutTargetHotspot.Single(h => h.NameId == "hotspot_adventure_shop");
                 Assert.Equal(new[] { "adventure_shop_forest", "item_currency_soft", "item_currency_hard", "item_key_dungeon" }, adventure.DroppedLoot.Select(l => l.NameId));
                 Assert.Contains(scouted.NewScoutTargetHotspot, h => h.NameId == "hotspot_combat_01");
+                Assert.Contains(scouted.NewScoutTargetHotspot, h => h.NameId == "hotspot_collectable_chest_video");
             }
         }
     }
