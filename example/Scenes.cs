@@ -289,7 +289,7 @@ namespace PELVAVIO.Example
 			eventSystem.AddComponent<EventSystem>();
 
 			GameObject bootObject = Host.Obj("ContentLoader");
-			ContentLoader contentLoader = bootObject.AddComponent<ContentLoader>();
+			ContentLoader contentLoader = (ContentLoader)bootObject.AddComponent(s_bootStarter);
 			LoadingChain loadingChain = bootObject.AddComponent<LoadingChain>();
 			GameStateNavigation navigation = bootObject.AddComponent<GameStateNavigation>();
 			bootObject.AddComponent<AssetManager>();
@@ -305,6 +305,8 @@ namespace PELVAVIO.Example
 			bootObject.AddComponent<HatchAdsManager>();
 			bootObject.AddComponent<ItemAssetFactory>();
 			bootObject.AddComponent<ShopHelper>();
+			bootObject.AddComponent<SocialNetworkHandler>();
+			bootObject.AddComponent<AppRatingHandler>();
 
 			// The prop states of the map (none: the placeholder scenes hold no props).
 			Host.Set(navigation, "m_propStateReference", ScriptableObject.CreateInstance<PropStateReferences>());
