@@ -26,6 +26,7 @@ namespace PELVAVIO.Example
 				{ "Hotspot_Combat", HotspotPrefab("Hotspot_Combat") },
 				{ "Hotspot_AutoCollect", HotspotPrefab("Hotspot_AutoCollect") },
 				{ "HotspotContent", ContentPrefab() },
+				{ "GiftBox", GiftBoxPrefab() },
 				{ "Arena_Attention_Marker", ArenaAttentionMarkerPrefab() }
 			};
 		}

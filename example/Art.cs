@@ -44,13 +44,13 @@ namespace PELVAVIO.Example
 			}
 			AddProfileSprites(sprites);
 			AddProvider(SpritesProvider, sprites);
-			AddProvider(MapProvider, WithEventPanels(MapAssets()));
+			AddProvider(MapProvider, WithAdventureHotspot(WithEventPanels(MapAssets())));
 			AddProvider(EventProvider, EventAssets());
 			AddProvider("AssetProviderSocial", Scenes.SocialAssets());
 			return sprites.Count;
 		}
 
-		private static void AddProvider(string name, Dictionary<string, Object> assets)
+		internal static void AddProvider(string name, Dictionary<string, Object> assets)
 		{
 			GenericAssetProvider provider = EngineHost.CreateAsset(name).AddComponent<GenericAssetProvider>();
 			foreach (KeyValuePair<string, Object> asset in assets)

@@ -42,6 +42,7 @@ public class DebugIslandStarter : ContentLoader
 		if (m_LoadingBar != null)
 		{
 			m_LoadingBar.Init();
+			DIContainer.LoadingBar = m_LoadingBar;
 		}
 
 		// The first localisation pass uses only the "startup_" keys, so the loading screen has
@@ -70,13 +71,17 @@ public class DebugIslandStarter : ContentLoader
 					DIContainer.GetLocaService().InitDefaultLoca(null, null, string.Empty);
 				})
 				.AddSynchronous(m_LoadingChain.LoadBalancing())
+				.AddSynchronous(() => m_LoadingChain.InitializeClientConfigBalancing())
+				.AddParallel(m_LoadingChain.InitPaymentService())
 				.AddParallel(m_LoadingChain.LoadExternalAssetBundles(GetComponent<AssetManager>()))
 				.AddSynchronous(m_LoadingChain.LoadExternalAssetBundlesIntoCache(GetComponent<AssetManager>()))
 				.AddSynchronous(m_LoadingChain.FetchPlayerProfile())
 				.AddSynchronous(m_LoadingChain.LoadLevelCoroutine("UIRoot", true, true))
+				.AddParallel(m_LoadingChain.InitUILoader())
 				.AddChain(() => LoadNecessaryUIScenes(m_LoadingChain))
 				.AddSynchronous (() => {
 					// Runs after the UI scenes are loaded and the player profile is fetched.
+					DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(DIContainerBalancing.EventSetupBalancingDataProvider, DIContainerBalancing.EventBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger);
 					DIContainer.ItemAssetFactory.Initialize();
 				})
 				.Execute());
@@ -118,6 +123,11 @@ public class DebugIslandStarter : ContentLoader
 	{
 		return loadingChain
 			.AddSynchronous(m_GameStateNavigation.GoToGameState(GameState.Loading)) // needed so we get a fading
+			.AddSynchronous(loadingChain.LoadLevelCoroutine("Island", false, true))
+			.AddSynchronous(loadingChain.LoadLevelCoroutine("Town", true, true))
+			.AddSynchronous(loadingChain.LoadLevelCoroutine("GachaInterior_New", true, true))
+			.AddSynchronous(loadingChain.LoadUiScene("Map"))
+			.AddSynchronous(loadingChain.StartTown())
 			.AddSynchronous(loadingChain.StartMap(GameState.Initialization, false))
 			.AddSynchronous(() =>
 			{
