@@ -26,7 +26,8 @@ namespace PELVAVIO.Example
 				{ "Hotspot_Combat", HotspotPrefab("Hotspot_Combat") },
 				{ "Hotspot_AutoCollect", HotspotPrefab("Hotspot_AutoCollect") },
 				{ "HotspotContent", ContentPrefab() },
-				{ "GiftBox", GiftBoxPrefab() }
+				{ "GiftBox", GiftBoxPrefab() },
+				{ "Arena_Attention_Marker", ArenaAttentionMarkerPrefab() }
 			};
 		}
 
