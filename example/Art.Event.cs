@@ -2,7 +2,8 @@
 // the AssetBaseId of the balancing's event_01) that the quest log loads on demand before it opens the event's
 // screens: the event's icons and picture "Event_Event01_<part>" those screens look up; and in "AssetProviderMap"
 // the panels its details and result screens put up for a player-ranked event ("EventProgress_Player",
-// "EventResult_Player") and the event item's hotspot content ("EventCollectible").
+// "EventResult_Player"), the event item's hotspot content ("EventCollectible") and the booster event banner's
+// content ("BoosterEvent_Loot").
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -31,6 +32,7 @@ namespace PELVAVIO.Example
 			map["EventProgress_Player"] = Scenes.UiPrefab("EventProgress_Player", typeof(EventProgressPlayer));
 			map["EventResult_Player"] = Scenes.UiPrefab("EventResult_Player", typeof(EventProgressPlayer));
 			map["EventCollectible"] = EngineHost.CreateAsset("EventCollectible");
+			map["BoosterEvent_Loot"] = EngineHost.CreateAsset("BoosterEvent_Loot");
 			return map;
 		}
 	}
