@@ -94,8 +94,9 @@ public class EventDetailsMainUI : BaseUIScene
     {
         var oldViewedEventSetupJson = DIContainer.PersistantKeyValueStorage.GetString("oldViewedEventSetup", string.Empty);
         // The stored task states are what the player last saw; when nothing is stored the key
-        // yields an empty string.
-        var previousClanTaskStates = DIContainer.GetPlayerPrefsSerializer().Deserialize<System.Collections.Generic.List<PELVAVIO.Shared.vLatest.SharedDataObjects.Clan.ClanEventTaskState>>(oldViewedEventSetupJson);
+        // yields an empty string, read as nothing seen.
+        var previousClanTaskStates = DIContainer.GetPlayerPrefsSerializer().Deserialize<System.Collections.Generic.List<PELVAVIO.Shared.vLatest.SharedDataObjects.Clan.ClanEventTaskState>>(oldViewedEventSetupJson)
+            ?? new System.Collections.Generic.List<PELVAVIO.Shared.vLatest.SharedDataObjects.Clan.ClanEventTaskState>();
 
         m_clanTask.SetData(m_currentEventStateSetup, previousClanTaskStates);
     }

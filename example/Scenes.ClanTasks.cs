@@ -1,0 +1,20 @@
+// The clan tasks' part of the event details screen: the task board's cards are prefabs carrying
+// ClanTaskElement (its placeholders filled as the field table makes them).
+using UnityEngine;
+
+namespace PELVAVIO.Example
+{
+	internal static partial class Scenes
+	{
+		private static readonly bool s_clanTaskScenes =
+			After("EventDetails", script => ClanTasksScene(script));
+
+		private static void ClanTasksScene(MonoBehaviour details)
+		{
+			foreach (ClanTaskMainUI tasks in details.GetComponentsInChildren<ClanTaskMainUI>(true))
+			{
+				Host.Set(tasks, "m_clanTaskPrefab", UiPrefab("ClanTaskElement", typeof(ClanTaskElement), -2));
+			}
+		}
+	}
+}
