@@ -15,8 +15,14 @@ namespace PELVAVIO.Example
 		// The boot object's script: ContentLoader, or a developer start's.
 		private static Type s_bootStarter = typeof(ContentLoader);
 
+		// The game state the start ends in, after which the taps play: the world map, or the combat developer start's battle.
+		public static GameState StartState = GameState.Map;
+
 		// The prop state the island developer start sets (an empty one: the placeholder island holds no props).
 		public const string DebugPropState = "island_debug";
+
+		// What the combat developer start fights: the battle's first template on its battleground, with its three flockers.
+		public const string DebugTemplate = "template_battle_pigs_wave1";
 
 		// The console's loaders, in the order their objects are made.
 		private static readonly Type[] s_consoleLoaders =
@@ -41,6 +47,7 @@ namespace PELVAVIO.Example
 					break;
 				case "combat":
 					s_bootStarter = typeof(DebugCombatStarter);
+					StartState = GameState.Combat;
 					break;
 				default:
 					return false;
@@ -57,6 +64,12 @@ namespace PELVAVIO.Example
 				island.m_propState = DebugPropState;
 				PropStateReferences props = (PropStateReferences)Host.Get(Navigation, "m_propStateReference");
 				props.UpdateList(new List<PropStateData> { new PropStateData(0, DebugPropState, string.Empty) });
+			}
+			if (Object.FindObjectOfType<ContentLoader>() is DebugCombatStarter combat)
+			{
+				combat.m_Template = DebugTemplate;
+				combat.m_Battleground = Battleground;
+				combat.m_SelectedFlockerNames = new List<string> { "flocker_red", "flocker_yellow", "flocker_blue" };
 			}
 		}
 

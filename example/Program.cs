@@ -122,7 +122,7 @@ namespace PELVAVIO.Example
 				Frame();
 				GameState lastState = s_lastState;
 
-				if (lastState == GameState.Map)
+				if (lastState == Scenes.StartState)
 				{
 					Stamp("world map reached after " + s_frame + " frames");
 					if (taps.Count > 0)
