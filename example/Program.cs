@@ -124,7 +124,7 @@ namespace PELVAVIO.Example
 
 				if (lastState == Scenes.StartState)
 				{
-					Stamp("world map reached after " + s_frame + " frames");
+					Stamp((lastState == GameState.Map ? "world map" : "game state " + lastState) + " reached after " + s_frame + " frames");
 					if (taps.Count > 0)
 					{
 						int result = Taps.Play(taps);
