@@ -54,8 +54,8 @@ namespace PELVAVIO.Example
 
 		private static bool RegisterCombatArt()
 		{
-			// The character asset names of the balancing's flockers and pigs.
-			string[] flockerAssets = { "Flocker_Red", "Flocker_Yellow", "Flocker_Blue" };
+			// The character asset names of the balancing's flockers (with the town's flocker_white_e0) and pigs.
+			string[] flockerAssets = { "Flocker_Red", "Flocker_Yellow", "Flocker_Blue", "flocker_white_e0" };
 			string[] pigAssets = { "Pig_minion", "Pig_brute" };
 			Dictionary<string, Object> flockers = new Dictionary<string, Object> { { "Flocker", CharacterBase<FlockerCharacterController>("Flocker") } };
 			foreach (string name in flockerAssets)
