@@ -365,7 +365,30 @@ namespace PELVAVIO.Example
 			{
 				return "battle turn running";
 			}
+			// A battle (or a wave) just over: its end plays (the outro, then the won or lost screen, or the
+			// wave map until its next nodes are offered) before the player is asked again.
+			if (core != null && (bool)Host.Get(core, "m_gameFinished"))
+			{
+				string top = MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().CurrentState;
+				if (top == "Combat" || (top == "WaveCombatMap" && !WaveNodeOffered()))
+				{
+					return "battle ending";
+				}
+			}
 			return null;
+		}
+
+		// Whether the wave map offers a node to tap (its button made interactable).
+		private static bool WaveNodeOffered()
+		{
+			foreach (WaveCombatMapNode node in Object.FindObjectsOfType<WaveCombatMapNode>())
+			{
+				if (((UnityEngine.UI.Button)Host.Get(node, "m_button")).interactable)
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		// The web client's own queue: a request queued, on its way, or answered and not yet handed to its
