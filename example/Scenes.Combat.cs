@@ -43,6 +43,10 @@ namespace PELVAVIO.Example
 			{
 				WaveMapTable(root);
 			}
+			if (script is AutoBattleUI)
+			{
+				AutoFightAnimators((AutoBattleUI)script);
+			}
 			if (script is CombatUI)
 			{
 				DeepPlaceholders(Host.Child<ComboMeter>("ComboMeter", root.transform), 1);
