@@ -43,6 +43,10 @@ namespace PELVAVIO.Example
 			{
 				WaveMapTable(root);
 			}
+			if (script is AutoBattleUI)
+			{
+				AutoFightAnimators((AutoBattleUI)script);
+			}
 			if (script is CombatUI)
 			{
 				DeepPlaceholders(Host.Child<ComboMeter>("ComboMeter", root.transform), 1);
@@ -54,7 +58,7 @@ namespace PELVAVIO.Example
 
 		private static bool RegisterCombatArt()
 		{
-			// The character asset names of the balancing's flockers and pigs.
+			// The character asset names of the balancing's flockers (with the town's flocker_white_e0) and pigs.
 			string[] flockerAssets = { "Flocker_Red", "Flocker_Yellow", "Flocker_Blue", "flocker_white_e0" };
 			string[] pigAssets = { "Pig_minion", "Pig_brute" };
 			Dictionary<string, Object> flockers = new Dictionary<string, Object> { { "Flocker", CharacterBase<FlockerCharacterController>("Flocker") } };
