@@ -10,7 +10,25 @@ namespace PELVAVIO.Example
 	internal static partial class Scenes
 	{
 		private static readonly bool s_leagueScenes =
-			After("PvPArena", script => ArenaScene((PvPArenaUI)script));
+			After("PvPArena", script => ArenaScene((PvPArenaUI)script))
+			&& After("StartCombat", script => ArenaOpponentSlots((BattlePreparationMainUI)script));
+
+		// The battle preparation's three arena opponent slots (one per matchmaking strategy, chosen
+		// by the difficulty), each an avatar with its blank images, and the names under them.
+		private static void ArenaOpponentSlots(BattlePreparationMainUI preparation)
+		{
+			List<AvatarDisplay> slots = new List<AvatarDisplay>();
+			List<TMPro.TextMeshProUGUI> names = new List<TMPro.TextMeshProUGUI>();
+			for (int i = 0; i < 3; i++)
+			{
+				AvatarDisplay slot = Host.Child<AvatarDisplay>("ArenaOpponent" + i, preparation.transform);
+				Placeholders(slot);
+				slots.Add(slot);
+				names.Add(Host.Label("ArenaName" + i, preparation.transform));
+			}
+			Host.Set(preparation, "m_arenaOpponents", slots);
+			Host.Set(preparation, "m_arenaNames", names);
+		}
 
 		private static void ArenaScene(PvPArenaUI arena)
 		{
