@@ -55,7 +55,7 @@ namespace PELVAVIO.Example
 		private static bool RegisterCombatArt()
 		{
 			// The character asset names of the balancing's flockers and pigs.
-			string[] flockerAssets = { "Flocker_Red", "Flocker_Yellow", "Flocker_Blue" };
+			string[] flockerAssets = { "Flocker_Red", "Flocker_Yellow", "Flocker_Blue", "flocker_white_e0" };
 			string[] pigAssets = { "Pig_minion", "Pig_brute" };
 			Dictionary<string, Object> flockers = new Dictionary<string, Object> { { "Flocker", CharacterBase<FlockerCharacterController>("Flocker") } };
 			foreach (string name in flockerAssets)
@@ -370,6 +370,7 @@ namespace PELVAVIO.Example
 			exhausted.transform.localPosition = new Vector3(0f, 0f, -3f);
 			Host.Set(team, "m_exhaustedPosition", exhausted.transform);
 			Host.Set(team, "m_sizeSpacings", new List<CharacterSizeSpacing>());
+			Host.Obj("InactiveRoot", go.transform); // the team root the won screen turns for its snapshot
 			return team;
 		}
 	}
