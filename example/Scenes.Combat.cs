@@ -309,7 +309,7 @@ namespace PELVAVIO.Example
 		{
 			GameObject root = Host.Obj(Battleground);
 			GamePlayInitalization init = root.AddComponent<GamePlayInitalization>();
-			init.PigRoot = Host.Obj("PigRoot", root.transform).transform;
+			init.PigRoot = Host.Obj("PigTeam", root.transform).transform;
 			init.ArenaPropRoot = Host.Obj("ArenaPropRoot", root.transform).transform;
 			init.EffectZoneRoot = Host.Obj("EffectZoneRoot", root.transform).transform;
 			init.ArenaBorderRoot = Host.Obj("ArenaBorderRoot", root.transform).transform;
@@ -330,7 +330,7 @@ namespace PELVAVIO.Example
 			init.MiddleLine = Host.Obj("MiddleLine", root.transform);
 			init.InputMgr = Host.Child<InputManager>("Input", root.transform);
 			init.PlayerFlockerTeam = Team("PlayerFlockerTeam", root.transform, false);
-			init.OpponentFlockerTeam = Team("OpponentFlockerTeam", root.transform, true);
+			init.OpponentFlockerTeam = Team("OpponentTeam", root.transform, true);
 
 			// The combat camera: controller > distance (animated: intro, outro) > camera.
 			GameObject cameraRoot = Host.Obj("CombatCamera", root.transform);
