@@ -12,7 +12,8 @@
 // --seconds N: the time limit (default 120). --data DIR: the folder of the client's saved state (PlayerPrefs);
 // by default a fresh folder under the system's temporary folder, so each run starts as a first start.
 // --tap (repeatable): the player's taps, delivered in order once the world map is reached (Taps); --pause SECONDS
-// among them: the app sent to the background for that long and back (Taps.Pause).
+// among them: the app sent to the background for that long and back (Taps.Pause); --drag Script[#N]>Script[#M]
+// among them: the player's finger dragged from one script's object onto another's (Taps.Drag).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -52,13 +53,17 @@ namespace PELVAVIO.Example
 				{
 					taps.Add(Taps.PausePrefix + args[++i]);
 				}
+				else if (args[i] == "--drag" && i + 1 < args.Length)
+				{
+					taps.Add(Taps.DragPrefix + args[++i]);
+				}
 				else if ((args[i] == "--boot" && i + 1 < args.Length && Scenes.UseStarter(args[++i]))
 				         || (args[i] == "--edit" && i + 1 < args.Length && Scenes.UseTool(args[++i])))
 				{
 				}
 				else
 				{
-					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--boot island|combat] [--edit wavemap] [--tap Script.Method[#N][=value] ...] [--pause SECONDS]");
+					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--boot island|combat] [--edit wavemap] [--tap Script.Method[#N][=value] ...] [--pause SECONDS] [--drag Script[#N]>Script[#M]]");
 					return 2;
 				}
 			}

@@ -73,6 +73,18 @@ namespace PELVAVIO.Example
 			{
 				Host.Set(fusionSlots[i], "m_index", i);
 			}
+			// The team's, fusion's and evolution's slots lie above the inventory list (at the centre), side by
+			// side, so a drag from an inventory entry goes up onto one of them.
+			List<SelectedFlockerSlot> teamSlots = (List<SelectedFlockerSlot>)Host.Get(teamManager.m_TeamUI, "m_teamSlots");
+			for (int i = 0; i < teamSlots.Count; i++)
+			{
+				teamSlots[i].transform.localPosition = new Vector3(-300f + 200f * i, 250f, 0f);
+			}
+			for (int i = 0; i < fusionSlots.Count; i++)
+			{
+				fusionSlots[i].transform.localPosition = new Vector3(-150f + 300f * i, 250f, 0f);
+			}
+			((Component)Host.Get(teamManager.m_EvolutionUI, "m_evolutionSlot")).transform.localPosition = new Vector3(0f, 250f, 0f);
 			Nest(teamManager.m_FusionUI, "m_FusionTargetLevelUpAmountLabel");
 			Nest(teamManager.m_FusionUI, "m_FusionTargetPreviewLevelUpAmountLabel");
 		}

@@ -406,6 +406,9 @@ namespace PELVAVIO.Example
 			// The interface camera, tagged as the UI's scripts find it (FindGameObjectWithTag("UICamera")).
 			uiRoot.m_InterfaceCamera = Host.Child<Camera>("InterfaceCamera", root.transform);
 			uiRoot.m_InterfaceCamera.tag = "UICamera";
+			// Orthographic, a world unit a pixel, so the interface's rects lie on screen where they are placed.
+			uiRoot.m_InterfaceCamera.orthographic = true;
+			uiRoot.m_InterfaceCamera.orthographicSize = Screen.height * 0.5f;
 			uiRoot.m_RenderTextureManagerRoot = Host.Obj("RenderTextures", root.transform).transform;
 			List<SortingLayerToZPosition> layers = new List<SortingLayerToZPosition>();
 			string[] names = { "BaseLayer", "Layer1", "Layer2", "Layer3", "Layer4", "Layer5" };

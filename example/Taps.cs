@@ -122,6 +122,10 @@ namespace PELVAVIO.Example
 				Pause(seconds);
 				return null;
 			}
+			if (tap.StartsWith(DragPrefix, StringComparison.Ordinal))
+			{
+				return Drag(tap.Substring(DragPrefix.Length));
+			}
 			string spec = tap;
 			string value = null;
 			int eq = spec.IndexOf('=');
@@ -154,24 +158,12 @@ namespace PELVAVIO.Example
 				return EngineHost.Type(value ?? string.Empty) ? null : "no keyboard is open";
 			}
 
-			List<Type> types = ScriptTypes(scriptName);
-			if (types.Count == 0)
+			MonoBehaviour script;
+			string error = Instance(scriptName, index, out script);
+			if (error != null)
 			{
-				return "no script " + scriptName + " in the client";
+				return error;
 			}
-			List<MonoBehaviour> instances = new List<MonoBehaviour>();
-			foreach (Type type in types)
-			{
-				foreach (Object o in Object.FindObjectsOfType(type))
-				{
-					instances.Add((MonoBehaviour)o);
-				}
-			}
-			if (instances.Count < index)
-			{
-				return "script " + scriptName + " has " + instances.Count + " active instance(s), not " + index;
-			}
-			MonoBehaviour script = instances[index - 1];
 
 			MethodInfo method = Handler(script.GetType(), methodName, value != null);
 			if (method == null)
@@ -208,6 +200,80 @@ namespace PELVAVIO.Example
 				// As the engine does with an exception thrown in a button's handler: logged, the game goes on.
 				EngineHost.LogSink(LogType.Exception, e.InnerException.ToString());
 			}
+			return null;
+		}
+
+		// The N-th active instance (from 1) of the script; the error, or null.
+		private static string Instance(string scriptName, int index, out MonoBehaviour script)
+		{
+			script = null;
+			List<Type> types = ScriptTypes(scriptName);
+			if (types.Count == 0)
+			{
+				return "no script " + scriptName + " in the client";
+			}
+			List<MonoBehaviour> instances = new List<MonoBehaviour>();
+			foreach (Type type in types)
+			{
+				foreach (Object o in Object.FindObjectsOfType(type))
+				{
+					instances.Add((MonoBehaviour)o);
+				}
+			}
+			if (instances.Count < index)
+			{
+				return "script " + scriptName + " has " + instances.Count + " active instance(s), not " + index;
+			}
+			script = instances[index - 1];
+			return null;
+		}
+
+		// A --drag among the taps: DragPrefix and Script[#N]>Script[#M].
+		public const string DragPrefix = "--drag ";
+
+		// The player's finger put down on the first script's object, moved onto the second's and lifted there
+		// (EngineHost.Drag), each at its rect's centre as the interface camera shows it; the error, or null.
+		private static string Drag(string spec)
+		{
+			string[] ends = spec.Split('>');
+			if (ends.Length != 2)
+			{
+				return "not of the form Script[#N]>Script[#M]";
+			}
+			MonoBehaviour[] scripts = new MonoBehaviour[2];
+			Vector2[] points = new Vector2[2];
+			GameObject cameraObject = GameObject.FindGameObjectWithTag("UICamera");
+			Camera camera = cameraObject == null ? null : cameraObject.GetComponent<Camera>();
+			for (int i = 0; i < 2; i++)
+			{
+				string name = ends[i];
+				int index = 1;
+				int hash = name.IndexOf('#');
+				if (hash >= 0)
+				{
+					if (!int.TryParse(name.Substring(hash + 1), NumberStyles.Integer, CultureInfo.InvariantCulture, out index) || index < 1)
+					{
+						return "bad instance number (Script[#N]>Script[#M], N from 1)";
+					}
+					name = name.Substring(0, hash);
+				}
+				string error = Instance(name, index, out scripts[i]);
+				if (error != null)
+				{
+					return error;
+				}
+				Vector3[] corners = new Vector3[4];
+				RectTransform rect = scripts[i].GetComponent<RectTransform>();
+				if (rect == null)
+				{
+					return name + " has no RectTransform";
+				}
+				rect.GetWorldCorners(corners);
+				Vector3 centre = (corners[0] + corners[2]) * 0.5f;
+				points[i] = camera == null ? (Vector2)centre : (Vector2)camera.WorldToScreenPoint(centre);
+			}
+			Program.Stamp("drag " + spec + ": " + scripts[0].name + " at " + points[0] + " onto " + scripts[1].name + " at " + points[1]);
+			EngineHost.Drag(scripts[0].gameObject, points[0], points[1], scripts[1].gameObject);
 			return null;
 		}
 

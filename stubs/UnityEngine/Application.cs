@@ -114,14 +114,17 @@ namespace UnityEngine
 	{
 		private static readonly Touch[] s_noTouches = new Touch[0];
 
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		// The one finger the host holds down (EngineHost.Drag), or none.
+		internal static Vector2? s_pointer;
+
+		public static Vector3 mousePosition { get { return s_pointer ?? Vector2.zero; } }
 		// The device lies still, face up: only gravity along -z.
 		public static Vector3 acceleration { get { return new Vector3(0f, 0f, -1f); } }
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return s_noTouches; } }
+		public static int touchCount { get { return s_pointer.HasValue ? 1 : 0; } }
+		public static Touch[] touches { get { return s_pointer.HasValue ? new[] { new Touch { position = s_pointer.Value, phase = TouchPhase.Moved } } : s_noTouches; } }
 		public static bool multiTouchEnabled { get; set; } = true;
-		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-		public static bool GetMouseButton(int button) { return false; }
+		public static Touch GetTouch(int index) { if (index < touchCount) return touches[index]; throw new ArgumentException("Index out of bounds."); }
+		public static bool GetMouseButton(int button) { return button == 0 && s_pointer.HasValue; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }

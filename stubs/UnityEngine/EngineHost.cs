@@ -144,6 +144,39 @@ namespace UnityEngine
 			return false;
 		}
 
+		// A finger put down on source at from, moved to to and lifted there over target, as the event system
+		// delivers it: pointer down and potential drag on source, begin drag and a drag at each of the steps,
+		// drop on target, end drag, pointer up; meanwhile Input holds the finger (touches[0], mousePosition).
+		public static void Drag(GameObject source, Vector2 from, Vector2 to, GameObject target, int steps = 2)
+		{
+			PointerEventData data = new PointerEventData(EventSystem.current) { selectedObject = source, position = from, pressPosition = from };
+			Input.s_pointer = from;
+			try
+			{
+				Dispatch<IPointerDownHandler>(source, h => h.OnPointerDown(data));
+				Dispatch<IInitializePotentialDragHandler>(source, h => h.OnInitializePotentialDrag(data));
+				data.dragging = true;
+				Dispatch<IBeginDragHandler>(source, h => h.OnBeginDrag(data));
+				for (int i = 1; i <= steps; i++)
+				{
+					Vector2 at = Vector2.Lerp(from, to, (float)i / steps);
+					data.delta = at - data.position;
+					data.position = at;
+					Input.s_pointer = at;
+					Dispatch<IDragHandler>(source, h => h.OnDrag(data));
+				}
+				data.delta = Vector2.zero;
+				Dispatch<IDropHandler>(target, h => h.OnDrop(data));
+				Dispatch<IEndDragHandler>(source, h => h.OnEndDrag(data));
+				data.dragging = false;
+				Dispatch<IPointerUpHandler>(source, h => h.OnPointerUp(data));
+			}
+			finally
+			{
+				Input.s_pointer = null;
+			}
+		}
+
 		// Types text into the last keyboard opened and ends its input (done), as the player's typing and
 		// the keyboard's done key do; false when no keyboard is open.
 		public static bool Type(string text)
