@@ -67,6 +67,11 @@ namespace PELVAVIO.Example
 				Host.Animated(marker, Host.VisibilityController("SetVisible", "SetHidden"));
 			}
 			RenderTextures(script);
+			// The inventory's entries lie in its scroll rect, which hands their up or down drags to the handler.
+			MonoBehaviour scrollHandler = (MonoBehaviour)Host.Get(inventory, "m_scrollHandler");
+			SeperatedAxisScrollRect scrollRect = scrollHandler.GetComponent<SeperatedAxisScrollRect>() ?? scrollHandler.gameObject.AddComponent<SeperatedAxisScrollRect>();
+			Host.Set(scrollRect, "m_inputHandler", scrollHandler);
+			((Transform)Host.Get(inventory, "m_flockerRoot")).SetParent(scrollHandler.transform, false);
 			// The fusion's target slot is index 0, its source index 1.
 			List<FusionSlot> fusionSlots = (List<FusionSlot>)Host.Get(teamManager.m_FusionUI, "m_fusionSlots");
 			for (int i = 0; i < fusionSlots.Count; i++)
