@@ -72,6 +72,13 @@ namespace PELVAVIO.Example
 			SeperatedAxisScrollRect scrollRect = scrollHandler.GetComponent<SeperatedAxisScrollRect>() ?? scrollHandler.gameObject.AddComponent<SeperatedAxisScrollRect>();
 			Host.Set(scrollRect, "m_inputHandler", scrollHandler);
 			((Transform)Host.Get(inventory, "m_flockerRoot")).SetParent(scrollHandler.transform, false);
+			// An entry is pressed through its button (the scroll rect takes the pressed button's entry).
+			object slotPrefab = Host.Get(inventory, "m_flockerSlotPrefab");
+			GameObject slotObject = slotPrefab as GameObject ?? ((Component)slotPrefab).gameObject;
+			if (slotObject.GetComponent<UnityEngine.UI.Button>() == null)
+			{
+				slotObject.AddComponent<UnityEngine.UI.Button>();
+			}
 			// The fusion's target slot is index 0, its source index 1.
 			List<FusionSlot> fusionSlots = (List<FusionSlot>)Host.Get(teamManager.m_FusionUI, "m_fusionSlots");
 			for (int i = 0; i < fusionSlots.Count; i++)
