@@ -26,7 +26,7 @@ namespace PELVAVIO.Example
 			// yellow, white, black, blue) and its result name buttons.
 			&& FieldItems(typeof(FusionUI), "m_fusionSlots", 2, typeof(FusionSlot))
 			&& FieldItems(typeof(FusionSlot), "m_rarityStars", 5)
-			&& FieldItems(typeof(TeamUI), "m_teamSlots", 4, typeof(SelectedFlockerSlot))
+			&& FieldItems(typeof(TeamUI), "m_teamSlots", 5, typeof(SelectedFlockerSlot))
 			&& FieldItems(typeof(SelectedFlockerSlot), "m_rarityStars", 5)
 			&& FieldItems(typeof(EvolutionUI), "m_evolutionMaterialsDisplays", 5, typeof(UICurrency))
 			&& FieldItems(typeof(EvolutionUI), "m_nameSelectionButtons", 2)
@@ -90,7 +90,7 @@ namespace PELVAVIO.Example
 			List<SelectedFlockerSlot> teamSlots = (List<SelectedFlockerSlot>)Host.Get(teamManager.m_TeamUI, "m_teamSlots");
 			for (int i = 0; i < teamSlots.Count; i++)
 			{
-				teamSlots[i].transform.localPosition = new Vector3(-300f + 200f * i, 250f, 0f);
+				teamSlots[i].transform.localPosition = new Vector3(-400f + 200f * i, 250f, 0f);
 			}
 			for (int i = 0; i < fusionSlots.Count; i++)
 			{
