@@ -477,6 +477,8 @@ namespace TNTServerLogic.vLatest
 
 				, m_logger);
 
+			// The client syncs the target from it after a fusion as after a refusal.
+			result.UpdatedFlocker = targetFlocker.Data;
 			callback(result);
 		}
 

@@ -58,6 +58,8 @@ namespace PELVAVIO.Tests.Client
                     client.Layer.FuseFlockers(whites[0], whites[1], new List<int> { whites[1].Data.UniqueId }, done));
 
                 Assert.Equal(FuseFlockerResult.None, fused.Error);
+                // The client syncs the target from the answer (FusionUI).
+                Assert.Equal(2, fused.UpdatedFlocker.Level);
                 List<FlockerSharedGameData> after = Whites(server, "town_fuse");
                 Assert.Equal(whites.Count - 1, after.Count);
                 Assert.DoesNotContain(after, f => f.Data.UniqueId == whites[0].Data.UniqueId);
