@@ -26,7 +26,7 @@ namespace PELVAVIO.Example
 			// yellow, white, black, blue) and its result name buttons.
 			&& FieldItems(typeof(FusionUI), "m_fusionSlots", 2, typeof(FusionSlot))
 			&& FieldItems(typeof(FusionSlot), "m_rarityStars", 5)
-			&& FieldItems(typeof(TeamUI), "m_teamSlots", 4, typeof(SelectedFlockerSlot))
+			&& FieldItems(typeof(TeamUI), "m_teamSlots", 5, typeof(SelectedFlockerSlot))
 			&& FieldItems(typeof(SelectedFlockerSlot), "m_rarityStars", 5)
 			&& FieldItems(typeof(EvolutionUI), "m_evolutionMaterialsDisplays", 5, typeof(UICurrency))
 			&& FieldItems(typeof(EvolutionUI), "m_nameSelectionButtons", 2)
@@ -67,12 +67,36 @@ namespace PELVAVIO.Example
 				Host.Animated(marker, Host.VisibilityController("SetVisible", "SetHidden"));
 			}
 			RenderTextures(script);
+			// The inventory's entries lie in its scroll rect, which hands their up or down drags to the handler.
+			MonoBehaviour scrollHandler = (MonoBehaviour)Host.Get(inventory, "m_scrollHandler");
+			SeperatedAxisScrollRect scrollRect = scrollHandler.GetComponent<SeperatedAxisScrollRect>() ?? scrollHandler.gameObject.AddComponent<SeperatedAxisScrollRect>();
+			Host.Set(scrollRect, "m_inputHandler", scrollHandler);
+			((Transform)Host.Get(inventory, "m_flockerRoot")).SetParent(scrollHandler.transform, false);
+			// An entry is pressed through its button (the scroll rect takes the pressed button's entry).
+			object slotPrefab = Host.Get(inventory, "m_flockerSlotPrefab");
+			GameObject slotObject = slotPrefab as GameObject ?? ((Component)slotPrefab).gameObject;
+			if (slotObject.GetComponent<UnityEngine.UI.Button>() == null)
+			{
+				slotObject.AddComponent<UnityEngine.UI.Button>();
+			}
 			// The fusion's target slot is index 0, its source index 1.
 			List<FusionSlot> fusionSlots = (List<FusionSlot>)Host.Get(teamManager.m_FusionUI, "m_fusionSlots");
 			for (int i = 0; i < fusionSlots.Count; i++)
 			{
 				Host.Set(fusionSlots[i], "m_index", i);
 			}
+			// The team's, fusion's and evolution's slots lie above the inventory list (at the centre), side by
+			// side, so a drag from an inventory entry goes up onto one of them.
+			List<SelectedFlockerSlot> teamSlots = (List<SelectedFlockerSlot>)Host.Get(teamManager.m_TeamUI, "m_teamSlots");
+			for (int i = 0; i < teamSlots.Count; i++)
+			{
+				teamSlots[i].transform.localPosition = new Vector3(-400f + 200f * i, 250f, 0f);
+			}
+			for (int i = 0; i < fusionSlots.Count; i++)
+			{
+				fusionSlots[i].transform.localPosition = new Vector3(-150f + 300f * i, 250f, 0f);
+			}
+			((Component)Host.Get(teamManager.m_EvolutionUI, "m_evolutionSlot")).transform.localPosition = new Vector3(0f, 250f, 0f);
 			Nest(teamManager.m_FusionUI, "m_FusionTargetLevelUpAmountLabel");
 			Nest(teamManager.m_FusionUI, "m_FusionTargetPreviewLevelUpAmountLabel");
 		}
