@@ -79,9 +79,11 @@ namespace PELVAVIO.Example
 		}
 	}
 
-	// The example's print of the texts a screen shows (its labels, once they are filled) when they change.
+	// The example's print of the texts a screen shows (its labels, once they are filled) when they change,
+	// after Label (by default "<object name> shows").
 	internal class ScreenTextWatch : MonoBehaviour
 	{
+		public string Label;
 		private string m_last = string.Empty;
 
 		private void Update()
@@ -100,7 +102,7 @@ namespace PELVAVIO.Example
 				m_last = now;
 				if (now.Length > 0)
 				{
-					Program.Stamp(name + " shows: " + now);
+					Program.Stamp((Label ?? name + " shows") + ": " + now);
 				}
 			}
 		}

@@ -89,7 +89,7 @@ namespace PELVAVIO.Example
 				Host.Set(missingToast, "m_headerText", Host.Label("Header", missing.transform));
 				Host.Set(missingToast, "m_text", Host.Label("Text", missing.transform));
 				Host.Set(missingToast, "m_currencyImage", Host.Child<Image>("Currency", missing.transform));
-				toasts.gameObject.AddComponent<ToastWatch>();
+				toasts.gameObject.AddComponent<ScreenTextWatch>().Label = "toast";
 			}
 		}
 
@@ -167,33 +167,6 @@ namespace PELVAVIO.Example
 			{
 				m_last = now;
 				Program.Stamp("inventory: " + now);
-			}
-		}
-	}
-
-	// The example's print of the toasts: a toast's header and text when they change.
-	internal class ToastWatch : MonoBehaviour
-	{
-		private string m_last = string.Empty;
-
-		private void Update()
-		{
-			List<string> texts = new List<string>();
-			foreach (TMPro.TextMeshProUGUI label in GetComponentsInChildren<TMPro.TextMeshProUGUI>(true))
-			{
-				if (!string.IsNullOrEmpty(label.text))
-				{
-					texts.Add(label.text);
-				}
-			}
-			string now = string.Join(" / ", texts);
-			if (now != m_last)
-			{
-				m_last = now;
-				if (now.Length > 0)
-				{
-					Program.Stamp("toast: " + now);
-				}
 			}
 		}
 	}
