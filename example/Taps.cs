@@ -441,6 +441,11 @@ namespace PELVAVIO.Example
 					return "battle ending";
 				}
 			}
+			// The AutoFight screen plays its fight until it opens the rewards (or returns to the map).
+			if (uiRoot != null && uiRoot.CurrentState == "AutoFight")
+			{
+				return "auto fight playing";
+			}
 			return null;
 		}
 
