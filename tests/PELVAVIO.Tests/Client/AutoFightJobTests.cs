@@ -12,12 +12,6 @@ namespace PELVAVIO.Tests.Client
 {
     public class AutoFightJobTests
     {
-        private static int Value(LogicLayerServer server, string player, string item)
-        {
-            var found = server.Record(player).Player.Inventory.Data.BasicItems.FirstOrDefault(i => i.NameId == item);
-            return found == null ? 0 : found.Value;
-        }
-
         // The random marker's hotspots, scouted as the map does.
         private static List<ScoutTargetHotspotSharedDataObject> Scout(LogicLayerServer.Player client)
         {
@@ -36,20 +30,20 @@ namespace PELVAVIO.Tests.Client
                 LogicLayerServer.Player client = server.SignIn("autofight_player");
                 List<ScoutTargetHotspotSharedDataObject> hotspots = Scout(client);
                 List<int> team = server.Record("autofight_player").Player.SelectedFlockerList;
-                int soft = Value(server, "autofight_player", "item_currency_soft");
+                int soft = server.Value("autofight_player", "item_currency_soft");
 
                 ScoutTargetHotspotSharedDataObject waves = hotspots.Single(h => h.NameId == "hotspot_combat_01");
                 CombatEndSharedDataObject refused = client.Call<CombatEndSharedDataObject>(done => client.Layer.ExecuteAutoBattle(
                     waves.NameId, waves.UniqueId, 1, team, string.Empty, "Battleground_Pigs", done));
                 Assert.Equal(CombatEndError.InvalidTemplate, refused.Error);
-                Assert.Equal(soft, Value(server, "autofight_player", "item_currency_soft"));
+                Assert.Equal(soft, server.Value("autofight_player", "item_currency_soft"));
 
                 ScoutTargetHotspotSharedDataObject auto = hotspots.Single(h => h.NameId == "hotspot_combat_auto_01");
                 CombatEndSharedDataObject won = client.Call<CombatEndSharedDataObject>(done => client.Layer.ExecuteAutoBattle(
                     auto.NameId, auto.UniqueId, 1, team, string.Empty, "Battleground_Pigs", done));
                 Assert.Equal(CombatEndError.None, won.Error);
                 Assert.True(won.Victory);
-                Assert.Equal(soft + 100, Value(server, "autofight_player", "item_currency_soft"));
+                Assert.Equal(soft + 100, server.Value("autofight_player", "item_currency_soft"));
             }
         }
     }

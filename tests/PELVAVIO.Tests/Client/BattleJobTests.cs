@@ -10,12 +10,6 @@ namespace PELVAVIO.Tests.Client
 {
     public class BattleJobTests
     {
-        private static int Value(LogicLayerServer server, string player, string item)
-        {
-            var found = server.Record(player).Player.Inventory.Data.BasicItems.FirstOrDefault(i => i.NameId == item);
-            return found == null ? 0 : found.Value;
-        }
-
         [Fact]
         public void ABattleFromTheCampaignDoorStartedAndEndedAsWonPutsItsLootInTheInventory()
         {
@@ -41,14 +35,14 @@ namespace PELVAVIO.Tests.Client
                     start.DefeatedParticipants.Add(pig);
                 }
                 start.WavesLeft = 0;
-                int soft = Value(server, "battle_player", "item_currency_soft");
+                int soft = server.Value("battle_player", "item_currency_soft");
 
                 CombatEndSharedDataObject end = client.Call<CombatEndSharedDataObject>(done => client.Layer.EndCombat(start, done));
 
                 Assert.Equal(SharedDataBaseObject.NetworkError.Success, end.ServerError);
                 Assert.Equal(CombatEndError.None, end.Error);
                 Assert.True(end.Victory);
-                Assert.Equal(soft + 100, Value(server, "battle_player", "item_currency_soft"));
+                Assert.Equal(soft + 100, server.Value("battle_player", "item_currency_soft"));
                 Assert.Contains(end.InventoryChanges.BasicItems, i => i.NameId == "item_currency_soft" && i.Value == 100);
             }
         }
@@ -59,7 +53,7 @@ namespace PELVAVIO.Tests.Client
             using (var server = new LogicLayerServer())
             {
                 LogicLayerServer.Player client = server.SignIn("no_battle_player");
-                int soft = Value(server, "no_battle_player", "item_currency_soft");
+                int soft = server.Value("no_battle_player", "item_currency_soft");
 
                 // A start object the server never handed out: no mission of that name, a pig claimed defeated with loot.
                 CombatStartSharedDataObject never = new CombatStartSharedDataObject { MissionBalancingId = "mission_never_started", CombatMapName = "Battleground_Pigs" };
@@ -68,7 +62,7 @@ namespace PELVAVIO.Tests.Client
                 CombatEndSharedDataObject end = client.Call<CombatEndSharedDataObject>(done => client.Layer.EndCombat(never, done));
 
                 Assert.NotEqual(SharedDataBaseObject.NetworkError.Success, end.ServerError);
-                Assert.Equal(soft, Value(server, "no_battle_player", "item_currency_soft"));
+                Assert.Equal(soft, server.Value("no_battle_player", "item_currency_soft"));
             }
         }
     }

@@ -11,12 +11,6 @@ namespace PELVAVIO.Tests.Client
 {
     public class LeagueJobTests
     {
-        private static int Value(LogicLayerServer server, string player, string item)
-        {
-            var found = server.Record(player).Player.Inventory.Data.BasicItems.FirstOrDefault(i => i.NameId == item);
-            return found == null ? 0 : found.Value;
-        }
-
         private static long Points(LogicLayerServer server, string player)
         {
             return server.Record(player).Player.Inventory.Data.NonStackableItems.Where(i => i.NameId == "item_points_pvpscore").Sum(i => (long)i.Value);
@@ -32,7 +26,7 @@ namespace PELVAVIO.Tests.Client
                 string opponentId = server.Record("arena_opponent").Player.SocialEnvironment.Data.SocialId;
 
                 client.Call<GenericSharedDataObject>(done => client.Layer.ClaimDailyTickets(done));
-                Assert.Equal(1, Value(server, "arena_player", "item_currency_arena_ticket_free"));
+                Assert.Equal(1, server.Value("arena_player", "item_currency_arena_ticket_free"));
 
                 GetLeaguePvPOpponentsSharedDataObject opponents = client.Call<GetLeaguePvPOpponentsSharedDataObject>(done => client.Layer.GetLeaguePvPOpponents(true, done));
                 Assert.Equal(GetPvPOpponentError.None, opponents.Error);
@@ -40,7 +34,7 @@ namespace PELVAVIO.Tests.Client
 
                 BuyShopOfferSharedDataObject ticket = client.Call<BuyShopOfferSharedDataObject>(done => client.Layer.BuyOfferFromShop("offer_arena_ticket_free", done));
                 Assert.Equal(BuyShopOfferError.None, ticket.Error);
-                Assert.Equal(0, Value(server, "arena_player", "item_currency_arena_ticket_free"));
+                Assert.Equal(0, server.Value("arena_player", "item_currency_arena_ticket_free"));
 
                 CombatStartSharedDataObject start = client.Call<CombatStartSharedDataObject>(done => client.Layer.StartCombat("hotspot_arena", 0, 0, server.Record("arena_player").Player.SelectedFlockerList, string.Empty, "Battleground_Pigs", done));
                 Assert.Equal(CombatStartError.None, start.Error);
@@ -76,7 +70,7 @@ namespace PELVAVIO.Tests.Client
                 BuyShopOfferSharedDataObject ticket = client.Call<BuyShopOfferSharedDataObject>(done => client.Layer.BuyOfferFromShop("offer_arena_ticket_free", done));
 
                 Assert.NotEqual(BuyShopOfferError.None, ticket.Error);
-                Assert.Equal(0, Value(server, "ticketless_player", "item_currency_arena_ticket_free"));
+                Assert.Equal(0, server.Value("ticketless_player", "item_currency_arena_ticket_free"));
                 Assert.Equal(0, Points(server, "ticketless_player"));
             }
         }
@@ -94,14 +88,14 @@ namespace PELVAVIO.Tests.Client
                 league.JoinedLeagueNameId = "league_bronze";
                 league.JoinedLeagueGroupId = "group_league_00";
                 server.Server.World.Leaderboard("league_schedule_00")[player.SocialEnvironment.Data.SocialId] = 10;
-                int hard = Value(server, "league_over", "item_currency_hard");
+                int hard = server.Value("league_over", "item_currency_hard");
 
                 FinishLeagueSharedDataObject finished = client.Call<FinishLeagueSharedDataObject>(done => client.Layer.FinishCurrentLeague(done));
 
                 Assert.Equal(LeagueRequestError.None, finished.Error);
                 Assert.Equal(LeagueLevelChangeType.Promotion, finished.LeagueLevelChange.LevelChangeType);
-                Assert.Equal(2, Value(server, "league_over", "item_unlock_league"));
-                Assert.Equal(hard + 30, Value(server, "league_over", "item_currency_hard"));
+                Assert.Equal(2, server.Value("league_over", "item_unlock_league"));
+                Assert.Equal(hard + 30, server.Value("league_over", "item_currency_hard"));
                 Assert.False(player.SocialEnvironment.LeagueEnvironment.HasJoinedLeague());
             }
         }

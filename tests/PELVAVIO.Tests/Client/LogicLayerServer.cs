@@ -65,6 +65,13 @@ namespace PELVAVIO.Tests.Client
             return Server.World.Players[cytavikId];
         }
 
+        /// <summary>The value of a basic item (a currency) in the player's inventory on the server, 0 without it.</summary>
+        public int Value(string cytavikId, string item)
+        {
+            var found = Record(cytavikId).Player.Inventory.Data.BasicItems.Find(i => i.NameId == item);
+            return found == null ? 0 : found.Value;
+        }
+
         public void Dispose()
         {
             Server.Dispose();

@@ -10,12 +10,6 @@ namespace PELVAVIO.Tests.Client
 {
     public class MapJobTests
     {
-        private static int Value(LogicLayerServer server, string player, string item)
-        {
-            var found = server.Record(player).Player.Inventory.Data.BasicItems.FirstOrDefault(i => i.NameId == item);
-            return found == null ? 0 : found.Value;
-        }
-
         [Fact]
         public void TheCampaignDoorsChestResolvedPutsItsLootInTheInventory()
         {
@@ -26,13 +20,13 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal("campaign_chapter_01", campaign.CampaignBalancingID);
                 ScoutTargetSharedDataObject door = Assert.Single(campaign.NewScoutTargets);
                 ScoutTargetHotspotSharedDataObject chest = door.ScoutTargetHotspots.Single(h => h.NameId == "hotspot_collectable_chest_common");
-                int soft = Value(server, "map_player", "item_currency_soft");
+                int soft = server.Value("map_player", "item_currency_soft");
 
                 ResolveCollectibleSharedDataObject resolved = client.Call<ResolveCollectibleSharedDataObject>(done => client.Layer.ResolveCollectibleHotspot(
                     new ScoutTargetSharedGameData((ScoutTargetBalancingData)null, door), new ScoutTargetHotspotSharedGameData((ScoutTargetHotspotBalancingData)null, chest), done));
 
                 Assert.Equal(SharedDataBaseObject.NetworkError.Success, resolved.ServerError);
-                Assert.Equal(soft + 40, Value(server, "map_player", "item_currency_soft"));
+                Assert.Equal(soft + 40, server.Value("map_player", "item_currency_soft"));
                 Assert.Contains(resolved.InventoryChanges.BasicItems, i => i.NameId == "item_currency_soft" && i.Value == 40);
                 Assert.DoesNotContain(server.Record("map_player").Player.ScoutTargets.Single().Data.ScoutTargetHotspots, h => h.UniqueId == chest.UniqueId);
             }
@@ -46,12 +40,12 @@ namespace PELVAVIO.Tests.Client
                 LogicLayerServer.Player client = server.SignIn("scout_player");
                 UpgradeScoutLevelSharedDataObject first = client.Call<UpgradeScoutLevelSharedDataObject>(done => client.Layer.UpgradeScoutLevel(done));
                 Assert.Equal(UpdateScoutLevelError.None, first.Error);
-                int hard = Value(server, "scout_player", "item_currency_hard");
+                int hard = server.Value("scout_player", "item_currency_hard");
 
                 UpgradeScoutLevelSharedDataObject second = client.Call<UpgradeScoutLevelSharedDataObject>(done => client.Layer.UpgradeScoutLevel(done));
 
                 Assert.Equal(UpdateScoutLevelError.NotEnoughCurrency, second.Error);
-                Assert.Equal(hard, Value(server, "scout_player", "item_currency_hard"));
+                Assert.Equal(hard, server.Value("scout_player", "item_currency_hard"));
                 Assert.Equal(2, server.Record("scout_player").Player.Inventory.Data.BasicItems.Single(i => i.NameId == "item_levelable_scouts").Level);
             }
         }
@@ -65,21 +59,21 @@ namespace PELVAVIO.Tests.Client
                 SpawnScoutTargetsSharedDataObject spawned = client.Call<SpawnScoutTargetsSharedDataObject>(done => client.Layer.SpawnScoutTargets(done));
                 ScoutTargetSharedDataObject marker = spawned.NewScoutTargets.Single(t => t.NameId == "scout_random_01");
                 Assert.False(marker.IsScouted);
-                int soft = Value(server, "scouting_player", "item_currency_soft");
+                int soft = server.Value("scouting_player", "item_currency_soft");
 
                 SpawnScoutTargetHotspotsSharedDataObject scouted = client.Call<SpawnScoutTargetHotspotsSharedDataObject>(done => client.Layer.SpawnScoutTargetHotspots(
                     new ScoutTargetSharedGameData((ScoutTargetBalancingData)null, marker), done));
 
                 Assert.Equal(SpawnScoutTargetHotspotsError.None, scouted.Error);
                 Assert.Equal(new[] { "hotspot_collectable_autocollect_common", "hotspot_collectable_chest_common", "hotspot_combat_01", "hotspot_combat_auto_01" }, scouted.NewScoutTargetHotspot.Select(h => h.NameId).OrderBy(n => n));
-                Assert.Equal(2, Value(server, "scouting_player", "item_currency_scout"));
-                Assert.Equal(soft + 25, Value(server, "scouting_player", "item_currency_soft"));
+                Assert.Equal(2, server.Value("scouting_player", "item_currency_scout"));
+                Assert.Equal(soft + 25, server.Value("scouting_player", "item_currency_soft"));
 
                 client.Call<GenericSharedDataObject>(done => client.Layer.SpawnGoldmine("goldmine_island", done));
                 System.Threading.Thread.Sleep(2100);
-                soft = Value(server, "scouting_player", "item_currency_soft");
+                soft = server.Value("scouting_player", "item_currency_soft");
                 client.Call<GenericSharedDataObject>(done => client.Layer.CollectGoldmine("goldmine_island", done));
-                Assert.True(Value(server, "scouting_player", "item_currency_soft") >= soft + 2);
+                Assert.True(server.Value("scouting_player", "item_currency_soft") >= soft + 2);
             }
         }
     }

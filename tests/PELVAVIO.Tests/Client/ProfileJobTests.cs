@@ -9,8 +9,7 @@ namespace PELVAVIO.Tests.Client
     {
         private static int Hard(LogicLayerServer server, string player)
         {
-            var found = server.Record(player).Player.Inventory.Data.BasicItems.FirstOrDefault(i => i.NameId == "item_currency_hard");
-            return found == null ? 0 : found.Value;
+            return server.Value(player, "item_currency_hard");
         }
 
         [Fact]

@@ -12,8 +12,7 @@ namespace PELVAVIO.Tests.Client
     {
         private static int Soft(LogicLayerServer server, string player)
         {
-            var found = server.Record(player).Player.Inventory.Data.BasicItems.FirstOrDefault(i => i.NameId == "item_currency_soft");
-            return found == null ? 0 : found.Value;
+            return server.Value(player, "item_currency_soft");
         }
 
         private static string[] Quests(LogicLayerServer server, string player)
