@@ -18,6 +18,8 @@ namespace GameServer
     ///                                           the nearest 001_PELVAVIO/Content/SerializedBalancingData
     ///                                           above the working directory)
     ///   --verbose       / GAMESERVER_VERBOSE=1  also log the rules' info and debug lines
+    ///   --now TIME      / GAMESERVER_NOW        the server's clock starts at this UTC time (e.g.
+    ///                                           2090-12-31T23:58:00) and runs on from there
     /// Runs until Ctrl+C.
     /// </summary>
     public static class Program
@@ -37,6 +39,11 @@ namespace GameServer
 
             using (var host = new GameServerHost(port, LoadBalancing(content, logger), logger))
             {
+                string now = Setting(args, "--now", "GAMESERVER_NOW");
+                if (now != null)
+                {
+                    ((ServerTimingService)host.Timing).Offset = DateTime.SpecifyKind(DateTime.Parse(now, System.Globalization.CultureInfo.InvariantCulture), DateTimeKind.Utc) - DateTime.UtcNow;
+                }
                 host.Start();
                 Console.WriteLine("Game server stand-in listening on " + host.Url + " (Ctrl+C stops it)");
                 using (var stop = new ManualResetEventSlim())

@@ -1,4 +1,4 @@
-// Stands in for the game server: its clock, the machine's UTC time, trusted from the start.
+// Stands in for the game server: its clock, the machine's UTC time (moved by the --now setting), trusted from the start.
 using System;
 using Chimera.Library.Components.Interfaces;
 
@@ -11,6 +11,9 @@ namespace GameServer
     public class ServerTimingService : ITimingService
     {
         private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        /// <summary>How far the server's clock is from the machine's (the --now setting).</summary>
+        public TimeSpan Offset;
 
         public event Action<long> OnServerTimeReceived { add { } remove { } }
 
@@ -31,7 +34,7 @@ namespace GameServer
 
         public DateTime GetPresentTime()
         {
-            return DateTime.UtcNow;
+            return DateTime.UtcNow + Offset;
         }
 
         public int GetDifferenceInDays(DateTime from, DateTime to)
