@@ -215,6 +215,7 @@ namespace GameServer
                         Logger.Error(GetType(), route + ": the server rules failed: " + e);
                         response.OperationResult = RESTResultEnum.Unknown;
                     }
+                    SaveState();
                 }
             }
             status = endpoint.Handle == null && response.OperationResult == RESTResultEnum.DataNotFound ? 501 : StatusOf(response.OperationResult);

@@ -33,7 +33,7 @@ namespace GameServer
     }
 
     /// <summary>
-    /// Everything the server holds, in memory only: players by social id (the sign-in id their
+    /// Everything the server holds, in memory (the players also in the --state file): players by social id (the sign-in id their
     /// login carries) and by token, clans by id, and leaderboards (scores by player or clan id).
     /// </summary>
     public class GameWorld

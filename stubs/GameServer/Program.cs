@@ -20,6 +20,8 @@ namespace GameServer
     ///   --verbose       / GAMESERVER_VERBOSE=1  also log the rules' info and debug lines
     ///   --now TIME      / GAMESERVER_NOW        the server's clock starts at this UTC time (e.g.
     ///                                           2090-12-31T23:58:00) and runs on from there
+    ///   --state FILE    / GAMESERVER_STATE      keep the players in FILE: read at the start, written
+    ///                                           after each request (default: in memory only)
     /// Runs until Ctrl+C.
     /// </summary>
     public static class Program
@@ -44,6 +46,8 @@ namespace GameServer
                 {
                     ((ServerTimingService)host.Timing).Offset = DateTime.SpecifyKind(DateTime.Parse(now, System.Globalization.CultureInfo.InvariantCulture), DateTimeKind.Utc) - DateTime.UtcNow;
                 }
+                host.StateFile = Setting(args, "--state", "GAMESERVER_STATE");
+                host.LoadState();
                 host.Start();
                 Console.WriteLine("Game server stand-in listening on " + host.Url + " (Ctrl+C stops it)");
                 using (var stop = new ManualResetEventSlim())

@@ -140,12 +140,13 @@ namespace PELVAVIO.Shared.vLatest.Logic.InventoryService
         }
 
         /// <summary>
-        /// Held means present with a value above zero; an item kept at zero does not count.
+        /// Held means present, whatever the value: the campaign start adds item_campaign_chapter at 0
+        /// (the first chapter) so that its check sees the campaign started.
         /// </summary>
         public bool CheckForItem(InventorySharedGameData inventory, string itemName)
         {
             IInventoryItemSharedGameData item;
-            return TryGetItemGameData(inventory, itemName, out item) && item.ItemValue > 0;
+            return TryGetItemGameData(inventory, itemName, out item);
         }
 
         public bool TryGetNonStackableItem(InventorySharedGameData inventory, string nameId, string keyId, out NonStackableItemSharedGameData nonStackableItem)
