@@ -46,6 +46,22 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
+        public void OnlyTheFirstCampaignSpawnIsANewChapterSoTheRatingPromptIsNotTriggeredAtEveryStart()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("profile_campaign");
+                SpawnCampaignSharedDataObject first = client.Call<SpawnCampaignSharedDataObject>(done => client.Layer.SpawnCampaign(done));
+                SpawnCampaignSharedDataObject next = client.Call<SpawnCampaignSharedDataObject>(done => client.Layer.SpawnCampaign(done));
+
+                // The campaign start adds item_campaign_chapter at 0, the first chapter; it is held from then on.
+                Assert.True(first.NewCampaign);
+                Assert.False(next.NewCampaign);
+                Assert.Empty(next.NewScoutTargets);
+            }
+        }
+
+        [Fact]
         public void AnEmptyNameIsRefusedAndCostsNothing()
         {
             using (var server = new LogicLayerServer())
