@@ -53,6 +53,10 @@ namespace PELVAVIO.Example
 				{
 					taps.Add(Taps.PausePrefix + args[++i]);
 				}
+				else if (args[i] == "--wait" && i + 1 < args.Length)
+				{
+					taps.Add(Taps.WaitPrefix + args[++i]);
+				}
 				else if (args[i] == "--drag" && i + 1 < args.Length)
 				{
 					taps.Add(Taps.DragPrefix + args[++i]);
@@ -63,7 +67,7 @@ namespace PELVAVIO.Example
 				}
 				else
 				{
-					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--boot island|combat] [--edit wavemap] [--tap Script.Method[#N][=value] ...] [--pause SECONDS] [--drag Script[#N]>Script[#M]]");
+					Console.Error.WriteLine("usage: PELVAVIO.Example [--seconds N] [--data DIR] [--boot island|combat] [--edit wavemap] [--tap Script.Method[#N][=value] ...] [--pause SECONDS] [--wait SECONDS] [--drag Script[#N]>Script[#M]]");
 					return 2;
 				}
 			}

@@ -79,6 +79,9 @@ namespace PELVAVIO.Example
 			{
 				slotObject.AddComponent<UnityEngine.UI.Button>();
 			}
+			// The colour bonus marker a slot copies over the fusion target's colour mates, shown by its animator.
+			Host.Animated((GameObject)Host.Get(slotObject.GetComponent<InventoryFlockerSlot>(), "m_colorBonusXPMarkerPrefab"),
+				Host.VisibilityController("SetHidden", "Red", "Yellow", "White", "Black", "Blue"));
 			// The fusion's target slot is index 0, its source index 1.
 			List<FusionSlot> fusionSlots = (List<FusionSlot>)Host.Get(teamManager.m_FusionUI, "m_fusionSlots");
 			for (int i = 0; i < fusionSlots.Count; i++)

@@ -110,6 +110,9 @@ namespace PELVAVIO.Example
 		// A --pause among the taps: PausePrefix and the seconds.
 		public const string PausePrefix = "--pause ";
 
+		// A --wait among the taps: WaitPrefix and the seconds.
+		public const string WaitPrefix = "--wait ";
+
 		// Calls the handler the tap names (or pauses the app); the error, or null.
 		private static string Deliver(string tap)
 		{
@@ -121,6 +124,20 @@ namespace PELVAVIO.Example
 					return "bad pause (--pause SECONDS)";
 				}
 				Pause(seconds);
+				return null;
+			}
+			if (tap.StartsWith(WaitPrefix, StringComparison.Ordinal))
+			{
+				double seconds;
+				if (!double.TryParse(tap.Substring(WaitPrefix.Length), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				{
+					return "bad wait (--wait SECONDS)";
+				}
+				// The player looks on: frames run for that long (what a screen shows over time plays on).
+				for (double end = Program.Now + seconds; Program.Now < end;)
+				{
+					Program.Frame();
+				}
 				return null;
 			}
 			if (tap.StartsWith(DragPrefix, StringComparison.Ordinal))

@@ -337,14 +337,12 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         }
 
         /// <summary>
-        /// The soft currency price of evolving once the evolution quest is done ("evolution_unlock_cost",
-        /// 0 when not set).
+        /// What evolving the flocker of a started evolution quest needs without paying: the quest
+        /// (Data.CurrentEvolutionProgressQuestId) gone from the log, as claiming it removes it.
         /// </summary>
         public Requirement GetFlockerEvolveUnlockedRequirement(GlobalGamePlayValues globalGamePlayValues)
         {
-            int cost;
-            globalGamePlayValues.TryGetInt("evolution_unlock_cost", out cost);
-            return new Requirement { RequirementType = RequirementType.PayItem, NameId = "item_currency_soft", Value = cost };
+            return new Requirement { RequirementType = RequirementType.NotHaveQuest, NameId = Data.CurrentEvolutionProgressQuestId };
         }
 
         /// <summary>
