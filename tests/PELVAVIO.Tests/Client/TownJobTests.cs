@@ -11,7 +11,8 @@ namespace PELVAVIO.Tests.Client
     /// <summary>
     /// The town's fusion and evolution through the client's logic layer against the server stand-in, on the
     /// shipped town balancing (flocker_white_e0: fusing one into another costs 600 soft currency, the start
-    /// gives 500; at level 2 it is at its maximum and evolves to flocker_white_e1 for one white material).
+    /// gives 500; at level 2 it is at its maximum and evolves to flocker_white_e1 for one white material;
+    /// finishing a started evolution at once costs 10 hard currency).
     /// </summary>
     public class TownJobTests
     {
@@ -85,19 +86,27 @@ namespace PELVAVIO.Tests.Client
             }
         }
 
+        // Fuses the two whites (the second, now at its maximum level, kept), gives the white material and
+        // starts the kept white's evolution quest; returns the kept white.
+        private static FlockerSharedGameData StartEvolution(LogicLayerServer server, LogicLayerServer.Player client, string id,
+            out StartEvolveFlockerQuestSharedDataObject started)
+        {
+            List<FlockerSharedGameData> whites = TwoWhiteFlockers(server, client, id, 500);
+            client.Call<FuseFlockerResultSharedDataObject>(done =>
+                client.Layer.FuseFlockers(whites[0], whites[1], new List<int> { whites[1].Data.UniqueId }, done));
+            Loot(client, "item_currency_evolution_white", 1);
+            started = client.Call<StartEvolveFlockerQuestSharedDataObject>(done => client.Layer.StartEvolveFlockerQuest(whites[1], 1, done));
+            return whites[1];
+        }
+
         [Fact]
         public void AFusedWhiteFlockerStartsItsEvolutionQuestForTheMaterialAndTheAbortEndsIt()
         {
             using (var server = new LogicLayerServer())
             {
                 LogicLayerServer.Player client = server.SignIn("town_evolve");
-                List<FlockerSharedGameData> whites = TwoWhiteFlockers(server, client, "town_evolve", 500);
-                client.Call<FuseFlockerResultSharedDataObject>(done =>
-                    client.Layer.FuseFlockers(whites[0], whites[1], new List<int> { whites[1].Data.UniqueId }, done));
-                Loot(client, "item_currency_evolution_white", 1);
-
-                StartEvolveFlockerQuestSharedDataObject started = client.Call<StartEvolveFlockerQuestSharedDataObject>(done =>
-                    client.Layer.StartEvolveFlockerQuest(whites[1], 1, done));
+                StartEvolveFlockerQuestSharedDataObject started;
+                StartEvolution(server, client, "town_evolve", out started);
 
                 Assert.Equal(StartEvolveQuestError.None, started.Error);
                 Assert.Equal("quest_evolve_flocker_white_e1", started.CurrentEvolutionProgressQuestId);
@@ -109,6 +118,35 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(EvolveFlockerResult.None, aborted.Error);
                 Assert.Equal(0, player.Data.CurrentEvolutionProgressFlockerId);
                 Assert.DoesNotContain(player.QuestLog.Quests, q => q.BalancingData.QuestType == QuestType.Evolution);
+            }
+        }
+
+        // The team manager evolves a started evolution on opening once its requirement holds: not before the
+        // quest is done (claimed), unless the player pays the instant cost.
+        [Fact]
+        public void AStartedEvolutionIsRefusedUntilItsQuestIsDoneAndThePaidEvolutionFinishesIt()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("town_finish");
+                StartEvolveFlockerQuestSharedDataObject started;
+                FlockerSharedGameData white = StartEvolution(server, client, "town_finish", out started);
+                PlayerSharedGameData player = server.Record("town_finish").Player;
+                int hard = server.Value("town_finish", "item_currency_hard");
+
+                EvolveFlockerResultSharedDataObject free = client.Call<EvolveFlockerResultSharedDataObject>(done =>
+                    client.Layer.EvolveFlocker(false, player.Data.SelectedFlockers, done));
+
+                Assert.Equal(EvolveFlockerResult.NotFinishedEvolutionQuest, free.Error);
+                Assert.Equal(white.Data.UniqueId, player.Data.CurrentEvolutionProgressFlockerId);
+
+                EvolveFlockerResultSharedDataObject paid = client.Call<EvolveFlockerResultSharedDataObject>(done =>
+                    client.Layer.EvolveFlocker(true, player.Data.SelectedFlockers, done));
+
+                Assert.Equal(EvolveFlockerResult.None, paid.Error);
+                Assert.Equal("flocker_white_e1", FlockerSharedGameData.GetFlockerByUniqueId(player.Inventory, white.Data.UniqueId).BalancingData.NameId);
+                Assert.Equal(hard - 10, server.Value("town_finish", "item_currency_hard"));
+                Assert.Equal(0, player.Data.CurrentEvolutionProgressFlockerId);
             }
         }
     }
