@@ -2,8 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
+using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
@@ -118,6 +121,36 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(EvolveFlockerResult.None, aborted.Error);
                 Assert.Equal(0, player.Data.CurrentEvolutionProgressFlockerId);
                 Assert.DoesNotContain(player.QuestLog.Quests, q => q.BalancingData.QuestType == QuestType.Evolution);
+            }
+        }
+
+        // The evolution quest's task is a talk with the white NPC (the white's collection reward); the quest
+        // details' claim then evolves the flocker free (QuestDetailsUI: EvolveFlocker after ConfirmAndRewardQuest).
+        [Fact]
+        public void ATalkWithTheWhiteNpcDoesTheEvolutionQuestAndItsClaimLetsTheFlockerEvolveFree()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("town_quest");
+                StartEvolveFlockerQuestSharedDataObject started;
+                FlockerSharedGameData white = StartEvolution(server, client, "town_quest", out started);
+                Loot(client, "item_npc_town_white", 1);
+                PlayerSharedGameData player = server.Record("town_quest").Player;
+                int hard = server.Value("town_quest", "item_currency_hard");
+                NpcItemSharedGameData npc = player.Inventory.Items[InventoryItemType.UnlockNpc].OfType<NpcItemSharedGameData>().Single();
+
+                client.Call<GenericSharedDataObject>(done => client.Layer.TalkWithNpcFlocker(npc, done));
+                QuestSharedGameData quest = player.QuestLog.Quests.Single(q => q.BalancingData.QuestType == QuestType.Evolution);
+                Assert.Equal(QuestStatusType.Resolved, quest.Data.Status);
+                ConfirmAndRewardQuestSharedDataObject claimed = client.Call<ConfirmAndRewardQuestSharedDataObject>(done => client.Layer.ConfirmAndRewardQuest(quest, done));
+                Assert.Equal(ConfirmAndRewardQuestError.None, claimed.Error);
+
+                EvolveFlockerResultSharedDataObject evolved = client.Call<EvolveFlockerResultSharedDataObject>(done =>
+                    client.Layer.EvolveFlocker(false, player.Data.SelectedFlockers, done));
+
+                Assert.Equal(EvolveFlockerResult.None, evolved.Error);
+                Assert.Equal("flocker_white_e1", FlockerSharedGameData.GetFlockerByUniqueId(player.Inventory, white.Data.UniqueId).BalancingData.NameId);
+                Assert.Equal(hard, server.Value("town_quest", "item_currency_hard"));
             }
         }
 
