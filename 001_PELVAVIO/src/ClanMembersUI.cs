@@ -257,6 +257,12 @@ public class ClanMembersUI : MonoBehaviour
                 continue;
             friendIds.Add(member.SocialId);
         }
+        // A lone member has no one to fetch (the server refuses an empty list): the list shows the player alone.
+        if (friendIds.Count == 0)
+        {
+            SetMemberDataResponse(new FetchFriendsSharedDataObject());
+            return;
+        }
         DIContainerWeb.IsRequestRunningOnServer = true;
         DIContainerWeb.LogicLayer.GetSpecificFriends(friendIds, SetMemberDataResponse);
     }

@@ -187,9 +187,14 @@ namespace GameServer
             return clan;
         }
 
+        /// <summary>
+        /// The clan the player is a member of: a clan id left on a player who was kicked is stale,
+        /// so the rules find no clan for it (and FetchPlayerClanData or LeaveClan clears it).
+        /// </summary>
         private ClanSharedGameData Clan(InMemoryServerContext context)
         {
-            return Clan(context.Player.SocialEnvironment.Data.CurrentClanId);
+            ClanSharedGameData clan = Clan(context.Player.SocialEnvironment.Data.CurrentClanId);
+            return clan != null && clan.IsMember(context.Player.SocialEnvironment.Data.SocialId) ? clan : null;
         }
 
         /// <summary>

@@ -27,11 +27,11 @@ namespace PELVAVIO.Shared.vLatest.DTO.Clan
 
         public override bool Validate()
         {
-            // Rejects an empty name or description, a null Banner, or a level outside 0 to 1000;
-            // whether the bounds are inclusive depends on CheckValueInRange.
+            // Rejects an empty name, a null Banner, or a level outside 0 to 1000; the description may
+            // be empty (the client sends an untouched one so); whether the bounds are inclusive
+            // depends on CheckValueInRange.
             return m_MissingArgumentCheckFactory.Create()
                                                 .CheckStringForNullOrEmpty(ClanName)
-                                                .CheckStringForNullOrEmpty(ClanDescription)
                                                 .CheckObjectForNull(Banner)
                                                 .CheckValueInRange(JoinLevelRequirement, 0, 1000)
                                                 .Perform();

@@ -22,13 +22,12 @@ namespace PELVAVIO.Shared.vLatest.DTO.Clan
         public ClanBanner NewBanner { get; set; }
 
         /// <summary>
-        /// Description must be non-empty and a banner present; the join level requirement is
+        /// A banner must be present (the description may be empty); the join level requirement is
         /// limited to 0 to 1000, and 0 presumably means no requirement.
         /// </summary>
         public override bool Validate()
         {
             return m_MissingArgumentCheckFactory.Create()
-                                                .CheckStringForNullOrEmpty(NewClanDescription)
                                                 .CheckObjectForNull(NewBanner)
                                                 .CheckValueInRange<int>(NewJoinLevelRequirement, 0, 1000)
                                                 .Perform();
