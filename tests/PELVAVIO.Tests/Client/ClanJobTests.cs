@@ -8,7 +8,9 @@ using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.Misc.Chat;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Event;
 using PELVAVIO.Tests.Shared;
 using Xunit;
 
@@ -95,6 +97,49 @@ namespace PELVAVIO.Tests.Client
                 Assert.Null(refused.ClanData);
                 Assert.Single(server.Server.World.Clans);
                 Assert.True(string.IsNullOrEmpty(server.Record("clan_second").Player.SocialEnvironment.Data.CurrentClanId));
+            }
+        }
+
+        [Fact]
+        public void AClanWithoutDescriptionIsFoundedAndAKickedMemberIsOutOfItAtItsNextFetch()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player leader = server.SignIn("clan_leader");
+                LogicLayerServer.Player kicked = server.SignIn("clan_kicked");
+                CreateClanSharedDataObject created = leader.Call<CreateClanSharedDataObject>(done => leader.Layer.CreateNewClan("Owls", string.Empty, ClanJoinType.Anyone, 1, new ClanBanner(), done));
+                Assert.Equal(CreateClanRequestError.None, created.Error);
+                kicked.Call<JoinClanSharedDataObject>(done => kicked.Layer.JoinClan(created.ClanData.UniqueId, ClanJoinType.Anyone, done));
+
+                EditClanSharedDataObject kick = leader.Call<EditClanSharedDataObject>(done => leader.Layer.KickMemberFromClan("clan_kicked", done));
+                Assert.Equal(EditClanRequestError.None, kick.Error);
+                FetchClanSharedDataObject fetched = kicked.Call<FetchClanSharedDataObject>(done => kicked.Layer.FetchPlayerClanData(done));
+
+                Assert.Equal(ClanRequestError.NoClan, fetched.Error);
+                Assert.True(string.IsNullOrEmpty(server.Record("clan_kicked").Player.SocialEnvironment.Data.CurrentClanId));
+            }
+        }
+
+        [Fact]
+        public void InTheClanEventAContributionResolvesTheClanTaskWhichCountsForTheClan()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                // The clan-ranked event_setup_clan_01 runs from 2091 to 2099.
+                ((GameServer.ServerTimingService)server.Server.Timing).Offset = new DateTime(2091, 6, 1, 0, 0, 0, DateTimeKind.Utc) - DateTime.UtcNow;
+                LogicLayerServer.Player founder = server.SignIn("clan_tasker");
+                Create(founder, "Owls");
+                founder.Call<FetchEventTasksFromRunningEventSharedDataObject>(done => founder.Layer.FetchEventTasksFromRunningEvent(done));
+                founder.Call<JoinEventSharedDataObject>(done => founder.Layer.JoinEvent("event_setup_clan_01", done));
+
+                founder.Call<BuyShopOfferSharedDataObject>(done => founder.Layer.BuyOfferWithCountFromShopWithSpecificSlot("shop_clan", 0, 1, done));
+                FetchClanSharedDataObject updated = founder.Call<FetchClanSharedDataObject>(done => founder.Layer.UpdateClanEventTasks(done));
+
+                Assert.Equal(ClanRequestError.None, updated.Error);
+                ClanEventTaskState task = Assert.Single(updated.ClanData.FinishedClanTask["event_setup_clan_01"]);
+                Assert.Equal("quest_clan_event_01", task.EventTaskId);
+                Assert.Equal(1, task.CompletionCount);
+                Assert.Equal(10, updated.ClanData.ClanEventPoints["event_setup_clan_01"]);
             }
         }
     }
