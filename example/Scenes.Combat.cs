@@ -27,7 +27,10 @@ namespace PELVAVIO.Example
 			&& RegisterCombatArt()
 			&& After("StartCombat", CombatScreen) && After("Combat", CombatScreen) && After("WaveCombatMap", CombatScreen)
 			&& After("CombatWon", CombatScreen) && After("CombatLost", CombatScreen) && After("CombatPause", CombatScreen)
-			&& After("AutoFight", CombatScreen);
+			&& After("AutoFight", CombatScreen)
+			// A tap on a pig in the battle (PigCharacterController.Clicked) opens its details without loading them.
+			&& UiScene("PigDetails", typeof(PigDetailsUI), UILoadingState.StartLoading)
+			&& FieldItems(typeof(PigDetailsUI), "m_pigSkillBlinds", 2, typeof(SkillBlind));
 
 		// A combat screen of the table: its rendered pictures (none), the parts the combat code reaches
 		// through its script's fields (blank, two levels deep), the wave map's grid, the combo meter.
@@ -161,8 +164,14 @@ namespace PELVAVIO.Example
 			GameObject prefab = EngineHost.CreateAsset(name);
 			prefab.AddComponent<CurvedMotionTween>();
 			prefab.AddComponent<TagHandler>();
-			// The tap target of the character (a trigger: nothing bumps into it).
+			// The tap target of the character (a trigger: nothing bumps into it), tagged by its kind; a pig's
+			// on the layer the battle's input reads (a flocker's team puts its flockers there).
 			prefab.AddComponent<CapsuleCollider>().isTrigger = true;
+			prefab.tag = name;
+			if (typeof(T) == typeof(PigCharacterController))
+			{
+				prefab.layer = LayerMask.NameToLayer("UserInput");
+			}
 			T controller = prefab.AddComponent<T>();
 			Host.Set(controller, "m_collisionVolumeMultiplier", AnimationCurve.Linear(0f, 1f, 1f, 1f));
 			DeepPlaceholders(controller, 1);
@@ -330,22 +339,33 @@ namespace PELVAVIO.Example
 				box.transform.localPosition = wall.Key;
 				box.size = wall.Value;
 			}
+			// The ground the battle's input finds the finger on while aiming (a trigger on its layer).
+			BoxCollider ground = Host.Child<BoxCollider>("Ground", root.transform);
+			ground.gameObject.layer = LayerMask.NameToLayer("UserInput");
+			ground.isTrigger = true;
+			ground.center = new Vector3(0f, -0.05f, 4f);
+			ground.size = new Vector3(40f, 0.1f, 60f);
 			init.ShootingHelper = Host.Obj("ShootingHelper", root.transform);
 			init.MiddleLine = Host.Obj("MiddleLine", root.transform);
 			init.InputMgr = Host.Child<InputManager>("Input", root.transform);
 			init.PlayerFlockerTeam = Team("PlayerFlockerTeam", root.transform, false);
 			init.OpponentFlockerTeam = Team("OpponentTeam", root.transform, true);
 
-			// The combat camera: controller > distance (animated: intro, outro) > camera.
+			// The combat camera: controller > rotation > distance (animated: intro, outro) > camera; it looks
+			// down 40 degrees at the field's middle from 20 behind it.
 			GameObject cameraRoot = Host.Obj("CombatCamera", root.transform);
+			cameraRoot.transform.localPosition = new Vector3(0f, 0f, 4f);
 			GameObject rotation = Host.Obj("Rotation", cameraRoot.transform);
+			rotation.transform.localEulerAngles = new Vector3(40f, 0f, 0f);
 			GameObject distance = Host.Obj("Distance", rotation.transform);
+			distance.transform.localPosition = new Vector3(0f, 0f, -20f);
 			distance.AddComponent<Camera>();
 			distance.tag = "MainCamera";
 			Host.Animated(distance, Host.Controller("Base", new[] { "Idle" }, "CombatIntro_Default", "CombatOutro_Won", "CombatOutro_Lost", "Reset"));
 			init.CameraController = cameraRoot.AddComponent<CombatCameraController>();
 			Host.Set(init.CameraController, "m_rotationTransform", rotation.transform);
 			Host.Set(init.CameraController, "m_distanceTransform", distance.transform);
+			Host.Set(init.CameraController, "m_dist", -20f);
 			Placeholders(init.CameraController);
 
 			// Time scale (slow motion): its animator's parameters.

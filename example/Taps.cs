@@ -57,6 +57,11 @@ namespace PELVAVIO.Example
 				{
 					Program.Stamp("tap " + tap + ": player " + Profile());
 				}
+				string battle = Battle();
+				if (battle != null)
+				{
+					Program.Stamp("tap " + tap + ": battle " + battle);
+				}
 			}
 			return 0;
 		}
@@ -79,6 +84,41 @@ namespace PELVAVIO.Example
 				}
 			}
 			return totals;
+		}
+
+		// A battle's state as the client holds it: the player's team's health, its flockers with a turn left and
+		// each pig's health (by their numbers among the active instances, with where the main camera shows the
+		// pig), or null out of a battle.
+		private static string Battle()
+		{
+			CoreGamePlayBase core = MonoBehaviourRegistry.Instance != null ? MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>() : null;
+			if (core == null || core.m_PlayerFlockerTeam == null)
+			{
+				return null;
+			}
+			List<string> flockers = new List<string>();
+			int number = 0;
+			foreach (Object o in Object.FindObjectsOfType(typeof(FlockerCharacterController)))
+			{
+				FlockerCharacterController flocker = (FlockerCharacterController)o;
+				number++;
+				if (flocker.TurnAvailable)
+				{
+					flockers.Add("#" + number + " " + flocker.BalancingData.NameId);
+				}
+			}
+			List<string> pigs = new List<string>();
+			number = 0;
+			foreach (Object o in Object.FindObjectsOfType(typeof(PigCharacterController)))
+			{
+				PigCharacterController pig = (PigCharacterController)o;
+				number++;
+				pigs.Add("#" + number + " " + pig.GetBalancing().NameId + " " + pig.CurrentHealth + "/" + pig.ModifiedHealth +
+				         (Camera.main == null ? "" : " at " + (Vector2)Camera.main.WorldToScreenPoint(pig.transform.position)));
+			}
+			return "team health " + core.m_PlayerFlockerTeam.Health + "/" + core.m_PlayerFlockerTeam.m_maxGroupHealth +
+			       ", flockers to shoot " + (flockers.Count == 0 ? "none" : string.Join(", ", flockers)) +
+			       ", pigs " + (pigs.Count == 0 ? "none" : string.Join(", ", pigs));
 		}
 
 		// The player's name and age as the client holds them.
@@ -229,11 +269,15 @@ namespace PELVAVIO.Example
 			return null;
 		}
 
-		// A --drag among the taps: DragPrefix and Script[#N]>Script[#M].
+		// A --drag among the taps: DragPrefix and Script[#N]>Script[#M] (or Script[#N]>dx,dy).
 		public const string DragPrefix = "--drag ";
 
 		// The player's finger put down on the first script's object, moved onto the second's and lifted there
 		// (EngineHost.Drag), each at its rect's centre as the interface camera shows it; the error, or null.
+		// A script on an object of the world (no rect: a battle's character) is where the main camera shows
+		// its object, and the finger is then held over frames (HeldDrag), as the battle's input reads it; the
+		// second end may also be an offset in screen pixels from the first (dx,dy), the same object's twice
+		// is a tap on it.
 		private static string Drag(string spec)
 		{
 			string[] ends = spec.Split('>');
@@ -245,6 +289,19 @@ namespace PELVAVIO.Example
 			Vector2[] points = new Vector2[2];
 			GameObject cameraObject = GameObject.FindGameObjectWithTag("UICamera");
 			Camera camera = cameraObject == null ? null : cameraObject.GetComponent<Camera>();
+			string[] offset = ends[1].Split(',');
+			float dx, dy;
+			if (offset.Length == 2 && float.TryParse(offset[0], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) &&
+			    float.TryParse(offset[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dy))
+			{
+				ends[1] = ends[0];
+			}
+			else
+			{
+				offset = null;
+				dx = dy = 0f;
+			}
+			bool world = false;
 			for (int i = 0; i < 2; i++)
 			{
 				string name = ends[i];
@@ -267,15 +324,52 @@ namespace PELVAVIO.Example
 				RectTransform rect = scripts[i].GetComponent<RectTransform>();
 				if (rect == null)
 				{
-					return name + " has no RectTransform";
+					if (Camera.main == null)
+					{
+						return name + " has no RectTransform and no main camera shows it";
+					}
+					world = true;
+					points[i] = Camera.main.WorldToScreenPoint(scripts[i].transform.position);
+					continue;
 				}
 				rect.GetWorldCorners(corners);
 				Vector3 centre = (corners[0] + corners[2]) * 0.5f;
 				points[i] = camera == null ? (Vector2)centre : (Vector2)camera.WorldToScreenPoint(centre);
 			}
-			Program.Stamp("drag " + spec + ": " + scripts[0].name + " at " + points[0] + " onto " + scripts[1].name + " at " + points[1]);
+			points[1] += new Vector2(dx, dy);
+			Program.Stamp("drag " + spec + ": " + scripts[0].name + " at " + points[0] + " onto " + (offset == null ? scripts[1].name + " at " : "") + points[1]);
+			if (world)
+			{
+				HeldDrag(points[0], points[1]);
+				return null;
+			}
 			EngineHost.Drag(scripts[0].gameObject, points[0], points[1], scripts[1].gameObject);
 			return null;
+		}
+
+		// The finger held over frames (EngineHost.Touch): put down at from for a few frames, moved to to over
+		// ten frames, held there a few frames and lifted; a tap when from and to are the same point.
+		private static void HeldDrag(Vector2 from, Vector2 to)
+		{
+			EngineHost.Touch(from);
+			for (int i = 0; i < 3; i++)
+			{
+				Program.Frame();
+			}
+			if (to != from)
+			{
+				for (int i = 1; i <= 10; i++)
+				{
+					EngineHost.Touch(Vector2.Lerp(from, to, i / 10f));
+					Program.Frame();
+				}
+				for (int i = 0; i < 5; i++)
+				{
+					Program.Frame();
+				}
+			}
+			EngineHost.Touch(null);
+			Program.Frame();
 		}
 
 		// The app sent to the background and back, as the engine does on a phone: focus lost and paused on

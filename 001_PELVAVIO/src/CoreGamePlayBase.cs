@@ -2115,7 +2115,7 @@ public partial class CoreGamePlayBase : MonoBehaviour {
     {
         WaveType waveType = m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType;
 
-        return waveType != WaveType.Boss;
+        return waveType != WaveType.FinalBoss;
     }
 
     public virtual FlockerTeam GetTeamForFlocker(FlockerCharacterController flocker)

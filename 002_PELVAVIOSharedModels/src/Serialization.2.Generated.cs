@@ -607,6 +607,7 @@ namespace PELVAVIO.Shared.Models
                                             if (value == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.PORTAL) ProtoWriter.WriteInt32(8, dest);
                                             else if (value == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TIMEGATE) ProtoWriter.WriteInt32(9, dest);
                                             else if (value == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.EGGSTREME) ProtoWriter.WriteInt32(10, dest);
+                                            else if (value == PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.FinalBoss) ProtoWriter.WriteInt32(11, dest);
                                             // Raised after the header has been written, for any
                                             // value outside the ones listed.
                                             else ProtoWriter.ThrowEnumException(dest, value);
@@ -660,6 +661,7 @@ namespace PELVAVIO.Shared.Models
                                             if (num == 8) result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.PORTAL;
                                             else if (num == 9) result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TIMEGATE;
                                             else if (num == 10) result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.EGGSTREME;
+                                            else if (num == 11) result = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.FinalBoss;
                                             // protobuf-net throws here, so an unknown wave code
                                             // ends the read.
                                             else reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType), num);

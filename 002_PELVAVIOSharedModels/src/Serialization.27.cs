@@ -84,6 +84,10 @@ namespace PELVAVIO.Shared.Models
                         ProtoWriter.WriteInt32(10, dest);
                         break;
 
+                    case WaveType.FinalBoss:
+                        ProtoWriter.WriteInt32(11, dest);
+                        break;
+
                     default:
                         ProtoWriter.ThrowEnumException(dest, type);
                         break;
@@ -282,6 +286,10 @@ namespace PELVAVIO.Shared.Models
                         else if (num2 == 10)
                         {
                             type = WaveType.EGGSTREME;
+                        }
+                        else if (num2 == 11)
+                        {
+                            type = WaveType.FinalBoss;
                         }
                         else
                         {

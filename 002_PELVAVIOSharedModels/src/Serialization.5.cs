@@ -235,6 +235,9 @@ namespace PELVAVIO.Shared.Models
                     case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.EGGSTREME:
                         ProtoWriter.WriteInt32((int)10, dest);
                         break;
+                    case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.FinalBoss:
+                        ProtoWriter.WriteInt32((int)11, dest);
+                        break;
                     default:
                         ProtoWriter.ThrowEnumException(dest, tmpProto1);
                         break;
@@ -404,6 +407,7 @@ namespace PELVAVIO.Shared.Models
                             case 8: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.PORTAL; break;
                             case 9: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.TIMEGATE; break;
                             case 10: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.EGGSTREME; break;
+                            case 11: tmpProto1 = PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.FinalBoss; break;
                             default: source.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType), waveTypeValue); break;
                         }
                         obj.WaveType = tmpProto1;

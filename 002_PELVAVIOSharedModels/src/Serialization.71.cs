@@ -236,6 +236,10 @@ namespace PELVAVIO.Shared.Models
                             ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
                             ProtoBuf.ProtoWriter.WriteInt32(10, writer);
                             break;
+                        case PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType.FinalBoss:
+                            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
+                            ProtoBuf.ProtoWriter.WriteInt32(11, writer);
+                            break;
                         default:
                             // Enum values outside the listed members cannot be written and raise
                             // an exception instead of producing an unreadable number.
@@ -406,6 +410,7 @@ namespace PELVAVIO.Shared.Models
                                 case 8: newField = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)8; break;
                                 case 9: newField = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)9; break;
                                 case 10: newField = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)10; break;
+                                case 11: newField = (PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType)11; break;
                                 default: reader.ThrowEnumException(typeof(PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat.WaveType), raw); break;
                             }
                             newField = newField;

@@ -177,6 +177,13 @@ namespace UnityEngine
 			}
 		}
 
+		// The player's finger held on the screen at a point over the frames that follow (Input's touches[0],
+		// mousePosition, mouse button 0), moved by calling again, lifted with null.
+		public static void Touch(Vector2? at)
+		{
+			Input.s_pointer = at;
+		}
+
 		// Types text into the last keyboard opened and ends its input (done), as the player's typing and
 		// the keyboard's done key do; false when no keyboard is open.
 		public static bool Type(string text)

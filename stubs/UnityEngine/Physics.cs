@@ -1,7 +1,7 @@
 // Stands in for the game engine: physics. Nothing is simulated: bodies and colliders keep the values set and
 // forces change nothing. Sweeps of a sphere or capsule (Physics.CapsuleCast, Rigidbody.SweepTest) hit the
-// enabled, non-trigger colliders of active objects in the loaded scenes (Sweeps); rays and overlaps hit
-// nothing.
+// enabled, non-trigger colliders of active objects in the loaded scenes (Sweeps); Physics.RaycastAll hits
+// their enabled colliders, triggers too (as queries do by default); the other rays and overlaps hit nothing.
 using System;
 using System.Collections.Generic;
 
@@ -143,7 +143,7 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Miss(out hitInfo); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return false; }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[0]; }
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return Sweeps.RayAll(ray, maxDistance, layerMask); }
 		public static bool CapsuleCast(Vector3 point1, Vector3 point2, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			return Sweeps.Cast((point1 + point2) * 0.5f, radius, Mathf.Abs(point1.y - point2.y) * 0.5f, direction, maxDistance, layerMask, null, out hitInfo);
@@ -230,6 +230,41 @@ namespace UnityEngine
 				}
 			}
 			return found;
+		}
+
+		// Every collider of the layers the ray passes through within maxDistance, triggers too (a capsule
+		// standing upright taken as its upright cylinder with the caps' height).
+		internal static RaycastHit[] RayAll(Ray ray, float maxDistance, int layerMask)
+		{
+			List<RaycastHit> hits = new List<RaycastHit>();
+			Vector3 dir = ray.direction;
+			foreach (Object o in EngineHost.FindLoadedObjects(typeof(Collider)))
+			{
+				Collider collider = (Collider)o;
+				if (!collider.enabled || (layerMask & (1 << collider.gameObject.layer)) == 0)
+				{
+					continue;
+				}
+				float distance;
+				Vector3 normal, center;
+				float radius, halfHeight;
+				CapsuleCollider capsule = collider as CapsuleCollider;
+				bool hit;
+				if (capsule != null && capsule.direction == 1 && Shape(collider, out center, out radius, out halfHeight))
+				{
+					hit = Circle(new Vector2(ray.origin.x, ray.origin.z), new Vector2(dir.x, dir.z), new Vector2(center.x, center.z), radius, out distance, out normal)
+					      && Mathf.Abs(ray.GetPoint(distance).y - center.y) <= halfHeight + radius;
+				}
+				else
+				{
+					hit = Hit(collider, ray.origin, 0f, 0f, dir, out distance, out normal);
+				}
+				if (hit && distance <= maxDistance)
+				{
+					hits.Add(new RaycastHit { collider = collider, distance = distance, normal = normal, point = ray.GetPoint(distance) });
+				}
+			}
+			return hits.ToArray();
 		}
 
 		private static bool Hit(Collider collider, Vector3 origin, float radius, float halfHeight, Vector3 dir, out float distance, out Vector3 normal)

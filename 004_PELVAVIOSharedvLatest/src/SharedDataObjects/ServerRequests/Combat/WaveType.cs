@@ -20,5 +20,6 @@ public enum WaveType
     PORTAL,
     TIMEGATE,
     EGGSTREME,
+    FinalBoss,
 }
 }
