@@ -4,6 +4,7 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
+using UnityEngine;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
@@ -64,6 +65,28 @@ namespace PELVAVIO.Tests.Client
                 Assert.NotEqual(SharedDataBaseObject.NetworkError.Success, end.ServerError);
                 Assert.Equal(soft, server.Value("no_battle_player", "item_currency_soft"));
             }
+        }
+    }
+
+    /// <summary>
+    /// The battle's rule on aiming: a boss wave is fought by hand like any other, only a final boss wave
+    /// takes no shots (CoreGamePlayBase.CheckIfCanShootFlocker, which the battle's input asks).
+    /// </summary>
+    [Collection("EngineHost")]
+    public class BattleRuleTests
+    {
+        [Fact]
+        public void FlockersAreShotInABossWaveButNotInAFinalBossWave()
+        {
+            CombatTests.SetUpStage();
+            var coreObject = new GameObject("Combat");
+            coreObject.SetActive(false);
+            CoreGamePlayBase core = coreObject.AddComponent<CoreGamePlayBase>();
+            core.m_persistentCombatContainer = new PersistentCombatContainer(new CombatStartSharedDataObject { Wave = new WaveSharedDataObject { WaveType = WaveType.Boss } });
+
+            Assert.True(core.CheckIfCanShootFlocker());
+            core.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType = WaveType.FinalBoss;
+            Assert.False(core.CheckIfCanShootFlocker());
         }
     }
 }
