@@ -593,11 +593,12 @@ namespace Chimera.UI
                 {
                     continue;
                 }
-                if (quest.BalancingData.QuestType == QuestType.Artefact_SubQuest)
+                // A clan task is shown on the event's clan tab (ClanTaskMainUI), not in the quest log.
+                if (quest.BalancingData.QuestType == QuestType.Artefact_SubQuest || quest.BalancingData.QuestType == QuestType.ClanTask)
                 {
                     continue;
                 }
-                // Achievement and Artefact_SubQuest quests have no button, and GetButtonFromEnum
+                // Achievement, Artefact_SubQuest and ClanTask quests have no button, and GetButtonFromEnum
                 // returns null for them. Any other type without a button would throw here.
                 GetButtonFromEnum(quest.BalancingData.QuestType).GetComponent<Animator>()
                     .SetTrigger(setTriggers ? "SetVisible" : "Show");
