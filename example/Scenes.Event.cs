@@ -11,7 +11,20 @@ namespace PELVAVIO.Example
 	internal static partial class Scenes
 	{
 		private static readonly bool s_eventScenes =
-			After("EventDetails", script => EventDetailsScene(script));
+			After("EventDetails", script => EventDetailsScene(script))
+			&& After("Ranking", script => RankingScene(script));
+
+		// The ranking board fades itself in through a CanvasGroup on its RankingContent.
+		private static void RankingScene(MonoBehaviour ranking)
+		{
+			foreach (RankingContent content in ranking.GetComponentsInChildren<RankingContent>(true))
+			{
+				if (content.GetComponent<CanvasGroup>() == null)
+				{
+					content.gameObject.AddComponent<CanvasGroup>();
+				}
+			}
+		}
 
 		private static void EventDetailsScene(MonoBehaviour details)
 		{

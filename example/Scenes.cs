@@ -108,7 +108,7 @@ namespace PELVAVIO.Example
 			UiScene("ClanManager", typeof(ClanManagerUI), asked);
 			UiScene("QuestDetails", typeof(QuestDetailsUI), start);
 			UiScene("PvPLeagueResult", typeof(PvPLeagueResultUI), start);
-			UiScene("EventResult", typeof(EventResultUI), asked);
+			UiScene("EventResult", typeof(EventResultUI), start);   // ServerRequestInvoker looks it up without loading it
 			UiScene("EventDetails", typeof(EventDetailsMainUI), asked);
 			UiScene("CombatWon", typeof(CombatWonMainUI), asked);
 			UiScene("SpecialOffer", typeof(SpecialOfferUI), asked);

@@ -657,6 +657,9 @@ public class CronJobInvoker : MonoBehaviour
             return;
         }
 
+        // The poll is paused while the join request is in flight so it cannot send duplicate
+        // joins. The join callback restarts it.
+        CancelInvoke("InvokeUpdateEventEnvironment");
         DIContainerWeb.LogicLayer.JoinEvent(runningEventSetupBalancingData.NameId, OnJoinEventFinished);
     }
 
@@ -667,6 +670,7 @@ public class CronJobInvoker : MonoBehaviour
     /// </summary>
     private void OnJoinEventFinished(JoinEventSharedDataObject joinEventSharedDataObject)
     {
+        InvokeRepeating("InvokeUpdateEventEnvironment", 10f, 10f);
         if (joinEventSharedDataObject.Error != JoinEventRequestError.None)
         {
             switch (joinEventSharedDataObject.Error)

@@ -84,6 +84,10 @@ public class EventResultUI : BaseUIScene
         // Applies the finished event's changes to the player after the displays were filled from
         // the inventory, so this order affects which score is shown.
         DIContainer.Player.SocialEnvironment.EventEnvironment.FinishEventSharedData.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider, DIContainer.Logger);
+        // The finish is consumed: its state opens again and the event state is recomputed, so the
+        // finished event's result is not shown (and applied) again.
+        DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.NotStarted;
+        DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(DIContainerBalancing.EventSetupBalancingDataProvider, DIContainerBalancing.EventBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger, true);
 
     }
 
@@ -404,7 +408,7 @@ public class EventResultUI : BaseUIScene
             yield return StartCoroutine(uiRoot.LoadUISceneOnDemandIfNecessary("Ranking"));
             uiRoot.AddUiState("Ranking", string.Empty, MenuAnimationTransition.None);
         }
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<RankingResultUI>().SetEventData(m_eventBalancing.NameId, m_eventData.OwnGroupMembers, DIContainer.Player.SocialEnvironment.EventEnvironment.OwnCompetitors, m_eventBalancing.PrimaryEventLootTablesPerRank, m_eventData.OtherGroupMembers, DIContainer.Player.SocialEnvironment.EventEnvironment.CompetingClans, m_eventBalancing.SecondaryEventLootTablesPerRank, "EventPopup");
+        MonoBehaviourRegistry.Instance.GetMonoBehaviour<RankingResultUI>().SetEventData(m_eventBalancing.NameId, m_eventData.OwnGroupMembers, DIContainer.Player.SocialEnvironment.EventEnvironment.OwnCompetitors, m_eventBalancing.PrimaryEventLootTablesPerRank, m_eventData.OtherGroupMembers, DIContainer.Player.SocialEnvironment.EventEnvironment.CompetingClans, m_eventBalancing.SecondaryEventLootTablesPerRank, "EventResult");
     }
     
     /// <summary>
