@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
@@ -70,6 +71,26 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(1, finished.OwnRank);
                 Assert.Equal(hard + 20, player.Inventory.Data.BasicItems.Single(i => i.NameId == "item_currency_hard").Value);
                 Assert.False(player.SocialEnvironment.EventEnvironment.HasJoinedEvent());
+            }
+        }
+
+        [Fact]
+        public void BeforeItsStartTheEventTeasesAndAJoinIsRefused()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                // The server's clock as --now sets it: a day before the event's start, after its teaser's.
+                ((GameServer.ServerTimingService)server.Server.Timing).Offset = new DateTime(2025, 12, 31, 0, 0, 0, DateTimeKind.Utc) - DateTime.UtcNow;
+                LogicLayerServer.Player client = server.SignIn("event_teased");
+
+                JoinEventSharedDataObject joined = client.Call<JoinEventSharedDataObject>(done => client.Layer.JoinEvent("event_setup_01", done));
+
+                Assert.Equal(JoinEventRequestError.EventNotRunning, joined.Error);
+                var player = server.Record("event_teased").Player;
+                EventStateSetup state = player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(server.Server.Balancing.GetBalancingDataProvider<EventSetupBalancingData>(),
+                    server.Server.Balancing.GetBalancingDataProvider<EventBalancingData>(), server.Server.Inventory, player.Inventory, server.Server.Timing, server.Server.Logger);
+                Assert.Equal(EventState.Teasing, state.m_EventState);
+                Assert.Equal("event_setup_01", state.m_EventSetup.NameId);
             }
         }
 
