@@ -12,6 +12,9 @@ public class EventPreviewUI : BaseUIScene
     [SerializeField] private TextMeshProUGUI m_timerLabel;
     [SerializeField] private Image m_eventArtwork;
     private EventStateSetup m_currentEventStateSetup;
+    // The teaser's timer as the screen was given it: the shared setup's timer is replaced by the
+    // running event's once the event starts.
+    private TimerSharedGameData m_teaserTimer;
 
     protected override void Awake()
     {
@@ -52,7 +55,7 @@ public class EventPreviewUI : BaseUIScene
     /// </summary>
     void UpdateTimer()
     {
-        TimerSharedGameData timerSharedGameData = m_currentEventStateSetup.m_EventTimer;
+        TimerSharedGameData timerSharedGameData = m_teaserTimer;
         if (timerSharedGameData.IsFinished(DIContainer.Player.Inventory))
         {
             MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RemoveUiState();
@@ -86,6 +89,7 @@ public class EventPreviewUI : BaseUIScene
     public EventPreviewUI SetEventStateSetup(EventStateSetup eventStateSetup)
     {
         m_currentEventStateSetup = eventStateSetup;
+        m_teaserTimer = eventStateSetup.m_EventTimer;
         return this;
     }
 
