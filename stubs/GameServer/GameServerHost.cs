@@ -161,8 +161,8 @@ namespace GameServer
                 // reused one (the client saw the response end early).
                 response.KeepAlive = false;
                 response.ContentType = "application/x-protobuf";
-                // The client takes its clock from this header, so it says the server's time (--now).
-                response.Headers[HttpResponseHeader.Date] = Timing.GetPresentTime().ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+                // The client takes its time from this header: the server's clock (moved by --now).
+                response.Headers.Set(HttpResponseHeader.Date, Timing.GetPresentTime().ToString("R"));
                 response.ContentLength64 = body.Length;
                 response.OutputStream.Write(body, 0, body.Length);
             }
