@@ -26,6 +26,7 @@ namespace PELVAVIO.Example
 			SpawnPosition("zone_01_area_01_pos_01", root.transform, new Vector3(20f, 0f, 10f));
 			// The spawn position of the running event's items on the map (the event job's balancing).
 			SpawnPosition("zone_01_event_pos_01", root.transform, new Vector3(30f, 0f, 10f));
+			EventCollectibles(root.transform);   // the event's island collectibles (Scenes.EventCollectibles.cs)
 
 			// The goldmine: its script on the object CoreMapState and GoldmineMarker look for by name.
 			Goldmine goldmine = Host.Obj("GoldmineRoot", root.transform).AddComponent<Goldmine>();

@@ -1,8 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Component with no members.
+/// A place of a CollectibleSpawner where one EventCollectable can be shown.
 /// </summary>
 public class CollectibleSlot : MonoBehaviour
 {
+	/// <summary>
+	/// The collectable shown in this slot, or null while the slot is free.
+	/// </summary>
+	public EventCollectable m_collectable;
 }

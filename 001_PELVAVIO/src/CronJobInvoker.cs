@@ -117,7 +117,7 @@ public class CronJobInvoker : MonoBehaviour
         InvokeRepeating("InvokeUpdateLeagueEnvironment", 10f, 10f);
 
         DebugLog.Log(GetType(), "invoking the cron jobs repeatingly");
-        // Shares UpdateClanInterval as its period; the target method has an empty body.
+        // Shares UpdateClanInterval as its period.
         InvokeRepeating("InvokeUpdateEventCollectibles", UpdateClanInterval, UpdateClanInterval);
 
         // Removing before adding keeps exactly one subscription however often Init runs.
@@ -521,8 +521,66 @@ public class CronJobInvoker : MonoBehaviour
         CancelInvoke("InvokeManagedFrequentUpdateJob");
     }
 
+    /// <summary>
+    /// Brings the collectibles the island and the town show in line with the running event's
+    /// collectible items the player holds. The spawners are looked up again once their scenes
+    /// were reloaded; one whose scene is not loaded is skipped.
+    /// </summary>
     public void InvokeUpdateEventCollectibles()
     {
+        CollectibleCache collectibleCache = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CollectibleCache>();
+        if (collectibleCache == null)
+        {
+            return;
+        }
+
+        if (m_islandSpawner == null || m_townSpawner == null)
+        {
+            foreach (CollectibleSpawner spawner in FindObjectsOfType<CollectibleSpawner>())
+            {
+                if (spawner.m_spawnObjectType == EventSpawnObjectType.IslandCollectibles)
+                {
+                    m_islandSpawner = spawner;
+                }
+                else if (spawner.m_spawnObjectType == EventSpawnObjectType.TownCollectibles)
+                {
+                    m_townSpawner = spawner;
+                }
+            }
+        }
+
+        EventStateSetup currentEventState = DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(DIContainerBalancing.EventSetupBalancingDataProvider, DIContainerBalancing.EventBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger);
+        UpdateEventCollectibles(currentEventState, m_islandSpawner, CollectibleCache.CollectibleType.Island, collectibleCache);
+        UpdateEventCollectibles(currentEventState, m_townSpawner, CollectibleCache.CollectibleType.Town, collectibleCache);
+    }
+
+    /// <summary>
+    /// The difference between the held and the shown collectibles of the spawner's type goes into
+    /// the cache; what the spawner cannot place stays there until the next update.
+    /// </summary>
+    private void UpdateEventCollectibles(EventStateSetup currentEventState, CollectibleSpawner spawner, CollectibleCache.CollectibleType type, CollectibleCache collectibleCache)
+    {
+        if (spawner == null)
+        {
+            return;
+        }
+
+        int heldCount = 0;
+        if (currentEventState.m_EventBalanicng != null)
+        {
+            foreach (EventSpawnLootDropTable lootTable in currentEventState.m_EventBalanicng.EventSpawnLootDropTables)
+            {
+                if (lootTable.SpawnObjectType == spawner.m_spawnObjectType)
+                {
+                    heldCount += DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, lootTable.NameId);
+                }
+            }
+        }
+
+        int shownCount = spawner.GetCollectableCount();
+        collectibleCache.ClearCache(type);
+        collectibleCache.AddToCache(type, Mathf.Max(0, heldCount - shownCount), Mathf.Max(0, shownCount - heldCount));
+        spawner.ApplyChanges(collectibleCache.m_changes[type]);
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Event;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League;
 using PELVAVIO.Shared.vLatest.SharedGameData;
+using UnityEngine;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
@@ -110,6 +111,27 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(CollectEventItemRequestError.NoItemsToCollect, again.Error);
                 Assert.Equal(5, Points(server, "event_twice"));
             }
+        }
+    }
+
+    [Collection("EngineHost")]
+    public class EventCollectibleSpawnerTests
+    {
+        [Fact]
+        public void TheSpawnerShowsWhatItsSlotsHoldAndLeavesTheRestPending()
+        {
+            EngineHost.Reset();
+            CollectibleSpawner spawner = new GameObject("IslandCollectibleSpawner").AddComponent<CollectibleSpawner>();
+            spawner.m_collectablePrefab = EngineHost.CreateAsset("EventCollectable").AddComponent<EventCollectable>();
+            spawner.m_slots.Add(new GameObject("CollectibleSlot1").AddComponent<CollectibleSlot>());
+            var changes = new CollectibleCache.CollectibleChanges(2, 0);
+
+            spawner.ApplyChanges(changes);
+
+            Assert.Equal(1, spawner.GetCollectableCount());
+            Assert.Equal(1, changes.toAdd);
+            spawner.ApplyChanges(new CollectibleCache.CollectibleChanges(0, 1));
+            Assert.Equal(0, spawner.GetCollectableCount());
         }
     }
 }
