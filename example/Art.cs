@@ -44,7 +44,7 @@ namespace PELVAVIO.Example
 			}
 			AddProfileSprites(sprites);
 			AddProvider(SpritesProvider, sprites);
-			AddProvider(MapProvider, WithAdventureHotspot(WithEventPanels(MapAssets())));
+			AddProvider(MapProvider, WithSocialHotspot(WithAdventureHotspot(WithEventPanels(MapAssets()))));
 			AddProvider(EventProvider, EventAssets());
 			AddProvider("AssetProviderSocial", Scenes.SocialAssets());
 			return sprites.Count;

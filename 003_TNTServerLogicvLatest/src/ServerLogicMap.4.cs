@@ -439,8 +439,13 @@ namespace TNTServerLogic.vLatest {
                                              () =>
                                              {
                                                  m_serverLogic.ServerLogicShop.BuyShopOffers(context, new List<OfferBalancingData> { scoutOffers[0] }, "spawnScoutTargetHotspots");
-                                                 foreach (var lootDrop in lootCombatResult)
-                                                     SetupHotspot(context, scoutTarget, new ScoutTargetHotspotSharedGameData(lootDrop.NameId, m_scoutTargetHotspotBalancingData), collectableList, scoutTargetsSharedData.NewScoutTargetHotspot);
+                                                 foreach (var lootDrop in lootCombatResult) {
+                                                     var combatHotspot = new ScoutTargetHotspotSharedGameData(lootDrop.NameId, m_scoutTargetHotspotBalancingData);
+                                                     SetupHotspot(context, scoutTarget, combatHotspot, collectableList, scoutTargetsSharedData.NewScoutTargetHotspot);
+                                                     // PvP, coop and social encounter hotspots get their players from the selection strategies below.
+                                                     if (combatHotspot.BalancingData.MissionType == MissionTemplateType.PvP || combatHotspot.BalancingData.MissionType == MissionTemplateType.CoOp || combatHotspot.IsSocialHotspot)
+                                                         hotspotsWithFriends.Add(combatHotspot);
+                                                 }
                                                  foreach (var lootDrop in collectableItems)
                                                      SetupHotspot(context, scoutTarget, GenerateLootHotspot(lootDrop, context), collectableList, scoutTargetsSharedData.NewScoutTargetHotspot);
                                                  inputPlayer.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(m_eventSetupBalancingDataProvider, m_eventBalancingDataProvider,
@@ -516,7 +521,6 @@ namespace TNTServerLogic.vLatest {
                                                  return true;
                                              }, m_logger);
 
-            // hotspotsWithFriends is never filled in this method, so the callback runs directly.
             if (hotspotsWithFriends.Count > 0) {
                 EvaluateSelectionStrategiesOnHotspots(context, hotspotsWithFriends, scoutTargetsSharedData, callback);
             }
