@@ -1,5 +1,6 @@
-// The social encounter's art as a blank placeholder, in the world map's provider "AssetProviderMap": the hotspot
-// marker named by the social hotspot's AssetId (hotspot_social_encounter_01: "Hotspot_Social").
+// The social encounter's and the coop battle's art as blank placeholders, in the world map's provider
+// "AssetProviderMap": the hotspot markers named by their AssetId (hotspot_social_encounter_01: "Hotspot_Social",
+// hotspot_coop_01: "Hotspot_Coop").
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,6 +11,7 @@ namespace PELVAVIO.Example
 		private static Dictionary<string, Object> WithSocialHotspot(Dictionary<string, Object> map)
 		{
 			map["Hotspot_Social"] = HotspotPrefab("Hotspot_Social");
+			map["Hotspot_Coop"] = HotspotPrefab("Hotspot_Coop");
 			return map;
 		}
 	}

@@ -443,7 +443,7 @@ namespace TNTServerLogic.vLatest {
                                                      var combatHotspot = new ScoutTargetHotspotSharedGameData(lootDrop.NameId, m_scoutTargetHotspotBalancingData);
                                                      SetupHotspot(context, scoutTarget, combatHotspot, collectableList, scoutTargetsSharedData.NewScoutTargetHotspot);
                                                      // PvP, coop and social encounter hotspots get their players from the selection strategies below.
-                                                     if (combatHotspot.BalancingData.MissionType == MissionTemplateType.PvP || combatHotspot.BalancingData.MissionType == MissionTemplateType.CoOp || combatHotspot.IsSocialHotspot)
+                                                     if (combatHotspot.IsSocialHotspot)
                                                          hotspotsWithFriends.Add(combatHotspot);
                                                  }
                                                  foreach (var lootDrop in collectableItems)

@@ -42,11 +42,16 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         public bool ResolvedFriendSelection { get; set; }
 
         /// <summary>
-        /// A hotspot that meets another player: an EncounterSocial mission.
+        /// A hotspot that meets other players, named by its target ids: a PvP, coop or
+        /// EncounterSocial mission.
         /// </summary>
         public bool IsSocialHotspot
         {
-            get { return BalancingData != null && BalancingData.MissionType == MissionTemplateType.EncounterSocial; }
+            get
+            {
+                return BalancingData != null && (BalancingData.MissionType == MissionTemplateType.EncounterSocial
+                    || BalancingData.MissionType == MissionTemplateType.CoOp || BalancingData.MissionType == MissionTemplateType.PvP);
+            }
         }
 
         /// <summary>
