@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
+using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.Messages;
 using Xunit;
 
@@ -78,6 +81,31 @@ namespace PELVAVIO.Tests.Client
                 ReadMessageSharedDataObject claimed = c.Call<ReadMessageSharedDataObject>(done => c.Layer.ReadMessages(Fetch(c), done));
                 Assert.Equal("item_currency_social", claimed.InventoryChanges.BasicItems.Single().NameId);
                 Assert.Empty(server.Record("mail_c").Player.SocialEnvironment.MailboxMessages);
+            }
+        }
+        private static ScoutTargetHotspotSharedDataObject ScoutRandomMarker(LogicLayerServer.Player client, string hotspot)
+        {
+            SpawnScoutTargetsSharedDataObject spawned = client.Call<SpawnScoutTargetsSharedDataObject>(done => client.Layer.SpawnScoutTargets(done));
+            ScoutTargetSharedDataObject marker = spawned.NewScoutTargets.Single(t => t.NameId == "scout_random_01");
+            SpawnScoutTargetHotspotsSharedDataObject scouted = client.Call<SpawnScoutTargetHotspotsSharedDataObject>(done => client.Layer.SpawnScoutTargetHotspots(
+                new ScoutTargetSharedGameData((ScoutTargetBalancingData)null, marker), done));
+            Assert.Equal(SpawnScoutTargetHotspotsError.None, scouted.Error);
+            return scouted.NewScoutTargetHotspot.Single(h => h.NameId == hotspot);
+        }
+
+        [Fact]
+        public void TheRandomMarkerMeetsAStrangerWithoutFriendsAndOffersAFriendAsCoopPartnerWithOne()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player a = server.SignIn("meet_a");
+                LogicLayerServer.Player b = server.SignIn("meet_b");
+
+                Assert.Equal(new[] { "meet_b" }, ScoutRandomMarker(a, "hotspot_social_encounter_01").TargetIds);
+
+                Invite(a, "meet_b");
+                b.Call<ReadMessageSharedDataObject>(done => b.Layer.ReadMessages(Fetch(b), done));
+                Assert.Equal(new[] { "meet_a" }, ScoutRandomMarker(b, "hotspot_coop_01").TargetIds);
             }
         }
     }
