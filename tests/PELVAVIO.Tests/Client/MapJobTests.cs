@@ -65,7 +65,7 @@ namespace PELVAVIO.Tests.Client
                     new ScoutTargetSharedGameData((ScoutTargetBalancingData)null, marker), done));
 
                 Assert.Equal(SpawnScoutTargetHotspotsError.None, scouted.Error);
-                Assert.Equal(new[] { "hotspot_collectable_autocollect_common", "hotspot_collectable_chest_common", "hotspot_combat_01", "hotspot_combat_auto_01" }, scouted.NewScoutTargetHotspot.Select(h => h.NameId).OrderBy(n => n));
+                Assert.Equal(new[] { "hotspot_collectable_autocollect_common", "hotspot_collectable_chest_common", "hotspot_combat_01", "hotspot_combat_auto_01", "hotspot_social_encounter_01" }, scouted.NewScoutTargetHotspot.Select(h => h.NameId).OrderBy(n => n));
                 Assert.Equal(2, server.Value("scouting_player", "item_currency_scout"));
                 Assert.Equal(soft + 25, server.Value("scouting_player", "item_currency_soft"));
 
