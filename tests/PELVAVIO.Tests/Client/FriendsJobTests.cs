@@ -94,7 +94,7 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
-        public void TheRandomMarkerMeetsAStrangerWithoutFriendsAndOffersAFriendAsCoopPartnerWithOne()
+        public void TheRandomMarkerMeetsAStrangerWithoutFriendsAndOffersAFriendAsCoopPartnerWhoIsToldOfTheBorrowedFlocker()
         {
             using (var server = new LogicLayerServer())
             {
@@ -106,6 +106,10 @@ namespace PELVAVIO.Tests.Client
                 Invite(a, "meet_b");
                 b.Call<ReadMessageSharedDataObject>(done => b.Layer.ReadMessages(Fetch(b), done));
                 Assert.Equal(new[] { "meet_a" }, ScoutRandomMarker(b, "hotspot_coop_01").TargetIds);
+
+                GenericSharedDataObject borrowed = b.Call<GenericSharedDataObject>(done => b.Layer.SendMessages("message_general_friend_borrowed", "flocker_red", 1, new List<string> { "meet_a" }, done));
+                Assert.Equal(SharedDataBaseObject.NetworkError.Success, borrowed.ServerError);
+                Assert.Equal("flocker_red", Fetch(a).Single(m => m.Data.NameId == "message_general_friend_borrowed").Data.Parameter1);
             }
         }
     }
