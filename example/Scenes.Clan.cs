@@ -1,7 +1,8 @@
 // The clan job in the scenes: the ClanManager screen's banner editor (a banner prefab it copies), its clan
 // and member rows, the member info's rank toggles, the town's clan banner, the chat element (with the chat
-// handler) and the colour list the banners read (Resources "UI/ColorManager/ColorReferences", empty: a
-// banner falls back to its default colours). Art stays blank placeholders.
+// handler; the example prints the clan chat's rows) and the colour list the banners read (Resources
+// "UI/ColorManager/ColorReferences", empty: a banner falls back to its default colours). Art stays blank
+// placeholders.
 using System;
 using System.Collections.Generic;
 using Chimera.UI;
@@ -34,6 +35,8 @@ namespace PELVAVIO.Example
 			Host.Set(chat, "m_chatMessageSelfPrefab", ClanPrefab("ChatMessageSelf", typeof(PlayerChatMessage)));
 			Host.Set(chat, "m_chatMessageFlockerPrefab", ClanPrefab("ChatMessageFlocker", typeof(FlockerChatMessage)));
 			Host.Set(chat, "m_chatMessageEventPrefab", ClanPrefab("ChatMessageEvent", typeof(FlockerChatMessage)));
+			// The example prints the clan chat's rows (sender, level, text) as they come.
+			chat.m_clanMessageRoot.AddComponent<ScreenTextWatch>().Label = "clan chat shows";
 		}
 
 		// A member's clan rank: one toggle per ClanTitle in its order (Member, Officer, CoLeader, Leader), one

@@ -57,6 +57,8 @@ namespace GameServer
         public readonly ServerLogic Logic;
         public readonly BinarySerializerProtoBufPrecompiledImpl Serializer = new BinarySerializerProtoBufPrecompiledImpl(new Serialization());
         public readonly GameWorld World = new GameWorld();
+        /// <summary>The chat server the login's chat account is on (its Port set before Start; 0: a free one).</summary>
+        public readonly ChatServer Chat = new ChatServer();
 
         private readonly Dictionary<string, Endpoint> m_endpoints = new Dictionary<string, Endpoint>();
         private readonly object m_lock = new object();
@@ -110,6 +112,7 @@ namespace GameServer
         {
             m_listener.Prefixes.Add(Url);
             m_listener.Start();
+            Chat.Start();
             Task.Run(Listen);
         }
 
@@ -120,6 +123,7 @@ namespace GameServer
                 m_listener.Stop();
             }
             m_listener.Close();
+            Chat.Dispose();
         }
 
         private async Task Listen()
@@ -373,11 +377,11 @@ namespace GameServer
             response.UserToken = record.Token;
             response.ServerVersion = typeof(GameServerHost).Assembly.GetName().Version.ToString();
             response.FetchPlayerSharedData = new FetchPlayerSharedDataObject { PlayerSharedDataObject = record.Player.Data };
-            // The chat (stubs/Matrix, in-process rooms): the player enters under its social id.
+            // The chat (Chat, on this machine): the player enters under its social id.
             response.JabberId = record.SocialId;
             response.JabberPassword = record.Token;
             response.JabberHost = "127.0.0.1";
-            response.JabberPort = Port;
+            response.JabberPort = Chat.Port;
             response.JabberConferenceHost = "conference.127.0.0.1";
             response.JabberDomain = "127.0.0.1";
             response.GlobalChatRoomName = "global";

@@ -14,6 +14,8 @@ namespace GameServer
     /// <summary>
     /// Settings, each from the command line or else the environment:
     ///   --port N        / GAMESERVER_PORT       port on 127.0.0.1 (default 5000)
+    ///   --chat-port N   / GAMESERVER_CHAT_PORT  port on 127.0.0.1 of the chat server (ChatServer) the
+    ///                                           login sends the client to (default: a free one)
     ///   --content DIR   / GAMESERVER_CONTENT    folder of *.bytes balancing containers (default:
     ///                                           the nearest 001_PELVAVIO/Content/SerializedBalancingData
     ///                                           above the working directory)
@@ -37,6 +39,12 @@ namespace GameServer
                 Console.Error.WriteLine("The port must be a number");
                 return 1;
             }
+            int chatPort;
+            if (!int.TryParse(Setting(args, "--chat-port", "GAMESERVER_CHAT_PORT") ?? "0", out chatPort))
+            {
+                Console.Error.WriteLine("The chat port must be a number");
+                return 1;
+            }
             string content = Setting(args, "--content", "GAMESERVER_CONTENT") ?? FindContentFolder(Directory.GetCurrentDirectory());
 
             using (var host = new GameServerHost(port, LoadBalancing(content, logger), logger))
@@ -48,8 +56,9 @@ namespace GameServer
                 }
                 host.StateFile = Setting(args, "--state", "GAMESERVER_STATE");
                 host.LoadState();
+                host.Chat.Port = chatPort;
                 host.Start();
-                Console.WriteLine("Game server stand-in listening on " + host.Url + " (Ctrl+C stops it)");
+                Console.WriteLine("Game server stand-in listening on " + host.Url + ", its chat server on 127.0.0.1:" + host.Chat.Port + " (Ctrl+C stops it)");
                 using (var stop = new ManualResetEventSlim())
                 {
                     Console.CancelKeyPress += (sender, e) =>

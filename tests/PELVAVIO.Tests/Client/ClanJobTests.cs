@@ -23,8 +23,9 @@ namespace PELVAVIO.Tests.Client
             return client.Call<CreateClanSharedDataObject>(done => client.Layer.CreateNewClan(name, "Birds", ClanJoinType.Anyone, 1, new ClanBanner(), done));
         }
 
-        // The player's chat with the account its login gave, in the clan's room (in-process rooms, stubs/Matrix).
-        private static HighLevelXmppChat EnterRoom(LogicLayerServer.Player client, string room, List<HighLevelXmppChat.Message> received)
+        // The player's chat with the account its login gave, in the clan's room (the server stand-in's chat
+        // server, through stubs/Matrix), once the chat server holds it there.
+        private static HighLevelXmppChat EnterRoom(LogicLayerServer server, LogicLayerServer.Player client, string room, List<HighLevelXmppChat.Message> received)
         {
             var chat = new HighLevelXmppChat(ErrorLog.Create(out ErrorLog _), false);
             bool connected = false;
@@ -34,6 +35,7 @@ namespace PELVAVIO.Tests.Client
             chat.StartConnecting(login.ChatUsername, login.ChatPassword, login.ChatHost, login.ChatConfHost, login.ChatResource, login.ChatDomain, login.ChatPort);
             Wait(() => connected);
             chat.ConnectToChatRoom(room, false);
+            Wait(() => server.Server.Chat.InRoom(room + "@" + login.ChatConfHost, login.ChatUsername));
             return chat;
         }
 
@@ -68,8 +70,8 @@ namespace PELVAVIO.Tests.Client
                 // sender from the server's chat data.
                 var founderHeard = new List<HighLevelXmppChat.Message>();
                 var memberHeard = new List<HighLevelXmppChat.Message>();
-                HighLevelXmppChat founderChat = EnterRoom(founder, fetched.ClanData.ChatRoomName, founderHeard);
-                EnterRoom(member, joined.ClanData.ChatRoomName, memberHeard);
+                HighLevelXmppChat founderChat = EnterRoom(server, founder, fetched.ClanData.ChatRoomName, founderHeard);
+                EnterRoom(server, member, joined.ClanData.ChatRoomName, memberHeard);
                 founderChat.SendToChatRoom(fetched.ClanData.ChatRoomName, "Hello owls");
                 Wait(() => { lock (memberHeard) { return memberHeard.Any(m => m.Body == "Hello owls"); } });
                 string sender = memberHeard.First(m => m.Body == "Hello owls").From;

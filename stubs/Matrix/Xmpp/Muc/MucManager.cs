@@ -1,4 +1,5 @@
-// Stands in for the XMPP client library (Matrix): entering and leaving group chat rooms of the in-process chat server.
+// Stands in for the XMPP client library (Matrix): entering and leaving group chat rooms of the chat server (stubs/GameServer ChatServer).
+using System.Collections.Generic;
 using Matrix.Xmpp.Client;
 
 namespace Matrix.Xmpp.Muc
@@ -18,12 +19,12 @@ namespace Matrix.Xmpp.Muc
         /// </summary>
         public void EnterRoom(Jid room, string nickname, bool disableHistory)
         {
-            ChatServer.EnterRoom(m_client, room, nickname);
+            m_client.Write(new Dictionary<string, string> { { "Kind", "enter" }, { "To", room.Bare }, { "Nick", nickname } });
         }
 
         public void ExitRoom(Jid room, string nickname)
         {
-            ChatServer.ExitRoom(m_client, room, nickname);
+            m_client.Write(new Dictionary<string, string> { { "Kind", "exit" }, { "To", room.Bare }, { "Nick", nickname } });
         }
 
         /// <summary>
