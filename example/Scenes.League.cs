@@ -11,7 +11,18 @@ namespace PELVAVIO.Example
 	{
 		private static readonly bool s_leagueScenes =
 			After("PvPArena", script => ArenaScene((PvPArenaUI)script))
-			&& After("StartCombat", script => ArenaOpponentSlots((BattlePreparationMainUI)script));
+			&& After("StartCombat", script => ArenaOpponentSlots((BattlePreparationMainUI)script))
+			// The league's result opens the ranking without loading it first (the events load it): loaded at start.
+			&& LoadAtStart("Ranking")
+			&& After("Ranking", script => RankingScene((RankingResultUI)script));
+
+		// The ranking's board: its rows are RankingListElement prefabs, and the board fades in through its canvas group.
+		private static void RankingScene(RankingResultUI ranking)
+		{
+			RankingContent content = (RankingContent)Host.Get(ranking, "m_rankingContent");
+			content.gameObject.AddComponent<CanvasGroup>();
+			Host.Set(content, "m_rankingEntryPrefab", UiPrefab("RankingListElement", typeof(RankingListElement), -2));
+		}
 
 		// The battle preparation's three arena opponent slots (one per matchmaking strategy, chosen
 		// by the difficulty), each an avatar with its blank images, and the names under them.

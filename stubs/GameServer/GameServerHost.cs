@@ -161,6 +161,8 @@ namespace GameServer
                 // reused one (the client saw the response end early).
                 response.KeepAlive = false;
                 response.ContentType = "application/x-protobuf";
+                // The client takes its time from this header, so it follows the server's clock (--now).
+                response.Headers["Date"] = Timing.GetPresentTime().ToString("r", System.Globalization.CultureInfo.InvariantCulture);
                 response.ContentLength64 = body.Length;
                 response.OutputStream.Write(body, 0, body.Length);
             }

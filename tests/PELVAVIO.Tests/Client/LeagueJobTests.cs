@@ -38,7 +38,7 @@ namespace PELVAVIO.Tests.Client
 
                 CombatStartSharedDataObject start = client.Call<CombatStartSharedDataObject>(done => client.Layer.StartCombat("hotspot_arena", 0, 0, server.Record("arena_player").Player.SelectedFlockerList, string.Empty, "Battleground_Pigs", done));
                 Assert.Equal(CombatStartError.None, start.Error);
-                start.DefeatedParticipants.AddRange(start.Wave.Participants);
+                // A won arena battle reports no defeated pig: the opponent's team fell, the arena's pigs stand.
                 CombatEndSharedDataObject end = client.Call<CombatEndSharedDataObject>(done => client.Layer.EndCombat(start, done));
                 Assert.Equal(SharedDataBaseObject.NetworkError.Success, end.ServerError);
                 Assert.Equal(10, Points(server, "arena_player"));
