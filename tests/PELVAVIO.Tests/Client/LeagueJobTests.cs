@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using GameServer;
 using System.Linq;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
@@ -81,13 +83,15 @@ namespace PELVAVIO.Tests.Client
             using (var server = new LogicLayerServer())
             {
                 LogicLayerServer.Player client = server.SignIn("league_over");
-                // No clock to move: the record says the player joined the league that ended in 2025 and stood on its board.
+                // The record says the player joined the running league and stood on its board; the server's clock is
+                // then moved a minute past that league's end (league_schedule_02 follows it).
                 var player = server.Record("league_over").Player;
                 var league = player.SocialEnvironment.LeagueEnvironment.Data;
-                league.JoinedScheduleId = league.PastJoinedScheduleId = "league_schedule_00";
+                league.JoinedScheduleId = league.PastJoinedScheduleId = "league_schedule_01";
                 league.JoinedLeagueNameId = "league_bronze";
-                league.JoinedLeagueGroupId = "group_league_00";
-                server.Server.World.Leaderboard("league_schedule_00")[player.SocialEnvironment.Data.SocialId] = 10;
+                league.JoinedLeagueGroupId = "group_league_01";
+                server.Server.World.Leaderboard("league_schedule_01")[player.SocialEnvironment.Data.SocialId] = 10;
+                ((ServerTimingService)server.Server.Timing).Offset = new DateTime(2091, 1, 1, 0, 1, 0, DateTimeKind.Utc) - DateTime.UtcNow;
                 int hard = server.Value("league_over", "item_currency_hard");
 
                 FinishLeagueSharedDataObject finished = client.Call<FinishLeagueSharedDataObject>(done => client.Layer.FinishCurrentLeague(done));
