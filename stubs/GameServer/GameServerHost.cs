@@ -161,8 +161,8 @@ namespace GameServer
                 // reused one (the client saw the response end early).
                 response.KeepAlive = false;
                 response.ContentType = "application/x-protobuf";
-                // The client takes its time from this header, so it follows the server's clock (--now).
-                response.Headers["Date"] = Timing.GetPresentTime().ToString("r", System.Globalization.CultureInfo.InvariantCulture);
+                // The client takes its time from this header: the server's clock (moved by --now).
+                response.Headers.Set(HttpResponseHeader.Date, Timing.GetPresentTime().ToString("R"));
                 response.ContentLength64 = body.Length;
                 response.OutputStream.Write(body, 0, body.Length);
             }
@@ -217,6 +217,7 @@ namespace GameServer
                         Logger.Error(GetType(), route + ": the server rules failed: " + e);
                         response.OperationResult = RESTResultEnum.Unknown;
                     }
+                    SaveState();
                 }
             }
             status = endpoint.Handle == null && response.OperationResult == RESTResultEnum.DataNotFound ? 501 : StatusOf(response.OperationResult);

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
@@ -7,6 +8,7 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Event;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League;
 using PELVAVIO.Shared.vLatest.SharedGameData;
+using UnityEngine;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
@@ -74,6 +76,26 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
+        public void BeforeItsStartTheEventTeasesAndAJoinIsRefused()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                // The server's clock as --now sets it: a day before the event's start, after its teaser's.
+                ((GameServer.ServerTimingService)server.Server.Timing).Offset = new DateTime(2025, 12, 31, 0, 0, 0, DateTimeKind.Utc) - DateTime.UtcNow;
+                LogicLayerServer.Player client = server.SignIn("event_teased");
+
+                JoinEventSharedDataObject joined = client.Call<JoinEventSharedDataObject>(done => client.Layer.JoinEvent("event_setup_01", done));
+
+                Assert.Equal(JoinEventRequestError.EventNotRunning, joined.Error);
+                var player = server.Record("event_teased").Player;
+                EventStateSetup state = player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(server.Server.Balancing.GetBalancingDataProvider<EventSetupBalancingData>(),
+                    server.Server.Balancing.GetBalancingDataProvider<EventBalancingData>(), server.Server.Inventory, player.Inventory, server.Server.Timing, server.Server.Logger);
+                Assert.Equal(EventState.Teasing, state.m_EventState);
+                Assert.Equal("event_setup_01", state.m_EventSetup.NameId);
+            }
+        }
+
+        [Fact]
         public void AnEventItemCollectedTwiceIsRefused()
         {
             using (var server = new LogicLayerServer())
@@ -89,6 +111,27 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(CollectEventItemRequestError.NoItemsToCollect, again.Error);
                 Assert.Equal(5, Points(server, "event_twice"));
             }
+        }
+    }
+
+    [Collection("EngineHost")]
+    public class EventCollectibleSpawnerTests
+    {
+        [Fact]
+        public void TheSpawnerShowsWhatItsSlotsHoldAndLeavesTheRestPending()
+        {
+            EngineHost.Reset();
+            CollectibleSpawner spawner = new GameObject("IslandCollectibleSpawner").AddComponent<CollectibleSpawner>();
+            spawner.m_collectablePrefab = EngineHost.CreateAsset("EventCollectable").AddComponent<EventCollectable>();
+            spawner.m_slots.Add(new GameObject("CollectibleSlot1").AddComponent<CollectibleSlot>());
+            var changes = new CollectibleCache.CollectibleChanges(2, 0);
+
+            spawner.ApplyChanges(changes);
+
+            Assert.Equal(1, spawner.GetCollectableCount());
+            Assert.Equal(1, changes.toAdd);
+            spawner.ApplyChanges(new CollectibleCache.CollectibleChanges(0, 1));
+            Assert.Equal(0, spawner.GetCollectableCount());
         }
     }
 }
