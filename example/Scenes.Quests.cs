@@ -102,7 +102,7 @@ namespace PELVAVIO.Example
 				m_last = now;
 				if (now.Length > 0)
 				{
-					Program.Stamp((Label ?? name + " shows") + ": " + now);
+					Program.Stamp((string.IsNullOrEmpty(Label) ? name + " shows" : Label) + ": " + now);
 				}
 			}
 		}
