@@ -81,6 +81,8 @@ namespace PELVAVIO.Example
 				GameObject row = ClanPrefab("ClanListElement", typeof(ClanListElement));
 				BannerColors(row.transform);
 				Host.Set(list, "m_clanElementPrefab", row);
+				// The example prints each row's join type as the list fills.
+				((Component)Host.Get(row.GetComponent<ClanListElement>(), "m_joinType")).gameObject.AddComponent<ScreenTextWatch>().Label = "clan list join type";
 				// The search bar above the list.
 				Part("ClanSearch", list.transform, typeof(ClanSearchElement));
 			}
@@ -95,6 +97,8 @@ namespace PELVAVIO.Example
 			foreach (ClanUI clanUI in clanManager.GetComponentsInChildren<ClanUI>(true))
 			{
 				Host.Set(Part("ClanContribute", clanUI.transform, typeof(ClanContribute)), "m_clanUI", clanUI);
+				// The example prints the join type the create/edit form shows.
+				((Component)Host.Get(clanUI, "m_joinConditions")).gameObject.AddComponent<ScreenTextWatch>().Label = "clan form join type";
 			}
 			BannerColors(clanManager);
 		}

@@ -801,6 +801,7 @@ public class ClanUI : MonoBehaviour
     
     public void SetJoinType(ClanJoinType type)
     {
+        m_joinTypeCurrent = type;
         string joinText = string.Empty;
         switch(m_joinTypeCurrent)
         {
