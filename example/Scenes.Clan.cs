@@ -31,10 +31,10 @@ namespace PELVAVIO.Example
 				.AddTransition("State", null, "State_Global", false, "SetGlobal")
 				.AddTransition("State", null, "State_Clan", false, "SetClan");
 			Host.Animated(((Animator)Host.Get(chat, "m_chatWindowAnimator")).gameObject, window);
-			Host.Set(chat, "m_chatMessagePrefab", ClanPrefab("ChatMessage", typeof(PlayerChatMessage)));
-			Host.Set(chat, "m_chatMessageSelfPrefab", ClanPrefab("ChatMessageSelf", typeof(PlayerChatMessage)));
-			Host.Set(chat, "m_chatMessageFlockerPrefab", ClanPrefab("ChatMessageFlocker", typeof(FlockerChatMessage)));
-			Host.Set(chat, "m_chatMessageEventPrefab", ClanPrefab("ChatMessageEvent", typeof(FlockerChatMessage)));
+			Host.Set(chat, "m_chatMessagePrefab", SocialPrefab("ChatMessage", typeof(PlayerChatMessage)));
+			Host.Set(chat, "m_chatMessageSelfPrefab", SocialPrefab("ChatMessageSelf", typeof(PlayerChatMessage)));
+			Host.Set(chat, "m_chatMessageFlockerPrefab", SocialPrefab("ChatMessageFlocker", typeof(FlockerChatMessage)));
+			Host.Set(chat, "m_chatMessageEventPrefab", SocialPrefab("ChatMessageEvent", typeof(FlockerChatMessage)));
 			// The example prints the clan chat's rows (sender, level, text) as they come.
 			chat.m_clanMessageRoot.AddComponent<ScreenTextWatch>().Label = "clan chat shows";
 		}
@@ -68,7 +68,7 @@ namespace PELVAVIO.Example
 		// colours and a layout width.
 		private static void ClanManagerScene(ClanManagerUI clanManager)
 		{
-			GameObject banner = ClanPrefab("ClanBanner", typeof(ClanBannerElement));
+			GameObject banner = SocialPrefab("ClanBanner", typeof(ClanBannerElement));
 			banner.AddComponent<ClanBannerColors>();
 			banner.AddComponent<LayoutElement>().minWidth = 100f;
 			foreach (ClanBannerCreation creation in clanManager.GetComponentsInChildren<ClanBannerCreation>(true))
@@ -78,7 +78,7 @@ namespace PELVAVIO.Example
 			// The clan list's rows and the member list's rows and join requests.
 			foreach (ClanListUI list in clanManager.GetComponentsInChildren<ClanListUI>(true))
 			{
-				GameObject row = ClanPrefab("ClanListElement", typeof(ClanListElement));
+				GameObject row = SocialPrefab("ClanListElement", typeof(ClanListElement));
 				BannerColors(row.transform);
 				Host.Set(list, "m_clanElementPrefab", row);
 				// The example prints each row's join type as the list fills.
@@ -88,10 +88,10 @@ namespace PELVAVIO.Example
 			}
 			foreach (ClanMembersUI members in clanManager.GetComponentsInChildren<ClanMembersUI>(true))
 			{
-				GameObject row = ClanPrefab("ClanMemberElement", typeof(ClanMemberElement));
+				GameObject row = SocialPrefab("ClanMemberElement", typeof(ClanMemberElement));
 				BannerColors(row.transform);
 				Host.Set(members, "m_memberPrefab", row);
-				Host.Set(members, "m_requestPrefab", ClanPrefab("ClanJoinRequest", typeof(ClanJoinRequest)));
+				Host.Set(members, "m_requestPrefab", SocialPrefab("ClanJoinRequest", typeof(ClanJoinRequest)));
 			}
 			// The contribution button's script beside the clan's details.
 			foreach (ClanUI clanUI in clanManager.GetComponentsInChildren<ClanUI>(true))
@@ -101,16 +101,6 @@ namespace PELVAVIO.Example
 				((Component)Host.Get(clanUI, "m_joinConditions")).gameObject.AddComponent<ScreenTextWatch>().Label = "clan form join type";
 			}
 			BannerColors(clanManager);
-		}
-
-		// A prefab (kept out of the scenes) carrying the script, its placeholders and a show/hide animator.
-		private static GameObject ClanPrefab(string name, Type script)
-		{
-			GameObject prefab = EngineHost.CreateAsset(name);
-			prefab.AddComponent<RectTransform>();
-			Host.Animated(prefab, Host.VisibilityController());
-			Placeholders((MonoBehaviour)prefab.AddComponent(script));
-			return prefab;
 		}
 
 		// The banner the town shows over the clan house (Scenes.BuildTown).

@@ -82,7 +82,8 @@ namespace PELVAVIO.Example
 			return true;
 		}
 
-		// A prefab (kept out of the scenes) carrying the script, its placeholders and a show/hide animator.
+		// A prefab (kept out of the scenes) carrying the script, its placeholders and a show/hide animator (the
+		// friends' and the clan's lists and chat rows).
 		private static GameObject SocialPrefab(string name, Type script)
 		{
 			GameObject prefab = EngineHost.CreateAsset(name);
