@@ -80,7 +80,18 @@ namespace PELVAVIO.Example
 			{
 				GameObject go = Blank(loader.Name, console.transform);
 				MonoBehaviour script = (MonoBehaviour)go.AddComponent(loader);
+				if (script is DebugFlockerLoader)
+				{
+					// The flocker loader lists and grants through the console's own inventory cheats.
+					Host.Set(script, "m_inventoryModifications", console.GetComponentInChildren<DebugInventoryModification>());
+				}
 				Placeholders(script);
+				if (script is DebugInventoryModification)
+				{
+					// The flocker filter's labels before a filter is picked: every colour and evolution.
+					((TMPro.TextMeshProUGUI)Host.Get(script, "m_colorFilterLabel")).text = "Color: All";
+					((TMPro.TextMeshProUGUI)Host.Get(script, "m_evolutionFilterLabel")).text = "Evolution: All";
+				}
 				if (script is DebugQuestLoader)
 				{
 					// The quest loader of the story quests.
