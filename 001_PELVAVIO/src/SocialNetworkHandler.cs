@@ -16,7 +16,7 @@ public class SocialNetworkHandler : MonoBehaviour
 
     /// <summary>
     /// Starts the social network login; the callback gets true only when the login result carries
-    /// no error.
+    /// no error and was not cancelled.
     /// </summary>
     public void LoginToSocial(Action<bool> callback)
     {
@@ -92,7 +92,7 @@ public class SocialNetworkHandler : MonoBehaviour
         else if(synchNetworkStatus == SynchNetworkStatus.ErrorNetworkFailure)
         {
             // On a server failure the social session is logged out again, but FinishLogin still
-            // runs, so the callback result depends only on the login result's Error.
+            // runs, so the callback result depends only on the login result.
             DIContainer.SocialInfrastructureService.Logout();
             UIRoot.ShowToast("Generic", new Dictionary<string, string> { { "Header", DIContainer.GetLocaService().Tr("common_toast_error_facebook_login_header", "Server Not Responding") }, { "Content", DIContainer.GetLocaService().Tr("common_toast_error_facebook_login__desc", "The server hasn't responded. Please try again!") } });
         }
@@ -129,8 +129,8 @@ public class SocialNetworkHandler : MonoBehaviour
             DIContainer.SocialInfrastructureService.GetSocialPlayerName(OnGotPlayerName);
         }
 
-        // An empty or null Error counts as success.
-        callback(String.IsNullOrEmpty(result.Error) ? true : false);
+        // An empty or null Error counts as success, unless the login was cancelled.
+        callback(String.IsNullOrEmpty(result.Error) && !result.Cancelled);
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<PlayerIcon>().UpdatePlayerIcon();
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<PlayerUI>().SetPlayerInfo();
     }

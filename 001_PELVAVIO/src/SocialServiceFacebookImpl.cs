@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The social service over the Facebook SDK. Login and the Graph requests go through FB; while
-/// nobody is logged in (always, with the SDK stand-in) their callbacks get a result whose Error
-/// says so.
+/// nobody logs in (always, with the SDK stand-in) the login's callback gets a cancelled result and
+/// the Graph requests' a result whose Error says nobody is logged in.
 /// </summary>
 public class SocialServiceFacebookImpl : ISocialService
 {
@@ -21,7 +21,7 @@ public class SocialServiceFacebookImpl : ISocialService
 
     public void Login(FacebookDelegate<ILoginResult> callback)
     {
-        FB.API("me", HttpMethod.GET, callback, null);
+        FB.LogInWithReadPermissions(new[] { "public_profile", "user_friends" }, callback);
     }
 
     public void Logout()

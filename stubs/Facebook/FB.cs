@@ -1,13 +1,15 @@
 // Stands in for the social SDK (Facebook.Unity): the SDK's entry point, with nobody ever logged in.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
 namespace Facebook.Unity
 {
     /// <summary>
-    /// Nobody is ever logged in, so every Graph API call fails: its callback gets a result whose
-    /// Error says so. The loader, once started, puts the SDK's component on the SDK's object.
+    /// Nobody is ever logged in: a login is cancelled, and every Graph API call fails: its callback
+    /// gets a result whose Error says so. The loader, once started, puts the SDK's component on the
+    /// SDK's object.
     /// </summary>
     public static class FB
     {
@@ -26,13 +28,27 @@ namespace Facebook.Unity
         /// </summary>
         public static void API(string query, Enum method, Delegate callback, WWWForm formData)
         {
+            Answer(callback, NotLoggedInError, false);
+        }
+
+        /// <summary>
+        /// callback takes the client's login result interface; nobody logs in, so it gets a result that
+        /// is Cancelled and carries no Error, as the SDK answers a login the user cancels.
+        /// </summary>
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions, Delegate callback)
+        {
+            Answer(callback, null, true);
+        }
+
+        private static void Answer(Delegate callback, string error, bool cancelled)
+        {
             if (callback == null)
             {
                 return;
             }
             ParameterInfo[] parameters = callback.Method.GetParameters();
             object result = parameters.Length == 1 && parameters[0].ParameterType.IsInterface
-                ? ErrorResult.Create(parameters[0].ParameterType, NotLoggedInError)
+                ? Result.Create(parameters[0].ParameterType, error, cancelled)
                 : null;
             callback.DynamicInvoke(result);
         }
@@ -58,15 +74,17 @@ namespace Facebook.Unity
             }
         }
 
-        /// <summary>A result of the client's result interface type whose Error is set and everything else empty.</summary>
-        private class ErrorResult : DispatchProxy
+        /// <summary>A result of the client's result interface type with its Error and Cancelled set and everything else empty.</summary>
+        private class Result : DispatchProxy
         {
             private string m_error;
+            private bool m_cancelled;
 
-            public static object Create(Type resultInterface, string error)
+            public static object Create(Type resultInterface, string error, bool cancelled)
             {
-                object proxy = DispatchProxy.Create(resultInterface, typeof(ErrorResult));
-                ((ErrorResult)proxy).m_error = error;
+                object proxy = DispatchProxy.Create(resultInterface, typeof(Result));
+                ((Result)proxy).m_error = error;
+                ((Result)proxy).m_cancelled = cancelled;
                 return proxy;
             }
 
@@ -75,6 +93,10 @@ namespace Facebook.Unity
                 if (targetMethod.Name == "get_Error" || targetMethod.Name == "get_RawResult")
                 {
                     return m_error;
+                }
+                if (targetMethod.Name == "get_Cancelled")
+                {
+                    return m_cancelled;
                 }
                 Type returnType = targetMethod.ReturnType;
                 return returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null;
