@@ -722,15 +722,25 @@ namespace TNTServerLogic.vLatest
             var ticketAmount = defaultTicketAmount;
             var leagueLevel = m_inventoryService.GetItemValue(playerData.Inventory, LeagueLevelItem, "");
             if (leagueLevel == 1)
+            {
                 if (!m_globalGamePlayValues.TryGetInt("daily_ticket_amount_bronze", out ticketAmount)) ticketAmount = defaultTicketAmount;
+            }
             else if (leagueLevel == 2)
+            {
                 if (!m_globalGamePlayValues.TryGetInt("daily_ticket_amount_silver", out ticketAmount)) ticketAmount = defaultTicketAmount;
+            }
             else if (leagueLevel == 3)
+            {
                 if (!m_globalGamePlayValues.TryGetInt("daily_ticket_amount_gold", out ticketAmount)) ticketAmount = defaultTicketAmount;
+            }
             else if (leagueLevel == 4)
+            {
                 if (!m_globalGamePlayValues.TryGetInt("daily_ticket_amount_diamond", out ticketAmount)) ticketAmount = defaultTicketAmount;
+            }
             else if (leagueLevel == 5)
+            {
                 if (!m_globalGamePlayValues.TryGetInt("daily_ticket_amount_champion", out ticketAmount)) ticketAmount = defaultTicketAmount;
+            }
  
             playerData.ObservePlayerChanges(resultDataObject.InventoryChanges, resultDataObject.QuestChanges, resultDataObject.SocialChanges,
                 () =>

@@ -108,16 +108,19 @@ namespace PELVAVIO.Tests.Server
             Assert.Equal(GenericSharedError.RequestError, collected.Error);
         }
 
-        [Fact]
-        public void DailyArenaTicketsDefaultToTwoWithoutTheirLeagueValue()
+        [Theory]
+        [InlineData(1, 2)]
+        [InlineData(3, 5)]
+        public void DailyArenaTicketsPayTheirLeagueValueOrTwoWithoutIt(int leagueLevel, int tickets)
         {
             var world = new ServerWorld(With(new[] { "item_unlock_league", "item_currency_arena_ticket_free", "item_payed_arena_entrys_today" }, new[] { "timer_pvp_arena_free_tickets" }));
-            world.Logic.ServerLogicInventory.AddItem(world.Context, 1, "item_unlock_league", 1, "test");
+            world.Values.AddAndParseValue("daily_ticket_amount_gold", "5", GlobalGamePlayValuesType.Integer);
+            world.Logic.ServerLogicInventory.AddItem(world.Context, 1, "item_unlock_league", leagueLevel, "test");
 
             GenericSharedDataObject claimed = null;
             world.Logic.ServerLogicLeague.ClaimDailyTickets(world.Context, r => claimed = r);
             Assert.Equal(GenericSharedError.None, claimed.Error);
-            Assert.Equal(2, world.Value("item_currency_arena_ticket_free"));
+            Assert.Equal(tickets, world.Value("item_currency_arena_ticket_free"));
         }
     }
 }
