@@ -73,7 +73,7 @@ public class AgeVerificationUI : BaseUIScene
     public void OnPlayerAgeChanged (GenericSharedDataObject callback)
     {
         // Only when there is no transport or server error is the game-level error checked.
-        // SegregatedRegion and UnknownError count as failure, and any other value throws.
+        // SegregatedRegion and RequestError count as failure, and any other value throws.
         DIContainerWeb.IsRequestRunningOnServer = false;
         bool result = DIContainerWeb.GetAndHandleServerErrors (callback.ServerError);
 

@@ -219,7 +219,7 @@ public class ArenaPositionController : MonoBehaviour
 				return true;
 			}
 		}
-		// Otherwise the server-side state must already be OperationResolve.
+		// Otherwise the joined league must have finished.
 		return (leagueStateSetup.m_LeagueState == LeagueState.JoinedFinished);
 	}
 	

@@ -701,8 +701,7 @@ public class CombatRewardsUI : BaseUIScene
             if (terrainBalancing != null)
             {
                 //no video ad reward in training arena
-                if (terrainBalancing.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Tutorial
-                        || terrainBalancing.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Tutorial)
+                if (terrainBalancing.MissionType == PELVAVIO.Shared.vLatest.BalancingData.MissionTemplateType.Tutorial)
                 {
                     return;
                 }

@@ -534,7 +534,7 @@ public class CombatWonMainUI : BaseUIScene
 
         if (hotspotBalancing != null && hotspotBalancing.MissionType == MissionTemplateType.Arena)
         {
-            // After arena battles the daily task rewards job is triggered.
+            // After arena battles the league competitors are fetched.
             DIContainer.CronJobInvoker.InvokeManagedFrequentUpdateJob(new List<FrequentUpdateJob>()
             {
                 FrequentUpdateJob.FetchLeagueCompetitors

@@ -26,7 +26,6 @@ public class VisualLootManager : MonoBehaviour
 	private BaseItemAsset m_specialDisplay;
 
 	private int m_coinAmount;
-	private int m_chestAmount;
 	private int m_eggAmount;
 	private int m_specialAmount;
 
