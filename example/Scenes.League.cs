@@ -16,11 +16,10 @@ namespace PELVAVIO.Example
 			&& LoadAtStart("Ranking")
 			&& After("Ranking", script => RankingScene((RankingResultUI)script));
 
-		// The ranking's board: its rows are RankingListElement prefabs, and the board fades in through its canvas group.
+		// The ranking's board: its rows are RankingListElement prefabs.
 		private static void RankingScene(RankingResultUI ranking)
 		{
 			RankingContent content = (RankingContent)Host.Get(ranking, "m_rankingContent");
-			content.gameObject.AddComponent<CanvasGroup>();
 			Host.Set(content, "m_rankingEntryPrefab", UiPrefab("RankingListElement", typeof(RankingListElement), -2));
 		}
 
