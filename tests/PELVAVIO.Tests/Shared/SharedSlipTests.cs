@@ -171,10 +171,12 @@ namespace PELVAVIO.Tests.Shared
         public void DailyLocalTimerEndsAtThePlayersMidnight()
         {
             var world = new ServerWorld(With(new string[0], new TimerBalancingData { NameId = "timer_daily_local", TimerType = TimerType.DailyLocal, Duration = 1 }));
-            world.Player.Inventory.Data.TimeZoneOffset = 2 * 3600;
+            // The player's offset is six hours from the machine's, so the machine's zone never gives the player's midnight.
+            TimeSpan offset = TimeSpan.FromHours((TimeZoneInfo.Local.GetUtcOffset(world.Clock.Now).TotalHours + 30) % 24 - 12);
+            world.Player.Inventory.Data.TimeZoneOffset = (float)offset.TotalSeconds;
             var timer = new TimerSharedGameData("timer_daily_local", "", world.Clock.GetCurrentTimestamp(), world.Services.Inventory, world.Clock);
 
-            Assert.Equal(new DateTime(2020, 6, 1, 22, 0, 0, DateTimeKind.Utc), timer.GetFinishDateTime(world.Player.Inventory));
+            Assert.Equal(new DateTime(2020, 6, 2, 0, 0, 0, DateTimeKind.Utc) - offset, timer.GetFinishDateTime(world.Player.Inventory));
         }
 
         [Fact]
