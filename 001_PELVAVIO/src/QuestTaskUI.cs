@@ -125,7 +125,12 @@ public class QuestTaskUI : MonoBehaviour
             }
         }
 
-        // display (formatted) progress bar and task progress text
+        SetProgress();
+    }
+
+    // display (formatted) progress bar and task progress text
+    private void SetProgress()
+    {
         float progress = (float)Mathf.Min(m_task.Data.TriggersDone, m_task.BalancingData.TargetAmount) / m_task.BalancingData.TargetAmount;
         float barSize = m_progressBarSize * progress;
         m_taskProgressBar.SetWidth(barSize);
@@ -288,6 +293,7 @@ public class QuestTaskUI : MonoBehaviour
         ui.RefreshUIElement("CurrenciesDisplay.item_currency_hard");
         ui.RefreshUIElement("CurrenciesDisplay.item_currency_soft");
 
+        SetProgress();
         TriggerFinish();
         RefreshDetailUI();
 
