@@ -5,6 +5,8 @@
 // - "<MarkerPrefab>_Marker": the scout target markers on the map's canvas (ScoutTargetMarker and its animator);
 // - the hotspot markers named by the hotspots' AssetId (ScoutTargetHotspotMarker and its animator) and the
 //   content they show (ContentAssetId).
+// And in "AssetProviderItemsMap", where ItemAssetFactory finds an item's map pickup ("Loot_" + its asset name),
+// the pickups of the currencies that scouting and chests drop: "Loot_item_currency_soft", "Loot_item_currency_hard".
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,6 +16,7 @@ namespace PELVAVIO.Example
 	internal static partial class Art
 	{
 		public const string MapProvider = "AssetProviderMap";
+		public const string ItemsMapProvider = "AssetProviderItemsMap";
 
 		private static Dictionary<string, Object> MapAssets()
 		{
@@ -29,6 +32,29 @@ namespace PELVAVIO.Example
 				{ "GiftBox", GiftBoxPrefab() },
 				{ "Arena_Attention_Marker", ArenaAttentionMarkerPrefab() }
 			};
+		}
+
+		private static Dictionary<string, Object> MapItemAssets()
+		{
+			return new Dictionary<string, Object>
+			{
+				{ "Loot_item_currency_soft", CurrencyPickupPrefab("Loot_item_currency_soft") },
+				{ "Loot_item_currency_hard", CurrencyPickupPrefab("Loot_item_currency_hard") }
+			};
+		}
+
+		// A currency pickup (CurrencyMapItemDisplay) with the root of its art and its animator; the body and
+		// collider IslandLootGravity moves and lands it with, launched by whoever drops it (not on its own start).
+		private static GameObject CurrencyPickupPrefab(string name)
+		{
+			GameObject prefab = EngineHost.CreateAsset(name);
+			CurrencyMapItemDisplay display = prefab.AddComponent<CurrencyMapItemDisplay>();
+			Host.Set(display, "m_assetRoot", Host.Obj("AssetRoot", prefab.transform));
+			prefab.AddComponent<Rigidbody>();
+			prefab.AddComponent<SphereCollider>();
+			prefab.AddComponent<IslandLootGravity>().m_executeOnStartUp = false;
+			Host.Animated(prefab, Host.Controller("Base", new[] { "Idle" }));
+			return prefab;
 		}
 
 		// A campaign: its steps, each showing, activating and resolving on its animator's triggers.

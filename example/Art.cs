@@ -44,6 +44,7 @@ namespace PELVAVIO.Example
 			}
 			AddProfileSprites(sprites);
 			AddProvider(SpritesProvider, sprites);
+			AddProvider(ItemsMapProvider, MapItemAssets());
 			AddProvider(MapProvider, WithSocialHotspot(WithClanEventPanels(WithAdventureHotspot(WithEventPanels(MapAssets())))));
 			AddProvider(EventProvider, EventAssets());
 			AddProvider("AssetProviderSocial", Scenes.SocialAssets());

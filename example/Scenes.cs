@@ -547,6 +547,7 @@ namespace PELVAVIO.Example
 			CHMotionTween panTween = panAndZoom.AddComponent<CHMotionTween>();
 			GameObject camera = Host.Obj("MapCamera", panAndZoom.transform);
 			camera.AddComponent<Camera>();
+			camera.tag = "MainCamera";   // the scene's main camera (the map's pickups find it by this tag)
 			Host.Animated(camera, Host.Controller("Base", new[] { "Idle" }));
 			MapCameraController cameraController = cameraRoot.AddComponent<MapCameraController>();
 			Host.Set(cameraController, "m_rotationRoot", rotation.transform);
