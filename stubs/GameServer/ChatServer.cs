@@ -253,6 +253,29 @@ namespace GameServer
                 }
             }
 
+            Deliver(deliveries, stanza, from);
+        }
+
+        /// <summary>
+        /// Posts a group chat message of the server's own in the room (its bare address): every
+        /// occupant gets it from the room's bare address; nobody does while the room is empty.
+        /// </summary>
+        public void Post(string room, string body)
+        {
+            List<Session> deliveries = new List<Session>();
+            lock (m_lock)
+            {
+                Dictionary<string, Session> occupants;
+                if (m_rooms.TryGetValue(room, out occupants))
+                {
+                    deliveries.AddRange(occupants.Values);
+                }
+            }
+            Deliver(deliveries, new Dictionary<string, string> { { "Kind", "message" }, { "To", room }, { "Type", "Groupchat" }, { "Body", body } }, room);
+        }
+
+        private static void Deliver(List<Session> deliveries, Dictionary<string, string> stanza, string from)
+        {
             foreach (Session delivery in deliveries)
             {
                 var copy = new Dictionary<string, string>(stanza);

@@ -191,7 +191,7 @@ namespace GameServer
         /// The clan the player is a member of: a clan id left on a player who was kicked is stale,
         /// so the rules find no clan for it (and FetchPlayerClanData or LeaveClan clears it).
         /// </summary>
-        private ClanSharedGameData Clan(InMemoryServerContext context)
+        public ClanSharedGameData Clan(InMemoryServerContext context)
         {
             ClanSharedGameData clan = Clan(context.Player.SocialEnvironment.Data.CurrentClanId);
             return clan != null && clan.IsMember(context.Player.SocialEnvironment.Data.SocialId) ? clan : null;
@@ -209,7 +209,7 @@ namespace GameServer
                 {
                     if (result.ClanData != null)
                     {
-                        // the clan's chat room (in stubs/Matrix) is named after the clan's id
+                        // the clan's chat room (on Chat, the chat server) is named after the clan's id
                         result.ClanData.ChatRoomName = result.ClanData.UniqueId;
                         World.Clans[result.ClanData.UniqueId] = new ClanSharedGameData(result.ClanData);
                         World.NextClanId++;

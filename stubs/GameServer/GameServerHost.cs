@@ -59,6 +59,9 @@ namespace GameServer
         public readonly GameWorld World = new GameWorld();
         /// <summary>The chat server the login's chat account is on (its Port set before Start; 0: a free one).</summary>
         public readonly ChatServer Chat = new ChatServer();
+        /// <summary>The chat's rooms are room@ChatConferenceHost; the global one is GlobalChatRoom.</summary>
+        public const string ChatConferenceHost = "conference.127.0.0.1";
+        public const string GlobalChatRoom = "global";
 
         private readonly Dictionary<string, Endpoint> m_endpoints = new Dictionary<string, Endpoint>();
         private readonly object m_lock = new object();
@@ -342,7 +345,8 @@ namespace GameServer
         /// First login of an id makes a new player with 003's CreateNewPlayer; a later one runs
         /// UpdateAndRepairExistingPlayer on the one kept. Each login issues a new token and ends the
         /// old one. The sign-in token the login carries cannot be checked against the sign-in
-        /// service from here; it only has to be there. The answer names no chat server.
+        /// service from here; it only has to be there. The answer names the chat server (Chat)
+        /// and its global room.
         /// </summary>
         private void Login(LoginRequestDTO request, Action<object> done)
         {
@@ -382,9 +386,9 @@ namespace GameServer
             response.JabberPassword = record.Token;
             response.JabberHost = "127.0.0.1";
             response.JabberPort = Chat.Port;
-            response.JabberConferenceHost = "conference.127.0.0.1";
+            response.JabberConferenceHost = ChatConferenceHost;
             response.JabberDomain = "127.0.0.1";
-            response.GlobalChatRoomName = "global";
+            response.GlobalChatRoomName = GlobalChatRoom;
             done(response);
         }
 

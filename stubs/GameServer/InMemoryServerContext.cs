@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Chimera.Library.Components.DotNet.Services.Serializer;
 using Chimera.Library.Components.Interfaces;
 using PELVAVIO.Shared.Interfaces;
 using PELVAVIO.Shared.vLatest.BalancingData;
@@ -62,8 +63,8 @@ namespace GameServer
     /// league and event groups hold every known player (the asking one first) up to the size
     /// asked for, and event clan groups every clan; matchmaking and recommended friends pick
     /// other players. Messages sent to a player wait in its inbox until it fetches them. There is
-    /// no billing behind the server, so no voucher is ever valid, and no chat server, so game
-    /// notifications only go to the log.
+    /// no billing behind the server, so no voucher is ever valid. Game notifications are posted in
+    /// the chat server's global room or the player's clan room.
     /// </summary>
     public class InMemoryServerContext : IServerContext
     {
@@ -355,12 +356,31 @@ namespace GameServer
 
         public void SendGameNotificationToGlobalRoom(MailboxMessageSharedDataObject message)
         {
-            m_host.Logger.Log(GetType(), "Notification for the global room (no chat server here): " + message.NameId);
+            PostGameNotification(GameServerHost.GlobalChatRoom, message);
         }
 
+        /// <summary>
+        /// A player in no clan has no clan room: the notification goes to the log only.
+        /// </summary>
         public void SendGameNotificationToPlayerClanRoom(MailboxMessageSharedDataObject message)
         {
-            m_host.Logger.Log(GetType(), "Notification for the clan room (no chat server here): " + message.NameId);
+            ClanSharedGameData clan = m_host.Clan(this);
+            if (clan == null)
+            {
+                m_host.Logger.Log(GetType(), "Notification for the clan room (the player is in no clan): " + message.NameId);
+                return;
+            }
+            PostGameNotification(clan.Data.ChatRoomName, message);
+        }
+
+        /// <summary>
+        /// Posts the notification in the room as the client's chat reads one: "[gamenotification]"
+        /// and the message written with the serializer of the client's player prefs.
+        /// </summary>
+        private void PostGameNotification(string room, MailboxMessageSharedDataObject message)
+        {
+            m_host.Chat.Post(room + "@" + GameServerHost.ChatConferenceHost, "[gamenotification]" + new StringSerializerProtoBufPrecompiledImpl().Serialize(message));
+            m_host.Logger.ForceLog(GetType(), "Notification in the chat room " + room + ": " + message.NameId);
         }
 
         #endregion
