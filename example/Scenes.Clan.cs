@@ -1,6 +1,6 @@
 // The clan job in the scenes: the ClanManager screen's banner editor (a banner prefab it copies), its clan
 // and member rows, the member info's rank toggles, the town's clan banner, the chat element (with the chat
-// handler; the example prints the clan chat's rows) and the colour list the banners read (Resources
+// handler; the example prints the clan and global chats' rows) and the colour list the banners read (Resources
 // "UI/ColorManager/ColorReferences", empty: a banner falls back to its default colours). Art stays blank
 // placeholders.
 using System;
@@ -35,8 +35,10 @@ namespace PELVAVIO.Example
 			Host.Set(chat, "m_chatMessageSelfPrefab", SocialPrefab("ChatMessageSelf", typeof(PlayerChatMessage)));
 			Host.Set(chat, "m_chatMessageFlockerPrefab", SocialPrefab("ChatMessageFlocker", typeof(FlockerChatMessage)));
 			Host.Set(chat, "m_chatMessageEventPrefab", SocialPrefab("ChatMessageEvent", typeof(FlockerChatMessage)));
-			// The example prints the clan chat's rows (sender, level, text) as they come.
+			// The example prints the clan chat's rows (sender, level, text) and the global chat's (the game
+			// notifications) as they come.
 			chat.m_clanMessageRoot.AddComponent<ScreenTextWatch>().Label = "clan chat shows";
+			chat.m_globalMessageRoot.AddComponent<ScreenTextWatch>().Label = "global chat shows";
 		}
 
 		// A member's clan rank: one toggle per ClanTitle in its order (Member, Officer, CoLeader, Leader), one

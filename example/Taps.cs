@@ -8,9 +8,9 @@
 // (DIContainerWeb.IsRequestRunningOnServerSilent) and none queued, sent or answered and not yet handed on in
 // the web client, no loading chain executing, and the UI root neither in a transition (or a switch, or a
 // queued one, or between a screen's add and its end), nor loading a UI scene, nor locked in its base state
-// (as the map is while it starts), nor holding back a tutorial trigger, and no battle turn playing (a
-// battle's game loop neither between the player's moves nor in auto battle); all of it for a little while
-// on end, as the client's coroutines wait between their steps.
+// (as the map is while it starts), nor holding back a tutorial trigger, no chat message queued in the chat
+// handler, and no battle turn playing (a battle's game loop neither between the player's moves nor in auto
+// battle); all of it for a little while on end, as the client's coroutines wait between their steps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -513,6 +513,15 @@ namespace PELVAVIO.Example
 				if (chain.IsExecuting)
 				{
 					return "loading chain executing";
+				}
+			}
+			// The chat handler holds each message come from a room until it has its sender's profile (fetched
+			// a second after an unknown sender's message came), and each game notification until its Update.
+			foreach (ChatHandler chat in Object.FindObjectsOfType<ChatHandler>())
+			{
+				if (((ICollection)Host.Get(chat, "m_messageQueue")).Count > 0 || ((ICollection)Host.Get(chat, "m_gameNotificationQueue")).Count > 0)
+				{
+					return "chat messages queued";
 				}
 			}
 			UIRoot uiRoot = MonoBehaviourRegistry.Instance != null ? MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>() : null;
