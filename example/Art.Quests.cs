@@ -1,6 +1,7 @@
 // The collection of a reward icon of the menus (QuestDetailsUI's rewards on a claim): its flight to the
-// currencies display (a motion tween) and its collect animation, at whose end the icon is gone; the
-// client hears of the finished collection as the icon is destroyed (BaseItemAsset.OnDestroy).
+// currencies display (a motion tween) and its collect animation, which lasts while the icon flies and at
+// whose end the icon is gone; the client hears of the finished collection as the icon is destroyed
+// (BaseItemAsset.OnDestroy).
 using UnityEngine;
 
 namespace PELVAVIO.Example
@@ -18,7 +19,16 @@ namespace PELVAVIO.Example
 		{
 			public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 			{
-				Object.Destroy(animator.gameObject);
+				GameObject icon = animator.gameObject;
+				CHMotionTween flight = icon.GetComponent<CHMotionTween>();
+				if (flight != null && flight.IsPlaying)
+				{
+					flight.Finished += () => Object.Destroy(icon);
+				}
+				else
+				{
+					Object.Destroy(icon);
+				}
 			}
 		}
 	}
