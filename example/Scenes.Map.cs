@@ -1,6 +1,6 @@
 // The world map's job in the scenes: what the island scene holds for the map's scripts (the random scout
-// spawn position, the goldmine, the scouting sequence's references) and the Scouts screen. Art stays blank
-// placeholders; the campaign, marker and hotspot prefabs are in Art.Map.cs.
+// spawn position, the goldmine, the scouting sequence's references, the ground the dropped loot lands on) and
+// the Scouts screen. Art stays blank placeholders; the campaign, marker and hotspot prefabs are in Art.Map.cs.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,6 +27,14 @@ namespace PELVAVIO.Example
 			// The spawn position of the running event's items on the map (the event job's balancing).
 			SpawnPosition("zone_01_event_pos_01", root.transform, new Vector3(30f, 0f, 10f));
 			EventCollectibles(root.transform);   // the event's island collectibles (Scenes.EventCollectibles.cs)
+
+			// The island's ground (its top at height 0, where the map's places are) and the center of the
+			// map's tube below it, toward which the dropped loot falls back (IslandLootGravity) and lands.
+			BoxCollider ground = Host.Child<BoxCollider>("Ground", root.transform);
+			ground.center = new Vector3(0f, -0.5f, 0f);
+			ground.size = new Vector3(1000f, 1f, 1000f);
+			map.m_tubeCenter.localPosition = new Vector3(0f, -100f, 0f);
+			map.m_GravityStrength = 20f;
 
 			// The goldmine: its script on the object CoreMapState and GoldmineMarker look for by name.
 			Goldmine goldmine = Host.Obj("GoldmineRoot", root.transform).AddComponent<Goldmine>();
