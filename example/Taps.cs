@@ -9,8 +9,9 @@
 // the web client, no loading chain executing, and the UI root neither in a transition (or a switch, or a
 // queued one, or between a screen's add and its end), nor loading a UI scene, nor locked in its base state
 // (as the map is while it starts), nor holding back a tutorial trigger, no chat message queued in the chat
-// handler, and no battle turn playing (a battle's game loop neither between the player's moves nor in auto
-// battle); all of it for a little while on end, as the client's coroutines wait between their steps.
+// handler, no map pickup's currency in flight, and no battle turn playing (a battle's game loop neither
+// between the player's moves nor in auto battle); all of it for a little while on end, as the client's
+// coroutines wait between their steps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -522,6 +523,14 @@ namespace PELVAVIO.Example
 				if (((ICollection)Host.Get(chat, "m_messageQueue")).Count > 0 || ((ICollection)Host.Get(chat, "m_gameNotificationQueue")).Count > 0)
 				{
 					return "chat messages queued";
+				}
+			}
+			// A map pickup's currency is credited when its UI copy has flown to the currencies display.
+			foreach (CurrencyMapItemDisplay pickup in Object.FindObjectsOfType<CurrencyMapItemDisplay>())
+			{
+				if ((Object)Host.Get(pickup, "m_itemAsset") != null)
+				{
+					return "map pickup flying";
 				}
 			}
 			UIRoot uiRoot = MonoBehaviourRegistry.Instance != null ? MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>() : null;
