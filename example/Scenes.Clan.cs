@@ -23,7 +23,7 @@ namespace PELVAVIO.Example
 
 		// The chat element (UIRoot's state "Chat") with the chat handler the start waits for, the chat
 		// window's channel states (layer "State": State_Global, State_Clan, set by SetGlobal and SetClan)
-		// and the message rows it copies.
+		// and the message rows and previews it copies.
 		private static void ChatScene(ChatUIElement chat)
 		{
 			chat.gameObject.AddComponent<ChatHandler>();
@@ -35,6 +35,8 @@ namespace PELVAVIO.Example
 			Host.Set(chat, "m_chatMessageSelfPrefab", SocialPrefab("ChatMessageSelf", typeof(PlayerChatMessage)));
 			Host.Set(chat, "m_chatMessageFlockerPrefab", SocialPrefab("ChatMessageFlocker", typeof(FlockerChatMessage)));
 			Host.Set(chat, "m_chatMessageEventPrefab", SocialPrefab("ChatMessageEvent", typeof(FlockerChatMessage)));
+			Host.Set(chat, "m_chatPreviewFlocker", SocialPrefab("ChatPreviewFlocker", typeof(FlockerChatMessage)));
+			Host.Set(chat, "m_chatPreviewPlayer", SocialPrefab("ChatPreviewPlayer", typeof(PlayerChatMessage)));
 			// The example prints the clan chat's rows (sender, level, text) and the global chat's (the game
 			// notifications) as they come.
 			chat.m_clanMessageRoot.AddComponent<ScreenTextWatch>().Label = "clan chat shows";
