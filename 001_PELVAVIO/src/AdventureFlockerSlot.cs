@@ -61,7 +61,8 @@ public class AdventureFlockerSlot : SeperatedAxisScrollRectContent
 
 		// Power is the doubled value when colorBonus equals the creature's BirdType, so the label
 		// matches what SetSelected(bool, string) adds to the total.
-		m_powerLabel.text = GetAdjustedFlockerPower(colorBonus).ToString();
+		if(m_flocker != null && m_flocker.BalancingData != null)
+			m_powerLabel.text = GetAdjustedFlockerPower(colorBonus).ToString();
 	}
 
 	/// <summary>
