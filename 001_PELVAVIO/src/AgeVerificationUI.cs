@@ -148,6 +148,14 @@ public class AgeVerificationUI : BaseUIScene
         {
             m_keyboard.text = m_lastValidString;
             CheckForValidEntry ();
+            if (m_keyboard.done || m_keyboard.wasCanceled)
+            {
+                if (!m_isTouchEnabled)
+                {
+                    SetUIInteractState (true);
+                }
+                m_keyboard = null;
+            }
             return;
         }
 
