@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 //*************************************************************************
@@ -160,7 +161,7 @@ public class AnimationEventControlAnimators : AnimationEventBase
 
     /// <summary>
     /// Same format as SetAnimatorInt, e.g. "0.Speed:1.5" sets "Speed" to 1.5. float.TryParse uses
-    /// the current culture, so the decimal separator depends on it.
+    /// the invariant culture, so the decimal separator is always ".".
     /// </summary>
     private void SetAnimatorFloat(Animator anim, string parseString)
     {
@@ -171,7 +172,7 @@ public class AnimationEventControlAnimators : AnimationEventBase
         }
 
         float settingFloat = 0.0f;
-        if (float.TryParse(splitColon[1].Trim(), out settingFloat) == false)
+        if (float.TryParse(splitColon[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out settingFloat) == false)
         {
             return;
         }
