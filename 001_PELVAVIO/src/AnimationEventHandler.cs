@@ -81,7 +81,7 @@ public class AnimationEventHandler : MonoBehaviour
             l_transform.SetParent(m_transform);
             l_transform.localPosition = Vector3.zero;
             l_transform.localRotation = Quaternion.identity;
-            l_transform.localScale = m_transform.localScale;
+            l_transform.localScale = prefab.transform.localScale;
         }
         else
         {
