@@ -161,7 +161,7 @@ public class ApplyForceAndGravityToRigidbody : MonoBehaviour
                 t = 0;
             }
 
-            this.transform.Translate(m_velocity.normalized * t);
+            this.transform.Translate(m_velocity.normalized * t, Space.World);
 
             // Reflection and the next line together keep a quarter of the speed; for example 80
             // becomes 20, which is then zeroed below 10.
@@ -174,7 +174,7 @@ public class ApplyForceAndGravityToRigidbody : MonoBehaviour
         }
         else
         {
-            this.transform.Translate(_motion);
+            this.transform.Translate(_motion, Space.World);
         }
 
         m_collider.enabled = false;
