@@ -1825,7 +1825,12 @@ public class ArenaProp : MonoBehaviour, ICollidable, IPushable
         Dictionary<string, string> parameters = new Dictionary<string, string>();
 
         // Keys prefixed with "BehaviourParam:" are handed to the behaviours without the prefix.
-        // This requires Parameters to be non-null; Init calls it without checking.
+        // Null Parameters give an empty dictionary.
+        if (m_balancing.Parameters == null)
+        {
+            return parameters;
+        }
+
         foreach (var kvp in m_balancing.Parameters)
         {
             if (!kvp.Key.StartsWith("BehaviourParam:"))
