@@ -26,11 +26,16 @@ public class ArenaPropForwardCollision : MonoBehaviour
         }
     }
 
+    private void OnCollisionExit(Collision collision)
+    {
+        OnCollisionLeave(collision);
+    }
+
     public void OnCollisionLeave(Collision collision)
     {
         foreach (var item in m_ObjectsToSend)
         {
-            item.SendMessage("OnCollisionLeave", collision, SendMessageOptions.DontRequireReceiver);
+            item.SendMessage("OnCollisionExit", collision, SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -53,11 +58,16 @@ public class ArenaPropForwardCollision : MonoBehaviour
         }
     }
 
+    private void OnTriggerExit(Collider collision)
+    {
+        OnTriggerLeave(collision);
+    }
+
     public void OnTriggerLeave(Collider collision)
     {
         foreach (GameObject item in m_ObjectsToSend)
         {
-            item.SendMessage("OnTriggerLeave", collision, SendMessageOptions.DontRequireReceiver);
+            item.SendMessage("OnTriggerExit", collision, SendMessageOptions.DontRequireReceiver);
         }
     }
 
