@@ -339,15 +339,15 @@ public class ArenaPropMoveable : MonoBehaviour, IMovementInformer
                     CapsuleCollider collider = m_collider as CapsuleCollider;
 
                     radius = collider.radius;
-                    point1 = collider.transform.position + collider.center - new Vector3(0, collider.height - radius, 0);
-                    point2 = collider.transform.position + collider.center + new Vector3(0, collider.height - radius, 0);
+                    point1 = collider.transform.position + collider.center - new Vector3(0, collider.height * 0.5f - radius, 0);
+                    point2 = collider.transform.position + collider.center + new Vector3(0, collider.height * 0.5f - radius, 0);
                 }
                 else
                 {
                     // Fetch radius based on bounds instead
                     radius = m_prop.GetColliderRadius(true);
-                    point1 = m_collider.transform.position + m_collider.bounds.center - new Vector3(0, m_collider.bounds.size.y - radius, 0);
-                    point2 = m_collider.transform.position + m_collider.bounds.center + new Vector3(0, m_collider.bounds.size.y - radius, 0);
+                    point1 = m_collider.bounds.center - new Vector3(0, m_collider.bounds.size.y - radius, 0);
+                    point2 = m_collider.bounds.center + new Vector3(0, m_collider.bounds.size.y - radius, 0);
                 }
 
                 // The radius is scaled by the x scale only, plus a 0.001 margin.
@@ -414,7 +414,7 @@ public class ArenaPropMoveable : MonoBehaviour, IMovementInformer
                 .GetCurve(m_DecelerationCurve);
             float curveModifier = curve.Evaluate(speedRatio);
 
-            Vector3 deceleration = Speed.normalized * (m_Deceleration * Time.deltaTime * curveModifier);
+            Vector3 deceleration = Speed.normalized * (Deceleration * Time.deltaTime * curveModifier);
             // The deceleration is clamped to the current speed, so it can stop the prop but never
             // reverse it.
             if (deceleration.magnitude > Speed.magnitude)
