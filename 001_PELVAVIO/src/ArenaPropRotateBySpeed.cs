@@ -28,8 +28,8 @@ public class ArenaPropRotateBySpeed : MonoBehaviour
 
         if (capsule != null)
         {
-            // Circumference of the capsule's cross-section; stays 0 without a capsule, which makes
-            // the angle division below infinite.
+            // Circumference of the capsule's cross-section; stays 0 without a capsule, in which
+            // case Update does not rotate the prop.
             m_capsuleExtends = 2 * Mathf.PI * capsule.radius;
         }
 
@@ -48,6 +48,8 @@ public class ArenaPropRotateBySpeed : MonoBehaviour
     {
         // Needs at least one speed source; the asset controller takes precedence when both exist.
         if (m_assetController == null && m_arenaProp == null)
+            return;
+        if (m_capsuleExtends <= 0f)
             return;
         if (m_assetController != null && m_assetController.GetCharacterController() == null)
             return;
