@@ -70,8 +70,8 @@ public class ArenaPropRubble : MonoBehaviour
         if (m_arenaProp)
             m_arenaProp.OnDestruction -= CreateRubble;
 
-        // An empty but assigned list still takes this branch and produces nothing.
-        if (m_rubbleRootList != null)
+        // An empty or unassigned list falls through to the scripted branch.
+        if (m_rubbleRootList != null && m_rubbleRootList.Count > 0)
         {
             // Create rubble defined by linked root transforms
             CreateRubbleFromLinkedTransforms();
@@ -131,7 +131,7 @@ public class ArenaPropRubble : MonoBehaviour
         Animator anim = transform.GetComponent<Animator>();
         MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>().AddRubbleRoot(anim);
 
-        List<RubblePiece> childObjects = gameObject.GetComponentsInChildren<RubblePiece>().ToList<RubblePiece>();
+        List<RubblePiece> childObjects = gameObject.GetComponentsInChildren<RubblePiece>(true).ToList<RubblePiece>();
         foreach (RubblePiece rubble in childObjects)
         {
             rubble.gameObject.SetActive(true);
@@ -153,7 +153,7 @@ public class ArenaPropRubble : MonoBehaviour
         List<SkinnedMeshRenderer> meshes = new List<SkinnedMeshRenderer>();
         foreach (Transform root in m_rubbleRootList)
         {
-            SkinnedMeshRenderer mesh = root.GetComponent<SkinnedMeshRenderer>();
+            SkinnedMeshRenderer mesh = root != null ? root.GetComponent<SkinnedMeshRenderer>() : null;
             if (mesh != null)
             {
                 meshes.Add(mesh);
