@@ -283,9 +283,8 @@ public class ArenaUI : MonoBehaviour
         {
             m_startBattleCostIcon.gameObject.SetActive(false);
 
-            // offers[0] is read here even when the list is empty, so the shop must always return
-            // at least one arena offer.
-            if (offers[0].BuyRequirements == null || offers[0].BuyRequirements.Count == 0)
+            // With no arena offer the cost label is hidden.
+            if (offers.Count > 0 && (offers[0].BuyRequirements == null || offers[0].BuyRequirements.Count == 0))
             {
                 m_startBattleCostLabel.text = DIContainer.GetLocaService().Tr("common_freemarker_label");
             }
@@ -341,7 +340,7 @@ public class ArenaUI : MonoBehaviour
         }
 
         // Check for data
-        if (leaderBoardScores == null)
+        if (leaderBoardScores == null || leaderBoardScores.LeaderBoardEntries == null)
         {
             return;
         }
@@ -610,6 +609,10 @@ public class ArenaUI : MonoBehaviour
     public void OnStartBattleClicked()
     {
         List<OfferBalancingData> offers = DIContainerLogic.ShopService.GetShopOffers(DIContainer.Player, "shop_arena_tickets", true);
+        if (offers.Count == 0)
+        {
+            return;
+        }
 
         // need to compare that the price is the same as for displaying in ui
         {
