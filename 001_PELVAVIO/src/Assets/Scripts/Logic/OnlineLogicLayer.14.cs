@@ -108,12 +108,12 @@ namespace Assets.Scripts.Logic
 
             public override void OnSubmitMatchmakingParametersResponseDTO(SubmitMatchmakingParametersRequestDTO req, SubmitMatchmakingParametersResponseDTO res, bool timeout, int statusCode, Action<object> callback)
             {
-                // The error handler passed here and the callback below are both empty, so the
-                // caller's callback is only reached through the callback registered in Start.
+                // The error handler passed here is empty, so the caller's callback is reached
+                // through the call below, whatever the result.
                 m_owner.ServerOperationResultAndStatusCodeToNetworkError(res, timeout, statusCode,
                     _ => {});
 
-                m_owner.InvokeCallbackSafely<GenericSharedDataObject>(_ => {}, null);
+                m_owner.InvokeCallbackSafely<GenericSharedDataObject>(o => m_callback(o), null);
                 // Returns to idle whatever the result, so a failed submit does not block later
                 // requests.
                 m_owner.ChangeToLoggedInIdleState();
