@@ -1,6 +1,7 @@
 using UnityEngine;
 using PELVAVIO.Shared.vLatest;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class AttackMarkerBlack : AttackMarkerBase
 {
@@ -22,11 +23,11 @@ public class AttackMarkerBlack : AttackMarkerBase
 
                     m_impactMarker.transform.position = new Vector3(collisionInformation.Start.x, m_impactMarker.transform.position.y, collisionInformation.Start.z);
 
-                    // With no "Radius" parameter a fixed scale of 4 is used. float.Parse follows
-                    // the current culture and throws on text that is not a number.
+                    // With no "Radius" parameter a fixed scale of 4 is used. float.Parse uses
+                    // the invariant culture and throws on text that is not a number.
                     impactRange = 4f;//fallback
                     if (character.SkillBalancingData.Parameters.ContainsKey("Radius"))
-                        impactRange = float.Parse(character.SkillBalancingData.Parameters["Radius"]) * 0.28f;
+                        impactRange = float.Parse(character.SkillBalancingData.Parameters["Radius"], CultureInfo.InvariantCulture) * 0.28f;
                     else
                         Debug.LogError("AttackMarkerBlack:Display: Try to display explosion but there is no radius - setting fallback to range 4");
                     m_impactMarker.transform.localScale = new Vector3(impactRange, 1, impactRange);
