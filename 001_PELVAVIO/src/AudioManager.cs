@@ -32,6 +32,8 @@ public class AudioManager : MonoBehaviour
 	/// </summary>
 	private float m_sourceCleanupTick = 1f;
 	private float m_sourceCleanupTickCurrent;
+	private bool m_loopingPaused;
+	private bool m_oneshotPaused;
 
 	/// <summary>
 	/// Audio Library Reference
@@ -335,7 +337,7 @@ public class AudioManager : MonoBehaviour
 				// first null in the list.
 				m_shouldLoopAudioSources.Remove(m_shouldLoopAudioSources[i]);
 			}
-			else if (!m_shouldLoopAudioSources[i].isPlaying)
+			else if (!m_loopingPaused && !m_shouldLoopAudioSources[i].isPlaying)
 			{
 				Destroy(m_shouldLoopAudioSources[i].gameObject);
 				m_shouldLoopAudioSources.Remove(m_shouldLoopAudioSources[i]);
@@ -349,7 +351,7 @@ public class AudioManager : MonoBehaviour
 			{
 				m_oneshotSources.Remove(m_oneshotSources[i]);
 			}
-			else if (!m_oneshotSources[i].isPlaying)
+			else if (!m_oneshotPaused && !m_oneshotSources[i].isPlaying)
 			{
 				Destroy(m_oneshotSources[i].gameObject);
 				m_oneshotSources.Remove(m_oneshotSources[i]);
@@ -419,6 +421,11 @@ public class AudioManager : MonoBehaviour
         }
 
         m_musicAudioSources[slot].clip = clip;
+        m_musicAudioSources[slot].volume = volume;
+        if (playInAudioMixerGroup)
+        {
+            m_musicAudioSources[slot].outputAudioMixerGroup = playInAudioMixerGroup;
+        }
 
         if (GetMusicMuted())
         {
@@ -450,6 +457,7 @@ public class AudioManager : MonoBehaviour
             {
                 // Drops track 1 to -30 dB, the bottom of GetUnnormalizedVolumeDb's range.
                 audioMixerGroupToUse.audioMixer.SetFloat("VolumeMusicTrack1", GetUnnormalizedVolumeDb(0f));
+                StartCoroutine(StartFadingToAudioMixerGroup(m_musicTrack2, "VolumeMusicTrack2", audioMixerGroupToUse, "VolumeMusicTrack1", current));
             }
 
             newSource.outputAudioMixerGroup = m_musicTrack2;
@@ -1013,6 +1021,7 @@ public class AudioManager : MonoBehaviour
 	{
 		if (looping)
 		{
+			m_loopingPaused = true;
 			foreach (AudioSource source in m_shouldLoopAudioSources)
 			{
 				if (source == null)
@@ -1026,6 +1035,7 @@ public class AudioManager : MonoBehaviour
 
 		if (oneshot)
 		{
+			m_oneshotPaused = true;
 			foreach (AudioSource source in m_oneshotSources)
 			{
 				if (source == null)
@@ -1047,6 +1057,7 @@ public class AudioManager : MonoBehaviour
 	{
 		if (looping)
 		{
+			m_loopingPaused = false;
 			foreach (AudioSource source in m_shouldLoopAudioSources)
 			{
 				source.UnPause();
@@ -1055,6 +1066,7 @@ public class AudioManager : MonoBehaviour
 
 		if (oneshot)
 		{
+			m_oneshotPaused = false;
 			foreach (AudioSource source in m_oneshotSources)
 			{
 				source.UnPause();
