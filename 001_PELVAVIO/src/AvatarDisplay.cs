@@ -52,8 +52,14 @@ public class AvatarDisplay : MonoBehaviour
     public void SetInitialDefaultValues()
     {
         m_model = null;
-        m_countryFlag.gameObject.SetActive(false);
-        m_facebookIcon.gameObject.SetActive(false);
+        if (m_countryFlag != null)
+        {
+            m_countryFlag.gameObject.SetActive(false);
+        }
+        if (m_facebookIcon != null)
+        {
+            m_facebookIcon.gameObject.SetActive(false);
+        }
         var defaultSprite = DIContainer.GetAssetProvider("AssetProviderSprites").GetObject("PlayerAvatar_00") as UnityEngine.Sprite;
         m_playerIcon.sprite = defaultSprite;
         SetInternalSprite(DIContainer.Player.SocialEnvironment.Data.InternalAvatarName);
@@ -254,7 +260,7 @@ public class AvatarDisplay : MonoBehaviour
             SetInternalSprite(DIContainer.Player.SocialEnvironment.Data.InternalAvatarName);
         }
 
-        if (!hideRank)
+        if (!hideRank && m_playerLevelLabel != null)
         {
             m_playerLevelLabel.text = DIContainer.Player.GetLevel(DIContainerLogic.InventoryService).ToString();
         }
