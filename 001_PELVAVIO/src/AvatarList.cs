@@ -40,6 +40,7 @@ public class AvatarList : MonoBehaviour
         m_iconImageExternal.gameObject.SetActive(true);
         m_iconImageInternal.gameObject.SetActive(false);
         m_iconImageExternal.texture = texture;
+        m_isExternal = true;
     }
 
     public void SetStates(bool unlocked, bool selected)
