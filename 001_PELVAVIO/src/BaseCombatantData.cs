@@ -238,9 +238,9 @@ public class BaseCombatantData : ICombatantData
         }
 
         // collect balancing tags
-        if (SkillBalancing != null)
+        if (balancing != null)
         {
-            foreach (var param in SkillBalancing.Parameters)
+            foreach (var param in balancing.Parameters)
             {
                 // Dictionary.Add throws if the same key is already present, so this must not run
                 // twice for the same tags.
