@@ -252,7 +252,7 @@ public class BattlePreparationMainUI : BaseUIScene
             {
                 _animator.SetTrigger("Talk");
             }
-            else
+            else if (_animator)
             {
                 _animator.SetTrigger(tokens[1]);
             }
@@ -652,6 +652,11 @@ public class BattlePreparationMainUI : BaseUIScene
             perkType2Bonus = singlePerkType2Bonus.Key;
             balancingData = singlePerkType2Bonus.Value[0];
             break;
+        }
+
+        if (balancingData == null)
+        {
+            return string.Empty;
         }
 
         AttackEffectBalancingData effectBalancingData = DIContainerBalancing.AttackEffectBalancingDataProvider.GetBalancingData(
