@@ -47,6 +47,8 @@ namespace Bellanor.UI{
         private bool m_refreshTriggered;
         private List<string> m_substatesToRefresh = new List<string>();
         private List<Coroutine> m_refreshCoroutines = new List<Coroutine>();
+        private Coroutine m_showCoroutine;
+        private Coroutine m_hideCoroutine;
 
         /// <summary>
         /// Runs at most one show or hide coroutine per flagged frame; with nothing flagged it
@@ -60,12 +62,12 @@ namespace Bellanor.UI{
             m_refresh = false;
 
             if (m_show){
-                StopCoroutine(HideUIElementCoroutine(null));
-                StartCoroutine(ShowUIElementCoroutine(null));
+                if (m_hideCoroutine != null) StopCoroutine(m_hideCoroutine);
+                m_showCoroutine = StartCoroutine(ShowUIElementCoroutine(null));
             }
             else{
-                StopCoroutine(ShowUIElementCoroutine(null));
-                StartCoroutine(HideUIElementCoroutine(null));
+                if (m_showCoroutine != null) StopCoroutine(m_showCoroutine);
+                m_hideCoroutine = StartCoroutine(HideUIElementCoroutine(null));
             }
         }
 
@@ -186,6 +188,7 @@ namespace Bellanor.UI{
             }
             
             m_Animator.SetTrigger("Update" + substate);
+            yield return null;
 
             // Waits on every layer, one after another, until no transition runs and no "Update"
             // state is active.
