@@ -176,6 +176,7 @@ public class BoosterEventDetailsUI : BaseUIScene
 				}
 				else
 				{
+					UpdateBoosterEvent();
 					SetRunningState();
 				}
 			}
