@@ -186,6 +186,8 @@ public class Campaign : MonoBehaviour
 
 		for (int i = 0; i < m_data.Content.Count; i++)
 		{
+			if (m_steps.Count <= i)
+				break;
 			ScoutTargetSharedGameData content = GetScoutTargetDataByName(m_data.Content[i]);
 			m_steps[i].InitCompletedCampaign(content);
 		}
