@@ -73,14 +73,14 @@ public class CharacterPreviewCamera : MonoBehaviour {
 		{
 		      // Handle screen touches.
 		      if (Input.GetTouch(0).phase == TouchPhase.Began) {
-		         // Storing the touch-down point makes the first Moved delta start from where the
-		         // finger landed.
+		         // The turn uses the touch's own frame delta, so a point left stale by a pinch
+		         // cannot make the target jump.
 		         m_lastPosition = Input.GetTouch(0).position;
 		      }
 		
 		      else if (Input.GetTouch(0).phase == TouchPhase.Moved) {
 			   Vector2 touchPosition = Input.GetTouch(0).position;
-		         Vector2 deltaPosition = (touchPosition - m_lastPosition);
+		         Vector2 deltaPosition = Input.GetTouch(0).deltaPosition;
 		
 		         m_rotation.x += deltaPosition.x * m_xSpeed * 0.02f;
 			     m_rotation.y -= deltaPosition.y * m_ySpeed * 0.02f;
