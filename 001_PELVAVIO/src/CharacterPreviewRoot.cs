@@ -467,13 +467,13 @@ public class CharacterPreviewRoot : MonoBehaviour
 
             // Only the static case is set; a new model keeps whatever shadow type its prefab has
             // when dynamic shadows are on.
-            if (m_useDynamicShadows == false)
+            if (m_useDynamicShadows == false && m_currentModel.GetComponent<ShadowManager>() != null)
             {
                 m_currentModel.GetComponent<ShadowManager>()._shadowType = ShadowManager.ShadowType.StaticShadow;
             }
         }
 
-        m_currentRTModel =
+        m_currentRTModel = m_pigUIList[selectedCombatAbilityIndex] == null ? null :
             Instantiate(m_pigUIList[selectedCombatAbilityIndex], m_spawnRTRoot.position,
                 Quaternion.identity) as GameObject;
         if (m_currentRTModel != null)
@@ -504,7 +504,7 @@ public class CharacterPreviewRoot : MonoBehaviour
             m_currentSpawnType = SpawnType.Prop;
             m_currentModel.transform.parent = m_spawnRoot;
 
-            if (m_useDynamicShadows == false)
+            if (m_useDynamicShadows == false && m_currentModel.GetComponent<ShadowManager>() != null)
             {
                 m_currentModel.GetComponent<ShadowManager>()._shadowType = ShadowManager.ShadowType.StaticShadow;
             }
@@ -537,7 +537,7 @@ public class CharacterPreviewRoot : MonoBehaviour
             m_currentModel.transform.parent = m_spawnRoot;
         }
 
-        m_currentRTModel = (GameObject)Instantiate(m_flockerUIList[selectedCombatAbilityIndex], m_spawnRTRoot.position, Quaternion.identity);
+        m_currentRTModel = m_flockerUIList[selectedCombatAbilityIndex] == null ? null : (GameObject)Instantiate(m_flockerUIList[selectedCombatAbilityIndex], m_spawnRTRoot.position, Quaternion.identity);
         if (m_currentRTModel != null)
         {
             m_currentRTModel.transform.parent = m_spawnRTRoot;
