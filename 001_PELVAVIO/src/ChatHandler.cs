@@ -200,6 +200,10 @@ public class ChatHandler : MonoBehaviour
         chatMessage.message = messageText;
 
         m_savedGlobalMessages.Enqueue(chatMessage);
+        if (m_savedGlobalMessages.Count > m_savedMessageLimit)
+        {
+            m_savedGlobalMessages.Dequeue();
+        }
 
         if (m_chatUI)
         {
@@ -272,6 +276,10 @@ public class ChatHandler : MonoBehaviour
         chatMessage.message = DIContainer.GetLocaService().Tr(mailboxMessageBalancing.LocaId);
 
         m_savedGlobalMessages.Enqueue(chatMessage);
+        if (m_savedGlobalMessages.Count > m_savedMessageLimit)
+        {
+            m_savedGlobalMessages.Dequeue();
+        }
 
         while (m_chatUI == null)
         {
