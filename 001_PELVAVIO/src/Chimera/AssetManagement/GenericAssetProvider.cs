@@ -93,9 +93,9 @@ namespace Chimera.AssetManagement
                 using (WWW download = new WWW(info.Value.LoadPath))
                 {
                     yield return download;
-                    // A download that is not done leaves loaded false, so the entry stays pending
-                    // until the next call.
-                    if (!download.isDone)
+                    // A download that is not done or that failed leaves loaded false, so the entry
+                    // stays pending until the next call.
+                    if (!download.isDone || !string.IsNullOrEmpty(download.error))
                         continue;
 
                     // The downloaded bytes and text are wrapped in a fresh UnityTextObject named
@@ -489,9 +489,9 @@ namespace Chimera.AssetManagement
 
                     foreach (var actualSubAsset in allAssets)
                     {
-                        // This comparison is case-sensitive against the caller's nameId, while the
-                        // bundle path ignores case.
-                        if (actualSubAsset.name != nameId)
+                        // This comparison ignores case against the caller's nameId, as the bundle
+                        // path does.
+                        if (!actualSubAsset.name.EqualsIgnoreCase(nameId))
                             continue;
 
                         info.Asset = actualSubAsset;
@@ -583,7 +583,7 @@ namespace Chimera.AssetManagement
             }
             else
             {
-                info.Asset = m_bundle.LoadAsset(assetName);
+                info.Asset = m_bundle.LoadAsset(info.LoadPath);
             }
 
             return info;
@@ -591,9 +591,15 @@ namespace Chimera.AssetManagement
 
         IEnumerator HandleLoadFromBundleAsynch(string assetName, AssetLoadingInfo info, Action<UnityEngine.Object> callback)
         {
+            // As in the synchronous path, the entry stays unloaded while there is no bundle.
+            if (m_bundle == null)
+            {
+                FinalizeAsynchRequest(assetName, info, callback);
+                yield break;
+            }
+
             if (!IsSubasset(info))
             {
-                // Unlike the synchronous path, this path has no null check on m_bundle.
                 AssetBundleRequest request = m_bundle.LoadAssetAsync(info.LoadPath);
 
                 yield return request;
