@@ -44,9 +44,8 @@ namespace Chimera.UI
 		
 		private IEnumerator ShowUIOverlayCoroutine()
 		{
-			// This early check reads layer 0, while the waits below use the "Visibility" layer
-			// index.
-			if (m_Animator.GetCurrentAnimatorStateInfo(0).IsName("Visible") == true)
+			// This early check reads the same "Visibility" layer index as the waits below.
+			if (m_Animator.GetCurrentAnimatorStateInfo((m_Animator.GetLayerIndex("Visibility"))).IsName("Visible") == true)
 			{
 				yield break;
 			}
