@@ -110,6 +110,8 @@ namespace Chimera.UI
                     m_initialRectTransformSettings[i].ApplyOnRectTransform(m_transforms[i]);
                 }
 
+                StopCoroutine("FirstHideCall");
+                StopCoroutine("DeactivateAfterFrame");
                 this.gameObject.SetActive(true);
                 m_enabled = true;
                 return;
@@ -151,7 +153,7 @@ namespace Chimera.UI
                 }
             }
 
-            StartCoroutine(DeactivateAfterFrame());
+            StartCoroutine("DeactivateAfterFrame");
         }
 
         private IEnumerator DeactivateAfterFrame()
