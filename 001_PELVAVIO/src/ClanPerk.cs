@@ -107,6 +107,7 @@ public class ClanPerk : MonoBehaviour
         {
             // Stops the countdown, because Update returns early while m_isActivated is false.
             m_isActivated = false;
+            m_activatedPlayerSet = false;
             m_animator.SetTrigger("Unlocked");
             return;
         }
