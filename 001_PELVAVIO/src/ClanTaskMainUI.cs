@@ -99,6 +99,16 @@ public class ClanTaskMainUI : MonoBehaviour
         }
 
         List<string> PlayersToFetch = new List<string>();
+        foreach (var task in clanTasks)
+        {
+            foreach (var id in task.ResolvedPlayerIds.Concat(task.PastCompletionPlayerIds.Values.SelectMany(l => l)))
+            {
+                if (!m_clanMemberFriendDatas.ContainsKey(id) && !PlayersToFetch.Contains(id))
+                {
+                    PlayersToFetch.Add(id);
+                }
+            }
+        }
         if (PlayersToFetch.Count > 0 && !m_fetchPlayersRunning)
         {
             m_fetchPlayersRunning = true;
