@@ -122,6 +122,7 @@ public class CollectionUI : BaseUIScene {
 					break;
 				default:
 					// Any error code other than the three listed throws here.
+					DIContainerWeb.IsRequestRunningOnServer = false;
 					throw new ArgumentOutOfRangeException();
 			}
 		}
