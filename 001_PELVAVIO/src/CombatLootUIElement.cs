@@ -138,7 +138,7 @@ public class CombatLootUIElement: BaseUIElement
         // Also stops waiting if the tween was destroyed meanwhile.
         yield return new WaitWhile(() => tween != null && tween.IsPlaying);
 
-        if (anim != null)
+        if (anim == null)
         {
             Destroy(obj.gameObject);
         }
@@ -250,7 +250,10 @@ public class CombatLootUIElement: BaseUIElement
     {
         foreach (LootDisplayMapping mapping in m_mappings)
         {
-            mapping.Animator.SetBool("Highlight", highlighted);
+            if (mapping.Animator != null)
+            {
+                mapping.Animator.SetBool("Highlight", highlighted);
+            }
         }
     }
 
