@@ -85,7 +85,10 @@ public class CombatPauseUI : BaseUIScene
 
     private void InvokeHideIfPossible()
     {
-        DIContainerHatch.HatchAdsManager.HideAd("PauseMenuPromo");
+        if (DIContainerHatch.HatchAdsManager != null)
+        {
+            DIContainerHatch.HatchAdsManager.HideAd("PauseMenuPromo");
+        }
         // Stops the 0.5 s polling started by InvokeShowAdIfPossible.
         CancelInvoke("ShowAdIfPossible");
     }
