@@ -114,14 +114,14 @@ public class CombatTemplateEditor : MonoBehaviour
 	public void Awake()
 	{
 		// Awake empties both roots, so objects placed under them never survive a scene load.
-		foreach (Transform child in m_pigsRoot)
+		for (int i = m_pigsRoot.childCount - 1; i >= 0; i--)
 		{
-			DestroyImmediate(child.gameObject);
+			DestroyImmediate(m_pigsRoot.GetChild(i).gameObject);
 		}
 
-		foreach (Transform child in m_propsRoot)
+		for (int i = m_propsRoot.childCount - 1; i >= 0; i--)
 		{
-			DestroyImmediate(child.gameObject);
+			DestroyImmediate(m_propsRoot.GetChild(i).gameObject);
 		}
 
 		LoadPlayModeSettings();
@@ -271,14 +271,14 @@ public class CombatTemplateEditor : MonoBehaviour
 		}
 
 		// Children without a link are also removed here.
-		foreach (Transform child in m_pigsRoot)
+		for (int i = m_pigsRoot.childCount - 1; i >= 0; i--)
 		{
-			DestroyImmediate(child.gameObject);
+			DestroyImmediate(m_pigsRoot.GetChild(i).gameObject);
 		}
 
-		foreach (Transform child in m_propsRoot)
+		for (int i = m_propsRoot.childCount - 1; i >= 0; i--)
 		{
-			DestroyImmediate(child.gameObject);
+			DestroyImmediate(m_propsRoot.GetChild(i).gameObject);
 		}
 
 		pigsCount = 0;
