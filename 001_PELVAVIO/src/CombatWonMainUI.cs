@@ -285,8 +285,9 @@ public class CombatWonMainUI : BaseUIScene
                     DIContainer.Player.SocialEnvironment.Data.AcceptedFriendIds.Count > 0)
                 {
                     DIContainer.Player.SetCurrentZoneAndRegion(hotspotBalancing.OverrideZone, DIContainerBalancing.RegionBalancingDataProvider);
-                    // The region index is made 1-based for the dungeon name key, after the zone
-                    // and region are set from the hotspot override.
+                    // The 1-based region index is made 0-based for the dungeon name key, as the
+                    // server's dungeon messages do, after the zone and region are set from the
+                    // hotspot override.
                     DIContainerWeb.LogicLayer.SendMessages("message_general_dungeon_completed_by_friend", "common_dungeon" + (DIContainer.Player.RegionIndex - 1) + "_name", 0, DIContainer.Player.SocialEnvironment.Data.AcceptedFriendIds, OnBorrowFlockerMessageSent);
                 }
             }
@@ -1039,6 +1040,10 @@ public class CombatWonMainUI : BaseUIScene
         ContainerItemSharedGameData containerData = itemData as ContainerItemSharedGameData;
         if (IsOfContainerType(ContainerType.Chest, itemData))
         {
+            if (m_chestItem == null && m_specialLootSlotIndex >= m_specialLootSlot.Count)
+            {
+                return chestAmount;
+            }
             if (m_chestItem == null)
             {
                 GameObject textureRendererObject = GameObject.Instantiate(DIContainer.GetAssetProvider("AssetProviderCombat").GetObject("TextureRenderer_" + containerData.BalancingData.AssetBaseId)) as GameObject;
@@ -1365,8 +1370,11 @@ public class CombatWonMainUI : BaseUIScene
         {
             m_pigRoot.SetActive(true);
             m_opponentTeamRoot.SetActive(true);
-            m_flockerRoot.transform.position = m_originalTeamPosition;
-            m_flockerRoot.transform.rotation = m_originalTeamRotation;
+            if (m_flockerRoot != null)
+            {
+                m_flockerRoot.transform.position = m_originalTeamPosition;
+                m_flockerRoot.transform.rotation = m_originalTeamRotation;
+            }
         }
     }
 
@@ -1385,6 +1393,7 @@ public class CombatWonMainUI : BaseUIScene
         {
             return;
         }
+        m_flockerRoot = null;
         foreach (Transform childTr in playerTeam.transform)
         {
             // The last child with "Inactive" in its name becomes the team root that gets moved.
@@ -1393,7 +1402,7 @@ public class CombatWonMainUI : BaseUIScene
                 m_flockerRoot = childTr.gameObject;
             }
         }
-        if (playerTeam == null)
+        if (m_flockerRoot == null)
         {
             return;
         }
