@@ -629,6 +629,7 @@ public class CoreTownState : MonoBehaviour
 			if (lodObjects == null || lodObjects.Count <= 0)
 			{
 				yield return null;
+				continue;
 			}
 
 			foreach (var obj in lodObjects)
@@ -1791,9 +1792,9 @@ public class CoreTownState : MonoBehaviour
 
 			if (i <= scoutCount)
 			{
-				// A scout looks exhausted when the number of assets from i to the end exceeds the
-				// scout currency, e.g. 4 assets, i = 1, currency 2: 3 > 2, exhausted.
-				exhaustionRequired = (m_scoutAssets.Count - i) > playerCurrentResourceAmount;
+				// A scout looks exhausted when the number of shown scouts from i onward exceeds the
+				// scout currency, e.g. 2 shown, i = 1, currency 1: 2 > 1, exhausted.
+				exhaustionRequired = (Mathf.Min(scoutCount, m_scoutAssets.Count - 1) + 1 - i) > playerCurrentResourceAmount;
 
 				// set exhaustion on scout assets
 				Animator exhaustionAnimator = m_scoutAssets[i].GetComponent<Animator>();
