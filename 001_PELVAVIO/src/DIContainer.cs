@@ -245,7 +245,15 @@ public class DIContainer
 
     public static ItemAssetFactory ItemAssetFactory
     {
-        get { return m_itemAssetFactory ?? ( m_itemAssetFactory = UnityEngine.Object.FindObjectOfType<ItemAssetFactory>() ); }
+        get
+        {
+            if( m_itemAssetFactory == null )
+            {
+                m_itemAssetFactory = UnityEngine.Object.FindObjectOfType<ItemAssetFactory>();
+            }
+
+            return m_itemAssetFactory;
+        }
     }
 
     private static IExternalAssetLoader m_externalAssetLoader;
@@ -565,7 +573,12 @@ public class DIContainer
     {
         get
         {
-            return m_shinyFxManager ?? ( m_shinyFxManager = UnityEngine.Object.FindObjectOfType<ShinyFXManager>() );
+            if( m_shinyFxManager == null )
+            {
+                m_shinyFxManager = UnityEngine.Object.FindObjectOfType<ShinyFXManager>();
+            }
+
+            return m_shinyFxManager;
         }
         set { m_shinyFxManager = value; }
     }
