@@ -104,7 +104,7 @@ public class DIContainerHatch
 		}
 		set
 		{
-			if (value == null)
+			if (value == null && m_hatchTokenRetriever != null)
 			{
 				DIContainer.CronJobInvoker.LowFrequencyJob.RemoveListener(m_hatchTokenRetriever.Update);
 				DIContainer.CronJobInvoker.AppResumed.RemoveListener(m_hatchTokenRetriever.UpdateAccessTokenNow);
