@@ -236,6 +236,11 @@ public class DailyLoginUI : BaseUIScene
 
     private void SetButtonLoot(Transform lootRoot)
     {
+        foreach (Transform child in lootRoot)
+        {
+            Destroy(child.gameObject);
+        }
+
         var itemList = DIContainerLogic.LootService.GetItemsFromLoot(new List<LootDropResult> { m_Calendar.DailyLoot[m_Calendar.Progression] }, true);
 
         // Assumes the loot for today gives at least one item. An empty list throws here.
@@ -510,7 +515,7 @@ public class DailyLoginUI : BaseUIScene
                         // again so the player can retry.
                         if (m_embedded)
                         {
-                            CollectReward();
+                            DIContainerWeb.LogicLayer.ClaimDailyLoginReward(OnClaimReward);
                         }
                         else if (m_buttonClaim != null)
                         {
@@ -555,7 +560,7 @@ public class DailyLoginUI : BaseUIScene
             MonoBehaviourRegistry.Instance.GetMonoBehaviour<UIRoot>().RefreshUIElement("CurrenciesDisplay." + entry.Key);
         }
 
-        if (m_embedded)
+        if (m_embedded && m_Calendar.Progression < m_dailyRewardList.Count)
         {
             SetNextClaimBubble();
         }
