@@ -313,14 +313,14 @@ public class DebugCombatStarter : ContentLoader
     private IEnumerator UnlockPlayerProgress()
     {
         // Example: m_StoryProgress 10 against a current value of 4 gives increase 6 and a grant of
-        // 5.
+        // 6.
         int increase = m_StoryProgress - DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_levelable_player_progress", string.Empty);
 
         if (increase <= 0)
             yield break;
 
         LootDropTable loot = new LootDropTable();
-        loot.Amount = increase - 1;
+        loot.Amount = increase;
         loot.NameId = "item_levelable_player_progress";
 
         GenericSharedDataObject result = null;
