@@ -400,8 +400,16 @@ public class DebugInventoryModification : MonoBehaviour
             MonoBehaviourRegistry.Instance.GetMonoBehaviour<Chimera.UI.UIRoot>().RefreshUIElement("CurrenciesDisplay." + change.Key);
         }
 
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<MapUI>().UpdateScoutDisplay();
-        MonoBehaviourRegistry.Instance.GetMonoBehaviour<PlayerIcon>().UpdatePlayerIcon();
+        var mapUI = MonoBehaviourRegistry.Instance.GetMonoBehaviour<MapUI>();
+        if (mapUI != null)
+        {
+            mapUI.UpdateScoutDisplay();
+        }
+        var playerIcon = MonoBehaviourRegistry.Instance.GetMonoBehaviour<PlayerIcon>();
+        if (playerIcon != null)
+        {
+            playerIcon.UpdatePlayerIcon();
+        }
 
         // Cleared before the callback so the callback may start another request.
         DIContainerWeb.IsRequestRunningOnServer = false;
