@@ -653,7 +653,7 @@ public class DialogSequenceUI : BaseUIScene
       {
         Transform oldParent = objectToHighlight.transform.parent;
       
-        objectToHighlight.transform.SetParent(m_uiChild.transform, true);
+        objectToHighlight.transform.SetParent(oldParent, true);
         objectToHighlight.transform.localScale = Vector3.one;
         objectToHighlight.transform.localPosition = new Vector3(objectToHighlight.transform.localPosition.x, objectToHighlight.transform.localPosition.y, 0f);
 
@@ -1089,7 +1089,7 @@ public class DialogSequenceUI : BaseUIScene
 
   private IEnumerator LoadMapAnimation()
   {
-    // Looked up before the map loads; if already present no additive scene load is made.
+    // Looked up now and again once the map has loaded; if present no additive scene load is made.
     GameObject mapAnimation = GameObject.Find(m_balancingData.CutsceneId);
     ContentLoader contentLoader = MonoBehaviourRegistry.Instance.GetMonoBehaviour<ContentLoader>();
     
@@ -1101,6 +1101,7 @@ public class DialogSequenceUI : BaseUIScene
       // The cutscene object lives in the map, so the map must be loaded before searching for it or
       // loading its additive scene.
       yield return new WaitUntil(() => contentLoader.m_GameStateNavigation.CurrentGameState == GameState.Map);   
+      mapAnimation = GameObject.Find(m_balancingData.CutsceneId);
     }
     
     if (mapAnimation == null)
