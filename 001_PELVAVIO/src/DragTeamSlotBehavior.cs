@@ -75,7 +75,7 @@ public class DragTeamSlotBehavior : MonoBehaviour
 		Vector2 position = new Vector2(Input.mousePosition.x / (float)Screen.width, Input.mousePosition.y / (float)Screen.height);
 		m_dragObject.SetPosition(position);
 		m_dragObject.Enable(true);
-		TeamSlot componentInChildren = eventData.selectedObject.GetComponentInChildren<TeamSlot>();
+		TeamSlot componentInChildren = (eventData.selectedObject != null) ? eventData.selectedObject.GetComponentInChildren<TeamSlot>() : null;
 		int num = 0;
 		if (componentInChildren != null)
 		{
@@ -100,7 +100,10 @@ public class DragTeamSlotBehavior : MonoBehaviour
 		m_dragObject.SetFlocker(flockerPoolElementForUniqueID, ((Component)teamManager).GetComponent<UIChild>());
 		// The source slot shows empty while dragging, and a drop onto no valid slot does not
 		// refill it here.
-		m_teamSlot.SetEmpty();
+		if (m_teamSlot != null)
+		{
+			m_teamSlot.SetEmpty();
+		}
 	}
 
 	public void OnDrag(BaseEventData eventData)
