@@ -153,15 +153,14 @@ public class DragTeamSlotHandler : MonoBehaviour
 				int currentFlockerIndex = DIContainer.Player.SelectedFlockerList.IndexOf(m_dragObject.GetFlocker().Data.UniqueId);
 				indexToHighlight = TeamManager.m_TeamUI.IsCursorOverTeamSlot();
 				TeamManager.m_TeamUI.UpdateTeamPower(currentFlockerIndex, indexToHighlight >= 0 ? m_dragObject.GetFlocker (): null, true);
-				// m_teamSlot is null on inventory entries, so this line needs a team slot to be
-				// present.
-				TeamManager.m_TeamUI.HighlightSelectedFlockerSlot(indexToHighlight, m_teamSlot.GetIndex());
+				// m_teamSlot is null on inventory entries, so no source slot index is passed there.
+				TeamManager.m_TeamUI.HighlightSelectedFlockerSlot(indexToHighlight, m_teamSlot != null ? m_teamSlot.GetIndex() : -1);
 			}
 			else
 			{
 				indexToHighlight = TeamManager.m_TeamUI.IsCursorOverTeamSlot();
 				TeamManager.m_TeamUI.UpdateTeamPower(indexToHighlight, indexToHighlight >= 0 && m_dragObject.GetFlocker() != null ? m_dragObject.GetFlocker() : null, true);
-				TeamManager.m_TeamUI.HighlightSelectedFlockerSlot(indexToHighlight, m_teamSlot.GetIndex());
+				TeamManager.m_TeamUI.HighlightSelectedFlockerSlot(indexToHighlight, m_teamSlot != null ? m_teamSlot.GetIndex() : -1);
 			}
 		}
 		else if(TeamManager.CurrentState == TeamManagerState.Fusion)
