@@ -25,7 +25,7 @@ public class EnviromentWind : MonoBehaviour
 
     private void Start()
     {
-        _initAnchorPosition = _anchor.position;
+        _initAnchorPosition = _anchor.localPosition;
     }
 
     float _lastTimeWindDirection = 0;
