@@ -37,6 +37,10 @@ public class EventDetailsMainUI : BaseUIScene
         {
             MonoBehaviourRegistry.Instance.RemoveMonoBehaviour<EventDetailsMainUI>();
         }
+        if(m_currentEventEnvironment != null)
+        {
+            m_currentEventEnvironment.EventSetupChanged -= CurrentEventEnvironmentOnEventSetupChanged;
+        }
     }
 
     public override void StartAddUiStateTransition(MenuAnimationTransition _eMenuTransition)
