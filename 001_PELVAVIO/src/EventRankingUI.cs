@@ -88,6 +88,7 @@ public class EventRankingUI : MonoBehaviour
             else if (!participants.TryGetValue(rankingEntry.UniqueId, out friend))
             {
                 Debug.LogError("Could not get FriendSharedGameData for " + rankingEntry.UniqueId + " with score " + rankingEntry.Points + " and rank " + rankingEntry.Rank);
+                continue;
             }
 
             GameObject rankingElementPrefab = Instantiate(prefab);
