@@ -61,10 +61,14 @@ public class EventResultUI : BaseUIScene
         if (m_eventSetupData == null)
         {
             Debug.LogError("could not get EventSetupBalancingData for id: " + m_eventData.ResolvedEventSetupNameId);
+            DIContainer.Player.SocialEnvironment.EventEnvironment.FinishEventSharedData.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider, DIContainer.Logger);
+            DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.NotStarted;
+            DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(DIContainerBalancing.EventSetupBalancingDataProvider, DIContainerBalancing.EventBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger, true);
+            return;
         }
 
-        // Balancing is resolved through the setup data, which must be non-null here even though a
-        // missing one is only logged just above.
+        // Balancing is resolved through the setup data, which is non-null here because a missing
+        // one applies and consumes the event's result and returns just above.
         m_eventBalancing = DIContainerBalancing.EventBalancingDataProvider.GetBalancingData(m_eventSetupData.EventBalancingNameId);
 
         SetEventIconAndDescription();
@@ -242,9 +246,8 @@ public class EventResultUI : BaseUIScene
     }
 
     /// <summary>
-    /// Checks only the first primary table: if its amount is reached, its key is returned,
-    /// otherwise OwnRankingMaxMembers is used as the last rank. An empty table list gives the last
-    /// rank as well.
+    /// Returns the key of the first primary table whose amount is reached, otherwise
+    /// OwnRankingMaxMembers as the last rank. An empty table list gives the last rank as well.
     /// </summary>
     private int GetOwnRankingFromCollection(int score)
     {
@@ -254,7 +257,6 @@ public class EventResultUI : BaseUIScene
             {
                 return reward.KeyId;
             }
-            break;
         }
         return m_eventBalancing.OwnRankingMaxMembers;
     }
