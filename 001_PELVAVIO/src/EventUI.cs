@@ -195,7 +195,7 @@ public class EventUI : MonoBehaviour
             if (i < m_currentEventStateSetup.m_EventBalanicng.AmountOfEventPointObjectives)
             {
                 objective.gameObject.SetActive(true);
-                objective.text = DIContainer.GetLocaService().Tr("events_" + m_currentEventStateSetup.m_EventBalanicng.LocaBaseId + "_objective_01");
+                objective.text = DIContainer.GetLocaService().Tr("events_" + m_currentEventStateSetup.m_EventBalanicng.LocaBaseId + "_objective_" + (i + 1).ToString("00"));
             }
             else
             {
@@ -265,7 +265,7 @@ public class EventUI : MonoBehaviour
             }
             else
             {
-                break;
+                continue;
             }
         }
         return currentEventEnvironment.EventStateSetup.m_EventBalanicng.OwnRankingMaxMembers;
