@@ -275,6 +275,9 @@ public class EvolutionUI : MonoBehaviour {
 
       }
     }
+    if (m_selectedResultFlockerindex >= m_evolutionResultFlockers.Count) {
+      m_selectedResultFlockerindex = 0;
+    }
 
   }
 
