@@ -281,6 +281,11 @@ public class FlockerPoolElement : SeperatedAxisScrollRectContent
 
     public void OnClickedState(string state)
     {
+        if (m_model == null)
+        {
+            return;
+        }
+
         m_model.Data.IsNew = false;
 
         // Fix for a bug where a flocker would sometimes still have the 'New' marker active after user has seen them or levelled them up once
