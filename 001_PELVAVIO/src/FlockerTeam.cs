@@ -185,7 +185,7 @@ public class FlockerTeam : MonoBehaviour {
 
 		// This count includes the coop slot even if no partner flocker is found later. The row
 		// offsets and the coop index below depend on it.
-		int numberOfFlockers = usedFlockerIds.Count;
+		int numberOfFlockers = usedFlockerDataList.Count;
 		if(coopPartner != null) { numberOfFlockers++; }
 
         foreach (FlockerCharacterController flocker in m_flockerList)
