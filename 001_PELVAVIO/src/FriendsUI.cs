@@ -81,7 +81,11 @@ public class FriendsUI : MonoBehaviour
         }
 
         CurrentGiftsSend = count;
-        DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetInt("max_gifts_per_day", out m_maximumGifts);
+        int maximumGifts;
+        if (DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetInt("max_gifts_per_day", out maximumGifts))
+        {
+            m_maximumGifts = maximumGifts;
+        }
         m_dailyGiftCount.text = (count + "/" + m_maximumGifts);
         m_FriendList.UpdateGiftSendButtons();
     }
