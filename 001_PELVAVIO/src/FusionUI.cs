@@ -504,6 +504,7 @@ public class FusionUI : MonoBehaviour
 
         if (fusionStartValidationState == FusionValidationState.Invalid)
         {
+            m_teamManager.FusionProcessRunning = false;
             EnableInput(true);
             yield break;
         }
@@ -1193,9 +1194,12 @@ public class FusionUI : MonoBehaviour
             m_FusionTargetName.text = data.CharacterLocalizedName;
             m_FusionTargetHealth.text = data.GetHealth(DIContainerBalancing.CombatValueProgressionBalancingDataProvider).ToString();
             m_FusionTargetAttackPower.text = data.GetDamage(DIContainerBalancing.CombatValueProgressionBalancingDataProvider).ToString();
-            m_FusionCost.text = DIContainer.NumberFormatProvider.GetResourceAmountFormat(progressData.FuseGoldCost);
+            if (progressData != null)
+            {
+                m_FusionCost.text = DIContainer.NumberFormatProvider.GetResourceAmountFormat(progressData.FuseGoldCost);
 
-            SetXPProgress(progressData, isPrestigeFusion);
+                SetXPProgress(progressData, isPrestigeFusion);
+            }
         }
     }
 
@@ -1570,6 +1574,9 @@ public class FusionUI : MonoBehaviour
     {
         if (DIContainerWeb.IsRequestRunningOnServer)
         {
+            DIContainer.GetAudioManager().StopLoopById(m_fusionLoopSoundId, 0f);
+            m_teamManager.FusionProcessRunning = false;
+            DeactivateScourceFlockerSlot();
             EnableInput(true);
             yield break;
         }
@@ -1636,6 +1643,9 @@ public class FusionUI : MonoBehaviour
                                 { "Header", DIContainer.GetLocaService().Tr("common_error_toast_fusefailed_header") },
                                 { "Content", DIContainer.GetLocaService().Tr("common_error_toast_fusefailed_label") }
                             });
+            DIContainer.GetAudioManager().StopLoopById(m_fusionLoopSoundId, 0f);
+            m_teamManager.FusionProcessRunning = false;
+            DeactivateScourceFlockerSlot();
         }
         else
         {
