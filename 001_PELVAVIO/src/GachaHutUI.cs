@@ -270,7 +270,7 @@ public class GachaHutUI : BaseUIScene
     {   
         if ( m_currentFlockerPreviewList.Count == 0) return;
 
-        for (int i = 0; i < m_flockerPreviewImage.Count-1; i++)
+        for (int i = m_flockerPreviewImage.Count-2; i >= 0; i--)
         {
             m_flockerPreviewImage[i + 1].sprite = m_flockerPreviewImage[i].sprite;
         }
