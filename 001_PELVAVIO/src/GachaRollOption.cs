@@ -114,6 +114,7 @@ public class GachaRollOption : MonoBehaviour
 
         // Only the first PayItem or PayAll requirement sets the price and currency; later
         // ones are ignored.
+        if (m_offer.BuyRequirements != null)
         foreach (var buyReq in m_offer.BuyRequirements)
         {
             if (buyReq.RequirementType == RequirementType.PayItem ||
