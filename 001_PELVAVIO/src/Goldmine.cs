@@ -152,8 +152,8 @@ public class Goldmine : MonoBehaviour {
 
         var timerInstanceId = "goldmine_" + m_goldmineName;
 
-        // Cleared only on a successful response; a server error leaves it set and the marker stays
-        // hidden.
+        // Cleared when the collect response arrives, whether it succeeded or returned a server
+        // error.
         m_isResolving = true; // wait with updates of the map display while the goldmine is resolving
 
         Action<GenericSharedDataObject> callback = delegate (GenericSharedDataObject o) {
@@ -169,6 +169,7 @@ public class Goldmine : MonoBehaviour {
     private void ResolveCollectGoldmine(string goldmineName, GenericSharedDataObject data) {
         if (!DIContainerWeb.GetAndHandleServerErrors(data.ServerError)) {
             DIContainer.Logger.Error(GetType(), "ServerError while collecting goldmine: " + data.ServerError);
+            m_isResolving = false;
             return;
         }
 
