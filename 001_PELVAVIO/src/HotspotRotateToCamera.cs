@@ -20,6 +20,10 @@ public class HotspotRotateToCamera : RotateToCamera {
     protected override void UpdateCamera() {
         base.UpdateCamera();
 
+        if (!m_useXZCorrection) {
+            return;
+        }
+
         float correctionPercentage = GetCorrectionPercentage();        
         float angleInterpolation = (m_maximumCorrectionAngle * correctionPercentage);
         transform.Rotate(Vector3.right, angleInterpolation, Space.Self);
