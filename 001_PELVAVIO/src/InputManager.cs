@@ -146,7 +146,7 @@ public class InputManager : MonoBehaviour
         if (touchReleasePos.y < 5 || touchReleasePos.y + 5 >= Screen.height ||
             touchReleasePos.x < 5 || touchReleasePos.x + 5 >= Screen.width)
         {
-            ResetInput(true);
+            ResetInput(false);
             m_shootingHUD.AbortDrag(m_coreGame.m_PlayerFlockerTeam.CurrentCharacter);
             if (FlockerLaunched != null)
             {
