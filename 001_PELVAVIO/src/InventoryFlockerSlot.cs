@@ -387,7 +387,7 @@ public class InventoryFlockerSlot : SeperatedAxisScrollRectContent
             return false;
         }
 
-        return m_animator.GetBool("Select");
+        return m_animator.GetBool("Selected");
     }
 
     public float GetAdjustedFlockerPower(String colorBonus)
