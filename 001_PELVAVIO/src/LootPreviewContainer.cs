@@ -62,10 +62,10 @@ public class LootPreviewContainer
         // The loot is a fresh random sample, so the preview can differ on every call.
         var loot = DIContainerLogic.LootService.GenerateLoot(lootTable, 0, DIContainer.Player);
 
-        var evolutionMaterialIds = ParseAssetsForEvolutionMaterials(loot);
+        var evolutionMaterialIds = ParseAssetsForEvolutionMaterials(loot, assetReplacementTags);
         SetImageList(evolutionMaterialIds, m_EvolutionMateriallots);
 
-        var specialIds = ParseAssetsForSpecialLoot(loot);
+        var specialIds = ParseAssetsForSpecialLoot(loot, assetReplacementTags);
         SetImageList(specialIds, m_SpecialSlots);
 
         // EnableKeyPiece(false) turned every egg and chest slot on; these two calls narrow them to
