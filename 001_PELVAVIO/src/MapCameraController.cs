@@ -151,6 +151,10 @@ public class MapCameraController : MonoBehaviour
                 {
                     HandleStartDragging();
                 }
+                else
+                {
+                    InputState = MapInputStates.None;
+                }
                 break;
             case MapInputStates.Dragging:
             case MapInputStates.UI:
