@@ -238,8 +238,10 @@ public class MessageCategory : MonoBehaviour
                 DIContainerWeb.LogicLayer.ReadMessages(m_messageList.Values.ToList(), OnMessagesRead);
                 break;
             case MessageSortingCategory.Read:
+                DIContainerWeb.IsRequestRunningOnServer = false;
                 break;
             default:
+                DIContainerWeb.IsRequestRunningOnServer = false;
                 break;
         }
     }
