@@ -269,6 +269,8 @@ public class NewsSummaryUI : BaseUIScene
                     continue;
 
                 ShopBalancingData shop = GetCorrespondingShop(offer);
+                if (shop == null)
+                    continue;
                 // Offers from a shop whose state is "SpecialOffers" use their own asset provider
                 // and open the special offer view instead of the shop.
                 bool useSpecialUI = shop.ShopStateId.EqualsIgnoreCase("SpecialOffers");
@@ -311,7 +313,7 @@ public class NewsSummaryUI : BaseUIScene
 
                 shops.RemoveAt(i);
             }
-            return shops[0];
+            return shops.Count > 0 ? shops[0] : null;
         }
         return null;
     }
@@ -617,9 +619,16 @@ public class NewsSummaryUI : BaseUIScene
         {
             m_newsElements.Remove(card.Data);
         }
+        int removedIndex = m_newsCardInstances.IndexOf(card);
         if (m_newsCardInstances.Contains(card))
         {
             m_newsCardInstances.Remove(card);
+        }
+        if (m_activeNewsCard == card)
+        {
+            m_activeNewsCard = m_newsCardInstances[Mathf.Clamp(removedIndex, 0, m_newsCardInstances.Count - 1)];
+            SetComment();
+            SetNewsAmountLabel();
         }
 
         // Scrolling stays off while the element list is rebuilt and refocused, then is turned back
