@@ -76,10 +76,10 @@ public class OneShotRenderTextureSetup : BaseRenderTextureSetup
     public RenderTexture RenderFlockerIcon(GameObject go, ContentNameAndModelPair content, RawImage targetContainer)
     {
         //General Setup Init
-        if (targetContainer.texture == null)
+        if (targetContainer.texture == null || m_cachedRenderTextures.ContainsValue(targetContainer.texture as RenderTexture))
         {
-            // A texture is only created when the container has none; an existing texture is drawn
-            // over and returned.
+            // A texture is created when the container has none or holds a cached one; any other
+            // existing texture is drawn over and returned.
             RenderTexture flockerIconTarget = new RenderTexture((int)m_rawImageDimension.x, (int)m_rawImageDimension.y, 16, RenderTextureFormat.ARGB32);
             targetContainer.texture = flockerIconTarget;
         }
