@@ -290,12 +290,12 @@ namespace PELVAVIO.Client.AssetManagement
                 return m_assetProviderDictionary[providerName.ToLower()];
             }
             
-            // When no provider matches, this returns whichever provider enumerates first, not
-            // null. Null comes back only when the dictionary is empty, so callers checking for
-            // null still receive an unrelated provider.
+            // When no provider matches, this returns null, so callers checking for null can
+            // tell that the provider is missing.
             foreach (KeyValuePair<string, GenericAssetProvider> item in m_assetProviderDictionary)
             {
-                return item.Value;
+                if (string.Equals(item.Key, providerName, StringComparison.OrdinalIgnoreCase))
+                    return item.Value;
             }
 
             return null;
