@@ -53,9 +53,9 @@ namespace PELVAVIO.Client.GameDatas
         {
             get
             {
-                // Unlike ContentDescription, this has no null check on Sender. It needs Sender and
-                // its Data to be set.
-                if (String.IsNullOrEmpty(this.Sender.Data.ClanID))
+                // Like ContentDescription, an unknown Sender is handled; it falls through to the
+                // non-request prefab.
+                if (this.Sender != null && String.IsNullOrEmpty(this.Sender.Data.ClanID))
                 {
                     return "ClanJoinRequest";
                 }
