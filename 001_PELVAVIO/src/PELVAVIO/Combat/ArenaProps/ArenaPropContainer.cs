@@ -172,7 +172,7 @@ namespace PELVAVIO.Combat.ArenaProps
             for (int i = m_results.Count - 1; i >= 0; i--)
             {
                 // Check for Pig
-                PigBalancingData pigBalancing = DIContainerBalancing.PigBalancingDataProvider.GetBalancingData(m_results[0].NameId);
+                PigBalancingData pigBalancing = DIContainerBalancing.PigBalancingDataProvider.GetBalancingData(m_results[i].NameId);
                 if (pigBalancing != null)
                 {
                     // Spawn Pig
@@ -181,7 +181,7 @@ namespace PELVAVIO.Combat.ArenaProps
                 }
 
                 // Check for ArenaProp
-                ArenaPropBalancingData propBalancing = DIContainerBalancing.ArenaPropBalancingDataProvider.GetBalancingData(m_results[0].NameId);
+                ArenaPropBalancingData propBalancing = DIContainerBalancing.ArenaPropBalancingDataProvider.GetBalancingData(m_results[i].NameId);
                 // Props whose balancing has a PowerUp parameter spawn the power-up container asset
                 // instead of their own prop asset.
                 if (propBalancing != null)
