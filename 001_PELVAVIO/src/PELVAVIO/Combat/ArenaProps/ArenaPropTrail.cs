@@ -220,6 +220,10 @@ namespace PELVAVIO.Combat.ArenaProps
 
         protected void CreateVisualSegment(Transform transform)
         {
+            // without a visual prefab the effect stays invisible
+            if (m_segmentVisualPrefab == null)
+                return;
+
             // create next segment
             GameObject obj = GameObject.Instantiate(m_segmentVisualPrefab);
 
@@ -372,9 +376,9 @@ namespace PELVAVIO.Combat.ArenaProps
             UpdateLastSegmentLength();
 
             // close last segment
-            if (visualization != ArenaPropTrailVisualization.Stretched)
+            if (visualization != ArenaPropTrailVisualization.Stretched && m_lastVisualSegment != null)
             {
-                // Requires a visual segment; with none created this dereferences null.
+                // Requires a visual segment; skipped when none has been created.
                 Vector3 direction = m_target.position - m_lastVisualSegment.position;
 
                 if (visualization == ArenaPropTrailVisualization.Tiled
