@@ -87,7 +87,7 @@ namespace PELVAVIO.Combat.ArenaProps
             if (prop.BalancingData.Parameters.TryGetValue("AttackDuration", out param))
             {
                 // An unparsable or missing value gives 0, which turns the time limit off.
-                if (!float.TryParse(param, out m_attackDuration))
+                if (!float.TryParse(param, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out m_attackDuration))
                 {
                     m_attackDuration = 0f;
                 }
@@ -163,6 +163,12 @@ namespace PELVAVIO.Combat.ArenaProps
             }
 
             GetTarget();
+
+            if (m_target == null)
+            {
+                m_attackFinished = true;
+                yield break;
+            }
 
             BaseCharacterController controller = m_target.GetComponent<BaseCharacterController>();
             if (controller == null)
@@ -357,7 +363,10 @@ namespace PELVAVIO.Combat.ArenaProps
             }
 
             // Impact VFX is placed where the face anchor is at landing time, not at firing time.
-            m_lastTargets[0].m_CollisionPoint = tween.m_EndTransform.position;
+            if (m_lastTargets.Count > 0)
+            {
+                m_lastTargets[0].m_CollisionPoint = tween.m_EndTransform.position;
+            }
             m_prop.TriggerVFXForTargets(new List<IArenaPropEffect>() { this }, VFXTrigger.Impact, string.Empty, true);
 
             Finish(false);
@@ -391,9 +400,9 @@ namespace PELVAVIO.Combat.ArenaProps
                 FlockerTeam targetTeam = m_coreGame.GetTeamForFlocker(controller as FlockerCharacterController);
                 FlockerTeam ownerTeam = m_coreGame.GetTeamForFlocker(m_prop.Creator.GetComponent<FlockerCharacterController>());
 
-                // Creator damage only hits fighters on the creator's own team; pigs are hit
+                // Creator damage only hits fighters on a team other than the creator's; pigs are hit
                 // whatever their team.
-                if(targetTeam != null && targetTeam == ownerTeam)
+                if(targetTeam != null && targetTeam != ownerTeam)
                 {
                     targetTeam.Hit(m_creatorController.ModifiedDamage * m_flockerDamage, false, default(Vector3));
                 }
