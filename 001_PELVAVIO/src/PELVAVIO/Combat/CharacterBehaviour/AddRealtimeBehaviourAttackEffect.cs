@@ -22,7 +22,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             {
                 // An effect key of the form "Behaviour:Name" comes before the skill's Behaviour
                 // parameter; the first match is used.
-                if (!key.Key.StartsWith("Behaviour"))
+                if (!key.Key.StartsWith("Behaviour:"))
                 {
                     continue;
                 }
