@@ -445,7 +445,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour {
                 pos.y = Mathf.Max(hitInfo.point.y, this.CharacterController.transform.position.y + height * 0.75f);
                 this.UpdateHitImpactPig(otherCharacter, pos);
             }
-            else if (otherCharacter != null && otherCharacter.GetType() == this.CharacterController.GetType() && this.CharacterController is PigCharacterController) {
+            else if (otherCharacter != null && otherCharacter is FlockerCharacterController && this.CharacterController is PigCharacterController) {
                 float height = Mathf.Min(this.CharacterController.GetCapsuleCollider().height, otherCharacter.GetCapsuleCollider().height);
                 pos.y = Mathf.Max(hitInfo.point.y, this.CharacterController.transform.position.y + height * 0.75f);
                 this.UpdateHitImpactFlocker(otherCharacter, hitInfo.point);
