@@ -77,7 +77,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         public override bool IsCritical(BaseCharacterController attacker, BaseCharacterController target, ICombatBehaviour attack, Vector3 hitPoint)
         {
             // no threat => can be critical if turn counter greater than one
-            if (target.TurnCounter > 1)
+            if (target != null && target.TurnCounter > 1)
             {
                 return true;
             }
@@ -94,7 +94,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         public override bool IsCritical(BaseCharacterController attacker, BaseCharacterController target, ICombatBehaviour attack, Vector3 hitPoint)
         {
             // threat => always critical if turncounter equals one
-            if (target.TurnCounter == 1)
+            if (target != null && target.TurnCounter == 1)
             {
                 return true;
             }
