@@ -215,9 +215,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 {
                     decelerationVelocity = decelerationVelocity.normalized * pushSpeedMag;
                 }
-                // Deceleration applies to the push while one is running and to the active speed
-                // otherwise.
-                if (PushSpeed.sqrMagnitude < 1e-06f)
+                // Deceleration applies to the push while one is running and not ignored, and to
+                // the active speed otherwise.
+                if (IgnorePush)
+                {
+                    ActiveSpeed -= decelerationVelocity;
+                }
+                else if (PushSpeed.sqrMagnitude < 1e-06f)
                 {
                     ActiveSpeed -= decelerationVelocity;
                     PushSpeed = Vector3.zero; //To Ensure No Astral Drift
