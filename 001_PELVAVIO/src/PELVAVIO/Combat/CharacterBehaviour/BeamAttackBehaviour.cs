@@ -77,7 +77,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             list.Add(new ShootingHUDCollisionInformationElement(ShootingHUDInformationEnum.TargetMarker, endPosition, Vector3.zero));
 
             // The sweep volume is looked up once and cached. If the marker is not an
-            // AttackMarkerWhite it stays null, and the SetActive call below would then throw.
+            // AttackMarkerWhite it stays null and no sweep is done.
             if (m_AttackMarkerSweepTestVolume == null)
             {
                 var marker = MonoBehaviourRegistry.Instance.GetMonoBehaviour<ShootingHUD>().GetAttackMarker(SkillBalancing.AttackMarker);
@@ -90,6 +90,9 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                     m_AttackMarkerSweepTestVolume = null;
                 }
             }
+
+            if (m_AttackMarkerSweepTestVolume == null)
+                return;
             
             m_AttackMarkerSweepTestVolume.gameObject.SetActive(true);
             // The sweep direction is the aim end position, used here as a vector, so the sweep
@@ -143,6 +146,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 if (targets.Contains(m_targetedCharacters[i])) continue;
 
                 // remove targeted pigs that are not inside the beam range anymore
+                m_targetedCharacters[i].HideTurnCounter();
                 m_targetedCharacters.RemoveAt(i);
             }
 
