@@ -74,9 +74,11 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             // Get impact behaviour
             if (!skillBalancing.Parameters.TryGetValue("ImpactBehaviour", out param) || !int.TryParse(param, out m_impactBehaviour)) {
-                // When the key is missing or unparsable, no handler is linked, so Impact is not
-                // re-fired.
+                // When the key is missing or unparsable, the first sub-attack is linked.
                 m_impactBehaviour = 0; // Assume first behaviour is the one creating the impact state
+                if (m_attackBehaviours.Count > 0) {
+                    m_attackBehaviours[m_impactBehaviour].OnStateReached += this.OnLinkStateReached;
+                }
             } else {
                 // The setting is 1-based and clamped into range. For example, with 3 sub-attacks,
                 // 0 maps to index 0 and 5 maps to index 2. With no sub-attacks, Clamp(x, 0, -1)
@@ -88,11 +90,15 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             // Get movement behaviour
             if (!skillBalancing.Parameters.TryGetValue("MovementBehaviour", out param) || !int.TryParse(param, out m_movementBehaviour)) {
                 m_movementBehaviour = 0; // Assume first behaviour is the one creating the throw state
+                if (m_attackBehaviours.Count > 0 && m_movementBehaviour != m_impactBehaviour) {
+                    m_attackBehaviours[m_movementBehaviour].OnStateReached += this.OnLinkStateReached;
+                }
             } else {
                 m_movementBehaviour = Mathf.Clamp(m_movementBehaviour-1, 0, m_attackBehaviours.Count-1);
-                // If the impact and movement indices are the same, the handler is added twice, so
-                // one sub-attack's Impact would be re-fired twice.
-                m_attackBehaviours[m_movementBehaviour].OnStateReached += this.OnLinkStateReached;            
+                // If the impact and movement indices are the same, the handler is already added.
+                if (m_movementBehaviour != m_impactBehaviour) {
+                    m_attackBehaviours[m_movementBehaviour].OnStateReached += this.OnLinkStateReached;
+                }
             }
 
             return this;
