@@ -136,6 +136,12 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
                 yield return null;
             }
+
+            m_routine = null;
+            if (wasWithinRadius)
+            {
+                ExecuteInfluenceAction(gameObject, false);
+            }
         }
 
         private void ExecutePullMovement(Vector3 targetPoint, Vector3 direction, float force, bool wasWithinRadius)
@@ -187,11 +193,6 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             {
                 m_pushable.ApplyForce(direction * force);
             }
-
-            // Every push frame forces the root onto y = 0 and clamps x and z to [-10, 10].
-            var t = m_pushable.Root;
-            var position = t.position;
-            t.position = new Vector3(Mathf.Clamp(position.x, -10f, 10f), 0f, Mathf.Clamp(position.z, -10f, 10f));
         }
 
         private Vector3 GetTargetPoint(Vector3 position)
