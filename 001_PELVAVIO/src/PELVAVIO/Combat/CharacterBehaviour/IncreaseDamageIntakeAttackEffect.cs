@@ -88,7 +88,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             }
 
             // Applied at most once per pig; later triggers only advance the removal count.
-            if (!m_applied.ContainsKey(target))
+            if (CanTrigger(trigger) && !m_applied.ContainsKey(target))
             {
                 ApplyEffect(target as PigCharacterController, owner);
                 m_applied.Add(target, GetReferenceGuid(owner));
