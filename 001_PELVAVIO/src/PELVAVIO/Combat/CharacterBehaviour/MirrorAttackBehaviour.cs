@@ -61,11 +61,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
                 // add target marker to player (adjust position for reliable feedback to players...)
                 if (hitInfo.transform.gameObject.GetComponent<BaseCharacterController>() != null ||
-                    hitInfo.transform.parent.gameObject.GetComponent<BaseCharacterController>())
+                    (hitInfo.transform.parent != null && hitInfo.transform.parent.gameObject.GetComponent<BaseCharacterController>()))
                 {
                     list.Add(ShootingHUDCollisionInformationElement.CreateCollisionMarkerOther(
                         hitInfo.collider.transform.position,
-                        hitInfo.transform.parent.GetComponent<BaseCharacterController>()));
+                        hitInfo.transform.GetComponent<BaseCharacterController>() != null
+                            ? hitInfo.transform.GetComponent<BaseCharacterController>()
+                            : hitInfo.transform.parent.GetComponent<BaseCharacterController>()));
                 }
 
                 Vector3 collisionPoint = CharacterController.transform.position + hitInfo.distance*speed.normalized;
