@@ -60,7 +60,6 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 // This is 1-based and clamped, so it throws on an empty list. For example, a value
                 // of 2 selects index 1.
                 m_impactBehaviour = Mathf.Clamp(m_impactBehaviour-1, 0, m_attackBehaviours.Count-1);
-                m_attackBehaviours[m_impactBehaviour].OnStateReached += this.OnLinkStateReached;
             }
 
             // Get movement behaviour
@@ -68,7 +67,14 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 m_movementBehaviour = 0; // Assume first behaviour is the one creating the throw state
             } else {
                 m_movementBehaviour = Mathf.Clamp(m_movementBehaviour-1, 0, m_attackBehaviours.Count-1);
-                m_attackBehaviours[m_movementBehaviour].OnStateReached += this.OnLinkStateReached;            
+            }
+
+            // Link events of the chosen sub-attacks, once per sub-attack
+            if (m_attackBehaviours.Count > 0) {
+                m_attackBehaviours[m_impactBehaviour].OnStateReached += this.OnLinkStateReached;
+                if (m_movementBehaviour != m_impactBehaviour) {
+                    m_attackBehaviours[m_movementBehaviour].OnStateReached += this.OnLinkStateReached;
+                }
             }
 
             return this;
