@@ -80,8 +80,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             PrepareExecution();
 
 			// m_target can be null when no flocker or pig qualifies. The rest of Execute
-			// dereferences it without checking, so the target has to exist by this point.
+			// dereferences it without checking, so the attack ends early without a target.
 			GetTarget();
+			if (m_target == null)
+			{
+				CleanUpExecution();
+				yield break;
+			}
 
 			//Look at target
 			Vector3 forward = m_target.transform.position - CharacterController.transform.position;
