@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
@@ -50,17 +51,17 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 m_spawnAmount = 1;
             }
 
-            if (!skillBalancing.Parameters.TryGetValue("MinRadius", out value) || !float.TryParse(value, out m_minimumRadius))
+            if (!skillBalancing.Parameters.TryGetValue("MinRadius", out value) || !float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out m_minimumRadius))
             {
                 m_minimumRadius = 0f;
             }
 
-            if (!skillBalancing.Parameters.TryGetValue("MaxRadius", out value) || !float.TryParse(value, out m_maximumRadius))
+            if (!skillBalancing.Parameters.TryGetValue("MaxRadius", out value) || !float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out m_maximumRadius))
             {
                 m_maximumRadius = m_minimumRadius;
             }
 
-            if (!skillBalancing.Parameters.TryGetValue("ConeAngle", out value) || !float.TryParse(value, out m_coneAngle))
+            if (!skillBalancing.Parameters.TryGetValue("ConeAngle", out value) || !float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out m_coneAngle))
             {
                 m_coneAngle = 0f;
             }
@@ -70,7 +71,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 m_samples = 1;
             }
 
-            if (!skillBalancing.Parameters.TryGetValue("DropDelay", out value) || !float.TryParse(value, out m_projectileSpawnDelay))
+            if (!skillBalancing.Parameters.TryGetValue("DropDelay", out value) || !float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out m_projectileSpawnDelay))
             {
                 m_projectileSpawnDelay = 0f;
             }
@@ -165,7 +166,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
         private IEnumerator MonitorDrops()
         {
-            foreach(GameObject obj in m_throwObjects)
+            foreach(GameObject obj in new List<GameObject>(m_throwObjects))
             {
                 // The drops run in parallel, on the core game rather than on the pig.
                 m_coreGame.StartCoroutine(ExecuteDrop(obj));
