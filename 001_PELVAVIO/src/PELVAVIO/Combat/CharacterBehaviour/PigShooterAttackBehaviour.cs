@@ -69,9 +69,12 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 // starting the finishing skill.
                 yield return new WaitUntil(() => this.CharacterController.CurrentSpeed.sqrMagnitude <= 1e-06f);
 
-                // The finishing skill gets the same dictionary, which already holds "speed" and
+                // The finishing skill gets a copy of the dictionary without "speed" and
                 // "lastAttackInTurn".
-                yield return this.CharacterController.StartCoroutine(m_finishBehaviour.Execute(speed, lastAttackInTurn, parameters));
+                Dictionary<string, object> finishParameters = new Dictionary<string, object>(parameters);
+                finishParameters.Remove("speed");
+                finishParameters.Remove("lastAttackInTurn");
+                yield return this.CharacterController.StartCoroutine(m_finishBehaviour.Execute(speed, lastAttackInTurn, finishParameters));
             }
 
             m_attackFinished = true;
