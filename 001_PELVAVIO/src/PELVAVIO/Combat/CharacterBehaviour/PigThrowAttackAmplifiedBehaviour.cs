@@ -37,7 +37,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             if (!string.IsNullOrEmpty(prefabName))
             {
                 // Reuses the loaded main prefab when the names match instead of fetching it again.
-                if (prefabName.Equals(m_projectilePrefab.name))
+                if (m_projectilePrefab != null && prefabName.Equals(m_projectilePrefab.name))
                 {
                     m_amplificationProjectilePrefab = m_projectilePrefab;
                 }
