@@ -355,9 +355,9 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 return;
             }
 
-            // Checks m_target itself, not the controller the hit was applied to, so a controller
-            // found only on a parent is not checked.
-            PigCharacterController pig = m_target.GetComponent<PigCharacterController>();
+            // Checks the controller the hit was applied to, which may sit on a parent of
+            // m_target.
+            PigCharacterController pig = target.GetComponent<PigCharacterController>();
             if (pig != null) {
                 Dictionary<string, object> effectParams = new Dictionary<string, object>();
                 effectParams["target"] = target.gameObject;
