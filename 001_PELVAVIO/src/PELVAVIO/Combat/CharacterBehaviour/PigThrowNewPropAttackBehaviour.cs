@@ -135,6 +135,12 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
         private void BounceToBattlefield(GameObject projectile)
         {
+            if (!m_spawnedProps.ContainsKey(projectile)) {
+                if (m_bounceEndAction != null) {
+                    m_bounceEndAction(projectile);
+                }
+                return;
+            }
             // calculate position where object will land
             Vector3 bouncePosition = Vector3.zero;
             // First looks for a free spot in a 60 degree cone facing world forward from the impact
