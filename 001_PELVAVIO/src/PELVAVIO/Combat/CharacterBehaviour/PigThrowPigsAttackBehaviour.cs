@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
 
@@ -70,21 +71,21 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			
 			// Missing or unparsable values fall back to defaults. A missing maximum equals the
 			// minimum, so the bounce distance is then fixed.
-			if(skillBalancing.Parameters.TryGetValue("Radius", out pickupRadius) == false || !float.TryParse(pickupRadius, out m_pickupRadius))
+			if(skillBalancing.Parameters.TryGetValue("Radius", out pickupRadius) == false || !float.TryParse(pickupRadius, NumberStyles.Float, CultureInfo.InvariantCulture, out m_pickupRadius))
 			{
 				m_pickupRadius = 3f;
 			}
 			
 			string bounceOffRadiusMin = string.Empty;
 			
-			if(skillBalancing.Parameters.TryGetValue("BounceOffRadiusMin", out bounceOffRadiusMin) == false || !float.TryParse(bounceOffRadiusMin, out m_bounceOffRadiusMin))
+			if(skillBalancing.Parameters.TryGetValue("BounceOffRadiusMin", out bounceOffRadiusMin) == false || !float.TryParse(bounceOffRadiusMin, NumberStyles.Float, CultureInfo.InvariantCulture, out m_bounceOffRadiusMin))
 			{
 				m_bounceOffRadiusMin = 0f;
 			}
 			
 			string bounceOffRadiusMax = string.Empty;
 			
-			if(skillBalancing.Parameters.TryGetValue("BounceOffRadiusMax", out bounceOffRadiusMax) == false || !float.TryParse(bounceOffRadiusMax, out m_bounceOffRadiusMax))
+			if(skillBalancing.Parameters.TryGetValue("BounceOffRadiusMax", out bounceOffRadiusMax) == false || !float.TryParse(bounceOffRadiusMax, NumberStyles.Float, CultureInfo.InvariantCulture, out m_bounceOffRadiusMax))
 			{
 				m_bounceOffRadiusMax = m_bounceOffRadiusMin;
 			}
@@ -201,11 +202,11 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			
 			CharacterController.GetAssetController().OnProjectileStart -= ReleasePig;
 			
-			// Only landings are counted. A creature skipped by InitiateThrow (null, or without a
-			// controller) never lands, so this wait would not end.
+			// Only landings are counted, against the creatures InitiateThrow actually set up. A
+			// creature it skipped (null, or without a controller) is not waited for.
 			yield return new WaitUntil(() =>
 			{
-				return m_landedPigs == m_pigsInRange.Count;
+				return m_landedPigs == m_throwDatas.Count;
 			});
 			
 			StartRealtimeBehaviours();
