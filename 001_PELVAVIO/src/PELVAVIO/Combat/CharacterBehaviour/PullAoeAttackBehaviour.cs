@@ -56,8 +56,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             m_targetPoint = new GameObject("ForcedMovementTarget");
 
             AttackMarkerBase marker = m_coreGame.GetShootingHUD().GetAttackMarker(SkillBalancing.AttackMarker);
-            // Without a black attack marker the pull point stays at the origin, because only the
-            // target position field is set here.
+            // Without a black attack marker the pull point is placed at the character's position.
             if (marker != null && marker is AttackMarkerBlack)
             {
                 m_targetPoint.transform.position = (marker as AttackMarkerBlack).GetImpactMarker().position;
@@ -65,6 +64,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             else
             {
                 m_targetPosition = CharacterController.transform.position;
+                m_targetPoint.transform.position = CharacterController.transform.position;
             }
 
             m_helper.PreparePoint(m_targetPoint.transform);
