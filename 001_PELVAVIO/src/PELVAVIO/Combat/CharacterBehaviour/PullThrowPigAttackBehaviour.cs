@@ -83,7 +83,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
 			// Waits until a pig has been hit and the kick has finished; if no pig is ever hit this
 			// waits indefinitely.
-			yield return new WaitWhile( () => m_target == null || m_finishedKick );
+			yield return new WaitWhile( () => m_target == null || !m_finishedKick );
 
 			// Handlers are removed only after the target's push has stopped, so the pull keeps
 			// control for the whole push.
