@@ -207,9 +207,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
                 prop.transform.SetParent(m_parentToTarget ? target : gamePlayBase.GetArenaPropRoot());
 
-                // localPosition receives a world position, which matches the world position only
-                // if the parent sits at the origin.
-                prop.transform.localPosition = position;
+                // The spawn position is a world position, so it is applied in world space.
+                prop.transform.position = position;
                 
                 prop.transform.localEulerAngles = (m_fixedRotation ? target.localEulerAngles : new Vector3(participant.Rotation.X, participant.Rotation.Y, participant.Rotation.Z));
                 // y stays 1 unless ScaleYAxis is set, so only the ground footprint is scaled by
@@ -242,7 +241,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 propTemplate.name = propTemplate.name.Replace("(Clone)", string.Empty);
                 propTemplate.transform.SetParent(m_parentToTarget ? target : gamePlayBase.GetArenaPropRoot());
 
-                propTemplate.transform.localPosition = position;
+                propTemplate.transform.position = position;
                 
                 propTemplate.transform.localEulerAngles = (m_fixedRotation ? target.localEulerAngles : new Vector3(participant.Rotation.X, participant.Rotation.Y, participant.Rotation.Z));
                 if(m_scaleFactor != 1.0f)
