@@ -96,7 +96,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
                 if (curProp != null) arenaProps.Add(curProp);
 
-                curProp.transform.position = anchor.position;
+                curObj.transform.position = anchor.position;
 
                 float radius = m_radius;
                 ICollidable col = target.GetComponent(typeof(ICollidable)) as ICollidable;
