@@ -341,8 +341,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             }
             else
             {
-                // With no collision the aim vector itself is used as the landing position.
-                jumpPosition = speed;
+                // With no collision the aim vector is applied from the character's position.
+                jumpPosition = CharacterController.transform.position + speed;
                 m_hitPoint = jumpPosition;
                 asa = null;
             }
@@ -469,7 +469,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         {
             if (asa != null)
             {
-                BaseCharacterController character = asa.GetComponent<BaseCharacterController>();
+                BaseCharacterController character = asa.GetComponentInParent<BaseCharacterController>();
                 if (character != null)
                 {
                     // Holds the attack open until the thrown target has nearly stopped, speed
