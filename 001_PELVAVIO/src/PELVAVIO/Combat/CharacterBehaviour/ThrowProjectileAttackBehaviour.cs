@@ -121,8 +121,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			}
 			else
 			{
-				// With no hit, the raw offset vector is used as the world target position.
-				m_projectileTargetPosition = speed;
+				// With no hit, the offset vector is applied from the thrower's position to get the world target position.
+				m_projectileTargetPosition = CharacterController.transform.position + speed;
 				m_hitPoint = m_projectileTargetPosition;
 				m_attackTargetObject = null;
 			}
