@@ -97,7 +97,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                         break;
                     }
 
-                    if (MoveTowardsDestination(direction))
+                    if (!imminentCollision && MoveTowardsDestination(direction))
                     {
                         break;
                     }
