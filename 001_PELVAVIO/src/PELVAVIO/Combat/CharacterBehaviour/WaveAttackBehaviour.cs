@@ -134,7 +134,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			list.Add(new ShootingHUDCollisionInformationElement(ShootingHUDInformationEnum.TargetMarker, targetPoint, Vector3.zero));
 
 			// The sweep volume is looked up once and cached; if the marker is not an
-			// AttackMarkerWhite the field stays null and the next line throws.
+			// AttackMarkerWhite the field stays null and no sweep is done.
 			if (m_AttackMarkerSweepTestVolume == null)
 			{
 				AttackMarkerBase attackMarker = MonoBehaviourRegistry.Instance.GetMonoBehaviour<ShootingHUD>().GetAttackMarker(SkillBalancing.AttackMarker);
@@ -143,6 +143,9 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 				else
 					m_AttackMarkerSweepTestVolume = null;
 			}
+
+			if (m_AttackMarkerSweepTestVolume == null)
+				return;
 
 			m_AttackMarkerSweepTestVolume.gameObject.SetActive(true);
 
@@ -195,6 +198,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 				if (hitEnemies.Contains(m_targetedCharacters[i]))
 					continue;
 
+				m_targetedCharacters[i].HideTurnCounter();
 				m_targetedCharacters.RemoveAt(i);
 			}
 
