@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using PELVAVIO.Combat.CharacterBehaviour;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using UnityEngine;
@@ -45,16 +46,16 @@ namespace PELVAVIO.Combat
             m_coreGame = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>();
 
             // MovementRadius wins and Radius is the fallback. Either missing or unparsable value
-            // gives 0. Parsing uses the current culture.
-            if (!parameters.ContainsKey("MovementRadius") || !float.TryParse(parameters["MovementRadius"], out m_pullRadius))
+            // gives 0. Parsing uses the invariant culture.
+            if (!parameters.ContainsKey("MovementRadius") || !float.TryParse(parameters["MovementRadius"], NumberStyles.Float, CultureInfo.InvariantCulture, out m_pullRadius))
             {
-                if (!parameters.ContainsKey("Radius") || !float.TryParse(parameters["Radius"], out m_pullRadius))
+                if (!parameters.ContainsKey("Radius") || !float.TryParse(parameters["Radius"], NumberStyles.Float, CultureInfo.InvariantCulture, out m_pullRadius))
                 {
                     m_pullRadius = 0f;
                 }
             }
 
-            if (!parameters.ContainsKey("MovementForce") || !float.TryParse(parameters["MovementForce"], out m_pullForce))
+            if (!parameters.ContainsKey("MovementForce") || !float.TryParse(parameters["MovementForce"], NumberStyles.Float, CultureInfo.InvariantCulture, out m_pullForce))
             {
                 m_pullForce = 0f;
             }
@@ -80,7 +81,7 @@ namespace PELVAVIO.Combat
             }
 
             // Only used when the finish state is CT, as the delay before the automatic stop.
-            if (!parameters.ContainsKey("MovementDuration") || !float.TryParse(parameters["MovementDuration"], out m_movementDuration))
+            if (!parameters.ContainsKey("MovementDuration") || !float.TryParse(parameters["MovementDuration"], NumberStyles.Float, CultureInfo.InvariantCulture, out m_movementDuration))
             {
                 m_movementDuration = 0f;
             }
@@ -179,6 +180,7 @@ namespace PELVAVIO.Combat
                 }
                 // A fresh key per start, so participants that join later get a handler too.
                 // RemoveAllHandlers unregisters it by this key.
+                m_coreGame.RemoveNewParticipantAction<MonoBehaviour>(m_actionGuid);
                 m_actionGuid = Guid.NewGuid().ToString();
                 m_coreGame.AddNewParticipantAction<MonoBehaviour>(m_actionGuid, AddHandler);
 
