@@ -226,7 +226,7 @@ public class PigCharacterController : BaseCharacterController, IPushable
 		}
 
 		// movement behaviour
-		var movementBehaviourBalancing = DIContainerBalancing.MovementBehaviourBalancingDataProvider.GetBalancingData(PigCombatant.SkillBalancing.MovementBehaviour);
+		var movementBehaviourBalancing = PigCombatant.SkillBalancing != null ? DIContainerBalancing.MovementBehaviourBalancingDataProvider.GetBalancingData(PigCombatant.SkillBalancing.MovementBehaviour) : null;
 		if (movementBehaviourBalancing != null)
 		{
 			MovementBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + movementBehaviourBalancing.BehaviourTemplate + "Behaviour", true, true)) as BaseMovementBehaviour;
@@ -954,8 +954,8 @@ public class PigCharacterController : BaseCharacterController, IPushable
 
 	public void ShowHealthChangePreview(float damage, BaseCharacterController other, bool showDefeatMarker, Vector3 speedVectorFromAttacker, Vector3 speedVectorFromDefender, float alwaysShowLimit = 0)
 	{
-		// m_healthBar is used here before the null check that follows.
-		if (alwaysShowLimit > 0)
+		// The always-show limit is applied only when a health bar exists.
+		if (alwaysShowLimit > 0 && m_healthBar)
 		{
 			m_healthBar.SetAlwaysShowLimit(alwaysShowLimit);
 		}
