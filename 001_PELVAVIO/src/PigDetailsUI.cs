@@ -233,7 +233,7 @@ public class PigDetailsUI : BaseUIScene
 
     private void RemoveRenderer()
     {
-        m_uiChild.m_RenderTextureManager.StopRenderContent("PigDetail");
+        m_uiChild.m_RenderTextureManager.StopRenderContent("pigdetails");
         m_uiChild.RemoveFinished.RemoveListener(RemoveRenderer);
     }
 
