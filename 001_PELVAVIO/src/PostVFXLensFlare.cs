@@ -128,6 +128,8 @@ public class PostVFXLensFlare : MonoBehaviour {
 		SendScreenScaleFactor();
 		SetScaleFlareMask();
 		SetOffsetFlareMask();
+		SetScaleFlareMask2();
+		SetOffsetFlareMask2();
 	}
 
 	void Update()
