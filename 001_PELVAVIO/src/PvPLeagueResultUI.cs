@@ -261,9 +261,8 @@ public class PvPLeagueResultUI : BaseUIScene {
 		}
 
 		int currentLevel = DIContainerLogic.InventoryService.GetItemValue(DIContainer.Player.Inventory, "item_unlock_league");
-		// Uses level 1 when no level change was sent. m_finishLeagueData must still be non-null
-		// here.
-		string label = DIContainer.GetLocaService().Tr("pvp_league_0" + (m_finishLeagueData.LeagueLevelChange == null ? 1 : m_finishLeagueData.LeagueLevelChange.NewLevel) + "_name");
+		// Uses level 1 when no result or no level change was sent.
+		string label = DIContainer.GetLocaService().Tr("pvp_league_0" + (m_finishLeagueData == null || m_finishLeagueData.LeagueLevelChange == null ? 1 : m_finishLeagueData.LeagueLevelChange.NewLevel) + "_name");
 
 		//Set promotion label
 		if(currentLevel == 1)
