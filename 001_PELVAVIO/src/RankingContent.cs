@@ -232,18 +232,19 @@ public class RankingContent : MonoBehaviour
         //Destroy clan elements
         foreach (ClanListElement clanListElement in m_clanListElements)
         {
+            if (clanListElement == null) continue;
             Destroy(clanListElement.gameObject);
         }
         //Rank elements
         foreach (RankingListElement rankingListElement in m_rankingListElements)
         {
-            if (rankingListElement == null) continue;
+            if (rankingListElement == null || rankingListElement.gameObject == m_rankingPlayerObject) continue;
             Destroy(rankingListElement.gameObject);
         }
     }
 
     /// <summary>
-    /// The fixed player row is put back into the list here so the next ClearOldElements finds it,
+    /// The fixed player row is put back into the list here, though ClearOldElements never destroys it,
     /// and it is hidden at the end so only clan rows stay active.
     /// </summary>
     private void PrepareClanElements(int count)
