@@ -35,7 +35,7 @@ public class ScreenBlur : MonoBehaviour
             m_screenCaptured = image;
         }
 
-        if (m_camera == null)
+        if (doBlur && m_camera == null)
         {
             // If several cameras share the tag, the last one found is used.
             foreach (var camera in Camera.allCameras)
@@ -73,7 +73,7 @@ public class ScreenBlur : MonoBehaviour
 
             GetCameraScreenImage();
         }
-        else
+        else if (!doBlur && m_camera != null)
         {
             Destroy(m_camera.gameObject);
             m_mainCamera.enabled = true;
