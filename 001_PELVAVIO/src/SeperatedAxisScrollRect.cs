@@ -239,13 +239,21 @@ public class SeperatedAxisScrollRect : UnityEngine.UI.ScrollRect
         }
 
         if (DraggedObject == null)
+        {
+            base.OnEndDrag(eventData);
+            m_accumulatedDrag = Vector2.zero;
             return;
+        }
 
         DraggedObject.SetPressed(false);
 
         // Forcing an animator update with zero time applies the pressed/dragged flags at once
         // rather than on the next frame.
-        DraggedObject.GetComponent<Animator>().Update(0f);
+        var animator = DraggedObject.GetComponent<Animator>();
+        if (animator != null)
+        {
+            animator.Update(0f);
+        }
 
         if (m_currentDragBehaviorType != InteractionType.None)
         {
