@@ -43,14 +43,14 @@ public class ShadowBMDirectionalLight : MonoBehaviour
     
     private Texture m_projStaticShadows;    
     private Color m_shadowsTint = Color.white;    
-    private float m_projStaticShadowScale = 10f;    
-    private Vector2 m_projStaticShadowsOffset = new Vector2(0f, 0f);
+    private float m_projStaticShadowScale = float.NaN;    
+    private Vector2 m_projStaticShadowsOffset = new Vector2(float.NaN, float.NaN);
 
-    private float m_projCloudsShadowsScale = 10f;
-    private Vector2 m_projCloudsShadowsOffset = new Vector2(0f, 0f);
-    private Vector2 m_projCloudsShadowsScroll = new Vector2(0f, 0f);
+    private float m_projCloudsShadowsScale = float.NaN;
+    private Vector2 m_projCloudsShadowsOffset = new Vector2(float.NaN, float.NaN);
+    private Vector2 m_projCloudsShadowsScroll = new Vector2(float.NaN, float.NaN);
 
-    private Color m_projectionCloudsTint = Color.white;
+    private Color m_projectionCloudsTint = new Color(-1f, -1f, -1f, -1f);
 
     private Light _lightScript = null;
     Quaternion m_lightRotation;
