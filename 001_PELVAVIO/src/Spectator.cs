@@ -111,7 +111,7 @@ public class Spectator : MonoBehaviour
     }
 
     /// <summary>
-    /// Jumps every asset to targetPosition offset by the asset's local position; a positive
+    /// Jumps every asset to targetPosition offset by the asset's saved root position; a positive
     /// duration overrides the timing of a copied settings object so the shared settings stay
     /// untouched.
     /// </summary>
@@ -136,7 +136,7 @@ public class Spectator : MonoBehaviour
                 jumpSettings.m_TimingValue = duration;
             }
             // The offset keeps each asset's place within the group relative to the common target.
-            StartCoroutine(handler.JumpToPosition(targetPosition + asset.transform.localPosition, jumpSettings, tween, anim, null, false, useLocal));
+            StartCoroutine(handler.JumpToPosition(targetPosition + m_assetPositions[asset], jumpSettings, tween, anim, null, false, useLocal));
 
             yield return new WaitForSeconds(Random.Range(jumpDelay.x, jumpDelay.y));
         }
@@ -270,7 +270,7 @@ public class Spectator : MonoBehaviour
         CoreGamePlayBase coreGameScript = MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreGamePlayBase>();
         coreGameScript.AddComboHit(attacker, GetComboHitType());
 
-        foreach (GameObject asset in m_spectatorList)
+        foreach (GameObject asset in new List<GameObject>(m_spectatorList))
         {
             if (asset == null)
                 continue;
