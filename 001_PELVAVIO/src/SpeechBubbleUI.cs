@@ -304,7 +304,10 @@ public class SpeechBubbleUI : MonoBehaviour
         }
 
         m_transform.anchoredPosition = position;
-        m_animator.SetTrigger(tailTrigger);
+        if (m_animator != null)
+        {
+            m_animator.SetTrigger(tailTrigger);
+        }
     }
 
     private string GetTailTrigger(Vector3 target)
