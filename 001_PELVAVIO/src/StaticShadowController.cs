@@ -72,7 +72,8 @@ public class StaticShadowController : MonoBehaviour
         m_initialLocalScale = m_transform.localScale;
         m_initialEulersAngles = m_transform.localEulerAngles;
         // The tint alpha is the full opacity; fading scales it, never raises it.
-        m_initialColor = m_sourceLight._shadowsTint;
+        if(m_sourceLight != null)
+            m_initialColor = m_sourceLight._shadowsTint;
         m_lastAlphaFactor = m_initialColor.a;
 
         // Check for shadow caster.
@@ -123,6 +124,12 @@ public class StaticShadowController : MonoBehaviour
             m_shadowMesh.material.SetColor("_ShadowTint", new Color(m_initialColor.r, m_initialColor.g, m_initialColor.b, m_initialColor.a * alphaFactor));
         }
 
+        // Update visibility.
+        if(!m_shadowCasterRoot.gameObject.activeInHierarchy)
+        {
+            gameObject.SetActive(false);
+        }
+
         // Update rotation.
         if(!m_isScalingAndRotating) return;
 
@@ -147,12 +154,6 @@ public class StaticShadowController : MonoBehaviour
         rotAngle = Mathf.Clamp(1f - (rotAngle / 90f - 1f), 0f, 1f);
         rotAngle = Mathf.Lerp(m_shadowSizeMin, m_shadowSizeMax, rotAngle);
         m_shadowMesh.transform.localScale = new Vector3(m_shadowMesh.transform.localScale.x, m_shadowMesh.transform.localScale.y, rotAngle);
-
-        // Update visibility.
-        if(!m_shadowCasterRoot.gameObject.activeInHierarchy)
-        {
-            gameObject.SetActive(false);
-        }
     }
 
     /// <summary>
