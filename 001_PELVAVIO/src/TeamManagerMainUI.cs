@@ -282,11 +282,12 @@ public class TeamManagerMainUI : BaseUIScene {
             m_EvolutionUI.CleanUp();
 
             // only if we are not just entering the team screen
-            if (this.CurrentState != TeamManagerState.Team) {
+            bool cameFromOtherTab = this.CurrentState != TeamManagerState.Team;
+            this.CurrentState = TeamManagerState.Team;
+            if (cameFromOtherTab) {
                 this.StartCoroutine(this.ShowPendingSlotUnlocks());
             }
 
-            this.CurrentState = TeamManagerState.Team;
             this.m_TeamUI.SetData();
         } else if (substate == "Fusion") {
             m_EvolutionUI.CleanUp();
@@ -327,9 +328,9 @@ public class TeamManagerMainUI : BaseUIScene {
     }
 
     /// <summary>
-    /// Compares the first touch against the screen-space bounding box of the rect's four world
-    /// corners. This also works when the rect is rotated or scaled. The call throws when there is
-    /// no touch.
+    /// Compares the first touch, or the mouse when there is no touch, against the screen-space
+    /// bounding box of the rect's four world corners. This also works when the rect is rotated or
+    /// scaled.
     /// </summary>
     public bool IsCursorOverRectTransform(RectTransform rectTrans) {
         Vector3[] worldCorners = new Vector3[4];
@@ -360,7 +361,7 @@ public class TeamManagerMainUI : BaseUIScene {
         }
 
         Rect testRect = new Rect(min.x, min.y, max.x - min.x, max.y - min.y);
-        return testRect.Contains(Input.touches[0].position);
+        return testRect.Contains(Input.touchCount > 0 ? Input.touches[0].position : (Vector2)Input.mousePosition);
     }
 
     public void CancelDrag() {
