@@ -49,7 +49,7 @@ public class TeamManagerUIScrollRectHandler : SeperatedAxisScrollRectHandler {
 
         // The position is normalised to the 0..1 range of the screen. Example: a touch at x 540 on
         // a 1080-wide screen gives 0.5.
-        Vector2 mousePos = Input.touches[0].position;
+        Vector2 mousePos = Input.touchCount > 0 ? Input.touches[0].position : (Vector2)Input.mousePosition;
         Vector2 realPos = new Vector2(mousePos.x / Screen.width, mousePos.y / Screen.height);
         this.m_dragObject.SetPosition(realPos);
 
