@@ -13,7 +13,7 @@ public class TextStyleBinding : MonoBehaviour
     public int m_SelectedIndex = -1;
 
     /// <summary>
-    /// Always initializes with region 0, whatever region is in use.
+    /// Initializes with region 0, then with the region in use when it differs.
     /// </summary>
     void Awake()
     {
@@ -26,7 +26,11 @@ public class TextStyleBinding : MonoBehaviour
         {
             if (TextStyleReferencesAccessor.Initialize(0))
             {
-                UpdateTextStyle();
+                int usedRegion = TextStyleReferencesAccessor.GetUsedRegionIndex();
+                if (usedRegion == 0 || TextStyleReferencesAccessor.Initialize(usedRegion))
+                {
+                    UpdateTextStyle();
+                }
             }
         }
     }
