@@ -42,8 +42,8 @@ public static class TextStyleReferencesAccessor
     }
     
     /// <summary>
-    /// Returns false and clears the cached asset when the asset file is missing on disk under the
-    /// working directory.
+    /// In the editor, returns false and clears the cached asset when the asset file is missing on disk
+    /// under the working directory.
     /// </summary>
     public static bool Initialize(int regionIndex = 0)
     {
@@ -56,13 +56,14 @@ public static class TextStyleReferencesAccessor
             // The path is built once and then cached for later calls.
             m_filePath = Path.Combine(Directory.GetCurrentDirectory(), m_ResourcesPath + m_ReferenceListPath + ".asset");
         }
-        if (!File.Exists(m_filePath)) {
+        if (Application.isEditor && !File.Exists(m_filePath)) {
             m_TextStyleReferences = null;
             return false;
         }
 
         if (m_TextStyleReferences == null) {
             m_TextStyleReferences = Resources.Load(m_ReferenceListPath) as TextStyleReferences;
+            if (m_TextStyleReferences == null) return false;
         }
 
         for (int i = 0; i < m_TextStyleReferences.m_TextStyleRegions.Count; i++)
