@@ -116,7 +116,7 @@ using UnityEngine;
                 }
             }
 
-            return new Vector4(1, 1, 0, 0);
+            return new Vector4(0, 0, 1, 1);
         }
 
         public void SetSprite(int index)
