@@ -90,6 +90,7 @@ public class TextureRenderingSetup : BaseRenderTextureSetup
 	public void RenderTeam(List<ContentNameAndModelPair> list)
 	{
 		List<GameObject> instantiatedObjects = new List<GameObject>();
+		List<ContentNameAndModelPair> loadedContent = new List<ContentNameAndModelPair>();
 		for (int i = 0; i < list.Count; i++)
 		{
 			GameObject gameObject = null;
@@ -119,9 +120,10 @@ public class TextureRenderingSetup : BaseRenderTextureSetup
 					}
 				}
 				instantiatedObjects.Add(gameObject);
+				loadedContent.Add(list[i]);
 			}
 		}
-		RenderTeam(instantiatedObjects, list);
+		RenderTeam(instantiatedObjects, loadedContent);
 	}
 
 	public void RenderTeam(List<GameObject> list, List<ContentNameAndModelPair> content)
