@@ -22,15 +22,15 @@ public class TimerDisplay : MonoBehaviour
 
         // Coroutines cannot start on an inactive object, so the arguments are stored and OnEnable
         // starts the countdown.
+        m_startTimer = startTimer;
+        m_timerDisplayMode = timerDisplayMode;
+        m_callback = callback;
         if (gameObject.activeInHierarchy)
         {
             m_currentCountDownCoroutine = this.StartCoroutine(this.ContinueCountdown(startTimer, timerDisplayMode, callback));
         }
         else
         {
-            m_startTimer = startTimer;
-            m_timerDisplayMode = timerDisplayMode;
-            m_callback = callback;
             m_scheduleStartCountdown = true;
         }
     }
@@ -51,6 +51,15 @@ public class TimerDisplay : MonoBehaviour
         {
             m_scheduleStartCountdown = false;
             m_currentCountDownCoroutine = this.StartCoroutine(this.ContinueCountdown(m_startTimer, m_timerDisplayMode, m_callback));
+        }
+    }
+
+    private void OnDisable()
+    {
+        if (m_currentCountDownCoroutine != null)
+        {
+            m_currentCountDownCoroutine = null;
+            m_scheduleStartCountdown = true;
         }
     }
 
@@ -107,6 +116,7 @@ public class TimerDisplay : MonoBehaviour
         // The callback runs once, after the finish time has passed, and ends the chain.
         if (DIContainer.TimingService.IsAfter(targetTime))
         {
+            m_currentCountDownCoroutine = null;
             callback();
         }
         else
