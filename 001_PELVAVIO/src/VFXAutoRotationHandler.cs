@@ -25,6 +25,9 @@ public class VFXAutoRotationHandler : BaseVFXHandler
     [SerializeField]
     bool m_aroundZ;
 
+    Vector3 m_eulerAngles;
+    bool m_hasEulerAngles;
+
     public override void Adjust(UnityEngine.GameObject anchorObject, Dictionary<string,object> parameters)
     {
         object queryResult = null;
@@ -42,12 +45,18 @@ public class VFXAutoRotationHandler : BaseVFXHandler
 
     void Update()
     {
-        Vector3 eulerAngles = transform.localEulerAngles;
+        Vector3 eulerAngles = m_eulerAngles;
+        if (!m_hasEulerAngles || transform.localRotation != Quaternion.Euler(m_eulerAngles))
+        {
+            eulerAngles = transform.localEulerAngles;
+            m_hasEulerAngles = true;
+        }
         // Each enabled axis advances by speed × deltaTime. For example, 90 at 0.5 s adds 45
         // degrees.
         eulerAngles.x += m_aroundX ? m_rotationSpeed * Time.deltaTime % 360 : 0f;
         eulerAngles.y += m_aroundY ? m_rotationSpeed * Time.deltaTime % 360 : 0f;
         eulerAngles.z += m_aroundZ ? m_rotationSpeed * Time.deltaTime % 360 : 0f;
+        m_eulerAngles = eulerAngles;
         transform.localEulerAngles = eulerAngles;
     }
 }
