@@ -114,8 +114,11 @@ public class VisualEffectDataCamera : VisualEffectDataAnimation
                 worldPosition += target.transform.position;
             }
 
-            // With no targets this divides by zero and gives NaN.
-            worldPosition /= data.Targets.Count;
+            // With no targets the position stays at the world origin.
+            if (data.Targets.Count > 0)
+            {
+                worldPosition /= data.Targets.Count;
+            }
         }
         else
         {
