@@ -124,11 +124,14 @@ public class VisualEffectReferenceData : ReferenceData {
     base.CopyData (data);
 
     // The source must be a VisualEffectReferenceData, otherwise this throws. The lists are
-    // appended to, not cleared.
+    // cleared before the copied items are added.
     VisualEffectReferenceData referenceData = data as VisualEffectReferenceData;
     m_Tag = referenceData.m_Tag;
 
     List<VisualEffectDataBase> fullList = referenceData.GetFullList();
+    foreach (KeyValuePair<string, System.Collections.IList> entry in m_dataListLookup) {
+      entry.Value.Clear();
+    }
     for (int i = 0; i < fullList.Count; ++i) {
       VisualEffectDataBase v = fullList[i];
       // Types without a registered list are dropped, yet their names stay in the copied indices.
