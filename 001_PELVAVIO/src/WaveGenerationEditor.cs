@@ -33,6 +33,8 @@ public class WaveGenerationEditor : MonoBehaviour
 
     private WaveCombatMapUI m_waveUI;
 
+    private HashSet<WaveCombatMapNode> m_visitedNodes = new HashSet<WaveCombatMapNode>();
+
     [HideInInspector]
     public bool m_EditValid;
 
@@ -305,12 +307,13 @@ public class WaveGenerationEditor : MonoBehaviour
         else
             DebugLog.Log("Found Entrance node at " + entrance.m_tableElement.GetPosition());
 
+        m_visitedNodes.Clear();
         SetFollowUpWavesRecursive(entrance);
     }
 
     public void SetFollowUpWavesRecursive(WaveCombatMapNode node)
     {
-        if (node == null)
+        if (node == null || !m_visitedNodes.Add(node))
             return;
 
         foreach (var direction in node.m_Arrows)
