@@ -443,7 +443,8 @@ namespace TNTServerLogic.vLatest
                     context.Player.QuestLog.RaiseQuestChanged(QuestStatusType.Accepted, questGameData, listTasks);
 
                     //Mark this player as having completed the task
-                    clanEventTaskState.ResolvedPlayerIds.Add(inputPlayer.SocialEnvironment.Data.SocialId);
+                    if (!clanEventTaskState.ResolvedPlayerIds.Contains(inputPlayer.SocialEnvironment.Data.SocialId))
+                        clanEventTaskState.ResolvedPlayerIds.Add(inputPlayer.SocialEnvironment.Data.SocialId);
 
                     //Not every player completed it
                     if (clanEventTaskState.ResolvedPlayerIds.Count < setup.m_EventBalanicng.PlayersNeededForTaskCompletions)
