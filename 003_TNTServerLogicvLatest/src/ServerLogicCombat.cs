@@ -634,7 +634,7 @@ namespace TNTServerLogic.vLatest
                         return;
                     }
 
-                    if (evaluatePigDrops && scoutMissionBalancing.MissionType == MissionTemplateType.Story)
+                    if (evaluatePigDrops && !bypassSetup && scoutMissionBalancing.MissionType == MissionTemplateType.Story)
                     {
                         WaveSharedDataObject currentWave = wave;
                         List<CombatParticipantSharedDataObject> allParticipants = new List<CombatParticipantSharedDataObject>();
@@ -780,8 +780,6 @@ namespace TNTServerLogic.vLatest
             {
                 GenerateFlockerPreRolledLoot(context, inputPlayer, uniqueFlockerIdList, combatStartSharedDataObject.PreRolledLoot);
             }
-
-            spawnBattleCollectible = true;
 
             inputPlayer.ObservePlayerChanges(combatStartSharedDataObject.InventoryChanges, combatStartSharedDataObject.QuestChanges, combatStartSharedDataObject.SocialChanges,
                 () =>
@@ -2251,7 +2249,8 @@ namespace TNTServerLogic.vLatest
 
             inputPlayer.SetCurrentZoneAndRegion(combatZoneIndex, m_regionBalancing);
 
-            if (parentScoutTarget.BalancingData.MissionType != MissionTemplateType.PathFindingOnly
+            if (parentScoutTarget != null
+            && parentScoutTarget.BalancingData.MissionType != MissionTemplateType.PathFindingOnly
             && parentScoutTarget.BalancingData.MissionType != MissionTemplateType.Dungeon)
             {
                 for (int i = parentScoutTarget.ScoutTargetHotspots.Count - 1; i >= 0; i--)
