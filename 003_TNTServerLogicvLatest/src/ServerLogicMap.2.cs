@@ -366,6 +366,10 @@ namespace TNTServerLogic.vLatest
                     // used id of one column move together. With the permutation [2,0,1], iteration
                     // 0 moves to 2, iteration 1 to 0, and iteration 2 to 1. The permutation needs
                     // at least as many entries as the list has iterations.
+                    if (pair.Key >= previousList[index].UsedSessionSlotBalancingIds.Count
+                        || !previousList[index].SpawnRules.ContainsKey(pair.Key))
+                        continue;
+
                     newList[pair.Value[index]].SpawnRules[pair.Key] = previousList[index].SpawnRules[pair.Key];
                     newList[pair.Value[index]].UsedSessionSlotBalancingIds[pair.Key] = previousList[index].UsedSessionSlotBalancingIds[pair.Key];
                 }
@@ -423,6 +427,7 @@ namespace TNTServerLogic.vLatest
                 if (currentScoutTargetSessionSlotData == null)
                 {
                     m_logger.Error($"could not find ScoutTargetSessionSlotBalancingData {currentScoutTargetSessionSlotId}");
+                    continue;
                 }
 
                 FillScoutTargetSessionSlotsForType(
