@@ -435,7 +435,7 @@ namespace TNTServerLogic.vLatest
                 }
 
                 // Buying the progress offer is what advances the story. If nothing is bought,
-                // execution falls through and spawns content with the current index.
+                // nothing is spawned and the method returns.
                 List<IInventoryItemSharedGameData> boughtOffers = m_serverLogic.ServerLogicShop.BuyShopOffers(context,
                     new List<OfferBalancingData>() { offerInfoBalancingData }, "buyShopOffers");
 
@@ -475,7 +475,10 @@ namespace TNTServerLogic.vLatest
                     return;
                 }
                 else
+                {
                     m_logger.Warn(GetType(), "boughtOffers.Count == 0");
+                    return;
+                }
             }
 
             //new generate
