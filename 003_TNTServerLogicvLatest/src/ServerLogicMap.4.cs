@@ -550,7 +550,7 @@ namespace TNTServerLogic.vLatest {
             lootResult.Content =
                 m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, lootTable,
                                                                                inputPlayer.GetProgressionLevel(
-                                                                                   m_inventoryService), this);
+                                                                                   m_inventoryService), inputPlayer);
 
             var scoutTargetHotspotSharedGameData = GenerateLootHotspot(lootResult, context);
 
@@ -577,7 +577,7 @@ namespace TNTServerLogic.vLatest {
             int currentAdventureHotspotCount = 0;
             
             foreach (var scoutTargetSharedGameData in inputPlayer.ScoutTargets) {
-                if (!scoutTargetSharedGameData.Data.IsScouted)
+                if (!scoutTargetSharedGameData.Data.IsScouted || scoutTargetSharedGameData.Data.ScoutTargetHotspots == null)
                     continue;
                 foreach (var scoutTargetHotspotSharedDataObject in scoutTargetSharedGameData.Data.ScoutTargetHotspots) {
                     // GetBalancingData is not checked. Every existing hotspot NameId must
