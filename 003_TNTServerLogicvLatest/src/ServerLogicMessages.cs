@@ -347,10 +347,10 @@ namespace TNTServerLogic.vLatest
                 {
                     m_logger.Error("messageData is null for " + broadcastMessage.AssociatedMessageBalancingId + " with unique id: " + broadcastMessage.MessageUniqueId);
                 }
-                // The generated message is added even when it is null, after the error has been
+                // The generated message is added only when it is not null; a null one is just
                 // logged. The id is recorded as read in the same step, so each broadcast is
                 // attempted only once.
-                combinedMessages.Add(messageData);
+                if (messageData != null) combinedMessages.Add(messageData);
                 inputPlayer.SocialEnvironment.Data.ReadServerMessagesIds.Add(broadcastMessage.MessageUniqueId);
             }
 
