@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using ProtoBuf;
 
@@ -151,14 +152,14 @@ namespace PELVAVIO.Shared.vLatest.Generic
                 entry.Rotation = new SerializedVector3();
 
             entry.NameId = args[0].Trim();
-            // float.Parse follows the current culture, so a comma decimal culture reads these
-            // values differently; bad numbers throw.
-            entry.Position.X = float.Parse(args[1]);
-            entry.Position.Y = float.Parse(args[2]);
-            entry.Position.Z = float.Parse(args[3]);
-            entry.Rotation.X = float.Parse(args[4]);
-            entry.Rotation.Y = float.Parse(args[5]);
-            entry.Rotation.Z = float.Parse(args[6]);
+            // float.Parse uses the invariant culture, so dot decimals are read the same on every
+            // device; bad numbers throw.
+            entry.Position.X = float.Parse(args[1], CultureInfo.InvariantCulture);
+            entry.Position.Y = float.Parse(args[2], CultureInfo.InvariantCulture);
+            entry.Position.Z = float.Parse(args[3], CultureInfo.InvariantCulture);
+            entry.Rotation.X = float.Parse(args[4], CultureInfo.InvariantCulture);
+            entry.Rotation.Y = float.Parse(args[5], CultureInfo.InvariantCulture);
+            entry.Rotation.Z = float.Parse(args[6], CultureInfo.InvariantCulture);
             // The type name is matched case-insensitively; an unknown name throws.
             entry.ParticipantType = (ParticipantType)Enum.Parse(typeof(ParticipantType), args[7].Trim(), true);
 
