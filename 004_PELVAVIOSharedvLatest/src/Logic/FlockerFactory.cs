@@ -31,7 +31,8 @@ namespace PELVAVIO.Shared.vLatest.Logic
 				Data = {Level = hrlbd.Level}
 			};
 
-			bird.Data.Value = 0;
+			LevelProgressionBalancingData balancing = levelProgressionBalancing.GetBalancingDataWithProgressTypeAndLevel(bird.BalancingData.ProgressionType, bird.Data.Level, logger);
+			bird.Data.Value = balancing.PointsForLevel;
 			bird.Data.UniqueId = playerData.NextFreeUniqueId;
 			playerData.NextFreeUniqueId += 1;
 
