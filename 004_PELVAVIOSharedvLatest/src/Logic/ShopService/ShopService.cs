@@ -230,7 +230,7 @@ namespace PELVAVIO.Shared.vLatest.Logic.ShopService
                 // has more than 1 reward content
                 // has more than 1 buy-requirements or less than 1
                 // !NOTE: offers that have a CheckAttributes-Requirement will also be evaluated when not fulfilling that Requirement!
-                if (offerBalancingData.OfferContents.Count != 1 || offerBalancingData.BuyRequirements.Count != 1)
+                if (offerBalancingData.OfferContents.Count != 1 || GetBuyRequirements(offerBalancingData).Count != 1)
                     continue;
 
                 // An offer whose amount equals the request lands here first because of the
@@ -253,7 +253,11 @@ namespace PELVAVIO.Shared.vLatest.Logic.ShopService
 
             // No offer at or above the request: the lower offer's unit price is scaled. Example:
             // 10 for 50 and a request of 25 gives 50/10*25 = 125, truncated. If no offer qualifies
-            // at all, this branch runs with priceForMax 0 and returns 0.
+            // at all, Int32.MaxValue is returned before this branch.
+            if (minOfferAmount == float.MaxValue && maxOfferAmount == float.MinValue)
+            {
+                return Int32.MaxValue;
+            }
             if (minOfferAmount == float.MaxValue)
             {
                 float pricePerAmountMax = priceForMax / maxOfferAmount;
