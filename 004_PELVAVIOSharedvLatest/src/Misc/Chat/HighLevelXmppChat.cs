@@ -198,7 +198,7 @@ namespace PELVAVIO.Shared.vLatest.Misc.Chat
 
         public void LeaveChatRoom(string chatRoomName)
         {
-            m_lowLevelChat.LeaveGroupChat(chatRoomName, m_hostname, m_loginName);
+            m_lowLevelChat.LeaveGroupChat(chatRoomName, m_conferenceHost, m_loginName);
             // Forgetting the room means it will not be rejoined after a reconnect.
             m_chatRoomsJoined.Remove(chatRoomName);
         }
