@@ -101,6 +101,7 @@ namespace PELVAVIO.Shared.vLatest.Misc.Chat
                     XmppDomain = m_domain,
                     AutoPresence = true,
                     AutoRoster = true,
+                    RegisterNewAccount = autoRegister,
                     Compression = false,
                     StartTls = true
                 };

@@ -29,6 +29,7 @@ namespace Matrix.Xmpp.Client
         public string XmppDomain { get; set; }
         public bool AutoPresence { get; set; }
         public bool AutoRoster { get; set; }
+        public bool RegisterNewAccount { get; set; }
         public bool Compression { get; set; }
         public bool StartTls { get; set; }
 
