@@ -50,9 +50,9 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
 											IBalancingDataProvider<TaskBalancingData> taskBalancingDataProvider,
 											IBalancingDataProvider<AdventureMissionBalancingData> adventureBalancingDataProvider)
 		{
-			InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
-			QuestChanges.ApplyChangesOnQuests(player.QuestLog, questBalancingDataProvider, taskBalancingDataProvider);
-			SocialChanges.ApplyChangesOnMessages(player.SocialEnvironment);
+			if (InventoryChanges != null) InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
+			if (QuestChanges != null) QuestChanges.ApplyChangesOnQuests(player.QuestLog, questBalancingDataProvider, taskBalancingDataProvider);
+			if (SocialChanges != null) SocialChanges.ApplyChangesOnMessages(player.SocialEnvironment);
 
 			// The same id is removed from the raw adventure list, the game-data wrappers and the
 			// scout target hotspots, so none of the three still holds it.
