@@ -53,11 +53,14 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
             ITimingService timingService,IBalancingDataProvider<QuestBalancingData> questBalancingDataProvider,
             IBalancingDataProvider<TaskBalancingData> taskBalancingDataProvider)
         {
-            // This class has no constructor that creates the change objects. All three must be set
-            // before this call, or it throws.
-            InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
-            QuestChanges.ApplyChangesOnQuests(player.QuestLog, questBalancingDataProvider, taskBalancingDataProvider);
-            SocialChanges.ApplyChangesOnMessages(player.SocialEnvironment);
+            // This class has no constructor that creates the change objects. A change set that
+            // was not set before this call is skipped.
+            if (InventoryChanges != null)
+                InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
+            if (QuestChanges != null)
+                QuestChanges.ApplyChangesOnQuests(player.QuestLog, questBalancingDataProvider, taskBalancingDataProvider);
+            if (SocialChanges != null)
+                SocialChanges.ApplyChangesOnMessages(player.SocialEnvironment);
         }
         #endregion
 
