@@ -33,8 +33,8 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
         public String ErrorText { get; set; }
         
         /// <summary>
-        /// No constructor creates the three change objects, so each one must arrive in the message
-        /// or be set before this runs.
+        /// No constructor creates the three change objects, so any that did not arrive in the message
+        /// and was not set before this runs is skipped.
         /// </summary>
         public void ApplyChangesOnPlayer(
             PlayerSharedGameData player, 
@@ -43,9 +43,9 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
             IBalancingDataProvider<QuestBalancingData> questBalancingDataProvider, 
             IBalancingDataProvider<TaskBalancingData> taskBalancingDataProvider)
         {
-            InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
-            QuestChanges.ApplyChangesOnQuests(player.QuestLog, questBalancingDataProvider, taskBalancingDataProvider);
-            SocialChanges.ApplyChangesOnMessages(player.SocialEnvironment);
+            if (InventoryChanges != null) InventoryChanges.ApplyChangesOnInventory(player.Inventory, inventoryService, timingService);
+            if (QuestChanges != null) QuestChanges.ApplyChangesOnQuests(player.QuestLog, questBalancingDataProvider, taskBalancingDataProvider);
+            if (SocialChanges != null) SocialChanges.ApplyChangesOnMessages(player.SocialEnvironment);
         }
 
         public override RESTResultEnum ServerLogicErrorToRestResult()
