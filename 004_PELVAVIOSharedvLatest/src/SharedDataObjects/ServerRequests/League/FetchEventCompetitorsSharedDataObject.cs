@@ -122,6 +122,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League
             if (!String.IsNullOrEmpty(player.SocialEnvironment.EventEnvironment.Data.EventOwnGroupId))
             {
                 logger.Log(GetType(), "Fetched Own Leaderboard Scores for group id: " + player.SocialEnvironment.EventEnvironment.Data.EventOwnGroupId); // **** ATTENTION: NO LOCALIZATION HERE!!! ****
+                if (player.SocialEnvironment.EventEnvironment.OwnLeaderboardScores != null && player.SocialEnvironment.EventEnvironment.OwnLeaderboardScores.LeaderBoardEntries != null)
                 foreach (LeaderBoardScore ownScore in player.SocialEnvironment.EventEnvironment.OwnLeaderboardScores.LeaderBoardEntries)
                 {
                     logger.Log(GetType(),ownScore.ToString());
@@ -132,7 +133,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.League
             {
                 return;
             }
-            if (player.SocialEnvironment.EventEnvironment.OtherLeaderboardScores.LeaderBoardEntries != null)
+            if (player.SocialEnvironment.EventEnvironment.OtherLeaderboardScores != null && player.SocialEnvironment.EventEnvironment.OtherLeaderboardScores.LeaderBoardEntries != null)
             {
                 logger.Log(GetType(), "Fetched Other Leaderboard Scores for group id: " + player.SocialEnvironment.EventEnvironment.Data.EventOtherGroupId); // **** ATTENTION: NO LOCALIZATION HERE!!! ****
                 foreach (LeaderBoardScore otherScore in player.SocialEnvironment.EventEnvironment.OtherLeaderboardScores.LeaderBoardEntries)
