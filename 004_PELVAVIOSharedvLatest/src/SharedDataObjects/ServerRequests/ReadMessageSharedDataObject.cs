@@ -89,13 +89,16 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
 
 
         /// <summary>
-        /// Unlike ApplyChangesOnPlayer, this copies JoinedClanId without checking it, so a null
-        /// here overwrites any clan id already held by the container.
+        /// Like ApplyChangesOnPlayer, this copies JoinedClanId only when it is set, so a null
+        /// here keeps any clan id already held by the container.
         /// </summary>
         public override void MergeIntoFrequentUpdateContainer(ManagedFrequentUpdateSharedDataObject frequentUpdateSharedDataObject)
         {
             // Copy the inventory, social and quest changes into one framedata.
-            frequentUpdateSharedDataObject.JoinedClanId = this.JoinedClanId;
+            if (!string.IsNullOrEmpty(this.JoinedClanId))
+            {
+                frequentUpdateSharedDataObject.JoinedClanId = this.JoinedClanId;
+            }
 
             this.InventoryChanges.MergeWithOtherChanges(frequentUpdateSharedDataObject.InventoryChanges);
 
