@@ -69,7 +69,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
             IBalancingDataProvider<ScoutTargetBalancingData> scoutTargetBalancing)
         {
             // This list has no initializer, so it is null when the server sent no campaigns.
-            if (CompletedCampaignsToRemove != null)
+            if (CompletedCampaignsToRemove != null && player.Data.CompletedCampaigns != null)
             {
                 foreach (var campaignId in CompletedCampaignsToRemove)
                 {
