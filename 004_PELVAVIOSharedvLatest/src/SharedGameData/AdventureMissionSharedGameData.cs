@@ -49,8 +49,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
         ///<param name="nameId">adventure mission NameId</param>
         public AdventureMissionSharedGameData CreateNewInstance(string nameId, IBalancingDataProvider<AdventureMissionBalancingData> balancingDataProvider)
         {
-            // Sets only the balancing data. Data stays null, so SetInstancedData must run before
-            // the object is hashed or compared.
+            // Sets only the balancing data. Data stays null until SetInstancedData runs.
             return SetBalancingData(balancingDataProvider.GetBalancingData(nameId));
         }
 
@@ -78,10 +77,11 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
 
         /// <summary>
         /// Equality depends only on Data, so the balancing data is ignored. An object whose Data is
-        /// null is unequal even to itself.
+        /// null is equal only to itself.
         /// </summary>
         public override bool Equals(object obj)
         {
+            if (ReferenceEquals(this, obj)) return true;
             var other = obj as AdventureMissionSharedGameData;
 
             if (other == null) return false;
@@ -92,8 +92,8 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
 
         public override int GetHashCode()
         {
-            // Throws NullReferenceException when Data is null.
-            return Data.GetHashCode();
+            // Returns 0 when Data is null.
+            return Data == null ? 0 : Data.GetHashCode();
         }
     }
 }
