@@ -354,7 +354,9 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
 
                     foreach (SharedDataObjects.InventoryItems.NonStackableItemSharedDataObject item in instance.NonStackableItems)
                     {
-                        Items[itemcategory].Add(ReinitNewInventoryItemGameData(this, item));
+                        var nonStackableBalancingData = m_inventoryService.ItemBalancingDataProvider.GetBalancingData(item.NameId);
+                        if (nonStackableBalancingData?.ItemType == itemcategory)
+                            Items[itemcategory].Add(ReinitNewInventoryItemGameData(this, item));
                     }
 
                     break;
