@@ -140,12 +140,11 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData.League
         }
 
         /// <summary>
-        /// Because IsLeagueOnPause reads the same timer state as IsLeagueFinished, this expression
-        /// always evaluates to false.
+        /// A league is to be removed once its run timer has finished.
         /// </summary>
         public bool IsLeagueToRemove()
         {
-            return this.IsLeagueFinished() && !this.IsLeagueOnPause();
+            return this.IsLeagueFinished();
         }
 
         public bool IsLeagueOnPause()
