@@ -174,9 +174,11 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             MailboxMessages = new List<IMailboxMessageSharedGameData>();
             foreach (var message in instance.Messages)
             {
-                // GenerateMessage can return null, and a null is still added here, while
-                // SyncChanges skips nulls.
-                MailboxMessages.Add(GenerateMessage(this, message));
+                // GenerateMessage can return null, and a null is skipped here, as in
+                // SyncChanges.
+                var generated = GenerateMessage(this, message);
+                if (generated != null)
+                    MailboxMessages.Add(generated);
             }
         }
 
