@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -30,7 +31,7 @@ public class AttackMarkerWhite : AttackMarkerBase
                         {
                             // The balancing value is scaled by 0.2 to get the marker's X scale,
                             // e.g. "20" gives 4. float.Parse throws on a non-numeric value.
-                            radius = float.Parse(character.SkillBalancingData.Parameters["Radius"]) * 0.2f;
+                            radius = float.Parse(character.SkillBalancingData.Parameters["Radius"], CultureInfo.InvariantCulture) * 0.2f;
                         }
                         else
                         {
