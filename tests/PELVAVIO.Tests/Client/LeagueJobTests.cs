@@ -78,6 +78,17 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
+        public void SubmittingMatchmakingParametersAnswersTheCaller()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("matchmaking_player");
+
+                Assert.True(client.Call<bool>(done => client.Layer.SubmitMatchmakingParameters(() => done(true))));
+            }
+        }
+
+        [Fact]
         public void AFinishedLeagueRanksThePlayerPaysTheRankAndPromotes()
         {
             using (var server = new LogicLayerServer())
