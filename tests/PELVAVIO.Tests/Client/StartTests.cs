@@ -96,6 +96,22 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
+        public void AnAsynchRequestForABundleAssetBeforeAnyBundleIsLoadedEndsWithNothing()
+        {
+            GenericAssetProvider provider = new GameObject("AssetProviderCombat").AddComponent<GenericAssetProvider>();
+            provider.m_AssetInfos.Add(new EditorAssetInfo { NameId = "TextureRenderer_Chest", AssetLoadingType = LoadingType.FromBundle, Path = "TextureRenderer_Chest" });
+            provider.Initialize();
+            var request = new AssetProviderRequest();
+
+            provider.StartCoroutine(provider.GetObjectAsynch("TextureRenderer_Chest", request));
+            EngineHost.RunFrame(0.02f);
+            EngineHost.RunFrame(0.02f);
+
+            Assert.True(request.isDone);
+            Assert.Null(request.asset);
+        }
+
+        [Fact]
         public void TheRegistryHandsBackTheComponentThatRegisteredItself()
         {
             new GameObject("MonoBehaviourRegistry").AddComponent<MonoBehaviourRegistry>();
