@@ -26,7 +26,8 @@ namespace PELVAVIO.Tests.Client
 {
     /// <summary>
     /// Client rules from SLIPS C that run without the engine's art: the logic layer's answer when a
-    /// response cannot be read, and a map currency pickup's credit.
+    /// response cannot be read, a map currency pickup's credit, and the request flag a mailbox
+    /// category leaves.
     /// </summary>
     [Collection("EngineHost")]
     public class ClientSlipTests
@@ -103,6 +104,22 @@ namespace PELVAVIO.Tests.Client
                 DIContainerLogic.InventoryService = null;
                 DIContainer.Player = previousPlayer;
             }
+        }
+
+        [Fact]
+        public void ClickingTheReadMessageCategoryLeavesTheServerFreeForTheNextRequest()
+        {
+            EngineHost.Reset();
+            new GameObject("MonoBehaviourRegistry").AddComponent<MonoBehaviourRegistry>();
+            new GameObject("UIRoot").AddComponent<UIRoot>();
+            DIContainerWeb.IsRequestRunningOnServerSilent = false;
+            var category = new GameObject("ReadMessages").AddComponent<MessageCategory>();
+            typeof(MessageCategory).GetField("m_category", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(category, MessageSortingCategory.Read);
+
+            category.CategoryClicked();
+
+            Assert.False(DIContainerWeb.IsRequestRunningOnServerSilent);
         }
     }
 }
