@@ -32,6 +32,11 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 
             m_ignoreSelf = skillBalancing.Parameters.ContainsKey("IgnoreSelf");
 
+            if (skillBalancing.Parameters.ContainsKey("Projectile"))
+            {
+                m_projectilePrefab = DIContainer.GetAssetProvider("AssetProviderCombat").GetObject(skillBalancing.Parameters["Projectile"]) as GameObject;
+            }
+
             // Unless "AmplificationProjectile" is set, the amplification projectile falls back to
             // this behaviour's own projectile prefab name.
             string amplificationProjectilePrefab = m_projectilePrefab != null ? m_projectilePrefab.name : string.Empty;
