@@ -68,6 +68,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                     continue;
                 }
 
+                m_targetedCharacters[i].HideTurnCounter();
                 m_targetedCharacters.RemoveAt(i);
             }
 
