@@ -74,7 +74,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
 			}
 			// Each target gets the effect only once. The stored key is built from the first
 			// originator seen for that target.
-			if (!m_applied.ContainsKey(target))
+			if (CanTrigger(trigger) && !m_applied.ContainsKey(target))
 			{
 				ApplyEffect(target, originator);
 				m_applied.Add(target, GetReferenceGuid(originator));
