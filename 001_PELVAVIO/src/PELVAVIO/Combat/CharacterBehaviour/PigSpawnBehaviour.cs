@@ -76,10 +76,10 @@ namespace PELVAVIO.Combat.CharacterBehaviour
         {
             this.PrepareExecution();
 
-            // m_target must be set here because the rotation below reads it.
+            // The rotation below faces m_target; without a target the pig does not turn.
             this.GetTarget();
 
-            if (!m_skipRotation)
+            if (!m_skipRotation && m_target != null)
             {
                 Vector3 forward = m_target.transform.position - this.CharacterController.transform.position;
                 forward.y = 0;
