@@ -14,8 +14,8 @@ namespace PELVAVIO.Tests.Client
 {
     /// <summary>
     /// Client combat rules that once gave wrong results (SLIPS D): arena prop effects on what they
-    /// touch, a rolling prop's push and bounce, a timed passive skill's extension, a spawn effect
-    /// and the damage spread over time.
+    /// touch, a rolling prop's push and bounce, a timed passive skill's extension, a damage intake
+    /// rise, a spawn effect and the damage spread over time.
     /// </summary>
     [Collection("EngineHost")]
     public class CombatSlipTests
@@ -130,6 +130,29 @@ namespace PELVAVIO.Tests.Client
             var skill = new TimedPassiveSkill(CreateSkill(pig, "pig_shield"), pig, false, 2, new List<BehaviourTriggers> { BehaviourTriggers.EndOfTurn });
             skill.IncreaseRemainingDuration(3);
             Assert.Equal(5, skill.RemainingDuration);
+        }
+
+        [Fact]
+        public void ADamageIntakeRiseIsPutOnAPigByItsTriggerNotByItsRemoval()
+        {
+            var soften = new AttackEffectBalancingData
+            {
+                NameId = "pig_soften",
+                Component = "IncreaseDamageIntake",
+                Parameters = new Dictionary<string, float> { { "Modifier", 50f }, { "RemoveTrigger:FinishUse", 2f } },
+                Triggers = new List<AttackEffectTriggers> { AttackEffectTriggers.ImpactPig }
+            };
+            PigCharacterController chief = new GameObject("Chief").AddComponent<PigCharacterController>();
+            PigCharacterController pig = new GameObject("Pig").AddComponent<PigCharacterController>();
+            var effect = new IncreaseDamageIntakeAttackEffect();
+            effect.Init(0, chief, new CombatSkillBalancingData { NameId = "pig_soften", Parameters = new Dictionary<string, string>() }, soften, 1, null);
+
+            // The first of two removals reaches a pig the effect has not hit yet.
+            effect.Trigger(AttackEffectTriggers.FinishUse, new Dictionary<string, object> { { "target", pig.gameObject } });
+            Assert.Equal(0f, pig.GetDamageIntakeModifier(chief), 3);
+
+            effect.Trigger(AttackEffectTriggers.ImpactPig, new Dictionary<string, object> { { "target", pig.gameObject } });
+            Assert.Equal(0.5f, pig.GetDamageIntakeModifier(chief), 3);
         }
 
         /// <summary>
