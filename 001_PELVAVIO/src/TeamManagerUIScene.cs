@@ -998,9 +998,9 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		}
 
 		Rect slotRect = new Rect(min.x, min.y, max.x - min.x, max.y - min.y);
-		// Only the first touch is tested. Multi-touch is switched off while this screen is shown,
-		// so that touch is the one doing the drag.
-		return slotRect.Contains(Input.touches[0].position);
+		// Only the first touch is tested, or the mouse when there is no touch. Multi-touch is
+		// switched off while this screen is shown, so that touch is the one doing the drag.
+		return slotRect.Contains(Input.touchCount > 0 ? Input.touches[0].position : (Vector2)Input.mousePosition);
 	}
 
 	public FlockerSharedGameData GetEvolvableFlocker()
