@@ -108,9 +108,9 @@ public class TeamManagerScrollRectHandler : SeperatedAxisScrollRectHandler
         if (!m_dragObject.gameObject.activeInHierarchy)
             return;
 
-        // Reads the first touch directly, so this path expects a touch device; the position is
-        // normalised to 0..1 of the screen size.
-        var pos = UnityEngine.Input.touches[0].position;
+        // Reads the first touch, or the mouse when there is no touch; the position is normalised
+        // to 0..1 of the screen size.
+        var pos = UnityEngine.Input.touchCount > 0 ? UnityEngine.Input.touches[0].position : (Vector2)UnityEngine.Input.mousePosition;
         var newPos = new Vector2(pos.x / Screen.width, pos.y / Screen.height);
         m_dragObject.SetPosition(newPos);
 
