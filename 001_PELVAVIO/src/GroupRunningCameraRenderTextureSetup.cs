@@ -46,6 +46,7 @@ public class GroupRunningCameraRenderTextureSetup : BaseRenderTextureSetup
     public void RenderTeam(List<ContentNameAndModelPair> list)
     {
         List<GameObject> parsedContent = new List<GameObject>();
+        List<ContentNameAndModelPair> parsedPairs = new List<ContentNameAndModelPair>();
         for (int i = 0; i < list.Count; i++)
         {
             GameObject instance = null;
@@ -65,9 +66,10 @@ public class GroupRunningCameraRenderTextureSetup : BaseRenderTextureSetup
             else
             {
                 parsedContent.Add(instance);
+                parsedPairs.Add(list[i]);
             }
         }
-        RenderTeam(parsedContent, list);
+        RenderTeam(parsedContent, parsedPairs);
     }
     public void RenderTeam(List<GameObject> list, List<ContentNameAndModelPair> content)
     {
