@@ -26,8 +26,8 @@ namespace PELVAVIO.Tests.Client
 {
     /// <summary>
     /// Client rules from SLIPS C that run without the engine's art: the logic layer's answer when a
-    /// response cannot be read, a map currency pickup's credit, and the request flag a mailbox
-    /// category leaves.
+    /// response cannot be read, a map currency pickup's credit, the request flag a mailbox
+    /// category leaves, and a countdown label's end.
     /// </summary>
     [Collection("EngineHost")]
     public class ClientSlipTests
@@ -120,6 +120,43 @@ namespace PELVAVIO.Tests.Client
             category.CategoryClicked();
 
             Assert.False(DIContainerWeb.IsRequestRunningOnServerSilent);
+        }
+
+        [Fact]
+        public void ACountdownHiddenAndShownAgainStillCallsBackWhenItEnds()
+        {
+            EngineHost.Reset();
+            var clock = new FixedClock();
+            var balancing = new BalancingDataService();
+            balancing.SetBalancingDataList(new List<TimerBalancingData> { new TimerBalancingData { NameId = "timer_event", TimerType = TimerType.Cooldown, Duration = 60 } });
+            var timer = new TimerSharedGameData(new TimerSharedDataObject { NameId = "timer_event", StartTimeStamp = clock.GetCurrentTimestamp() },
+                new SharedServices(balancing, new System.Random(1), ErrorLog.Create(out ErrorLog _), clock).Inventory, clock);
+            ITimingService previousTiming = DIContainer.TimingService;
+            PlayerSharedGameData previousPlayer = DIContainer.Player;
+            DIContainer.TimingService = clock;
+            DIContainer.Player = new PlayerSharedGameData();
+            try
+            {
+                var display = new GameObject("Timer").AddComponent<TimerDisplay>();
+                typeof(TimerDisplay).GetField("m_textLabel", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .SetValue(display, display.gameObject.AddComponent<TMPro.TextMeshProUGUI>());
+                bool finished = false;
+                display.StartCountDown(timer, TimerDisplayMode.ShortWithoutSecondsAbrevation, () => finished = true);
+                EngineHost.RunFrame(0.25f);
+
+                display.gameObject.SetActive(false);
+                display.gameObject.SetActive(true);
+                clock.Now = clock.Now.AddSeconds(61);
+                for (int frame = 0; frame < 8; frame++)
+                    EngineHost.RunFrame(0.25f);
+
+                Assert.True(finished);
+            }
+            finally
+            {
+                DIContainer.TimingService = previousTiming;
+                DIContainer.Player = previousPlayer;
+            }
         }
     }
 }
