@@ -118,7 +118,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
         {
             // Completed campaigns are removed before the scout target lookup, so this also happens
             // on the early return below.
-            if (this.CompletedCampaignsToRemove != null)
+            if (this.CompletedCampaignsToRemove != null && player.Data.CompletedCampaigns != null)
             {
                 foreach (string campaignName in this.CompletedCampaignsToRemove)
                 {
