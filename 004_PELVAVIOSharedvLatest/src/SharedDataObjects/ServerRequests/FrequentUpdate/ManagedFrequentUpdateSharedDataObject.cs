@@ -250,7 +250,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.FrequentUpdat
                 // CompletedCampaignsToRemove is null-checked here. RemoveScoutTargets and
                 // NewScoutTargets are iterated without a check, so they must be non-null when this
                 // job is flagged.
-                if(CompletedCampaignsToRemove != null)
+                if(CompletedCampaignsToRemove != null && player.Data.CompletedCampaigns != null)
                 {
                     foreach (var questLogEntryId in CompletedCampaignsToRemove)
                     {
