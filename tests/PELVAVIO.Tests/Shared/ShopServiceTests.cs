@@ -26,7 +26,8 @@ namespace PELVAVIO.Tests.Shared
                 .SetBalancingDataList(new List<ShopBalancingData>
                 {
                     new ShopBalancingData { NameId = "shop_daily", ShowableSlots = 2, Categories = new List<string> { "daily" } },
-                    new ShopBalancingData { NameId = "shop_gold", Categories = new List<string> { "gold" } }
+                    new ShopBalancingData { NameId = "shop_gold", Categories = new List<string> { "gold" } },
+                    new ShopBalancingData { NameId = "shop_crystal", Categories = new List<string> { "crystal" } }
                 })
                 .SetBalancingDataList(new List<OfferBalancingData>
                 {
@@ -100,6 +101,12 @@ namespace PELVAVIO.Tests.Shared
         {
             Assert.Equal(int.MaxValue, m_shop.GetInstantBuyPrice(m_player, "gems", 10));
             Assert.Single(m_log.Errors);
+        }
+
+        [Fact]
+        public void InstantBuyPriceOfAShopWithoutOffersIsUnpayable()
+        {
+            Assert.Equal(int.MaxValue, m_shop.GetInstantBuyPrice(m_player, "crystal", 10));
         }
     }
 }
