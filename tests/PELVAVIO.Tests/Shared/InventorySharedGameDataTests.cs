@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using Chimera.Library.Components.DotNet.Services;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
@@ -34,6 +36,22 @@ namespace PELVAVIO.Tests.Shared
             Assert.Empty(m_inventory.Items[InventoryItemType.Currency]);
             Assert.Empty(m_inventory.Data.BasicItems);
             Assert.False(m_inventory.RemoveItemFromInventory(item));
+        }
+
+        [Fact]
+        public void ASavedNonStackableItemIsRebuiltInItsOwnCategoryOnly()
+        {
+            var friendship = new NonStackableItemBalancingData { NameId = "item_levelable_friendship", ItemType = InventoryItemType.LevelableNonStacking };
+            BalancingDataService balancing = new BalancingDataService()
+                .SetBalancingDataList(new List<IInventoryItemBalancingData> { friendship })
+                .SetBalancingDataList(new List<NonStackableItemBalancingData> { friendship });
+            ErrorLog log;
+            m_inventory.SetInventoryService(new SharedServices(balancing, new Random(1), ErrorLog.Create(out log), new FixedClock()).Inventory);
+            m_inventory.Data.NonStackableItems.Add(new NonStackableItemSharedDataObject { NameId = friendship.NameId });
+
+            m_inventory.FillDictionary(m_inventory.Data);
+            Assert.Single(m_inventory.Items[InventoryItemType.LevelableNonStacking]);
+            Assert.Empty(m_inventory.Items[InventoryItemType.PointsNonStacking]);
         }
 
         [Fact]
