@@ -108,6 +108,21 @@ namespace PELVAVIO.Tests.Server
             Assert.Equal(GenericSharedError.RequestError, collected.Error);
         }
 
+        [Fact]
+        public void SessionSlotsOfRandomAndEventWithDifferentSlotCountsAreShuffled()
+        {
+            var world = new ServerWorld(b => b
+                .SetBalancingDataList(new List<string> { "slot_a", "slot_b" }.ConvertAll(id => new ScoutTargetSessionSlotBalancingData { NameId = id,
+                    SpawnRules = new List<LootDropTable> { new LootDropTable { NameId = "rule_" + id, Amount = 1 } }, MinSpawnRulesPerSession = new Dictionary<string, int>(), MaxSpawnRulesPerSession = new Dictionary<string, int>() }))
+                .SetBalancingDataList(new List<SessionSpawnSetupBalancingData> { new SessionSpawnSetupBalancingData { NameId = "setup_1", AmountOfSessionSlotIterations = 2,
+                    RandomMarkerSessionSlots = new List<string> { "slot_a", "slot_b" }, EventMarkerSessionSlots = new List<string> { "slot_a" }, StoryMarkerSessionSlots = new List<string>(), SessionSetupRequirements = new List<Requirement>() } }));
+
+            world.Logic.ServerLogicMap.RefillSessionSetup(world.Player);
+            Assert.Equal("setup_1", world.Player.Data.AppliedSessionSlotSetup);
+            Assert.All(world.Player.Data.CurrentAvailableScoutTargetSessionSlots[SessionSlotTypes.Random], s => Assert.Equal(new[] { "slot_a", "slot_b" }, s.UsedSessionSlotBalancingIds));
+            Assert.All(world.Player.Data.CurrentAvailableScoutTargetSessionSlots[SessionSlotTypes.Event], s => Assert.Equal(new[] { "slot_a" }, s.UsedSessionSlotBalancingIds));
+        }
+
         [Theory]
         [InlineData(1, 2)]
         [InlineData(3, 5)]
