@@ -35,7 +35,7 @@ namespace TNTServerLogic.vLatest
                 }
 
 
-                List<LootDropResult> moneyLoots = m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, drops, inputPlayer.GetProgressionLevel(m_inventoryService), this);
+                List<LootDropResult> moneyLoots = m_serverLogic.ServerLogicRequirements.GenerateAndExecuteLoot(context, drops, inputPlayer.GetProgressionLevel(m_inventoryService), inputPlayer);
                 // Assumes the loot tables yield at least one result; an empty result throws here.
                 // The first result's value is replaced with the passed total, so the table's own
                 // amount is ignored.
