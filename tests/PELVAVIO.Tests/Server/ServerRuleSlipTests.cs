@@ -8,6 +8,7 @@ using PELVAVIO.Shared.vLatest.Logic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
 using PELVAVIO.Tests.Shared;
@@ -91,6 +92,17 @@ namespace PELVAVIO.Tests.Server
             Assert.Equal(FuseFlockerResult.None, fused.Error);
             Assert.Equal(1, red.PrestigeLevel);
             Assert.Equal(10, world.Value("item_levelable_highest_flocker_level"));
+        }
+
+        [Fact]
+        public void CombatStartedWithoutARunningEventGivesNoBattleCollectible()
+        {
+            var world = new ServerWorld();
+
+            CombatStartSharedDataObject start = null;
+            world.Logic.ServerLogicCombat.StartCombat(world.Context, "hotspot_pigs", 0, 1, new List<int>(world.Player.SelectedFlockerList), "", "map_forest", "", r => start = r);
+            Assert.Equal(CombatStartError.None, start.Error);
+            Assert.Equal(0, world.Value("item_event_collectible_battle"));
         }
 
         [Fact]
