@@ -10,7 +10,7 @@ public static class CombatArenaPropFactory{
     /// must check.
     /// </summary>
     public static ArenaProp CreateArenaProp(CombatParticipantSharedDataObject participant, GameObject creator = null) {
-        if (participant.PartType != (ParticipantType)ParticipantType.Prop) {
+        if (participant.PartType != ParticipantType.Prop) {
             DebugLog.Error("Not a prop!");
             return null;
         }
@@ -51,7 +51,7 @@ public static class CombatArenaPropFactory{
     
 	public static ArenaProp CreateArenaProp(string balancingId, int level = 1)
 	{
-        var dummy = new CombatParticipantSharedDataObject(){ NameId = balancingId, PartType = (ParticipantType)ParticipantType.Prop, Level = level};
+        var dummy = new CombatParticipantSharedDataObject(){ NameId = balancingId, PartType = ParticipantType.Prop, Level = level};
 
         return CreateArenaProp(dummy, null);
 	}
