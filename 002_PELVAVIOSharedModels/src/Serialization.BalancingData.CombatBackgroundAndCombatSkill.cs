@@ -4,7 +4,6 @@ namespace PELVAVIO.Shared.Models
     using global::System.Collections.Generic;
     using ProtoBuf;
     using ProtoBuf.Meta;
-    using fromsharedclient = global::PELVAVIO.Shared.vLatest.BalancingData;
     public sealed partial class Serialization : TypeModel
     {
         /// <summary>
