@@ -227,7 +227,7 @@ namespace TNTServerLogic.vLatest
             callback(sharedData);
         }
 
-        private static bool IsForeverIneraraActive(ScoutTargetHotspotSharedGameData h)
+        private static bool IsAdventureOrCollectMission(ScoutTargetHotspotSharedGameData h)
         {
             return (h.BalancingData.MissionType == MissionTemplateType.Adventure || h.BalancingData.MissionType == MissionTemplateType.Adventure || 
                     h.BalancingData.MissionType == MissionTemplateType.Collect || h.BalancingData.MissionType == MissionTemplateType.Adventure) || h.BalancingData.MissionType == MissionTemplateType.Collect;
