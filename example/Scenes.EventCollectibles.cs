@@ -1,4 +1,4 @@
-// The event's collectibles on the island (issue 22): the island's CollectibleSpawner with two slots, the
+// The event's collectibles on the island: the island's CollectibleSpawner with two slots, the
 // prefab of its EventCollectable (a blank object, kept out of the scenes) and the CollectibleCache the
 // event collectibles job counts its changes in. Hooked in by Scenes.Map.cs (BuildIslandMap).
 using System.Collections.Generic;

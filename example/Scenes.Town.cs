@@ -1,4 +1,4 @@
-// The town's team and flocker screens (issue 16): the team manager's inventory list (its slot prefabs and
+// The town's team and flocker screens: the team manager's inventory list (its slot prefabs and
 // markers), team, fusion and evolution parts, the flocker details (loaded at start), the collection's flocker
 // list (its items, the colour tabs' new-reward signs, the hub animator the list waits on, the gift box in the
 // map's provider), and an NPC slot in the town with its NPC's blank model (provider AssetProviderTown).
