@@ -292,12 +292,6 @@ namespace PELVAVIO.Client.AssetManagement
             
             // When no provider matches, this returns null, so callers checking for null can
             // tell that the provider is missing.
-            foreach (KeyValuePair<string, GenericAssetProvider> item in m_assetProviderDictionary)
-            {
-                if (string.Equals(item.Key, providerName, StringComparison.OrdinalIgnoreCase))
-                    return item.Value;
-            }
-
             return null;
         }
         
