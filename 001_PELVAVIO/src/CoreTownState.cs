@@ -1190,7 +1190,7 @@ public class CoreTownState : MonoBehaviour
 
 			GachaHutUI gachaUI = gachaUiChild.GetComponent<GachaHutUI>();
 
-			//C5-687 switch to new state after the gacha interior animation has played
+			// switch to new state after the gacha interior animation has played
 			uiRoot.AddUiState("Gacha", string.Empty, MenuAnimationTransition.None);
 
 			switch (state)

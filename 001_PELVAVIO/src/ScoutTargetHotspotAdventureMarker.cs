@@ -106,7 +106,6 @@ public class ScoutTargetHotspotAdventureMarker : ScoutTargetHotspotMarker
             m_adventureTimer = timer;
             var timerspan = m_adventureTimer.TimeLeftTillFinished(DIContainer.Player.Inventory);
 
-            //UAY-3801
             if (timerspan.Days > 0) 
             {
                 m_timerLabel.text = timerspan.Days + "d";
