@@ -25,7 +25,7 @@ using Xunit;
 namespace PELVAVIO.Tests.Client
 {
     /// <summary>
-    /// Client rules from SLIPS C that run without the engine's art: the logic layer's answer when a
+    /// Client rules that once gave wrong results and run without the engine's art: the logic layer's answer when a
     /// response cannot be read, a map currency pickup's credit, the request flag a mailbox
     /// category leaves, and a countdown label's end.
     /// </summary>

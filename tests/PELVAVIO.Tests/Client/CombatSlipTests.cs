@@ -13,7 +13,7 @@ using Xunit;
 namespace PELVAVIO.Tests.Client
 {
     /// <summary>
-    /// Client combat rules that once gave wrong results (SLIPS D): arena prop effects on what they
+    /// Client combat rules that once gave wrong results: arena prop effects on what they
     /// touch, a rolling prop's push and bounce, a timed passive skill's extension, a damage intake
     /// rise, a spawn effect and the damage spread over time.
     /// </summary>

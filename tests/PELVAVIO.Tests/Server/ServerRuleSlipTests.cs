@@ -17,7 +17,7 @@ using Xunit;
 namespace PELVAVIO.Tests.Server
 {
     /// <summary>
-    /// The server's rules (003) at the places ../shared/SLIPS.md section B names, each through
+    /// The server's rules (003) at places that once gave wrong results, each through
     /// ServerLogic on ServerWorld's player, with the balancing the rule needs added.
     /// </summary>
     public class ServerRuleSlipTests

@@ -23,7 +23,7 @@ using Xunit;
 namespace PELVAVIO.Tests.Shared
 {
     /// <summary>
-    /// The shared data and services (004) at the places ../shared/SLIPS.md section A names, each
+    /// The shared data and services (004) at places that once gave wrong results, each
     /// through its own code on ServerWorld's player or on balancing made here.
     /// </summary>
     public class SharedSlipTests
