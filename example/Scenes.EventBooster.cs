@@ -6,7 +6,7 @@ namespace PELVAVIO.Example
 {
 	internal static partial class Scenes
 	{
-		private static readonly bool s_event2Scenes =
+		private static readonly bool s_boosterEventScenes =
 			UiScene("BoosterEventDisplay", typeof(BoosterEventDisplayUI), UILoadingState.StartLoading);
 	}
 }
