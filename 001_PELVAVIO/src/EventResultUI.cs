@@ -61,9 +61,7 @@ public class EventResultUI : BaseUIScene
         if (m_eventSetupData == null)
         {
             Debug.LogError("could not get EventSetupBalancingData for id: " + m_eventData.ResolvedEventSetupNameId);
-            DIContainer.Player.SocialEnvironment.EventEnvironment.FinishEventSharedData.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider, DIContainer.Logger);
-            DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.NotStarted;
-            DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(DIContainerBalancing.EventSetupBalancingDataProvider, DIContainerBalancing.EventBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger, true);
+            ApplyAndConsumeEventResult();
             return;
         }
 
@@ -87,12 +85,16 @@ public class EventResultUI : BaseUIScene
 
         // Applies the finished event's changes to the player after the displays were filled from
         // the inventory, so this order affects which score is shown.
+        ApplyAndConsumeEventResult();
+    }
+
+    private void ApplyAndConsumeEventResult()
+    {
         DIContainer.Player.SocialEnvironment.EventEnvironment.FinishEventSharedData.ApplyChangesOnPlayer(DIContainer.Player, DIContainerLogic.InventoryService, DIContainer.TimingService, DIContainerBalancing.QuestBalancingDataProvider, DIContainerBalancing.TaskBalancingDataProvider, DIContainer.Logger);
         // The finish is consumed: its state opens again and the event state is recomputed, so the
         // finished event's result is not shown (and applied) again.
         DIContainer.Player.SocialEnvironment.EventEnvironment.EventStateSetup.m_EventFinishState = EventFinishState.NotStarted;
         DIContainer.Player.SocialEnvironment.EventEnvironment.UpdateCurrentEventStateSetup(DIContainerBalancing.EventSetupBalancingDataProvider, DIContainerBalancing.EventBalancingDataProvider, DIContainerLogic.InventoryService, DIContainer.Player.Inventory, DIContainer.TimingService, DIContainer.Logger, true);
-
     }
 
     /// <summary>
