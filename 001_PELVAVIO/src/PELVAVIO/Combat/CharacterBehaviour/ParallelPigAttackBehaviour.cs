@@ -57,7 +57,7 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             if (!skillBalancing.Parameters.TryGetValue("ImpactBehaviour", out param) || !int.TryParse(param, out m_impactBehaviour)) {
                 m_impactBehaviour = 0; // Assume first behaviour is the one creating the impact state
             } else {
-                // This is 1-based and clamped, so it throws on an empty list. For example, a value
+                // This is 1-based and clamped into range. For example, a value
                 // of 2 selects index 1.
                 m_impactBehaviour = Mathf.Clamp(m_impactBehaviour-1, 0, m_attackBehaviours.Count-1);
             }
