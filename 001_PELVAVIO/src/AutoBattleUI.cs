@@ -255,8 +255,7 @@ public class AutoBattleUI: Chimera.UI.BaseUIScene
             yield return null;
         }
 
-        // On a server error the screen closes right away. m_endDataObject stays set, so
-        // PrepareVisualFight still carries on with this result.
+        // On a server error the screen closes right away; PrepareVisualFight then plays no fight.
         if(!DIContainerWeb.GetAndHandleServerErrors(m_endDataObject.ServerError))
         {
             m_uiChild.RemoveCurrentUiState();
@@ -278,8 +277,7 @@ public class AutoBattleUI: Chimera.UI.BaseUIScene
             m_hotspotMarker.Remove();
         }
 
-        // A combat-level error closes the screen, but the visual fight coroutine is not stopped
-        // here.
+        // A combat-level error closes the screen; PrepareVisualFight then plays no fight.
         if (m_endDataObject.Error != CombatEndError.None)
         {
             DIContainer.Logger.Log("AutoBattle result: " + (m_endDataObject.Victory ? m_victoryString : m_defeatString) + " (Error: " + m_endDataObject.Error + ": " + m_endDataObject.ErrorText + ")");
@@ -307,6 +305,14 @@ public class AutoBattleUI: Chimera.UI.BaseUIScene
         while (m_endDataObject == null)
         {
             yield return null;
+        }
+
+        // A failed or refused request closes the screen in AutoBattleServerRequest, so there is no
+        // fight to show.
+        if (m_endDataObject.ServerError != PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.Success ||
+            m_endDataObject.Error != CombatEndError.None)
+        {
+            yield break;
         }
 
         if (!m_endDataObject.Victory)
