@@ -449,10 +449,11 @@ public class PlayerInfoMainUI : BaseUIScene
 
     public void SendClanInvitation()
     {
-        // SendClanInvitation never sets m_clanInviteSent itself; only ClanInviteSent does, after
-        // the reply arrives, so it blocks only later presses.
+        // The flag blocks a second request while the first is in flight; ClanInviteSent clears it
+        // whether or not the server call succeeded.
         if (!m_clanInviteSent && DIContainer.Player.SocialEnvironment.IsInClan())
         {
+            m_clanInviteSent = true;
             m_animator.SetTrigger("Clan_RequestPending");
             DIContainerWeb.LogicLayer.SendMessages("message_clan_invitation_request", DIContainer.Player.SocialEnvironment.Data.CurrentClanId, 0, new List<string>() { m_friend.Data.SocialId }, ClanInviteSent);
         }
@@ -460,7 +461,7 @@ public class PlayerInfoMainUI : BaseUIScene
 
     private void ClanInviteSent(GenericSharedDataObject genericSharedDataObject)
     {
-        m_clanInviteSent = true;
+        m_clanInviteSent = false;
         if (!DIContainerWeb.GetAndHandleServerErrors(genericSharedDataObject.ServerError))
         {
             DIContainer.Logger.Error(GetType(), "ServerError while sending message \"message_clan_invitation_request\": " + genericSharedDataObject.ServerError);

@@ -1,10 +1,16 @@
 using System.Linq;
+using System.Reflection;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
+using PELVAVIO.Shared.vLatest.SharedGameData;
+using PELVAVIO.Shared.vLatest.SharedGameData.Friends;
+using UnityEngine;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
 {
+    [Collection("EngineHost")]
     public class ProfileJobTests
     {
         private static int Hard(LogicLayerServer server, string player)
@@ -76,6 +82,50 @@ namespace PELVAVIO.Tests.Client
                 Assert.True(refused == null || refused.PlayerName == null);
                 Assert.Equal(hard, Hard(server, "profile_empty"));
                 Assert.Equal(name, server.Record("profile_empty").Player.SocialEnvironment.Data.SocialPlayerName);
+            }
+        }
+
+        // A player's info screen: a second tap on the clan invite before the server answers sends no second invite.
+        [Fact]
+        public void ASecondClanInviteTapBeforeTheAnswerSendsNoSecondInvite()
+        {
+            EngineHost.Reset();
+            FieldInfo layerField = typeof(DIContainerWeb).GetField("m_logicLayer", BindingFlags.Static | BindingFlags.NonPublic);
+            object previousLayer = layerField.GetValue(null);
+            PlayerSharedGameData previousPlayer = DIContainer.Player;
+            var layer = (Unanswered)(object)DispatchProxy.Create<ILogicLayer, Unanswered>();
+            layerField.SetValue(null, layer);
+            DIContainer.Player = new PlayerSharedGameData().SetInstancedData(new PlayerSharedDataObject())
+                .SetSocialEnvironment(new SocialEnvironmentSharedGameData(null, new SocialEnvironmentSharedDataObject { CurrentClanId = "clan_1" }));
+            try
+            {
+                var info = new GameObject("PlayerInfo").AddComponent<Animator>().gameObject.AddComponent<PlayerInfoMainUI>();
+                typeof(PlayerInfoMainUI).GetField("m_friend", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .SetValue(info, new FriendSharedGameData(new PublicPlayerSharedDataObject { SocialId = "friend_1" }));
+                EngineHost.RunFrame(0.1f);
+
+                info.SendClanInvitation();
+                info.SendClanInvitation();
+
+                Assert.Equal(1, layer.Sent);
+            }
+            finally
+            {
+                layerField.SetValue(null, previousLayer);
+                DIContainer.Player = previousPlayer;
+            }
+        }
+
+        /// <summary>An ILogicLayer that counts the messages sent and never answers.</summary>
+        public class Unanswered : DispatchProxy
+        {
+            public int Sent;
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == "SendMessages")
+                    Sent++;
+                return null;
             }
         }
     }
