@@ -433,7 +433,7 @@ public class ChatHandler : MonoBehaviour
 
     /// <summary>
     /// Writes one record per message, separated by '/'. Each record has 8 comma-separated fields:
-    /// own flag (1/0), senderId, senderName, message, country, avatar, rank and channel as an int.
+    /// own flag (1/0), senderId, senderName, message (escaped), country, avatar, rank and channel as an int.
     /// Global messages are written before clan messages.
     /// </summary>
     public void SaveMessages()
@@ -456,9 +456,9 @@ public class ChatHandler : MonoBehaviour
                 chatMessage.avatar = DIContainer.Player.SocialEnvironment.Data.InternalAvatarName;
                 chatMessage.rank = DIContainer.Player.GetLevel(DIContainerLogic.InventoryService);
             }
-            // Fields are not escaped, so a value containing ',' or '/' produces a record that
-            // ParseSavedMessages rejects when it loads.
-            messageSaveString += (chatMessage.fromPlayer ? "1" : "0") +","+ chatMessage.senderId +","+ chatMessage.senderName +","+ chatMessage.message +","+ chatMessage.country +","+ chatMessage.avatar +","+ chatMessage.rank +","+ (int)chatMessage.channel + "/";
+            // The text is escaped, so a ',' or '/' typed in it does not split the record; the other
+            // fields are not, so a name containing one produces a record ParseSavedMessages rejects.
+            messageSaveString += (chatMessage.fromPlayer ? "1" : "0") +","+ chatMessage.senderId +","+ chatMessage.senderName +","+ Uri.EscapeDataString(chatMessage.message) +","+ chatMessage.country +","+ chatMessage.avatar +","+ chatMessage.rank +","+ (int)chatMessage.channel + "/";
         }
 
         foreach (ChatMessageStructure chatMessage in m_savedClanMessages)
@@ -469,7 +469,7 @@ public class ChatHandler : MonoBehaviour
                 chatMessage.rank = DIContainer.Player.GetLevel(DIContainerLogic.InventoryService);
                 chatMessage.senderName = DIContainer.Player.SocialEnvironment.Data.SocialPlayerName;
             }
-            messageSaveString += (chatMessage.fromPlayer ? "1" : "0") + "," + chatMessage.senderId + "," + chatMessage.senderName + "," + chatMessage.message + "," + chatMessage.country + "," + chatMessage.avatar + "," + chatMessage.rank  + "," + (int)chatMessage.channel + "/";
+            messageSaveString += (chatMessage.fromPlayer ? "1" : "0") + "," + chatMessage.senderId + "," + chatMessage.senderName + "," + Uri.EscapeDataString(chatMessage.message) + "," + chatMessage.country + "," + chatMessage.avatar + "," + chatMessage.rank  + "," + (int)chatMessage.channel + "/";
         }
         
         DIContainer.PersistantKeyValueStorage.SetString("Messages", messageSaveString);
@@ -511,7 +511,7 @@ public class ChatHandler : MonoBehaviour
 
             chatMessage.senderId = parts[1];
             chatMessage.senderName = parts[2];
-            chatMessage.message = parts[3];
+            chatMessage.message = Uri.UnescapeDataString(parts[3]);
             chatMessage.country = parts[4];
             chatMessage.avatar = parts[5];
 

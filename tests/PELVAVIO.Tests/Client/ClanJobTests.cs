@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using Bellanor.UI;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.Misc.Chat;
@@ -12,10 +14,12 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Event;
 using PELVAVIO.Tests.Shared;
+using UnityEngine;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
 {
+    [Collection("EngineHost")]
     public class ClanJobTests
     {
         private static CreateClanSharedDataObject Create(LogicLayerServer.Player client, string name)
@@ -82,6 +86,29 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(sender, entry.SenderChatID);
                 Assert.Equal(server.Record("clan_founder").Player.SocialEnvironment.Data.SocialPlayerName, entry.SenderName);
             }
+        }
+
+        [Fact]
+        public void AClanChatMessageWithACommaIsReadBackFromTheSavedChat()
+        {
+            EngineHost.Reset();
+            GameObject chat = EngineHost.CreateAsset("Chat");
+            GameObject line = EngineHost.CreateAsset("Line");
+            line.AddComponent<ChatMessage>();
+            line.AddComponent<Animator>();
+            var ui = chat.AddComponent<ChatUIElement>();
+            ui.m_clanMessageRoot = chat;
+            typeof(ChatUIElement).GetField("m_chatMessagePrefab", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ui, line);
+            var handler = chat.AddComponent<ChatHandler>();
+            typeof(ChatHandler).GetField("m_chatUI", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(handler, ui);
+            var saved = (Queue<ChatMessageStructure>)typeof(ChatHandler).GetField("m_savedClanMessages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(handler);
+            saved.Enqueue(new ChatMessageStructure { senderId = "owl", senderName = "Owl", message = "Hello, owls", channel = ChatChannel.Clan });
+            handler.SaveMessages();
+            saved.Clear();
+
+            handler.ParseSavedMessages();
+
+            Assert.Equal("Hello, owls", Assert.Single(saved).message);
         }
 
         [Fact]
