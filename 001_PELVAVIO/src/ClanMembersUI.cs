@@ -269,10 +269,10 @@ public class ClanMembersUI : MonoBehaviour
 
     private void SetMemberDataResponse(FetchFriendsSharedDataObject friends)
     {
+        DIContainerWeb.IsRequestRunningOnServer = false;
+
         if (DIContainer.Player.SocialEnvironment.CurrentClan == null)
             return;
-
-        DIContainerWeb.IsRequestRunningOnServer = false;
 
         if (friends.Error != FetchFriendsError.None)
         {

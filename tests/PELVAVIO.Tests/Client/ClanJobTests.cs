@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Bellanor.UI;
+using Chimera.UI;
+using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.Misc.Chat;
@@ -13,6 +15,7 @@ using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Event;
+using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Tests.Shared;
 using UnityEngine;
 using Xunit;
@@ -109,6 +112,30 @@ namespace PELVAVIO.Tests.Client
             handler.ParseSavedMessages();
 
             Assert.Equal("Hello, owls", Assert.Single(saved).message);
+        }
+
+        [Fact]
+        public void AMemberListAnswerAfterTheClanIsLeftLeavesTheServerFreeForTheNextRequest()
+        {
+            EngineHost.Reset();
+            new GameObject("MonoBehaviourRegistry").AddComponent<MonoBehaviourRegistry>();
+            new GameObject("UIRoot").AddComponent<UIRoot>();
+            PlayerSharedGameData previousPlayer = DIContainer.Player;
+            DIContainer.Player = new PlayerSharedGameData().SetInstancedData(new PlayerSharedDataObject())
+                .SetSocialEnvironment(new SocialEnvironmentSharedGameData(new SocialEnvironmentBalancingData(), new SocialEnvironmentSharedDataObject()));
+            DIContainerWeb.IsRequestRunningOnServerSilent = true;
+            try
+            {
+                var members = EngineHost.CreateAsset("Members").AddComponent<ClanMembersUI>();
+                typeof(ClanMembersUI).GetMethod("SetMemberDataResponse", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(members, new object[] { new FetchFriendsSharedDataObject() });
+
+                Assert.False(DIContainerWeb.IsRequestRunningOnServerSilent);
+            }
+            finally
+            {
+                DIContainerWeb.IsRequestRunningOnServerSilent = false;
+                DIContainer.Player = previousPlayer;
+            }
         }
 
         [Fact]
