@@ -50,6 +50,12 @@ public class SocialNetworkHandler : MonoBehaviour
     {
         Debug.LogError("OnSocialNetworkLoggedInAndHandleProfileConflictsCoroutine");
         HandleFacebookLogin(result);
+        // A cancelled or failed login has no token to link.
+        if (!DIContainer.SocialInfrastructureService.IsLoggedIn())
+        {
+            FinishLogin(callback, result);
+            yield break;
+        }
         // Synching is the sentinel the wait below polls; any callback value other than Synching
         // ends the wait.
         SynchNetworkStatus synchNetworkStatus = SynchNetworkStatus.Synching;
