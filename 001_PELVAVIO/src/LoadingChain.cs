@@ -757,7 +757,7 @@ public class LoadingChain : MonoBehaviour
         if (String.IsNullOrEmpty(DIContainerHatch.HatchTokenRetriever.AccessToken))
         {
             yield return StartCoroutine(DoCoroutineUntilSuccesfullElseShowError(() => String.IsNullOrEmpty(DIContainerHatch.HatchTokenRetriever.AccessToken) 
-                                                                                   ? CriticalCoroutineRunningState.Running 
+                                                                                   ? CriticalCoroutineRunningState.Failed 
                                                                                    : CriticalCoroutineRunningState.Succesfull, 
             FetchAccesTokenCoroutine,
             ()=>ShowStartupErrorPromptTillClicked("startup_hatch_token_failed",DIContainer.GetLocaService().Tr("startup_hatch_token_failed"),DIContainer.GetLocaService().Tr("startup_label_retry"))));

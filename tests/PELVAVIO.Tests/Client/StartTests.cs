@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using Assets.Scripts.Infrastructure.Hatch;
 using Bellanor.AssetManagement;
 using Chimera.AssetManagement;
 using Chimera.Library.Components.Models;
@@ -69,6 +71,31 @@ namespace PELVAVIO.Tests.Client
             int maxFriends;
             Assert.True(DIContainerBalancing.GlobalGamePlayValuesProvider.TryGetInt("max_friends", out maxFriends));
             Assert.Equal(42, maxFriends);
+        }
+
+        [Fact]
+        public void AFailedTokenFetchShowsTheRetryPromptInsteadOfWaitingForever()
+        {
+            bool promptShown = false;
+            Action<LogType, string> sink = EngineHost.LogSink;
+            EngineHost.LogSink = (type, message) => promptShown |= message.Contains("startup_hatch_token_failed");
+            Rcs.RCSSDK.Initialize("com.cytavik", "TNT");
+            // A session without client id and secret: each token fetch fails and leaves the token empty.
+            DIContainerHatch.HatchTokenRetriever = new HatchTokenRetriever(new Rcs.Session(new Rcs.IdentitySessionParameters()), TimeSpan.FromMinutes(25), DIContainer.Logger);
+            DIContainer.LoadingBar = new GameObject("LoadingBar").AddComponent<LoadingBar>();
+            LoadingChain loadingChain = new GameObject("ContentLoader").AddComponent<LoadingChain>();
+            try
+            {
+                loadingChain.StartCoroutine(loadingChain.FetchHatchAccessToken());
+                EngineHost.RunFrame(0.02f);
+                EngineHost.RunFrame(0.02f);
+            }
+            finally
+            {
+                EngineHost.LogSink = sink;
+            }
+
+            Assert.True(promptShown);
         }
 
         [Fact]
