@@ -5,6 +5,7 @@ using Assets.Scripts.Infrastructure.Hatch;
 using Bellanor.AssetManagement;
 using Chimera.AssetManagement;
 using Chimera.Library.Components.Models;
+using Chimera.UI;
 using PELVAVIO.Client.AssetManagement;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Logic;
@@ -136,6 +137,23 @@ namespace PELVAVIO.Tests.Client
 
             Assert.True(request.isDone);
             Assert.Null(request.asset);
+        }
+
+        [Fact]
+        public void AnOverlayMovedOnToAScreenWithoutSlotStillGoesBackToItsEarlierPlace()
+        {
+            var root = new GameObject("UIRoot");
+            var overlay = new GameObject("Overlay").AddComponent<UIOverlayPreviousStateHookedTransparent>();
+            overlay.transform.SetParent(root.transform);
+            UIChild shop = new GameObject("Shop").AddComponent<UIChild>();
+            shop.m_overlaySlot = new GameObject("OverlaySlot").transform;
+            UIChild popup = new GameObject("Popup").AddComponent<UIChild>();
+
+            overlay.SetDepthTo(shop);
+            overlay.SetDepthTo(popup);
+            overlay.SetDepthToPrevious();
+
+            Assert.Same(root.transform, overlay.transform.parent);
         }
 
         [Fact]

@@ -187,11 +187,10 @@ namespace Chimera.UI
                 transform.localPosition = new Vector3(0, 0, 0);
                 transform.localScale = Vector3.one;
                 transform.localRotation = Quaternion.identity;
+                // Saved only when the overlay moved, so SetDepthToPrevious still restores the
+                // placement before it.
+                m_previousDepth = tempPreviousDepth;
             }
-
-            // Saved even when the target has no slot, so SetDepthToPrevious may find the parent
-            // unchanged and do nothing.
-            m_previousDepth = tempPreviousDepth;
         }
 
         protected override void Awake()
