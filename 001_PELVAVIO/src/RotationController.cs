@@ -182,7 +182,7 @@ public class RotationController : MonoBehaviour
             default:
             case RotationControllerSpace.Global:
                 {
-                    return this.transform.localToWorldMatrix.MultiplyVector(rotationAxis).normalized;
+                    return this.transform.worldToLocalMatrix.MultiplyVector(rotationAxis).normalized;
                 }
         }
     }
@@ -205,7 +205,7 @@ public class RotationController : MonoBehaviour
             default:
             case RotationControllerSpace.Global:
                 {
-                    return this.transform.worldToLocalMatrix.MultiplyVector(rotationAxis).normalized;
+                    return this.transform.localToWorldMatrix.MultiplyVector(rotationAxis).normalized;
                 }
         }
     }

@@ -157,6 +157,19 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
+        public void AGlobalRotationTurnsATiltedObjectAboutTheWorldAxis()
+        {
+            var windmill = new GameObject("Windmill");
+            windmill.transform.localRotation = Quaternion.Euler(90, 0, 0);
+            // Y axis in Global space; the axis goes to Transform.Rotate in Self space.
+            RotationController rotation = windmill.AddComponent<RotationController>();
+
+            Vector3 axis = windmill.transform.TransformDirection(rotation.GetAxis());
+
+            Assert.True(Vector3.Distance(Vector3.up, axis) < 0.001f);
+        }
+
+        [Fact]
         public void TheRegistryHandsBackTheComponentThatRegisteredItself()
         {
             new GameObject("MonoBehaviourRegistry").AddComponent<MonoBehaviourRegistry>();
