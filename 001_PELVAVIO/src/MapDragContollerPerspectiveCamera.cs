@@ -200,17 +200,17 @@ public class MapDragContollerPerspectiveCamera : MonoBehaviour
     
     void Update()
 	{
-        if (!m_inputEnabled)
-            return;
-
 		if(Camera.main == null)
 			return;
 
 		// Targets are copied to the camera before any early return, so tweens and glides keep
-		// showing while input is blocked or a scripted move runs.
+		// showing while input is disabled or blocked or a scripted move runs.
 		LerpRootPositionAndRotation();
 		SetTargetPositionAndRotation();
 		SetFocusTargetZoomAndRotation();
+
+        if (!m_inputEnabled)
+            return;
 
 		if(IsInputBlocked())
 			return;
