@@ -110,7 +110,7 @@ public class LoadingChain : MonoBehaviour
         var loadingState = ExternalAssetLoadingState.Running;
         yield return StartCoroutine( DoCoroutineUntilSuccesfullElseShowError(() => (loadingState == ExternalAssetLoadingState.Success)
                                                                                ? CriticalCoroutineRunningState.Succesfull
-                                                                               : CriticalCoroutineRunningState.Running,
+                                                                               : CriticalCoroutineRunningState.Failed,
             ()=> DIContainer.ExternalAssetLoader.LoadExternalInfrastructureAssets(assetManager, (state) => { loadingState = state;}),
             () => ShowStartupErrorPromptTillClicked("startup_loadinfrastructure_failed", DIContainer.GetLocaService().Tr("startup_loadinfrastructure_failed"),DIContainer.GetLocaService().Tr("startup_label_retry"))));
     }
@@ -127,7 +127,7 @@ public class LoadingChain : MonoBehaviour
         var loadingState = ExternalAssetLoadingState.Running;
         yield return StartCoroutine(DoCoroutineUntilSuccesfullElseShowError(() => (loadingState == ExternalAssetLoadingState.Success)
                                                                                ? CriticalCoroutineRunningState.Succesfull
-                                                                               : CriticalCoroutineRunningState.Running,
+                                                                               : CriticalCoroutineRunningState.Failed,
         ()=>DIContainer.ExternalAssetLoader.LoadExternalAdditionalAssetsProvider(assetManager, (state) => {loadingState = state;}),
         ()=>ShowStartupErrorPromptTillClicked("startup_loadadditional_failed", DIContainer.GetLocaService().Tr("startup_loadadditional_failed"), DIContainer.GetLocaService().Tr("startup_label_retry"))));
     }
@@ -137,7 +137,7 @@ public class LoadingChain : MonoBehaviour
         var loadingState = ExternalAssetLoadingState.Running;
         yield return StartCoroutine(DoCoroutineUntilSuccesfullElseShowError(() => (loadingState == ExternalAssetLoadingState.Success)
                                                                                ? CriticalCoroutineRunningState.Succesfull
-                                                                               : CriticalCoroutineRunningState.Running,
+                                                                               : CriticalCoroutineRunningState.Failed,
         ()=>DIContainer.ExternalAssetLoader.LoadExternalAdditionalAssetsProviderContent(assetManager, (state) => {loadingState = state;}),
         ()=>ShowStartupErrorPromptTillClicked("startup_loadadditionalcontent_failed", DIContainer.GetLocaService().Tr("startup_loadadditionalcontent_failed"), DIContainer.GetLocaService().Tr("startup_label_retry"))));
     }
@@ -147,7 +147,7 @@ public class LoadingChain : MonoBehaviour
         var loadingState = ExternalAssetLoadingState.Running;
         yield return StartCoroutine( DoCoroutineUntilSuccesfullElseShowError(() => (loadingState == ExternalAssetLoadingState.Success) 
                                                                               ? CriticalCoroutineRunningState.Succesfull
-                                                                              : CriticalCoroutineRunningState.Running,
+                                                                              : CriticalCoroutineRunningState.Failed,
         ()=>DIContainer.ExternalAssetLoader.LoadExternalAssetBundles(assetManager, (state) => { loadingState = state; }),
         ()=>ShowStartupErrorPromptTillClicked("startup_loadbundles_failed", DIContainer.GetLocaService().Tr("startup_loadbundles_failed"), DIContainer.GetLocaService().Tr("startup_label_retry"))));
     }
