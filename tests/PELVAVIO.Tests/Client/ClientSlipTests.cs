@@ -15,6 +15,7 @@ using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
@@ -26,8 +27,8 @@ namespace PELVAVIO.Tests.Client
 {
     /// <summary>
     /// Client rules that once gave wrong results and run without the engine's art: the logic layer's answer when a
-    /// response cannot be read, a map currency pickup's credit, the request flag a mailbox
-    /// category leaves, and a countdown label's end.
+    /// response cannot be read, a map currency pickup's credit, an item without balancing, the request flag a
+    /// mailbox category leaves, and a countdown label's end.
     /// </summary>
     [Collection("EngineHost")]
     public class ClientSlipTests
@@ -104,6 +105,28 @@ namespace PELVAVIO.Tests.Client
                 DIContainerLogic.InventoryService = null;
                 DIContainer.Player = previousPlayer;
             }
+        }
+
+        [Fact]
+        public void AnItemWithoutClientBalancingIsLeftOutWhenTheServersChangesAreMerged()
+        {
+            ILogger logger = ErrorLog.Create(out ErrorLog _);
+            var balancing = new BalancingDataService();
+            balancing.SetBalancingDataList(new List<InventoryBalancingData> { new InventoryBalancingData { NameId = "player_inventory" } });
+            IInventoryService inventoryService = new InventoryServiceClientOnlyImpl().InitializeInventoryService(new FixedClock(),
+                balancing.GetBalancingDataProvider<IInventoryItemBalancingData>(), balancing.GetBalancingDataProvider<BasicItemBalancingData>(),
+                balancing.GetBalancingDataProvider<ContainerItemBalancingData>(), balancing.GetBalancingDataProvider<FlockerBalancingData>(),
+                balancing.GetBalancingDataProvider<QuestItemBalancingData>(), balancing.GetBalancingDataProvider<FlockerPartItemBalancingData>(),
+                balancing.GetBalancingDataProvider<NonStackableItemBalancingData>(), balancing.GetBalancingDataProvider<GenericLevelProgressionBalancingData>(),
+                balancing.GetBalancingDataProvider<TimerBalancingData>(), balancing.GetBalancingDataProvider<NpcItemBalancingData>(), logger.Log, logger.Error);
+            var inventory = new InventoryGameData(new InventorySharedDataObject { NameId = "player_inventory" }, balancing.GetBalancingDataProvider<InventoryBalancingData>());
+            inventory.SetInventoryService(inventoryService);
+            inventory.FillDictionary(inventory.Data);
+
+            BasicItemSharedGameData.SynchBasicItemSharedDataDeltas(inventory, inventoryService,
+                new List<BasicItemSharedDataObject> { new BasicItemSharedDataObject { NameId = "item_currency_unknown", Value = 5 } });
+
+            Assert.Equal(0, inventoryService.GetItemValue(inventory, "item_currency_unknown"));
         }
 
         [Fact]

@@ -100,15 +100,16 @@ namespace PELVAVIO.Client.Logic.InventoryService
         
         /// <summary>
         /// Rebuilds game data from a saved item; the item must be the data-object subtype matching
-        /// its balancing type, otherwise the "as" cast passes null.
+        /// its balancing type, otherwise the "as" cast passes null. Returns null when the item has
+        /// no balancing.
         /// </summary>
         public override IInventoryItemSharedGameData ReinitNewInventoryItemGameData(IInventoryItemSharedDataObject item)
         {
             var balancing = m_itemBalancingDataProvider.GetBalancingData(item.NameId);
-            // The error is only logged; execution continues to the switch with a null balancing.
             if (balancing == null)
             {
                 LogError($"[InventoryOperationServiceRealImpl] ReinitNewInventoryItemGameData balancing==null Name: {item.NameId}");
+                return null;
             }
             switch (balancing.ItemType)
             {
