@@ -190,8 +190,8 @@ public class ScoutTargetMarker : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Easter hotspots never get a marker. Markers are registered through the factory callback
-	/// without any show or visible trigger.
+	/// Easter hotspots and hotspots without balancing never get a marker. Markers are registered
+	/// through the factory callback without any show or visible trigger.
 	/// </summary>
 	private List<ScoutTargetHotspotMarker> GenerateMissions(List<ScoutTargetHotspotSharedGameData> hotspots)
 	{
@@ -199,7 +199,7 @@ public class ScoutTargetMarker : MonoBehaviour
 
 		foreach (ScoutTargetHotspotSharedGameData mission in hotspots)
 		{
-			if (mission.BalancingData.MissionType == MissionType.EventCollectHotspot)
+			if (mission.BalancingData == null || mission.BalancingData.MissionType == MissionType.EventCollectHotspot)
 			{
 				continue;
 			}
@@ -223,9 +223,7 @@ public class ScoutTargetMarker : MonoBehaviour
 		{
 			ScoutTargetHotspotSharedGameData mission = new ScoutTargetHotspotSharedGameData(hotspot, DIContainerBalancing.ScoutTargetHotspotBalancingDataProvider);
 
-			// This reads BalancingData before the null checks below, so a hotspot without
-			// balancing throws here instead of reaching the log line.
-			if (mission.BalancingData.MissionType == MissionType.EventCollectHotspot)
+			if (mission.BalancingData?.MissionType == MissionType.EventCollectHotspot)
 			{
 				continue;
 			}
@@ -237,6 +235,7 @@ public class ScoutTargetMarker : MonoBehaviour
 			else if (mission.BalancingData == null)
 			{
 				Debug.LogError("Balancing not set for " + hotspot.NameId);
+				continue;
 			}
 			else if (String.IsNullOrEmpty(mission.BalancingData.AssetId))
 			{

@@ -16,6 +16,7 @@ using PELVAVIO.Shared.vLatest.Logic.Interfaces;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.InventoryItems;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
 using PELVAVIO.Shared.vLatest.SharedGameData.InventoryItems;
@@ -27,8 +28,8 @@ namespace PELVAVIO.Tests.Client
 {
     /// <summary>
     /// Client rules that once gave wrong results and run without the engine's art: the logic layer's answer when a
-    /// response cannot be read, a map currency pickup's credit, an item without balancing, the request flag a
-    /// mailbox category leaves, and a countdown label's end.
+    /// response cannot be read, a map currency pickup's credit, an item or hotspot without balancing, the request
+    /// flag a mailbox category leaves, and a countdown label's end.
     /// </summary>
     [Collection("EngineHost")]
     public class ClientSlipTests
@@ -127,6 +128,16 @@ namespace PELVAVIO.Tests.Client
                 new List<BasicItemSharedDataObject> { new BasicItemSharedDataObject { NameId = "item_currency_unknown", Value = 5 } });
 
             Assert.Equal(0, inventoryService.GetItemValue(inventory, "item_currency_unknown"));
+        }
+
+        [Fact]
+        public void ScoutedHotspotsWithoutBalancingGetNoMarker()
+        {
+            EngineHost.Reset();
+            var scoutTarget = new GameObject("ScoutTarget").AddComponent<ScoutTargetMarker>();
+            var hotspot = new ScoutTargetHotspotSharedGameData((ScoutTargetHotspotBalancingData)null, new ScoutTargetHotspotSharedDataObject { NameId = "hotspot_unknown" });
+
+            Assert.Empty(scoutTarget.GenerateScoutTargetHotspots(new List<ScoutTargetHotspotSharedGameData> { hotspot }));
         }
 
         [Fact]
