@@ -17,14 +17,11 @@ public class FlockerLootItem : RenderTextureLootItem
         base.SetData(contentToRender, amount, item, uiChild, textureRenderer, flocker);
         m_flockerToSpawn = flocker as FlockerSharedGameData;
 
-        // m_flockerToSpawn is used here before the null check, so a flocker argument that isn't a
-        // FlockerSharedGameData fails at this line.
-        m_rarityAnimator.gameObject.SetActive(!m_flockerToSpawn.IsCrystal(DIContainerLogic.RequirementService));
-
         if (m_flockerToSpawn != null)
         { 
             if(m_rarityAnimator != null)
             {
+                m_rarityAnimator.gameObject.SetActive(!m_flockerToSpawn.IsCrystal(DIContainerLogic.RequirementService));
                 m_rarityAnimator.SetInteger("Rarity", m_flockerToSpawn.BalancingData.RarityStars);
             }
         }

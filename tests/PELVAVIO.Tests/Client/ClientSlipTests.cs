@@ -28,8 +28,8 @@ namespace PELVAVIO.Tests.Client
 {
     /// <summary>
     /// Client rules that once gave wrong results and run without the engine's art: the logic layer's answer when a
-    /// response cannot be read, a map currency pickup's credit, an item or hotspot without balancing, the request
-    /// flag a mailbox category leaves, and a countdown label's end.
+    /// response cannot be read, a map currency pickup's credit, an item or hotspot without balancing, a loot
+    /// item without its rarity animator, the request flag a mailbox category leaves, and a countdown label's end.
     /// </summary>
     [Collection("EngineHost")]
     public class ClientSlipTests
@@ -138,6 +138,18 @@ namespace PELVAVIO.Tests.Client
             var hotspot = new ScoutTargetHotspotSharedGameData((ScoutTargetHotspotBalancingData)null, new ScoutTargetHotspotSharedDataObject { NameId = "hotspot_unknown" });
 
             Assert.Empty(scoutTarget.GenerateScoutTargetHotspots(new List<ScoutTargetHotspotSharedGameData> { hotspot }));
+        }
+
+        [Fact]
+        public void ALootItemWithoutARarityAnimatorIsSetUp()
+        {
+            EngineHost.Reset();
+            var uiChild = new GameObject("Rewards").AddComponent<UIChild>();
+            uiChild.m_RenderTextureManager = new GameObject("RenderTextures").AddComponent<RenderTextureManager>();
+            var loot = new GameObject("EggLoot").AddComponent<FlockerLootItem>();
+            var item = new BasicItemGameData(new BasicItemBalancingData { NameId = "item_currency_soft" }, new BasicItemSharedDataObject { NameId = "item_currency_soft" });
+
+            Assert.Null(Record.Exception(() => loot.SetData("", 1, item, uiChild, new GameObject("TextureRenderer"), null)));
         }
 
         [Fact]
