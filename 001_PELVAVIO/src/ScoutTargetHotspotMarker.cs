@@ -226,7 +226,7 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
 
         if (isEventCollectible)
         {
-            IconPlacementHandler iconHandler = prefab.GetComponentInChildren<IconPlacementHandler>();
+            IconPlacementHandler iconHandler = m_asset.GetComponentInChildren<IconPlacementHandler>();
             if (iconHandler != null)
             {
                 iconHandler.SetIcon(DIContainer.GetAssetProvider("AssetProviderSprites").GetObject(iconHandler.GetIconNameAdjustments(assetName)) as Sprite, null);
