@@ -133,6 +133,26 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
+        public void ASelfSkillUsedAgainBeforeItsFinishTriggerFinishesWithoutParameters()
+        {
+            FlockerCharacterController flocker = new GameObject("Red").AddComponent<FlockerCharacterController>();
+            flocker.VFXTriggerGroup = new VisualEffectTriggerGroup();
+            flocker.PassiveCombatBehaviours = new Dictionary<string, TimedPassiveSkill>();
+            GameObject asset = new GameObject("RedAsset");
+            asset.AddComponent<AssetController>();
+            flocker.SetAsset(asset, null);
+            var skill = new AffectSelfExtendedBehaviour();
+            skill.Init(flocker, new CombatSkillBalancingData { NameId = "red_guard", Effects = new List<string>(), Parameters = new Dictionary<string, string>() });
+
+            for (int use = 0; use < 2; use++)
+            {
+                System.Collections.IEnumerator run = skill.Execute(Vector3.zero, false, null);
+                while (run.MoveNext()) { }
+                Assert.True(skill.IsAttackFinished());
+            }
+        }
+
+        [Fact]
         public void ADamageIntakeRiseIsPutOnAPigByItsTriggerNotByItsRemoval()
         {
             var soften = new AttackEffectBalancingData

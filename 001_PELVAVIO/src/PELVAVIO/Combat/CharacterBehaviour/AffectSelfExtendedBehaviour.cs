@@ -69,15 +69,13 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             else
             {
 
+                if (parameters == null) parameters = new System.Collections.Generic.Dictionary<string, object>();
+
                 // Start effects and preparation run once per activation. Later calls until the
                 // finish trigger only replay the animation and apply the effects again.
                 if (!m_started)
                 {
                     TriggerVisualEffect(VFXTrigger.Start);
-
-                    // This null check sits inside the first-call branch, so a later call with null
-                    // parameters reaches AffectTarget with null.
-                    if (parameters == null) parameters = new System.Collections.Generic.Dictionary<string, object>();
 
                     // Add speed to use it for calculation of applying knockback for enemies.
                     parameters.Add("speed", speed);
