@@ -61,9 +61,9 @@ namespace PELVAVIO.Tutorial.Steps
         {
             DIContainer.TutorialMgr.SynchMonoBehaviour.StartCoroutine(RemoveMarker());
 
-            m_stepFinishInProgress = false;
-            yield return DIContainer.TutorialMgr.SynchMonoBehaviour.StartCoroutine(DIContainer.TutorialMgr.FinishTutorialStep(m_TutorialIdent));
             m_stepFinishInProgress = true;
+            yield return DIContainer.TutorialMgr.SynchMonoBehaviour.StartCoroutine(DIContainer.TutorialMgr.FinishTutorialStep(m_TutorialIdent));
+            m_stepFinishInProgress = false;
         }
 
         private IEnumerator RemoveMarker()
