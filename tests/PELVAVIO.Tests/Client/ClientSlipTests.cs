@@ -77,15 +77,7 @@ namespace PELVAVIO.Tests.Client
             balancing.SetBalancingDataList(items)
                 .SetBalancingDataList(new List<BasicItemBalancingData> { (BasicItemBalancingData)items[0] })
                 .SetBalancingDataList(new List<InventoryBalancingData> { new InventoryBalancingData { NameId = "player_inventory" } });
-            IInventoryService inventoryService = new InventoryServiceClientOnlyImpl().InitializeInventoryService(new FixedClock(),
-                balancing.GetBalancingDataProvider<IInventoryItemBalancingData>(), balancing.GetBalancingDataProvider<BasicItemBalancingData>(),
-                balancing.GetBalancingDataProvider<ContainerItemBalancingData>(), balancing.GetBalancingDataProvider<FlockerBalancingData>(),
-                balancing.GetBalancingDataProvider<QuestItemBalancingData>(), balancing.GetBalancingDataProvider<FlockerPartItemBalancingData>(),
-                balancing.GetBalancingDataProvider<NonStackableItemBalancingData>(), balancing.GetBalancingDataProvider<GenericLevelProgressionBalancingData>(),
-                balancing.GetBalancingDataProvider<TimerBalancingData>(), balancing.GetBalancingDataProvider<NpcItemBalancingData>(), logger.Log, logger.Error);
-            var inventory = new InventoryGameData(new InventorySharedDataObject { NameId = "player_inventory" }, balancing.GetBalancingDataProvider<InventoryBalancingData>());
-            inventory.SetInventoryService(inventoryService);
-            inventory.FillDictionary(inventory.Data);
+            InventoryGameData inventory = ClientInventory(balancing, logger, out IInventoryService inventoryService);
             var player = new PlayerSharedGameData().SetInstancedData(new PlayerSharedDataObject()).SetInventory(inventory);
             PlayerSharedGameData previousPlayer = DIContainer.Player;
             DIContainerLogic.InventoryService = inventoryService;
@@ -108,13 +100,10 @@ namespace PELVAVIO.Tests.Client
             }
         }
 
-        [Fact]
-        public void AnItemWithoutClientBalancingIsLeftOutWhenTheServersChangesAreMerged()
+        /// <summary>An empty player inventory on the client's own inventory service.</summary>
+        private static InventoryGameData ClientInventory(BalancingDataService balancing, ILogger logger, out IInventoryService inventoryService)
         {
-            ILogger logger = ErrorLog.Create(out ErrorLog _);
-            var balancing = new BalancingDataService();
-            balancing.SetBalancingDataList(new List<InventoryBalancingData> { new InventoryBalancingData { NameId = "player_inventory" } });
-            IInventoryService inventoryService = new InventoryServiceClientOnlyImpl().InitializeInventoryService(new FixedClock(),
+            inventoryService = new InventoryServiceClientOnlyImpl().InitializeInventoryService(new FixedClock(),
                 balancing.GetBalancingDataProvider<IInventoryItemBalancingData>(), balancing.GetBalancingDataProvider<BasicItemBalancingData>(),
                 balancing.GetBalancingDataProvider<ContainerItemBalancingData>(), balancing.GetBalancingDataProvider<FlockerBalancingData>(),
                 balancing.GetBalancingDataProvider<QuestItemBalancingData>(), balancing.GetBalancingDataProvider<FlockerPartItemBalancingData>(),
@@ -123,6 +112,16 @@ namespace PELVAVIO.Tests.Client
             var inventory = new InventoryGameData(new InventorySharedDataObject { NameId = "player_inventory" }, balancing.GetBalancingDataProvider<InventoryBalancingData>());
             inventory.SetInventoryService(inventoryService);
             inventory.FillDictionary(inventory.Data);
+            return inventory;
+        }
+
+        [Fact]
+        public void AnItemWithoutClientBalancingIsLeftOutWhenTheServersChangesAreMerged()
+        {
+            ILogger logger = ErrorLog.Create(out ErrorLog _);
+            var balancing = new BalancingDataService();
+            balancing.SetBalancingDataList(new List<InventoryBalancingData> { new InventoryBalancingData { NameId = "player_inventory" } });
+            InventoryGameData inventory = ClientInventory(balancing, logger, out IInventoryService inventoryService);
 
             BasicItemSharedGameData.SynchBasicItemSharedDataDeltas(inventory, inventoryService,
                 new List<BasicItemSharedDataObject> { new BasicItemSharedDataObject { NameId = "item_currency_unknown", Value = 5 } });
