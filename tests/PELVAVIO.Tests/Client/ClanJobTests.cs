@@ -7,6 +7,7 @@ using System.Threading;
 using Bellanor.UI;
 using Chimera.UI;
 using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.Misc.Chat;
@@ -154,6 +155,12 @@ namespace PELVAVIO.Tests.Client
                 Assert.Single(server.Server.World.Clans);
                 Assert.True(string.IsNullOrEmpty(server.Record("clan_second").Player.SocialEnvironment.Data.CurrentClanId));
             }
+        }
+
+        [Fact]
+        public void AnInvalidClanNameIsASemanticErrorOfTheCreateAnswer()
+        {
+            Assert.Equal(RESTResultEnum.SemanticError, new CreateClanSharedDataObject { Error = CreateClanRequestError.InvalidClanName }.ServerLogicErrorToRestResult());
         }
 
         [Fact]

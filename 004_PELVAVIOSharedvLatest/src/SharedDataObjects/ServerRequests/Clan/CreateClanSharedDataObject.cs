@@ -124,6 +124,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Clan
 			case CreateClanRequestError.SameNameExists:
 			case CreateClanRequestError.NotUnlockedClanCreation:
 					case CreateClanRequestError.AlreadyInClan:
+			case CreateClanRequestError.InvalidClanName:
 						return RESTResultEnum.SemanticError;
 			case CreateClanRequestError.None:
 				return RESTResultEnum.Success;
