@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
@@ -83,6 +84,12 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(hard, Hard(server, "profile_empty"));
                 Assert.Equal(name, server.Record("profile_empty").Player.SocialEnvironment.Data.SocialPlayerName);
             }
+        }
+
+        [Fact]
+        public void ANameTheServerRefusesIsASemanticErrorOfTheRenameAnswer()
+        {
+            Assert.Equal(RESTResultEnum.SemanticError, new SetPlayerNameSharedDataObject { Error = SetPlayerNameError.InvalidName }.ServerLogicErrorToRestResult());
         }
 
         // A player's info screen: a second tap on the clan invite before the server answers sends no second invite.

@@ -69,6 +69,7 @@ namespace PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests
 				case SetPlayerNameError.NotEnoughCurrency:
                 case SetPlayerNameError.ChangeTooOften:
                 case SetPlayerNameError.MissingBalancing:
+                case SetPlayerNameError.InvalidName:
 					return RESTResultEnum.SemanticError;
 				case SetPlayerNameError.None:
 					return RESTResultEnum.Success;
