@@ -7,6 +7,7 @@ using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.Logic.RequirementService;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedGameData;
+using PELVAVIO.Tests.Server;
 using Xunit;
 
 namespace PELVAVIO.Tests.Shared
@@ -76,6 +77,16 @@ namespace PELVAVIO.Tests.Shared
             Assert.False(m_service.CheckGenericRequirements(m_player, requirements, out failed));
             Assert.Same(requirements[1], Assert.Single(failed));
             Assert.True(m_service.CheckGenericRequirements(m_player, null, out failed));
+        }
+
+        [Fact]
+        public void ATeamLeaderNoLongerInTheInventoryHasNoLeaderSkill()
+        {
+            var world = new ServerWorld();
+            world.Player.SelectedFlockerList[0] = -1;
+
+            Assert.False(world.Services.Requirements.CheckRequirement(world.Player, Req(RequirementType.HaveLeaderSkillParameter, "damage", 1)));
+            Assert.True(world.Services.Requirements.CheckRequirement(world.Player, Req(RequirementType.NotHaveLeaderSkillParameter, "damage", 1)));
         }
     }
 }

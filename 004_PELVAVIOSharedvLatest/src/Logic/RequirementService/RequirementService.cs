@@ -537,7 +537,7 @@ namespace PELVAVIO.Shared.vLatest.Logic.RequirementService
 
             // get first Flocker in team.. The rest may not have leaderskill
             var flocker = FlockerSharedGameData.GetFlockerByUniqueId(playerSGD.Inventory, playerSGD.SelectedFlockerList[0]);
-            if (string.IsNullOrEmpty(flocker.BalancingData.CombatLeaderSkill))
+            if (flocker == null || string.IsNullOrEmpty(flocker.BalancingData.CombatLeaderSkill))
                 return false;
 
             var skillBalancingData = m_balancingDataService.GetBalancingDataProvider<CombatSkillBalancingData>().GetBalancingData(flocker.BalancingData.CombatLeaderSkill);
