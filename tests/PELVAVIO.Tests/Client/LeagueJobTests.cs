@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using GameServer;
 using System.Linq;
+using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
@@ -85,6 +86,25 @@ namespace PELVAVIO.Tests.Client
                 LogicLayerServer.Player client = server.SignIn("matchmaking_player");
 
                 Assert.True(client.Call<bool>(done => client.Layer.SubmitMatchmakingParameters(() => done(true))));
+            }
+        }
+
+        [Fact]
+        public void TheLeagueSummaryOfAJoinedScheduleTheBalancingNoLongerHoldsIsStillWritten()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                server.SignIn("league_gone");
+                var player = server.Record("league_gone").Player;
+                var league = player.SocialEnvironment.LeagueEnvironment;
+                league.Data.JoinedScheduleId = "league_schedule_gone";
+                var balancing = server.Server.Balancing;
+
+                string summary = league.LogObject(server.Server.Timing, balancing.GetBalancingDataProvider<LeagueScheduleBalancingData>(),
+                    balancing.GetBalancingDataProvider<LeagueSetupBalancingData>(), balancing.GetBalancingDataProvider<LeagueBalancingData>(), server.Server.Inventory, player.Inventory);
+
+                Assert.Contains("Already Joined an League Schedule: league_schedule_gone", summary);
+                Assert.Contains("There is a League of interest: league_schedule_01", summary);
             }
         }
 

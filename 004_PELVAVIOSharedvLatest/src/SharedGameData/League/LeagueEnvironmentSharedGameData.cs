@@ -64,8 +64,8 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData.League
                 }
 
                 LeagueScheduleBalancingData leagueSchedule = null;
-                // If the joined id does not resolve, leagueSchedule stays null and the end-time
-                // lookups below would dereference it.
+                // If the joined id does not resolve, leagueSchedule stays null and no time is
+                // written.
                 TryGetJoinedLeagueSchedule(out leagueSchedule, leagueSchedules);
 
                 if (IsJoinedLeagueOver(leagueSchedules, timingService))
@@ -75,7 +75,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData.League
                             timingService.GetDateTimeFromTimestamp(leagueSchedule.LeagueEndTimeStamp)))
                         .AppendLine();
                 }
-                else
+                else if (leagueSchedule != null)
                 {
                     debug.Append("And there is Time left: ")
                         .Append(timingService.TimeLeftUntil(
