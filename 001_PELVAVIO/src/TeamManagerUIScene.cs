@@ -2015,9 +2015,9 @@ private IEnumerator ShowHealthChangeQueued(int change)
 			var oldFlocker = flockerPoolElement.GetModel();
 			if (i < m_flockers.Count)
 			{
-				// The third argument marks the team leader. It reads index 0 of the selection, so
-				// the selection must not be empty here.
-				flockerPoolElement.SetModel(m_flockers[i], m_selectedFlockerIndizies.Contains(m_flockers[i].Data.UniqueId), m_selectedFlockerIndizies[0] == m_flockers[i].Data.UniqueId);
+				// The third argument marks the team leader, index 0 of the selection; an empty
+				// selection (refilled by the workaround below) has no leader.
+				flockerPoolElement.SetModel(m_flockers[i], m_selectedFlockerIndizies.Contains(m_flockers[i].Data.UniqueId), m_selectedFlockerIndizies.Count > 0 && m_selectedFlockerIndizies[0] == m_flockers[i].Data.UniqueId);
 				flockerPoolElement.SetContent();
 				// The fusion-target highlight is restored only in the fusion tab.
 				// m_selectedFlockerUUID is -1 when nothing is targeted.
