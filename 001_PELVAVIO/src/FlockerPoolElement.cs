@@ -38,6 +38,8 @@ public class FlockerPoolElement : SeperatedAxisScrollRectContent
 
     private bool                                        m_isPlayerBird;
 
+    private bool                                        m_isLeader;
+
     private void Awake()
     {
         m_animator = GetComponent<Animator>();
@@ -130,6 +132,7 @@ public class FlockerPoolElement : SeperatedAxisScrollRectContent
         m_model = flockerData;
         m_isSelected = birdSelected;
         m_isPlayerBird = isPlayerBird;
+        m_isLeader = isLeader;
 
         m_isValid = (m_model != null);
 
@@ -222,9 +225,8 @@ public class FlockerPoolElement : SeperatedAxisScrollRectContent
 
     public void UpdateFlocker()
     {
-        // Only the model and the selection are reapplied. The leader flag goes back to false and
-        // isPlayerBird goes back to true.
-        SetModel(m_model, m_isSelected);
+        // The model, the selection, the leader flag and isPlayerBird are reapplied as last set.
+        SetModel(m_model, m_isSelected, m_isLeader, m_isPlayerBird);
     }
 
     public void OnClicked()
