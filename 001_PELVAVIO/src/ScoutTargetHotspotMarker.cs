@@ -460,11 +460,12 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
             yield return null;
         }
         bool success = DIContainerWeb.GetAndHandleServerErrors(data.ServerError);
-        // On any server or resolve error the local flags are reset, so the hotspot can be tapped
-        // again.
+        // On any server or resolve error the local and global flags are reset, so the hotspot can
+        // be tapped again.
         if (!success || data.Error != ResolveCollectibleError.None)
         {
             DIContainerWeb.IsRequestRunningOnServer = false;
+            MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreMapState>().IsCollectingHotspot = false;
             m_ignoreDestroy = false;
             m_collected = false;
             SetAssetAnimatorTrigger("RequestFailed");

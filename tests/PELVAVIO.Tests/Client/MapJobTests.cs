@@ -1,13 +1,19 @@
 using System.Linq;
+using System.Reflection;
+using Chimera.UI;
 using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
+using PELVAVIO.Shared.vLatest.Misc;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
+using UnityEngine;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
 {
+    [Collection("EngineHost")]
     public class MapJobTests
     {
         [Fact]
@@ -74,6 +80,49 @@ namespace PELVAVIO.Tests.Client
                 soft = server.Value("scouting_player", "item_currency_soft");
                 client.Call<GenericSharedDataObject>(done => client.Layer.CollectGoldmine("goldmine_island", done));
                 Assert.True(server.Value("scouting_player", "item_currency_soft") >= soft + 2);
+            }
+        }
+
+        // A chest's tap sets the map's collecting flag (OnMarkerClick) and resolves it; a failed resolve frees the map again.
+        [Fact]
+        public void AFailedChestResolveLetsTheMapsHotspotsBeTappedAgain()
+        {
+            EngineHost.Reset();
+            new GameObject("MonoBehaviourRegistry").AddComponent<MonoBehaviourRegistry>();
+            new GameObject("UIRoot").AddComponent<UILoader>().gameObject.AddComponent<UIRoot>();
+            var map = new GameObject("Map").AddComponent<CoreMapState>();
+            MonoBehaviourRegistry.Instance.AddMonoBehaviour(map);
+            FieldInfo layerField = typeof(DIContainerWeb).GetField("m_logicLayer", BindingFlags.Static | BindingFlags.NonPublic);
+            FieldInfo analyticsField = typeof(DIContainer).GetField("m_analyticsHelper", BindingFlags.Static | BindingFlags.NonPublic);
+            object previousLayer = layerField.GetValue(null), previousAnalytics = analyticsField.GetValue(null);
+            layerField.SetValue(null, DispatchProxy.Create<ILogicLayer, FailedResolve>());
+            analyticsField.SetValue(null, DispatchProxy.Create<IAnalyticsHelper, FailedResolve>());
+            try
+            {
+                var chest = new GameObject("Hotspot_Chest").AddComponent<ScoutTargetHotspotMarker>();
+                typeof(ScoutTargetHotspotMarker).GetField("m_parent", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .SetValue(chest, new GameObject("ScoutTarget").AddComponent<ScoutTargetMarker>());
+                map.IsCollectingHotspot = true;
+
+                chest.AwardMissionLoot();
+
+                Assert.False(map.IsCollectingHotspot);
+            }
+            finally
+            {
+                layerField.SetValue(null, previousLayer);
+                analyticsField.SetValue(null, previousAnalytics);
+            }
+        }
+
+        /// <summary>An ILogicLayer whose collectible resolve fails at once (and analytics that track nothing).</summary>
+        public class FailedResolve : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == "ResolveCollectibleHotspot")
+                    ((System.Action<ResolveCollectibleSharedDataObject>)args[2])(new ResolveCollectibleSharedDataObject { ServerError = SharedDataBaseObject.NetworkError.TryAgain });
+                return null;
             }
         }
     }
