@@ -188,13 +188,13 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
-        public void ASpawnEffectPlacesTheEntityItsBalancingNames()
+        public void ASpawnEffectPlacesTheEntityItsBalancingNamesAsOftenAsItsCountSays()
         {
             var spawn = new AttackEffectBalancingData
             {
                 NameId = "pig_build_crate",
                 Component = "SpawnEntity",
-                Parameters = new Dictionary<string, float> { { "Spawn:test_crate", 1f }, { "Radius", 3f } },
+                Parameters = new Dictionary<string, float> { { "Spawn:test_crate", 2f }, { "Radius", 3f } },
                 Triggers = new List<AttackEffectTriggers> { AttackEffectTriggers.StartUse }
             };
             var balancing = new BalancingDataService();
@@ -235,8 +235,8 @@ namespace PELVAVIO.Tests.Client
             }
 
             Assert.True(effect.Trigger(AttackEffectTriggers.StartUse, new Dictionary<string, object>()));
-            ArenaProp crate = Assert.Single(core.GetArenaPropList());
-            Assert.Equal("test_crate", crate.BalancingData.NameId);
+            Assert.Equal(2, core.GetArenaPropList().Count);
+            Assert.All(core.GetArenaPropList(), crate => Assert.Equal("test_crate", crate.BalancingData.NameId));
         }
 
         /// <summary>

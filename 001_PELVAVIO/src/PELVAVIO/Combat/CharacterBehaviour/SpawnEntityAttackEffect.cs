@@ -52,8 +52,11 @@ namespace PELVAVIO.Combat.CharacterBehaviour
                 Amount = 1,
                 NameId = entity,
             };
+            // One request per entity to spawn, so each is rolled and placed on its own.
+            List<LootDropTable> tables = new List<LootDropTable>();
+            for (int i = 0; i < m_spawnAmount; i++) tables.Add(table);
             List<Requirement> failedRequirements = new List<Requirement>();
-            m_entities = DIContainerLogic.LootService.GenerateLoot(new List<LootDropTable>() { table }, Character.Level, DIContainer.Player, out failedRequirements);
+            m_entities = DIContainerLogic.LootService.GenerateLoot(tables, Character.Level, DIContainer.Player, out failedRequirements);
             
         }
 
