@@ -50,6 +50,7 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
     protected CurvedMotionTween m_motionTween;
 
     protected bool m_walkActive;
+    private Coroutine m_walkCoroutine;
     protected bool m_Init;
 
     private Dictionary<string, GameObject> m_lastingVFX = new Dictionary<string, GameObject>();
@@ -932,10 +933,10 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
 
         if (m_walkActive)
         {
-            StopCoroutine(WalkRoutine(direction, speed, duration, accelerationDuration));
+            StopCoroutine(m_walkCoroutine);
         }
 
-        StartCoroutine(WalkRoutine(direction, speed, duration, accelerationDuration));
+        m_walkCoroutine = StartCoroutine(WalkRoutine(direction, speed, duration, accelerationDuration));
     }
 
     private IEnumerator WalkRoutine(Vector3 direction, float speed, float duration, float accelerationTime)

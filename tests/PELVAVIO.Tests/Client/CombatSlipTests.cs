@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using Bellanor.AssetManagement;
 using Chimera.AssetManagement;
 using Chimera.Library.Components.DotNet.Services;
@@ -15,7 +16,7 @@ namespace PELVAVIO.Tests.Client
     /// <summary>
     /// Client combat rules that once gave wrong results: arena prop effects on what they
     /// touch, a rolling prop's push and bounce, a timed passive skill's extension, a damage intake
-    /// rise, a spawn effect and the damage spread over time.
+    /// rise, a spawn effect, a walk started again and the damage spread over time.
     /// </summary>
     [Collection("EngineHost")]
     public class CombatSlipTests
@@ -237,6 +238,35 @@ namespace PELVAVIO.Tests.Client
             Assert.True(effect.Trigger(AttackEffectTriggers.StartUse, new Dictionary<string, object>()));
             Assert.Equal(2, core.GetArenaPropList().Count);
             Assert.All(core.GetArenaPropList(), crate => Assert.Equal("test_crate", crate.BalancingData.NameId));
+        }
+
+        [Fact]
+        public void AWalkStartedWhileOneRunsReplacesIt()
+        {
+            CoreGamePlayBase core = CreateSleepingCombat();
+            CurveManager curves = core.gameObject.AddComponent<CurveManager>();
+            typeof(CurveManager).GetField("m_CurveList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(curves, new List<CurveEntry>
+            {
+                new CurveEntry { ID = "pig_acceleration", Curve = AnimationCurve.Linear(0f, 0f, 1f, 1f) },
+                new CurveEntry { ID = "pig_deceleration", Curve = AnimationCurve.Linear(0f, 1f, 1f, 0f) }
+            });
+            typeof(CoreGamePlayBase).GetField("m_curveManager", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(core, curves);
+            FlockerCharacterController flocker = CreateMovingFlocker();
+            GameObject asset = new GameObject("RedAsset");
+            asset.AddComponent<Animator>();
+            asset.AddComponent<AssetController>();
+            flocker.SetAsset(asset, null);
+            flocker.IsMoveable = true;
+
+            // Each walk ends 2.5 s after its start; the second starts at 1 s and still walks at 3 s.
+            flocker.Walk(Vector3.forward, 10f, 3f, 0.5f);
+            for (int frame = 0; frame < 10; frame++)
+                EngineHost.RunFrame(0.1f);
+            flocker.Walk(Vector3.forward, 10f, 3f, 0.5f);
+            for (int frame = 0; frame < 20; frame++)
+                EngineHost.RunFrame(0.1f);
+
+            Assert.True(flocker.IsWalking);
         }
 
         /// <summary>
