@@ -126,13 +126,13 @@ public class FlockerCharacterController : BaseCharacterController
         MovementBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + defaultMovementData.BehaviourTemplate + "Behaviour", true, true)) as BaseMovementBehaviour;
         MovementBehaviour.Init(this, defaultMovementData);
 
-        // This dereferences DefaultSkillBalancing before the null check below, so that check only
-        // decides which data Init receives.
-        AttackBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + FlockerCombatant.DefaultSkillBalancing.TargetingBehaviour + "Behaviour", true, true)) as BaseAttackBehaviour;
+        // Without default skill balancing the flocker gets the basic attack behaviour; the null
+        // check below then decides which data Init receives.
+        AttackBehaviour = Activator.CreateInstance(Type.GetType("PELVAVIO.Combat.CharacterBehaviour." + (FlockerCombatant.DefaultSkillBalancing?.TargetingBehaviour ?? "BaseAttack") + "Behaviour", true, true)) as BaseAttackBehaviour;
         if (FlockerCombatant.DefaultSkillBalancing == null)
         {
             DIContainer.Logger.Error(GetType(), "Flocker has no default skill balancing; the basic attack will have no effects!");
-            AttackBehaviour.Init(this, new CombatSkillBalancingData());
+            AttackBehaviour.Init(this, new CombatSkillBalancingData { Parameters = new Dictionary<string, string>() });
 
         }
         else

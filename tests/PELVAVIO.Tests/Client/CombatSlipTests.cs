@@ -7,7 +7,11 @@ using PELVAVIO.Client.AssetManagement;
 using PELVAVIO.Combat.ArenaProps;
 using PELVAVIO.Combat.CharacterBehaviour;
 using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
+using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
+using PELVAVIO.Shared.vLatest.SharedGameData;
+using PELVAVIO.Tests.Shared;
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +20,8 @@ namespace PELVAVIO.Tests.Client
     /// <summary>
     /// Client combat rules that once gave wrong results: arena prop effects on what they
     /// touch, a rolling prop's push and bounce, a timed passive skill's extension, a damage intake
-    /// rise, a spawn effect, a walk started again and the damage spread over time.
+    /// rise, a spawn effect, a walk started again, a flocker without default skill and the damage
+    /// spread over time.
     /// </summary>
     [Collection("EngineHost")]
     public class CombatSlipTests
@@ -267,6 +272,44 @@ namespace PELVAVIO.Tests.Client
                 EngineHost.RunFrame(0.1f);
 
             Assert.True(flocker.IsWalking);
+        }
+
+        /// <summary>A flocker's combat data whose default skill has no balancing.</summary>
+        private class CombatantWithoutDefaultSkill : FlockerCombatantData
+        {
+            public CombatantWithoutDefaultSkill(FlockerSharedGameData flocker)
+            {
+                DataObject = flocker;
+            }
+        }
+
+        [Fact]
+        public void AFlockerWithoutDefaultSkillBalancingGetsTheBasicAttackWithoutEffects()
+        {
+            var balancing = new BalancingDataService();
+            balancing.SetBalancingDataList(new List<MovementBehaviourBalancingData> { new MovementBehaviourBalancingData { NameId = "movement_flocker_default", BehaviourTemplate = "BaseMovement" } })
+                .SetBalancingDataList(new List<GlobalBalancingData>());
+            DIContainerBalancing.Balancing = balancing;
+            IInventoryService previousInventory = DIContainerLogic.InventoryService;
+            PlayerSharedGameData previousPlayer = DIContainer.Player;
+            DIContainerLogic.InventoryService = new SharedServices(balancing, new System.Random(1), ErrorLog.Create(out ErrorLog _), new FixedClock()).Inventory;
+            DIContainer.Player = new PlayerSharedGameData();
+            try
+            {
+                FlockerCharacterController flocker = new GameObject("Red").AddComponent<FlockerCharacterController>();
+                GameObject asset = new GameObject("RedAsset");
+                asset.AddComponent<AssetController>();
+                flocker.SetAsset(asset, new GameObject("Timer").AddComponent<PigAttackTimerDisplay>().gameObject);
+
+                flocker.SetData(new CombatantWithoutDefaultSkill(new FlockerSharedGameData(new FlockerBalancingData { NameId = "flocker_red" }, new FlockerSharedDataObject { NameId = "flocker_red" })), false);
+
+                Assert.Empty(((BaseAttackBehaviour)flocker.AttackBehaviour).Effects);
+            }
+            finally
+            {
+                DIContainerLogic.InventoryService = previousInventory;
+                DIContainer.Player = previousPlayer;
+            }
         }
 
         /// <summary>
