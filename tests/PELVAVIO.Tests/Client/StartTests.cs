@@ -140,6 +140,17 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
+        public void AnInitializedProviderStillListsItsAssets()
+        {
+            GenericAssetProvider provider = new GameObject("AssetProviderItems").AddComponent<GenericAssetProvider>();
+            var loot = new TextAsset(new byte[0]);
+            provider.m_AssetInfos.Add(new EditorAssetInfo { NameId = "Loot", AssetLoadingType = LoadingType.FromMemory, AssetLink = loot });
+            provider.Initialize();
+
+            Assert.Same(loot, Assert.Single(provider.GetAllObjects()));
+        }
+
+        [Fact]
         public void AnOverlayMovedOnToAScreenWithoutSlotStillGoesBackToItsEarlierPlace()
         {
             var root = new GameObject("UIRoot");

@@ -179,7 +179,7 @@ namespace Chimera.AssetManagement
         /// Initializes the AssetProvider with given setup.
         /// Setting up the ressources usage for GamePlay assets in editor e.g. uses direct AssetReferences.
         /// </summary>
-        public void Initialize(bool clear = true, bool generateResources = true)
+        public void Initialize(bool clear = false, bool generateResources = true)
         {
             // Runs once until UnloadBundle clears m_Initialized. Repeated calls are ignored,
             // including their arguments.
