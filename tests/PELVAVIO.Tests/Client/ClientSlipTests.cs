@@ -28,8 +28,9 @@ namespace PELVAVIO.Tests.Client
 {
     /// <summary>
     /// Client rules that once gave wrong results and run without the engine's art: the logic layer's answer when a
-    /// response cannot be read, a map currency pickup's credit, an item or hotspot without balancing, a loot
-    /// item without its rarity animator, the request flag a mailbox category leaves, and a countdown label's end.
+    /// response cannot be read, a map currency pickup's credit, an item or hotspot without balancing, a power-up the
+    /// server sends, a loot item without its rarity animator, the request flag a mailbox category leaves, and a
+    /// countdown label's end.
     /// </summary>
     [Collection("EngineHost")]
     public class ClientSlipTests
@@ -127,6 +128,22 @@ namespace PELVAVIO.Tests.Client
                 new List<BasicItemSharedDataObject> { new BasicItemSharedDataObject { NameId = "item_currency_unknown", Value = 5 } });
 
             Assert.Equal(0, inventoryService.GetItemValue(inventory, "item_currency_unknown"));
+        }
+
+        [Fact]
+        public void APowerUpTheServerSendsIsAddedToTheInventory()
+        {
+            ILogger logger = ErrorLog.Create(out ErrorLog _);
+            var balancing = new BalancingDataService();
+            var items = new List<IInventoryItemBalancingData> { new BasicItemBalancingData { NameId = "item_powerup_heal", ItemType = InventoryItemType.PowerUp } };
+            balancing.SetBalancingDataList(items)
+                .SetBalancingDataList(new List<InventoryBalancingData> { new InventoryBalancingData { NameId = "player_inventory" } });
+            InventoryGameData inventory = ClientInventory(balancing, logger, out IInventoryService inventoryService);
+
+            BasicItemSharedGameData.SynchBasicItemSharedDataDeltas(inventory, inventoryService,
+                new List<BasicItemSharedDataObject> { new BasicItemSharedDataObject { NameId = "item_powerup_heal", Value = 1 } });
+
+            Assert.Equal(1, inventoryService.GetItemValue(inventory, "item_powerup_heal"));
         }
 
         [Fact]

@@ -44,9 +44,6 @@ namespace PELVAVIO.Client.Logic.InventoryService
                 case InventoryItemType.Currency:
                 case InventoryItemType.Unlock:
                 case InventoryItemType.Levelable:
-                // PowerUp is handled here when generating but has no case in
-                // ReinitNewInventoryItemGameData, where it reaches the default and throws; power-ups
-                // have no saved list, so no saved one is ever rebuilt.
                 case InventoryItemType.PowerUp:
 
                     equipment = new BasicItemGameData(balancing as BasicItemBalancingData, GenerateBasicItem(level, nameId, value));
@@ -117,6 +114,7 @@ namespace PELVAVIO.Client.Logic.InventoryService
                 case InventoryItemType.Currency:
                 case InventoryItemType.Unlock:
                 case InventoryItemType.Levelable:
+                case InventoryItemType.PowerUp:
 
                     return new BasicItemGameData(balancing as BasicItemBalancingData, item as BasicItemSharedDataObject);
                     
