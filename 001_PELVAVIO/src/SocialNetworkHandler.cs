@@ -304,6 +304,7 @@ public class SocialNetworkHandler : MonoBehaviour
         };
         yield return StartCoroutine(SwitchProfileCoroutine(HatchLoginMethod.ConnectAfterLogout));
         UIRoot.ShowToast("Generic", new Dictionary<string, string> { { "Content", DIContainer.GetLocaService().Tr("common_account_synch_success_desc", "Succesfull Logged in as " + DIContainer.Player.SocialEnvironment.Data.SocialPlayerName) } });
+        logoutSuccesfull(true);
     }
 
     /// <summary>
