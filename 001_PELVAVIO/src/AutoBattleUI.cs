@@ -186,8 +186,8 @@ public class AutoBattleUI: Chimera.UI.BaseUIScene
         var possibleBackgrounds = new List<CombatBackgroundBalancingData>();
 
         // Backgrounds listed directly by id in the filter list are always candidates, and no
-        // requirements are checked for them.
-        foreach (var backgroundId in m_hotspot.BalancingData.CombatBackgroundFilterList)
+        // requirements are checked for them. A hotspot without a filter list has none.
+        foreach (var backgroundId in m_hotspot.BalancingData.CombatBackgroundFilterList ?? new List<string>())
         {
             if(DIContainerBalancing.CombatBackgroundBalancingDataProvider.TryGetBalancingData(backgroundId, out CombatBackgroundBalancingData combatBackgroundBalancing))
             {
@@ -198,8 +198,7 @@ public class AutoBattleUI: Chimera.UI.BaseUIScene
         foreach (var backgroundBalancingData in DIContainerBalancing.CombatBackgroundBalancingDataProvider.GetBalancingDataList())
         {
 
-            // A null filter list stops the scan, but the foreach above has already read it, so
-            // null is not handled gracefully here.
+            // A null filter list stops the scan.
             if (m_hotspot.BalancingData.CombatBackgroundFilterList == null)
             {
                 break;
@@ -221,8 +220,16 @@ public class AutoBattleUI: Chimera.UI.BaseUIScene
             }
         }
 
-        // Random.Range with int arguments excludes the upper bound, so any index is valid. An
-        // empty candidate list makes this throw.
+        // Without a candidate there is no battleground to fight on: the screen closes, and the
+        // error result ends PrepareVisualFight's wait, as a refused request does.
+        if (possibleBackgrounds.Count == 0)
+        {
+            m_endDataObject = new CombatEndSharedDataObject { Error = CombatEndError.InvalidTemplate };
+            m_uiChild.RemoveCurrentUiState();
+            yield break;
+        }
+
+        // Random.Range with int arguments excludes the upper bound, so any index is valid.
         combatMapName = possibleBackgrounds[UnityEngine.Random.Range(0, possibleBackgrounds.Count)].AssetId;
 
         yield return StartCoroutine(AutoBattleServerRequest(missionBalancingId, hotspotId, m_selectedDifficulty, flockers, combatMapName));

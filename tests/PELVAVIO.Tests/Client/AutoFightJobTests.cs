@@ -1,11 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
 using PELVAVIO.Shared.vLatest.SharedGameData;
+using UnityEngine;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
@@ -44,6 +47,55 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(CombatEndError.None, won.Error);
                 Assert.True(won.Victory);
                 Assert.Equal(soft + 100, server.Value("autofight_player", "item_currency_soft"));
+            }
+        }
+    }
+
+    /// <summary>The AutoFight screen (AutoBattleUI) on a hotspot whose balancing gives it no battleground.</summary>
+    [Collection("EngineHost")]
+    public class AutoFightScreenTests
+    {
+        // No background filter list: nothing to fight on, so no request; the screen's fight ends at once instead of waiting.
+        [Fact]
+        public void AHotspotWithoutBackgroundFilterListEndsTheScreensFightWithoutARequest()
+        {
+            CombatTests.SetUpStage();
+            CombatTests.UseBalancing();
+            FieldInfo layerField = typeof(DIContainerWeb).GetField("m_logicLayer", BindingFlags.Static | BindingFlags.NonPublic);
+            object previousLayer = layerField.GetValue(null);
+            PlayerSharedGameData previousPlayer = DIContainer.Player;
+            var layer = (Unanswered)(object)DispatchProxy.Create<ILogicLayer, Unanswered>();
+            layerField.SetValue(null, layer);
+            DIContainer.Player = new PlayerSharedGameData().SetInstancedData(new PlayerSharedDataObject());
+            try
+            {
+                var screen = new GameObject("AutoFight");
+                screen.AddComponent<Chimera.UI.UIChild>();
+                AutoBattleUI ui = screen.AddComponent<AutoBattleUI>();
+                ui.Init(new ScoutTargetHotspotSharedGameData(new ScoutTargetHotspotBalancingData { NameId = "hotspot_combat_auto_01" },
+                    new ScoutTargetHotspotSharedDataObject { NameId = "hotspot_combat_auto_01", UniqueId = 7 }), null, 2);
+
+                Assert.False(ui.StartAutoBattle().MoveNext());
+                var fight = (System.Collections.IEnumerator)typeof(AutoBattleUI).GetMethod("PrepareVisualFight", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ui, null);
+                Assert.False(fight.MoveNext());
+                Assert.False(layer.Sent);
+            }
+            finally
+            {
+                layerField.SetValue(null, previousLayer);
+                DIContainer.Player = previousPlayer;
+            }
+        }
+
+        /// <summary>An ILogicLayer that notes an auto battle request and never answers.</summary>
+        public class Unanswered : DispatchProxy
+        {
+            public bool Sent;
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                Sent |= targetMethod.Name == "ExecuteAutoBattle";
+                return null;
             }
         }
     }
