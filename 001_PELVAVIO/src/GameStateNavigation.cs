@@ -172,7 +172,7 @@ public class GameStateNavigation : MonoBehaviour
         // Battlegrounds named directly in the filter list are added first; below, those whose
         // filter is in the list and whose show requirements are met are added as well, so one can
         // appear twice and be more likely to be picked.
-        foreach (var combatBarKey in scoutTargetHotspotBalancingData.CombatBackgroundFilterList)
+        foreach (var combatBarKey in scoutTargetHotspotBalancingData.CombatBackgroundFilterList ?? new List<string>())
         {
             CombatBackgroundBalancingData d;
             if (DIContainerBalancing.CombatBackgroundBalancingDataProvider.TryGetBalancingData(combatBarKey, out d))
@@ -182,8 +182,7 @@ public class GameStateNavigation : MonoBehaviour
         }
         foreach (var checkPossibility in DIContainerBalancing.CombatBackgroundBalancingDataProvider.GetBalancingDataList())
         {
-            // A null filter list lets every battleground through with no requirement check, but
-            // the loop above would already throw on a null list.
+            // A null filter list lets every battleground through with no requirement check.
             if (scoutTargetHotspotBalancingData.CombatBackgroundFilterList == null ||
                 (scoutTargetHotspotBalancingData.CombatBackgroundFilterList.Contains(checkPossibility.Filter)
                 && DIContainerLogic.RequirementService.CheckGenericRequirements(DIContainer.Player, checkPossibility.ShowRequirements))

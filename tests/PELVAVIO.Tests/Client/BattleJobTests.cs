@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
@@ -87,6 +88,31 @@ namespace PELVAVIO.Tests.Client
             Assert.True(core.CheckIfCanShootFlocker());
             core.m_persistentCombatContainer.CombatStartSharedDataObject.Wave.WaveType = WaveType.FinalBoss;
             Assert.False(core.CheckIfCanShootFlocker());
+        }
+
+        // A hotspot without a background filter list may fight on every battleground (GameStateNavigation.GoToCombat).
+        [Fact]
+        public void AHotspotWithoutBackgroundFilterListGoesToCombatOnAnyBattleground()
+        {
+            CombatTests.SetUpStage();
+            var balancing = new Chimera.Library.Components.DotNet.Services.BalancingDataService();
+            balancing.SetBalancingDataList(new List<ScoutTargetHotspotBalancingData> { new ScoutTargetHotspotBalancingData { NameId = "hotspot_unfiltered" } });
+            balancing.SetBalancingDataList(new List<CombatBackgroundBalancingData> { new CombatBackgroundBalancingData { NameId = "battleground_pigs", AssetId = "Battleground_Pigs" } });
+            DIContainerBalancing.Balancing = balancing;
+            var content = new GameObject("ContentLoader");
+            LoadingChain chain = content.AddComponent<LoadingChain>();
+            ITutorialMgr previousTutorial = DIContainer.TutorialMgr;
+            DIContainer.TutorialMgr = content.AddComponent<TutorialMgrNullImpl>();
+            try
+            {
+                content.AddComponent<GameStateNavigation>().GoToCombat("hotspot_unfiltered", 1, 1, new List<int>(), null, chain);
+
+                Assert.Equal("Battleground_Pigs", chain.CachedBattleground);
+            }
+            finally
+            {
+                DIContainer.TutorialMgr = previousTutorial;
+            }
         }
     }
 }
