@@ -767,7 +767,7 @@ public class BattlePreperationUI : BaseUIScene
 
         foreach (KeyValuePair<PerkApplicationType, List<CombatSkillBalancingData>> skillCategory in regionBonus)
         {
-            // Application types from ColorBonusSliceGen upward are skipped. The first remaining
+            // Application types from AllFlockers upward are skipped. The first remaining
             // category and its first skill provide the label.
             if (skillCategory.Key >= PerkApplicationType.AllFlockers)
             {
@@ -777,6 +777,13 @@ public class BattlePreperationUI : BaseUIScene
             pApplicationType = skillCategory.Key;
             bestCombatSkill = skillCategory.Value[0];
             break;
+        }
+
+        // Only skipped types: no bonus to show.
+        if (bestCombatSkill == null)
+        {
+            m_zoneBonusRoot.SetActive(false);
+            return;
         }
 
         AttackEffectBalancingData effect = DIContainerBalancing.AttackEffectBalancingDataProvider.GetBalancingData(bestCombatSkill.Effects[0]);

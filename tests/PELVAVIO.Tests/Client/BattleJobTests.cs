@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
+using PELVAVIO.Shared.vLatest.SharedGameData;
 using UnityEngine;
 using Xunit;
 
@@ -112,6 +114,34 @@ namespace PELVAVIO.Tests.Client
             finally
             {
                 DIContainer.TutorialMgr = previousTutorial;
+            }
+        }
+
+        // A region bonus perk for all flockers is no zone bonus the battle preparation shows: the bonus is hidden.
+        [Fact]
+        public void ARegionBonusOfOnlySkippedTypesHidesTheZoneBonus()
+        {
+            CombatTests.SetUpStage();
+            var balancing = new Chimera.Library.Components.DotNet.Services.BalancingDataService();
+            balancing.SetBalancingDataList(new List<PerkBalancingData> { new PerkBalancingData { NameId = "perk_region", PerkType = PELVAVIO.Shared.vLatest.Generic.PerkType.RegionCombatBonus,
+                PerkParameters = new Dictionary<string, string> { { "skill_region", "AllFlockers" } }, UnlockRequirements = new List<PELVAVIO.Shared.vLatest.Generic.Requirement>() } });
+            balancing.SetBalancingDataList(new List<CombatSkillBalancingData> { new CombatSkillBalancingData { NameId = "skill_region", Effects = new List<string> { "effect_region" } } });
+            DIContainerBalancing.Balancing = balancing;
+            PlayerSharedGameData previousPlayer = DIContainer.Player;
+            DIContainer.Player = new PlayerSharedGameData().SetInstancedData(new PlayerSharedDataObject());
+            try
+            {
+                var preparation = new GameObject("StartCombat").AddComponent<BattlePreperationUI>();
+                var zoneBonus = new GameObject("ZoneBonus");
+                typeof(BattlePreperationUI).GetField("m_zoneBonusRoot", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(preparation, zoneBonus);
+
+                typeof(BattlePreperationUI).GetMethod("SetZoneBonus", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(preparation, null);
+
+                Assert.False(zoneBonus.activeSelf);
+            }
+            finally
+            {
+                DIContainer.Player = previousPlayer;
             }
         }
     }
