@@ -313,11 +313,9 @@ public class QuestDetailsUI : BaseUIScene
 
       TimerSharedGameData tGD;
 
-      DIContainerLogic.InventoryService.TryGetTimerGameData(DIContainer.Player.Inventory, "timer_daily_quest", string.Empty, out tGD);
-
-      // The timer is not checked for success here. If the lookup fails, tGD may be null when it is
-      // used.
-      if (tGD.IsFinished(DIContainer.Player.Inventory))
+      // A missing timer counts as finished, as CloseWindowLogNotify takes it.
+      if (!DIContainerLogic.InventoryService.TryGetTimerGameData(DIContainer.Player.Inventory, "timer_daily_quest", string.Empty, out tGD) ||
+          tGD.IsFinished(DIContainer.Player.Inventory))
       {
         if (GetDailyBonusTotal() < 100 ||
             m_model.Data.Status == QuestStatusType.Claimed)

@@ -1,9 +1,14 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using Chimera.Library.Components.DotNet.Services;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Quests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
+using PELVAVIO.Tests.Shared;
+using UnityEngine;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
@@ -68,6 +73,44 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(ConfirmAndRewardQuestError.QuestNotFinished, second.Error);
                 Assert.Equal(soft, Soft(server, "quest_twice_player"));
                 Assert.Equal(new[] { "quest_story_02" }, Quests(server, "quest_twice_player"));
+            }
+        }
+    }
+
+    /// <summary>The quest details screen on the engine stand-in.</summary>
+    [Collection("EngineHost")]
+    public class QuestDetailsScreenTests
+    {
+        [Fact]
+        public void ADailyQuestsRewardsAreSetUpWithoutTheDailyTimer()
+        {
+            EngineHost.Reset();
+            var balancing = new BalancingDataService();
+            balancing.SetBalancingDataList(new List<QuestBalancingData> { new QuestBalancingData { NameId = "quest_daily_test", QuestType = QuestType.Daily } });
+            var services = new SharedServices(balancing, new System.Random(1), ErrorLog.Create(out ErrorLog _), new FixedClock());
+            IInventoryService previousInventory = DIContainerLogic.InventoryService;
+            PlayerSharedGameData previousPlayer = DIContainer.Player;
+            DIContainerLogic.InventoryService = services.Inventory;
+            DIContainerLogic.LootService = services.Loot;
+            DIContainer.Player = new PlayerSharedGameData();
+            try
+            {
+                // Built inactive: SetRewards alone, without the screen's other parts.
+                var screen = new GameObject("QuestDetails");
+                screen.SetActive(false);
+                QuestDetailsUI details = screen.AddComponent<QuestDetailsUI>();
+                BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                typeof(QuestDetailsUI).GetField("m_model", own).SetValue(details,
+                    new QuestSharedGameData("quest_daily_test", balancing.GetBalancingDataProvider<QuestBalancingData>(), balancing.GetBalancingDataProvider<TaskBalancingData>()));
+                typeof(QuestDetailsUI).GetField("m_rewardsRoot", own).SetValue(details, new GameObject("Rewards").transform);
+
+                Assert.Null(Record.Exception(() => typeof(QuestDetailsUI).GetMethod("SetRewards", own).Invoke(details, null)));
+            }
+            finally
+            {
+                DIContainerLogic.InventoryService = previousInventory;
+                DIContainerLogic.LootService = null;
+                DIContainer.Player = previousPlayer;
             }
         }
     }
