@@ -57,11 +57,10 @@ public class SpecialOfferUI : BaseUIScene
 		this.m_offer = offer;
 		if (this.m_offer != null)
 		{
-			// Only the title is guarded against a null offer; the lookups below still read from
-			// the offer.
+			// Without an offer the title stays, the price shows "N/A" and the timer is hidden.
 			this.m_titleLabel.text = DIContainer.GetLocaService().Tr(this.m_offer.LocaId + "_title");
 		}
-		this.m_thirdParty = DIContainerBalancing.ThirdPartyBalancingDataProvider.GetBalancingData(this.m_offer.NameId);
+		this.m_thirdParty = (this.m_offer != null) ? DIContainerBalancing.ThirdPartyBalancingDataProvider.GetBalancingData(this.m_offer.NameId) : null;
 		if (this.m_thirdParty != null)
 		{
 			// The discount label is passed in but only the price label is written here;
@@ -103,8 +102,9 @@ public class SpecialOfferUI : BaseUIScene
 
 	protected void SetOfferTimer()
 	{
-		// With no show requirements there is nothing to count down to, so the timer stays hidden.
-		if (this.m_offer.ShowRequirements.Count < 1 || this.m_timerValueLabel == null)
+		// With no offer or no show requirements there is nothing to count down to, so the timer
+		// stays hidden.
+		if (this.m_offer == null || this.m_offer.ShowRequirements.Count < 1 || this.m_timerValueLabel == null)
 		{
 			if (this.m_timerRoot != null)
 			{

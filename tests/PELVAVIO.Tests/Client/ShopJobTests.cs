@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Reflection;
 using System.Threading;
 using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Shared.vLatest.SharedGameData;
+using UnityEngine;
 using Xunit;
 
 namespace PELVAVIO.Tests.Client
@@ -109,6 +111,26 @@ namespace PELVAVIO.Tests.Client
         private static int Value(LogicLayerServer server, string player, string item)
         {
             return server.Server.Inventory.GetItemValue(server.Record(player).Player.Inventory, item);
+        }
+    }
+
+    /// <summary>The special offer screen on the engine stand-in.</summary>
+    [Collection("EngineHost")]
+    public class SpecialOfferScreenTests
+    {
+        [Fact]
+        public void ASpecialOfferScreenWithoutAnOfferShowsNoPrice()
+        {
+            EngineHost.Reset();
+            var screen = new GameObject("SpecialOffer");
+            screen.SetActive(false);
+            SpecialOfferUI offerUi = screen.AddComponent<SpecialOfferUI>();
+            var price = screen.AddComponent<TMPro.TextMeshProUGUI>();
+            typeof(SpecialOfferUI).GetField("m_priceLabel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(offerUi, price);
+
+            offerUi.SetData(null, "shop_specialoffers");
+
+            Assert.Equal("N/A", price.text);
         }
     }
 }
