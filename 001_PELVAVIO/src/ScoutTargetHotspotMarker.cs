@@ -440,10 +440,15 @@ public class ScoutTargetHotspotMarker : MonoBehaviour
     private IEnumerator EvaluateResolveCollectibleOnServer()
     {
         // Only one server request may run at a time across the client. A tap that arrives during
-        // another request just plays RequestFailed on the asset.
+        // another request plays RequestFailed on the asset and frees the flags its caller set (the
+        // global collecting flag at once, m_collected, set after this returns, a frame later), so
+        // the hotspot can be tapped again.
         if (DIContainerWeb.IsRequestRunningOnServer)
         {
             SetAssetAnimatorTrigger("RequestFailed");
+            MonoBehaviourRegistry.Instance.GetMonoBehaviour<CoreMapState>().IsCollectingHotspot = false;
+            yield return null;
+            m_collected = false;
             yield break;
         }
         // m_ignoreDestroy stays set from here until the marker is destroyed, so AwardMissionLoot

@@ -115,6 +115,34 @@ namespace PELVAVIO.Tests.Client
             }
         }
 
+        // A chest tapped while another request runs is refused (OnMarkerClick sets both flags around the call); both are freed again.
+        [Fact]
+        public void AChestTappedWhileAnotherRequestRunsCanBeTappedAgain()
+        {
+            EngineHost.Reset();
+            new GameObject("MonoBehaviourRegistry").AddComponent<MonoBehaviourRegistry>();
+            new GameObject("UIRoot").AddComponent<UILoader>().gameObject.AddComponent<UIRoot>();
+            var map = new GameObject("Map").AddComponent<CoreMapState>();
+            MonoBehaviourRegistry.Instance.AddMonoBehaviour(map);
+            var chest = new GameObject("Hotspot_Chest").AddComponent<ScoutTargetHotspotMarker>();
+            FieldInfo collected = typeof(ScoutTargetHotspotMarker).GetField("m_collected", BindingFlags.Instance | BindingFlags.NonPublic);
+            DIContainerWeb.IsRequestRunningOnServerSilent = true;
+            try
+            {
+                map.IsCollectingHotspot = true;
+                chest.AwardMissionLoot();
+                collected.SetValue(chest, true);
+                EngineHost.RunFrame(0.02f);
+
+                Assert.False(map.IsCollectingHotspot);
+                Assert.False((bool)collected.GetValue(chest));
+            }
+            finally
+            {
+                DIContainerWeb.IsRequestRunningOnServerSilent = false;
+            }
+        }
+
         /// <summary>An ILogicLayer whose collectible resolve fails at once (and analytics that track nothing).</summary>
         public class FailedResolve : DispatchProxy
         {
