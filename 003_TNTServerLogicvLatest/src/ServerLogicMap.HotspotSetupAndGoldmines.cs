@@ -549,6 +549,9 @@ namespace TNTServerLogic.vLatest
 			if (progressionBalancingData == null)
 			{
 				m_logger.Error("Unable to load progression balancing");
+				resultData.Error = StartAdventureError.AdventureNotFound;
+				callback(resultData);
+				return;
 			}
 			newAdventure.PowerRequirement.Add(progressionBalancingData.Level1);
 			newAdventure.PowerRequirement.Add(progressionBalancingData.Level2);

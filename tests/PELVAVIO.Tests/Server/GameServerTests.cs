@@ -13,6 +13,10 @@ using GameServer;
 using PELVAVIO.Shared.vLatest.DTO;
 using PELVAVIO.Shared.vLatest.DTO.Authentication;
 using PELVAVIO.Shared.vLatest.DTO.Messaging;
+using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.Generic;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using PELVAVIO.Tests.Shared;
 using Xunit;
 
@@ -75,6 +79,19 @@ namespace PELVAVIO.Tests.Server
             Assert.Equal(401, status);
             Assert.Equal(RESTResultEnum.TokenExpired, calendar.OperationResult);
             Assert.Null(calendar.UpdateDailyLoginCalenderSharedData);
+        }
+
+        // No storyprogression_NN balancing for the player's level: the adventure is refused, not a crash (500).
+        [Fact]
+        public void AnAdventureWithoutProgressionBalancingForThePlayersLevelIsRefused()
+        {
+            var world = new ServerWorld(b => b.SetBalancingDataList(new List<AdventureMissionBalancingData> { new AdventureMissionBalancingData { NameId = "adventure_forest" } }));
+            var hotspot = new ScoutTargetHotspotSharedDataObject { DroppedLoot = new List<LootDropResult> { new LootDropResult { NameId = "adventure_forest" } } };
+            StartAdventureSharedDataObject started = null;
+
+            world.Logic.ServerLogicMap.StartAdventure(world.Context, hotspot, new List<int>(), r => started = r);
+
+            Assert.Equal(StartAdventureError.AdventureNotFound, started.Error);
         }
 
         private TRes Send<TRes>(object request, string token, out int status)
