@@ -1355,12 +1355,16 @@ public class LoadingChain : MonoBehaviour
 
     public IEnumerator InitTimingService()
     {
+        // The request reports no failure: without trusted time 10 s (the web client's timeout)
+        // after asking, it counts as failed, so the error prompt offers a retry.
+        float giveUpTime = 0f;
         yield return StartCoroutine(DoCoroutineUntilSuccesfullElseShowError(() =>
         {
             DateTime trustedTime;
-            return DIContainer.TimingService.TryGetTrustedTime(out trustedTime) ? CriticalCoroutineRunningState.Succesfull : CriticalCoroutineRunningState.Running;
+            return DIContainer.TimingService.TryGetTrustedTime(out trustedTime) ? CriticalCoroutineRunningState.Succesfull
+                : Time.realtimeSinceStartup < giveUpTime ? CriticalCoroutineRunningState.Running : CriticalCoroutineRunningState.Failed;
         },
-        ()=> CoroutineStub(() => DIContainer.TimingService.GetTrustedTime(time => { })),
+        ()=> CoroutineStub(() => { giveUpTime = Time.realtimeSinceStartup + 10f; DIContainer.TimingService.GetTrustedTime(time => { }); }),
         () => ShowStartupErrorPromptTillClicked("startup_inittiming",DIContainer.GetLocaService().Tr("startup_inittiming_error"),DIContainer.GetLocaService().Tr("startup_label_retry"))));
 
         TimeSynchronizer timeSynchronizer = GetComponent<TimeSynchronizer>();

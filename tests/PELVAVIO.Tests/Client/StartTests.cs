@@ -4,6 +4,7 @@ using System.IO;
 using Assets.Scripts.Infrastructure.Hatch;
 using Bellanor.AssetManagement;
 using Chimera.AssetManagement;
+using Chimera.Library.Components.Interfaces;
 using Chimera.Library.Components.Models;
 using Chimera.UI;
 using PELVAVIO.Client.AssetManagement;
@@ -97,6 +98,46 @@ namespace PELVAVIO.Tests.Client
             }
 
             Assert.True(promptShown);
+        }
+
+        [Fact]
+        public void ATimeRequestThatNeverAnswersShowsTheRetryPrompt()
+        {
+            bool promptShown = false;
+            Action<LogType, string> sink = EngineHost.LogSink;
+            EngineHost.LogSink = (type, message) => promptShown |= message.Contains("startup_inittiming");
+            ITimingService clock = DIContainer.TimingService;
+            DIContainer.TimingService = System.Reflection.DispatchProxy.Create<ITimingService, Offline>();
+            DIContainer.LoadingBar = new GameObject("LoadingBar").AddComponent<LoadingBar>();
+            LoadingChain loadingChain = new GameObject("ContentLoader").AddComponent<LoadingChain>();
+            try
+            {
+                loadingChain.StartCoroutine(loadingChain.InitTimingService());
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                while (!promptShown && watch.Elapsed < TimeSpan.FromSeconds(12))
+                {
+                    EngineHost.RunFrame(0.02f);
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
+            finally
+            {
+                EngineHost.LogSink = sink;
+                DIContainer.TimingService = clock;
+            }
+
+            Assert.True(promptShown);
+        }
+
+        /// <summary>A clock whose trusted time never arrives, as when the device is offline.</summary>
+        public class Offline : System.Reflection.DispatchProxy
+        {
+            protected override object Invoke(System.Reflection.MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == "TryGetTrustedTime")
+                    args[0] = default(DateTime);
+                return targetMethod.ReturnType == typeof(bool) ? (object)false : null;
+            }
         }
 
         [Fact]
