@@ -1801,10 +1801,13 @@ private IEnumerator ShowHealthChangeQueued(int change)
 		}
 		else
 		{
-			// This branch also handles missing progress data (myData null) but then reads its gold
-			// cost.
-			var req = new Requirement() { RequirementType = RequirementType.PayItem, NameId = "item_currency_soft", Value = (float)myData.FuseGoldCost };
-			UIRoot.ShowMissingCurrencyPopup(req.NameId, (int)req.Value, "shop_softcurrency", null);
+			// This branch also handles missing progress data (myData null): there is no gold cost to
+			// show, so only the source is put back.
+			if (myData != null)
+			{
+				var req = new Requirement() { RequirementType = RequirementType.PayItem, NameId = "item_currency_soft", Value = (float)myData.FuseGoldCost };
+				UIRoot.ShowMissingCurrencyPopup(req.NameId, (int)req.Value, "shop_softcurrency", null);
+			}
 			DeactivateSourceBird();
 		}
 	}
