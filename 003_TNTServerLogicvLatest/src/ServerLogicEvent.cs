@@ -425,12 +425,15 @@ namespace TNTServerLogic.vLatest
                 context.Player.SocialEnvironment.EventEnvironment.Data.CurrentEventQuestsAssociatedEventId = "";
                 result.CurrentEventQuestsAssociatedEventId = "";
                 ResetGroupIds(context.Player.SocialEnvironment.EventEnvironment, result);
-                foreach (var questKey  in eventState.m_EventBalanicng.ClanQuests.Keys)
+                if (eventState.m_EventBalanicng.ClanQuests != null)
                 {
-                    // Only quests keyed in the event's ClanQuests are removed here, by name. Other
-                    // CLAN quests stay in the log.
-                    context.Player.QuestLog.RemoveQuestFromLog(questKey);
-                    result.EventQuestsToRemove.Add(questKey);
+                    foreach (var questKey  in eventState.m_EventBalanicng.ClanQuests.Keys)
+                    {
+                        // Only quests keyed in the event's ClanQuests are removed here, by name. Other
+                        // CLAN quests stay in the log.
+                        context.Player.QuestLog.RemoveQuestFromLog(questKey);
+                        result.EventQuestsToRemove.Add(questKey);
+                    }
                 }
                 
                 // All three collectible kinds are removed at their full held amount, so no event

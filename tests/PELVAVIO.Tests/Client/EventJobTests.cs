@@ -76,6 +76,24 @@ namespace PELVAVIO.Tests.Client
         }
 
         [Fact]
+        public void AJoinedEventWithoutClanQuestsIsFinishedToo()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                LogicLayerServer.Player client = server.SignIn("event_no_quests");
+                var player = server.Record("event_no_quests").Player;
+                player.SocialEnvironment.EventEnvironment.Data.JoinedEventSetupNameId = "event_setup_00";
+                string balancing = server.Server.Balancing.GetBalancingDataProvider<EventSetupBalancingData>().GetBalancingData("event_setup_00").EventBalancingNameId;
+                server.Server.Balancing.GetBalancingDataProvider<EventBalancingData>().GetBalancingData(balancing).ClanQuests = null;
+
+                FinishEventSharedDataObject finished = client.Call<FinishEventSharedDataObject>(done => client.Layer.FinishEvent("event_setup_00", done));
+
+                Assert.Equal("event_setup_00", finished.ResolvedEventSetupNameId);
+                Assert.False(player.SocialEnvironment.EventEnvironment.HasJoinedEvent());
+            }
+        }
+
+        [Fact]
         public void BeforeItsStartTheEventTeasesAndAJoinIsRefused()
         {
             using (var server = new LogicLayerServer())
