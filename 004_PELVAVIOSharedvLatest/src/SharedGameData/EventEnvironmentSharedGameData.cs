@@ -73,8 +73,8 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
 
                 EventSetupBalancingData curEventSetup;
 
-                // The result is ignored. The joined setup is assumed to resolve, since its end
-                // timestamp is read below.
+                // If the joined id does not resolve, curEventSetup stays null and no time is
+                // written.
                 TryGetCurrentEventSetup(out curEventSetup, eventSetups);
 
                 if (IsJoinedEventOver(eventSetups, timingService))
@@ -84,7 +84,7 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
                         .Append   (timingService.TimeSince(timingService.GetDateTimeFromTimestamp(curEventSetup.EventEndTimeStamp)))
                         .AppendLine ();
                 }
-                else
+                else if (curEventSetup != null)
                 {
                     summary
                         .Append   ("And there is Time left: ")
@@ -528,10 +528,9 @@ namespace PELVAVIO.Shared.vLatest.SharedGameData
             EventBalancingData                      curEventBalancings   = null;
 
             //Get common Event Setup
-            if (HasJoinedEvent())
+            // A joined id that the balancing no longer holds counts as no joined event.
+            if (TryGetCurrentEventSetup(out curEventSetup, eventSetupBalancingDataProvider))
             {
-                TryGetCurrentEventSetup(out curEventSetup, eventSetupBalancingDataProvider);
-
                 if (IsJoinedEventOver(eventSetupBalancingDataProvider, timingService))
                 {
                     EventStateSetup.m_EventState = EventState.JoinedFinished;

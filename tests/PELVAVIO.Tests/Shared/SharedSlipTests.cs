@@ -129,6 +129,25 @@ namespace PELVAVIO.Tests.Shared
         }
 
         [Fact]
+        public void AJoinedEventTheBalancingNoLongerHoldsCountsAsNoJoinedEvent()
+        {
+            var world = new ServerWorld(With(new[] { EventEnvironmentSharedGameData.EventUnlockItem },
+                new TimerBalancingData { NameId = "timer_event", TimerType = TimerType.Cooldown, Duration = 0 }));
+            world.Logic.ServerLogicInventory.AddItem(world.Context, 1, EventEnvironmentSharedGameData.EventUnlockItem, 1, "test");
+            var balancing = new BalancingDataService().SetBalancingDataList(new List<EventSetupBalancingData>
+                { new EventSetupBalancingData { NameId = "event_now", EventStartTimeStamp = Stamp(world, -1), EventEndTimeStamp = Stamp(world, 1) } });
+            var setups = balancing.GetBalancingDataProvider<EventSetupBalancingData>();
+            var events = balancing.GetBalancingDataProvider<EventBalancingData>();
+            var environment = new EventEnvironmentSharedGameData();
+            environment.Data.JoinedEventSetupNameId = "event_gone";
+
+            Assert.Contains("Already Joined an Event: event_gone", environment.LogObject(world.Clock, setups, events, world.Services.Inventory, world.Player.Inventory));
+            EventStateSetup state = environment.UpdateCurrentEventStateSetup(setups, events, world.Services.Inventory, world.Player.Inventory, world.Clock, world.Log as ILogger);
+            Assert.Equal(EventState.Running, state.m_EventState);
+            Assert.Equal("event_now", state.m_EventSetup.NameId);
+        }
+
+        [Fact]
         public void LeagueScheduleMovesOnOnceTheCachedOneHasEnded()
         {
             var clock = new FixedClock();
