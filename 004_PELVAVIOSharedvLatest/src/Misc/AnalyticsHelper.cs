@@ -766,7 +766,7 @@ namespace PELVAVIO.Shared.vLatest.Misc
         {
             // This writes into the given dictionary and returns that same instance. Keys the
             // caller set earlier under these names are overwritten.
-            dic["session_id"] = player.GetLevel(m_inventoryService).ToString();
+            dic["session_id"] = player.Data.HatchAnalyticsSessionId.ToString();
             dic["player_id"] = player.SocialEnvironment.Data.SocialId;
             dic["player_level"] = player.GetLevel(m_inventoryService).ToString();
             dic["player_progression_level"] = player.GetProgressionLevel(m_inventoryService).ToString();
