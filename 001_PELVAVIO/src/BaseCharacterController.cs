@@ -675,13 +675,13 @@ public class BaseCharacterController : MonoBehaviour, ICollidable, IPushable
         if (collisionDetected)
         {
             // A walk that hits something stops at once, with no collision sounds and no collision
-            // handling. StopCoroutine is given a new iterator instance, so the running walk
-            // coroutine itself is not reached by this call.
+            // handling; the realtime behaviours the walk stopped start again, as at the walk's end.
             if (m_walkActive)
             {
-                StopCoroutine(WalkRoutine(MoveSpeed, 1f, 1f, 1f));
+                StopCoroutine(m_walkCoroutine);
                 m_walkActive = false;
                 MoveSpeed = Vector3.zero;
+                StartAllRealtimeBehaviours();
                 return;
             }
 

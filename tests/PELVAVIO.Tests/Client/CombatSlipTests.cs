@@ -20,8 +20,8 @@ namespace PELVAVIO.Tests.Client
     /// <summary>
     /// Client combat rules that once gave wrong results: arena prop effects on what they
     /// touch, a rolling prop's push and bounce, a timed passive skill's extension, a damage intake
-    /// rise, a spawn effect, a walk started again, a flocker without default skill and the damage
-    /// spread over time.
+    /// rise, a spawn effect, a walk started again or stopped by an obstacle, a flocker without
+    /// default skill and the damage spread over time.
     /// </summary>
     [Collection("EngineHost")]
     public class CombatSlipTests
@@ -245,8 +245,7 @@ namespace PELVAVIO.Tests.Client
             Assert.All(core.GetArenaPropList(), crate => Assert.Equal("test_crate", crate.BalancingData.NameId));
         }
 
-        [Fact]
-        public void AWalkStartedWhileOneRunsReplacesIt()
+        private static FlockerCharacterController CreateWalkingFlocker()
         {
             CoreGamePlayBase core = CreateSleepingCombat();
             CurveManager curves = core.gameObject.AddComponent<CurveManager>();
@@ -260,14 +259,44 @@ namespace PELVAVIO.Tests.Client
             GameObject asset = new GameObject("RedAsset");
             asset.AddComponent<Animator>();
             asset.AddComponent<AssetController>();
+            asset.AddComponent<CapsuleCollider>();
             flocker.SetAsset(asset, null);
             flocker.IsMoveable = true;
+            return flocker;
+        }
+
+        [Fact]
+        public void AWalkStartedWhileOneRunsReplacesIt()
+        {
+            FlockerCharacterController flocker = CreateWalkingFlocker();
 
             // Each walk ends 2.5 s after its start; the second starts at 1 s and still walks at 3 s.
             flocker.Walk(Vector3.forward, 10f, 3f, 0.5f);
             for (int frame = 0; frame < 10; frame++)
                 EngineHost.RunFrame(0.1f);
             flocker.Walk(Vector3.forward, 10f, 3f, 0.5f);
+            for (int frame = 0; frame < 20; frame++)
+                EngineHost.RunFrame(0.1f);
+
+            Assert.True(flocker.IsWalking);
+        }
+
+        [Fact]
+        public void AWalkStoppedByAnObstacleDoesNotEndAWalkStartedAfterIt()
+        {
+            FlockerCharacterController flocker = CreateWalkingFlocker();
+            typeof(BaseCharacterController).GetField("m_Init", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(flocker, true);
+            GameObject wall = new GameObject("Wall") { layer = LayerMask.NameToLayer("ArenaBorders") };
+            wall.AddComponent<BoxCollider>();
+            wall.transform.position = new Vector3(0f, 0f, 2f);
+
+            // The first walk hits the wall; the one back from it starts at 1 s and still walks at 3 s,
+            // after the first one's end (2.5 s).
+            flocker.Walk(Vector3.forward, 10f, 3f, 0.5f);
+            for (int frame = 0; frame < 10; frame++)
+                EngineHost.RunFrame(0.1f);
+            Assert.False(flocker.IsWalking);
+            flocker.Walk(Vector3.back, 10f, 3f, 0.5f);
             for (int frame = 0; frame < 20; frame++)
                 EngineHost.RunFrame(0.1f);
 
