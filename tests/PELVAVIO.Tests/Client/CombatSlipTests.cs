@@ -7,6 +7,7 @@ using PELVAVIO.Client.AssetManagement;
 using PELVAVIO.Combat.ArenaProps;
 using PELVAVIO.Combat.CharacterBehaviour;
 using PELVAVIO.Shared.vLatest.BalancingData;
+using PELVAVIO.Shared.vLatest.Generic;
 using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests.Combat;
@@ -20,8 +21,8 @@ namespace PELVAVIO.Tests.Client
     /// <summary>
     /// Client combat rules that once gave wrong results: arena prop effects on what they
     /// touch, a rolling prop's push and bounce, a timed passive skill's extension, a damage intake
-    /// rise, a spawn effect, a walk started again or stopped by an obstacle, a flocker without
-    /// default skill and the damage spread over time.
+    /// rise, a spawn effect, a pig spawn, a walk started again or stopped by an obstacle, a
+    /// flocker without default skill and the damage spread over time.
     /// </summary>
     [Collection("EngineHost")]
     public class CombatSlipTests
@@ -243,6 +244,76 @@ namespace PELVAVIO.Tests.Client
             Assert.True(effect.Trigger(AttackEffectTriggers.StartUse, new Dictionary<string, object>()));
             Assert.Equal(2, core.GetArenaPropList().Count);
             Assert.All(core.GetArenaPropList(), crate => Assert.Equal("test_crate", crate.BalancingData.NameId));
+        }
+
+        /// <summary>A battle without the HUD and curves its Start loads.</summary>
+        private class QuietCombat : CoreGamePlayBase
+        {
+            public override void Start() { }
+        }
+
+        /// <summary>A pig spawn skill whose roll is given.</summary>
+        private class GivenPigSpawn : PigSpawnBehaviour
+        {
+            public void Roll(string nameId) { m_entities = new List<LootDropResult> { new LootDropResult { NameId = nameId } }; }
+        }
+
+        [Fact]
+        public void APigSpawnOfAPigWithoutSpawnHandlerFinishes()
+        {
+            var balancing = new BalancingDataService();
+            balancing.SetBalancingDataList(new List<AttackEffectBalancingData>());
+            balancing.SetBalancingDataList(new List<GlobalBalancingData>());
+            balancing.SetBalancingDataList(new List<ArenaPropBalancingData>());
+            balancing.SetBalancingDataList(new List<CombatSkillBalancingData>
+            {
+                new CombatSkillBalancingData { NameId = "pig_hit", TargetingBehaviour = "PigAttack", MovementBehaviour = "movement_pig", Effects = new List<string>(), Parameters = new Dictionary<string, string>() }
+            });
+            balancing.SetBalancingDataList(new List<MovementBehaviourBalancingData> { new MovementBehaviourBalancingData { NameId = "movement_pig", BehaviourTemplate = "PigMovement" } });
+            balancing.SetBalancingDataList(new List<PigBalancingData>
+            {
+                new PigBalancingData { NameId = "pig_minion", CharacterAssetId = "PigMinion", ActiveSkill = "pig_hit", PassiveSkill = new List<string>(), Tags = new List<string>() }
+            });
+            DIContainerBalancing.Balancing = balancing;
+
+            // The pig's base object and its placeholder art, neither with a spawn handler.
+            GameObject pigBase = EngineHost.CreateAsset("Pig");
+            pigBase.AddComponent<PigCharacterController>();
+            pigBase.AddComponent<TagHandler>();
+            GameObject pigArt = EngineHost.CreateAsset("PigMinion");
+            pigArt.AddComponent<Animator>();
+            pigArt.AddComponent<AssetController>();
+            pigArt.AddComponent<CapsuleCollider>();
+            GenericAssetProvider pigs = EngineHost.CreateAsset("AssetProviderPigs").AddComponent<GenericAssetProvider>();
+            pigs.m_AssetInfos.Add(new EditorAssetInfo { NameId = "Pig", AssetLoadingType = LoadingType.FromMemory, AssetLink = pigBase });
+            pigs.m_AssetInfos.Add(new EditorAssetInfo { NameId = "PigMinion", AssetLoadingType = LoadingType.FromMemory, AssetLink = pigArt });
+            EngineHost.AddResource("AssetProviders/AssetProviderPigs", pigs);
+            GameObject timer = EngineHost.CreateAsset("AttackTimer");
+            timer.AddComponent<PigAttackTimerDisplay>();
+            GenericAssetProvider hud = EngineHost.CreateAsset("AssetProviderHUDElements").AddComponent<GenericAssetProvider>();
+            hud.m_AssetInfos.Add(new EditorAssetInfo { NameId = "AttackTimer", AssetLoadingType = LoadingType.FromMemory, AssetLink = timer });
+            EngineHost.AddResource("AssetProviders/AssetProviderHUDElements", hud);
+            DIContainer.SetAssetManager(new GameObject("ContentLoader").AddComponent<AssetManager>());
+
+            QuietCombat core = new GameObject("Combat").AddComponent<QuietCombat>();
+            core.m_persistentCombatContainer = new PersistentCombatContainer(new CombatStartSharedDataObject()) { ForcedTeamPower = 100 };
+            var participant = new CombatParticipantSharedDataObject { NameId = "pig_minion", PartType = ParticipantType.Pig, Level = 1 };
+            PigCharacterController caller = CombatPigFactory.CreatePig(participant, 100, 1);
+            var spawn = new GivenPigSpawn();
+            spawn.Init(caller, new CombatSkillBalancingData
+            {
+                NameId = "pig_call",
+                Effects = new List<string>(),
+                Parameters = new Dictionary<string, string> { { "TargetType", "Pig" }, { "SkipRotation", "" } }
+            });
+            spawn.Roll("pig_minion");
+
+            // Without a spawn handler the pig is only moved into place; the skill still finishes.
+            core.StartCoroutine(spawn.Execute(Vector3.zero, false, null));
+            for (int frame = 0; frame < 5; frame++)
+                EngineHost.RunFrame(0.1f);
+
+            Assert.True(spawn.IsAttackFinished());
         }
 
         private static FlockerCharacterController CreateWalkingFlocker()

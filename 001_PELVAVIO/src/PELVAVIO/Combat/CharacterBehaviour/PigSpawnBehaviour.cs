@@ -256,6 +256,8 @@ namespace PELVAVIO.Combat.CharacterBehaviour
             else
             {
                 pig.transform.localPosition = finalPosition;
+                // Waits a frame, so the spawn ends after SpawnEntities has added its entry.
+                yield return null;
             }
 
             // The Finish state fires once, from whichever spawn has the last index.
