@@ -395,7 +395,7 @@ namespace TNTServerLogic.vLatest
             // event defines clan quests.
             if ((setup.m_EventState == EventState.JoinedRunning
                 || setup.m_EventState == EventState.Teasing)
-                && setup.m_EventBalanicng.ClanQuests.Count > 0)
+                && setup.m_EventBalanicng.ClanQuests != null && setup.m_EventBalanicng.ClanQuests.Count > 0)
             {
                 if (!currentClan.Data.FinishedClanTask.ContainsKey(setup.m_EventSetup.NameId))
                 {

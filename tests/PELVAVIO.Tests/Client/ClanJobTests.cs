@@ -205,5 +205,24 @@ namespace PELVAVIO.Tests.Client
                 Assert.Equal(10, updated.ClanData.ClanEventPoints["event_setup_clan_01"]);
             }
         }
+
+        [Fact]
+        public void AClanEventWithoutClanQuestsScoresNoClanTask()
+        {
+            using (var server = new LogicLayerServer())
+            {
+                ((GameServer.ServerTimingService)server.Server.Timing).Offset = new DateTime(2091, 6, 1, 0, 0, 0, DateTimeKind.Utc) - DateTime.UtcNow;
+                LogicLayerServer.Player founder = server.SignIn("clan_no_quests");
+                Create(founder, "Owls");
+                founder.Call<JoinEventSharedDataObject>(done => founder.Layer.JoinEvent("event_setup_clan_01", done));
+                string balancing = server.Server.Balancing.GetBalancingDataProvider<EventSetupBalancingData>().GetBalancingData("event_setup_clan_01").EventBalancingNameId;
+                server.Server.Balancing.GetBalancingDataProvider<EventBalancingData>().GetBalancingData(balancing).ClanQuests = null;
+
+                FetchClanSharedDataObject updated = founder.Call<FetchClanSharedDataObject>(done => founder.Layer.UpdateClanEventTasks(done));
+
+                Assert.Equal(ClanRequestError.None, updated.Error);
+                Assert.False(updated.ClanData.FinishedClanTask.ContainsKey("event_setup_clan_01"));
+            }
+        }
     }
 }
