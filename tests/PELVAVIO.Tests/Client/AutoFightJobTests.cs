@@ -64,7 +64,7 @@ namespace PELVAVIO.Tests.Client
             FieldInfo layerField = typeof(DIContainerWeb).GetField("m_logicLayer", BindingFlags.Static | BindingFlags.NonPublic);
             object previousLayer = layerField.GetValue(null);
             PlayerSharedGameData previousPlayer = DIContainer.Player;
-            var layer = (Unanswered)(object)DispatchProxy.Create<ILogicLayer, Unanswered>();
+            var layer = (ProfileJobTests.Unanswered)(object)DispatchProxy.Create<ILogicLayer, ProfileJobTests.Unanswered>();
             layerField.SetValue(null, layer);
             DIContainer.Player = new PlayerSharedGameData().SetInstancedData(new PlayerSharedDataObject());
             try
@@ -78,24 +78,12 @@ namespace PELVAVIO.Tests.Client
                 Assert.False(ui.StartAutoBattle().MoveNext());
                 var fight = (System.Collections.IEnumerator)typeof(AutoBattleUI).GetMethod("PrepareVisualFight", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ui, null);
                 Assert.False(fight.MoveNext());
-                Assert.False(layer.Sent);
+                Assert.DoesNotContain("ExecuteAutoBattle", layer.Sent);
             }
             finally
             {
                 layerField.SetValue(null, previousLayer);
                 DIContainer.Player = previousPlayer;
-            }
-        }
-
-        /// <summary>An ILogicLayer that notes an auto battle request and never answers.</summary>
-        public class Unanswered : DispatchProxy
-        {
-            public bool Sent;
-
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                Sent |= targetMethod.Name == "ExecuteAutoBattle";
-                return null;
             }
         }
     }

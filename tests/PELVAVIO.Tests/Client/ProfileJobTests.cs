@@ -114,7 +114,7 @@ namespace PELVAVIO.Tests.Client
                 info.SendClanInvitation();
                 info.SendClanInvitation();
 
-                Assert.Equal(1, layer.Sent);
+                Assert.Equal(1, layer.Sent.Count(name => name == "SendMessages"));
             }
             finally
             {
@@ -123,15 +123,14 @@ namespace PELVAVIO.Tests.Client
             }
         }
 
-        /// <summary>An ILogicLayer that counts the messages sent and never answers.</summary>
+        /// <summary>An ILogicLayer that notes each request's name and never answers.</summary>
         public class Unanswered : DispatchProxy
         {
-            public int Sent;
+            public readonly System.Collections.Generic.List<string> Sent = new System.Collections.Generic.List<string>();
 
             protected override object Invoke(MethodInfo targetMethod, object[] args)
             {
-                if (targetMethod.Name == "SendMessages")
-                    Sent++;
+                Sent.Add(targetMethod.Name);
                 return null;
             }
         }
