@@ -778,7 +778,7 @@ namespace PELVAVIO.Shared.vLatest.Misc
 
             dic["item_currency_hard"] = m_inventoryService.GetItemValue(player.Inventory, "item_currency_hard", "").ToString();
 
-            dic["social_network"] = string.IsNullOrEmpty(player.SocialEnvironment.Data.ExternalSocialId) ? "fb": "";
+            dic["social_network"] = string.IsNullOrEmpty(player.SocialEnvironment.Data.ExternalSocialId) ? "": "fb";
             // The clan level is "0" when the player is not in a clan or no current clan is loaded.
             dic["clan_level"] = player.SocialEnvironment.IsInClan() && player.SocialEnvironment.CurrentClan != null ? player.SocialEnvironment.CurrentClan.Data.Level.ToString() : "0";
             dic["num_friends"] = player.SocialEnvironment.Friends.Count.ToString();

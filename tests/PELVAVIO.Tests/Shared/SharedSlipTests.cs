@@ -234,6 +234,7 @@ namespace PELVAVIO.Tests.Shared
             Assert.Equal(new[] { "special_offer_result", "gacha_used", "evolution_result", "social_interaction" }, logged.Events.ConvertAll(e => e.Key));
             Assert.Equal("600", logged.Events[0].Value["special_offer_duration"]);
             Assert.Equal("7", logged.Events[0].Value["session_id"]);
+            Assert.Equal("", logged.Events[0].Value["social_network"]);
             Assert.Equal("item_currency_hard", logged.Events[1].Value["gacha_currency_type"]);
             Assert.Equal("5", logged.Events[1].Value["gacha_currency_amount"]);
             Assert.Equal("flocker_red_e02", logged.Events[2].Value["evolution_flocker_name"]);
