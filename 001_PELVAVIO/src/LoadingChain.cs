@@ -370,7 +370,11 @@ public class LoadingChain : MonoBehaviour
             else
             {
                 // To not destroy player sounds
-                MonoBehaviourRegistry.Instance.GetMonoBehaviour<AudioManager>().ReparentToRoot();
+                var audioManager = MonoBehaviourRegistry.Instance.GetMonoBehaviour<AudioManager>();
+                if (audioManager != null)
+                {
+                    audioManager.ReparentToRoot();
+                }
                 SceneManager.LoadScene(level, LoadSceneMode.Single);
             }
 
@@ -822,6 +826,10 @@ public class LoadingChain : MonoBehaviour
         if (DIContainerWeb.LoginResult.FetchPlayerSharedData == null || (DIContainerWeb.LoginResult.FetchPlayerSharedData != null && DIContainerWeb.LoginResult.FetchPlayerSharedData.ServerError != PELVAVIO.Shared.vLatest.SharedDataObjects.SharedDataBaseObject.NetworkError.Success))
         {
             string error = DIContainer.GetLocaService().Tr("startup_error_playerprofile");
+            if (DIContainer.LoadingBar != null)
+            {
+                DIContainer.LoadingBar.QueueErrorText("startup_error_playerprofile", 0, error);
+            }
             yield break;
         }
 

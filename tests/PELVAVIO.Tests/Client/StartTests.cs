@@ -10,7 +10,9 @@ using Chimera.UI;
 using PELVAVIO.Client.AssetManagement;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.Logic;
+using PELVAVIO.Shared.vLatest.Logic.Interfaces.LogicServices;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
+using PELVAVIO.Shared.vLatest.SharedDataObjects.ServerRequests;
 using UnityEngine;
 using Xunit;
 
@@ -138,6 +140,84 @@ namespace PELVAVIO.Tests.Client
                     args[0] = default(DateTime);
                 return targetMethod.ReturnType == typeof(bool) ? (object)false : null;
             }
+        }
+
+        [Fact]
+        public void ALoginWhoseProfileFetchFailedShowsTheProfileErrorOnTheLoadingBar()
+        {
+            bool errorShown = false;
+            Action<LogType, string> sink = EngineHost.LogSink;
+            EngineHost.LogSink = (type, message) => errorShown |= message.EndsWith("startup_error_playerprofile");
+            System.Reflection.FieldInfo layerField = typeof(DIContainerWeb).GetField("m_logicLayer", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            System.Reflection.FieldInfo configField = typeof(DIContainerBalancing).GetField("m_clientConfig", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            object previousLayer = layerField.GetValue(null), previousConfig = configField.GetValue(null);
+            layerField.SetValue(null, System.Reflection.DispatchProxy.Create<ILogicLayer, ProfileFetchFailed>());
+            configField.SetValue(null, new ClientConfigBalancingData());
+            new GameObject("MonoBehaviourRegistry").AddComponent<MonoBehaviourRegistry>();
+            // The login asks the boot object's connection manager for the player's ids; kept inactive so its start does not run.
+            var boot = new GameObject("ContentLoader");
+            boot.SetActive(false);
+            ContentLoader contentLoader = boot.AddComponent<ContentLoader>();
+            contentLoader.m_HatchConnectionManager = boot.AddComponent<HatchConnectionManager>();
+            MonoBehaviourRegistry.Instance.AddMonoBehaviour(contentLoader);
+            DIContainer.LoadingBar = new GameObject("LoadingBar").AddComponent<LoadingBar>();
+            LoadingChain loadingChain = new GameObject("LoadingChain").AddComponent<LoadingChain>();
+            try
+            {
+                loadingChain.StartCoroutine(loadingChain.FetchPlayerProfile());
+                for (int frame = 0; frame < 5; frame++)
+                {
+                    EngineHost.RunFrame(0.02f);
+                }
+            }
+            finally
+            {
+                EngineHost.LogSink = sink;
+                layerField.SetValue(null, previousLayer);
+                configField.SetValue(null, previousConfig);
+            }
+
+            Assert.True(errorShown);
+        }
+
+        /// <summary>A logic layer whose login succeeds but whose player profile fetch failed on the server.</summary>
+        public class ProfileFetchFailed : System.Reflection.DispatchProxy
+        {
+            protected override object Invoke(System.Reflection.MethodInfo targetMethod, object[] args)
+            {
+                if (targetMethod.Name == "Login")
+                    ((Action<ILoginResult>)args[6])(new LoginResult { Success = true, FetchPlayerSharedData = new FetchPlayerSharedDataObject { ServerError = SharedDataBaseObject.NetworkError.TryAgain } });
+                return null;
+            }
+        }
+
+        [Fact]
+        public void ASingleLevelLoadWithoutAnAudioManagerStillLoadsTheLevel()
+        {
+            bool finished = false;
+            string built = null;
+            Action<LogType, string> sink = EngineHost.LogSink;
+            Action<UnityEngine.SceneManagement.Scene> builder = EngineHost.SceneBuilder;
+            EngineHost.LogSink = (type, message) => finished |= message.Contains("Load Level finished: Island");
+            EngineHost.SceneBuilder = scene => built = scene.name;
+            new GameObject("MonoBehaviourRegistry").AddComponent<MonoBehaviourRegistry>();
+            var boot = new GameObject("ContentLoader");
+            UnityEngine.Object.DontDestroyOnLoad(boot);
+            LoadingChain loadingChain = boot.AddComponent<LoadingChain>();
+            try
+            {
+                loadingChain.StartCoroutine(loadingChain.LoadLevelCoroutine("Island"));
+                EngineHost.RunFrame(0.02f);
+                EngineHost.RunFrame(0.02f);
+            }
+            finally
+            {
+                EngineHost.LogSink = sink;
+                EngineHost.SceneBuilder = builder;
+            }
+
+            Assert.True(finished);
+            Assert.Equal("Island", built);
         }
 
         [Fact]
