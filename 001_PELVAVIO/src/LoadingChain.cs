@@ -1282,7 +1282,7 @@ public class LoadingChain : MonoBehaviour
                 yield return StartCoroutine(DownloadBattlegroundFromWeb(assetManager, battleGroundBalancing));
                 break;
             case BattleGroundLoadingState.LoadingFromWeb:
-                yield return new WaitUntil(() => m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] == BattleGroundLoadingState.LoadedFromWeb);
+                yield return new WaitUntil(() => m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] != BattleGroundLoadingState.LoadingFromWeb);
                 break;
             case BattleGroundLoadingState.LoadedFromWeb:
             case BattleGroundLoadingState.LoadingFromCache:
@@ -1308,14 +1308,14 @@ public class LoadingChain : MonoBehaviour
                 yield return  StartCoroutine(DownloadBattlegroundFromCache(assetManager, battleGroundBalancing));
                 break;
             case BattleGroundLoadingState.LoadingFromWeb:
-                yield return new WaitUntil(() => m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] == BattleGroundLoadingState.LoadedFromWeb);
+                yield return new WaitUntil(() => m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] != BattleGroundLoadingState.LoadingFromWeb);
                 yield return  StartCoroutine(DownloadBattlegroundFromCache(assetManager, battleGroundBalancing));
                 break;
             case BattleGroundLoadingState.LoadedFromWeb:
                 yield return  StartCoroutine(DownloadBattlegroundFromCache(assetManager, battleGroundBalancing));
                 break;
             case BattleGroundLoadingState.LoadingFromCache:
-                yield return new WaitUntil(() => m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] == BattleGroundLoadingState.LoadedFromCache);
+                yield return new WaitUntil(() => m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] != BattleGroundLoadingState.LoadingFromCache);
                 break;
             case BattleGroundLoadingState.LoadedFromCache:
                 break;
@@ -1336,7 +1336,7 @@ public class LoadingChain : MonoBehaviour
         {
             m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] = BattleGroundLoadingState.LoadedFromWeb;
         });
-        yield return new WaitUntil(() => m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] == BattleGroundLoadingState.LoadedFromWeb);
+        yield return new WaitUntil(() => m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] != BattleGroundLoadingState.LoadingFromWeb);
     }
 
     private IEnumerator DownloadBattlegroundFromCache(AssetManager assetManager, CombatBackgroundBalancingData battleGroundBalancing)
@@ -1347,7 +1347,7 @@ public class LoadingChain : MonoBehaviour
         {
             m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] = BattleGroundLoadingState.LoadedFromCache;
         }); 
-        yield return new WaitUntil(() => m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] == BattleGroundLoadingState.LoadedFromCache);
+        yield return new WaitUntil(() => m_sceneAssetProvidersLoadedThisSession[battleGroundBalancing.AssetProviderId] != BattleGroundLoadingState.LoadingFromCache);
     }
 
     private void FinializeBattlegroundLoad(CombatBackgroundBalancingData battleGroundBalancing)

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using PELVAVIO.Client.AssetManagement;
 using PELVAVIO.Shared.vLatest.BalancingData;
 using PELVAVIO.Shared.vLatest.SharedDataObjects;
 using PELVAVIO.Shared.vLatest.SharedDataObjects.Map;
@@ -115,6 +116,32 @@ namespace PELVAVIO.Tests.Client
             {
                 DIContainer.TutorialMgr = previousTutorial;
             }
+        }
+
+        // Two loads of one battleground started together (LoadingChain.DownloadBattlegroundFromWebAndCache): the
+        // stand-in's asset loads answer at once, so the second takes the cache stage before the first one's web
+        // wait looks again, and each still ends.
+        [Fact]
+        public void TwoLoadsOfOneBattlegroundStartedTogetherBothEnd()
+        {
+            CombatTests.SetUpStage();
+            var content = new GameObject("ContentLoader");
+            AssetManager assetManager = content.AddComponent<AssetManager>();
+            LoadingChain chain = content.AddComponent<LoadingChain>();
+            var battleground = new CombatBackgroundBalancingData { NameId = "battleground_pigs", AssetId = "Battleground_Pigs", AssetProviderId = "AssetProviderBattleground_Pigs" };
+            int ended = 0;
+            System.Collections.IEnumerator Load()
+            {
+                yield return chain.StartCoroutine(chain.DownloadBattlegroundFromWebAndCache(assetManager, battleground));
+                ended++;
+            }
+
+            chain.StartCoroutine(Load());
+            chain.StartCoroutine(Load());
+            for (int frame = 0; frame < 5; frame++)
+                EngineHost.RunFrame(0.02f);
+
+            Assert.Equal(2, ended);
         }
 
         // A region bonus perk for all flockers is no zone bonus the battle preparation shows: the bonus is hidden.
